@@ -1,0 +1,550 @@
+using System;
+
+namespace Solsalio.Common
+{
+    /// <summary>
+    /// Summary description for MethEnumerators.
+    /// </summary>
+    public class MethEnumerators
+    {
+        /// <summary>
+        /// Values start at 1, so default(EventScope), which is 0, matches no member.
+        /// </summary>
+        public enum EventScope
+        {
+            publicEvent = 1,
+            privateEvent
+        }
+
+        /// <summary>
+        /// Starts at 0: enuAdmitted is 0 and enuOnWaitingList is 8, so a default value reads as
+        /// admitted.
+        /// </summary>
+        public enum WaitingListStatuses
+        {
+            enuAdmitted,
+            enuUnableToContact,
+            enuDeclinedAdmission,
+            enuHospitalized,
+            enuIncarcerated,
+            enuReferredToFacility,
+            enuInPatient,
+            enuNotEligible,
+            enuOnWaitingList
+        }
+
+        /// <summary>
+        /// Values 1 to 8 are explicit, so members can be reordered without changing the stored
+        /// codes.
+        /// </summary>
+        public enum CommentTypes
+        {
+            Patient = 1,
+            Dosing = 2,
+            Payment = 3,
+            Orders = 4,
+            Additional_Charges = 5,
+            Inventory = 6,
+            ReconcileBalance = 7,
+            DrawerCount = 8
+        }
+
+        public enum SchedEventEditType
+        {
+            enuFirstEventItem = 1,
+            enuRecurranceItem,
+            enuNoEdit
+        }
+
+        public enum EventStatus
+        {
+            pending = 1,
+            rescheduled,
+            complete,
+            cancel,
+            noShow,
+            refused
+        }
+
+        public enum ScheduledEventModes
+        {
+            noneMode,
+            newMode,
+            editMode,
+            rescheduleMode
+        }
+
+        public enum DigitalSigningCommentTypes
+        {
+            General = 1,
+            Refusal
+        }
+
+        public enum CounselingFrequencyTypes
+        {
+            enuWeek = 1,
+            enuMonth,
+            enuQuarter,
+            enuYear
+        }
+
+        /// <summary>
+        /// Members without an explicit value take the previous value plus one, so inserting or
+        /// reordering a member shifts every code after it up to the next explicit assignment.
+        /// </summary>
+        public enum CodeTableTypes
+        {
+            ctGeneralAddressTypes = 1,
+            ctAuditTypes,
+            ctBalanceTypes,
+            ctBillingCategoryTypes,
+            ctCaseNotes,
+            ctChargeOptions,
+            ctDrugTypes,
+            ctCommentTypes,
+            ctDaysOfWeek,
+            ctDischargeReasons,
+            ctDosingQueueStatuses,
+            ctDrugScreenEventTypes,
+            ctDrugTestTypes,
+            ctEmploymentStatuses,
+            ctFlagTypes,
+            ctGenderTypes,
+            ctGroupTypes,
+            ctInventoryStatuses,
+            ctInventoryTrackingLevels,
+            ctReportPeriodTypes,
+            ctMaritalStatuses,
+            ctMessageStatuses,
+            ctMessageTypes,
+            ctModalityTypes,
+            ctMonthsOfYear,
+            ctOrderStatuses,
+            ctPaymentMethods,
+            ctPaymentOptionTypes,
+            ctPaymentTypes,
+            ctPhaseTypes,
+            ctPrinterTypes,
+            ctPrescriptionDrugTypes,
+            ctPreselectedFlags,
+            ctPreselectedOrders,
+            ctPumpLocations,
+            ctPumpTypes,
+            ctRaceTypes,
+            ctReferralTypes,
+            ctReportCategories,
+            ctReportParameterTypes,
+            ctDosingScheduleTypes,
+            ctTestTypes,
+            ctTreatmentPlanGoalTypes,
+            ctTreatmentPlanTypes,
+            ctWaitingListStatuses,
+            ctEyeColor,
+            ctHairColor,
+            ctSeverityTypes,
+            ctClientAddressTypes,
+            ctUserAddressTypes,
+            ctServiceModeTypes,
+            ctBalanceReportTypes,
+            ctTxPlanStatuses,
+            ctTxPlanProblemStatuses,
+            ctTxPlanProblemSeverityRatings,
+            ctTxPlanProblemCategories,
+            ctTxPlanOutcomeStatuses,
+            ctClinicGroups,
+            ctCountries,
+            ctDoseTypes,
+            ctFinancialContractConsequences,
+            ctActiveUsers,
+            ctCounties,
+            ctInventoryUnitTypes,
+            ctOrderTypes,
+            ctDoseComment,
+            ctNurses,
+            ctCounselors,
+            ctAccountants,
+            ctPharmacists,
+            ctAdministrators,
+            ctDoctors,
+            ctBillingPrograms,
+            ctBillingProviders,
+            ctServiceFunctionCodes,
+            ctDiagnosticCodes,
+            ctAdditionalCharges,
+            ctBulkInventoryActionTypes,
+            ctUnitInventoryActionTypes,
+            ctBulkInventoryUnitTypes,
+            ctUnitInventoryUnitTypes,
+            ctTitrateUpDownOrders,
+            ctDetoxOnlyOrders,
+            ctCustomDetoxOrders,
+            ctSchedulerEventCategories,
+            ctSchedulerEventScope,
+            ctSchedulerEvents,
+            ctJournalTypes,
+            ctSchedulerChargeTypes,
+            ctSchedulerWeeks,
+            ctReportPeriodCategories,
+            ctDrugScreenGroups,
+            ctHealthScreenTestResultsTypes,
+            ctHealthScreenTestTypes,
+            ctOtherMedicationDrugTypes,
+            ctOtherMedicationDoseTypes,
+            ctOrderScreenSelectionTypes,
+            ctLabelPreferenceTypes,
+            ctAuthorizationTypes,
+            ctOtherMedsDrugClass,
+            ctDoctorAddressTypes,
+            ctDrugScreenLabels,
+            ctNightlyProcessSeverityTypes,
+            ctSchedulerSpecificDayofWeek,
+            ctSchedulerUpdateStatus,
+            ctTitrateDetoxTemplateTypes,
+            ctCounselingFrequencyTypes,
+            ctClinicDoctors,
+            ctSecurityGroups,
+            ctProblemStatuses,
+            ctProblemCategories,
+            ctOutcomeStatuses,
+            ctProblemSeverity,
+            ctBillingExportTypes,
+            ctOtherMedicationActiveDrugTypes,
+            ctOtherMedicationActiveDoseTypes,
+            ctActiveBillingProviders,
+            ctValidationAuditProgramAreas,
+            ctSchedEventAllUpdateStatus,
+            ctDrugScreenDrugTypes,
+            ctHealthScreenTestResultsTestTypes,
+            ctPatientStatuses,
+            ctInterventionLevels,
+            ctTransactionHistoryTypes,
+            ctTxPlanCounselingTypes,
+            ctExceptionTrackingTypes,
+            ctBillingProgramCodes,
+            /// <summary>
+            /// Explicit value: the members above run 1 through 127, so this jump leaves 128 and 129
+            /// unused and this table and the members after it start at 130.
+            /// </summary>
+            ctMonetaryDenominations = 130,
+            ctCollectorTypes,
+            ctIDTypes,
+            ctCashDrawers,
+            ctUserTrackingTypes,
+            ctPaymentStatusTypes,
+            ctGroupLocation,
+            ctGroupOtherInformation,
+            ctDocumentTypes,
+            ctBillingNoteQualifiers,
+            ctICDDiagnosticCodes,
+            ctSigneeTypes,
+            ctSignatureObjectTypes,
+            ctPayerCategory,
+            ctAdjustmentReasonsReconcileBalances,
+            ctAdjustmentReasonsUndoDosing,
+            ctAdjustmentTypes,
+            ctAdjustmentReasonsUndoPayments,
+            ctSignatureSequenceTypes,
+            ctSignaturePadTypes,
+            ctSignatureTypes,
+            ctSNAPStrengths,
+            ctSNAPNeeds,
+            ctSNAPAbilities,
+            ctSNAPPreferences,
+            /// <summary>
+            /// Explicit value: the preceding members run 131 to 157, so this one is pinned at 158
+            /// rather than continuing the sequence.
+            /// </summary>
+            ctICDDiagnosticCodesV10 = 158,
+            /// <summary>
+            /// Explicit value skips 159; the next member is 161, so ctCaseLoadCounselors below must
+            /// be pinned separately at 163.
+            /// </summary>
+            ctReasonCodes = 160,
+            ctGroupCodes,
+            ctCaseLoadCounselors = 163,
+            ctAuthnetCustomerPaymentProfileTypes,
+            /// <summary>
+            /// Jumps from 164 to 202; members are stored and looked up by number, so changing an
+            /// explicit value here shifts every implicit member that follows it.
+            /// </summary>
+            ctDataExportSources = 202,
+            ctDrugCodeMappingTypes = 204,
+            ctScheduledTaskTypes,
+            ctScheduledTaskScheduleTypes,
+            /// <summary>
+            /// Explicit value: ctScheduledTaskTypes is 205 and ctScheduledTaskScheduleTypes 206, so
+            /// this leaves 207 unused.
+            /// </summary>
+            ctScheduledTaskOutputTypes= 208,
+            ctHealthScreenVaccineStatus = 214,
+            ctCOWSReasons = 215,
+            ctCustomRenewalOrders = 217,
+            /// <summary>
+            /// Implicit value 218, one past ctCustomRenewalOrders; adding a member above it without
+            /// a value would change this number.
+            /// </summary>
+            ctThirdPartyAcceptedRxTypes
+        }
+
+        public enum OrderMode
+        {
+            enuAddMode,
+            enuEditMode,
+            enuViewMode
+        }
+
+        /// <summary>
+        /// enuReal is 0, so a default value means real mode, not simulation.
+        /// </summary>
+        public enum PumpModes
+        {
+            enuReal,
+            enuSimulate
+        }
+
+        public enum PumpDirections
+        {
+            dirForward,
+            dirReverse
+        }
+
+        public enum PumpStatuses
+        {
+            enuReady,
+            enuBusy
+        }
+
+        public enum PumpConnectionTypes
+        {
+            enuCOM = 1,
+            enuUSB,
+            enuWebAPI
+        }
+
+        /// <summary>
+        /// Value 5 is skipped; enuUseRemainingMgsSpecialException is pinned at 6.
+        /// </summary>
+        public enum ExceptionTypes
+        {
+            enuVomitIntake = 1,
+            enuTODoseIncrease,
+            enuReDose,
+            enuReturnedEarly,
+            /// <summary>
+            /// Explicit 6, not the 5 it would get by position.
+            /// </summary>
+            enuUseRemainingMgsSpecialException = 6
+        }
+
+        public enum BatchPaymentRemainingTypes
+        {
+            None = 1,
+            Discount,
+            Transfer
+        }
+
+        public enum AutoPaymentReceiptOptions
+        {
+            enuNone = 1,
+            enuAuto,
+            enuPrompt
+        }
+
+        public enum AdjustmentTypes
+        {
+            UndoPaymentCharge = 1,
+            ReconcileBalance,
+            UndoDosing
+        }
+
+        public enum DosingQueueStatus
+        {
+            Inline = 1,
+            AtWindow,
+            Dosed,
+            Removed,
+            OnHold
+        }
+
+        /// <summary>
+        /// Starts at 0: pumpIVEK is 0 and pumpSciLog is 1.
+        /// </summary>
+        public enum PumpTypes
+        {
+            pumpIVEK,
+            pumpSciLog
+        }
+
+        /// <summary>
+        /// Starts at 0, so a default value reads as enuRight.
+        /// </summary>
+        public enum PumpLocations
+        {
+            enuRight,
+            enuLeft,
+            enuAbove,
+            enuBelow
+        };
+
+        /// <summary>
+        /// Starts at 2, so the tabs run 2 to 6 and the values 0 and 1 are not named.
+        /// </summary>
+        public enum DosingScreenTabs
+        {
+            tabCollectingParty = 2,
+            tabExceptionSummary,
+            tabDoseSummary,
+            tabInformation,
+            tabPhoto
+        }
+        public enum OrderScreenTypes
+        {
+            enuApproval,
+            enuMessage
+        }
+
+        /// <summary>
+        /// The trailing comma after the last member is allowed and adds no member; values run 1 to
+        /// 7.
+        /// </summary>
+        public enum InventoryActions
+        {
+            enuAdd = 1,
+            enuSubtract,
+            enuRecordSpill,
+            enuRecordWaste,
+            enuBottleOverage,
+            enuBottleShortage,
+            enuReturntoBulk,
+        };
+
+        public enum TitrateScheduleChangeTypes
+        {
+            enuChangeByDose,
+            enuChangeByPercent
+        };
+
+        /// <summary>
+        /// FlagSeverity and SeverityTypes share the values 1 to 5 in the same order; a cast between
+        /// them only holds while both keep that order.
+        /// </summary>
+        public enum FlagSeverity
+        {
+            enuStopDose = 1,
+            enuWarning,
+            enuInformational,
+            enuFinancial,
+            enuStopCheckIn
+        }
+
+        /// <summary>
+        /// Mirrors FlagSeverity value for value.
+        /// </summary>
+        public enum SeverityTypes
+        {
+            StopDose = 1,
+            Warning,
+            Informational,
+            Financial,
+            StopCheckIn
+        }
+
+        public enum GenderTypes
+        {
+            enuMale = 1,
+            enuFemale,
+            enuUnknown
+        }
+
+        /// <summary>
+        /// Starts at 0, so the default value is enuPatientDosingLabels.
+        /// </summary>
+        public enum LabelOptions
+        {
+            enuPatientDosingLabels,
+            enuDosingLabels,
+            enuUALabels,
+            enuRXLabels,
+            enuInventoryLabels,
+            enuBulkBarcodeLabels,
+            enuReceipts,
+            enuBagLabels
+        }
+
+        public enum LabelSelection
+        {
+            enuAll,
+            enuIndividual
+        }
+
+        /// <summary>
+        /// Type is 84 and Subtype 83, so declaration order does not follow numeric order.
+        /// </summary>
+        public enum DocumentTypeOrSubtype
+        {
+            Type = 84,
+            Subtype = 83
+        }
+
+        public enum DocumentAssociationTypes
+        {
+            enuPatient = 1,
+            enuClinic,
+            enuBilling,
+            enuClinicCustomForms,
+            enuPatientCustomForms
+        }
+
+        public enum FileImportOptions
+        {
+            pdfImport = 1,
+            linkedDocImport,
+            ccdImport
+        }
+
+        public enum CommonValidationType
+        {
+            enuPassword = 1,
+            enuBiometric
+        }
+
+        /// <summary>
+        /// Starts at 0: enuPlan 0 through enuInterventions 5.
+        /// </summary>
+        public enum TxPlanItems
+        {
+            enuPlan,
+            enuProblems,
+            enuGoals,
+            enuMethods,
+            enuOutcomes,
+            enuInterventions
+        }
+
+        public enum TxPlanTypes
+        {
+            enuPatient = 1,
+            enuTemplate
+        }
+
+        /// <summary>
+        /// Values run 1 to 13 in declaration order, so a new area is only safe appended at the end.
+        /// </summary>
+        public enum ValidationProgramAreas
+        {
+            InventoryBulkReconcile = 1,
+            InventoryBulkAddition,
+            InventoryUnitReconcile,
+            InventoryUnitAddition,
+            DosingValidation,
+            UndoDosingValidation,
+            UndoPaymentValidation,
+            ReconcileBalancesValidation,
+            UndoBatchPayment,
+            InventorySwitchBulk,
+            InventoryBulkDelete,
+            PumpCalibration,
+            DosingExceptions
+        }
+    }
+} // namespace Solsalio.Common

@@ -1,0 +1,12 @@
+namespace Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing
+{
+    /// <summary>
+    /// Zero-based, so an unset type reads as AuthCapture rather than Void.
+    /// </summary>
+    public enum TransactionType
+    {
+        AuthCapture = 0,
+        Void = 1,
+        Refund = 2
+    }
+}

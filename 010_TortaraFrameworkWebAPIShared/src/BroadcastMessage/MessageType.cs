@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Tortara.Framework.WebAPI.Shared.BroadcastMessage
+{
+    /// <summary>
+    /// Type lookup; Messages is left out of JSON to prevent recursion.
+    /// </summary>
+    public class MessageType
+    {
+        public MessageType()
+        {
+            Messages = new List<Message>();
+        }
+        public int ID { get; set; }
+        public string Description { get; set; }
+
+        [JsonIgnore]
+        public virtual ICollection<Message> Messages { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Tortara.Framework.WebAPI.Shared.Parameters
+{
+	/// <summary>
+	/// The kind of object that owns a parameter set. The numbers are fixed values, so do not
+	/// renumber them.
+	/// </summary>
+	public enum ParameterSourceTypes
+	{
+		Report = 1,
+    DataExportSource = 2,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Tortara.Framework.WebAPI.Shared
+{
+    /// <summary>
+    /// Internal and empty; it has no members to use.
+    /// </summary>
+    class Signature
+    {
+    }
+}

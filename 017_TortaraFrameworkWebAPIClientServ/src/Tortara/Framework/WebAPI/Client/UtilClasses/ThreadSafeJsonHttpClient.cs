@@ -1,0 +1,99 @@
+using Tortara.Framework.WebAPI.Authentication.Shared;
+using Tortara.Framework.WebAPI.Server.Common.UtilClasses.Handlers;
+using Tortara.Framework.WebAPI.Shared.Utilities;
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Runtime.CompilerServices;
+using System.Threading;
+
+namespace Tortara.Framework.WebAPI.Client.UtilClasses
+{
+    /// <summary>
+    /// A thread-safe implementation of HttpClient to configure client for Json media type
+    /// </summary>
+    public sealed class ThreadSafeJsonHttpClient
+    {
+        private static readonly Lazy<HttpClient> lazyClient =
+            new Lazy<HttpClient>(() =>
+        {
+            var messageHandlers = new DelegatingHandler[]
+            {
+                new ClientCompressionHandler(),
+                new ClientEncryptionHandler(false),
+                new NetHttpTokenHeaderHandler(MasterAuthTokenSingleton.Instance.AuthMode)
+                {
+                    mediaTypeWithQualityHeaderValue = "application/json"
+                }
+            };
+
+            // Compression Handler cannot be the last handler, so we can employ a dummy to stop chain
+            HttpClientHandler clientHandler = new HttpClientHandler
+            {
+                UseCookies = false,
+            };
+
+            HttpClient client = new HttpClient(CreatePipeline(messageHandlers, clientHandler));
+
+            // Apply timeout (if passed)
+            if (Thread.CurrentPrincipal is RemotePrincipal)
+            {
+                int timeout = ((RemotePrincipal)Thread.CurrentPrincipal).WebAPITimeout;
+                if (timeout > 0)
+                {
+                    client.Timeout = new TimeSpan(0, 0, timeout);
+                }
+                else
+                {
+                    client.Timeout = TimeSpan.FromMilliseconds(-1);
+                }
+            }
+            else
+            {
+                client.Timeout = new TimeSpan(0, 0, 90);
+            }
+
+            return client;
+        });
+
+
+
+
+        private readonly string _baseURL;
+
+
+        public ThreadSafeJsonHttpClient(string baseURL)
+        {
+            _baseURL = baseURL;
+        }
+
+        public HttpClient Instance
+        {
+            get
+            {
+                var instance = lazyClient.Value;
+
+                if (instance.BaseAddress == null) {
+                    instance.BaseAddress = new Uri(_baseURL);
+                }
+
+                return instance;
+            }
+        }
+
+
+        private static HttpMessageHandler CreatePipeline(DelegatingHandler[] handlers, HttpMessageHandler innerHandler)
+        {
+            HttpMessageHandler pipeline = innerHandler;
+
+            foreach (var handler in handlers)
+            {
+                handler.InnerHandler = pipeline;
+                pipeline = handler;
+            }
+            return pipeline;
+        }
+  
+
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+
+namespace Tortara.Framework.Azure.TelemetryTracking
+{
+    /// <summary>
+    /// Explicit values keep the numbers stable if members are reordered.
+    /// </summary>
+    public enum TelemetryTrackingEventType
+    {
+        Event = 0,
+        PageView = 1,
+        Exception = 2,
+        Request = 3,
+        Trace = 4,
+        Dependency = 5
+    }
+
+    /// <summary>
+    /// Pairs an event type with its properties; AzureTelemetryTracker takes these as separate
+    /// arguments instead.
+    /// </summary>
+    public class TelemetryEvent
+    {
+        public TelemetryTrackingEventType EventType { get; set; }
+        public Dictionary<string, string> EventProperties { get; set; }
+    }
+}

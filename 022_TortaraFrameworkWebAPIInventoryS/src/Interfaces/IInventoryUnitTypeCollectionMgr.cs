@@ -1,0 +1,7 @@
+namespace Tortara.Framework.WebAPI.Inventory.Shared.Interfaces
+{
+    public interface IInventoryUnitTypeCollectionMgr
+    {
+        InventoryUnitTypeCollection GetInventoryUnitTypeCollection();
+    }
+}

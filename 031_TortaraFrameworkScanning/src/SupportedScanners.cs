@@ -1,0 +1,11 @@
+namespace Tortara.Framework.Scanning
+{
+    /// <summary>
+    /// The values start at 1; 0 or any value not listed makes ScanCore build no scanner.
+    /// </summary>
+    public enum SupportedScanners
+    {
+        BizCardReader901 = 1,
+        BizCardReaderDP1210 = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace Tortara.HIE.Data.Models {
+    // ActivityLogBackup
+    [System.CodeDom.Compiler.GeneratedCode("EF.Reverse.POCO.Generator", "2.29.0.0")]
+    public class ActivityLogBackup
+    {
+        public System.DateTime LoggedOn { get; set; } // LoggedOn
+        public string Source { get; set; } // Source (length: 50)
+        public string Category { get; set; } // Category (length: 30)
+        public string Details { get; set; } // Details (length: 1000)
+    }
+}

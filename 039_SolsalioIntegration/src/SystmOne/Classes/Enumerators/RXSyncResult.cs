@@ -1,0 +1,15 @@
+namespace Solsalio.Integration.SystmOne.Classes.Enumerators
+{
+    /// <summary>
+    /// Outcome of a prescription sync, including enuError for failure.
+    /// </summary>
+    public enum RXSyncResult
+    {
+        enuNOScripts,
+        enuHasNewScripts,
+        enuOnlyExistingScripts,
+        enuScriptOverlap,
+        enuHasUncheckedScripts,
+        enuError
+    }
+}
