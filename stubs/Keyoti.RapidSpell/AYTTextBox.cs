@@ -194,7 +194,7 @@ namespace Keyoti.RapidSpell
             foreach (string suggestion in suggestions)
             {
                 string replacement = suggestion;
-                menu.Items.Add(suggestion, null, (s, e) => Replace(error, replacement)).Font = new Font(menu.Font, FontStyle.Bold);
+                menu.Items.Add(suggestion, null, (s, e) => Replace(error, replacement));
             }
             if (suggestions.Count == 0)
                 menu.Items.Add("(no suggestions)").Enabled = false;
