@@ -1,0 +1,226 @@
+// Stand-in for the server the Solsalio client talks to (the ASP.NET Web API over SQL Server, the identity
+// server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
+// answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
+// Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT
+//
+// Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
+// must send this):
+// - Token header: "AuthToken: <token>" (the AuthenticationToken of the log-on answer, or the identity server's
+//   access token), or "Authorization: Bearer <token>". The stand-in reads either and checks neither; requests
+//   without a token are answered too (the Token routes before log-on send none).
+// - Encryption: none. ClientEncryptionHandler(false) leaves bodies as they are; the stand-in decrypts nothing.
+// - Compression: a request body may be gzip- or deflate-compressed when it says so with "Content-Encoding: gzip"
+//   (or "deflate"); an answer is gzip-compressed, with "Content-Encoding: gzip", only when the request lists
+//   gzip in "Accept-Encoding". Otherwise both travel plain.
+// - Bodies: JSON with Newtonsoft's default settings ("$type"/"$values" of TypeNameHandling.All are accepted and
+//   dropped); api/RemoteDataAccess takes the DataContract XML of RemoteDataAccessDTO and answers the
+//   XmlSerializer XML of a DataSet (see RemoteDataAccess.cs). Errors: HTTP 500 with a NetWebAPIException JSON
+//   body, written by the project's own ExceptionHandlerMiddleware (part 002).
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.SignalR;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Tortara.Framework.WebAPI.ExceptionManagement.Handlers;
+
+namespace Solsalio.ServerStandIn
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var builder = WebApplication.CreateBuilder(args);
+            builder.Services.AddSignalR();
+            var app = builder.Build();
+            var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed"));
+
+            app.UseMiddleware<ExceptionHandlerMiddleware>();
+            app.Use(WireFormat);
+            app.MapHub<PreferenceUpdateNotificationHub>("/PreferenceUpdateNotificationHub");
+            app.MapHub<CheckInNotificationHub>("/CheckInNotificationHub");
+            app.MapHub<OpioNotificationHub>("/OpioNotificationHub");
+            app.Map("{**path}", ctx => Dispatch(ctx, store));
+            app.Run();
+        }
+
+        /// <summary>Undoes the request's compression and compresses the answer as the comment at the top says.</summary>
+        static async Task WireFormat(HttpContext ctx, RequestDelegate next)
+        {
+            string encoding = ctx.Request.Headers.ContentEncoding.ToString().ToLowerInvariant();
+            if (encoding == "gzip")
+                ctx.Request.Body = new GZipStream(ctx.Request.Body, CompressionMode.Decompress);
+            else if (encoding == "deflate")
+                ctx.Request.Body = new DeflateStream(ctx.Request.Body, CompressionMode.Decompress);
+            if (!ctx.Request.Headers.AcceptEncoding.ToString().ToLowerInvariant().Contains("gzip") || ctx.WebSockets.IsWebSocketRequest)
+            {
+                await next(ctx);
+                return;
+            }
+            var original = ctx.Response.Body;
+            var buffer = new MemoryStream();
+            ctx.Response.Body = buffer;
+            try { await next(ctx); }
+            finally { ctx.Response.Body = original; }
+            ctx.Response.Headers.ContentEncoding = "gzip";
+            ctx.Response.ContentLength = null;
+            using (var zipper = new GZipStream(original, CompressionLevel.Fastest, true))
+                await zipper.WriteAsync(buffer.ToArray());
+        }
+
+        static async Task Dispatch(HttpContext ctx, Store store)
+        {
+            string path = ctx.Request.Path.Value.Trim('/');
+            string body;
+            using (var reader = new StreamReader(ctx.Request.Body, Encoding.UTF8))
+                body = await reader.ReadToEndAsync();
+            var query = ctx.Request.Query.ToDictionary(q => q.Key, q => Clean(q.Value.ToString()), StringComparer.OrdinalIgnoreCase);
+
+            if (path.EndsWith("connect/token", StringComparison.OrdinalIgnoreCase))
+            {
+                await IdentityToken(ctx, store);
+                return;
+            }
+            if (path.Equals("test/upsell-paid", StringComparison.OrdinalIgnoreCase))
+            {
+                // Test-only route (the program never calls it): marks one upsell item paid.
+                store.SetUpsellPaid(Convert.ToInt32(query["itemID"]));
+                return;
+            }
+            // "api/<Controller>/<Action>[/<route values>]", whatever stands before "api/" (web_api_server/, IAM prefixes).
+            var segments = path.Split('/').ToList();
+            int api = segments.FindIndex(s => s.Equals("api", StringComparison.OrdinalIgnoreCase));
+            if (api < 0 || segments.Count < api + 3)
+            {
+                ctx.Response.StatusCode = 404;
+                return;
+            }
+            string controller = segments[api + 1], action = segments[api + 2];
+
+            if (controller.Equals("RemoteDataAccess", StringComparison.OrdinalIgnoreCase))
+            {
+                await RemoteDataAccess.Answer(ctx, store, action, body);
+                return;
+            }
+            if (controller.Equals("Token", StringComparison.OrdinalIgnoreCase) && await TokenRoute(ctx, store, action, body, query))
+                return;
+            if (controller.Equals("ServerConfigurationVariables", StringComparison.OrdinalIgnoreCase))
+            {
+                string value = store.ServerConfigValue(query.GetValueOrDefault("configVarName"));
+                await Json(ctx, (value ?? "").Replace("{self}", ctx.Request.Scheme + "://" + ctx.Request.Host));
+                return;
+            }
+
+            Route route = store.FindRoute(ctx.Request.Method, controller, action);
+            if (route == null)
+            {
+                ctx.Response.StatusCode = 404;
+                return;
+            }
+            JToken posted = null;
+            if (body.Length > 0 && ctx.Request.ContentType != null && ctx.Request.ContentType.Contains("json"))
+                posted = Store.DropTypeNames(JToken.Parse(body));
+            await Answer(ctx, route.Reply(store, action, posted, query));
+        }
+
+        /// <summary>The sign-in routes of the Token controller; the other Token routes go the generic way.</summary>
+        static async Task<bool> TokenRoute(HttpContext ctx, Store store, string action, string body, System.Collections.Generic.Dictionary<string, string> query)
+        {
+            switch (action.ToLowerInvariant())
+            {
+                case "negotiate":
+                    await Json(ctx, Guid.NewGuid().ToString());
+                    return true;
+                case "getdaysforvalidationexpiry":
+                    // A licence server that always refuses: no days left.
+                    await Json(ctx, 0);
+                    return true;
+                case "loginwithactivedirectorycheck":
+                    {
+                        var model = JObject.Parse(body);
+                        JObject user = store.FindUser((string)model["LogInName"]);
+                        if (user == null || (string)user["Response"] != (string)model["Response"])
+                            throw new Exception("Invalid user name or password.");
+                        await Json(ctx, store.LogIn(user));
+                        return true;
+                    }
+                case "loginwithfingerprint":
+                    throw new Exception("Fingerprint log-on is not available.");
+                case "getlocaluseridfromprofileguid":
+                    await Json(ctx, (int?)store.FindUserBy("ProfileGuid", query.GetValueOrDefault("profileGuid"))?["UserID"] ?? 0);
+                    return true;
+                case "getrolesforuser":
+                    await Json(ctx, store.FindUserBy("UserID", query.GetValueOrDefault("userID"))?["Roles"] ?? new JArray());
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>The identity server's token route: password grant for seed users, refresh grant for tokens it gave.</summary>
+        static async Task IdentityToken(HttpContext ctx, Store store)
+        {
+            var form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : null;
+            JObject answer = null;
+            if (form != null && form["grant_type"] == "password")
+            {
+                JObject user = store.FindUser(form["username"]);
+                if (user != null && (string)user["Password"] == form["password"])
+                    answer = store.IssueIdentityTokens(user);
+            }
+            else if (form != null && form["grant_type"] == "refresh_token")
+                answer = store.RefreshIdentityTokens(form["refresh_token"]);
+            if (answer == null)
+            {
+                ctx.Response.StatusCode = 400;
+                await Json(ctx, new JObject { ["error"] = "invalid_grant" });
+                return;
+            }
+            await Json(ctx, answer);
+        }
+
+        /// <summary>Query values as the client writes them: unencoded, "null", JSON-quoted dates.</summary>
+        static string Clean(string value)
+        {
+            if (value == "null")
+                return "";
+            return value.Length > 1 && value.StartsWith("\"") && value.EndsWith("\"") ? value.Substring(1, value.Length - 2) : value;
+        }
+
+        static Task Json(HttpContext ctx, object value)
+        {
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            return ctx.Response.WriteAsync(JsonConvert.SerializeObject(value));
+        }
+
+        static Task Answer(HttpContext ctx, Reply reply)
+        {
+            if (reply.Text == null)
+                return Task.CompletedTask;
+            ctx.Response.ContentType = reply.IsJson ? "application/json; charset=utf-8" : "text/plain; charset=utf-8";
+            return ctx.Response.WriteAsync(reply.Text);
+        }
+    }
+
+    /// <summary>What a generic route answers: JSON text, plain text, or nothing.</summary>
+    public class Reply
+    {
+        public string Text;
+        public bool IsJson = true;
+    }
+
+    // The three hubs accept connections; the stand-in pushes nothing on them.
+    public class PreferenceUpdateNotificationHub : Hub { }
+    public class CheckInNotificationHub : Hub { }
+    public class OpioNotificationHub : Hub
+    {
+        public Task RefreshOrderExpirationNotification(string transactionHeaderId) => Task.CompletedTask;
+    }
+}

@@ -1,0 +1,166 @@
+// Stand-in for the server the Solsalio client talks to: api/RemoteDataAccess, the stored-procedure gateway.
+// Wire format accepted: POST body = the DataContractSerializer XML of RemoteDataAccessDTO (what PostAsXmlAsync
+// writes; elements read by local name: StoredProcedure, ParameterValues (positional, xsi-typed), ArraySQLParameters
+// (SQLParameters: parameterName, columnName, paramValue, parameterDirection), SqlParameters (ParameterName, Value),
+// DataSet (schema + diffgram)); GetData/GetDataJsonSerialize may also come as JSON. The string
+// "System.DBNull.Value" stands for DBNull. Answers: GetData, GetDataFormatGuidColumns, InsertData, UpdateData,
+// DeleteData, SaveData = the XmlSerializer XML of a DataSet (JSON DataSet when the request was JSON);
+// GetOutputParameterValues = JSON List<NetSqlParameter>; GetReturnValue = a JSON scalar.
+// Retrieve procedures answer the rows kept for their table (filtered by the named parameters that name a
+// column), other procedures change those rows; nothing else of the product's procedures is computed.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using Microsoft.AspNetCore.Http;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Solsalio.ServerStandIn
+{
+    public static class RemoteDataAccess
+    {
+        const string DBNullText = "System.DBNull.Value";
+
+        public static async Task Answer(HttpContext ctx, Store store, string action, string body)
+        {
+            string mode = action.ToLowerInvariant();
+            bool json = body.TrimStart().StartsWith("{");
+            string procedure;
+            var named = new List<(string Name, string Column, object Value, bool Output)>();
+            var positional = new List<object>();
+            DataSet dataSet = null;
+
+            if (json)
+            {
+                var dto = (JObject)Store.DropTypeNames(JObject.Parse(body));
+                procedure = (string)dto["StoredProcedure"];
+                foreach (var v in dto["ParameterValues"] as JArray ?? new JArray())
+                    positional.Add(Value(v.Type == JTokenType.Null ? null : v.ToString()));
+                foreach (var p in (dto["ArraySQLParameters"] as JArray ?? new JArray()).Children<JObject>())
+                    named.Add(((string)p["parameterName"], (string)p["columnName"], Value((string)p["paramValue"]), (int?)p["parameterDirection"] > 1));
+            }
+            else
+            {
+                XElement dto = XElement.Parse(body);
+                procedure = Child(dto, "StoredProcedure")?.Value;
+                foreach (var v in Child(dto, "ParameterValues")?.Elements() ?? Enumerable.Empty<XElement>())
+                    positional.Add(IsNil(v) ? null : Value(v.Value));
+                foreach (var p in Child(dto, "ArraySQLParameters")?.Elements() ?? Enumerable.Empty<XElement>())
+                    named.Add((Child(p, "parameterName")?.Value, Child(p, "columnName")?.Value,
+                        IsNil(Child(p, "paramValue")) ? null : Value(Child(p, "paramValue")?.Value),
+                        Child(p, "parameterDirection")?.Value is string d && d != "Input" && d != "1"));
+                foreach (var p in Child(dto, "SqlParameters")?.Elements() ?? Enumerable.Empty<XElement>())
+                    named.Add((Child(p, "ParameterName")?.Value, Child(p, "SourceColumn")?.Value,
+                        IsNil(Child(p, "Value")) ? null : Value(Child(p, "Value")?.Value),
+                        Child(p, "Direction")?.Value is string d2 && d2 != "Input" && d2 != "1"));
+                XElement set = Child(dto, "DataSet");
+                if (set != null && !IsNil(set) && set.Elements().Any())
+                    dataSet = ReadDataSet(set);
+            }
+            procedure = procedure ?? "";
+
+            // the values by parameter name (without "@"): named ones, or positional ones under the names a seed gives
+            var values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            foreach (var p in named.Where(p => p.Name != null))
+                values[p.Name.TrimStart('@')] = p.Value;
+            string[] names = store.ParameterNames(procedure);
+            for (int i = 0; names != null && i < positional.Count && i < names.Length; i++)
+                values[names[i].TrimStart('@')] = positional[i];
+
+            switch (mode)
+            {
+                case "getoutputparametervalues":
+                    {
+                        // the parameters as sent, output ones filled from the first row kept for the procedure's table
+                        DataTable row = store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0];
+                        var answer = new JArray();
+                        foreach (var p in named)
+                        {
+                            string column = (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
+                            object value = p.Output && row.Rows.Count > 0 && row.Columns.Contains(column) ? row.Rows[0][column] : p.Value;
+                            answer.Add(new JObject
+                            {
+                                ["ParameterName"] = p.Name,
+                                ["SourceColumn"] = p.Column,
+                                ["Direction"] = p.Output ? 3 : 1,
+                                ["Value"] = value == null || value == DBNull.Value ? JValue.CreateString(DBNullText) : JToken.FromObject(value)
+                            });
+                        }
+                        await Write(ctx, answer.ToString(Newtonsoft.Json.Formatting.None), "application/json");
+                        return;
+                    }
+                case "getreturnvalue":
+                    await Write(ctx, "0", "application/json");
+                    return;
+            }
+
+            DataSet reply;
+            if (dataSet != null && dataSet.Tables.Count > 0)
+            {
+                // Insert/Update/Delete/SaveData: the rows of the DataSet the client sends
+                foreach (DataTable table in dataSet.Tables)
+                    store.Change(procedure, table, mode == "deletedata" ? "delete" : mode);
+                dataSet.AcceptChanges();
+                reply = dataSet;
+            }
+            else if (Store.IsRetrieve(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
+                reply = store.Retrieve(procedure, values);
+            else
+            {
+                // a change procedure called with parameters only: one row of the named values
+                if (values.Count > 0)
+                {
+                    var one = new DataTable("Table");
+                    foreach (var v in values)
+                        one.Columns.Add(v.Key, v.Value?.GetType() ?? typeof(string));
+                    one.Rows.Add(values.Values.Select(v => v ?? DBNull.Value).ToArray());
+                    store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : mode);
+                }
+                reply = store.Retrieve("(none)", values);
+            }
+
+            if (json)
+                await Write(ctx, JsonConvert.SerializeObject(reply), "application/json");
+            else
+            {
+                var bytes = new MemoryStream();
+                using (var writer = XmlWriter.Create(bytes, new XmlWriterSettings { Encoding = new System.Text.UTF8Encoding(false) }))
+                    new XmlSerializer(typeof(DataSet)).Serialize(writer, reply);
+                ctx.Response.ContentType = "application/xml; charset=utf-8";
+                await ctx.Response.Body.WriteAsync(bytes.ToArray());
+            }
+        }
+
+        static DataSet ReadDataSet(XElement set)
+        {
+            var dataSet = new DataSet();
+            XElement schema = set.Elements().FirstOrDefault(e => e.Name.LocalName == "schema");
+            if (schema != null)
+                using (var reader = schema.CreateReader())
+                    dataSet.ReadXmlSchema(reader);
+            XElement diffgram = set.Elements().FirstOrDefault(e => e.Name.LocalName == "diffgram");
+            if (diffgram != null)
+                using (var reader = diffgram.CreateReader())
+                    dataSet.ReadXml(reader, XmlReadMode.DiffGram);
+            return dataSet;
+        }
+
+        static XElement Child(XElement parent, string name) => parent?.Elements().FirstOrDefault(e => e.Name.LocalName == name);
+
+        static bool IsNil(XElement e) => e == null || e.Attributes().Any(a => a.Name.LocalName == "nil" && a.Value == "true");
+
+        static object Value(string text) => text == null || text == DBNullText ? null : text;
+
+        static Task Write(HttpContext ctx, string text, string contentType)
+        {
+            ctx.Response.ContentType = contentType + "; charset=utf-8";
+            return ctx.Response.WriteAsync(text);
+        }
+    }
+}

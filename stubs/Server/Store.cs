@@ -1,0 +1,387 @@
+// Stand-in for the server the Solsalio client talks to: what it keeps. Seed data comes from seed/*.json
+// (users.json, objects.json, tables.json, config.json) and seed/routes.tsv (the JSON routes the client calls,
+// taken from the notes' endpoints.tsv: what each answers). Objects the client posts are kept by their type
+// name; rows of stored procedures are kept per table (the procedure name without its verb).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Solsalio.ServerStandIn
+{
+    public class Store
+    {
+        readonly object gate = new object();
+        readonly JArray users;
+        readonly JObject config;
+        readonly Dictionary<string, List<JObject>> objects = new Dictionary<string, List<JObject>>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, DataSet> tables = new Dictionary<string, DataSet>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, JObject> procedures = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
+        readonly List<Route> routes = new List<Route>();
+        readonly Dictionary<string, JObject> refreshTokens = new Dictionary<string, JObject>();
+
+        public Store(string seedFolder)
+        {
+            users = JArray.Parse(File.ReadAllText(Path.Combine(seedFolder, "users.json")));
+            config = JObject.Parse(File.ReadAllText(Path.Combine(seedFolder, "config.json")));
+            foreach (var type in JObject.Parse(File.ReadAllText(Path.Combine(seedFolder, "objects.json"))).Properties())
+                objects[type.Name] = type.Value.Children<JObject>().ToList();
+            foreach (var proc in JObject.Parse(File.ReadAllText(Path.Combine(seedFolder, "tables.json"))).Properties())
+            {
+                procedures[proc.Name] = (JObject)proc.Value;
+                if (proc.Value["rows"] != null)
+                    tables[TableKey(proc.Name)] = Shape(proc.Name);
+            }
+            foreach (string line in File.ReadAllLines(Path.Combine(seedFolder, "routes.tsv")).Where(l => !l.StartsWith("#")))
+            {
+                string[] f = line.Split('\t');
+                routes.Add(new Route { Method = f[0], Controller = f[1], Action = f[2], RequestType = f[3], Kind = f[4], AnswerType = f[5] });
+            }
+        }
+
+        #region sign-in
+        public JObject FindUser(string logInName) => FindUserBy("LogInName", logInName);
+
+        public JObject FindUserBy(string field, string value) =>
+            users.Children<JObject>().FirstOrDefault(u => string.Equals((string)u[field], value, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The SerializableRemotePrincipal of a classic log-on.</summary>
+        public JObject LogIn(JObject user)
+        {
+            return new JObject
+            {
+                ["UserID"] = (string)user["UserID"],
+                ["AuthenticationToken"] = Guid.NewGuid().ToString(),
+                ["SolsalioUserDisplayID"] = user["DisplayID"],
+                ["SiteName"] = user["SiteName"],
+                ["WebAPITimeout"] = user["WebAPITimeout"],
+                ["Roles"] = user["Roles"],
+                ["AuthMode"] = 0,
+                ["Identity"] = new JObject { ["Name"] = (string)user["UserID"], ["UserID"] = (string)user["UserID"] }
+            };
+        }
+
+        /// <summary>IdentityServerResponse with an unsigned JWT whose profile_id claim names the user.</summary>
+        public JObject IssueIdentityTokens(JObject user)
+        {
+            string Part(JObject o) => Convert.ToBase64String(Encoding.UTF8.GetBytes(o.ToString(Formatting.None))).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            long expires = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
+            string jwt = Part(new JObject { ["alg"] = "none", ["typ"] = "JWT" }) + "." +
+                Part(new JObject { ["sub"] = (string)user["LogInName"], ["profile_id"] = user["ProfileGuid"], ["exp"] = expires }) + ".";
+            string refresh = Guid.NewGuid().ToString("N");
+            lock (gate)
+                refreshTokens[refresh] = user;
+            return new JObject { ["access_token"] = jwt, ["refresh_token"] = refresh, ["expires_in"] = 3600, ["scope"] = "openid profile" };
+        }
+
+        public JObject RefreshIdentityTokens(string refreshToken)
+        {
+            JObject user;
+            lock (gate)
+                if (refreshToken == null || !refreshTokens.Remove(refreshToken, out user))
+                    return null;
+            return IssueIdentityTokens(user);
+        }
+
+        public string ServerConfigValue(string name) => (string)config["ServerConfigurationVariables"]?[name ?? ""];
+        #endregion
+
+        #region JSON routes
+        public Route FindRoute(string method, string controller, string action) =>
+            routes.FirstOrDefault(r => r.Method.Equals(method, StringComparison.OrdinalIgnoreCase)
+                && r.Controller.Equals(controller, StringComparison.OrdinalIgnoreCase) && r.Action.Equals(action, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>Keeps a posted object under its type name; an id of 0 or less gets the next free one.</summary>
+        public JObject Keep(string type, JObject item)
+        {
+            lock (gate)
+            {
+                if (!objects.TryGetValue(type, out var kept))
+                    objects[type] = kept = new List<JObject>();
+                JProperty id = IdProperty(type, item);
+                if (id != null && id.Value.Type != JTokenType.String)
+                {
+                    if (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0)
+                        id.Value = kept.Select(k => (long?)IdProperty(type, k)?.Value.ToObject<long?>() ?? 0).DefaultIfEmpty(0).Max() + 1;
+                    kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                }
+                kept.Add(item);
+                return item;
+            }
+        }
+
+        public void Remove(string type, JObject item, IDictionary<string, string> query)
+        {
+            lock (gate)
+            {
+                if (!objects.TryGetValue(type, out var kept))
+                    return;
+                JProperty id = item == null ? null : IdProperty(type, item);
+                if (id != null)
+                    kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                else if (query.Count > 0)
+                    kept.RemoveAll(k => Matches(type, k, query));
+            }
+        }
+
+        /// <summary>Kept objects of a type whose properties equal the values the query names.</summary>
+        public List<JObject> Find(string type, IDictionary<string, string> query)
+        {
+            lock (gate)
+                return objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+        }
+
+        public void SetUpsellPaid(int itemID)
+        {
+            lock (gate)
+                foreach (JObject item in objects.GetValueOrDefault("UpsellItem", new List<JObject>()).Where(i => (int)i["ItemID"] == itemID))
+                    item["Status"] = 1;
+        }
+
+        static bool Matches(string type, JObject item, IDictionary<string, string> query)
+        {
+            foreach (var q in query)
+            {
+                // "", 0 and -1 mean "any" in the client's queries
+                if (q.Value == "" || q.Value == "0" || q.Value == "-1")
+                    continue;
+                JProperty p = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)
+                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item) : null);
+                if (p != null && !string.Equals(p.Value.Type == JTokenType.Date ? p.Value.ToObject<DateTime>().ToString("s") : p.Value.ToString(), q.Value, StringComparison.OrdinalIgnoreCase)
+                    && !(p.Value.Type == JTokenType.Date && q.Value.StartsWith(p.Value.ToObject<DateTime>().ToString("s"))))
+                    return false;
+            }
+            return true;
+        }
+
+        static JProperty IdProperty(string type, JObject item) =>
+            item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>Drops the "$type" and "$values" wrappers of TypeNameHandling.All.</summary>
+        public static JToken DropTypeNames(JToken token)
+        {
+            if (token is JObject o)
+            {
+                if (o["$values"] is JArray values)
+                    return DropTypeNames(values);
+                o.Remove("$type");
+                foreach (var p in o.Properties().ToList())
+                    p.Value = DropTypeNames(p.Value);
+            }
+            else if (token is JArray a)
+                for (int i = 0; i < a.Count; i++)
+                    a[i] = DropTypeNames(a[i]);
+            return token;
+        }
+        #endregion
+
+        #region stored procedures
+        static readonly Regex Verb = new Regex("^(retrieve|select|get|insert|update|delete|save|del|ins|upd)$", RegexOptions.IgnoreCase);
+
+        /// <summary>The table a procedure works on: its name without "dbo.", "_p" and the verb ("absent_patients_save_p" -> "absent_patients").</summary>
+        public static string TableKey(string procedure)
+        {
+            var words = Regex.Replace(procedure.ToLowerInvariant(), @"^(dbo\.)|(_p)$", "").Split('_').ToList();
+            int verb = words.FindLastIndex(w => Verb.IsMatch(w));
+            if (verb < 0)
+                return string.Join("_", words);
+            var rest = words.Skip(verb + 1).ToList();
+            if (rest.Count > 0 && (rest[0] == "for" || rest[0] == "by" || rest[0] == "with" || rest[0] == "from"))
+                rest.Clear();
+            return string.Join("_", words.Take(verb).Concat(rest));
+        }
+
+        public static bool IsRetrieve(string procedure)
+        {
+            var words = procedure.ToLowerInvariant().Split('_', '.');
+            string verb = words.LastOrDefault(w => Verb.IsMatch(w));
+            return verb == null || verb == "retrieve" || verb == "select" || verb == "get";
+        }
+
+        /// <summary>Positional parameter names a seed gives for a procedure, if any.</summary>
+        public string[] ParameterNames(string procedure) =>
+            procedures.TryGetValue(procedure, out var p) && p["params"] is JArray names ? names.Select(n => (string)n).ToArray() : null;
+
+        /// <summary>The tables a procedure answers: the rows kept for it, or the empty shape its caller reads.</summary>
+        public DataSet Retrieve(string procedure, IDictionary<string, object> parameters)
+        {
+            lock (gate)
+            {
+                DataSet answer;
+                if (tables.TryGetValue(TableKey(procedure), out var kept))
+                {
+                    answer = kept.Clone();
+                    var first = kept.Tables[0];
+                    foreach (DataRow row in first.Rows)
+                        if (parameters.All(p => !first.Columns.Contains(p.Key) || p.Value == null || row[p.Key].ToString().Equals(Convert.ToString(p.Value), StringComparison.OrdinalIgnoreCase)))
+                            answer.Tables[0].ImportRow(row);
+                    for (int t = 1; t < kept.Tables.Count; t++)
+                        foreach (DataRow row in kept.Tables[t].Rows)
+                            answer.Tables[t].ImportRow(row);
+                }
+                else
+                    answer = Shape(procedure);
+                answer.AcceptChanges();
+                return answer;
+            }
+        }
+
+        /// <summary>Adds, changes or removes kept rows: the rows of a DataSet the client sends, or one row of named parameters.</summary>
+        public void Change(string procedure, DataTable changes, string mode)
+        {
+            lock (gate)
+            {
+                string key = TableKey(procedure);
+                if (!tables.TryGetValue(key, out var kept))
+                {
+                    kept = new DataSet("NewDataSet");
+                    kept.Tables.Add(new DataTable("Table"));
+                    tables[key] = kept;
+                }
+                DataTable table = kept.Tables[0];
+                foreach (DataColumn column in changes.Columns)
+                    if (!table.Columns.Contains(column.ColumnName))
+                        table.Columns.Add(column.ColumnName, column.DataType);
+                string idColumn = changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName)
+                    .FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase) || c.Equals("id", StringComparison.OrdinalIgnoreCase));
+                foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
+                {
+                    bool deleted = change.RowState == DataRowState.Deleted || mode == "delete";
+                    DataRowVersion version = change.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current;
+                    DataRow match = idColumn == null ? null : table.Rows.Cast<DataRow>()
+                        .FirstOrDefault(r => r[idColumn].ToString() == change[idColumn, version].ToString() && change[idColumn, version].ToString() != "");
+                    if (deleted)
+                    {
+                        if (match != null)
+                            table.Rows.Remove(match);
+                        continue;
+                    }
+                    if (match == null)
+                    {
+                        // a new row: a key of 0, less or nothing gets the next one, as an identity column would
+                        if (idColumn != null && IsNumeric(changes.Columns[idColumn].DataType) && (change.IsNull(idColumn) || Convert.ToInt64(change[idColumn]) <= 0))
+                        {
+                            bool readOnly = changes.Columns[idColumn].ReadOnly;
+                            changes.Columns[idColumn].ReadOnly = false;
+                            change[idColumn] = table.Rows.Cast<DataRow>().Where(r => !r.IsNull(idColumn)).Select(r => Convert.ToInt64(r[idColumn])).DefaultIfEmpty(0).Max() + 1;
+                            changes.Columns[idColumn].ReadOnly = readOnly;
+                        }
+                        match = table.NewRow();
+                        table.Rows.Add(match);
+                    }
+                    foreach (DataColumn column in changes.Columns)
+                        match[column.ColumnName] = change[column];
+                }
+                table.AcceptChanges();
+            }
+        }
+
+        static bool IsNumeric(Type t) => t == typeof(int) || t == typeof(long) || t == typeof(short) || t == typeof(decimal);
+
+        /// <summary>A DataSet of the tables a procedure's seed entry names ("tables": [{column: type}], "rows"), or one empty table.</summary>
+        DataSet Shape(string procedure)
+        {
+            var set = new DataSet("NewDataSet");
+            procedures.TryGetValue(procedure, out var seed);
+            var shapes = seed?["tables"] as JArray ?? new JArray(new JObject());
+            for (int t = 0; t < shapes.Count; t++)
+            {
+                var table = set.Tables.Add(t == 0 ? "Table" : "Table" + t);
+                foreach (var column in ((JObject)shapes[t]).Properties())
+                    table.Columns.Add(column.Name, ColumnType((string)column.Value));
+                foreach (JObject row in (t == 0 ? seed?["rows"] : seed?["rows" + t]) as JArray ?? new JArray())
+                {
+                    DataRow r = table.NewRow();
+                    foreach (var value in row.Properties().Where(v => v.Value.Type != JTokenType.Null))
+                        r[value.Name] = value.Value.ToObject(table.Columns[value.Name].DataType);
+                    table.Rows.Add(r);
+                }
+            }
+            set.AcceptChanges();
+            return set;
+        }
+
+        static Type ColumnType(string name)
+        {
+            switch (name)
+            {
+                case "int": return typeof(int);
+                case "long": return typeof(long);
+                case "bool": return typeof(bool);
+                case "decimal": return typeof(decimal);
+                case "datetime": return typeof(DateTime);
+                case "guid": return typeof(Guid);
+                case "bytes": return typeof(byte[]);
+                default: return typeof(string);
+            }
+        }
+        #endregion
+    }
+
+    /// <summary>One JSON route of seed/routes.tsv and how it answers.</summary>
+    public class Route
+    {
+        public string Method, Controller, Action, RequestType, Kind, AnswerType;
+
+        public Reply Reply(Store store, string action, JToken posted, IDictionary<string, string> query)
+        {
+            string verb = action.ToLowerInvariant();
+            bool delete = verb.StartsWith("delete") || verb.StartsWith("remove") || verb.Contains("delete");
+            bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save"));
+            string type = RequestType != "" ? RequestType : Regex.Replace(action, "^(delete|remove|save|update|insert|add)", "", RegexOptions.IgnoreCase);
+
+            if (delete)
+            {
+                store.Remove(type, posted as JObject, query);
+                return Empty(true);
+            }
+            if (save && posted is JObject || save && posted is JArray)
+            {
+                var kept = (posted is JArray many ? many.Children<JObject>().ToList() : new List<JObject> { (JObject)posted }).Select(o => store.Keep(type, o)).ToList();
+                if (Kind == "object" && AnswerType == RequestType)
+                    return Json(kept.Last());
+                if (Kind == "list")
+                    return Json(new JArray(kept));
+                if (Kind == "number")
+                {
+                    var id = kept.Last().Properties().FirstOrDefault(p => p.Name.Equals(type + "ID", StringComparison.OrdinalIgnoreCase) || p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase));
+                    return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
+                }
+                return Empty(true);
+            }
+            if (Kind == "list" && AnswerType != "")
+                return Json(new JArray(store.Find(AnswerType, query)));
+            if (Kind == "object" && AnswerType != "")
+            {
+                var found = store.Find(AnswerType, query);
+                return Json(found.Count > 0 ? found.Last() : new JObject());
+            }
+            return Empty(false);
+        }
+
+        /// <summary>The empty answer of the type the client reads; "done" answers a successful change.</summary>
+        Reply Empty(bool done)
+        {
+            switch (Kind)
+            {
+                case "number": return new Reply { Text = done ? "1" : "0" };
+                case "bool": return new Reply { Text = done ? "true" : "false" };
+                case "string": return new Reply { Text = "\"\"" };
+                case "guid": return new Reply { Text = "\"" + Guid.Empty + "\"" };
+                case "null": return new Reply { Text = "null" };
+                case "dataset": return new Reply { Text = "{\"Table\":[]}" };
+                case "list": return new Reply { Text = "[]" };
+                case "object": return new Reply { Text = "{}" };
+                case "text": return new Reply { Text = "", IsJson = false };
+                default: return new Reply();
+            }
+        }
+
+        static Reply Json(JToken value) => new Reply { Text = value.ToString(Formatting.None) };
+    }
+}
