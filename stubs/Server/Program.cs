@@ -11,7 +11,7 @@
 // - Encryption: none. ClientEncryptionHandler(false) leaves bodies as they are; the stand-in decrypts nothing.
 // - Compression: a request body may be gzip- or deflate-compressed when it says so with "Content-Encoding: gzip"
 //   (or "deflate"); an answer is gzip-compressed, with "Content-Encoding: gzip", only when the request lists
-//   gzip in "Accept-Encoding". Otherwise both travel plain.
+//   gzip in "Accept-Encoding" (never on the hubs). Otherwise both travel plain.
 // - Bodies: JSON with Newtonsoft's default settings ("$type"/"$values" of TypeNameHandling.All are accepted and
 //   dropped); api/RemoteDataAccess takes the DataContract XML of RemoteDataAccessDTO and answers the
 //   XmlSerializer XML of a DataSet (see RemoteDataAccess.cs). Errors: HTTP 500 with a NetWebAPIException JSON
@@ -59,7 +59,7 @@ namespace Solsalio.ServerStandIn
                 ctx.Request.Body = new GZipStream(ctx.Request.Body, CompressionMode.Decompress);
             else if (encoding == "deflate")
                 ctx.Request.Body = new DeflateStream(ctx.Request.Body, CompressionMode.Decompress);
-            if (!ctx.Request.Headers.AcceptEncoding.ToString().ToLowerInvariant().Contains("gzip") || ctx.WebSockets.IsWebSocketRequest)
+            if (!ctx.Request.Headers.AcceptEncoding.ToString().ToLowerInvariant().Contains("gzip") || ctx.Request.Path.Value.Contains("NotificationHub"))
             {
                 await next(ctx);
                 return;
@@ -69,10 +69,12 @@ namespace Solsalio.ServerStandIn
             ctx.Response.Body = buffer;
             try { await next(ctx); }
             finally { ctx.Response.Body = original; }
+            var zipped = new MemoryStream();
+            using (var zipper = new GZipStream(zipped, CompressionLevel.Fastest, true))
+                zipper.Write(buffer.ToArray());
             ctx.Response.Headers.ContentEncoding = "gzip";
-            ctx.Response.ContentLength = null;
-            using (var zipper = new GZipStream(original, CompressionLevel.Fastest, true))
-                await zipper.WriteAsync(buffer.ToArray());
+            ctx.Response.ContentLength = zipped.Length;
+            await original.WriteAsync(zipped.ToArray());
         }
 
         static async Task Dispatch(HttpContext ctx, Store store)
@@ -85,7 +87,7 @@ namespace Solsalio.ServerStandIn
 
             if (path.EndsWith("connect/token", StringComparison.OrdinalIgnoreCase))
             {
-                await IdentityToken(ctx, store);
+                await IdentityToken(ctx, store, body);
                 return;
             }
             if (path.Equals("test/upsell-paid", StringComparison.OrdinalIgnoreCase))
@@ -165,18 +167,19 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The identity server's token route: password grant for seed users, refresh grant for tokens it gave.</summary>
-        static async Task IdentityToken(HttpContext ctx, Store store)
+        static async Task IdentityToken(HttpContext ctx, Store store, string body)
         {
-            var form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : null;
+            var form = ctx.Request.HasFormContentType ? Microsoft.AspNetCore.WebUtilities.QueryHelpers.ParseQuery(body) : null;
             JObject answer = null;
-            if (form != null && form["grant_type"] == "password")
+            string Field(string name) => form != null && form.TryGetValue(name, out var value) ? value.ToString() : null;
+            if (Field("grant_type") == "password")
             {
-                JObject user = store.FindUser(form["username"]);
-                if (user != null && (string)user["Password"] == form["password"])
+                JObject user = store.FindUser(Field("username"));
+                if (user != null && (string)user["Password"] == Field("password"))
                     answer = store.IssueIdentityTokens(user);
             }
-            else if (form != null && form["grant_type"] == "refresh_token")
-                answer = store.RefreshIdentityTokens(form["refresh_token"]);
+            else if (Field("grant_type") == "refresh_token")
+                answer = store.RefreshIdentityTokens(Field("refresh_token"));
             if (answer == null)
             {
                 ctx.Response.StatusCode = 400;

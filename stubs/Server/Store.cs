@@ -143,17 +143,18 @@ namespace Solsalio.ServerStandIn
                     item["Status"] = 1;
         }
 
+        /// <summary>Only the ids a query names select: "...id" parameters against the property of that name
+        /// ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
         static bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
-            foreach (var q in query)
+            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)))
             {
-                // "", 0 and -1 mean "any" in the client's queries
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1")
                     continue;
                 JProperty p = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)
                     ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item) : null);
-                if (p != null && !string.Equals(p.Value.Type == JTokenType.Date ? p.Value.ToObject<DateTime>().ToString("s") : p.Value.ToString(), q.Value, StringComparison.OrdinalIgnoreCase)
-                    && !(p.Value.Type == JTokenType.Date && q.Value.StartsWith(p.Value.ToObject<DateTime>().ToString("s"))))
+                string kept = p?.Value.ToString() ?? "";
+                if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
             return true;
@@ -328,7 +329,7 @@ namespace Solsalio.ServerStandIn
     {
         public string Method, Controller, Action, RequestType, Kind, AnswerType;
 
-        public Reply Reply(Store store, string action, JToken posted, IDictionary<string, string> query)
+        public Reply Reply(Store store, string action, JToken posted, Dictionary<string, string> query)
         {
             string verb = action.ToLowerInvariant();
             bool delete = verb.StartsWith("delete") || verb.StartsWith("remove") || verb.Contains("delete");
@@ -353,6 +354,22 @@ namespace Solsalio.ServerStandIn
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
                 return Empty(true);
+            }
+            if (Kind == "fieldslist")
+            {
+                // UserGroupSecurityAccessCollection, a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]):
+                // the list's _items/_size and the backing fields of its own properties, which say whose entries the checks read
+                var items = store.Find(AnswerType, query);
+                return Json(new JObject
+                {
+                    ["<ModifiedBy>k__BackingField"] = 0,
+                    ["<IsSystem>k__BackingField"] = string.Equals(query.GetValueOrDefault("isSystem"), "true", StringComparison.OrdinalIgnoreCase),
+                    ["<UserID>k__BackingField"] = int.TryParse(query.GetValueOrDefault("userOrGroupId"), out int user) ? user : 0,
+                    ["<Level>k__BackingField"] = int.TryParse(query.GetValueOrDefault("groupLevelType"), out int level) ? level : 0,
+                    ["_items"] = new JArray(items),
+                    ["_size"] = items.Count,
+                    ["_version"] = 0
+                });
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
