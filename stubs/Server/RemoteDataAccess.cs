@@ -73,6 +73,9 @@ namespace Solsalio.ServerStandIn
             for (int i = 0; names != null && i < positional.Count && i < names.Length; i++)
                 values[names[i].TrimStart('@')] = positional[i];
 
+            // the key of changed rows: the column of an output parameter (the identity), else of the first parameter
+            var key = named.FirstOrDefault(p => p.Output && p.Column != null).Column ?? named.FirstOrDefault(p => p.Column != null).Column;
+
             switch (mode)
             {
                 case "getoutputparametervalues":
@@ -105,7 +108,7 @@ namespace Solsalio.ServerStandIn
             {
                 // Insert/Update/Delete/SaveData: the rows of the DataSet the client sends
                 foreach (DataTable table in dataSet.Tables)
-                    store.Change(procedure, table, mode == "deletedata" ? "delete" : mode);
+                    store.Change(procedure, table, mode == "deletedata" ? "delete" : mode, key);
                 dataSet.AcceptChanges();
                 reply = dataSet;
             }
@@ -120,7 +123,7 @@ namespace Solsalio.ServerStandIn
                     foreach (var v in values)
                         one.Columns.Add(v.Key, v.Value?.GetType() ?? typeof(string));
                     one.Rows.Add(values.Values.Select(v => v ?? DBNull.Value).ToArray());
-                    store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : mode);
+                    store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : mode, null);
                 }
                 reply = store.Retrieve("(none)", values);
             }

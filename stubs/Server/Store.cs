@@ -233,22 +233,23 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>Adds, changes or removes kept rows: the rows of a DataSet the client sends, or one row of named parameters.</summary>
-        public void Change(string procedure, DataTable changes, string mode)
+        public void Change(string procedure, DataTable changes, string mode, string keyColumn)
         {
             lock (gate)
             {
                 string key = TableKey(procedure);
                 if (!tables.TryGetValue(key, out var kept))
                 {
-                    kept = new DataSet("NewDataSet");
-                    kept.Tables.Add(new DataTable("Table"));
-                    tables[key] = kept;
+                    // the first rows kept for a table take the shape of its retrieve procedure, if a seed gives one
+                    string retrieve = procedures.Keys.FirstOrDefault(p => IsRetrieve(p) && TableKey(p) == key);
+                    tables[key] = kept = retrieve != null ? Shape(retrieve) : Shape("");
                 }
                 DataTable table = kept.Tables[0];
                 foreach (DataColumn column in changes.Columns)
                     if (!table.Columns.Contains(column.ColumnName))
                         table.Columns.Add(column.ColumnName, column.DataType);
-                string idColumn = changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName)
+                // the key: the column the caller's key parameter names, else the first id column
+                string idColumn = keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName)
                     .FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase) || c.Equals("id", StringComparison.OrdinalIgnoreCase));
                 foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
                 {
