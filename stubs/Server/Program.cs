@@ -1,7 +1,7 @@
 // Stand-in for the server the Solsalio client talks to (the ASP.NET Web API over SQL Server, the identity
 // server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
 // answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
-// Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT
+// Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT [--stop-with-stdin]
 //
 // Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
 // must send this):
@@ -37,7 +37,9 @@ namespace Solsalio.ServerStandIn
     {
         public static void Main(string[] args)
         {
-            var builder = WebApplication.CreateBuilder(args);
+            // --stop-with-stdin: stop when standard input closes (a test that started it closes it, or ends)
+            bool stopWithStdin = args.Contains("--stop-with-stdin");
+            var builder = WebApplication.CreateBuilder(args.Where(a => a != "--stop-with-stdin").ToArray());
             builder.Services.AddSignalR();
             var app = builder.Build();
             var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed"));
@@ -48,6 +50,8 @@ namespace Solsalio.ServerStandIn
             app.MapHub<CheckInNotificationHub>("/CheckInNotificationHub");
             app.MapHub<OpioNotificationHub>("/OpioNotificationHub");
             app.Map("{**path}", ctx => Dispatch(ctx, store));
+            if (stopWithStdin)
+                Task.Run(() => { Console.In.ReadToEnd(); app.StopAsync(); });
             app.Run();
         }
 
