@@ -2,10 +2,10 @@
 // Wire format accepted: POST body = the DataContractSerializer XML of RemoteDataAccessDTO (what PostAsXmlAsync
 // writes; elements read by local name: StoredProcedure, ParameterValues (positional, xsi-typed), ArraySQLParameters
 // (SQLParameters: parameterName, columnName, paramValue, parameterDirection), SqlParameters (ParameterName, Value),
-// DataSet (schema + diffgram)); GetData/GetDataJsonSerialize may also come as JSON. The string
+// DataSet (schema + diffgram)); GetData/GetDataJsonSerialize and GetReturnValue come as JSON. The string
 // "System.DBNull.Value" stands for DBNull. Answers: GetData, GetDataFormatGuidColumns, InsertData, UpdateData,
 // DeleteData, SaveData = the XmlSerializer XML of a DataSet (JSON DataSet when the request was JSON);
-// GetOutputParameterValues = JSON List<NetSqlParameter>; GetReturnValue = a JSON scalar.
+// GetOutputParameterValues = JSON List<NetSqlParameter> (the parameters in the order sent); GetReturnValue = 0.
 // Retrieve procedures answer the rows kept for their table (filtered by the named parameters that name a
 // column), other procedures change those rows; nothing else of the product's procedures is computed.
 using System;
@@ -80,10 +80,13 @@ namespace Solsalio.ServerStandIn
             {
                 case "getoutputparametervalues":
                     {
-                        // the parameters as sent, output ones filled from the first row kept for the procedure's table
+                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
+                        // ones filled from the first row kept for the procedure's table when it has their column
                         DataTable row = store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0];
+                        var sent = named.Count > 0 ? named : positional.Select((v, i) =>
+                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
                         var answer = new JArray();
-                        foreach (var p in named)
+                        foreach (var p in sent)
                         {
                             string column = (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
                             object value = p.Output && row.Rows.Count > 0 && row.Columns.Contains(column) ? row.Rows[0][column] : p.Value;
