@@ -56,6 +56,7 @@ namespace Solsalio.ServerStandIn
             return new JObject
             {
                 ["UserID"] = (string)user["UserID"],
+                ["UserIDActual"] = (long)user["UserID"],
                 ["AuthenticationToken"] = Guid.NewGuid().ToString(),
                 ["SolsalioUserDisplayID"] = user["DisplayID"],
                 ["SiteName"] = user["SiteName"],
