@@ -13,5 +13,22 @@ namespace Tortara.Framework.WebAPI.Shared
         int Item_Type_ID { get; }
 
         ITreeNodeCollection Children { get; }
+
+        /// <summary>
+        /// Image index of a node the user cannot open.
+        /// </summary>
+        enum AccessLevel { Unavailable }
+
+        /// <summary>
+        /// Who signs the pages under a node.
+        /// </summary>
+        enum SignLevel { AdviserSign }
+
+        enum PropertyAccessLevel { HasVariableProperties }
+
+        /// <summary>
+        /// Item type of a header node, e.g. the page case notes are signed on.
+        /// </summary>
+        enum SpecificDataType { CaseNoteSignPage }
     }
 }

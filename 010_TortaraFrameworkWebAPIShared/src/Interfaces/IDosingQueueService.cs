@@ -10,7 +10,7 @@ namespace Tortara.Framework.WebAPI.Shared.Interfaces
         /// The result type is nested in DosingQueue. Workstation and user IDs are strings here,
         /// unlike the int IDs used elsewhere.
         /// </summary>
-        DosingQueue.GetNextFromQueueResult GetNextFromQueue(string workstationID, string userID, int siteID);
+        Queuing.DosingQueue.GetNextFromQueueResult GetNextFromQueue(string workstationID, string userID, int siteID);
         DosingQueueEntry GetPatientQueueEntryByID(int dosingQueueID);
         int InsertIntoDosingQueue(DosingQueueEntry toInsert);
         void RemoveFromQueue(DosingQueueEntry toRemove);

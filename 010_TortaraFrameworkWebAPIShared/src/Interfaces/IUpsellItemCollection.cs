@@ -1,4 +1,3 @@
-using Tortara.Framework.WebAPI.Shared.UpsellItems.DTOs;
 
 namespace Tortara.Framework.WebAPI.Shared.Interfaces
 {

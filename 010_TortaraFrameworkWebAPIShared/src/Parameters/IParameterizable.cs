@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Tortara.Framework.WebAPI.Shared.Parameters.DefaultParameters;
 
 namespace Tortara.Framework.WebAPI.Shared.Parameters
 {

@@ -1,5 +1,4 @@
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseChangeHistory;
 
 namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
 {

@@ -1,5 +1,4 @@
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseChangeHistory;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Doses;
 
 namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Preparation
 {

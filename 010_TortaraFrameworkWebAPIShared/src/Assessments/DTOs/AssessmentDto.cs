@@ -1,7 +1,4 @@
-using Tortara.Framework.WebAPI.Shared.Classes.Assessments;
 using Tortara.Framework.WebAPI.Shared.Classes.CodeTables;
-using Tortara.Framework.WebAPI.Shared.Classes.CounselorLogs;
-using Tortara.Framework.WebAPI.Shared.Counseling.Assessments;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 
 namespace Tortara.Framework.WebAPI.Shared.Assessments.DTOs

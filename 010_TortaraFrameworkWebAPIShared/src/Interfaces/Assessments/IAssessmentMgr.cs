@@ -1,4 +1,3 @@
-using Tortara.Framework.WebAPI.Classes.Assessments;
 
 namespace Tortara.Framework.WebAPI.Shared.Interfaces.Assessments
 {

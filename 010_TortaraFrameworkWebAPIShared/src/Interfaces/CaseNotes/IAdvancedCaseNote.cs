@@ -1,4 +1,3 @@
-using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes.DTOs;
 
 namespace Tortara.Framework.WebAPI.Shared.Interfaces.CaseNotes
 {

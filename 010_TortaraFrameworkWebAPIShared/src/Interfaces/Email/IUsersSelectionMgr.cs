@@ -1,5 +1,4 @@
 using Tortara.Framework.WebAPI.Shared.Classes.Email;
-using Tortara.Framework.WebAPI.Shared.Email.DTOs;
 
 namespace Tortara.Framework.WebAPI.Shared.Interfaces.Email
 {

@@ -240,7 +240,7 @@ namespace Tortara.Framework.WebAPI.Counseling
                 // Key joins goal id, level, node type, item type, id and deleted flag, e.g. goal
                 // 12, type 4, id 87, not deleted gives "12-3-<Method>-4-87-False"; toggling
                 // Deleted changes the key.
-                return this.Tx_Plan_Goal_Id.ToString() + "-" + this.Level.ToString() + "-" + ((int)(TreeviewNodeTypes.Method)).ToString() + "-" + this.Item_Type_ID.ToString() + "-" + this.ID.ToString() + "-" + this.Deleted.ToString();
+                return this.Tx_Plan_Goal_Id.ToString() + "-" + this.Level.ToString() + "-" + ((int)(CommonEnumerators.TxPlanNodeTypes.nodeMethod)).ToString() + "-" + this.Item_Type_ID.ToString() + "-" + this.ID.ToString() + "-" + this.Deleted.ToString();
             }
         }
 
@@ -549,7 +549,7 @@ namespace Tortara.Framework.WebAPI.Counseling
             {
                 // Same key layout as methods but with the Outcome node type, e.g. goal 12, type 2,
                 // id 5 gives "12-3-<Outcome>-2-5-False".
-                return this.Tx_Plan_Goal_Id.ToString() + "-" + this.Level.ToString() + "-" + ((int)(TreeviewNodeTypes.Outcome)).ToString() + "-" + this.Item_Type_ID.ToString() + "-" + this.ID.ToString() + "-" + this.Deleted.ToString();
+                return this.Tx_Plan_Goal_Id.ToString() + "-" + this.Level.ToString() + "-" + ((int)(CommonEnumerators.TxPlanNodeTypes.nodeOutcome)).ToString() + "-" + this.Item_Type_ID.ToString() + "-" + this.ID.ToString() + "-" + this.Deleted.ToString();
             }
         }
 
@@ -910,7 +910,7 @@ namespace Tortara.Framework.WebAPI.Counseling
             {
                 // Keyed by plan id, not goal id, at level 1, e.g. plan 3, type 7, id 40 gives
                 // "3-1-<Problem>-7-40-False".
-                return this.Tx_Plan_Id.ToString() + "-" + this.Level.ToString() + "-" + ((int)(TreeviewNodeTypes.Problem)).ToString() + "-" + this.Item_Type_ID.ToString() + "-" + this.ID.ToString() + "-" + this.Deleted.ToString();
+                return this.Tx_Plan_Id.ToString() + "-" + this.Level.ToString() + "-" + ((int)(CommonEnumerators.TxPlanNodeTypes.nodeProblem)).ToString() + "-" + this.Item_Type_ID.ToString() + "-" + this.ID.ToString() + "-" + this.Deleted.ToString();
             }
         }
 
