@@ -1,0 +1,30 @@
+// Stand-in for the Xceed.SmartUI library, written from the project's callers: namespaces the code
+// only imports (`using`); each holds one internal marker type so that the namespace exists.
+namespace Xceed.SmartUI.Win32 { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Paint { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Menuing { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Export { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Collections { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Visual.Lines { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.TreeView { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Toolbar { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.TaskList { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.TaskBar { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.TabControl { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.SuperControlBar { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Splitter { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.ShortcutsUI { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Ribbon { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.ProgressBar { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Print { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.NavigationPane { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Messaging { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Menu { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.MaskedEdit { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Editor { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.Docking { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.ButtonPanel { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.ButtonItems { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.ButtonGroup { internal static class NamespaceMarker { } }
+namespace Xceed.SmartUI.Controls.ButtonBar { internal static class NamespaceMarker { } }
