@@ -1,0 +1,63 @@
+// Stand-in for the Janus GridEX library (no registry serves it), written from the project's callers.
+// The project only creates a GridEXLayout (041 MainForm.2.cs) and names GroupStyle in a using alias
+// (041 BillingBatchPayments.3.cs); every other use is a using line of the namespaces below.
+namespace Janus.Windows.GridEX
+{
+    /// <summary>A grid layout the main window creates and keeps; the code sets nothing on it.</summary>
+    public class GridEXLayout
+    {
+    }
+
+    /// <summary>Named only by the alias in 041 BillingBatchPayments.3.cs.</summary>
+    public enum GroupStyle
+    {
+    }
+}
+
+namespace Janus.Windows.GridEX.EditControls
+{
+    // Only imported by the project's files; no type of it is used.
+    internal static class NamespaceImportedByCallers
+    {
+    }
+}
+
+namespace Janus.Windows.GridEX.Editors
+{
+    // Only imported by the project's files; no type of it is used.
+    internal static class NamespaceImportedByCallers
+    {
+    }
+}
+
+namespace Janus.Windows.GridEX.Export
+{
+    // Only imported by the project's files; no type of it is used.
+    internal static class NamespaceImportedByCallers
+    {
+    }
+}
+
+// The namespaces below belong to other Janus assemblies the project only imports (041
+// BillingManualMatching.cs, CaseNotesAdvanced.4.cs, FinancialContract.cs, MainForm.3.cs) without
+// using a type of them; they are declared here, next to GridEX, so those using lines bind.
+namespace Janus
+{
+    internal static class NamespaceImportedByCallers
+    {
+    }
+}
+
+namespace Janus.Windows.Common
+{
+    internal static class NamespaceImportedByCallers
+    {
+    }
+}
+
+namespace Janus.Windows.UI.Dock
+{
+    internal static class NamespaceImportedByCallers
+    {
+    }
+}
