@@ -135,11 +135,12 @@ namespace Solsalio.ServerStandIn
                 await Write(ctx, JsonConvert.SerializeObject(reply), "application/json");
             else
             {
-                var bytes = new MemoryStream();
-                using (var writer = XmlWriter.Create(bytes, new XmlWriterSettings { Encoding = new System.Text.UTF8Encoding(false) }))
-                    new XmlSerializer(typeof(DataSet)).Serialize(writer, reply);
-                ctx.Response.ContentType = "application/xml; charset=utf-8";
-                await ctx.Response.Body.WriteAsync(bytes.ToArray());
+                var text = new StringWriter();
+                new XmlSerializer(typeof(DataSet)).Serialize(text, reply);
+                // column types outside XSD (Guid) are named by assembly: name the client's (net48) one
+                string xml = System.Text.RegularExpressions.Regex.Replace(text.ToString(), @"System\.Private\.CoreLib, Version=[\d.]+, Culture=neutral, PublicKeyToken=\w+",
+                    "mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
+                await Write(ctx, xml.Replace("encoding=\"utf-16\"", "encoding=\"utf-8\""), "application/xml");
             }
         }
 
