@@ -357,6 +357,8 @@ namespace Solsalio.ServerStandIn
                 }
                 return Empty(true);
             }
+            if (save)
+                return Empty(true);
             if (Kind == "fieldslist")
             {
                 // UserGroupSecurityAccessCollection, a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]):
