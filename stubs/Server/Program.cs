@@ -6,7 +6,7 @@
 // Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
 // must send this):
 // - Token header: "AuthToken: <token>" (the AuthenticationToken of the log-on answer, or the identity server's
-//   access token), or "Authorization: Bearer <token>". The stand-in reads either and checks neither; requests
+//   access token), or "Authorization: Bearer <token>". The stand-in accepts either and checks no token; requests
 //   without a token are answered too (the Token routes before log-on send none).
 // - Encryption: none. ClientEncryptionHandler(false) leaves bodies as they are; the stand-in decrypts nothing.
 // - Compression: a request body may be gzip- or deflate-compressed when it says so with "Content-Encoding: gzip"
