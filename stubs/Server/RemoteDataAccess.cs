@@ -6,8 +6,8 @@
 // "System.DBNull.Value" stands for DBNull. Answers: GetData, GetDataFormatGuidColumns, InsertData, UpdateData,
 // DeleteData, SaveData = the XmlSerializer XML of a DataSet (JSON DataSet when the request was JSON);
 // GetOutputParameterValues = JSON List<NetSqlParameter> (the parameters in the order sent); GetReturnValue = 0.
-// Retrieve procedures answer the rows kept for their table (filtered by the named parameters that name a
-// column), other procedures change those rows; nothing else of the product's procedures is computed.
+// Retrieve procedures answer the rows kept for their table (filtered by the id parameters that name a column),
+// other procedures change those rows; nothing else of the product's procedures is computed.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -105,12 +105,10 @@ namespace Solsalio.ServerStandIn
                 if (!objects.TryGetValue(type, out var kept))
                     objects[type] = kept = new List<JObject>();
                 JProperty id = IdProperty(type, item);
-                if (id != null && id.Value.Type != JTokenType.String)
-                {
-                    if (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0)
-                        id.Value = kept.Select(k => (long?)IdProperty(type, k)?.Value.ToObject<long?>() ?? 0).DefaultIfEmpty(0).Max() + 1;
+                if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
+                    id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
+                if (id != null && id.Value.ToString() != "")
                     kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
-                }
                 kept.Add(item);
                 return item;
             }
@@ -125,7 +123,7 @@ namespace Solsalio.ServerStandIn
                 JProperty id = item == null ? null : IdProperty(type, item);
                 if (id != null)
                     kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
-                else if (query.Count > 0)
+                else if (query.Any(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) && q.Value != "" && q.Value != "0" && q.Value != "-1"))
                     kept.RemoveAll(k => Matches(type, k, query));
             }
         }
@@ -219,8 +217,11 @@ namespace Solsalio.ServerStandIn
                 {
                     answer = kept.Clone();
                     var first = kept.Tables[0];
+                    // as on the JSON routes, only ids select: "..id" parameters that name a column ("", 0 and -1 ask for any)
+                    var ids = parameters.Where(p => p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) && first.Columns.Contains(p.Key)
+                        && !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value))).ToList();
                     foreach (DataRow row in first.Rows)
-                        if (parameters.All(p => !first.Columns.Contains(p.Key) || p.Value == null || row[p.Key].ToString().Equals(Convert.ToString(p.Value), StringComparison.OrdinalIgnoreCase)))
+                        if (ids.All(p => row[p.Key].ToString().Equals(Convert.ToString(p.Value), StringComparison.OrdinalIgnoreCase)))
                             answer.Tables[0].ImportRow(row);
                     for (int t = 1; t < kept.Tables.Count; t++)
                         foreach (DataRow row in kept.Tables[t].Rows)
@@ -278,7 +279,7 @@ namespace Solsalio.ServerStandIn
                         table.Rows.Add(match);
                     }
                     foreach (DataColumn column in changes.Columns)
-                        match[column.ColumnName] = change[column];
+                        match[column.ColumnName] = change[column] is string text && text == "" && table.Columns[column.ColumnName].DataType != typeof(string) ? DBNull.Value : change[column];
                 }
                 table.AcceptChanges();
             }
