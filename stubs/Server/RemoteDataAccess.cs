@@ -115,6 +115,10 @@ namespace Solsalio.ServerStandIn
                 dataSet.AcceptChanges();
                 reply = dataSet;
             }
+            else if (procedure.Equals("common_combo_retrieve_p", StringComparison.OrdinalIgnoreCase))
+                // the shared combo procedure selects the value and display columns it is given from the table it is given
+                reply = store.Select(Convert.ToString(values.GetValueOrDefault("table_name")),
+                    Convert.ToString(values.GetValueOrDefault("value_column")), Convert.ToString(values.GetValueOrDefault("display_column")));
             else if (Store.IsRetrieve(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
                 reply = store.Retrieve(procedure, values);
             else

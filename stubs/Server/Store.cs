@@ -234,6 +234,26 @@ namespace Solsalio.ServerStandIn
             }
         }
 
+        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select); a column
+        /// no row holds yet is an int when it names an id, else text.</summary>
+        public DataSet Select(string tableName, params string[] columns)
+        {
+            lock (gate)
+            {
+                tables.TryGetValue(TableKey(tableName ?? ""), out var kept);
+                var set = new DataSet("NewDataSet");
+                var table = set.Tables.Add("Table");
+                foreach (string column in columns.Where(c => !string.IsNullOrEmpty(c)).Distinct())
+                    table.Columns.Add(column, kept != null && kept.Tables[0].Columns.Contains(column) ? kept.Tables[0].Columns[column].DataType
+                        : column.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? typeof(int) : typeof(string));
+                if (kept != null && table.Columns.Cast<DataColumn>().All(c => kept.Tables[0].Columns.Contains(c.ColumnName)))
+                    foreach (DataRow row in kept.Tables[0].Rows)
+                        table.Rows.Add(table.Columns.Cast<DataColumn>().Select(c => row[c.ColumnName]).ToArray());
+                set.AcceptChanges();
+                return set;
+            }
+        }
+
         /// <summary>Adds, changes or removes kept rows: the rows of a DataSet the client sends, or one row of named parameters.</summary>
         public void Change(string procedure, DataTable changes, string mode, string keyColumn)
         {
