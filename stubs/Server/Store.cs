@@ -384,6 +384,7 @@ namespace Solsalio.ServerStandIn
             {
                 // UserGroupSecurityAccessCollection, a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]):
                 // the list's _items/_size and the backing fields of its own properties, which say whose entries the checks read
+                // (Json.NET makes such an object without running its constructor, so every field comes from here)
                 var items = store.Find(AnswerType, query);
                 return Json(new JObject
                 {
@@ -391,6 +392,7 @@ namespace Solsalio.ServerStandIn
                     ["<IsSystem>k__BackingField"] = string.Equals(query.GetValueOrDefault("isSystem"), "true", StringComparison.OrdinalIgnoreCase),
                     ["<UserID>k__BackingField"] = int.TryParse(query.GetValueOrDefault("userOrGroupId"), out int user) ? user : 0,
                     ["<Level>k__BackingField"] = int.TryParse(query.GetValueOrDefault("groupLevelType"), out int level) ? level : 0,
+                    ["CLASS_NAME"] = AnswerType + "Collection",
                     ["_items"] = new JArray(items),
                     ["_size"] = items.Count,
                     ["_version"] = 0
