@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using AuthorizeNet.Api.Contracts.V1;
 
 #pragma warning disable CA2211 // Non-constant fields should not be visible
 
