@@ -25,6 +25,5 @@ namespace Xceed.SmartUI.Controls.MaskedEdit { internal static class NamespaceMar
 namespace Xceed.SmartUI.Controls.Editor { internal static class NamespaceMarker { } }
 namespace Xceed.SmartUI.Controls.Docking { internal static class NamespaceMarker { } }
 namespace Xceed.SmartUI.Controls.ButtonPanel { internal static class NamespaceMarker { } }
-namespace Xceed.SmartUI.Controls.ButtonItems { internal static class NamespaceMarker { } }
 namespace Xceed.SmartUI.Controls.ButtonGroup { internal static class NamespaceMarker { } }
 namespace Xceed.SmartUI.Controls.ButtonBar { internal static class NamespaceMarker { } }
