@@ -52,13 +52,18 @@ namespace Xceed.Grid
             }
         }
 
-        // Sets the value as read from the data source: no change is written back.
-        internal void LoadValue(object newValue)
+        // Sets the value as read from the data source: no change is written back. A row being filled
+        // for the first time raises no ValueChanged.
+        internal void LoadValue(object newValue, bool raise = true)
         {
             newValue = newValue ?? DBNull.Value;
             if (!Equals(value, newValue))
             {
                 value = newValue;
+                if (!raise)
+                {
+                    return;
+                }
                 ValueChanged?.Invoke(this, EventArgs.Empty);
                 (Template as Cell)?.ValueChanged?.Invoke(this, EventArgs.Empty);
                 Invalidate();

@@ -284,19 +284,16 @@ namespace Xceed.Grid
                 return;
             }
 
-            list = ListBindingHelper.GetList(dataSource, dataMember) as IList;
-            if (list == null)
-            {
-                // A single object is shown as a list of one.
-                var single = ListBindingHelper.GetList(dataSource, dataMember);
-                list = single != null ? new ArrayList { single } : new ArrayList();
-            }
-
-            PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(dataSource, dataMember, null);
+            list = DataSources.GetList(dataSource, dataMember);
+            PropertyDescriptorCollection properties = DataSources.GetItemProperties(list);
             foreach (PropertyDescriptor property in properties)
             {
                 var existing = Columns[property.Name];
-                if (existing == null)
+                // A field holding a list (a relation of a DataView, a list property) is shown
+                // through detail grids; it gets no column unless the code added one.
+                bool isList = property.PropertyType != typeof(string) && property.PropertyType != typeof(byte[])
+                    && typeof(IEnumerable).IsAssignableFrom(property.PropertyType);
+                if (existing == null && !isList)
                 {
                     var column = new DataBoundColumn(property.Name) { Property = property, DataType = property.PropertyType };
                     Columns.Add(column);
@@ -376,6 +373,7 @@ namespace Xceed.Grid
             var rows = new List<DataRow>();
             foreach (var item in list)
             {
+                bool isNew = false;
                 if (existing.TryGetValue(KeyOf(item), out var row))
                 {
                     existing.Remove(KeyOf(item));
@@ -383,9 +381,10 @@ namespace Xceed.Grid
                 else
                 {
                     row = CreateRow();
+                    isNew = true;
                 }
                 row.SourceObject = item;
-                LoadRow(row, item);
+                LoadRow(row, item, !isNew);
                 rows.Add(row);
             }
 
@@ -419,7 +418,7 @@ namespace Xceed.Grid
             return item is System.Data.DataRowView view ? view.Row : item;
         }
 
-        private void LoadRow(DataRow row, object item)
+        private void LoadRow(DataRow row, object item, bool raise = true)
         {
             foreach (Cell cell in row.Cells)
             {
@@ -435,7 +434,7 @@ namespace Xceed.Grid
                         // A DataRowView of a deleted row has no values left to show.
                         value = DBNull.Value;
                     }
-                    cell.LoadValue(value);
+                    cell.LoadValue(value, raise);
                 }
             }
         }
@@ -487,7 +486,7 @@ namespace Xceed.Grid
                     }
                     else
                     {
-                        var itemType = ListBindingHelper.GetListItemType(list);
+                        var itemType = DataSources.GetItemType(list);
                         item = Activator.CreateInstance(itemType);
                         list.Add(item);
                     }
@@ -700,7 +699,7 @@ namespace Xceed.Grid
                         if (property.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(property.PropertyType)
                             && !typeof(byte[]).IsAssignableFrom(property.PropertyType))
                         {
-                            var itemType = ListBindingHelper.GetListItemType(property.GetValue(item) ?? Activator.CreateInstance(typeof(List<>).MakeGenericType(typeof(object))));
+                            var itemType = DataSources.GetItemType(property.GetValue(item) as IEnumerable);
                             if (itemType == typeof(object) && property.PropertyType.IsGenericType)
                             {
                                 itemType = property.PropertyType.GetGenericArguments()[0];

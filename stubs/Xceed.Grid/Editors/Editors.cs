@@ -37,12 +37,12 @@ namespace Xceed.Grid.Editors
             {
                 return string.Empty;
             }
-            var items = ListBindingHelper.GetList(list.DataSource, null) as IList;
+            var items = DataSources.GetList(list.DataSource, null);
             if (items == null || string.IsNullOrEmpty(list.ValueMember))
             {
                 return Convert.ToString(value);
             }
-            var properties = ListBindingHelper.GetListItemProperties(list.DataSource);
+            var properties = DataSources.GetItemProperties(items);
             var valueProperty = properties.Find(list.ValueMember, true);
             var displayProperty = string.IsNullOrEmpty(list.DisplayMember) ? null : properties.Find(list.DisplayMember, true);
             if (valueProperty == null)
