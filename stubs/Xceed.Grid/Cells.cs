@@ -125,18 +125,33 @@ namespace Xceed.Grid
         {
         }
 
+        // A title cell the grid adds itself for a column the row has no cell for.
         internal ColumnManagerCell(Column column)
         {
             ParentColumn = column;
+            IsAutomatic = true;
         }
 
         private string fieldName;
 
-        // Ties the cell to the column with this field name in its row's grid.
+        internal bool IsAutomatic { get; }
+
+        // Ties the cell to the column with this field name in its row's grid; it takes the place
+        // of a title cell the grid added for that column.
         public void Initialize(string fieldName)
         {
             this.fieldName = fieldName;
             ParentColumn = ParentRow?.ParentGrid?.Columns[fieldName];
+            if (ParentColumn != null && ParentRow != null)
+            {
+                foreach (Cell other in ParentRow.Cells)
+                {
+                    if (other != this && other is ColumnManagerCell title && title.IsAutomatic && title.ParentColumn == ParentColumn)
+                    {
+                        ParentRow.Cells.RemoveCell(other);
+                    }
+                }
+            }
         }
 
         internal string InitialFieldName

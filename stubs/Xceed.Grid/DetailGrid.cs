@@ -240,18 +240,18 @@ namespace Xceed.Grid
             row.ParentGrid = this;
             if (row is ColumnManagerRow manager)
             {
-                foreach (Column column in Columns)
-                {
-                    if (manager.Cells[column] == null)
-                    {
-                        manager.Cells.AddCell(new ColumnManagerCell(column));
-                    }
-                }
                 foreach (Cell cell in manager.Cells)
                 {
                     if (cell is ColumnManagerCell title && title.ParentColumn == null && title.InitialFieldName != null)
                     {
                         title.Initialize(title.InitialFieldName);
+                    }
+                }
+                foreach (Column column in Columns)
+                {
+                    if (manager.Cells[column] == null)
+                    {
+                        manager.Cells.AddCell(new ColumnManagerCell(column));
                     }
                 }
             }
@@ -626,7 +626,9 @@ namespace Xceed.Grid
         // InitializingDetailGrid handlers then fill it.
         internal void EnsureDetailGrids(DataRow row)
         {
-            if (DetailGridTemplates.Count == 0 && row.DetailGrids.Count == 0)
+            // Between the grid's BeginInit and EndInit the templates may still change; EndInit
+            // makes the detail grids.
+            if ((DetailGridTemplates.Count == 0 && row.DetailGrids.Count == 0) || (GridControl != null && GridControl.IsInitializing))
             {
                 return;
             }

@@ -447,6 +447,11 @@ namespace Xceed.Grid
             initCount++;
         }
 
+        internal bool IsInitializing
+        {
+            get { return initCount > 0; }
+        }
+
         public void EndInit()
         {
             if (initCount > 0)
@@ -455,6 +460,7 @@ namespace Xceed.Grid
             }
             if (initCount == 0)
             {
+                master.DetailTemplatesChanged();
                 master.RefreshGrouping();
                 if (currentRow == null)
                 {
