@@ -223,7 +223,15 @@ namespace Xceed.Grid
 
         public Color TreeLineColor { get; set; } = Color.Gray;
 
+        // The background of the current cell of a selected row.
+        public Color CellSelectionBackColor { get; set; } = Color.Empty;
+
         public Xceed.Grid.Display.SeparatorStyle FixedHeaderRowSeparatorStyle { get; set; }
+
+        // The line drawn under the fixed header rows.
+        public Color FixedHeaderRowSeparatorColor { get; set; } = SystemColors.ControlDark;
+
+        public System.Drawing.Text.TextRenderingHint TextRenderingHint { get; set; }
 
         public VerticalAlignment VerticalAlignment { get; set; }
 
@@ -733,11 +741,20 @@ namespace Xceed.Grid
             EnsureLayout();
             var graphics = e.Graphics;
             graphics.Clear(BackColor);
+            graphics.TextRenderingHint = TextRenderingHint;
             foreach (var pair in ShownLines().ToList())
             {
                 var line = pair.Key;
                 line.Row.DisplayRectangle = pair.Value;
                 painter.PaintLine(graphics, line, pair.Value);
+            }
+            int fixedBottom = fixedLines.Sum(l => l.Row.Height);
+            if (fixedBottom > 0)
+            {
+                using (var pen = new Pen(FixedHeaderRowSeparatorColor))
+                {
+                    graphics.DrawLine(pen, 0, fixedBottom - 1, ClientWidth, fixedBottom - 1);
+                }
             }
             if (vScroll.Visible && hScroll.Visible)
             {

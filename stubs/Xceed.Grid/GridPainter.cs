@@ -134,7 +134,14 @@ namespace Xceed.Grid
                     }
                     cell.DisplayRectangle = area;
 
-                    if (!selected && !cell.BackColor.IsEmpty)
+                    if (selected && cell == grid.CurrentCellInternal && !grid.CellSelectionBackColor.IsEmpty)
+                    {
+                        using (var brush = new SolidBrush(grid.CellSelectionBackColor))
+                        {
+                            graphics.FillRectangle(brush, area);
+                        }
+                    }
+                    else if (!selected && !cell.BackColor.IsEmpty)
                     {
                         using (var brush = new SolidBrush(cell.BackColor))
                         {

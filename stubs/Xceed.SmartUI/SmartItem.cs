@@ -107,9 +107,10 @@ namespace Xceed.SmartUI
         // Where the control last painted the item, in client coordinates.
         internal Rectangle Bounds { get; set; }
 
+        // Repaints the item's control now.
         public void Refresh()
         {
-            Control?.Invalidate();
+            Control?.Refresh();
         }
 
         // The click a control passes on: the item's own Click (sent by the item), then the
