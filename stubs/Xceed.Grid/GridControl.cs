@@ -493,7 +493,11 @@ namespace Xceed.Grid
             public Row Row;
             public DetailGrid Level;
             public int Indent;
+            // A data row's place among the shown data rows of its level (for alternating looks).
+            public int Ordinal;
         }
+
+        private readonly Dictionary<DetailGrid, int> ordinals = new Dictionary<DetailGrid, int>();
 
         internal int ClientWidth
         {
@@ -540,6 +544,7 @@ namespace Xceed.Grid
             }
 
             bodyLines.Clear();
+            ordinals.Clear();
             foreach (Row row in master.HeaderRows)
             {
                 if (row.Visible)
@@ -640,7 +645,9 @@ namespace Xceed.Grid
             {
                 return;
             }
-            bodyLines.Add(new DisplayLine { Row = row, Level = level, Indent = indent });
+            ordinals.TryGetValue(level, out int ordinal);
+            ordinals[level] = ordinal + 1;
+            bodyLines.Add(new DisplayLine { Row = row, Level = level, Indent = indent, Ordinal = ordinal });
             foreach (DetailGrid detail in row.DetailGrids)
             {
                 if (detail.Collapsed)

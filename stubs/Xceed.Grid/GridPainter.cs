@@ -27,7 +27,7 @@ namespace Xceed.Grid
             lineArea = area;
             var row = displayLine.Row;
 
-            using (var back = new SolidBrush(RowBackColor(row)))
+            using (var back = new SolidBrush(RowBackColor(row, displayLine.Ordinal)))
             {
                 graphics.FillRectangle(back, area);
             }
@@ -81,7 +81,7 @@ namespace Xceed.Grid
             }
         }
 
-        private Color RowBackColor(Row row)
+        private Color RowBackColor(Row row, int ordinal)
         {
             if (row is ColumnManagerRow || row is GroupByRow || row is GroupManagerRow)
             {
@@ -98,10 +98,9 @@ namespace Xceed.Grid
                     return row.BackColor;
                 }
                 var styles = grid.DataRowTemplateStyles;
-                if (styles.Count > 0 && dataRow.ParentGrid != null)
+                if (styles.Count > 0)
                 {
-                    int index = Math.Max(0, dataRow.ParentGrid.GetSortedRows(false).IndexOf(dataRow));
-                    var style = styles[index % styles.Count];
+                    var style = styles[ordinal % styles.Count];
                     if (!style.BackColor.IsEmpty)
                     {
                         return style.BackColor;

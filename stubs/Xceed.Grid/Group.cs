@@ -101,7 +101,7 @@ namespace Xceed.Grid
                 foreach (Row row in HeaderRows)
                 {
                     var copy = row.CloneRow();
-                    copy.ParentGrid = level;
+                    level.PrepareHeaderRow(copy);
                     group.HeaderRows.Add(copy);
                 }
             }

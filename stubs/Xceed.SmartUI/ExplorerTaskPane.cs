@@ -123,7 +123,7 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
             {
                 expanded = value;
                 Control?.PerformLayout();
-                Refresh();
+                Control?.Invalidate();
             }
         }
     }

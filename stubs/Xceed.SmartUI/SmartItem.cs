@@ -58,37 +58,37 @@ namespace Xceed.SmartUI
         public string Text
         {
             get { return text; }
-            set { text = value ?? string.Empty; Refresh(); }
+            set { text = value ?? string.Empty; Changed(); }
         }
 
         public bool Visible
         {
             get { return visible; }
-            set { visible = value; Refresh(); }
+            set { visible = value; Changed(); }
         }
 
         public bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; Refresh(); }
+            set { enabled = value; Changed(); }
         }
 
         public Image Image
         {
             get { return image; }
-            set { image = value; Refresh(); }
+            set { image = value; Changed(); }
         }
 
         public int ImageIndex
         {
             get { return imageIndex; }
-            set { imageIndex = value; Refresh(); }
+            set { imageIndex = value; Changed(); }
         }
 
         public Color ForeColor
         {
             get { return foreColor; }
-            set { foreColor = value; Refresh(); }
+            set { foreColor = value; Changed(); }
         }
 
         // The child items (a task pane group's tasks).
@@ -106,6 +106,11 @@ namespace Xceed.SmartUI
 
         // Where the control last painted the item, in client coordinates.
         internal Rectangle Bounds { get; set; }
+
+        private void Changed()
+        {
+            Control?.Invalidate();
+        }
 
         // Repaints the item's control now.
         public void Refresh()

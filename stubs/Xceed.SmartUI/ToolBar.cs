@@ -195,7 +195,7 @@ namespace Xceed.SmartUI.Controls.ToolBar
         public int Width
         {
             get { return width; }
-            set { width = value; Control?.PerformLayout(); Refresh(); }
+            set { width = value; Control?.PerformLayout(); Control?.Invalidate(); }
         }
 
         public ComboBoxItem SelectedItem
@@ -210,7 +210,7 @@ namespace Xceed.SmartUI.Controls.ToolBar
                 if (selectedItem != value)
                 {
                     selectedItem = value;
-                    Refresh();
+                    Control?.Invalidate();
                     SelectedItemChanged?.Invoke(this, EventArgs.Empty);
                 }
             }
