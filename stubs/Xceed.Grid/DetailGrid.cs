@@ -149,6 +149,17 @@ namespace Xceed.Grid
 
         internal void ColumnAdded(Column column)
         {
+            // A data-bound column added to a bound level takes its field at once.
+            if (column is DataBoundColumn added && added.Property == null && list != null && column.FieldName != null)
+            {
+                var property = DataSources.GetItemProperties(list).Find(column.FieldName, true);
+                if (property != null)
+                {
+                    added.Property = property;
+                    added.DataType = property.PropertyType;
+                }
+            }
+
             dataRowTemplate.Cells.AddCell(new DataCell(column));
             foreach (DataRow row in DataRows)
             {
