@@ -97,12 +97,25 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
             DrawText(graphics, item, new Rectangle(textX, bounds.Y, bounds.Right - textX, bounds.Height), Font, Color.FromArgb(33, 93, 198), TextFormatFlags.Left);
         }
 
+        private Point lastClick;
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            lastClick = e.Location;
+            base.OnMouseClick(e);
+        }
+
         protected override void OnItemMouseClick(SmartItem item)
         {
-            // A group's header opens or closes the group, then raises the clicks.
-            if (item is Group group && group.Enabled)
+            // The arrow at the right of a group's header opens or closes the group; a click
+            // elsewhere on the header or on a task raises the clicks.
+            if (item is Group group && lastClick.X >= group.Bounds.Right - 18)
             {
-                group.Expanded = !group.Expanded;
+                if (group.Enabled)
+                {
+                    group.Expanded = !group.Expanded;
+                }
+                return;
             }
             base.OnItemMouseClick(item);
         }
