@@ -289,6 +289,15 @@ namespace Janus.Windows.CalendarCombo
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                dropDown.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void LayoutParts()
         {
             if (textBox == null)

@@ -251,6 +251,13 @@ namespace PureComponents.NicePanel
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             base.OnPaintBackground(e);
+            if (style.BackColor.A > 0)
+            {
+                using (SolidBrush brush = new SolidBrush(style.BackColor))
+                {
+                    e.Graphics.FillRectangle(brush, ClientRectangle);
+                }
+            }
             ContainerStyle container = style.ContainerStyle;
             if (container.BaseColor.A > 0)
             {

@@ -161,12 +161,8 @@ namespace PureComponents.NicePanel
             set { headerStyle = value ?? new PanelHeaderStyle(); }
         }
 
-        /// <summary>The container's back colour (the same value as ContainerStyle.BackColor).</summary>
-        public Color BackColor
-        {
-            get { return containerStyle.BackColor; }
-            set { containerStyle.BackColor = value; }
-        }
+        /// <summary>The colour painted behind the whole panel (seen outside a rounded outline); empty paints nothing.</summary>
+        public Color BackColor { get; set; }
     }
 
     /// <summary>The picture shown at the left of a header or footer.</summary>
