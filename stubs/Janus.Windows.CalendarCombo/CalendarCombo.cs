@@ -362,6 +362,11 @@ namespace Janus.Windows.CalendarCombo
         private void CommitText()
         {
             string text = textBox.Text.Trim();
+            if (isNullDate ? text.Length == 0 : text == FormatValue(value))
+            {
+                // Unchanged text keeps the value as it is (with the parts the format does not show).
+                return;
+            }
             if (text.Length == 0)
             {
                 if (nullable)
@@ -380,6 +385,11 @@ namespace Janus.Windows.CalendarCombo
             if (dateFormat == DateFormat.Custom && customFormat.Length > 0)
             {
                 ok = DateTime.TryParseExact(text, customFormat, CultureInfo.CurrentCulture, DateTimeStyles.AllowWhiteSpaces, out parsed);
+            }
+            else if (dateFormat == DateFormat.MMDDYY)
+            {
+                ok = DateTime.TryParseExact(text, new[] { "MM/dd/yyyy", "M/d/yyyy", "M/d/yy", "MMddyyyy", "MMddyy", "M-d-yyyy", "M-d-yy" },
+                    CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out parsed);
             }
             else
             {
