@@ -239,7 +239,7 @@ namespace HL7SDK.Cda
         public AddressPartCollection Items { get; } = new AddressPartCollection();
     }
 
-    public interface IADXPCollection : IEnumerable<CdaAddressPart>
+    public interface IADXPCollection : IEnumerable
     {
     }
 
