@@ -1,6 +1,6 @@
 // Stand-in for the O2S PDFRender4NET library, written from the project's callers
-// (024 PrintReportAsPDF, 041 PDFViewer): opens a PDF file, renders its pages to bitmaps
-// (handed on to Docnet.Core / PDFium) and prints them on a printer.
+// (024 PrintReportAsPDF, 041 PDFViewer): opens a PDF file (through the PDF4NET stand-in),
+// renders its pages to bitmaps (handed on to Docnet.Core / PDFium) and prints them on a printer.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -46,7 +46,7 @@ namespace O2S.Components.PDFRender4NET
         private PDFFile(byte[] data)
         {
             this.data = data;
-            PageCount = PageRenderer.PageCount(data);
+            PageCount = O2S.Components.PDF4NET.PdfEngine.OpenForImport(data).PageCount;
         }
 
         /// <summary>Opens the PDF file the stream holds (read from its start).</summary>
@@ -129,15 +129,6 @@ namespace O2S.Components.PDFRender4NET
     {
         private static readonly object Sync = new object();
 
-        internal static int PageCount(byte[] pdf)
-        {
-            lock (Sync)
-            {
-                using (var reader = DocLib.Instance.GetDocReader(pdf, new PageDimensions(1.0)))
-                    return reader.GetPageCount();
-            }
-        }
-
         /// <summary>The page (0-based) at the given resolution (72 = one pixel a point).</summary>
         internal static Bitmap Render(byte[] pdf, int pageIndex, double dpi)
         {
@@ -173,24 +164,6 @@ namespace O2S.Components.PDFRender4NET
             }
             bitmap.Dispose();
             return onWhite;
-        }
-
-        /// <summary>Page sizes in points.</summary>
-        internal static SizeF[] PageSizes(byte[] pdf)
-        {
-            lock (Sync)
-            {
-                using (var reader = DocLib.Instance.GetDocReader(pdf, new PageDimensions(1.0)))
-                {
-                    SizeF[] sizes = new SizeF[reader.GetPageCount()];
-                    for (int i = 0; i < sizes.Length; i++)
-                    {
-                        using (var page = reader.GetPageReader(i))
-                            sizes[i] = new SizeF(page.GetPageWidth(), page.GetPageHeight());
-                    }
-                    return sizes;
-                }
-            }
         }
     }
 }
