@@ -275,13 +275,6 @@ namespace Janus.Windows.Schedule
             return HitTime(PointToClient(MousePosition));
         }
 
-        /// <summary>Reads the bound list again and repaints.</summary>
-        public override void Refresh()
-        {
-            ReadAppointments();
-            base.Refresh();
-        }
-
         internal void ShowDates(DateTime start, DateTime end)
         {
             date = start.Date;
