@@ -15,7 +15,7 @@ namespace Xceed.Grid
 
         public event EventHandler ValueChanged;
 
-        public CellRow ParentRow { get; internal set; }
+        internal CellRow ParentRow { get; set; }
 
         public Column ParentColumn { get; internal set; }
 
@@ -36,7 +36,7 @@ namespace Xceed.Grid
             set { accessibleName = value; }
         }
 
-        public bool ReadOnly { get; set; }
+        internal bool ReadOnly { get; set; }
 
         public virtual object Value
         {

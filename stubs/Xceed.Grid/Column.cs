@@ -46,7 +46,7 @@ namespace Xceed.Grid
 
         public string FieldName { get; private set; }
 
-        public Type DataType { get; internal set; } = typeof(object);
+        internal Type DataType { get; set; } = typeof(object);
 
         // The grid or detail grid the column belongs to.
         internal DetailGrid ParentGrid { get; set; }

@@ -139,8 +139,6 @@ namespace Xceed.Grid
     {
         public Color BackColor { get; set; } = Color.Empty;
 
-        public Color ForeColor { get; set; } = Color.Empty;
-
         public Font Font { get; set; }
 
         public Image BackgroundImage { get; set; }

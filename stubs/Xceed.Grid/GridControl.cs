@@ -30,7 +30,7 @@ namespace Xceed.Grid
         private bool layoutPending = true;
         private int selectionEvents;
         private bool selectionChanged;
-        private BorderStyle borderStyle = BorderStyle.FixedSingle;
+        private BorderStyle borderStyle = BorderStyle.Fixed3D;
         private GridScrollBars scrollBars = GridScrollBars.Both;
         private CellEditing editing;
         private Row selectionAnchor;
@@ -767,9 +767,13 @@ namespace Xceed.Grid
             {
                 graphics.FillRectangle(SystemBrushes.Control, vScroll.Left, hScroll.Top, vScroll.Width, hScroll.Height);
             }
-            if (borderStyle != BorderStyle.None)
+            if (borderStyle == BorderStyle.FixedSingle)
             {
                 ControlPaint.DrawBorder(graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            }
+            else if (borderStyle == BorderStyle.Fixed3D)
+            {
+                ControlPaint.DrawBorder3D(graphics, ClientRectangle, Border3DStyle.Sunken);
             }
             if (Focused && ShowFocusRectangle && currentRow != null && currentRow.DisplayRectangle.Height > 0 && editing == null)
             {

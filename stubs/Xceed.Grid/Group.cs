@@ -36,7 +36,7 @@ namespace Xceed.Grid
             set { title = value; Level?.GridControl?.Invalidate(); }
         }
 
-        public bool Collapsed
+        internal bool Collapsed
         {
             get { return collapsed; }
         }
@@ -47,7 +47,7 @@ namespace Xceed.Grid
             Level?.GridControl?.LayoutChanged();
         }
 
-        public void Expand()
+        internal void Expand()
         {
             collapsed = false;
             Level?.GridControl?.LayoutChanged();

@@ -330,7 +330,7 @@ namespace Xceed.Grid.Collections
             }
         }
 
-        public void Remove(Row row)
+        internal void Remove(Row row)
         {
             if (items.Remove(row))
             {
@@ -348,7 +348,7 @@ namespace Xceed.Grid.Collections
             }
         }
 
-        public bool Contains(Row row)
+        internal bool Contains(Row row)
         {
             return items.Contains(row);
         }

@@ -94,7 +94,7 @@ namespace Xceed.SmartUI
         // The child items (a task pane group's tasks).
         public SmartItemCollection Items { get; }
 
-        public SmartItem ParentItem { get; internal set; }
+        internal SmartItem ParentItem { get; set; }
 
         internal SmartControl OwnerControl { get; set; }
 
