@@ -15,7 +15,7 @@ namespace Xceed.Grid
         private int width = 75;
         private int minWidth = 10;
         private int maxWidth = int.MaxValue;
-        private int visibleIndex = -1;
+        private int pendingVisibleIndex = -1;
         private SortDirection sortDirection = SortDirection.None;
         private string formatSpecifier;
         private IFormatProvider formatProvider;
@@ -96,12 +96,30 @@ namespace Xceed.Grid
             }
         }
 
-        // The column's place among the shown columns; columns with equal places keep their order
-        // in the collection.
+        // The column's place in the order the columns are shown (hidden ones included); setting it
+        // moves the column there and the others after it along.
         public int VisibleIndex
         {
-            get { return visibleIndex < 0 ? (ParentGrid != null ? ParentGrid.Columns.IndexOf(this) : 0) : visibleIndex; }
-            set { visibleIndex = value; OnLayoutChanged(); }
+            get { return ParentGrid != null ? ParentGrid.Columns.DisplayIndexOf(this) : Math.Max(0, pendingVisibleIndex); }
+            set
+            {
+                if (ParentGrid != null)
+                {
+                    ParentGrid.Columns.MoveTo(this, value);
+                    OnLayoutChanged();
+                }
+                else
+                {
+                    pendingVisibleIndex = value;
+                }
+            }
+        }
+
+        // A place given before the column joined a grid, applied when it joins.
+        internal int PendingVisibleIndex
+        {
+            get { return pendingVisibleIndex; }
+            set { pendingVisibleIndex = value; }
         }
 
         public SortDirection SortDirection
@@ -258,6 +276,7 @@ namespace Xceed.Grid.Collections
     public class ColumnList : IEnumerable
     {
         private readonly List<Column> items = new List<Column>();
+        private readonly List<Column> displayOrder = new List<Column>();
         private readonly DetailGrid owner;
 
         internal ColumnList(DetailGrid owner)
@@ -304,6 +323,12 @@ namespace Xceed.Grid.Collections
 
             column.ParentGrid = owner;
             items.Add(column);
+            displayOrder.Add(column);
+            if (column.PendingVisibleIndex >= 0)
+            {
+                MoveTo(column, column.PendingVisibleIndex);
+                column.PendingVisibleIndex = -1;
+            }
             owner.ColumnAdded(column);
         }
 
@@ -311,6 +336,7 @@ namespace Xceed.Grid.Collections
         {
             var removed = items.ToArray();
             items.Clear();
+            displayOrder.Clear();
             foreach (var column in removed)
             {
                 owner.ColumnRemoved(column);
@@ -323,11 +349,23 @@ namespace Xceed.Grid.Collections
             return items.IndexOf(column);
         }
 
-        internal void Insert(int index, Column column)
+        internal int DisplayIndexOf(Column column)
         {
-            column.ParentGrid = owner;
-            items.Insert(index, column);
-            owner.ColumnAdded(column);
+            return displayOrder.IndexOf(column);
+        }
+
+        internal void MoveTo(Column column, int index)
+        {
+            if (displayOrder.Remove(column))
+            {
+                displayOrder.Insert(Math.Max(0, Math.Min(index, displayOrder.Count)), column);
+            }
+        }
+
+        // The columns in the order shown.
+        internal Column[] InDisplayOrder()
+        {
+            return displayOrder.ToArray();
         }
 
         public IEnumerator GetEnumerator()

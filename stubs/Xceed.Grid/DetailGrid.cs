@@ -675,7 +675,12 @@ namespace Xceed.Grid
                 copy.CellViewerManager = column.CellViewerManager;
                 copy.CellEditorManager = column.CellEditorManager;
                 grid.Columns.Add(copy);
-                copy.VisibleIndex = column.VisibleIndex;
+            }
+            // The copies are shown in the template's order.
+            var order = template.Columns.InDisplayOrder();
+            for (int i = 0; i < order.Length; i++)
+            {
+                grid.Columns[template.Columns.IndexOf(order[i])].VisibleIndex = i;
             }
             foreach (Row header in template.HeaderRows)
             {

@@ -519,11 +519,7 @@ namespace Xceed.Grid
         // The visible columns of a level in the order shown.
         internal static List<Column> ShownColumns(DetailGrid level)
         {
-            return level.Columns.Cast<Column>()
-                .Select((c, i) => new { c, i })
-                .Where(x => x.c.Visible)
-                .OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.i)
-                .Select(x => x.c).ToList();
+            return level.Columns.InDisplayOrder().Where(c => c.Visible).ToList();
         }
 
         private void EnsureLayout()
@@ -1282,7 +1278,15 @@ namespace Xceed.Grid
 
         private void EditorLeave(object sender, EventArgs e)
         {
-            BeginInvoke(new Action(() => EndCellEdit(true)));
+            // Ended after the focus has moved, so a click elsewhere in the grid is seen first.
+            if (IsHandleCreated)
+            {
+                BeginInvoke(new Action(() => EndCellEdit(true)));
+            }
+            else
+            {
+                EndCellEdit(true);
+            }
         }
 
         // Ends the edit; with commit, the editor's value goes into the cell (and so to the record).
