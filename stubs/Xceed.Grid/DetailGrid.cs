@@ -923,9 +923,10 @@ namespace Xceed.Grid
             {
                 var group = template.CreateFromTemplate(key, this);
                 var previous = old.FirstOrDefault(g => g.GroupBy == template.GroupBy && Equals(g.Key, key));
-                if (previous != null && previous.Collapsed)
+                if (previous != null)
                 {
-                    group.Collapse();
+                    // A group that stays keeps its state and the title the code gave it.
+                    group.KeepStateOf(previous);
                 }
                 var groupRows = byKey[key == DBNull.Value ? nullKey : key];
                 if (depth + 1 < templates.Count)

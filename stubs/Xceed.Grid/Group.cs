@@ -53,6 +53,12 @@ namespace Xceed.Grid
             Level?.GridControl?.LayoutChanged();
         }
 
+        internal void KeepStateOf(Group previous)
+        {
+            collapsed = previous.collapsed;
+            title = previous.title;
+        }
+
         internal void Toggle()
         {
             if (collapsed)
