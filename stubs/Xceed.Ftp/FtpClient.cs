@@ -1,7 +1,8 @@
 // Stand-in for the Xceed.Ftp library (no registry serves it), written from the project's callers:
 // an FTP client that connects, logs in, lists, sends, receives, renames and deletes files and sends
 // raw commands. It talks FTP for real through System.Net.FtpWebRequest: every call is one request to
-// the server, made with the site, the user and the current folder kept here. A server that cannot
+// the server, made with the site, the user and the current folder kept here (a raw command goes over
+// a control connection of its own). A server that cannot
 // be reached or refuses fails with the WebException the request raises; a call made before
 // connecting or logging in fails with InvalidOperationException.
 using System;
@@ -140,18 +141,62 @@ namespace Xceed.Ftp
             }
         }
 
-        // A raw command: the first word is the FTP verb, the rest its argument (a path relative to
-        // the current folder, as FtpWebRequest sends it).
+        // Sends a command as it is over a control connection of its own (logged in, in the current
+        // folder). A reply of 400 or more fails with the server's reply text.
         public void SendCustomCommand(string command)
         {
             EnsureLoggedIn();
-            string text = (command ?? string.Empty).Trim();
-            int space = text.IndexOf(' ');
-            string verb = space < 0 ? text : text.Substring(0, space);
-            string argument = space < 0 ? string.Empty : text.Substring(space + 1).Trim();
-            using (var response = Send(verb.ToUpperInvariant(), Combine(argument)))
+            string name = host;
+            int port = 21;
+            int colon = host.LastIndexOf(':');
+            if (colon > 0)
             {
+                name = host.Substring(0, colon);
+                port = int.Parse(host.Substring(colon + 1));
             }
+
+            using (var socket = new System.Net.Sockets.TcpClient(name, port))
+            using (var stream = socket.GetStream())
+            using (var reader = new StreamReader(stream, System.Text.Encoding.ASCII))
+            using (var writer = new StreamWriter(stream, System.Text.Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
+            {
+                Expect(reader, 200, 399);
+                writer.WriteLine("USER " + credential.UserName);
+                if (Expect(reader, 200, 399) == 331)
+                {
+                    writer.WriteLine("PASS " + credential.Password);
+                    Expect(reader, 200, 299);
+                }
+                writer.WriteLine("CWD " + currentFolder);
+                Expect(reader, 200, 299);
+                writer.WriteLine(command);
+                Expect(reader, 100, 399);
+                writer.WriteLine("QUIT");
+            }
+        }
+
+        // Reads one reply (all its lines) and returns its code; a code outside the range fails.
+        private static int Expect(StreamReader reader, int lowest, int highest)
+        {
+            string line = reader.ReadLine();
+            if (line == null || line.Length < 3 || !int.TryParse(line.Substring(0, 3), out int code))
+            {
+                throw new WebException("The FTP server sent no valid reply.", WebExceptionStatus.ProtocolError);
+            }
+            string text = line;
+            if (line.Length > 3 && line[3] == '-')
+            {
+                string end = line.Substring(0, 3) + " ";
+                while ((line = reader.ReadLine()) != null && !line.StartsWith(end))
+                {
+                }
+                text = line ?? text;
+            }
+            if (code < lowest || code > highest)
+            {
+                throw new WebException("The FTP server replied: " + text, WebExceptionStatus.ProtocolError);
+            }
+            return code;
         }
 
         private void EnsureConnected()
