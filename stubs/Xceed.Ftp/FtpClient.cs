@@ -68,8 +68,9 @@ namespace Xceed.Ftp
         {
             EnsureLoggedIn();
             string target = Combine(folder);
-            // Listing the folder checks that it exists before it becomes the current one.
-            using (var response = Send(WebRequestMethods.Ftp.ListDirectory, target.EndsWith("/") ? target : target + "/"))
+            // Asking the server for its folder from there checks that the folder exists before it
+            // becomes the current one.
+            using (var response = Send(WebRequestMethods.Ftp.PrintWorkingDirectory, target.EndsWith("/") ? target : target + "/"))
             {
             }
             currentFolder = target;
@@ -134,8 +135,10 @@ namespace Xceed.Ftp
         public void RenameFile(string remoteFileName, string newRemoteFileName)
         {
             EnsureLoggedIn();
-            var request = Create(WebRequestMethods.Ftp.Rename, Combine(remoteFileName));
-            request.RenameTo = newRemoteFileName;
+            string source = Combine(remoteFileName);
+            var request = Create(WebRequestMethods.Ftp.Rename, source);
+            // The new name is given from the source's folder.
+            request.RenameTo = RelativePath(source.Substring(0, source.LastIndexOf('/') + 1), Combine(newRemoteFileName));
             using (request.GetResponse())
             {
             }
@@ -227,6 +230,29 @@ namespace Xceed.Ftp
                 return path;
             }
             return (currentFolder.EndsWith("/") ? currentFolder : currentFolder + "/") + path;
+        }
+
+        // The path of a file as seen from a folder (both from the login folder), with ".." for each
+        // folder to go up.
+        private static string RelativePath(string fromFolder, string path)
+        {
+            var from = fromFolder.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            var to = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            int common = 0;
+            while (common < from.Length && common < to.Length - 1 && from[common] == to[common])
+            {
+                common++;
+            }
+            var parts = new System.Collections.Generic.List<string>();
+            for (int i = common; i < from.Length; i++)
+            {
+                parts.Add("..");
+            }
+            for (int i = common; i < to.Length; i++)
+            {
+                parts.Add(to[i]);
+            }
+            return string.Join("/", parts);
         }
 
         private FtpWebRequest Create(string method, string path)
