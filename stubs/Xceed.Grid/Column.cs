@@ -213,14 +213,23 @@ namespace Xceed.Grid
                 return cellViewerManager.GetText(value);
             }
 
-            if (cellEditor is ListControl list && list.DataSource != null && !string.IsNullOrEmpty(list.ValueMember))
+            var list = (cellViewer as ListControl) ?? (cellEditor as ListControl);
+            if (list != null && list.DataSource != null && !string.IsNullOrEmpty(list.ValueMember))
             {
                 return Xceed.Grid.Editors.GridComboBox.DisplayTextOf(list, value);
             }
 
             if (value is IFormattable formattable && (formatSpecifier != null || formatProvider != null))
             {
-                return formattable.ToString(string.IsNullOrEmpty(formatSpecifier) ? null : formatSpecifier, formatProvider);
+                try
+                {
+                    return formattable.ToString(string.IsNullOrEmpty(formatSpecifier) ? null : formatSpecifier, formatProvider);
+                }
+                catch (FormatException)
+                {
+                    // A format the value's type does not know shows the value as it is.
+                    return Convert.ToString(value);
+                }
             }
 
             if (value is DateTime date && date.TimeOfDay == TimeSpan.Zero)

@@ -1206,7 +1206,7 @@ namespace Xceed.Grid
             else if (column.CellEditor is CheckBox check)
             {
                 edit.Editor = check;
-                check.Checked = value is bool b ? !b : !(value != null && value != DBNull.Value && Convert.ToBoolean(value));
+                check.Checked = !Xceed.Grid.Editors.GridCheckBox.IsTrue(value);
                 check.BackColor = BackColor;
                 edit.ReadValue = () => check.Checked;
                 PlaceEditor(check, area);

@@ -76,12 +76,32 @@ namespace Xceed.Grid.Editors
 
         bool ICellViewer.PaintCellValue(GridPaintEventArgs e, Cell cell)
         {
-            object value = cell.Value;
-            bool isChecked = value != null && value != DBNull.Value && Convert.ToBoolean(value);
+            bool isChecked = IsTrue(cell.Value);
             var area = e.DisplayRectangle;
             var box = new Rectangle(area.X + (area.Width - 13) / 2, area.Y + (area.Height - 13) / 2, 13, 13);
             ControlPaint.DrawCheckBox(e.Graphics, box, (isChecked ? ButtonState.Checked : ButtonState.Normal) | ButtonState.Flat);
             return true;
+        }
+
+        // Whether a cell value reads as true; a value that is no boolean reads as false.
+        internal static bool IsTrue(object value)
+        {
+            if (value == null || value == DBNull.Value)
+            {
+                return false;
+            }
+            try
+            {
+                return Convert.ToBoolean(value);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
         }
     }
 
