@@ -348,6 +348,12 @@ namespace Xceed.Grid
                 return;
             }
 
+            if ((e.ListChangedType == ListChangedType.ItemAdded && RowAdded(e.NewIndex))
+                || (e.ListChangedType == ListChangedType.ItemDeleted && RowDeleted(e.NewIndex)))
+            {
+                return;
+            }
+
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted
                 || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
             {
@@ -356,6 +362,51 @@ namespace Xceed.Grid
             }
 
             SyncRows();
+        }
+
+        // The data rows showing records, which come first and in the list's order.
+        private int BoundRowCount()
+        {
+            int count = 0;
+            while (count < DataRows.Count && DataRows[count].SourceObject != null)
+            {
+                count++;
+            }
+            return count;
+        }
+
+        // One record added to the list: a row for it at its place. False when the rows do not
+        // match the list as expected, so that they are matched again in full.
+        private bool RowAdded(int index)
+        {
+            if (index < 0 || index >= list.Count || BoundRowCount() + 1 != list.Count)
+            {
+                return false;
+            }
+            var item = list[index];
+            var row = CreateRow();
+            row.SourceObject = item;
+            LoadRow(row, item, false);
+            DataRows.InsertRow(index, row);
+            EnsureDetailGrids(row);
+            RefreshGrouping();
+            GridControl?.OnDataRowsChanged();
+            return true;
+        }
+
+        // One record taken out of the list: its row goes.
+        private bool RowDeleted(int index)
+        {
+            if (index < 0 || BoundRowCount() != list.Count + 1)
+            {
+                return false;
+            }
+            var row = DataRows[index];
+            DataRows.RemoveRow(row);
+            Detach(row);
+            RefreshGrouping();
+            GridControl?.OnDataRowsChanged();
+            return true;
         }
 
         // Makes the data rows match the list: a row is kept for each item it already shows, a row
