@@ -20,7 +20,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
     private static string CLASS_NAME = "OpioPumpServiceWrapper";
     private static string ServiceName = "OpioIntegration";
 
-    public static async Task<Opio.Shared.SingleDoseCollection> SendDoseCollection(Pharmacy.Shared.SingleDoseCollection pharmacySDC, string originProgramArea, int userId, string machineName, bool includeInHouseLabels, int zingId)
+    public static async Task<Opio.Shared.SingleDoseCollection> SendDoseCollection(WebAPI.Pharmacy.Shared.SingleDoseCollection pharmacySDC, string originProgramArea, int userId, string machineName, bool includeInHouseLabels, int zingId)
     {
       try
       {
@@ -49,7 +49,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
       }
     }
 
-    public static async Task<Opio.Shared.SingleDoseCollection> SendSingleDoseCollectionForPrepareDailyPour(Pharmacy.Shared.SingleDoseCollection pharmacySDC, string originProgramArea, int userId, string machineName, bool includeInHouseLabels, int zingId, int doseNumber)
+    public static async Task<Opio.Shared.SingleDoseCollection> SendSingleDoseCollectionForPrepareDailyPour(WebAPI.Pharmacy.Shared.SingleDoseCollection pharmacySDC, string originProgramArea, int userId, string machineName, bool includeInHouseLabels, int zingId, int doseNumber)
     {
       try
       {
@@ -71,7 +71,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
       }
     }
 
-    public static async Task<Opio.Shared.SingleDoseCollection> SendDoseCollectionNoLabels(Pharmacy.Shared.SingleDoseCollection pharmacySDC, string originProgramArea, int userId, string machineName, bool includeInHouseLabels, int zingId)
+    public static async Task<Opio.Shared.SingleDoseCollection> SendDoseCollectionNoLabels(WebAPI.Pharmacy.Shared.SingleDoseCollection pharmacySDC, string originProgramArea, int userId, string machineName, bool includeInHouseLabels, int zingId)
     {
       try
       {

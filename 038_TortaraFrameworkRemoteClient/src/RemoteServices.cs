@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Tortara.Framework.Cryptography;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Remote.Interface;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared.ResetPassword;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication;

@@ -66,7 +66,7 @@ namespace Tortara.Framework.Common
 						properties.Add("TortaraFullStack", ex.ToString() + Environment.NewLine + AddRemoteStackTrace((TortaraException)ex));
 					}
 
-					Tortara.Framework.Azure.TelemetryTracking.AzureTelemetryTracker.TrackTelemetryEvent(Tortara.Framework.Azure.TelemetryTracking.TelemetryTrackingEventType.exception, "Exception", properties,
+					Tortara.Framework.Azure.TelemetryTracking.AzureTelemetryTracker.TrackTelemetryEvent(Tortara.Framework.Azure.TelemetryTracking.TelemetryTrackingEventType.Exception, "Exception", properties,
 						null, null, null, ex);
 				}
 

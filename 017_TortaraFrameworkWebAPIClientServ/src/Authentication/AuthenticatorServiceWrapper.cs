@@ -13,6 +13,7 @@ using Tortara.Framework.WebAPI.Shared.PasswordMgmt.DTOs;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.UtilClasses;
 using Tortara.Framework.WebAPI.Authentication.Shared.ResetPassword;
+using Tortara.Framework.WebAPI.Server.Common.UtilClasses.Handlers;
 
 namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication
 {

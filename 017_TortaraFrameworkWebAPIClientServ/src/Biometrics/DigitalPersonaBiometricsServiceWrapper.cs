@@ -5,7 +5,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Biometrics
     using Tortara.Framework.WebAPI.Client.UtilClasses;
     using Tortara.Framework.WebAPI.Shared.Biometrics;
     using Tortara.Framework.WebAPI.Shared.Biometrics.DTOs;
-    using Tortara.Framework.WebAPI.Shared.CommonEnumerators;
+    using static Tortara.Framework.WebAPI.Shared.CommonEnumerators;
     using Newtonsoft.Json;
     using System;
     using System.Net.Http;

@@ -1,7 +1,6 @@
 using System;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Shared.DocumentManagement.Nexus;
 using Tortara.Framework.WebAPI.Shared.DocumentManagement.PatientChart;
 using Newtonsoft.Json;
 using System.Net.Http;

@@ -1,6 +1,5 @@
 using System;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Shared.HIE.EDI;
 using Tortara.Framework.WebAPI.Shared.NightlyProcesses;
 using Newtonsoft.Json;
 using System.Text;

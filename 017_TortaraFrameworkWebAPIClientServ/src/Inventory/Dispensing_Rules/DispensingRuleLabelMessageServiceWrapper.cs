@@ -29,7 +29,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Dispensing_R
             {
 
                 string route = string.Format(@"api/{0}/GetWarnings?dispensingRuleID={1}", serviceName, dispensingRuleID);
-                using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(Authentication.Shared.MasterAuthTokenSingleton.Instance.BaseURL).GetAsync(route))
+                using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(WebAPI.Authentication.Shared.MasterAuthTokenSingleton.Instance.BaseURL).GetAsync(route))
                 {
                     return JsonConvert.DeserializeObject<InventoryDispenseLabelMessages>(await httpResponse.Content.ReadAsStringAsync());
                 }
@@ -47,7 +47,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Dispensing_R
                 string route = @"api/" + serviceName + @"/SaveDispensingRuleWarnings";
                 // The reply is read as a stream and deserialized through JsonSerializer, rather
                 // than being loaded into a string first.
-                using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(Authentication.Shared.MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(warnings), Encoding.UTF8, @"application/json")))
+                using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(WebAPI.Authentication.Shared.MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(warnings), Encoding.UTF8, @"application/json")))
                 {
                     using (var stream = await httpResponse.Content.ReadAsStreamAsync()) using (var streamReader = new StreamReader(stream)) using (var jsonReader = new JsonTextReader(streamReader))
                         {
@@ -75,7 +75,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Dispensing_R
                 // This route is built from the server argument. The other routes in this class are
                 // relative.
                 string route = server + @"/api/" + serviceName + @"/DeleteDispensingRuleWarnings";
-                using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(Authentication.Shared.MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(dispensingRuleID), Encoding.UTF8, @"application/json")))
+                using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(WebAPI.Authentication.Shared.MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(dispensingRuleID), Encoding.UTF8, @"application/json")))
                 {
                     using (var stream = await httpResponse.Content.ReadAsStreamAsync()) using (var streamReader = new StreamReader(stream)) using (var jsonReader = new JsonTextReader(streamReader))
                         {

@@ -4,7 +4,6 @@ using System.Net.Http;
 using Tortara.Framework.WebAPI.Client.UtilClasses;
 using Tortara.Framework.ExceptionManagement;
 using System.Reflection;
-using Tortara.Framework.WebAPI.Shared.Billing;
 using Tortara.Framework.WebAPI.Shared.UtilClasses;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Shared.Notifications.AsyncNotifications;

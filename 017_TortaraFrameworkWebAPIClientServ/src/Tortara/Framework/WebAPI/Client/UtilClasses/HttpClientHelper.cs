@@ -1,7 +1,6 @@
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Server.Common.UtilClasses.Handlers;
 using Tortara.Framework.WebAPI.Client.UtilClasses;
-using Tortara.Framework.WebAPI.Shared.Utilities;
 using Newtonsoft.Json;
 using System;
 using System.IO;

@@ -1,6 +1,5 @@
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Server.Common.UtilClasses.Handlers;
-using Tortara.Framework.WebAPI.Shared.Utilities;
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
