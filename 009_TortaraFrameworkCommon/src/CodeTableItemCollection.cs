@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using Microsoft.Data.SqlClient;
 using System.Collections;
-using Tortara.Framework.Cryptography.PasswordCategory;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.CodeTables;
 using System.Threading.Tasks;
