@@ -30,6 +30,19 @@ namespace Tortara.Framework.Common
         {
             MessageActionTypeID = MessageActionType.enuLaunchScreen; //default behaviour
         }
+        /// <summary>
+        /// A message that launches a menu screen: menuName as in "mnuBroadcastAlerts", tag as the menu
+        /// row's "Assembly;Caption;ID;Lockable".
+        /// </summary>
+        public BaseTortaraMessage(MessageActionType actionType, string description, Guid messageID, string menuName, string tag, string[] parameters = null)
+        {
+            MessageActionTypeID = actionType;
+            MessageDescription = description;
+            MessageID = messageID;
+            screenToLaunchMenuName = menuName;
+            screenToLaunchTag = tag;
+            ScreenToLaunchParameters = parameters;
+        }
         public object Clone()
         {
             return JsonConvert.DeserializeObject<BaseTortaraMessage>((JsonConvert.SerializeObject(this))); 
