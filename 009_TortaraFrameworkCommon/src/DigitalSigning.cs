@@ -7,12 +7,9 @@ namespace Tortara.Framework.Common
     using Tortara.Framework.WebAPI.Client.ServiceWrappers;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.Cryptography;
-    using Tortara.Framework.Cryptography.Exceptions;
     using Tortara.Framework.Remote.Interface;
     using Tortara.Framework.Remote.Client;
     using Tortara.Framework.Remote.Shared;
-    using Tortara.Framework.Remote.Shared.Attributes;
-    using Tortara.Framework.Remote.Shared.Attributes.ValidationAttributes;
     using System.Drawing;
     using Tortara.Framework.Remote.Shared.Enumerators;
     using Tortara.Framework.WebAPI.Client;
@@ -266,7 +263,7 @@ namespace Tortara.Framework.Common
                                     int signeeTypeID,
                                     int signedByID,
                                     DateTime dueDate,
-                                    Enumerators.ImageTypes penumImageType,
+                                    ImageTypes penumImageType,
                                     Image pimgSignatureImage,
                                     int signatureId, string witnessName = "")
         {
@@ -318,7 +315,7 @@ namespace Tortara.Framework.Common
                         // by user 7 gives "42_7".
                         sRefStr = signedObjectKeyID.ToString() + "_" + signedByID.ToString();
                         Imaging.SaveImage(pimgSignatureImage, sRefStr,
-                                         Enumerators.ImageFormat.EMBEDDED,
+                                         ImageFormat.EMBEDDED,
                                          penumImageType,
                                          psServer, null, pimgSignatureImage.Size, false,
                                          null, null, out signatureImageID);

@@ -47,6 +47,15 @@ namespace Solsalio.Tests
             Assert.NotNull(ResourceManagement.GetImage("emailInboxIcon"));
         }
 
+        [Fact]
+        public void Queue_window_icons_are_listed_and_loaded_by_their_manifest_name()
+        {
+            string icon = Assert.Single(ResourceManagement.GetEmbeddedResources("QueueWindowIcons"));
+
+            Assert.Equal("Tortara.Framework.Resource.QueueWindowIcons.blank.png", icon);
+            Assert.Equal(new Size(16, 16), ResourceManagement.GetEmbeddedImageResourceContent(icon, "QueueWindowIcons").Size);
+        }
+
         [Theory]
         [InlineData("app_icon")]
         [InlineData("NoPhoto")]
