@@ -1,12 +1,12 @@
 // Stand-in for the server the Solsalio client talks to (the ASP.NET Web API over SQL Server, the identity
 // server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
 // answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
-// Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT
+// Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT [--stop-with-stdin]
 //
 // Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
 // must send this):
 // - Token header: "AuthToken: <token>" (the AuthenticationToken of the log-on answer, or the identity server's
-//   access token), or "Authorization: Bearer <token>". The stand-in reads either and checks neither; requests
+//   access token), or "Authorization: Bearer <token>". The stand-in accepts either and checks no token; requests
 //   without a token are answered too (the Token routes before log-on send none).
 // - Encryption: none. ClientEncryptionHandler(false) leaves bodies as they are; the stand-in decrypts nothing.
 // - Compression: a request body may be gzip- or deflate-compressed when it says so with "Content-Encoding: gzip"
@@ -15,7 +15,8 @@
 // - Bodies: JSON with Newtonsoft's default settings ("$type"/"$values" of TypeNameHandling.All are accepted and
 //   dropped); api/RemoteDataAccess takes the DataContract XML of RemoteDataAccessDTO and answers the
 //   XmlSerializer XML of a DataSet (see RemoteDataAccess.cs). Errors: HTTP 500 with a NetWebAPIException JSON
-//   body, written by the project's own ExceptionHandlerMiddleware (part 002).
+//   body, written by the project's own ExceptionHandlerMiddleware (part 002, linked with its NetWebAPIException and
+//   TortaraException from part 032).
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -37,7 +38,9 @@ namespace Solsalio.ServerStandIn
     {
         public static void Main(string[] args)
         {
-            var builder = WebApplication.CreateBuilder(args);
+            // --stop-with-stdin: stop when standard input closes (a test that started it closes it, or ends)
+            bool stopWithStdin = args.Contains("--stop-with-stdin");
+            var builder = WebApplication.CreateBuilder(args.Where(a => a != "--stop-with-stdin").ToArray());
             builder.Services.AddSignalR();
             var app = builder.Build();
             var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed"));
@@ -48,6 +51,8 @@ namespace Solsalio.ServerStandIn
             app.MapHub<CheckInNotificationHub>("/CheckInNotificationHub");
             app.MapHub<OpioNotificationHub>("/OpioNotificationHub");
             app.Map("{**path}", ctx => Dispatch(ctx, store));
+            if (stopWithStdin)
+                Task.Run(() => { Console.In.ReadToEnd(); app.StopAsync(); });
             app.Run();
         }
 

@@ -2,12 +2,12 @@
 // Wire format accepted: POST body = the DataContractSerializer XML of RemoteDataAccessDTO (what PostAsXmlAsync
 // writes; elements read by local name: StoredProcedure, ParameterValues (positional, xsi-typed), ArraySQLParameters
 // (SQLParameters: parameterName, columnName, paramValue, parameterDirection), SqlParameters (ParameterName, Value),
-// DataSet (schema + diffgram)); GetData/GetDataJsonSerialize may also come as JSON. The string
+// DataSet (schema + diffgram)); GetData/GetDataJsonSerialize and GetReturnValue come as JSON. The string
 // "System.DBNull.Value" stands for DBNull. Answers: GetData, GetDataFormatGuidColumns, InsertData, UpdateData,
 // DeleteData, SaveData = the XmlSerializer XML of a DataSet (JSON DataSet when the request was JSON);
-// GetOutputParameterValues = JSON List<NetSqlParameter>; GetReturnValue = a JSON scalar.
-// Retrieve procedures answer the rows kept for their table (filtered by the named parameters that name a
-// column), other procedures change those rows; nothing else of the product's procedures is computed.
+// GetOutputParameterValues = JSON List<NetSqlParameter> (the parameters in the order sent); GetReturnValue = 0.
+// Retrieve procedures answer the rows kept for their table (filtered by the id parameters that name a column),
+// other procedures change those rows; nothing else of the product's procedures is computed.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -80,10 +80,13 @@ namespace Solsalio.ServerStandIn
             {
                 case "getoutputparametervalues":
                     {
-                        // the parameters as sent, output ones filled from the first row kept for the procedure's table
+                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
+                        // ones filled from the first row kept for the procedure's table when it has their column
                         DataTable row = store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0];
+                        var sent = named.Count > 0 ? named : positional.Select((v, i) =>
+                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
                         var answer = new JArray();
-                        foreach (var p in named)
+                        foreach (var p in sent)
                         {
                             string column = (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
                             object value = p.Output && row.Rows.Count > 0 && row.Columns.Contains(column) ? row.Rows[0][column] : p.Value;
@@ -112,6 +115,10 @@ namespace Solsalio.ServerStandIn
                 dataSet.AcceptChanges();
                 reply = dataSet;
             }
+            else if (procedure.Equals("common_combo_retrieve_p", StringComparison.OrdinalIgnoreCase))
+                // the shared combo procedure selects the value and display columns it is given from the table it is given
+                reply = store.Select(Convert.ToString(values.GetValueOrDefault("table_name")),
+                    Convert.ToString(values.GetValueOrDefault("value_column")), Convert.ToString(values.GetValueOrDefault("display_column")));
             else if (Store.IsRetrieve(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
                 reply = store.Retrieve(procedure, values);
             else
@@ -132,11 +139,12 @@ namespace Solsalio.ServerStandIn
                 await Write(ctx, JsonConvert.SerializeObject(reply), "application/json");
             else
             {
-                var bytes = new MemoryStream();
-                using (var writer = XmlWriter.Create(bytes, new XmlWriterSettings { Encoding = new System.Text.UTF8Encoding(false) }))
-                    new XmlSerializer(typeof(DataSet)).Serialize(writer, reply);
-                ctx.Response.ContentType = "application/xml; charset=utf-8";
-                await ctx.Response.Body.WriteAsync(bytes.ToArray());
+                var text = new StringWriter();
+                new XmlSerializer(typeof(DataSet)).Serialize(text, reply);
+                // column types outside XSD (Guid) are named by assembly: name the client's (net48) one
+                string xml = System.Text.RegularExpressions.Regex.Replace(text.ToString(), @"System\.Private\.CoreLib, Version=[\d.]+, Culture=neutral, PublicKeyToken=\w+",
+                    "mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
+                await Write(ctx, xml.Replace("encoding=\"utf-16\"", "encoding=\"utf-8\""), "application/xml");
             }
         }
 

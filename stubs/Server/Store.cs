@@ -56,6 +56,7 @@ namespace Solsalio.ServerStandIn
             return new JObject
             {
                 ["UserID"] = (string)user["UserID"],
+                ["UserIDActual"] = (long)user["UserID"],
                 ["AuthenticationToken"] = Guid.NewGuid().ToString(),
                 ["SolsalioUserDisplayID"] = user["DisplayID"],
                 ["SiteName"] = user["SiteName"],
@@ -104,12 +105,10 @@ namespace Solsalio.ServerStandIn
                 if (!objects.TryGetValue(type, out var kept))
                     objects[type] = kept = new List<JObject>();
                 JProperty id = IdProperty(type, item);
-                if (id != null && id.Value.Type != JTokenType.String)
-                {
-                    if (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0)
-                        id.Value = kept.Select(k => (long?)IdProperty(type, k)?.Value.ToObject<long?>() ?? 0).DefaultIfEmpty(0).Max() + 1;
+                if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
+                    id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
+                if (id != null && id.Value.ToString() != "")
                     kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
-                }
                 kept.Add(item);
                 return item;
             }
@@ -124,7 +123,7 @@ namespace Solsalio.ServerStandIn
                 JProperty id = item == null ? null : IdProperty(type, item);
                 if (id != null)
                     kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
-                else if (query.Count > 0)
+                else if (query.Any(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) && q.Value != "" && q.Value != "0" && q.Value != "-1"))
                     kept.RemoveAll(k => Matches(type, k, query));
             }
         }
@@ -218,8 +217,11 @@ namespace Solsalio.ServerStandIn
                 {
                     answer = kept.Clone();
                     var first = kept.Tables[0];
+                    // as on the JSON routes, only ids select: "..id" parameters that name a column ("", 0 and -1 ask for any)
+                    var ids = parameters.Where(p => p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) && first.Columns.Contains(p.Key)
+                        && !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value))).ToList();
                     foreach (DataRow row in first.Rows)
-                        if (parameters.All(p => !first.Columns.Contains(p.Key) || p.Value == null || row[p.Key].ToString().Equals(Convert.ToString(p.Value), StringComparison.OrdinalIgnoreCase)))
+                        if (ids.All(p => row[p.Key].ToString().Equals(Convert.ToString(p.Value), StringComparison.OrdinalIgnoreCase)))
                             answer.Tables[0].ImportRow(row);
                     for (int t = 1; t < kept.Tables.Count; t++)
                         foreach (DataRow row in kept.Tables[t].Rows)
@@ -229,6 +231,26 @@ namespace Solsalio.ServerStandIn
                     answer = Shape(procedure);
                 answer.AcceptChanges();
                 return answer;
+            }
+        }
+
+        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select); a column
+        /// no row holds yet is an int when it names an id, else text.</summary>
+        public DataSet Select(string tableName, params string[] columns)
+        {
+            lock (gate)
+            {
+                tables.TryGetValue(TableKey(tableName ?? ""), out var kept);
+                var set = new DataSet("NewDataSet");
+                var table = set.Tables.Add("Table");
+                foreach (string column in columns.Where(c => !string.IsNullOrEmpty(c)).Distinct())
+                    table.Columns.Add(column, kept != null && kept.Tables[0].Columns.Contains(column) ? kept.Tables[0].Columns[column].DataType
+                        : column.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? typeof(int) : typeof(string));
+                if (kept != null && table.Columns.Cast<DataColumn>().All(c => kept.Tables[0].Columns.Contains(c.ColumnName)))
+                    foreach (DataRow row in kept.Tables[0].Rows)
+                        table.Rows.Add(table.Columns.Cast<DataColumn>().Select(c => row[c.ColumnName]).ToArray());
+                set.AcceptChanges();
+                return set;
             }
         }
 
@@ -277,7 +299,7 @@ namespace Solsalio.ServerStandIn
                         table.Rows.Add(match);
                     }
                     foreach (DataColumn column in changes.Columns)
-                        match[column.ColumnName] = change[column];
+                        match[column.ColumnName] = change[column] is string text && text == "" && table.Columns[column.ColumnName].DataType != typeof(string) ? DBNull.Value : change[column];
                 }
                 table.AcceptChanges();
             }
@@ -356,10 +378,13 @@ namespace Solsalio.ServerStandIn
                 }
                 return Empty(true);
             }
+            if (save)
+                return Empty(true);
             if (Kind == "fieldslist")
             {
                 // UserGroupSecurityAccessCollection, a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]):
                 // the list's _items/_size and the backing fields of its own properties, which say whose entries the checks read
+                // (Json.NET makes such an object without running its constructor, so every field comes from here)
                 var items = store.Find(AnswerType, query);
                 return Json(new JObject
                 {
@@ -367,6 +392,7 @@ namespace Solsalio.ServerStandIn
                     ["<IsSystem>k__BackingField"] = string.Equals(query.GetValueOrDefault("isSystem"), "true", StringComparison.OrdinalIgnoreCase),
                     ["<UserID>k__BackingField"] = int.TryParse(query.GetValueOrDefault("userOrGroupId"), out int user) ? user : 0,
                     ["<Level>k__BackingField"] = int.TryParse(query.GetValueOrDefault("groupLevelType"), out int level) ? level : 0,
+                    ["CLASS_NAME"] = AnswerType + "Collection",
                     ["_items"] = new JArray(items),
                     ["_size"] = items.Count,
                     ["_version"] = 0
