@@ -231,7 +231,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
             try
             {
                 string controllerAction = "api/DocumentManagement/GetPdfDocument";
-                using (HttpResponseMessage httpresponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(controllerAction, new StringContent(JsonConvert.SerializeObject(new DocumentManager.GetPdfDocumentDataTransferObject(data, mimeType)), Encoding.UTF8, "application/json")))
+                using (HttpResponseMessage httpresponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(controllerAction, new StringContent(JsonConvert.SerializeObject(new WebAPI.Shared.DocumentManagement.DocumentManager.GetPdfDocumentDataTransferObject(data, mimeType)), Encoding.UTF8, "application/json")))
                 {
                     return DecompressIfNeeded(JsonConvert.DeserializeObject<byte[]>(await httpresponse.Content.ReadAsStringAsync()));
                 }
