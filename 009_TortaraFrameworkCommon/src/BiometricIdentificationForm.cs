@@ -11,6 +11,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.ExceptionManagement;
 
 using Tortara.Framework.WebAPI.Shared;
+using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 
 namespace Tortara.Framework.Common
 {
