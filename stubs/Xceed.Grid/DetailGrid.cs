@@ -675,7 +675,12 @@ namespace Xceed.Grid
                 copy.CellViewerManager = column.CellViewerManager;
                 copy.CellEditorManager = column.CellEditorManager;
                 grid.Columns.Add(copy);
-                copy.VisibleIndex = column.VisibleIndex;
+            }
+            // The copies are shown in the template's order.
+            var order = template.Columns.InDisplayOrder();
+            for (int i = 0; i < order.Length; i++)
+            {
+                grid.Columns[template.Columns.IndexOf(order[i])].VisibleIndex = i;
             }
             foreach (Row header in template.HeaderRows)
             {
@@ -918,9 +923,10 @@ namespace Xceed.Grid
             {
                 var group = template.CreateFromTemplate(key, this);
                 var previous = old.FirstOrDefault(g => g.GroupBy == template.GroupBy && Equals(g.Key, key));
-                if (previous != null && previous.Collapsed)
+                if (previous != null)
                 {
-                    group.Collapse();
+                    // A group that stays keeps its state and the title the code gave it.
+                    group.KeepStateOf(previous);
                 }
                 var groupRows = byKey[key == DBNull.Value ? nullKey : key];
                 if (depth + 1 < templates.Count)
