@@ -1,0 +1,49 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Tortara.Framework.Controls
+{
+  #region Class "NLabel"
+  /// <summary>
+  /// Label of the data-entry forms. A caption label names the field beside it; a data label
+  /// (IsDataLabel) shows a value read from the data instead. Required and AssociatedLabel are
+  /// only stored, as for the other controls.
+  /// </summary>
+  [ToolboxBitmap(typeof(Label))]
+  public class NLabel : Label, ITortaraControlBase
+  {
+    private bool _required;
+    private Label _associatedLabel;
+    private bool _isDataLabel;
+
+    public NLabel()
+    {
+    }
+
+    #region interface ITortaraControlBase implementation
+    public bool Required
+    {
+      get { return this._required; }
+      set { this._required = value; }
+    }
+
+    public Label AssociatedLabel
+    {
+      get { return this._associatedLabel; }
+      set { this._associatedLabel = value; }
+    }
+    #endregion interface ITortaraControlBase implementation
+
+    /// <summary>
+    /// True when the label shows data rather than a field caption.
+    /// </summary>
+    [DefaultValue(false)]
+    public bool IsDataLabel
+    {
+      get { return this._isDataLabel; }
+      set { this._isDataLabel = value; }
+    }
+  }
+  #endregion
+}     // Tortara.Framework.Controls

@@ -1,0 +1,28 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Tortara.Framework.Controls
+{
+  /// <summary>
+  /// Tool strip button that names the menu item it stands for, so SdiChildDoc can apply that
+  /// item's upsell status to it.
+  /// </summary>
+  [ToolboxBitmap(typeof(ToolStripButton))]
+  public class NToolStripButton : ToolStripButton
+  {
+    private string _associatedMenuName;
+
+    public NToolStripButton()
+    {
+    }
+
+    /// <summary>
+    /// Name of the menu item the button stands for; null or empty when it stands for none.
+    /// </summary>
+    public string AssociatedMenuName
+    {
+      get { return this._associatedMenuName; }
+      set { this._associatedMenuName = value; }
+    }
+  }
+}     // Tortara.Framework.Controls
