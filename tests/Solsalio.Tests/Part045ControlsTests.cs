@@ -1,0 +1,222 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Tortara.Framework.Controls;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// The rules of the framework's controls (045) the screens rest on: the delimited selection
+    /// lists, the required-field marking of the panels, the combo's security map and the date
+    /// combo's bindable value.
+    /// </summary>
+    public class Part045ControlsTests
+    {
+        private static DataTable Codes()
+        {
+            var table = new DataTable();
+            table.Columns.Add("id", typeof(int));
+            table.Columns.Add("description", typeof(string));
+            table.Rows.Add(1, "One");
+            table.Rows.Add(2, "Two");
+            table.Rows.Add(3, "Three");
+            return table;
+        }
+
+        private static T Bound<T>(T list) where T : ListControl
+        {
+            list.BindingContext = new BindingContext();
+            list.DisplayMember = "description";
+            list.ValueMember = "id";
+            list.DataSource = Codes();
+            return list;
+        }
+
+        [Theory]
+        [InlineData("1,3", "1,3,")]
+        [InlineData("3,1,", "1,3,")]
+        [InlineData(",,2,,", "2,")]
+        [InlineData("4", "")]
+        [InlineData("", "")]
+        [InlineData(null, "")]
+        public void CheckedListSelectedIndicesListChecksTheItemsByValue(string set, string expected)
+        {
+            var list = Bound(new NCheckedListBox());
+            list.SetItemChecked(1, true);
+
+            list.SelectedIndicesList = set;
+
+            Assert.Equal(expected, list.SelectedIndicesList);
+        }
+
+        [Fact]
+        public void CheckedListChangeEventSeesTheNewCheckAndUsesTheDelimiter()
+        {
+            var list = Bound(new NCheckedListBox());
+            list.Delimiter = ";";
+            var seen = new List<string>();
+            list.SelectedIndicesListChanged += (s, e) => seen.Add(list.SelectedIndicesList);
+
+            list.SetItemChecked(2, true);
+            list.SetItemChecked(0, true);
+            list.SetItemChecked(2, false);
+
+            Assert.Equal(new[] { "3;", "1;3;", "1;" }, seen);
+            Assert.Equal("1;", list.SelectedIndicesList);
+        }
+
+        [Fact]
+        public void ListBoxSelectedIndicesListSelectsTheItemsByValue()
+        {
+            var list = Bound(new NListBox());
+            list.SelectionMode = SelectionMode.MultiSimple;
+
+            list.SelectedIndicesList = "2,3";
+
+            Assert.Equal(new[] { 1, 2 }, new List<int>(System.Linq.Enumerable.Cast<int>(list.SelectedIndices)));
+            Assert.Equal("2,3,", list.SelectedIndicesList);
+        }
+
+        [Fact]
+        public void ComboRefusesAnItemTheSecurityMapForbids()
+        {
+            var combo = Bound(new NStandardCombo());
+            combo.SecurityIndexMapping = new List<DictionaryEntry>
+            {
+                new DictionaryEntry(0, true),
+                new DictionaryEntry(1, false),
+                new DictionaryEntry(2, true),
+            };
+            var seen = new List<int>();
+            combo.SelectedIndexChanged += (s, e) => seen.Add(combo.SelectedIndex);
+
+            combo.SelectedIndex = 2;
+            combo.SelectedIndex = 1;
+
+            Assert.Equal(2, combo.SelectedIndex);
+            Assert.DoesNotContain(1, seen);
+            Assert.Equal(3, combo.SelectedValue);
+            Assert.False(combo.IsIndexAllowed(1));
+            Assert.True(combo.IsIndexAllowed(5));
+        }
+
+        /// <summary>
+        /// A panel holding required and optional fields, one group box of radio buttons and a
+        /// nested panel, each required field with its own label.
+        /// </summary>
+        private sealed class Screen
+        {
+            public readonly NPanel Panel = new NPanel();
+            public readonly NStandardCombo Combo = Bound(new NStandardCombo());
+            public readonly NLabel ComboLabel = new NLabel();
+            public readonly NCheckedListBox Checks = Bound(new NCheckedListBox());
+            public readonly NLabel ChecksLabel = new NLabel();
+            public readonly NJanusCalendar Date = new NJanusCalendar { Nullable = true };
+            public readonly NLabel DateLabel = new NLabel();
+            public readonly NGroupBox Group = new NGroupBox();
+            public readonly NRadioButton Radio = new NRadioButton();
+            public readonly NStandardCombo Optional = Bound(new NStandardCombo());
+            public readonly NLabel OptionalLabel = new NLabel();
+
+            public Screen()
+            {
+                this.Combo.Required = true;
+                this.Combo.AssociatedLabel = this.ComboLabel;
+                this.Checks.Required = true;
+                this.Checks.AssociatedLabel = this.ChecksLabel;
+                this.Date.Required = true;
+                this.Date.AssociatedLabel = this.DateLabel;
+                this.Group.Required = true;
+                this.Group.Controls.Add(this.Radio);
+                this.Optional.AssociatedLabel = this.OptionalLabel;
+                this.Combo.SelectedIndex = -1;
+                this.Optional.SelectedIndex = -1;
+                this.Date.IsNullDate = true;
+
+                var inner = new NResizePanel();
+                inner.Controls.Add(this.Checks);
+                inner.Controls.Add(this.Group);
+                this.Panel.Controls.Add(this.Combo);
+                this.Panel.Controls.Add(this.Date);
+                this.Panel.Controls.Add(this.Optional);
+                this.Panel.Controls.Add(inner);
+            }
+
+            public void FillAll()
+            {
+                this.Combo.SelectedIndex = 0;
+                this.Checks.SetItemChecked(0, true);
+                this.Date.Value = new DateTime(2024, 5, 1);
+                this.Radio.Checked = true;
+            }
+        }
+
+        [Fact]
+        public void ResetLabelMarksEveryEmptyRequiredFieldAtAnyDepth()
+        {
+            var screen = new Screen();
+
+            Assert.True(screen.Panel.ResetLabel(Color.Firebrick));
+
+            Assert.Equal(Color.Firebrick, screen.ComboLabel.ForeColor);
+            Assert.Equal(Color.Firebrick, screen.ChecksLabel.ForeColor);
+            Assert.Equal(Color.Firebrick, screen.DateLabel.ForeColor);
+            Assert.Equal(Color.Firebrick, screen.Group.ForeColor);
+            Assert.NotEqual(Color.Firebrick, screen.OptionalLabel.ForeColor);
+        }
+
+        [Fact]
+        public void ResetLabelPassesFilledFieldsAndRestoreLabelsGivesTheColourBack()
+        {
+            var screen = new Screen();
+            screen.Panel.ResetLabel(Color.Firebrick);
+
+            screen.Panel.RestoreLabels(Color.Empty);
+            screen.FillAll();
+
+            Assert.False(screen.Panel.ResetLabel(Color.Firebrick));
+            Assert.NotEqual(Color.Firebrick, screen.ComboLabel.ForeColor);
+            Assert.NotEqual(Color.Firebrick, screen.ChecksLabel.ForeColor);
+            Assert.NotEqual(Color.Firebrick, screen.DateLabel.ForeColor);
+            Assert.NotEqual(Color.Firebrick, screen.Group.ForeColor);
+        }
+
+        [Fact]
+        public void CalendarBindableValueIsDBNullWhileEmptyAndTheDateOtherwise()
+        {
+            var calendar = new NJanusCalendar { Nullable = true };
+            int changes = 0;
+            calendar.BindableValueChanged += (s, e) => changes++;
+
+            calendar.BindableValue = DBNull.Value;
+            Assert.True(calendar.IsNullDate);
+            Assert.Equal(DBNull.Value, calendar.BindableValue);
+
+            calendar.BindableValue = "2024-05-01";
+            Assert.Equal(new DateTime(2024, 5, 1), calendar.BindableValue);
+
+            calendar.BindableValue = null;
+            Assert.Equal(DBNull.Value, calendar.BindableValue);
+            Assert.Equal(3, changes);
+        }
+
+        [Fact]
+        public void TimeControlReadsAndWritesTheTimeAsText()
+        {
+            var time = new NTimeControl { Nullable = true };
+            time.Value = new DateTime(2024, 5, 1, 8, 0, 0);
+
+            time.Time = "12:30 PM";
+            Assert.Equal(new DateTime(2024, 5, 1, 12, 30, 0), time.Value);
+            Assert.NotEqual("", time.Time);
+
+            time.Time = "";
+            Assert.True(time.IsNullDate);
+            Assert.Equal("", time.Time);
+        }
+    }
+}
