@@ -59,5 +59,21 @@ namespace Tortara.Framework.Controls
       {        
       }
     }
+
+    private string _id;
+    private string _uniqueID;
+
+    public string ID
+    {
+      get { return this._id; }
+      set { this._id = value; }
+    }
+
+    [Browsable(false)]
+    public string UniqueID
+    {
+      get { return this._uniqueID; }
+      set { this._uniqueID = value; }
+    }
   }
 }
