@@ -17,7 +17,18 @@ namespace Tortara.Framework.Controls
       SSN,
       ZipCode,
       UKPhoneNumber,
-      UKNationalInsuranceNumber
+      UKNationalInsuranceNumber,
+
+      // The forms name the same mask in several ways; the other names are aliases of the mask
+      // they stand for. The ones with no mask of their own leave MaskString as it is.
+      NoMask = None, NonMask = None, NORMAL = None, Standard = None, Simple = None,
+      Generic = None, Custom = None, Alpha = None, AlphaNum = None, AlphaNumeric = None,
+      Alpha_Numeric_And_Dash = None, Number = None, NumbersOnly = None, Numeric = None,
+      AnyPhone = PhoneNumber, Phone = PhoneNumber, Telephone = PhoneNumber,
+      PhoneMaskUS = PhoneNumber, NUMERIC_PHONE_EXT = PhoneNumber, Canada = PhoneNumber,
+      Canada_U_S = PhoneNumber, Canadian = PhoneNumber, PhoneMaskIntlCAN = PhoneNumber,
+      Zip = ZipCode, UsaZip = ZipCode, ZipCodeUS = ZipCode, NUMERIC_ZIP = ZipCode,
+      NINO = UKNationalInsuranceNumber, NationalInsuranceNumberUK = UKNationalInsuranceNumber
     }
     
     public MaskType Type

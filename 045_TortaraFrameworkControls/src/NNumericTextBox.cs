@@ -15,7 +15,20 @@ namespace Tortara.Framework.Controls
     {
       Integer,
       Real,
-      Currency
+      Currency,
+
+      // The forms name the same kind in several ways; the other names are aliases of the kind
+      // they stand for.
+      IntegerType = Integer, INTEGER = Integer, Int = Integer, INT_NUMBER = Integer,
+      Int32 = Integer, IntegerNumber = Integer, IntegerPositive = Integer,
+      IntegerPositiveWithZero = Integer, PositiveInteger = Integer, nPositiveInteger = Integer,
+      SignedInt = Integer, Whole = Integer, WholeNumber = Integer, ByteOrHigher = Integer,
+      Decimal = Real, DecimalNumber = Real, enuDecimal = Real, Double = Real, Float = Real,
+      REAL = Real, real = Real, RealNumber = Real, NumberDouble = Real, PositiveDoubleType = Real,
+      MixedNumber = Real, Number = Real, Numeric = Real, Standard = Real, Positive = Real,
+      NonJustified = Real,
+      CURR = Currency, CURRENCY = Currency, Money = Currency, MONEY = Currency,
+      AsAmount = Currency
     }
 
     /// <summary>

@@ -145,6 +145,50 @@ namespace Tortara.Framework.Controls {
                 }
             }
         }
+        private TextBoxAttributes attributes;
+        private string labelText;
+        private char labelHideCharacter;
+        private bool includeControlCharswithMaxLength;
+
+        /// <summary>
+        /// Name of the field for messages, when it differs from the label's text. Stored only,
+        /// like LabelHideCharacter and IncludeControlCharswithMaxLength.
+        /// </summary>
+        public string LabelText
+        {
+            get { return this.labelText; }
+            set { this.labelText = value; }
+        }
+
+        public char LabelHideCharacter
+        {
+            get { return this.labelHideCharacter; }
+            set { this.labelHideCharacter = value; }
+        }
+
+        public bool IncludeControlCharswithMaxLength
+        {
+            get { return this.includeControlCharswithMaxLength; }
+            set { this.includeControlCharswithMaxLength = value; }
+        }
+
+        /// <summary>
+        /// The box's typing options (upper case, tab, tilde, trimming, word completion).
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public TextBoxAttributes Attributes
+        {
+            get
+            {
+                if (this.attributes == null)
+                {
+                    this.attributes = new TextBoxAttributes(this);
+                }
+                return this.attributes;
+            }
+        }
+
         public Label AssociatedLabel
         {
             get
