@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -14,6 +15,14 @@ namespace Tortara.Framework.Controls
 
     public NToolStripButton()
     {
+    }
+
+    /// <summary>
+    /// The designers' form: the button joins the form's components and is disposed with them.
+    /// </summary>
+    public NToolStripButton(IContainer container) : this()
+    {
+      container.Add(this);
     }
 
     /// <summary>

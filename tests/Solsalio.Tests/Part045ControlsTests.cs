@@ -218,5 +218,75 @@ namespace Solsalio.Tests
             Assert.True(time.IsNullDate);
             Assert.Equal("", time.Time);
         }
+        /// <summary>
+        /// Types into a box the way the keyboard does: KeyPress first, then the character
+        /// goes in at the caret unless a handler took it.
+        /// </summary>
+        private static void Type(TextBox box, string keys)
+        {
+            var raise = typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (char key in keys)
+            {
+                var e = new KeyPressEventArgs(key);
+                raise.Invoke(box, new object[] { e });
+                if (!e.Handled && !char.IsControl(e.KeyChar))
+                {
+                    box.SelectedText = e.KeyChar.ToString();
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(NSimpleTextBox.Type.Integer, "12a-3", "123")]
+        [InlineData(NSimpleTextBox.Type.GenericNumericText, "4.5", "45")]
+        [InlineData(NSimpleTextBox.Type.AlphaNumeric, "O'Brien-2", "O'Brien-2")]
+        [InlineData(NSimpleTextBox.Type.Text, "a~1", "a~1")]
+        public void SimpleTextBoxNumericKindsTakeDigitsOnly(NSimpleTextBox.Type kind, string keys, string expected)
+        {
+            var box = new NSimpleTextBox { TextBoxType = kind };
+
+            Type(box, keys);
+
+            Assert.Equal(expected, box.Text);
+        }
+
+        [Fact]
+        public void SimpleTextBoxKindsSetCasingAndPasswordHiding()
+        {
+            var box = new NSimpleTextBox { TextBoxType = NSimpleTextBox.Type.Password_Text };
+            Assert.True(box.UseSystemPasswordChar);
+
+            box.TextBoxType = NSimpleTextBox.Type.RequiresCapitalization;
+            Assert.False(box.UseSystemPasswordChar);
+            Assert.Equal(CharacterCasing.Upper, box.CharacterCasing);
+
+            box.TextBoxType = NSimpleTextBox.Type.Normal;
+            Assert.Equal(CharacterCasing.Normal, box.CharacterCasing);
+        }
+
+        [Fact]
+        public void MaskEditBoxPutsTheMaskLiteralsBetweenTheTypedDigits()
+        {
+            var box = new NMaskEditBox { Mask = "99999-9999" };
+
+            Type(box, "123x456789");
+
+            Assert.Equal("12345-6789", box.Text);
+        }
+
+        [Fact]
+        public void TextBoxAttributesTypeTildeAsApostropheAndTrimOnLeaving()
+        {
+            var box = new NSimpleTextBox();
+            box.Attributes.TildeIsApostrophe = true;
+            box.Attributes.AutoTrim = true;
+            box.Attributes.ToUpper = true;
+
+            Type(box, "o~k ");
+            typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+
+            Assert.Equal("O'K", box.Text);
+            Assert.Equal(CharacterCasing.Upper, box.CharacterCasing);
+        }
     }
 }
