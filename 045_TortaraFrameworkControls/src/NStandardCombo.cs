@@ -10,7 +10,7 @@ namespace Tortara.Framework.Controls
   /// <summary>
   /// ComboBox of the data-entry forms, with the ITortaraControlBase state (Required, IsDirty and
   /// AssociatedLabel are only stored). SecurityIndexMapping says per item index whether the
-  /// item may be chosen; choosing one that may not puts the previous choice back. The fill
+  /// user may choose the item; choosing one that is not allowed puts the previous choice back. The fill
   /// helpers (FillBoundCombo, FillSiteCombo) are in NStandardCombo.Fill.cs.
   /// </summary>
   [ToolboxBitmap(typeof(ComboBox))]
@@ -100,16 +100,27 @@ namespace Tortara.Framework.Controls
 
     protected override void OnSelectedIndexChanged(EventArgs e)
     {
-      if (this.SelectedIndex >= 0 && !this.IsIndexAllowed(this.SelectedIndex))
+      if (this.IsIndexAllowed(this.SelectedIndex))
       {
-        // Setting the index again raises this handler once more, with an allowed index.
+        this._lastAllowedIndex = this.SelectedIndex;
+      }
+      base.OnSelectedIndexChanged(e);
+    }
+
+    /// <summary>
+    /// Only the user's choice is checked: the code may still show an item the user may not
+    /// choose (e.g. the inactive value of a saved record).
+    /// </summary>
+    protected override void OnSelectionChangeCommitted(EventArgs e)
+    {
+      if (!this.IsIndexAllowed(this.SelectedIndex))
+      {
         this.SelectedIndex = this._lastAllowedIndex < this.Items.Count ? this._lastAllowedIndex : -1;
         return;
       }
-
-      this._lastAllowedIndex = this.SelectedIndex;
-      base.OnSelectedIndexChanged(e);
+      base.OnSelectionChangeCommitted(e);
     }
+
     #endregion Security
   }
 }     // Tortara.Framework.Controls

@@ -82,7 +82,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void ComboRefusesAnItemTheSecurityMapForbids()
+        public void ComboPutsBackAUserChoiceTheSecurityMapForbids()
         {
             var combo = Bound(new NStandardCombo());
             combo.SecurityIndexMapping = new List<DictionaryEntry>
@@ -91,16 +91,22 @@ namespace Solsalio.Tests
                 new DictionaryEntry(1, false),
                 new DictionaryEntry(2, true),
             };
-            var seen = new List<int>();
-            combo.SelectedIndexChanged += (s, e) => seen.Add(combo.SelectedIndex);
+            var commit = typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            int committed = 0;
+            combo.SelectionChangeCommitted += (s, e) => committed++;
 
             combo.SelectedIndex = 2;
+            commit.Invoke(combo, new object[] { EventArgs.Empty });
             combo.SelectedIndex = 1;
+            commit.Invoke(combo, new object[] { EventArgs.Empty });
 
             Assert.Equal(2, combo.SelectedIndex);
-            Assert.DoesNotContain(1, seen);
             Assert.Equal(3, combo.SelectedValue);
-            Assert.False(combo.IsIndexAllowed(1));
+            Assert.Equal(1, committed);
+
+            // The code may still show the item, e.g. a saved record's inactive value.
+            combo.SelectedValue = 2;
+            Assert.Equal(1, combo.SelectedIndex);
             Assert.True(combo.IsIndexAllowed(5));
         }
 
