@@ -19,9 +19,27 @@ namespace Tortara.Framework.Controls
     /// Fills the combo from a stored procedure's result, with an "(All)" row when includeAll is
     /// set.
     /// </summary>
-    public void FillBoundCombo(string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool includeAll, object[] parameters)
+    public void FillBoundCombo(string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool includeAll, params object[] parameters)
     {
       CommonMethods.FillBoundCombo(this, remoteServer, selectProcedure, displayColumn, valueColumn, includeAll, parameters);
+    }
+
+    /// <summary>
+    /// Fills the combo from a stored procedure's result, with an "(All)" row when includeAll is
+    /// set, sorted by the display text when sortAlphabetically is set.
+    /// </summary>
+    public void FillBoundCombo(string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool includeAll, bool sortAlphabetically, params object[] parameters)
+    {
+      CommonMethods.FillBoundCombo(this, remoteServer, selectProcedure, displayColumn, valueColumn, includeAll, sortAlphabetically, parameters);
+    }
+
+    /// <summary>
+    /// Fills the combo from a stored procedure's result, sorted in sortDirection when
+    /// sortAlphabetically is set.
+    /// </summary>
+    public void FillBoundCombo(string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool sortAlphabetically, int sortDirection, params object[] parameters)
+    {
+      CommonMethods.FillBoundCombo(this, remoteServer, selectProcedure, displayColumn, valueColumn, sortAlphabetically, sortDirection, parameters);
     }
 
     /// <summary>
