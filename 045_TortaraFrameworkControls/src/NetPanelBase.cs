@@ -80,8 +80,8 @@ namespace Tortara.Framework.Controls
     /// empty, and returns true when there is one. A text box is empty when its text is "" and it
     /// is visible, a combo when nothing is selected, a list box when no item is selected, a
     /// checked list when no item is checked, a group box when none of its radio buttons is
-    /// checked (the box's own text is coloured), and any other field when its text is empty and
-    /// it is visible.
+    /// checked (the box's own text is coloured), a date picker when it holds no date, and any
+    /// other field when its text is empty and it is visible.
     /// </summary>
     public bool ResetLabel(Color color)
     {
@@ -172,6 +172,10 @@ namespace Tortara.Framework.Controls
           }
         }
         return true;
+      }
+      if (control is NXceedDatePicker)
+      {
+        return ((NXceedDatePicker)control).TextBoxArea.RawText == "";
       }
       return control.Text.Length == 0 && control.Visible;
     }

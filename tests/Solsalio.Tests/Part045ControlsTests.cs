@@ -123,6 +123,8 @@ namespace Solsalio.Tests
             public readonly NLabel ChecksLabel = new NLabel();
             public readonly NJanusCalendar Date = new NJanusCalendar { Nullable = true };
             public readonly NLabel DateLabel = new NLabel();
+            public readonly NXceedDatePicker Picker = new NXceedDatePicker { ShowCheckBox = true, Checked = false };
+            public readonly NLabel PickerLabel = new NLabel();
             public readonly NGroupBox Group = new NGroupBox();
             public readonly NRadioButton Radio = new NRadioButton();
             public readonly NStandardCombo Optional = Bound(new NStandardCombo());
@@ -136,6 +138,8 @@ namespace Solsalio.Tests
                 this.Checks.AssociatedLabel = this.ChecksLabel;
                 this.Date.Required = true;
                 this.Date.AssociatedLabel = this.DateLabel;
+                this.Picker.Required = true;
+                this.Picker.AssociatedLabel = this.PickerLabel;
                 this.Group.Required = true;
                 this.Group.Controls.Add(this.Radio);
                 this.Optional.AssociatedLabel = this.OptionalLabel;
@@ -148,6 +152,7 @@ namespace Solsalio.Tests
                 inner.Controls.Add(this.Group);
                 this.Panel.Controls.Add(this.Combo);
                 this.Panel.Controls.Add(this.Date);
+                this.Panel.Controls.Add(this.Picker);
                 this.Panel.Controls.Add(this.Optional);
                 this.Panel.Controls.Add(inner);
             }
@@ -158,6 +163,7 @@ namespace Solsalio.Tests
                 this.Checks.SetItemChecked(0, true);
                 this.Date.Value = new DateTime(2024, 5, 1);
                 this.Radio.Checked = true;
+                this.Picker.Checked = true;
             }
         }
 
@@ -171,6 +177,7 @@ namespace Solsalio.Tests
             Assert.Equal(Color.Firebrick, screen.ComboLabel.ForeColor);
             Assert.Equal(Color.Firebrick, screen.ChecksLabel.ForeColor);
             Assert.Equal(Color.Firebrick, screen.DateLabel.ForeColor);
+            Assert.Equal(Color.Firebrick, screen.PickerLabel.ForeColor);
             Assert.Equal(Color.Firebrick, screen.Group.ForeColor);
             Assert.NotEqual(Color.Firebrick, screen.OptionalLabel.ForeColor);
         }
@@ -188,6 +195,7 @@ namespace Solsalio.Tests
             Assert.NotEqual(Color.Firebrick, screen.ComboLabel.ForeColor);
             Assert.NotEqual(Color.Firebrick, screen.ChecksLabel.ForeColor);
             Assert.NotEqual(Color.Firebrick, screen.DateLabel.ForeColor);
+            Assert.NotEqual(Color.Firebrick, screen.PickerLabel.ForeColor);
             Assert.NotEqual(Color.Firebrick, screen.Group.ForeColor);
         }
 
