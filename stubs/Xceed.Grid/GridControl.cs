@@ -30,7 +30,7 @@ namespace Xceed.Grid
         private bool layoutPending = true;
         private int selectionEvents;
         private bool selectionChanged;
-        private BorderStyle borderStyle = BorderStyle.FixedSingle;
+        private BorderStyle borderStyle = BorderStyle.Fixed3D;
         private GridScrollBars scrollBars = GridScrollBars.Both;
         private CellEditing editing;
         private Row selectionAnchor;
@@ -519,11 +519,7 @@ namespace Xceed.Grid
         // The visible columns of a level in the order shown.
         internal static List<Column> ShownColumns(DetailGrid level)
         {
-            return level.Columns.Cast<Column>()
-                .Select((c, i) => new { c, i })
-                .Where(x => x.c.Visible)
-                .OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.i)
-                .Select(x => x.c).ToList();
+            return level.Columns.InDisplayOrder().Where(c => c.Visible).ToList();
         }
 
         private void EnsureLayout()
@@ -767,9 +763,13 @@ namespace Xceed.Grid
             {
                 graphics.FillRectangle(SystemBrushes.Control, vScroll.Left, hScroll.Top, vScroll.Width, hScroll.Height);
             }
-            if (borderStyle != BorderStyle.None)
+            if (borderStyle == BorderStyle.FixedSingle)
             {
                 ControlPaint.DrawBorder(graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            }
+            else if (borderStyle == BorderStyle.Fixed3D)
+            {
+                ControlPaint.DrawBorder3D(graphics, ClientRectangle, Border3DStyle.Sunken);
             }
             if (Focused && ShowFocusRectangle && currentRow != null && currentRow.DisplayRectangle.Height > 0 && editing == null)
             {
@@ -1206,7 +1206,7 @@ namespace Xceed.Grid
             else if (column.CellEditor is CheckBox check)
             {
                 edit.Editor = check;
-                check.Checked = value is bool b ? !b : !(value != null && value != DBNull.Value && Convert.ToBoolean(value));
+                check.Checked = !Xceed.Grid.Editors.GridCheckBox.IsTrue(value);
                 check.BackColor = BackColor;
                 edit.ReadValue = () => check.Checked;
                 PlaceEditor(check, area);
@@ -1278,7 +1278,15 @@ namespace Xceed.Grid
 
         private void EditorLeave(object sender, EventArgs e)
         {
-            BeginInvoke(new Action(() => EndCellEdit(true)));
+            // Ended after the focus has moved, so a click elsewhere in the grid is seen first.
+            if (IsHandleCreated)
+            {
+                BeginInvoke(new Action(() => EndCellEdit(true)));
+            }
+            else
+            {
+                EndCellEdit(true);
+            }
         }
 
         // Ends the edit; with commit, the editor's value goes into the cell (and so to the record).
