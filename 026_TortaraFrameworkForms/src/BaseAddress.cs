@@ -2,7 +2,6 @@ using bmp = Tortara.Framework;
 using dasc = Tortara.Framework.Common;
 using rc = Tortara.Framework.ExceptionManagement;
 using Tortara.Framework;
-using Tortara.Framework.Internet;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Common.Forms;
@@ -15,7 +14,7 @@ using System.Data;
 using System.ComponentModel;
 using Microsoft.Data.SqlClient;
 using Xceed.Grid;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Forms;
 
 namespace Tortara.Framework.Forms

@@ -8,7 +8,7 @@ namespace Tortara.Framework.Forms {
     using System.Collections.Generic;
     using Microsoft.Data.SqlClient;
     using Xceed.Grid;
-    using Tortara.Framework.WebAPI.Core.Shared.Structures;
+    using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using Tortara.Framework.Resource;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.Common;

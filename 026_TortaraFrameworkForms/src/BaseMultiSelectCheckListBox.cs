@@ -29,7 +29,7 @@ namespace Tortara.Framework.Forms
 		private Tortara.Framework.Controls.NCheckedListBox nchklstMain;
 		private Tortara.Framework.Controls.NLabel lblInstructions;
 
-		private App appObject						= null;
+		private Tortara.Framework.Common.Forms.App appObject						= null;
 		/// <summary>
 		/// Maps each checked id to its description. Null until OK is clicked; Cancel leaves it
 		/// unchanged.
@@ -62,7 +62,7 @@ namespace Tortara.Framework.Forms
 		#endregion		
 
 		#region Internal Methods
-		private void InitForm(string LabelText, int CodeTableTypeID, string storedprocName, string SelectedIndexesList, App AppObject, params object[] retrieveParms)
+		private void InitForm(string LabelText, int CodeTableTypeID, string storedprocName, string SelectedIndexesList, Tortara.Framework.Common.Forms.App AppObject, params object[] retrieveParms)
 		{
 			string methodName		= "InitForm";
 

@@ -8,7 +8,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Controls;
 
 namespace Tortara.Framework.Forms

@@ -19,6 +19,7 @@ namespace Tortara.Framework.Forms
     using System.Threading.Tasks;
     using System.Windows.Forms;
     using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+    using CodeTableItem = Tortara.Framework.WebAPI.Shared.Classes.CodeTables.CodeTableItem;
 
     /// <summary>
     /// CodeTables

@@ -7,7 +7,6 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Resource;
 using Xceed.SmartUI.Controls.ExplorerTaskPane;
 using Tortara.Framework.Common.Forms;
-using Solsalio.Integration;
 
 
 namespace Tortara.Framework.Forms

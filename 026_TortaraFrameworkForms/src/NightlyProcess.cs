@@ -10,7 +10,6 @@ using Xceed.Grid;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.CustomForms;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared.NightlyProcesses.DTOs;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.ExceptionManagement.Forms;
 using Tortara.Framework.Resource;
-using Tortara.Framework.Remote.Client;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Xceed.SmartUI;
@@ -32,7 +31,7 @@ namespace Tortara.Framework.Forms
         protected Images images;
         public SmartStatusBar StatusBar;
         public SpringPanel Status;
-        public Panel ClientArea;
+        public System.Windows.Forms.Panel ClientArea;
         public ActiproSoftware.DockableWindow.DWToolWindow twFavorites;
         public Favorites favoritesWindowControl;
         public WebLinkSideBar web_links_sidebar;

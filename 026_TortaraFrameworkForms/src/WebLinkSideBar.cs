@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Xceed.SmartUI;
 using Xceed.SmartUI.Controls.ExplorerTaskPane;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Remote.Client;
 using Tortara.Framework.Resource;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Common;

@@ -20,6 +20,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.UtilClasses;
+using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 
 namespace Tortara.Framework.Common.Forms
 {

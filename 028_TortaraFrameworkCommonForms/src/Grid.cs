@@ -7,7 +7,7 @@ using Xceed.Editors;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Janus.Windows.CalendarCombo;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 namespace Tortara.Framework.Common.Forms
 {

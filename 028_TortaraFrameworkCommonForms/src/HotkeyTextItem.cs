@@ -3,6 +3,7 @@ using System.Data;
 using System.ComponentModel;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client;
 
 namespace Tortara.Framework.Common.Forms

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Tortara.Framework.Common.Forms
 {

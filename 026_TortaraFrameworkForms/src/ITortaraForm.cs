@@ -1,0 +1,9 @@
+namespace Tortara.Framework.Forms
+{
+	/// <summary>
+	/// Marks the framework's screens (SdiChildDoc and the documents built on it).
+	/// </summary>
+	public interface ITortaraForm
+	{
+	}
+}
