@@ -149,6 +149,17 @@ namespace Xceed.Grid
 
         internal void ColumnAdded(Column column)
         {
+            // A data-bound column added to a bound level takes its field at once.
+            if (column is DataBoundColumn added && added.Property == null && list != null && column.FieldName != null)
+            {
+                var property = DataSources.GetItemProperties(list).Find(column.FieldName, true);
+                if (property != null)
+                {
+                    added.Property = property;
+                    added.DataType = property.PropertyType;
+                }
+            }
+
             dataRowTemplate.Cells.AddCell(new DataCell(column));
             foreach (DataRow row in DataRows)
             {
@@ -664,7 +675,12 @@ namespace Xceed.Grid
                 copy.CellViewerManager = column.CellViewerManager;
                 copy.CellEditorManager = column.CellEditorManager;
                 grid.Columns.Add(copy);
-                copy.VisibleIndex = column.VisibleIndex;
+            }
+            // The copies are shown in the template's order.
+            var order = template.Columns.InDisplayOrder();
+            for (int i = 0; i < order.Length; i++)
+            {
+                grid.Columns[template.Columns.IndexOf(order[i])].VisibleIndex = i;
             }
             foreach (Row header in template.HeaderRows)
             {
@@ -907,9 +923,10 @@ namespace Xceed.Grid
             {
                 var group = template.CreateFromTemplate(key, this);
                 var previous = old.FirstOrDefault(g => g.GroupBy == template.GroupBy && Equals(g.Key, key));
-                if (previous != null && previous.Collapsed)
+                if (previous != null)
                 {
-                    group.Collapse();
+                    // A group that stays keeps its state and the title the code gave it.
+                    group.KeepStateOf(previous);
                 }
                 var groupRows = byKey[key == DBNull.Value ? nullKey : key];
                 if (depth + 1 < templates.Count)

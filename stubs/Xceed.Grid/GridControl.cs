@@ -30,7 +30,7 @@ namespace Xceed.Grid
         private bool layoutPending = true;
         private int selectionEvents;
         private bool selectionChanged;
-        private BorderStyle borderStyle = BorderStyle.FixedSingle;
+        private BorderStyle borderStyle = BorderStyle.Fixed3D;
         private GridScrollBars scrollBars = GridScrollBars.Both;
         private CellEditing editing;
         private Row selectionAnchor;
@@ -223,7 +223,15 @@ namespace Xceed.Grid
 
         public Color TreeLineColor { get; set; } = Color.Gray;
 
+        // The background of the current cell of a selected row.
+        public Color CellSelectionBackColor { get; set; } = Color.Empty;
+
         public Xceed.Grid.Display.SeparatorStyle FixedHeaderRowSeparatorStyle { get; set; }
+
+        // The line drawn under the fixed header rows.
+        public Color FixedHeaderRowSeparatorColor { get; set; } = SystemColors.ControlDark;
+
+        public System.Drawing.Text.TextRenderingHint TextRenderingHint { get; set; }
 
         public VerticalAlignment VerticalAlignment { get; set; }
 
@@ -485,7 +493,11 @@ namespace Xceed.Grid
             public Row Row;
             public DetailGrid Level;
             public int Indent;
+            // A data row's place among the shown data rows of its level (for alternating looks).
+            public int Ordinal;
         }
+
+        private readonly Dictionary<DetailGrid, int> ordinals = new Dictionary<DetailGrid, int>();
 
         internal int ClientWidth
         {
@@ -507,11 +519,7 @@ namespace Xceed.Grid
         // The visible columns of a level in the order shown.
         internal static List<Column> ShownColumns(DetailGrid level)
         {
-            return level.Columns.Cast<Column>()
-                .Select((c, i) => new { c, i })
-                .Where(x => x.c.Visible)
-                .OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.i)
-                .Select(x => x.c).ToList();
+            return level.Columns.InDisplayOrder().Where(c => c.Visible).ToList();
         }
 
         private void EnsureLayout()
@@ -532,6 +540,7 @@ namespace Xceed.Grid
             }
 
             bodyLines.Clear();
+            ordinals.Clear();
             foreach (Row row in master.HeaderRows)
             {
                 if (row.Visible)
@@ -632,7 +641,9 @@ namespace Xceed.Grid
             {
                 return;
             }
-            bodyLines.Add(new DisplayLine { Row = row, Level = level, Indent = indent });
+            ordinals.TryGetValue(level, out int ordinal);
+            ordinals[level] = ordinal + 1;
+            bodyLines.Add(new DisplayLine { Row = row, Level = level, Indent = indent, Ordinal = ordinal });
             foreach (DetailGrid detail in row.DetailGrids)
             {
                 if (detail.Collapsed)
@@ -733,19 +744,32 @@ namespace Xceed.Grid
             EnsureLayout();
             var graphics = e.Graphics;
             graphics.Clear(BackColor);
+            graphics.TextRenderingHint = TextRenderingHint;
             foreach (var pair in ShownLines().ToList())
             {
                 var line = pair.Key;
                 line.Row.DisplayRectangle = pair.Value;
                 painter.PaintLine(graphics, line, pair.Value);
             }
+            int fixedBottom = fixedLines.Sum(l => l.Row.Height);
+            if (fixedBottom > 0)
+            {
+                using (var pen = new Pen(FixedHeaderRowSeparatorColor))
+                {
+                    graphics.DrawLine(pen, 0, fixedBottom - 1, ClientWidth, fixedBottom - 1);
+                }
+            }
             if (vScroll.Visible && hScroll.Visible)
             {
                 graphics.FillRectangle(SystemBrushes.Control, vScroll.Left, hScroll.Top, vScroll.Width, hScroll.Height);
             }
-            if (borderStyle != BorderStyle.None)
+            if (borderStyle == BorderStyle.FixedSingle)
             {
                 ControlPaint.DrawBorder(graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            }
+            else if (borderStyle == BorderStyle.Fixed3D)
+            {
+                ControlPaint.DrawBorder3D(graphics, ClientRectangle, Border3DStyle.Sunken);
             }
             if (Focused && ShowFocusRectangle && currentRow != null && currentRow.DisplayRectangle.Height > 0 && editing == null)
             {
@@ -1254,7 +1278,15 @@ namespace Xceed.Grid
 
         private void EditorLeave(object sender, EventArgs e)
         {
-            BeginInvoke(new Action(() => EndCellEdit(true)));
+            // Ended after the focus has moved, so a click elsewhere in the grid is seen first.
+            if (IsHandleCreated)
+            {
+                BeginInvoke(new Action(() => EndCellEdit(true)));
+            }
+            else
+            {
+                EndCellEdit(true);
+            }
         }
 
         // Ends the edit; with commit, the editor's value goes into the cell (and so to the record).
