@@ -10,6 +10,7 @@ using Tortara.Framework.Cryptography;
 using Tortara.Framework.ExceptionManagement;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Remote.Client;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Tortara.Framework.Forms
 {

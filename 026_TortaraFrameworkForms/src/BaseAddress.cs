@@ -16,6 +16,7 @@ using Microsoft.Data.SqlClient;
 using Xceed.Grid;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Tortara.Framework.Forms
 {
@@ -1966,7 +1967,7 @@ namespace Tortara.Framework.Forms
 				// Both paths cancel through the base. Only a cancel from add or edit mode
 				// refreshes the position, so the delete-button rule runs again for the restored
 				// row.
-				if(currentMode == modes.displayMode)
+				if(currentMode == modes.noneMode)
 				{
 					base.btnCancel_Click(sender, e);
 				}

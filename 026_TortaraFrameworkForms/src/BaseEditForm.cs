@@ -1475,7 +1475,7 @@ public class BaseEditForm : CenteredSdiChildDoc
                 {
                     if (columnInfo[x].bindableControl != null)
                     {
-                        columnInfo[x].bindableControl.DataBindings.Clear();
+                        ((Control)columnInfo[x].bindableControl).DataBindings.Clear();
                     }
                 }
             }
@@ -1527,7 +1527,7 @@ public class BaseEditForm : CenteredSdiChildDoc
                             Binding b1 = null;
                             b1 = new Binding(columnInfo[x].bindableProperty, dataSet.Tables[0], columnInfo[x].columnDBName);
                             b1.Format += new ConvertEventHandler(FormatHandler);
-                            columnInfo[x].bindableControl.DataBindings.Add(b1);
+                            ((Control)columnInfo[x].bindableControl).DataBindings.Add(b1);
                         }
                         else if (columnInfo[x].parameterType == SqlDbType.Money)
                         {
@@ -1538,7 +1538,7 @@ public class BaseEditForm : CenteredSdiChildDoc
 
                             cv1.Parse += new ConvertEventHandler(ParseHandlerCurrency);
                             cv1.Format += new ConvertEventHandler(FormatHandlerCurrency);
-                            columnInfo[x].bindableControl.DataBindings.Add(cv1);
+                            ((Control)columnInfo[x].bindableControl).DataBindings.Add(cv1);
                         }
                         else if (columnInfo[x].parameterType == SqlDbType.Int ||
                             columnInfo[x].parameterType == SqlDbType.Float ||
@@ -1550,13 +1550,13 @@ public class BaseEditForm : CenteredSdiChildDoc
 
                             n1.Parse += new ConvertEventHandler(ParseHandler);
 
-                            columnInfo[x].bindableControl.DataBindings.Add(n1);
+                            ((Control)columnInfo[x].bindableControl).DataBindings.Add(n1);
 
                         }
                         else
                         {
                             //Add regular binding through the loop
-                            columnInfo[x].bindableControl.DataBindings.Add(columnInfo[x].bindableProperty, dataSet.Tables[0], columnInfo[x].columnDBName);
+                            ((Control)columnInfo[x].bindableControl).DataBindings.Add(columnInfo[x].bindableProperty, dataSet.Tables[0], columnInfo[x].columnDBName);
                         }
                     }
                 }

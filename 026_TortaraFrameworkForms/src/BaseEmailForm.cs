@@ -17,6 +17,7 @@ namespace Tortara.Framework.Forms {
     using Tortara.Framework.WebAPI.Shared;
     using Tortara.Framework.Controls;
     using Xceed.Grid.Collections;
+    using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
     public class BaseEmailForm: SdiChildDoc {
         CurrencyManager cm;

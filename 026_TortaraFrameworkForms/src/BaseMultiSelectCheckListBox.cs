@@ -9,6 +9,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Microsoft.Data.SqlClient;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Tortara.Framework.Forms
 {

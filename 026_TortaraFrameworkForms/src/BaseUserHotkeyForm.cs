@@ -10,6 +10,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Forms;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Controls;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Tortara.Framework.Forms
 {

@@ -11,6 +11,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Tortara.Framework.Forms
 {

@@ -14,6 +14,7 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Email;
 using System.Threading.Tasks;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Tortara.Framework.Forms
 {

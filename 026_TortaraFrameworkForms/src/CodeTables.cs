@@ -1096,7 +1096,7 @@ namespace Tortara.Framework.Forms
                 // would skip the row after each removal.
                 for (int iCount = ds.Tables[0].Rows.Count - 1; iCount >= 0; iCount--)
                 {
-                    DataRow dr = ds.Tables[0].Rows[iCount];
+                    System.Data.DataRow dr = ds.Tables[0].Rows[iCount];
                     // Each row's object_id is looked up in the user's security collection for the
                     // common category at group level. Convert.ToInt16 throws if an object_id
                     // exceeds the range of short.

@@ -349,7 +349,7 @@ namespace Tortara.Framework.Forms
 			tsbtnRefresh = new ToolStripButton();
 			tsbtnPrint = new ToolStripButton();
 			nPanel2 = new NPanel();
-			webBrowser = new WebBrowser();
+			webBrowser = new System.Windows.Forms.WebBrowser();
 			nPanel1.SuspendLayout();
 			toolStrip1.SuspendLayout();
 			nPanel2.SuspendLayout();

@@ -142,7 +142,7 @@ namespace Tortara.Framework.Forms
 				int nameSpacePosition = typeName.LastIndexOf(".");
 				string nameSpace = typeName.Substring(0, nameSpacePosition);
 
-				if (nameSpace == "Tortara.Framework.Forms")
+				if (nameSpace == "Tortara.Framework.Forms" || System.Reflection.Assembly.GetExecutingAssembly().GetType(typeName) != null)
 				{
 					asm = System.Reflection.Assembly.GetExecutingAssembly();
 				}

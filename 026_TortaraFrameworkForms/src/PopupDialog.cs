@@ -415,10 +415,10 @@ namespace Tortara.Framework.Forms
                 int LastIndex = typeName.LastIndexOf(".");
                 string namespaceValue = typeName.Substring(0, LastIndex);
 
-                // Types in this framework namespace are resolved from the executing assembly; any
-                // other namespace must match an assembly name exactly for Assembly.Load to find
-                // it.
-                if (namespaceValue == "Tortara.Framework.Forms")
+                // Types in this framework namespace, or any type this assembly holds, are resolved
+                // from the executing assembly; any other namespace must match an assembly name
+                // exactly for Assembly.Load to find it.
+                if (namespaceValue == "Tortara.Framework.Forms" || Assembly.GetExecutingAssembly().GetType(typeName) != null)
                     asm = Assembly.GetExecutingAssembly();
                 else
                     asm = Assembly.Load(namespaceValue);

@@ -739,7 +739,8 @@ namespace Tortara.Framework.Forms
         #endregion
 
         /// <summary>
-        /// typeName is the full type name, and the part before its last dot is also used as the
+        /// typeName is the full type name. It is looked up in this assembly, which holds the
+        /// screens of every namespace; otherwise the part before its last dot is used as the
         /// assembly name. For example, "Sales.Screens.OrderDoc" loads assembly "Sales.Screens". A
         /// name with no dot makes Substring throw. An unknown type makes GetType return null, and
         /// CreateInstance then throws. A type not derived from SdiChildDoc fails the cast. All of
@@ -756,8 +757,7 @@ namespace Tortara.Framework.Forms
                 Type pType;
                 pAssembly = null;
                 pType = null;
-                pAssembly = System.Reflection.Assembly.Load(typeName.Substring(0, unionidx));
-                pType = pAssembly.GetType(typeName);
+                pType = Assembly.GetExecutingAssembly().GetType(typeName) ?? System.Reflection.Assembly.Load(typeName.Substring(0, unionidx)).GetType(typeName);
                 objTempChild = (SdiChildDoc)Activator.CreateInstance(pType);
                 // The lock flags are set before LoadTextBoxArray and before any Display call, so
                 // the screen has them from its first load.

@@ -9,6 +9,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 namespace Tortara.Framework.Forms

@@ -171,7 +171,7 @@ namespace Tortara.Framework.Forms
             this.btnSave.AssociatedLabel = null;
             this.btnSave.AssociatedMenuName = null;
             this.btnSave.BackColor = System.Drawing.Color.Transparent;
-            this.btnSave.ButtonFunction = Controls.NButton.ButtonType.Save;
+            this.btnSave.ButtonFunction = Tortara.Framework.Controls.NButton.ButtonType.Save;
             this.btnSave.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnSave.Location = new System.Drawing.Point(613, 8);
             this.btnSave.Name = "btnSave";
@@ -188,7 +188,7 @@ namespace Tortara.Framework.Forms
             this.btnCancel.AssociatedLabel = null;
             this.btnCancel.AssociatedMenuName = null;
             this.btnCancel.BackColor = System.Drawing.Color.Transparent;
-            this.btnCancel.ButtonFunction = Controls.NButton.ButtonType.Cancel;
+            this.btnCancel.ButtonFunction = Tortara.Framework.Controls.NButton.ButtonType.Cancel;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnCancel.Location = new System.Drawing.Point(693, 8);
@@ -296,7 +296,7 @@ namespace Tortara.Framework.Forms
             this.ntxtMinutes.MinValue = 0D;
             this.ntxtMinutes.Name = "ntxtMinutes";
             this.ntxtMinutes.NumberOfDecimalDigits = 1;
-            this.ntxtMinutes.NumericTextBoxType = Controls.NNumericTextBox.NumType.Integer;
+            this.ntxtMinutes.NumericTextBoxType = Tortara.Framework.Controls.NNumericTextBox.NumType.Integer;
             this.ntxtMinutes.Required = true;
             this.ntxtMinutes.ShowCutCopyPasteContextMenu = false;
             this.ntxtMinutes.Size = new System.Drawing.Size(33, 19);
@@ -353,7 +353,7 @@ namespace Tortara.Framework.Forms
             this.ntxtHours.MinValue = 0D;
             this.ntxtHours.Name = "ntxtHours";
             this.ntxtHours.NumberOfDecimalDigits = 1;
-            this.ntxtHours.NumericTextBoxType = Controls.NNumericTextBox.NumType.Integer;
+            this.ntxtHours.NumericTextBoxType = Tortara.Framework.Controls.NNumericTextBox.NumType.Integer;
             this.ntxtHours.Required = true;
             this.ntxtHours.ShowCutCopyPasteContextMenu = false;
             this.ntxtHours.Size = new System.Drawing.Size(33, 19);
@@ -482,7 +482,7 @@ namespace Tortara.Framework.Forms
             this.btnPrint.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnPrint.AssociatedLabel = null;
             this.btnPrint.AssociatedMenuName = null;
-            this.btnPrint.ButtonFunction = Controls.NButton.ButtonType.Reports;
+            this.btnPrint.ButtonFunction = Tortara.Framework.Controls.NButton.ButtonType.Reports;
             this.btnPrint.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnPrint.Location = new System.Drawing.Point(690, 11);
             this.btnPrint.Name = "btnPrint";
@@ -498,7 +498,7 @@ namespace Tortara.Framework.Forms
             this.btnDelete.AssociatedLabel = null;
             this.btnDelete.AssociatedMenuName = null;
             this.btnDelete.BackColor = System.Drawing.Color.Transparent;
-            this.btnDelete.ButtonFunction = Controls.NButton.ButtonType.Delete;
+            this.btnDelete.ButtonFunction = Tortara.Framework.Controls.NButton.ButtonType.Delete;
             this.btnDelete.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnDelete.Location = new System.Drawing.Point(160, 8);
             this.btnDelete.Name = "btnDelete";
@@ -514,7 +514,7 @@ namespace Tortara.Framework.Forms
             this.btnEdit.AssociatedLabel = null;
             this.btnEdit.AssociatedMenuName = null;
             this.btnEdit.BackColor = System.Drawing.Color.Transparent;
-            this.btnEdit.ButtonFunction = Controls.NButton.ButtonType.Edit;
+            this.btnEdit.ButtonFunction = Tortara.Framework.Controls.NButton.ButtonType.Edit;
             this.btnEdit.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnEdit.Location = new System.Drawing.Point(80, 8);
             this.btnEdit.Name = "btnEdit";
@@ -530,7 +530,7 @@ namespace Tortara.Framework.Forms
             this.btnNew.AssociatedLabel = null;
             this.btnNew.AssociatedMenuName = null;
             this.btnNew.BackColor = System.Drawing.Color.Transparent;
-            this.btnNew.ButtonFunction = Controls.NButton.ButtonType.New;
+            this.btnNew.ButtonFunction = Tortara.Framework.Controls.NButton.ButtonType.New;
             this.btnNew.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnNew.Location = new System.Drawing.Point(0, 8);
             this.btnNew.Name = "btnNew";
@@ -616,7 +616,7 @@ namespace Tortara.Framework.Forms
             // 
             this.btnRefresh.AssociatedLabel = null;
             this.btnRefresh.AssociatedMenuName = null;
-            this.btnRefresh.ButtonFunction = Controls.NButton.ButtonType.Next;
+            this.btnRefresh.ButtonFunction = Tortara.Framework.Controls.NButton.ButtonType.Next;
             this.btnRefresh.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnRefresh.Location = new System.Drawing.Point(688, 0);
             this.btnRefresh.Name = "btnRefresh";

@@ -5,6 +5,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
 using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client;
+using ServiceWrappers = Tortara.Framework.WebAPI.Client.ServiceWrappers;
 
 namespace Tortara.Framework.Common.Forms
 {

@@ -1,0 +1,13 @@
+namespace Tortara.Framework.Forms
+{
+	/// <summary>
+	/// Security types the Preferences screen checks: GREY its own screen rights (security type 1,
+	/// screen), PURPLE the rights on each preference row (security type 4, preference), as the
+	/// security rows file them (004 CommonEnumerators.SecurityType).
+	/// </summary>
+	public enum SECURITY_RESOURCE : short
+	{
+		GREY = 1,
+		PURPLE = 4
+	}
+}
