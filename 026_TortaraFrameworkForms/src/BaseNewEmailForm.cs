@@ -62,6 +62,18 @@ namespace Tortara.Framework.Forms
         string SelectedIDString = "";
         string userEmail = "";
         private int mode;
+
+        /// <summary>
+        /// The modes Display is given: a new message, a reply to the sender, a reply to all, or a
+        /// forward.
+        /// </summary>
+        public enum emailActions
+        {
+            ACTION_NEW = 1,
+            ACTION_REPLY = 2,
+            ACTION_REPLY_ALL = 3,
+            ACTION_FORWARD = 4
+        }
         private string MasterSelectedIDString = "";
         private DataSet dsuserEmail;
         private Keyoti.RapidSpell.AYTRichTextBox nstbMessageText;
