@@ -105,7 +105,7 @@ namespace Tortara.Framework.Scanning.DriversLicenseScanning
                 Barcode1.SetReadOptions(false, false, EDTCS_Barcode.DL_CODE_AAMVA_TAGS);
                 // An empty or failed read leaves str_info empty, so the caller gets an object that
                 // holds only the field IDs.
-                short buffsize = Barcode1.ReadBarcodeToBuff(ref image1, ref b);
+                short buffsize = Barcode1.ReadBarcodeToBuff(ref image1, out b);
                 if (buffsize > 0)
                 {
                     char[] chars = new char[buffsize];

@@ -115,7 +115,7 @@ namespace Tortara.Framework.Scanning.DriversLicenseScanning
                 // The read options ask the library for AAMVA tagged output, which FromString
                 // splits into lines.
                 Barcode1.SetReadOptions(false, false, EDTCS_Barcode.DL_CODE_AAMVA_TAGS);
-                short buffsize = Barcode1.ReadBarcodeToBuff(ref image1, ref b);
+                short buffsize = Barcode1.ReadBarcodeToBuff(ref image1, out b);
                 // When no barcode is found, or the length is not positive, str_info stays empty
                 // and FromString still returns an object with only the IDs and descriptions filled
                 // in.
