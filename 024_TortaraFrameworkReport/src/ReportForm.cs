@@ -3989,7 +3989,7 @@ public class ReportForm : SdiChildDoc
                             Left = float.Parse(drv["left_margin"].ToString()!),
                             Right = float.Parse(drv["right_margin"].ToString()!)
                         },
-                        RenderingFormat = ReportRenderingExtensions.Excel,
+                        RenderingFormat = ReportRenderingExtensions.EXCEL,
                         ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color
                     };
                     ReportRenderingRequiredPreferences requiredPreferences = ReportRenderingHelperMethods.GetRenderRequiredPreferences(SdiParent.appObject.Preferences);

@@ -95,7 +95,7 @@ namespace Tortara.Framework.Report.Rendering
         /// Builds a report-server ParameterValue for item, taking the value from workingParameter
         /// and deciding null handling from parmType.
         /// </summary>
-        public static ReportExecutionService.ParameterValue GetParameterFromType(ReportParameter item, ReportParameterInfo workingParameter, Type parmType)
+        public static ReportExecutionService.ParameterValue GetParameterFromType(ReportExecutionService.ReportParameter item, ReportParameterInfo workingParameter, Type parmType)
         {
             try
             {
