@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Xml.Serialization;
+using Tortara.Framework.Compression;
+using Tortara.Framework.ExceptionManagement;
+using Tortara.Framework.Report;
+using Tortara.Framework.WebAPI.Authentication.Shared;
+using Tortara.Framework.WebAPI.Client.UtilClasses;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// A report's parameter list as 024 ReportParameters builds it from the rows of
+    /// common_parameter_retrieve_p, answered here by an in-process end on 127.0.0.1 that plays
+    /// the data service.
+    /// </summary>
+    public class Part024ReportTests
+    {
+        /// <summary>Answers api/RemoteDataAccess/GetData with the rows set for the procedure asked for.</summary>
+        private sealed class DataEnd
+        {
+            public static readonly DataEnd Instance = new DataEnd();
+            public readonly Dictionary<string, DataTable> Rows = new Dictionary<string, DataTable>();
+            private readonly HttpListener listener = new HttpListener();
+
+            private DataEnd()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+                probe.Stop();
+                // The XML client is one per process and keeps the first base address it was given.
+                MasterAuthTokenSingleton.Instance.BaseURL = url;
+                url = HttpClientHelper.GetHttpClientXml(url).BaseAddress.ToString();
+                MasterAuthTokenSingleton.Instance.BaseURL = url;
+                listener.Prefixes.Add(url);
+                listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            private void Serve()
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    Stream body = context.Request.InputStream;
+                    if ((context.Request.Headers["Content-Encoding"] ?? "").Contains("gzip"))
+                        body = CompressionService.DeCompress(body);
+                    string request = new StreamReader(body).ReadToEnd();
+                    string procedure = Regex.Match(request, "<StoredProcedure>([^<]*)</StoredProcedure>").Groups[1].Value;
+                    var set = new DataSet("NewDataSet");
+                    lock (Rows)
+                    {
+                        set.Tables.Add(Rows[procedure].Copy());
+                    }
+                    context.Response.ContentType = "application/xml";
+                    new XmlSerializer(typeof(DataSet)).Serialize(context.Response.OutputStream, set);
+                    context.Response.Close();
+                }
+            }
+        }
+
+        private static readonly string[] Columns = { "fill_control", "width", "height", "control_type", "param_sequence", "location", "data_type",
+            "parameter_label", "display_param", "required", "proc_name", "value_column", "display_column", "table_name", "search_criteria", "default_value", "sort_by" };
+
+        private static DataTable ParameterRows(params object[][] rows)
+        {
+            var table = new DataTable("Table");
+            foreach (string column in Columns)
+                table.Columns.Add(column, column == "fill_control" || column == "display_param" || column == "required" ? typeof(bool)
+                    : column == "width" || column == "height" || column == "param_sequence" || column == "location" ? typeof(int) : typeof(string));
+            foreach (object[] row in rows)
+                table.Rows.Add(row.Select(v => v ?? DBNull.Value).ToArray());
+            return table;
+        }
+
+        private static ReportParameters Load(int reportId, DataTable rows)
+        {
+            lock (DataEnd.Instance.Rows)
+                DataEnd.Instance.Rows["common_parameter_retrieve_p"] = rows;
+            return new ReportParameters("server", reportId);
+        }
+
+        [Fact]
+        public void AReportsParametersComeInServerOrderKeyedBySequenceWithDefaultsForEmptyColumns()
+        {
+            var parameters = Load(7, ParameterRows(
+                new object[] { true, 120, 20, "combo", 2, 1, "int", "Clinic", true, true, "clinic_combo_p", "clinic_id", "clinic_name", "clinic", "", "1", "clinic_name" },
+                new object[] { null, null, null, null, 5, null, null, null, null, null, null, null, null, null, null, null, null }));
+
+            Assert.Equal(2, parameters.Count);
+            ReportParameter clinic = parameters[0];
+            Assert.Same(clinic, parameters["2"]);
+            Assert.Equal("combo", clinic.ControlType);
+            Assert.Equal("clinic_combo_p", clinic.ProcName);
+            Assert.True(clinic.Required);
+
+            ReportParameter empty = parameters["5"];
+            Assert.Same(empty, parameters[1]);
+            Assert.False(empty.FillControl || empty.DisplayParameter || empty.Required);
+            Assert.Equal(0, empty.Width + empty.Height + empty.Location);
+            Assert.All(new[] { empty.ControlType, empty.DataType, empty.ParameterLabel, empty.ProcName, empty.ValueColumn,
+                empty.DisplayColumn, empty.TableName, empty.SearchCriteria, empty.DefaultValue, empty.SortByColumn }, Assert.Empty);
+
+            Assert.True(parameters.Contains("5"));
+            Assert.Equal(1, parameters.IndexOf("5"));
+            Assert.False(parameters.Contains("1"));
+            Assert.Equal(-1, parameters.IndexOf("1"));
+            Assert.Null(parameters["1"]);
+        }
+
+        [Fact]
+        public void SettingByKeyReplacesOnlyTheKeyedEntry()
+        {
+            var parameters = Load(8, ParameterRows(new object[] { false, 1, 1, "text", 3, 0, "string", "Name", true, false, "", "", "", "", "", "", "" }));
+            ReportParameter added = parameters[0];
+            var other = new ReportParameter();
+
+            parameters["3"] = other;
+
+            Assert.Same(other, parameters["3"]);
+            Assert.Same(added, parameters[0]);
+            Assert.Equal(-1, parameters.IndexOf("3"));
+        }
+
+        [Theory]
+        [InlineData(4, 4)]
+        [InlineData(null, null)]
+        public void TwoRowsOnOneSequenceFailTheLoadThroughAdd(int? first, int? second)
+        {
+            var ex = Assert.Throws<TortaraException>(() => Load(9, ParameterRows(
+                new object[] { false, 1, 1, "text", first, 0, "string", "A", true, false, "", "", "", "", "", "", "" },
+                new object[] { false, 1, 1, "text", second, 0, "string", "B", true, false, "", "", "", "", "", "", "" })));
+
+            Assert.IsType<ArgumentException>(ex.InnerException);
+            Assert.Equal(new[] { "Add", "ReportParameters" }, ex.CallStack.Frames.Select(f => f.SourceMethod));
+        }
+
+        [Fact]
+        public void ASequenceOutsideShortRangeFailsTheLoadInTheRowMapping()
+        {
+            var ex = Assert.Throws<TortaraException>(() => Load(10, ParameterRows(
+                new object[] { false, 1, 1, "text", 40000, 0, "string", "A", true, false, "", "", "", "", "", "", "" })));
+
+            Assert.IsType<OverflowException>(ex.InnerException);
+            Assert.Equal(new[] { "CreateReportParameter", "ReportParameters" }, ex.CallStack.Frames.Select(f => f.SourceMethod));
+        }
+    }
+}
