@@ -25,6 +25,8 @@ using Preference = Tortara.Framework.WebAPI.Core.Shared.Preferences.Preference;
 using ReportParameterInfo = Tortara.Framework.WebAPI.Shared.ReportParameterInfo;
 namespace Tortara.Framework.Report
 {
+    // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
+    using App = Tortara.Framework.Common.Forms.App;
     public class PrintReport : IDisposable
     {
         #region Fields

@@ -26,7 +26,7 @@ using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Core.Shared.Security;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Shared;
 using Newtonsoft.Json;
 using Xceed.Grid;
@@ -3270,7 +3270,7 @@ public class ReportForm : SdiChildDoc
         try
         {
             ReportPreferences repPrefs = new ReportPreferences();
-            SdiParent.ShowDoc("Tortara.Framework.Report.ReportPreferances", "Report Preferences", null, "92", false, (string[])null);
+            SdiParent.ShowDoc("Tortara.Framework.Report.ReportPreferences", "Report Preferences", null, "92", false, (string[])null);
         }
         catch (TortaraException tortaraException)
         {

@@ -14,6 +14,8 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 
 namespace Tortara.Framework.Report
 {
+    // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
+    using App = Tortara.Framework.Common.Forms.App;
     /// <summary>
     /// Popup screen that lays out one labelled input per displayed report parameter in twelve fixed
     /// panel slots, then saves each entered value as that report's default through the remote data
