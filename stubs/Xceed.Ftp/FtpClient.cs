@@ -1,7 +1,8 @@
 // Stand-in for the Xceed.Ftp library (no registry serves it), written from the project's callers:
 // an FTP client that connects, logs in, lists, sends, receives, renames and deletes files and sends
 // raw commands. It talks FTP for real through System.Net.FtpWebRequest: every call is one request to
-// the server, made with the site, the user and the current folder kept here. A server that cannot
+// the server, made with the site, the user and the current folder kept here (a raw command goes over
+// a control connection of its own). A server that cannot
 // be reached or refuses fails with the WebException the request raises; a call made before
 // connecting or logging in fails with InvalidOperationException.
 using System;
@@ -67,8 +68,9 @@ namespace Xceed.Ftp
         {
             EnsureLoggedIn();
             string target = Combine(folder);
-            // Listing the folder checks that it exists before it becomes the current one.
-            using (var response = Send(WebRequestMethods.Ftp.ListDirectory, target.EndsWith("/") ? target : target + "/"))
+            // Asking the server for its folder from there checks that the folder exists before it
+            // becomes the current one.
+            using (var response = Send(WebRequestMethods.Ftp.PrintWorkingDirectory, target.EndsWith("/") ? target : target + "/"))
             {
             }
             currentFolder = target;
@@ -133,25 +135,71 @@ namespace Xceed.Ftp
         public void RenameFile(string remoteFileName, string newRemoteFileName)
         {
             EnsureLoggedIn();
-            var request = Create(WebRequestMethods.Ftp.Rename, Combine(remoteFileName));
-            request.RenameTo = newRemoteFileName;
+            string source = Combine(remoteFileName);
+            var request = Create(WebRequestMethods.Ftp.Rename, source);
+            // The new name is given from the source's folder.
+            request.RenameTo = RelativePath(source.Substring(0, source.LastIndexOf('/') + 1), Combine(newRemoteFileName));
             using (request.GetResponse())
             {
             }
         }
 
-        // A raw command: the first word is the FTP verb, the rest its argument (a path relative to
-        // the current folder, as FtpWebRequest sends it).
+        // Sends a command as it is over a control connection of its own (logged in, in the current
+        // folder). A reply of 400 or more fails with the server's reply text.
         public void SendCustomCommand(string command)
         {
             EnsureLoggedIn();
-            string text = (command ?? string.Empty).Trim();
-            int space = text.IndexOf(' ');
-            string verb = space < 0 ? text : text.Substring(0, space);
-            string argument = space < 0 ? string.Empty : text.Substring(space + 1).Trim();
-            using (var response = Send(verb.ToUpperInvariant(), Combine(argument)))
+            string name = host;
+            int port = 21;
+            int colon = host.LastIndexOf(':');
+            if (colon > 0)
             {
+                name = host.Substring(0, colon);
+                port = int.Parse(host.Substring(colon + 1));
             }
+
+            using (var socket = new System.Net.Sockets.TcpClient(name, port))
+            using (var stream = socket.GetStream())
+            using (var reader = new StreamReader(stream, System.Text.Encoding.ASCII))
+            using (var writer = new StreamWriter(stream, System.Text.Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
+            {
+                Expect(reader, 200, 399);
+                writer.WriteLine("USER " + credential.UserName);
+                if (Expect(reader, 200, 399) == 331)
+                {
+                    writer.WriteLine("PASS " + credential.Password);
+                    Expect(reader, 200, 299);
+                }
+                writer.WriteLine("CWD " + currentFolder);
+                Expect(reader, 200, 299);
+                writer.WriteLine(command);
+                Expect(reader, 100, 399);
+                writer.WriteLine("QUIT");
+            }
+        }
+
+        // Reads one reply (all its lines) and returns its code; a code outside the range fails.
+        private static int Expect(StreamReader reader, int lowest, int highest)
+        {
+            string line = reader.ReadLine();
+            if (line == null || line.Length < 3 || !int.TryParse(line.Substring(0, 3), out int code))
+            {
+                throw new WebException("The FTP server sent no valid reply.", WebExceptionStatus.ProtocolError);
+            }
+            string text = line;
+            if (line.Length > 3 && line[3] == '-')
+            {
+                string end = line.Substring(0, 3) + " ";
+                while ((line = reader.ReadLine()) != null && !line.StartsWith(end))
+                {
+                }
+                text = line ?? text;
+            }
+            if (code < lowest || code > highest)
+            {
+                throw new WebException("The FTP server replied: " + text, WebExceptionStatus.ProtocolError);
+            }
+            return code;
         }
 
         private void EnsureConnected()
@@ -182,6 +230,29 @@ namespace Xceed.Ftp
                 return path;
             }
             return (currentFolder.EndsWith("/") ? currentFolder : currentFolder + "/") + path;
+        }
+
+        // The path of a file as seen from a folder (both from the login folder), with ".." for each
+        // folder to go up.
+        private static string RelativePath(string fromFolder, string path)
+        {
+            var from = fromFolder.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            var to = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            int common = 0;
+            while (common < from.Length && common < to.Length - 1 && from[common] == to[common])
+            {
+                common++;
+            }
+            var parts = new System.Collections.Generic.List<string>();
+            for (int i = common; i < from.Length; i++)
+            {
+                parts.Add("..");
+            }
+            for (int i = common; i < to.Length; i++)
+            {
+                parts.Add(to[i]);
+            }
+            return string.Join("/", parts);
         }
 
         private FtpWebRequest Create(string method, string path)
