@@ -8,7 +8,7 @@ namespace Tortara.Framework.Forms {
     using System.Collections.Generic;
     using Microsoft.Data.SqlClient;
     using Xceed.Grid;
-    using Tortara.Framework.WebAPI.Core.Shared.Structures;
+    using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using Tortara.Framework.Resource;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.Common;
@@ -17,6 +17,7 @@ namespace Tortara.Framework.Forms {
     using Tortara.Framework.WebAPI.Shared;
     using Tortara.Framework.Controls;
     using Xceed.Grid.Collections;
+    using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
     public class BaseEmailForm: SdiChildDoc {
         CurrencyManager cm;
