@@ -1,0 +1,37 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Tortara.Framework.Controls
+{
+  /// <summary>
+  /// Tool strip button that names the menu item it stands for, so SdiChildDoc can apply that
+  /// item's upsell status to it.
+  /// </summary>
+  [ToolboxBitmap(typeof(ToolStripButton))]
+  public class NToolStripButton : ToolStripButton
+  {
+    private string _associatedMenuName;
+
+    public NToolStripButton()
+    {
+    }
+
+    /// <summary>
+    /// The designers' form: the button joins the form's components and is disposed with them.
+    /// </summary>
+    public NToolStripButton(IContainer container) : this()
+    {
+      container.Add(this);
+    }
+
+    /// <summary>
+    /// Name of the menu item the button stands for; null or empty when it stands for none.
+    /// </summary>
+    public string AssociatedMenuName
+    {
+      get { return this._associatedMenuName; }
+      set { this._associatedMenuName = value; }
+    }
+  }
+}     // Tortara.Framework.Controls
