@@ -31,6 +31,18 @@ namespace Solsalio.Integration.SystmOne
 		{
 		}
 
+		// Rebuilds the reply in the shape FromXML reads: the header values, then the Response
+		// element as it was received (it holds the error message, identity, demographics and events).
+		public override XDocument ToXML()
+		{
+			return new XDocument(new XElement("ClientIntegrationResponse",
+				new XElement("DeviceID", DeviceID),
+				new XElement("Function", Function),
+				new XElement("FunctionVersion", FunctionVersion),
+				new XElement("ResponseUID", ResponseUID),
+				Response));
+		}
+
 		// Methods
 		public List<SystmOneMedicationItem> GetMedicationItemList()
 		{
