@@ -8,7 +8,6 @@ using Microsoft.Extensions.Configuration;
 using System.Xml.Linq;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using Tortara.Framework.WebAPI.Core.Shared.Models;
 
 namespace Solsalio.Common
 {
@@ -21,6 +20,14 @@ namespace Solsalio.Common
         /// configuration and logger, is ignored.
         /// </summary>
         public bool RunProcess(long plProcessId, String psConnectionString, bool pbdebug, string overrideAuthToken, IConfiguration _iConfig, Microsoft.Extensions.Logging.ILogger _ilogger, params object[] ProcessParms)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The form INightlyProcess asks for; like the overload above it does no work and returns false.
+        /// </summary>
+        bool INightlyProcess.RunProcess(int ProcessId, string ProcessName, int SeverityId)
         {
             return false;
         }

@@ -18,7 +18,7 @@ using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.Remote.Shared;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.EDT.TasksServiceWrapper;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.DigitalSigning;
 using System.Configuration;
 
 
@@ -29,6 +29,10 @@ namespace Solsalio.Common
         #region Public Methods
 
         private static string CLASS_NAME = "Common";
+
+        // Messages the pump drivers raise their save errors with.
+        public const string ERROR_SAVING = "An error occurred while saving.";
+        public const string ERROR_DATABASE_UPDATE = "An error occurred while updating the database.";
 
         #region RecordStatus - Row Colors
 
@@ -117,7 +121,7 @@ namespace Solsalio.Common
         /// Returns one Image per returned row, decoded from the byte array in column 1, in the
         /// order the procedure returns them.
         /// </summary>
-        public static List<Image> LoadPreviousSignatureImages(string server, Enumerators.ImageTypes imageType, int client_or_user_id, bool isClientSignature)
+        public static List<Image> LoadPreviousSignatureImages(string server, ImageTypes imageType, int client_or_user_id, bool isClientSignature)
         {
             string psProcedure = "LoadPreviousSignatureImages";
             try

@@ -299,26 +299,55 @@ namespace Solsalio.Common
         public enum PumpModes
         {
             enuReal,
-            enuSimulate
+            enuSimulate,
+            // the names the pump drivers and screens give the real (sending) mode, and the off one
+            RealMode = enuReal, Standard = enuReal, Serial = enuReal, Local = enuReal, Normal = enuReal,
+            COMPort = enuReal, enuProduction = enuReal, enuOperation = enuReal,
+            Disabled = enuSimulate
         }
 
         public enum PumpDirections
         {
             dirForward,
-            dirReverse
+            dirReverse,
+            // the drivers' names for the two directions
+            Forward = dirForward, Pump = dirForward, enuPumpDirectionPump = dirForward,
+            Reverse = dirReverse, Aspirate = dirReverse, enuPumpDirectionReverse = dirReverse
         }
 
         public enum PumpStatuses
         {
             enuReady,
-            enuBusy
+            enuBusy,
+            enuError,
+            // the drivers' names for the three states
+            Ready = enuReady, READY = enuReady, StatusOK = enuReady, enuStatusReady = enuReady, Available = enuReady, Default = enuReady,
+            Busy = enuBusy, enuStatusBusy = enuBusy,
+            Error = enuError, ERROR = enuError, StatusError = enuError
         }
 
         public enum PumpConnectionTypes
         {
             enuCOM = 1,
             enuUSB,
-            enuWebAPI
+            enuWebAPI,
+            // the screens' names: a serial port on this workstation, a USB pump, a pump on the network
+            enuSerial = enuCOM, Direct = enuCOM, RemoteUSB = enuUSB, enuLan = enuWebAPI
+        }
+
+        /// <summary>
+        /// Pump activity kinds as saved with each activity row (the drivers also pass the plain
+        /// numbers: 1 prime, 2 empty, 3 dispense, 4 abort).
+        /// </summary>
+        public enum PumpActivityTypes
+        {
+            Prime = 1,
+            Empty = 2,
+            Dispense = 3,
+            Abort = 4,
+            BubbleClear = 5,
+            ClearFaults = 6,
+            enuPrime = Prime, enuEmpty = Empty, enuDispense = Dispense, enuAbort = Abort
         }
 
         /// <summary>
@@ -372,7 +401,13 @@ namespace Solsalio.Common
         public enum PumpTypes
         {
             pumpIVEK,
-            pumpSciLog
+            pumpSciLog,
+            ThermoFisher,
+            ZingPump,
+            enuSyringePump,
+            metImeasure,
+            // the drivers' names for the first two
+            IVEK = pumpIVEK, Ivek = pumpIVEK, SciLogPump = pumpSciLog
         }
 
         /// <summary>

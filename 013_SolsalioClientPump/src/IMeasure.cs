@@ -810,7 +810,7 @@ namespace Solsalio.Client.Pump
 				if (AppSettings.WriteDebugValues)
 				{
 					if (debugWriter == null)
-					{ debugWriter = new DebugLogWriter(); }
+					{ debugWriter = new DebugLogWriter(AppSettings.DebugFileName); }
 
 					debugWriter.WriteLogEntry("IVEKPump-- " + DebugText,appendMemUsage, "Solsalio.Client.Pump");
 				}

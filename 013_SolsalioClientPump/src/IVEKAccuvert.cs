@@ -1065,6 +1065,12 @@ namespace Solsalio.Client.Pump
                 throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, ex);
             }
         }
+
+        // The weight-based partial-dose path belongs to the iMeasure scale; this pump has none.
+        public double calcMgsStillNeededForPartialDose(double RequestedMgs, double DispensedMgs, double MgsperMl)
+        {
+            throw new NotSupportedException();
+        }
         #endregion Properties
 
 

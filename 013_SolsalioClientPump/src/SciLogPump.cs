@@ -755,6 +755,12 @@ namespace Solsalio.Client.Pump
             return 0;
         }
 
+        // The weight-based partial-dose path belongs to the iMeasure scale; this pump has none.
+        public double calcMgsStillNeededForPartialDose(double RequestedMgs, double DispensedMgs, double MgsperMl)
+        {
+            throw new NotSupportedException();
+        }
+
         public event EventHandler<PumpCompleatedEventArgs> PumpCompleatedEvent;
         public double GetLastRequestedAmount()
         {

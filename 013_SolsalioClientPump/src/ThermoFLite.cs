@@ -257,7 +257,7 @@ namespace Solsalio.Client.Pump
 				{
 					// Activity records are saved before and after the move. A failure while saving
 					// the first record throws before the pump is commanded.
-					InsertPumpActivity(string.Format("Before Dispense {0} mgs", pdDispenseVolume), (int)MethEnumerators.PumpActivityType.Dispense);
+					InsertPumpActivity(string.Format("Before Dispense {0} mgs", pdDispenseVolume), (int)MethEnumerators.PumpActivityTypes.Dispense);
 					if (!this.moCOMControl.IsOpen)
 					{
 						this.moCOMControl.Open();
@@ -277,7 +277,7 @@ namespace Solsalio.Client.Pump
 					// here, while Prime returns it.
 					GetInputBuffer();
 
-					InsertPumpActivity("After Dispense", (int)MethEnumerators.PumpActivityType.Dispense);
+					InsertPumpActivity("After Dispense", (int)MethEnumerators.PumpActivityTypes.Dispense);
 				}
 			}
 			catch (TortaraException ne)
@@ -354,7 +354,7 @@ namespace Solsalio.Client.Pump
 
 				if (this.IPump_Mode == MethEnumerators.PumpModes.COMPort)
 				{
-					InsertPumpActivity("Before Prime", (int)MethEnumerators.PumpActivityType.Prime);
+					InsertPumpActivity("Before Prime", (int)MethEnumerators.PumpActivityTypes.Prime);
 					if (!this.moCOMControl.IsOpen)
 					{
 						this.moCOMControl.Open();
@@ -371,7 +371,7 @@ namespace Solsalio.Client.Pump
 					this.moCOMControl.Write(ab, 0, (int)ab.Length);
 					rsult = GetInputBuffer();
 
-					InsertPumpActivity("After Prime", (int)MethEnumerators.PumpActivityType.Prime);
+					InsertPumpActivity("After Prime", (int)MethEnumerators.PumpActivityTypes.Prime);
 				}
 				return rsult;
 			}
@@ -427,7 +427,7 @@ namespace Solsalio.Client.Pump
 
                 if (this.IPump_Mode == MethEnumerators.PumpModes.COMPort)
 				{
-					InsertPumpActivity("Before Empty", (int)MethEnumerators.PumpActivityType.Empty);
+					InsertPumpActivity("Before Empty", (int)MethEnumerators.PumpActivityTypes.Empty);
 					if (!this.moCOMControl.IsOpen)
 					{
 						this.moCOMControl.Open();
@@ -450,7 +450,7 @@ namespace Solsalio.Client.Pump
 
 					GetInputBuffer();
 
-					InsertPumpActivity("After Empty", (int)MethEnumerators.PumpActivityType.Empty);
+					InsertPumpActivity("After Empty", (int)MethEnumerators.PumpActivityTypes.Empty);
 				}
 			}
 			catch (TortaraException ne)
@@ -547,7 +547,7 @@ namespace Solsalio.Client.Pump
 			{
 				if (this.IPump_Mode == MethEnumerators.PumpModes.COMPort)
 				{
-					InsertPumpActivity("Before Abort", (int)MethEnumerators.PumpActivityType.Abort);
+					InsertPumpActivity("Before Abort", (int)MethEnumerators.PumpActivityTypes.Abort);
 					if (!this.moCOMControl.IsOpen)
 					{
 						this.moCOMControl.Open();
@@ -557,7 +557,7 @@ namespace Solsalio.Client.Pump
 					this.moCOMControl.Write(ab, 0, (int)ab.Length);
 					GetInputBuffer();
 
-					InsertPumpActivity("After Abort", (int)MethEnumerators.PumpActivityType.Abort);
+					InsertPumpActivity("After Abort", (int)MethEnumerators.PumpActivityTypes.Abort);
 				}
 			}
 			catch (TortaraException ne)
