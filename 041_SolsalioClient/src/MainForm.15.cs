@@ -98,7 +98,6 @@ namespace Solsalio.Client
             enuLastName = 2
         }
 
-        private delegate IdentityLoginUser PresentLoginWorkDelegate();
         public delegate void UpdatetwMessagesImage(TortaraMessageList ml, Image theImage);
 
         private static string CLASS_NAME = "MainForm";

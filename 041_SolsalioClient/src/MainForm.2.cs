@@ -668,7 +668,7 @@ namespace Solsalio.Client
 			tokenTimer.Change(1800000, 0);
 		}
 
-        void SetFieldsForAzureAppInsightsReporting(RemotePrincipal principle)
+        internal void SetFieldsForAzureAppInsightsReporting(RemotePrincipal principle)
         {
 			var strProcedureName = "SetFieldsForAzureAppInsightsReporting";
 

@@ -20,6 +20,7 @@ using Tortara.Framework.Remote;
 using Tortara.Framework.Common.Forms;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
+using Solsalio.Integration.Opio;
 using Tortara.Framework.SupportTools;
 using Solsalio.Reports;
 using Solsalio.Integration.Report;
@@ -74,7 +75,7 @@ namespace Solsalio.Client
     public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
     {
         #region Class Methods
-        private void SetMainFormProperties(int userIDLocal, string server)
+        internal void SetMainFormProperties(int userIDLocal, string server)
         {
             const string METHOD_NAME = "SetMainFormProperties";
 
@@ -85,10 +86,11 @@ namespace Solsalio.Client
                 base.appObject = appObject;
 
                 //RemotePrincipal holds data for the current user and a barebones connection to the WebAPI so let's create one now
-                remotePrincipal = new RemotePrincipal(userIDLocal.ToString(), MasterAuthTokenSingleton.Instance.IAMUser.AccessToken);
+                remotePrincipal = new RemotePrincipal(userIDLocal.ToString(), MasterAuthTokenSingleton.Instance.AuthToken);
                 // From here on Server, and the principal's ServerURL, use the app server from the
-                // identity login, while appObject keeps the server value that was passed in.
-                this.Server = MasterAuthTokenSingleton.Instance.IAMUser.AppServer;
+                // identity login (the server logged on to, for the classic log-on), while appObject
+                // keeps the server value that was passed in.
+                this.Server = MasterAuthTokenSingleton.Instance.IAMUser?.AppServer ?? server;
                 remotePrincipal.ServerURL = this.Server;
                 remotePrincipal.UserIDActual = userIDLocal;
 
@@ -799,6 +801,69 @@ namespace Solsalio.Client
             {
                 // The cursor is reset whether setup succeeds or fails.
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Dosing progress from the dispensing device: shown in the status bar for the doses this
+        /// workstation sent (AddAsyncStatusSingleDoseCollectionAndUpdateDisplayValue).
+        /// </summary>
+        private void DoseReceived(DosingStatusDTO dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHdrId, out status))
+            {
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHdrId, $"Dose {dto.DoseNumber} of {dto.DoseCount} dispensed for {status.PatientDisplayID}");
+            }
+        }
+
+        /// <summary>
+        /// Dosing has stopped (cancel, clear or profile): the status is shown and no longer watched.
+        /// </summary>
+        private void HandleCompleteDoseStatus(CompleteStatusDTO dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHeaderId, out status))
+            {
+                _opioStatuses.Remove(dto.TransactionHeaderId);
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHeaderId, $"Dosing {dto.Type} for {status.PatientDisplayID}: {dto.DoseNumber} of {dto.DoseCount} doses {dto.StatusMessage}".TrimEnd());
+            }
+        }
+
+        /// <summary>
+        /// The dose transaction was cancelled: the status is shown and no longer watched.
+        /// </summary>
+        private void HandleCancelDoseStatus(CancelDoseDTO dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHdrId, out status))
+            {
+                _opioStatuses.Remove(dto.TransactionHdrId);
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHdrId, $"Dosing cancelled for {status.PatientDisplayID} after {dto.DosesCompleted} doses {dto.StatusMessage}".TrimEnd());
+            }
+        }
+
+        /// <summary>
+        /// An order already dispensing has sent no update within the timeout.
+        /// </summary>
+        private void HandleCurrentOrderExpiration(CurrentOrderExpirationNotification dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHeaderId, out status))
+            {
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHeaderId, $"No update for {dto.SecondsElapsed} seconds for {status.PatientDisplayID}: {dto.DosesDispensed} of {dto.TotalDoses} doses dispensed");
+            }
+        }
+
+        /// <summary>
+        /// An order still queued has sent no update within the timeout.
+        /// </summary>
+        private void HandleQueuedOrderExpiration(QueuedOrderExpirationNotification dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHeaderId, out status))
+            {
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHeaderId, $"No update for {dto.SecondsElapsed} seconds for {status.PatientDisplayID}: the order is still queued");
             }
         }
         #endregion

@@ -107,7 +107,7 @@ namespace Solsalio.Client {
 
             try {
                 SdiChildDoc thisActiveDoc = null;
-                Solsalio.Common.ISolsalioForm frm = null;
+                ISolsalioForm frm = null;
 
                 if (dwManager.ActiveDocument != null) {
 
@@ -120,7 +120,7 @@ namespace Solsalio.Client {
                     // Only documents whose full type name starts with "Solsalio" are treated as
                     // ISolsalioForm; others leave frm null and skip patient syncing below.
                     if (dwManager.ActiveDocument.Child.GetType().ToString().IndexOf("Solsalio") == 0)
-                        frm = (Solsalio.Common.ISolsalioForm)dwManager.ActiveDocument.Child;
+                        frm = (ISolsalioForm)dwManager.ActiveDocument.Child;
 
                     toolmnuAddFavorite.Enabled = true;
 

@@ -123,23 +123,11 @@ namespace Solsalio.Client
         /// </summary>
         public RemotePrincipal remotePrincipal { get; set; }
 
-        // patient searching
-        private enum SearchOptions
-        {
-            /// <summary>
-            /// As the first member, it has value 0 and is the default of SearchOptions.
-            /// </summary>
-            SearchByLastName,
-            /// <summary>
-            /// Has value 1, since no explicit values are given.
-            /// </summary>
-            SearchBySolsalioID
-        }
 
         /// <summary>
         /// New forms start searching by last name.
         /// </summary>
-        SearchOptions currentSearchOption = SearchOptions.SearchByLastName;
+        SearchOptions currentSearchOption = SearchOptions.enuLastName;
 
         #region Forms Designers Members
 
@@ -531,7 +519,7 @@ namespace Solsalio.Client
         /// throws, while assigning through the indexer replaces the old entry. A lookup of an
         /// absent key through the indexer throws KeyNotFoundException.
         /// </summary>
-        private Dictionary<Guid, OpioAsyncStatus> _opioStatuses;
+        private Dictionary<Guid, OpioAsyncStatus> _opioStatuses = new Dictionary<Guid, OpioAsyncStatus>();
         
         #endregion
         /// <summary>
@@ -701,7 +689,6 @@ namespace Solsalio.Client
         /// </summary>
         private PresentLoginWorkDelegate presentLoginWorkDelegate;
 
-        public delegate void UpdatetwMessagesImage(bool switchImage);
         /// <summary>
         /// Null until assigned. Invoking it before then throws NullReferenceException.
         /// </summary>
