@@ -23,7 +23,7 @@ using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.BatchPumpDispense;
-using Tortara.Framework.WebAPI.Opio.Shared.Enumerators;
+using static Tortara.Framework.WebAPI.Opio.Shared.Enumerators;
 using Microsoft.AspNetCore.SignalR.Client;
 using System.ComponentModel;
 using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;

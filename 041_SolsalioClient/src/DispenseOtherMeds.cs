@@ -14,7 +14,7 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.OtherMeds;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Solsalio.Client;
 

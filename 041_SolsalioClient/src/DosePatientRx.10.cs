@@ -33,7 +33,7 @@ namespace Solsalio.Client
 	/// <summary>
 	/// Summary description for DosePatientRx.
 	/// </summary>
-	public partial class DosePatientRx : Solsalio.Common.Forms.MethCenteredSDIChildDoc, Tortara.Framework.Common.Forms.ISolsalioForm
+	public partial class DosePatientRx : MethCenteredSDIChildDoc, ISolsalioForm
 
 	{
          #region Methods

@@ -30,33 +30,6 @@ namespace Solsalio.Client
 {
     public partial class DosePatientRx : MethCenteredSDIChildDoc, ISolsalioForm
     {
-        private PumpInfo pumpInfo = new PumpInfo();
-        private DebugLogWriter debugWriter = new DebugLogWriter();
-        private NStandardCombo cboDoseComment;
-        private NNumericTextBox txtEmptyBottles;
-        private NLabel lblDailyDose;
-        private NLabel lblSpecialTO;
-        private NNumericUpDown nudTODays;
-        private NStandardCombo cboDoseType;
-        private NStandardCombo cboDrugType;
-        private NLabel lblCurrentPhaseLevel;
-
-        private string CLASS_NAME = "Client.DosePatientRx";
-        private Dose dose;
-        private SingleDoseCollection singleDoseCollection = new SingleDoseCollection();
-
-        /*
-        * When we run Zing Batch Takeouts we need to dose the Zing takeouts in their own batch transaction so that we can cancel only the Zing takeouts should we need to.
-        * Therefore we want to have a list of doses that are Zing takeouts and a list of doses that are not and a func to help us separate the two.
-        */
-        private SingleDoseCollection zingBatchTakeoutsSingleDoseCollection = new SingleDoseCollection();
-
-        private string sDoseComment = "";
-        private bool ZingBatchTakeoutsDosing => ((MainSDIForm)MdiParent).ZingBatchTakeouts;
-        private DosingExceptions dosingException;
-        private readonly Predicate<SingleDose> isZingSingleDoseTakeout = (SingleDose sd) => sd.IsZingSingleDoseTakeout();
-        private Guid transactionHeaderId;
-
 
         /// <summary>
         /// Cancelling a batch takeout on the pump undoes only the Zing dose transaction, because
@@ -148,22 +121,6 @@ namespace Solsalio.Client
                 // The Zing list is cleared so a later call with no new split has nothing to add
                 // back.
                 zingBatchTakeoutsSingleDoseCollection.Clear();
-            }
-        }
-
-        private bool CurrentDrugAndDoseMatchZing()
-        {
-            try
-            {
-                // Both the drug type and the dose type must match the Zing settings. A combo value
-                // that fails to convert lands in the catch and is treated as not a Zing dose.
-                bool isZingDose = (AppSettings.ZingDrugTypeID == Convert.ToInt16(cboDrugType.SelectedValue) && AppSettings.ZingDoseTypeID == Convert.ToInt16(cboDoseType.SelectedValue));
-                return isZingDose;
-            }
-            catch (Exception ex)
-            {
-                WriteDebug("DrugAndDoseMatchZing() encountered an error. Returning false. StackTrace: " + ex.StackTrace + ".", true);
-                return false;
             }
         }
 

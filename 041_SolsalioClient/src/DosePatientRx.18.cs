@@ -29,7 +29,7 @@ using System.Windows.Forms;
 
 namespace Solsalio.Client
 {
-    public partial class DosePatientRx : MethCenteredSDIChildDoc, Integration.ISolsalioForm
+    public partial class DosePatientRx : MethCenteredSDIChildDoc, ISolsalioForm
 	{
 
         private void TSbtnReturntoQueue_Click(object sender, System.EventArgs e)

@@ -44,7 +44,6 @@ using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Shared.Preferences;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Shared.SecurityManagement;
-using SigPlusNET;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.DosingServiceWrapper;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.PharmacyInfoServiceWrapper;
 using static Tortara.Framework.WebAPI.ServiceWrappers.AccessFoundation.AccessObjectsServiceWrapper;

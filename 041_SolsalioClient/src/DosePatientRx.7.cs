@@ -29,48 +29,6 @@ namespace Solsalio.Client
     {
         #region Private Fields
 
-        private bool usingSpecialRemainingMgsException = false;
-
-        private Tortara.Framework.Controls.NLabel lblSpecialMessage;
-        private Tortara.Framework.Controls.NStandardCombo cboAdministeredBy;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose4;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose3;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose2;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose1;
-        private Tortara.Framework.Controls.NNumericTextBox txtEmptyBottles;
-        private Tortara.Framework.Controls.NLabel lblDaysEarly;
-        private Tortara.Framework.Controls.NLabel lblDose4;
-        private Tortara.Framework.Controls.NLabel lblDose3;
-        private Tortara.Framework.Controls.NLabel lblDose2;
-        private Tortara.Framework.Controls.NLabel lblDose1;
-        private Tortara.Framework.Controls.NLabel lblTotalMgs;
-        private Tortara.Framework.Controls.NLabel lblDailyDose;
-        private Tortara.Framework.Controls.NLabel lblSpecialTO;
-        private Tortara.Framework.Controls.NNumericUpDown nudTODays;
-        private Tortara.Framework.Controls.NStandardCombo cboDoseType;
-        private Tortara.Framework.Controls.NStandardCombo cboDrugType;
-        private Tortara.Framework.Controls.NTabControl TCInfo;
-
-        private TabPage tabDoseSummary;
-        private Solsalio.Controls.DosingSummaryCtrl ctrlDosingSummary;
-        private Tortara.Framework.Controls.NLabel lblCurrentPhaseLevel;
-
-        private string CLASS_NAME;
-
-        private DataSet dsHistoryForToday = null;
-
-        private FlagCollection billingEpisodeFlagCollection;
-
-        private bool _stopDoseWhenMissingBE = false;
-
-        private bool bIsLoading = false;
-        private bool bReturnedEarly = false;
-
-        private Dose dose;
-        private bool billingEpisodeFlagHasShown = false;
-        private SingleDoseCollection singleDoseCollection;
-
-        private InventoryDispense MaininventoryDispense;
         #endregion Private Fields
 
         private double CalculateTotalMgs()

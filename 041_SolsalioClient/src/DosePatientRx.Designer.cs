@@ -1,38 +1,7 @@
 namespace Solsalio.Client {
     using System;
 
-    public partial class DosePatientRx : Solsalio.Client.MethCenteredSDIChildDoc, Solsalio.Integration.Forms.ISolsalioForm {
-        private bool bIsLoading;
-        private Tortara.Framework.Controls.NToolStripButton TSbtnUndoDose;
-        private Tortara.Framework.Controls.NLabel lblSpecialMessage;
-        private Tortara.Framework.Controls.NButton btnDose;
-        private Tortara.Framework.Controls.NButton btnDosePrint;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose4;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose3;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose2;
-        private Tortara.Framework.Controls.NNumericTextBox txtDose1;
-        private Tortara.Framework.Controls.NJanusCalendar dteReturnDate;
-        private Tortara.Framework.Controls.NLabel lblDose4;
-        private Tortara.Framework.Controls.NLabel lblDose3;
-        private Tortara.Framework.Controls.NLabel lblDose2;
-        private Tortara.Framework.Controls.NLabel lblDose1;
-        private Tortara.Framework.Controls.NLabel lblTotalMgs;
-        private Tortara.Framework.Controls.NNumericUpDown nudTODays;
-        private Tortara.Framework.Controls.NStandardCombo cboDrugType;
-        private Tortara.Framework.Controls.NLabel lblDosesDay;
-        private Tortara.Framework.Controls.NLabel lblDueBackIn;
-        private Tortara.Framework.Controls.NLabel lblCurrentBalance;
-        private Tortara.Framework.Controls.NLabel lblChargeOnDisplay;
-        private Tortara.Framework.Controls.NLabel lblChargeOn;
-        private Tortara.Framework.Controls.NLabel lbl3rdParty;
-        private Tortara.Framework.Controls.NLabel lblChargeOption;
-        private Tortara.Framework.Controls.NLabel lblPatientCharge;
-        private Tortara.Framework.Controls.NLabel lblRecPmt;
-
-        private string CLASS_NAME;
-        private Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.Dose dose;
-        private Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection singleDoseCollection;
-        private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense inventoryDispense;
+    public partial class DosePatientRx : MethCenteredSDIChildDoc, ISolsalioForm {
 
         private void SplitDosewithTakeouts() {
             const string METHOD_NAME = "SplitDosewithTakeouts()";

@@ -30,7 +30,7 @@ namespace Solsalio.Client{
 	using Tortara.Framework.WebAPI.Accounting.Shared.Queues;
 	using Tortara.Framework.WebAPI.Authentication.Shared;
 	using Tortara.Framework.WebAPI.Billing.Shared;
-	using Tortara.Framework.WebAPI.Core.Shared.Structures;
+	using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 	using Tortara.Framework.WebAPI.EDI.Shared;
 	using Tortara.Framework.WebAPI.EDI.Shared.Claims;
 	using Tortara.Framework.WebAPI.Inventory.Shared;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Solsalio.Controls;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.Common;

@@ -9,11 +9,6 @@ namespace Solsalio.Client
 {
     public partial class DosingExceptions
     {
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
         #region Windows Form Designer generated code
         /// <summary>
         /// Required method for Designer support - do not modify

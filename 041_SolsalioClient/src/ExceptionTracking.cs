@@ -2,7 +2,7 @@ using System;
 using Microsoft.Data.SqlClient;
 using System.Data;
 
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 namespace Solsalio.Client
 {

@@ -6,7 +6,7 @@ namespace Solsalio.Client
     using Tortara.Framework.WebAPI.Authentication.Shared.Structures;
     using Tortara.Framework.WebAPI.Billing.Shared;
     using Tortara.Framework.WebAPI.Core.Shared;
-    using Tortara.Framework.WebAPI.Core.Shared.Structures;
+    using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using Tortara.Framework.WebAPI.Opio.Shared;
     using Tortara.Framework.WebAPI.Opio.Shared.Interfaces;
     using Tortara.Framework.WebAPI.Opio.Shared.Structures;

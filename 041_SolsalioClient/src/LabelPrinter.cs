@@ -4,7 +4,7 @@ using System.Collections;
 using Tortara.Framework.Common;
 using Tortara.Framework.ExceptionManagement;
 using Solsalio.Common;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.PrepCode;

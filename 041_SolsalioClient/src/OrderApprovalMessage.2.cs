@@ -4,7 +4,7 @@ using System.Drawing;
 using Solsalio.Client;
 using Solsalio.Common;
 using Solsalio.Common.Eagle;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Solsalio.Common.PatientData;
 using Solsalio.Common.PharmData;
 using Solsalio.Common.SharedData;

@@ -19,7 +19,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.ExceptionManagement;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 
 namespace Solsalio.Client
 {

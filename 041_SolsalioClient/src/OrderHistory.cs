@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
 using Xceed.Grid.Printing;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;

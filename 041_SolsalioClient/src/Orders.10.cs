@@ -13,7 +13,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Drugs;
 using Solsalio.Common;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Inventory;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Solsalio.Client.HelperClasses;

@@ -11,7 +11,7 @@ using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Solsalio.Client;
 using Solsalio.Integration.ClientBase;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Solsalio.Client.NetProactive;
 using Solsalio.Integration.Deprecated;
 using Tortara.Framework.Common;

@@ -46,7 +46,6 @@ using Solsalio.Client.Screens.MethLegalScreens;
 using Tortara.Framework.WebAPI.Client.ClientHelpers.SignalR;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.CheckIn;
-using SigPlusNET;
 using Solsalio.Common.Utilities;
 using Solsalio.Client.SignalR;
 using Solsalio.Client.Controls.MethadoseForm;

@@ -5,19 +5,20 @@ using System.Collections;
 using System.Data;
 
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Solsalio.Common;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Solsalio.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using System.Threading.Tasks;
 
 namespace Solsalio.Client
 {
-	public partial class Orders : MethCenteredSDIChildDoc, Tortara.Framework.Forms.ISolsalioForm
+	public partial class Orders : MethCenteredSDIChildDoc, ISolsalioForm
 	{
 		/// <summary>
 		/// In batch-signing mode the caller appends the main form as the last argument. It is taken

@@ -24,40 +24,6 @@ namespace Solsalio.Client
     {
 		#region Properties
 
-        protected const string SQL_PARAM_HAS_ACTIVE = "@has_active";
-        private const string SP_ORDER_ACTIVE_TITRATE_DETOX = "ord_has_active_titrate_detox_p";
-
-        public string CLASS_NAME = "Orders";
-
-        private Solsalio.Common.MethEnumerators.OrderMode miOrderMode;
-        private long mlPatientId;
-        private double _currentTotalDose;
-
-        private double iDose1;
-        private double iDose2;
-        private double iDose3;
-        private double iDose4;
-
-        private DoseTypeCollection doseTypeCollection;
-        private int iCurrentDoseType;
-
-        private Tortara.Framework.Controls.NLabel txt1;
-        private Tortara.Framework.Controls.NLabel txt2;
-        private Tortara.Framework.Controls.NLabel txt3;
-        private Tortara.Framework.Controls.NLabel txt4;
-        private Tortara.Framework.Controls.NCheckBox chkGenerateSchedule;
-        private Tortara.Framework.Controls.NNumericTextBox txtStopDoseAt4;
-        private Tortara.Framework.Controls.NNumericTextBox txtStopDoseAt3;
-        private Tortara.Framework.Controls.NNumericTextBox txtStopDoseAt2;
-        private Tortara.Framework.Controls.NNumericTextBox txtStopDoseAt1;
-        private Tortara.Framework.Controls.NNumericTextBox txtChangeBy4;
-        private Tortara.Framework.Controls.NNumericTextBox txtChangeBy3;
-        private Tortara.Framework.Controls.NNumericTextBox txtChangeBy2;
-        private Tortara.Framework.Controls.NNumericTextBox txtChangeBy1;
-        private Tortara.Framework.Controls.NStandardCombo cboTitrateUpDownType;
-        private Tortara.Framework.Controls.NRadioButton optFixedAmount;
-        private Tortara.Framework.Controls.NJanusCalendar dteTDProcessDate;
-
         #endregion Properties
 
 		#region Utility Methods

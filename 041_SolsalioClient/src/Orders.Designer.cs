@@ -23,31 +23,6 @@ namespace Solsalio.Client
 {
     public partial class Orders : MethCenteredSDIChildDoc, ISolsalioForm
     {
-        private int iCurrentDoseType;
-        private Tortara.Framework.Controls.NCheckBox chkSunday;
-        private Tortara.Framework.Controls.NCheckBox chkMonday;
-        private Tortara.Framework.Controls.NCheckBox chkTuesday;
-        private Tortara.Framework.Controls.NCheckBox chkWednesday;
-        private Tortara.Framework.Controls.NCheckBox chkThursday;
-        private Tortara.Framework.Controls.NCheckBox chkFriday;
-        private Tortara.Framework.Controls.NCheckBox chkSaturday;
-        private Tortara.Framework.Controls.NNumericTextBox txtDoseFrequency;
-        private int iCurrentDrugType;
-        private int iPhaseType;
-        private Tortara.Framework.Controls.NStandardCombo cboNewDrugType;
-        private Tortara.Framework.Controls.NStandardCombo cboNewDoseType;
-        private Tortara.Framework.Controls.NStandardCombo cboPhaseType;
-        private Tortara.Framework.Controls.NStandardCombo cboScheduleType;
-        private Tortara.Framework.Controls.NStandardCombo cboSunday;
-        private Tortara.Framework.Controls.NStandardCombo cboMonday;
-        private Tortara.Framework.Controls.NStandardCombo cboTuesday;
-        private Tortara.Framework.Controls.NStandardCombo cboWednesday;
-        private Tortara.Framework.Controls.NStandardCombo cboThursday;
-        private Tortara.Framework.Controls.NStandardCombo cboFriday;
-        private Tortara.Framework.Controls.NStandardCombo cboSaturday;
-        private Tortara.Framework.Controls.NJanusCalendar dtePhaseChangeProcessDate;
-        private Tortara.Framework.Controls.NJanusCalendar dteDoseTypeProcessDate;
-        protected virtual int PatientPhaseType { get; }
 
         /// <summary>
         /// Generates the drug and dose type change orders.

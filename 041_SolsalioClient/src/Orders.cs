@@ -8,8 +8,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
-using Solsalio.Common.MethEnumerators;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Solsalio.Common.MethEnumerators;
 using Solsalio.Integration.Shared;
 using GemBox.Spreadsheet;
 using Solsalio.Client.Pump;
@@ -37,7 +37,7 @@ namespace Solsalio.Client
     /// <summary>
     /// Summary description for Orders.
     /// </summary>
-    public partial class Orders : Tortara.Framework.WebAPI.Core.ClientUtil.MethCenteredSDIChildDoc, ISolsalioForm
+    public partial class Orders : MethCenteredSDIChildDoc, ISolsalioForm
     {
         /// <summary>
 		/// This is the class name (as it appears in the Database) for this particular Document.

@@ -7,7 +7,7 @@ namespace Solsalio.Client
     using Tortara.Framework.Common;
     using Tortara.Framework.Common.Forms;
     using Tortara.Framework.ExceptionManagement;
-    using Tortara.Framework.WebAPI.Core.Shared.Structures;
+    using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using Xceed.Grid;
     using System.Drawing;
 

@@ -22,6 +22,7 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientSelection;
 
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Xceed.Grid.Editors;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 

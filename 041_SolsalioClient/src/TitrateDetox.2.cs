@@ -15,6 +15,7 @@ using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Xceed.Utils.Collections;
 
 namespace Solsalio.Client
