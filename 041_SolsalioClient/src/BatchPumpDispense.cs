@@ -14,7 +14,6 @@ using Xceed.Grid;
 using System.Drawing;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
-using Solsalio.Common.Opio;
 using Solsalio.Common.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Bulk;

@@ -1,7 +1,6 @@
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -9,8 +9,6 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.Enums;
-using Tortara.Framework.WebAPI.Inventory.Shared.Logic;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Opio.Shared;
@@ -21,7 +19,6 @@ using Solsalio.Client.Pump;
 
 using System.Runtime;
 using Solsalio.Integration;
-using Solsalio.Client.Biometrics;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared;

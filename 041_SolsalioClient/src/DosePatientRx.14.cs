@@ -26,7 +26,6 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Microsoft.AspNetCore.SignalR.Client;
 using Solsalio.Integration.SystmOne;
-using Solsalio.Client.MethWindows;
 
 namespace Solsalio.Client {
 	/// <summary>

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 #region Tortara / Framework Directives
 
-using Tortara.Framework.Common.DataInterface;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Controls;

@@ -25,28 +25,12 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Classes;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Accounting.Admin;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Clinic;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.InventoryMgmt.Classes.Controls;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Opio;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Pharmacy;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Pharmacy.Admin;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Pharmacy.Clinic;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Pharmacy.DDM;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.PrescribingMedication;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Billing.Classes.Common;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
-using Tortara.Framework.WebAPI.Shared.Preferences;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
-using Tortara.Framework.WebAPI.Shared.SecurityManagement;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.DosingServiceWrapper;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.PharmacyInfoServiceWrapper;
-using static Tortara.Framework.WebAPI.ServiceWrappers.AccessFoundation.AccessObjectsServiceWrapper;
 
 namespace Solsalio.Client
 {

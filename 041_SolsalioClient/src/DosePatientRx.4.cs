@@ -7,9 +7,7 @@ using System.Threading.Tasks;
 using System.Resources;
 
 using Tortara.Framework.Report;
-using Tortara.Framework.Forms.Controls;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Controls;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
@@ -23,27 +21,17 @@ using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 
-using Solsalio.Client.Common;
-using Solsalio.Client.Common.Enumerators;
 
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Billing;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Billing.Return;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Nursing;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Nursing.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Opio;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.CaseManagement;
 using System.Net.NetworkInformation;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Dayforce;
 using System.Net.Sockets;
 using Solsalio.Client.Pump;
 using PureComponents.NicePanel;
-using Solsalio.Client.Pump.Listener;
 
 
 namespace Solsalio.Client

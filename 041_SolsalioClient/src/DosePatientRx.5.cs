@@ -7,8 +7,6 @@ using System.Threading.Tasks;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions.UK;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Drugs;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Inventories;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.DrugTypes;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.DoseTypes;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.OpenBottles;
@@ -18,7 +16,6 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
-using Tortara.Framework.Shared.Framework.Utilities;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions;
 
 namespace Solsalio.Client

@@ -9,16 +9,9 @@ using System.Collections.Generic;
 using Solsalio.Common.Forms;
 using Solsalio.Common;
 
-using Tortara.Common;
-using Tortara.Common.Forms;
 using Tortara.Framework.WebAPI.Billing.Shared;
-using Tortara.Framework.WebAPI.Billing.Shared.Transactions;
 
-using Tortara.Framework.WebAPI.Identity.Shared.Authentication;
 using Tortara.Framework.WebAPI.Inventory.Shared;
-using Tortara.Framework.WebAPI.Inventory.Shared.DispensingUnits;
-using Tortara.Framework.WebAPI.Inventory.Shared.DrugTypes;
-using Tortara.Framework.WebAPI.Opio.Shared.GeneralCollection;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Tortara.Framework.WebAPI.Shared;
 
@@ -28,28 +21,16 @@ using Microsoft.Data.SqlClient;
 
 using System.Threading.Tasks;
 
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Billing;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.DispensingUnits;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientPayments;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 
-using Tortara.Framework.WebAPI.Shared.Clients.WebClientResult;
-using Tortara.Framework.WebAPI.Client.Shared.Serialization;
 
 using static Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using static Solsalio.Common.MethEnumerators;
-using static Tortara.Framework.WebAPI.Pharmacy.Shared.PharmacyEnumerators;
-using static Tortara.Framework.WebAPI.Inventory.Shared.InventoryEnumerators;
 
-using static Solsalio.Client.Dosing;
 
-using Tortara.Framework.WebAPI.Authentication.Shared.Authorization;
-using Tortara.Framework.WebAPI.Authentication.Shared.Authorization.Settings;
-using Solsalio.Common.Forms.ZingFunctions;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Shared;
 
 
 

@@ -18,10 +18,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using PureComponents.NicePanel;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.SignalR.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.DataBase;
 using System.Net.Mail;
-using Tortara.Framework.WebAPI.Shared.Core;
-using Solsalio.Common.Forms.Remote;
 
 namespace Solsalio.Client
 {

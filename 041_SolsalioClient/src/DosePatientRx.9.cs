@@ -12,9 +12,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Shared.DataSets;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Shared.DrugScreen.BloodAlcohol;
 
 namespace Solsalio.Client
 {

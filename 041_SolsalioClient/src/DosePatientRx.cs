@@ -27,19 +27,15 @@ namespace Solsalio.Client{
 	using Tortara.Framework.Report;
 	using Tortara.Framework.Report.Rendering;
 	using Tortara.Framework.Resource;
-	using Tortara.Framework.WebAPI.Accounting.Shared.Queues;
 	using Tortara.Framework.WebAPI.Authentication.Shared;
 	using Tortara.Framework.WebAPI.Billing.Shared;
 	using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 	using Tortara.Framework.WebAPI.EDI.Shared;
-	using Tortara.Framework.WebAPI.EDI.Shared.Claims;
 	using Tortara.Framework.WebAPI.Inventory.Shared;
-	using Tortara.Framework.WebAPI.Opio.Shared.Drug;
 	using Tortara.Framework.WebAPI.Pharmacy.Shared;
 	using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 	using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 	using Tortara.Framework.WebAPI.Shared;
-	using Tortara.Framework.WebAPI.Shared.Structures;
 	using Tortara.Framework.WPF;
 	
 	using O2S.Components.PDF4NET;
@@ -51,7 +47,6 @@ namespace Solsalio.Client{
 	using static Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators;
 	using Tortara.Framework.Forms;
 	using Solsalio.Common;
-	using Tortara.Framework.WebAPI.Pharmacy.Shared.Billing;
 	using Tortara.Framework.Remote.Shared;
 
 

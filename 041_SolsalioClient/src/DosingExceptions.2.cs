@@ -11,7 +11,6 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
-using Tortara.Framework.WebAPI.Authentication.Shared.Structures;
 
 
 namespace Solsalio.Client

@@ -13,7 +13,6 @@ using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Janus.Windows.CalendarCombo;
-using Tortara.Framework.Common.DatabaseFunctions;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 
 namespace Solsalio.Client

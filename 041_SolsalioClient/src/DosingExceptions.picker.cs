@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using Microsoft.Data.SqlClient;
-using Solsalio.Utilities;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Forms;

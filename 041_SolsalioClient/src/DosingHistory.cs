@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Tortara.Framework;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Solsalio.Common.Forms;

@@ -2,35 +2,21 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Tortara.Framework.Display;
 using Tortara.Framework.ExceptionManagement;
 using Solsalio.Common.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Solsalio.Common;
-using Solsalio.Common.Forms.Client;
-using Solsalio.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.ExceptionManagement.Checked;
-using Tortara.Framework.Forms.Common;
 using Tortara.Framework.Common;
 using Tortara.Framework.Forms;
-using Solsalio.Common.Pump.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Solsalio.Common.Pump.Shared.Extensions;
-using Solsalio.Common.Shared.Extensions;
 using System.Linq;
-using Regulations=Solsalio.Common.Forms.Shared.Regulations;
 using System.Security;
 using System.Threading.Tasks;
-using Solsalio.Common.Forms.Shared;
-using Solsalio.Common.Forms.Client.Commands;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions.Shared;
-using Tortara.Framework.WebAPI.EDI.Shared.ERx.Surescripts;
-using Solsalio.Common.Mobile.Shared;
 using Microsoft.Data.SqlClient;
 
 namespace Solsalio.Client

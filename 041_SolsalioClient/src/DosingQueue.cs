@@ -9,7 +9,6 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Client.RestApi;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Controls;

@@ -16,14 +16,11 @@ using System.Windows.Forms;
 
 using Xceed.Grid;
 
-using Solsalio.Collections;
 using Solsalio.Common.Forms;
 
 using Tortara.Framework.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
-using Tortara.Framework.Common.Interfaces;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
@@ -40,7 +37,6 @@ using Tortara.Framework.WebAPI.Billing.Shared;
 
 
 
-using Solsalio.Client.DrugScreenSvc;
 using Keyoti.RapidSpell;
 using Tortara.Framework.Controls;
 
@@ -79,7 +75,6 @@ namespace Solsalio.Client
         private int piDrugScreenId = 0;
         private DataSet _reportDefinition;
         private DataSet _dsReportSignatureParams;
-        private DrugScreenService _drugScreenService;
 
 
         #endregion

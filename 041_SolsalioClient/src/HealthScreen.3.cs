@@ -8,7 +8,6 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Common.Forms.Grid;
 using Xceed.Grid;
 using Xceed.Grid.Collections;
 using Xceed.Grid.DataCards;

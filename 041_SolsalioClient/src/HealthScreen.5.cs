@@ -1,6 +1,4 @@
 using Solsalio.Client;
-using Solsalio.Client.Constants;
-using Solsalio.Client.SystemUtils;
 using Microsoft.Win32;
 using Tortara.Framework.Biometrics;
 using Tortara.Framework.Common;
@@ -19,7 +17,6 @@ using System.Windows.Forms;
 using VBObjectsAlpha;
 using VBObjectsAlpha.AccountingUtils;
 using VBObjectsAlpha.Constants;
-using Solsalio.Client.Remote;
 using Solsalio.Client.Pump;
 
 namespace Solsalio.Client

@@ -2,17 +2,12 @@ namespace Solsalio.Client
 {
     using System;
     using Tortara.Framework.Controls;
-    using Tortara.Framework.Remote.Shared.Interfaces;
-    using Tortara.Framework.WebAPI.Authentication.Shared.Structures;
     using Tortara.Framework.WebAPI.Billing.Shared;
     using Tortara.Framework.WebAPI.Core.Shared;
     using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using Tortara.Framework.WebAPI.Opio.Shared;
-    using Tortara.Framework.WebAPI.Opio.Shared.Interfaces;
-    using Tortara.Framework.WebAPI.Opio.Shared.Structures;
     using System.Resources;
     using Tortara.Framework.WebAPI.Shared;
-    using Tortara.Framework.WebAPI.SignalR.Shared.Interfaces;
     using System.Drawing;
     using System.Windows.Forms;
     

@@ -17,20 +17,14 @@ using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.DrugScreen.DrugScreens;
-using Tortara.Framework.WebAPI.Shared.Preferences;
-using Tortara.Framework.WebAPI.Shared.ERP;
 using Tortara.Framework.WebAPI.Core.Shared;
 using appObject = Tortara.Framework.Common.Forms.App;
-using mainForm = Tortara.Framework.Forms.MainForm;
-using common = Solsalio.Common.Common;
+using mainForm = Solsalio.Client.MainForm;
 using commonForms = Solsalio.Common.Forms.Common;
 using MethEnumerators = Solsalio.Common.MethEnumerators;
 using methCommon = Tortara.Framework.Common.CommonMethods;
 using methCommonForms = Tortara.Framework.Common.Forms.CommonMethods;
-using methConvert = Tortara.Framework.Common.Convert;
 using methError = Tortara.Framework.Common.Error;
-using sdiForm = Tortara.Framework.Forms.SdiForm;
-using drugScreenSvc = Solsalio.Client.DrugScreenSvc;
 using Tortara.Framework.Common.Forms;
 
 namespace Solsalio.Client
@@ -146,7 +140,6 @@ namespace Solsalio.Client
 		private DoseInfo doseInfo;
 		private DataSet _reportDefinition;
 		private DataSet _dsReportSignatureParams;
-		private drugScreenSvc.DrugScreenService drugScreenService;
 		private NLabel lblSite;
 		private NStandardCombo cboSite;
 		private NSimpleTextBox txtWarningMsg;
@@ -169,7 +162,7 @@ namespace Solsalio.Client
 		}
 		public LabelPreparation(Tortara.Framework.Forms.SdiForm SDIForm)
 		{
-			MainSDIForm = (Tortara.Framework.Forms.MainForm)SDIForm;
+			MainSDIForm = (MainForm)SDIForm;
 			InitializeComponent();
 		}
 

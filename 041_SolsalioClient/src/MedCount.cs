@@ -18,7 +18,6 @@ using Tortara.Framework.Forms;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Solsalio.Integration.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Resources = Solsalio.Common.Properties.Resources;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 
     /// <summary>

@@ -12,7 +12,6 @@ using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.Common;
 using Solsalio.Common.Forms;
 using MethEnumerators = Solsalio.Common.MethEnumerators;

@@ -14,16 +14,10 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
-using Tortara.Framework.WebAPI.Inventory.Shared.Stock;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Stock;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy;
 using Tortara.Framework.Report;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.RentalPurchase;
 using System.Data;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Misc;
-using Tortara.Framework.WebAPI.Shared.Exceptions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Holidays;
-using Solsalio.Common.Controls;
 
 
 namespace Solsalio.Client

@@ -10,27 +10,15 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.EDI.Shared.Orders;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Solsalio.Common.Forms;
 using MethEnumerators = Solsalio.Common.MethEnumerators;
-using Solsalio.ExceptionManagement;
-using Solsalio.Common.Forms.Templates;
-using Tortara.Framework.WebAPI.Client.Shared.Controls;
-using Tortara.Framework.WebAPI.Queries.Shared;
-using Solsalio.Common.Forms.Userforms;
-using Solsalio.Client.Exceptions;
-using Tortara.Framework.WebAPI.Remote.Shared;
 using Tortara.Framework.WebAPI.Opio;
 using Tortara.Framework.WebAPI.Opio.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Lookup;
-using Tortara.Framework.WebAPI.Core.Shared.Exceptions;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
-using Tortara.Framework.WebAPI.Remote.Client;
-using Tortara.Framework.WebAPI.EDI.Shared.Enums;
 
 namespace Solsalio.Client
 {

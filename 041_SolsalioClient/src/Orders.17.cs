@@ -16,7 +16,6 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.Forms.Controls;
 using Order_WebAPI = Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.Order;
 
 namespace Solsalio.Client

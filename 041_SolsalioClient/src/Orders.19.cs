@@ -9,9 +9,6 @@ using Janus.Windows.CalendarCombo;
 using Janus.Windows.GridEX;
 using Solsalio.Common;
 using Solsalio.Controls;
-using Solsalio.DataLayer;
-using Solsalio.RuleEngines;
-using Solsalio.Integration.Business;
 using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
 

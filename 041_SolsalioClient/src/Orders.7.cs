@@ -10,30 +10,20 @@ using Microsoft.Data.SqlClient;
 using Tortara.Framework.Biometrics;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Dialogs;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Report.Rendering.Forms;
 using Tortara.Framework.Scanning;
-using Tortara.Framework.Scanning.Dialogs;
 using Tortara.Framework.WebAPI.Authentication.Shared;
-using Tortara.Framework.WebAPI.ChargeCapture.Shared;
-using Tortara.Framework.WebAPI.Client.ServiceProxies;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.EDI.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Janus.Windows.SchedulerCommon;
-using Solsalio.Client.Diary;
-using Solsalio.Client.Equipment;
-using Solsalio.Client.Sales;
-using Solsalio.Client.Screening;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
 using Solsalio.Integration.Forms;
-using Solsalio.Client.Facesheet;
 
 namespace Solsalio.Client
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Janus.Windows.Schedule;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Types;
 using Telerik.WinControls;
 using Tortara.Framework.Common;
 using Solsalio.Common.Forms;

@@ -12,8 +12,6 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Messaging;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.General.PatientAllergies;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 
 using Janus.Windows.CalendarCombo;

@@ -8,15 +8,11 @@ using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Janus.Windows.CalendarCombo;
 using System.Linq;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Patients;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Drugs;
 using Tortara.Framework.Controls;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Drugs;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.SearchFilters;
 using Tortara.Framework.ExceptionManagement;
 
 namespace Solsalio.Client

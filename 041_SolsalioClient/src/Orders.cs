@@ -10,10 +10,8 @@ using Janus.Windows.GridEX;
 using Tortara.Framework.ExceptionManagement;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using static Solsalio.Common.MethEnumerators;
-using Solsalio.Integration.Shared;
 using GemBox.Spreadsheet;
 using Solsalio.Client.Pump;
-using Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Report;
 using Tortara.Framework.WebAPI.Core.Shared;
@@ -22,15 +20,11 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Xceed.Editors;
 using Xceed.Grid;
-using Solsalio.Client.Clinical;
-using Solsalio.Client.Forms.Patient;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
-using Solsalio.Client.MainLauncher;
 using Tortara.Framework.Controls.Enums;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Identity.Client;
-using WebPatient = Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.Patient;
 
 namespace Solsalio.Client
 {

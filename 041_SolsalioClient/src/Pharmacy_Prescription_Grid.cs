@@ -7,15 +7,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
 using System.Globalization;
-using Tortara.Framework.Remote.Shared.Exchange;
 using System.Windows.Forms;
 
 
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Functionality;
-using Tortara.Framework.Common.Remoting.Services;
-using Tortara.Framework.Common.Remoting.Services.Client.ServiceWrappers;
-using Tortara.Framework.Common.Remoting.Services.Client.ServiceWrappers.Pharmacy;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Controls.Functionality;
@@ -23,14 +18,10 @@ using Tortara.Framework.Controls.ViewUtilityControls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Tortara.Framework.Security;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions.UK;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Codes;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.PackageTypes.UK;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions;
-using Tortara.Framework.WebAPI.Shared.WebAPI.ServiceOptions;
 using Xceed.Grid;
 
 #endregion

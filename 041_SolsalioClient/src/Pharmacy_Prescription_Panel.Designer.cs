@@ -1,4 +1,4 @@
-using Maintain = Solsalio.Client.Pharmacy_Prescription_Panel_UserControl;
+using Maintain = Solsalio.Client.Maintain;
 
 namespace Solsalio.Client
 {

@@ -17,7 +17,6 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Report;
-using Tortara.Framework.Report.Rendering.Models;
 using Tortara.Framework.App.Resource;
 #endregion
 

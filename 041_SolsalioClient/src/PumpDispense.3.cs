@@ -18,7 +18,6 @@ using Tortara.Framework.WebAPI;
 using Tortara.Framework.Common;
 using Microsoft.Data.SqlClient;
 using Xceed.Utils.LicenseProvider;
-using Tortara.Framework.Common.Forms.Delegates;
 using static Tortara.Framework.WebAPI.Opio.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;

@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
 using static Solsalio.Common.MethEnumerators;
-using static Tortara.Framework.Common.Forms.AppEnumerators;
 
 namespace Solsalio.Client
 {

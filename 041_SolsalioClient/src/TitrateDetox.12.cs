@@ -10,23 +10,18 @@ using Solsalio.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.WebAPI.Client.ProxyWrappers.RemoteDataAccess.Orders;
 using Solsalio.Integration;
 using Solsalio.Client;
 using Solsalio.Client.Pump;
 using System.Windows.Forms.Integration;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
-using Tortara.Framework.WebAPI.Shared.Data.Processing;
-using Tortara.Framework.WebAPI.SignalR.Shared.Model;
 using Xceed.Grid;
 using Xceed.Grid.DataCardView;
 using Xceed.Utils.Collections;
-using Solsalio.Client.PrescriptionUtils;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Client.Proxy.Shared.Orders;
 using Tortara.Framework.Forms;
 
 namespace Solsalio.Client

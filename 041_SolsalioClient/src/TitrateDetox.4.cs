@@ -12,17 +12,7 @@ using Solsalio.Common.Forms;
 using Tortara.Framework.Controls;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Isolation;
-using Tortara.Framework.WebAPI.Character.Shared;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Character;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Administration;
-using Tortara.Framework.WebAPI.SignalR.Shared.Clients.Utils;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
-using Tortara.Framework.WebAPI.SignalR.Shared.Clients;
-using Tortara.Framework.WebAPI.Administration.Shared.Clinics;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Clinic;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Isolation;
-using Tortara.Framework.WebAPI.Accounting.Shared.GLAccountCodes;
 namespace Solsalio.Client {
 	public partial class TitrateDetox : MethCenteredSDIChildDoc, ISolsalioForm {
 

@@ -10,10 +10,8 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Scanning;
-using Tortara.Framework.ToolTips;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WPF;
-using Tortara.Integration;
 using Tortara.Framework.Biometrics;
 using Xceed.Grid;
 using Tortara.Framework.Report;
@@ -23,9 +21,6 @@ using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Telerik.WinControls.UI;
 using MsWinfBase = Microsoft.Win32;
-using Walkthrough;
-using Tortara.Framework.WPF.Walkthrough;
-using Tortara.Framework.WPF.Dialogs;
 using Solsalio.Integration.Forms;
 
 namespace Solsalio.Client

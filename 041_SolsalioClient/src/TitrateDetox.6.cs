@@ -4,7 +4,6 @@ namespace Solsalio.Client
     using Tortara.Framework.Controls;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-    using Tortara.Framework.WebAPI.Client.ServiceWrappers.Infrastructure;
     using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory;
     using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
     using Tortara.Framework.WebAPI.Client.ServiceWrappers.Patient;
