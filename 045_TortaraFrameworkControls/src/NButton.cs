@@ -67,7 +67,7 @@ namespace Tortara.Framework.Controls
       ADD = Add, AddNew = Add, AddRow = Add, Insert = Add, INSERT = Add, Ins = Add,
       ALL_AddAction = Add,
       EDIT = Edit, ALL_EditAction = Edit,
-      REPORT = Print, ALL_PrintAction = Print,
+      REPORT = Print, Reports = Print, ALL_PrintAction = Print,
       Ok = OK, ok = OK, OkButton = OK, OKButton = OK, OKAction = OK, Accept = OK,
       ALL_ViewAction = Select,
       BROWSE = Browse

@@ -302,5 +302,18 @@ namespace Solsalio.Tests
             Assert.Equal("O'K", box.Text);
             Assert.Equal(CharacterCasing.Upper, box.CharacterCasing);
         }
+        [Fact]
+        public void IconTileIsSelectedByAClickAndTellsItButNotWhenSetInCode()
+        {
+            var tile = new IconSelection { ImageResourceName = "Queue.png" };
+            var told = new List<string>();
+            tile.IconSelectionChanged += (s, e) => told.Add(e.Description + ":" + e.IconSelectionSelectedStatus);
+
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile, new object[] { EventArgs.Empty });
+            Assert.True(tile.Selected);
+
+            tile.Selected = false;
+            Assert.Equal(new[] { "Queue.png:enuSelected" }, told);
+        }
     }
 }
