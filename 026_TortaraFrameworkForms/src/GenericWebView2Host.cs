@@ -31,7 +31,9 @@ namespace Tortara.Framework.Forms
         private bool _refreshVisible;
         private bool _printVisible;
         public enum httpMethods { GET = 1, POST = 2 }
-        public enum urlType { WebPage = 1, Assessment = 2, Perspective = 3, Help = 4, AssessmentWizard = 5, WhatsNew = 6, SmartNote = 7, GroupSmartNote = 8, DrFirstPatient = 9, DrFirstProblem = 10, DrFirstMedication = 11, DrFirstAllergies = 12, DrFirstRenewalRequest = 13, DrFirstPendingPrescriptions = 14, SolsalioHome = 15, TortaraCloudPage = 16, ASAMContinuum = 17 }
+        public enum urlType { WebPage = 1, Assessment = 2, Perspective = 3, Help = 4, AssessmentWizard = 5, WhatsNew = 6, SmartNote = 7, GroupSmartNote = 8, DrFirstPatient = 9, DrFirstProblem = 10, DrFirstMedication = 11, DrFirstAllergies = 12, DrFirstRenewalRequest = 13, DrFirstPendingPrescriptions = 14, SolsalioHome = 15, TortaraCloudPage = 16, ASAMContinuum = 17,
+            // the other kinds the main window passes when it opens a page
+            TortaraCloudIframe = 18, OpenPMRedirect = 19, PendingPrescriptions = 20, RenewalRequests = 21, ManageProblems = 22, ManageMedications = 23, ManageAllergies = 24, eDrFirstPatientSummary = 25, eHelpDocumentation = 26, SolsalioOnlineHelpMenu = 27, registeredAppUri = 28, other = 29 }
 
         public string TortaraCloudAuthHeader { get; set; }
         public static TortaraCloudPageInfo NetCloudPageInfo { get; set; }
