@@ -23,6 +23,8 @@ using SqlDataAdapter = Microsoft.Data.SqlClient.SqlDataAdapter;
 
 namespace Tortara.Framework.Report
 {
+    // The report viewer's parameters, not this namespace's ReportParameter (a report's parameter definition).
+    using ReportParameter = Microsoft.Reporting.WinForms.ReportParameter;
     /// <summary>
     /// Local and remote report container.
     /// Implements the [Microsoft.Reporting.WinForms] reportviewer

@@ -27,6 +27,10 @@ namespace Tortara.Framework.Report
 {
     // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
     using App = Tortara.Framework.Common.Forms.App;
+    // The report viewer's parameters, not this namespace's ReportParameter (a report's parameter definition).
+    using ReportParameter = Microsoft.Reporting.WinForms.ReportParameter;
+    // Both Common namespaces are imported; GetServerShortName is 009's.
+    using CommonMethods = Tortara.Framework.Common.CommonMethods;
     public class PrintReport : IDisposable
     {
         #region Fields

@@ -16,6 +16,8 @@ using Microsoft.Data.SqlClient;
 
 namespace Tortara.Framework.Report
 {
+    // Both Common namespaces are imported; FillBoundCombo is 028's.
+    using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
     public partial class ReportPreferences : Tortara.Framework.Forms.BaseEditForm
     {
         public ReportPreferences():base()
