@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Tortara.Framework.Common;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.ExceptionManagement;

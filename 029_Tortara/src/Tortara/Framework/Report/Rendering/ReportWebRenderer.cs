@@ -1,5 +1,4 @@
 using System;
-using Tortara.Framework.Common;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Shared;
