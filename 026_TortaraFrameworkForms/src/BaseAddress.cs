@@ -2,7 +2,6 @@ using bmp = Tortara.Framework;
 using dasc = Tortara.Framework.Common;
 using rc = Tortara.Framework.ExceptionManagement;
 using Tortara.Framework;
-using Tortara.Framework.Internet;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Common.Forms;
@@ -15,8 +14,9 @@ using System.Data;
 using System.ComponentModel;
 using Microsoft.Data.SqlClient;
 using Xceed.Grid;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Tortara.Framework.Forms
 {
@@ -1967,7 +1967,7 @@ namespace Tortara.Framework.Forms
 				// Both paths cancel through the base. Only a cancel from add or edit mode
 				// refreshes the position, so the delete-button rule runs again for the restored
 				// row.
-				if(currentMode == modes.displayMode)
+				if(currentMode == modes.noneMode)
 				{
 					base.btnCancel_Click(sender, e);
 				}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Tortara.Framework.Common;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.ExceptionManagement;
@@ -95,7 +94,7 @@ namespace Tortara.Framework.Report.Rendering
         /// Builds a report-server ParameterValue for item, taking the value from workingParameter
         /// and deciding null handling from parmType.
         /// </summary>
-        public static ReportExecutionService.ParameterValue GetParameterFromType(ReportParameter item, ReportParameterInfo workingParameter, Type parmType)
+        public static ReportExecutionService.ParameterValue GetParameterFromType(ReportExecutionService.ReportParameter item, ReportParameterInfo workingParameter, Type parmType)
         {
             try
             {
