@@ -13,21 +13,27 @@ namespace ReportExecutionService
     [XmlSerializerFormat(SupportFaults = true)]
     public interface ReportExecutionServiceSoap
     {
+        [XmlSerializerFormat(SupportFaults = true)]
         [OperationContract(Action = ReportServiceNamespace.Value + "/ListRenderingExtensions", ReplyAction = "*")]
         ListRenderingExtensionsResponse ListRenderingExtensions(ListRenderingExtensionsRequest request);
 
+        [XmlSerializerFormat(SupportFaults = true)]
         [OperationContract(Action = ReportServiceNamespace.Value + "/LoadReport", ReplyAction = "*")]
         LoadReportResponse LoadReport(LoadReportRequest request);
 
+        [XmlSerializerFormat(SupportFaults = true)]
         [OperationContract(Action = ReportServiceNamespace.Value + "/SetExecutionCredentials", ReplyAction = "*")]
         SetExecutionCredentialsResponse SetExecutionCredentials(SetExecutionCredentialsRequest request);
 
+        [XmlSerializerFormat(SupportFaults = true)]
         [OperationContract(Action = ReportServiceNamespace.Value + "/SetExecutionParameters", ReplyAction = "*")]
         SetExecutionParametersResponse SetExecutionParameters(SetExecutionParametersRequest request);
 
+        [XmlSerializerFormat(SupportFaults = true)]
         [OperationContract(Action = ReportServiceNamespace.Value + "/Render", ReplyAction = "*")]
         RenderResponse Render(RenderRequest request);
 
+        [XmlSerializerFormat(SupportFaults = true)]
         [OperationContract(Action = ReportServiceNamespace.Value + "/RenderStream", ReplyAction = "*")]
         RenderStreamResponse RenderStream(RenderStreamRequest request);
     }
