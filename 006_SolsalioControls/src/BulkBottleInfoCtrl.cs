@@ -315,12 +315,12 @@ namespace Solsalio.Controls
         // separator follows the machine's settings.
         lblCurrentMgsUnits.Text = pdCurrentAmount.ToString();
 
-        if (peInventoryActionType == InventoryActionTypes.Return)
+        if (peInventoryActionType == InventoryActionTypes.enuSubtract)
         {
           dNewBottleVolume = pdCurrentAmount - pdAmount;
 				}
 				else
-          if (peInventoryActionType == InventoryActionTypes.Restock)
+          if (peInventoryActionType == InventoryActionTypes.enuAdd)
 						dNewBottleVolume = pdCurrentAmount + pdAmount; 
           else if (peInventoryActionType == default(InventoryActionTypes))
             return;
@@ -367,12 +367,12 @@ namespace Solsalio.Controls
 				  lblCurrentStatus.Text = pbottleInfo.BottleStatusDesc.ToString();
 				  lblCurrentMgsUnits.Text = pbottleInfo.CurrentAmount.ToString();
 
-				  if (peInventoryActionType == InventoryActionTypes.Return)
+				  if (peInventoryActionType == InventoryActionTypes.enuSubtract)
 				  {
 					  dNewBottleVolume = pbottleInfo.CurrentAmount - pdAmount; 
 				  }
 
-				  if (peInventoryActionType == InventoryActionTypes.Restock)
+				  if (peInventoryActionType == InventoryActionTypes.enuAdd)
 				  {
 					  dNewBottleVolume = pbottleInfo.CurrentAmount + pdAmount; 
 				  }

@@ -5,27 +5,24 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using Solsalio.Forms;
 using Solsalio.Common;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
-using Tortara.Framework.Forms.Grid;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.Common.Forms.Grid;
+using static Tortara.Framework.Common.Forms.Grid;
 using System.Data;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Dispensing_Rules;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Administration.System;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.MedSched;
+using Tortara.Framework.WebAPI.Core.Shared.Preferences;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Biometrics;
 using System.Threading.Tasks;
-using static MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Cryptography;
@@ -1116,13 +1113,13 @@ namespace Solsalio.Common.Forms
                             {
                                 case CommonEnumerators.BioverifyResult.Verified:
                                     return true;
-                                case CommonEnumerators.BioverifyResult.NotVerified:
+                                case CommonEnumerators.BioverifyResult.NoMatch:
                                     MessageBox.Show("Signing Canceled. The fingerprint provided did not match the requested patient");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.NoFingerprint:
+                                case CommonEnumerators.BioverifyResult.NoFingerOnFile:
                                     MessageBox.Show("Signing Canceled. The Patient has no fingerprints on file.");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.Cancelled:
+                                case CommonEnumerators.BioverifyResult.Cancel:
                                     MessageBox.Show("Signing Canceled.");
                                     return false;
                                 // Any result not listed is treated as a cancellation, so a new
@@ -1151,13 +1148,13 @@ namespace Solsalio.Common.Forms
                             {
                                 case CommonEnumerators.BioverifyResult.Verified:
                                     return true;
-                                case CommonEnumerators.BioverifyResult.NotVerified:
+                                case CommonEnumerators.BioverifyResult.NoMatch:
                                     MessageBox.Show("Signing Canceled. The fingerprint provided did not match the requested user");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.NoFingerprint:
+                                case CommonEnumerators.BioverifyResult.NoFingerOnFile:
                                     MessageBox.Show("Signing Canceled. The user has no fingerprints on file.");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.Cancelled:
+                                case CommonEnumerators.BioverifyResult.Cancel:
                                     MessageBox.Show("Signing Canceled.");
                                     return false;
                                 default:

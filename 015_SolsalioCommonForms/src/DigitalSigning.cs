@@ -13,8 +13,7 @@
 
     using Tortara.Framework.App.Resource;
     using Tortara.Framework.Common;
-    using Tortara.Framework.Common.Forms.Grid;
-    using Tortara.Framework.Common.Printing;
+    using static Tortara.Framework.Common.Forms.Grid;
     using Tortara.Framework.Cryptography;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.Forms;

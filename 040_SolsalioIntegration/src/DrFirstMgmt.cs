@@ -1,5 +1,4 @@
 using Solsalio.Integration.DrFirst.Classes;
-using Solsalio.Integration.Models;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Cryptography;

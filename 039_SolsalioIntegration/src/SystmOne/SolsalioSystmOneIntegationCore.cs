@@ -9,7 +9,6 @@ using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Solsalio.Common;
-using Solsalio.Common.Forms.Solsalio_API;
 using Solsalio.Integration.SystmOne.Classes.Core;
 using Solsalio.Integration.SystmOne.Enumerators;
 using System;
@@ -621,7 +620,7 @@ namespace Solsalio.Integration.SystmOne
 
         }
 
-        public static string GetPatientRXInformation(Tortara.Framework.Common.Preferences preferenceCol, string workstationName, int userID, string patientIdentifier)
+        public static string GetPatientRXInformation(Preferences preferenceCol, string workstationName, int userID, string patientIdentifier)
         {
 
             try
