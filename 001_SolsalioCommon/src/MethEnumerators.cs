@@ -283,7 +283,11 @@ namespace Solsalio.Common
             /// Implicit value 218, one past ctCustomRenewalOrders; adding a member above it without
             /// a value would change this number.
             /// </summary>
-            ctThirdPartyAcceptedRxTypes
+            ctThirdPartyAcceptedRxTypes,
+            // the SystmOne integration's names: the medication types it marks as accepted, the
+            // drug code mapping the sync reads with, and the linked demographic tables
+            DrugRoutes = ctThirdPartyAcceptedRxTypes, DMDId = ctDrugCodeMappingTypes,
+            Race = ctRaceTypes, Sex = ctGenderTypes, MaritalStatus = ctMaritalStatuses
         }
 
         public enum OrderMode
@@ -469,7 +473,9 @@ namespace Solsalio.Common
             enuWarning,
             enuInformational,
             enuFinancial,
-            enuStopCheckIn
+            enuStopCheckIn,
+            // the SystmOne sync's names for them
+            StopDose = enuStopDose, Warning = enuWarning, Information = enuInformational, Financial = enuFinancial, StopCheckINPatient = enuStopCheckIn
         }
 
         /// <summary>
@@ -540,7 +546,9 @@ namespace Solsalio.Common
         public enum CommonValidationType
         {
             enuPassword = 1,
-            enuBiometric
+            enuBiometric,
+            // the validation form's names for them
+            userID_password = enuPassword, fingerprint = enuBiometric
         }
 
         /// <summary>

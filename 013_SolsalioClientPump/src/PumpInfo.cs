@@ -15,6 +15,15 @@ namespace Solsalio.Client.Pump
     /// </summary>
     public class PumpInfo
     {
+        /// <summary>
+        /// The activity kinds the dispensing screen logs under (the drivers' numbers: 3 dispense, 4 abort).
+        /// </summary>
+        public enum PumpActivityType
+        {
+            PmpAct_DoseEnd = 3,
+            PmpAct_Abort = 4
+        }
+
         #region Private Properties
         private string CLASS_NAME = "PumpInfo";
         private string server = "";

@@ -112,7 +112,7 @@ namespace Solsalio.Common.Forms
 
 			try
 			{
-				if (ClientSettings.UsesBiometrics && ClientSettings.BiometricTypeID == (short)MethEnumerators.BiometricTypes.DigitalPersona && _appObject.Preferences.GetBoolPreference("AllowBiometricValidation"))
+				if (ClientSettings.UsesBiometrics && ClientSettings.BiometricTypeID == (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.enuDigitalPersona && _appObject.Preferences.GetBoolPreference("AllowBiometricValidation"))
 				{
 					// The form is widened so the fingerprint control, placed at x=186 with width
 					// 119, fits beside the text boxes.
