@@ -38,6 +38,13 @@ namespace Solsalio.Integration
     {
         static string CLASS_NAME = "DrFirstMgmt";
 
+        // The application id the DrFirst user mapping is stored under (3, as the callers of
+        // CommonMethods.CheckDrFirstUserMapped pass it).
+        private enum Application { DrFirst = 3 }
+
+        // The code table the patient's gender id belongs to (16, MethEnumerators.CodeTableTypes.ctGenderTypes).
+        private enum CodeTableGroup { Gender = 16 }
+
         public string _protocol;
         string _webUrlRoot;
         string _ans1UrlRoot;
