@@ -8,6 +8,9 @@ namespace Tortara.Framework.Scanning
     {
         SingleSided = 1,
         DoubleSidedVertical = 2,
-        DoubleSidedHorizontal = 3
+        DoubleSidedHorizontal = 3,
+        // The names the scan screen (041 ScanIDCards) uses.
+        VerticalDoubleSided = DoubleSidedVertical,
+        HorizontalDoubleSided = DoubleSidedHorizontal
     }
 }

@@ -6,6 +6,9 @@ namespace Tortara.Framework.Scanning
     public enum SupportedScanners
     {
         BizCardReader901 = 1,
-        BizCardReaderDP1210 = 2
+        BizCardReaderDP1210 = 2,
+        // The names the scan screen (041 ScanIDCards) uses, after the ClientSettings values.
+        BCR901 = BizCardReader901,
+        DPX1210 = BizCardReaderDP1210
     }
 }

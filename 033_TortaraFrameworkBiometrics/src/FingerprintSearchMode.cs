@@ -12,7 +12,13 @@ namespace Tortara.Framework.Biometrics
         /// Explicit values keep Identify at 0 and Verify at 1 regardless of member order.
         /// </summary>
         Identify = 0,
-        Verify = 1
+        Verify = 1,
+        /// <summary>
+        /// The callers' other names: 041 MainForm searches every patient (Patient, with no id),
+        /// 015 Common checks one given patient or user (ByPrimaryKey, with that id).
+        /// </summary>
+        Patient = Identify,
+        ByPrimaryKey = Verify
     }
     #endregion Enumerations
 
