@@ -329,7 +329,7 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation
 
                 // Skips closed days and holidays. If the clinic never opens, this loop does not
                 // end.
-                while (!Common.IsClinicOpen(holidayHash, pPreferences, date.ToShortDateString()))
+                while (!Tortara.Framework.WebAPI.Shared.UtilClasses.Common.IsClinicOpen(holidayHash, pPreferences, date.ToShortDateString()))
                     date = date.AddDays(1);
 
                 return date.ToShortDateString();
