@@ -599,9 +599,9 @@ namespace Tortara.Framework.Forms
                 {
                     if (parameters[iCount].DisplayParameter == true)
                     {
-                        Assembly SecondControlAssembly = Assembly.LoadFrom(Application.StartupPath + @"\Tortara.Framework.Controls.dll");
-                        // ControlType is a full type name that is created from the loaded
-                        // assembly. A name the assembly does not contain gives null, and the
+                        Assembly SecondControlAssembly = Assembly.GetExecutingAssembly();
+                        // ControlType is a full type name that is created from this assembly,
+                        // which holds the framework controls. A name the assembly does not contain gives null, and the
                         // property sets below then throw.
                         controlArray[parameters[iCount].Location] = (System.Windows.Forms.Control)SecondControlAssembly.CreateInstance(parameters[iCount].ControlType);
                         controlArray[parameters[iCount].Location].Name = "myControl" + iCount.ToString();

@@ -760,11 +760,9 @@ namespace Tortara.Framework.Forms
                 foreach(Preference pref in this._FilteredPreferences)
                 {
                     Assembly asse;
-                    // The controls library is loaded from the application's startup folder.
-                    // ControlType must be a full type name that exists in that assembly, or
-                    // CreateInstance returns null.
-                    string sPath = Application.StartupPath + "\\tortara.framework.controls.dll";
-                    asse = Assembly.LoadFrom(sPath);
+                    // The framework controls are built into this assembly. ControlType must be
+                    // a full type name that exists in it, or CreateInstance returns null.
+                    asse = Assembly.GetExecutingAssembly();
 
                     this.controlArray[i] = (System.Windows.Forms.Control)asse.CreateInstance(pref.ControlType);
                     this.controlArray[i].Name = "myControl" + i;

@@ -259,8 +259,8 @@ namespace Tortara.Framework.Forms
 				{
 					if(parameters[i].DisplayParameter)
 					{
-						//load control in from dll
-						Assembly Framework = System.Reflection.Assembly.LoadFrom(Application.StartupPath + @"\tortara.framework.controls.dll");
+						//the framework controls are built into this assembly
+						Assembly Framework = System.Reflection.Assembly.GetExecutingAssembly();
 						
 						// Parameters[i].Location picks one of the ten slots, so it must be 0 to 9
 						// or the indexer throws. Two parameters with the same Location share a
