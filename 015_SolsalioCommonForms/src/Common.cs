@@ -15,6 +15,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using static Tortara.Framework.Common.Forms.Grid;
+using ImageViewer = Tortara.Framework.Common.Forms.Grid.ImageViewer;
 using System.Data;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Dispensing_Rules;
