@@ -184,5 +184,18 @@ namespace Solsalio.Tests
             Assert.Equal(new[] { new DateTime(2024, 3, 1), new DateTime(2024, 3, 3) }, admins.Select(a => a.CalculatedDate).ToArray());
             Assert.Equal(new[] { "60", "55" }, admins.Select(a => a.Amount).ToArray());
         }
+        [Fact]
+        public void A_dm_and_d_drug_reads_its_codes_and_leaves_absent_ones_empty()
+        {
+            var drug = DmPlusDDrugItem.FromXML(XElement.Parse("<VMP><VPID>322503009</VPID><NM>Methadone 1mg/ml oral solution</NM><UDFS>1</UDFS></VMP>"));
+
+            Assert.Equal(new[] { "322503009", "Methadone 1mg/ml oral solution", "1", "", "" }, new[] { drug.VPID, drug.NM, drug.UDFS, drug.VTMID, drug.UNIT_DOSE_UOMCD });
+        }
+
+        [Fact]
+        public void A_dm_and_d_drug_with_a_code_given_twice_is_refused()
+        {
+            Assert.Throws<InvalidOperationException>(() => DmPlusDDrugItem.FromXML(XElement.Parse("<VMP><VPID>1</VPID><X><VPID>2</VPID></X></VMP>")));
+        }
     }
 }
