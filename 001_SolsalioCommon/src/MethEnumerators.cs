@@ -540,7 +540,9 @@ namespace Solsalio.Common
         {
             pdfImport = 1,
             linkedDocImport,
-            ccdImport
+            ccdImport,
+            // the import dialog's names for them
+            FromPDF = pdfImport, FromDocument = linkedDocImport, FromCCD = ccdImport
         }
 
         public enum CommonValidationType
@@ -561,7 +563,9 @@ namespace Solsalio.Common
             enuGoals,
             enuMethods,
             enuOutcomes,
-            enuInterventions
+            enuInterventions,
+            // the treatment plan screens' names for them
+            Problems = enuProblems, Goals = enuGoals, Methods = enuMethods, Outcomes = enuOutcomes
         }
 
         public enum TxPlanTypes
@@ -587,7 +591,11 @@ namespace Solsalio.Common
             InventorySwitchBulk,
             InventoryBulkDelete,
             PumpCalibration,
-            DosingExceptions
+            DosingExceptions,
+            // the bulk inventory screens' names: adding, deleting and reconciling a bulk bottle
+            BULK_INVENTORY_ADD = InventoryBulkAddition, InventoryAdmin = InventoryBulkAddition,
+            BULK_INVENTORY_DELETE = InventoryBulkDelete, InventoryDelete = InventoryBulkDelete,
+            Inventory = InventoryBulkReconcile
         }
     }
 } // namespace Solsalio.Common
