@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Remote.Shared.Classes;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Tortara.Framework.Forms;
 using Solsalio.Common;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 
 namespace Solsalio.Client
 {

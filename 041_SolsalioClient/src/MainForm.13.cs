@@ -5,7 +5,6 @@ using System.Drawing;
 using Microsoft.Data.SqlClient;
 using System.Security.Principal;
 using System.Threading.Tasks;
-using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using Xceed.SmartUI;
 using Xceed.SmartUI.Collections;
@@ -20,7 +19,6 @@ using ActiproSoftware.DockableWindow;
 using Microsoft.AspNetCore.SignalR.Client;
 using GemBox.Spreadsheet;
 
-using Solsalio.Client.DAL;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
@@ -34,7 +32,6 @@ using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
 using Tortara.Framework.WebAPI.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WPF.Controls;
 
 namespace Solsalio.Client
 {

@@ -13,9 +13,7 @@ using System.Threading.Tasks;
 
 using Tortara.Framework;
 using Tortara.Framework.App.Resource;
-using Tortara.Framework.Bio.Policy;
 using Tortara.Framework.Cryptography;
-using Tortara.Framework.Data;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Controls;
@@ -30,7 +28,6 @@ using Solsalio.Common;
 using Solsalio.Common.Forms;
 using O2S.Components.PDF4NET.Win;
 using O2S.Components.PDFView4NET.Win;
-using System.Web.Services.Description;
 using System.Linq;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
 using ScheduleTypeCollection = Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation.ScheduleTypeCollection;
@@ -45,14 +42,9 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.ServerConfigurationVariabl
 using Tortara.Framework.WebAPI.Shared.Holidays;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Shared.Preferences;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Remote;
 using Tortara.Framework.WebAPI.SignalR.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.SignalR;
-using Tortara.Framework.WebAPI.Client.SignalR;
 using Tortara.Framework.WebAPI.Shared;
 using Microsoft.Web.WebView2.WinForms;
-using Tortara.Framework.VirtualSigning;
 
 namespace Solsalio.Client
 {

@@ -5,7 +5,7 @@ using System.Drawing;
 using Tortara.Framework.Resource;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.CommonEnumerators;
+using static Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
 

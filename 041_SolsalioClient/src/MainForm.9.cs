@@ -21,16 +21,11 @@ using AuthorizeNet.Environment;
 using Janus.Windows.GridEX;
 
 using Solsalio.Client.UtilClasses;
-using Solsalio.Client.Utilities;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
-using Solsalio.Common.SolsalioMessaging.DiscriminatedUnion;
-using Solsalio.Common.PrivacyMgmt.Shared.DataObjects;
 using Solsalio.Integration;
 using Solsalio.Integration.ASAM_Continuum;
 
-using SolsalioAPI.ServiceWrappers;
-using SolsalioAPI.ServiceWrappers.Pharmacy.LabOrders;
 
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.AspNetCore.SignalR.Client;
@@ -38,53 +33,25 @@ using Microsoft.Data.SqlClient;
 
 using Tortara.Framework.Azure.TelemetryTracking;
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.Acquiring;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.DTO.Scheduler;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.PrinterFiltering.Wpf;
-using Tortara.Framework.PrinterFiltering.Wpf.PrinterData;
-using Tortara.Framework.Remote.Shared.DataObjects;
-using Tortara.Framework.Remote.Shared.SignalR;
 using Tortara.Framework.Report;
-using Tortara.Framework.Report.Enumerations;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
-using Tortara.Framework.WebAPI.Authentication.Shared.SignalR;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.ExternalLabs;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.PrescriptionLogTransmission;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
-using Tortara.Framework.WebAPI.Client.SignalR;
-using Tortara.Framework.WebAPI.Inventory.Shared.Classes;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Classes.Acquiring;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Classes.Orders;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DispensingMachines;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.PDMP;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.PDMP.DrFirst;
 using Tortara.Framework.WebAPI.SignalR.Shared;
-using Tortara.Framework.WebAPI.SignalR.Shared.DispensingMachine;
-using Tortara.Framework.WebAPI.SignalR.Shared.GenericMessage;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Classes.Help;
 using Tortara.Framework.WebAPI.Shared.Classes.Users;
-using Tortara.Framework.WebAPI.Shared.Classes.XPSystemPreferences;
-using Tortara.Framework.WebAPI.Shared.ErrorMgmt;
 using Tortara.Framework.WebAPI.Shared.TortaraCloud;
-using Tortara.Framework.WebAPI.Shared.TortaraCloud.UpsellBlog;
-using Tortara.Framework.Windows.Forms;
 using Tortara.Framework.WPF;
-using Tortara.Identity.Client.Classes;
-using Tortara.Identity.Client.Interfaces;
-using Tortara.Identity.Client.Module;
-using Tortara.Identity.Client.Module.OIDCEntityOverride;
-using Tortara.Identity.Client.Service;
 
 using O2S.Components.PDFView4NET;
 
@@ -99,7 +66,6 @@ using Xceed.SmartUI.Controls.Messaging;
 using static Solsalio.Common.MethEnumerators;
 using static Solsalio.Integration.TortaraCloudIntegrationHelper;
 using static Tortara.Framework.Forms.Preferences;
-using static Tortara.Framework.PrinterFiltering.Wpf.BillingNetworkPrinterFilteringWindow;
 using static Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 
 using Application = System.Windows.Forms.Application;

@@ -1,10 +1,10 @@
-using Solsalio.Client.WPF;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared.Classes.Notifications.SubscriptionNotifications;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Solsalio.Client.WPF;
 
 namespace Solsalio.Client
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Solsalio.Common.Forms;
-using Solsalio.Common.Forms.ExceptionManagement;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.App.Resource;
 using Tortara.Framework.Common;

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Tortara.Framework.App.Resource;
-using Tortara.Framework.Application;
-using Tortara.Framework.Configuration;
 using Tortara.Framework.Controls;
 
 namespace Solsalio.Client

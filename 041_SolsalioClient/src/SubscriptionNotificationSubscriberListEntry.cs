@@ -3,8 +3,6 @@ using System.Data;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.ExceptionManagement;
 
-using Tortara.Framework.WebAPI.Shared.Connectors;
-using Tortara.Framework.WebAPI.Shared.Classes.GeneralConfigurations;
 namespace Solsalio.Client
 {
     /// <summary>

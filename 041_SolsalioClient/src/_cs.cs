@@ -15,7 +15,6 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared;
-using Tortara.Framework.WebAPI.Billing.Shared.Payments;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 
 

@@ -6,11 +6,9 @@ using System.Data.SqlClient;
 using System.Threading.Tasks;
 
 using Tortara.Framework.Report;
-using Tortara.Framework.Report.RDLReport;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Biometrics;
-using Tortara.Framework.WebAPI.Client.Services;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
 using Tortara.Framework.WebAPI.Inventory.Shared.Pump;
@@ -36,7 +34,7 @@ namespace Solsalio.Client.UtilClasses.Pump
         /// was logged for the date. Every non-PDP type uses the dosing preference.
         /// </summary>
         public static bool CheckPumpCalibrationRequired(
-            Client.Pump.PumpCalibrationCheckType checkType, Preferences prefs,
+            Client.Pump.PumpCalibrationCheckType checkType, Tortara.Framework.WebAPI.Core.Shared.Preferences.Preferences prefs,
             System.DateTime calibrationDate, string workstationId, string pumpName)
         {
             const string METHOD_NAME = "CheckPumpCalibrationRequired";
