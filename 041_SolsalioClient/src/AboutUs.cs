@@ -734,7 +734,7 @@ namespace Solsalio.Client
             try
             {
                 ArrayList arrayParameters = new ArrayList();
-                arrayParameters.Add(CommonMethods.CreateParamObject("@solsalio_version", SqlDbType.VarChar, 20, ParameterDirection.Input, solsalioVersion));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@solsalio_version", SqlDbType.VarChar, 20, ParameterDirection.Input, solsalioVersion));
 
                 // Only the hotFixes column of the first row is used. An empty result throws, and
                 // the error is wrapped below. Convert.ToString turns a DBNull value into an empty

@@ -508,7 +508,7 @@ namespace Solsalio.Client {
 				savedSQLParameters = parameters;
 				savedParameters = null;
 
-				arrayParameters = CommonMethods.SqlParametersToArrayList(parameters);
+				arrayParameters = Tortara.Framework.Common.CommonMethods.SqlParametersToArrayList(parameters);
 				dataSet = Task.Run(() => RemoteDataAccessServiceWrapper.GetData(commandObjects.cmdSelectProc, false, arrayParameters)).Result;
 				BindGrid();
 				SetNavigationControls();

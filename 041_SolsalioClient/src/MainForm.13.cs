@@ -543,14 +543,14 @@ namespace Solsalio.Client
                     }
                     if (frm != null)
                     {
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
                     }
                     else
                     {
                         string[] arrFavoriteMenu = this.dwManager.ActiveDocument.Child.Tag.ToString().Split(';');
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
                     }
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
                     // Task.Run(...).Result blocks the UI thread until the service call returns;
                     // running the call on a pool thread keeps the wait from deadlocking on the UI
                     // synchronization context.
@@ -562,7 +562,7 @@ namespace Solsalio.Client
                     // The same parameter list is reused for the access call, so it has to be
                     // cleared first; otherwise @menu_id would be sent along with @user_id.
                     arrayParameters.Clear();
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
 
                     DataSet dataSet2 = Task.Run(() =>
                     {
@@ -633,21 +633,21 @@ namespace Solsalio.Client
                     }
                     if (frm != null)
                     {
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
                     }
                     else
                     {
                         string[] arrFavoriteMenu = this.dwManager.ActiveDocument.Child.Tag.ToString().Split(';');
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
                     }
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
                     DataSet dataSet = Task.Run(() =>
                     {
                         return RemoteDataAccessServiceWrapper.GetData("common_favorite_menu_remove_p", false, arrayParameters);
                     }).Result;
                     (appObject).FavoriteMenuCollection.Clear();
                     arrayParameters.Clear();
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
 
                     DataSet dataSet2 = Task.Run(() =>
                     {

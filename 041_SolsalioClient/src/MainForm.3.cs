@@ -130,7 +130,7 @@ namespace Solsalio.Client
                 // "OpioNotificationHub" straight onto BaseURL, so this must run before
                 // RunSignalROpioNotificationListener.
                 MasterAuthTokenSingleton.Instance.BaseURL = MasterAuthTokenSingleton.Instance.IAMUser.AppServer + "/";
-                MasterAuthTokenSingleton.Instance.AuthMode = AuthMode.Iam;
+                MasterAuthTokenSingleton.Instance.AuthMode = AuthMode.enuIAM;
             }
             catch (TortaraException tortaRaException)
             {
@@ -316,7 +316,7 @@ namespace Solsalio.Client
                 };
 
                 // Set after the user is stored, so the refresh mode applies to the new tokens.
-                MasterAuthTokenSingleton.Instance.RefreshType = Tortara.Framework.WebAPI.Authentication.Shared.LogIn.IAMRefreshType.Automatic;
+                MasterAuthTokenSingleton.Instance.RefreshType = Tortara.Framework.WebAPI.Authentication.Shared.LogIn.IAMRefreshType.enuclient;
             }
             catch (TortaraException tortaRaException)
             {

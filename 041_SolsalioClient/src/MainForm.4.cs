@@ -232,8 +232,8 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
             if (appObject.Preferences.GetBoolPreference(290) &&
                 Convert.ToBoolean(AppSettings.WorkstationUsesMPMSoft))
             {
-                if (CommonMethods.GetApplicationUserID(Server, appObject.UserID, 2).Length > 0 &&
-                    CommonMethods.GetApplicationPassword(Server, appObject.UserID, 2).Length > 0)
+                if (Tortara.Framework.Common.CommonMethods.GetApplicationUserID(Server, appObject.UserID, 2).Length > 0 &&
+                    Tortara.Framework.Common.CommonMethods.GetApplicationPassword(Server, appObject.UserID, 2).Length > 0)
                 {
                     connect_MPM = true;
                 }

@@ -633,7 +633,7 @@ namespace Solsalio.Client
 				Application.ThreadException += OnGuiUnhandedException;
 				Application.EnableVisualStyles();
 				MainForm mf = new MainForm();
-				if (mf.logOnResult == LogInResult.Success)
+				if (mf.logOnResult == LogInResult.enuSuccess)
 				{
 					// Startup settings are applied only after a successful logon and before the
 					// message loop starts.

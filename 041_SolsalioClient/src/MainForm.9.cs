@@ -71,6 +71,8 @@ using static Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using Application = System.Windows.Forms.Application;
 using Image = System.Drawing.Image;
 using MenuItem = Tortara.Framework.Common.Forms.MenuItem;
+using App = Tortara.Framework.Common.Forms.App;
+using Task = System.Threading.Tasks.Task;
 using MessageBox = System.Windows.Forms.MessageBox;
 using WinFormsMouseEventHandler = System.Windows.Forms.MouseEventHandler;
 using WinFormsPanel = System.Windows.Forms.Panel;
@@ -711,7 +713,7 @@ namespace Solsalio.Client
 										// If the user is not mapped to OpenPM, the menu does
 										// nothing further here. The true flag is passed to the
 										// check.
-										if(!CommonMethods.CheckOpenPMUserMapped(base.Server ,((App)appObject).UserID, 
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckOpenPMUserMapped(base.Server ,((App)appObject).UserID, 
 											Convert.ToInt32(EHRSystemTypes.OpenEMR), true))
 										{
 											break;
@@ -885,7 +887,7 @@ namespace Solsalio.Client
 
 										// All DrFirst menus stop silently when the user is not
 										// mapped. The check runs before the manager is created.
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
 										{
 											break;
 										}
@@ -906,7 +908,7 @@ namespace Solsalio.Client
 
 									case "mnuRXRenewalRequests":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
 										{
 											break;
 										}
@@ -923,7 +925,7 @@ namespace Solsalio.Client
 
 									case "mnuRXManageProblem":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
 										{
 											break;
 										}
@@ -940,7 +942,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditMedications":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
 										{
 											break;
 										}
@@ -957,7 +959,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditAllergies":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
 										{
 											break;
 										}

@@ -596,7 +596,7 @@ namespace Solsalio.Client
 		#region Form Level Methods
 
 		/// <summary>
-		/// Runs on every resize of the form. CommonMethods.ResizeChild goes first, so the panels'
+		/// Runs on every resize of the form. Tortara.Framework.Common.Forms.CommonMethods.ResizeChild goes first, so the panels'
 		/// HeightFactor values (0.45 master, 0.55 detail) share out the new height before the base
 		/// class positions the document.
 		/// </summary>
@@ -609,7 +609,7 @@ namespace Solsalio.Client
 			{
 				// With a grid area 400 high, the master panel gets about 180 and the detail panel
 				// about 220.
-				CommonMethods.ResizeChild(this, Height, Width);
+				Tortara.Framework.Common.Forms.CommonMethods.ResizeChild(this, Height, Width);
 				base.CenteredSdiChildDoc_Resize(sender, e);
 			}
 			catch (TortaraException netExp)

@@ -584,7 +584,7 @@ namespace Solsalio.Client
 			
 			if (_urlType == urlType.DrFirstProblem)
 			{
-				if (this.NeedsPatientRefresh && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsPatientRefresh && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -605,7 +605,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstMedication)
 			{
-				if (this.NeedsPatientRefresh && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsPatientRefresh && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -626,7 +626,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstAllergies)
 			{
-				if (this.NeedsPatientRefresh && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsPatientRefresh && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -647,7 +647,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstPendingPrescriptions)
 			{
-				if (this.NeedsRefreshing && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsRefreshing && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -668,7 +668,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstRenewalRequest)
 			{
-				if (this.NeedsRefreshing && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsRefreshing && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
