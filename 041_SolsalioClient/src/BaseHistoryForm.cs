@@ -6,9 +6,8 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.Remote.Shared.Structures;
 using Microsoft.Data.SqlClient;
 using System.Collections;
 using System.Threading.Tasks;
@@ -509,7 +508,7 @@ namespace Solsalio.Client {
 				savedSQLParameters = parameters;
 				savedParameters = null;
 
-				arrayParameters = CommonMethods.SqlParametersToArrayList(parameters);
+				arrayParameters = Tortara.Framework.Common.CommonMethods.SqlParametersToArrayList(parameters);
 				dataSet = Task.Run(() => RemoteDataAccessServiceWrapper.GetData(commandObjects.cmdSelectProc, false, arrayParameters)).Result;
 				BindGrid();
 				SetNavigationControls();

@@ -1,12 +1,12 @@
 namespace Solsalio.Client.UtilClasses.Pump
 {
     /// <summary>
-    /// What the PumpSetup window is opened for: setting up the workstation's pumps (menu Pump
-    /// Setup, inventory screens) or the day's calibration (PumpCalibration).
+    /// What PumpSetup opens for: the pump set-up (menu mnuPumpSetup) or the calibration the
+    /// daily calibration check asks for (PumpCalibration).
     /// </summary>
     public enum PumpSetupFormMode
     {
-        enuPumpSetup,
-        enuPumpCalibration
+        enuPumpSetup = 0,
+        enuPumpCalibration = 1
     }
 }
