@@ -11,6 +11,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Pharmacy;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 

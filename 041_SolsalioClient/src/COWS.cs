@@ -14,6 +14,8 @@ using Tortara.Framework.WebAPI.Shared.Classes.COWS;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Xceed.Grid;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -25,8 +25,11 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
+using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Scanning;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

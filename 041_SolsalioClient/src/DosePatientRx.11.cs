@@ -24,6 +24,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -21,7 +21,10 @@ using System.Runtime;
 using Solsalio.Integration;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
+using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;
+using SingleDoseCollection = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection;
 using Tortara.Framework.WebAPI.Billing.Shared;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -30,6 +30,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.OpenBottles;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing;
 using Solsalio.Client;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client {
 	#region class DosePatientRx

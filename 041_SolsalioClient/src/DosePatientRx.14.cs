@@ -26,6 +26,7 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Microsoft.AspNetCore.SignalR.Client;
 using Solsalio.Integration.SystmOne;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client {
 	/// <summary>

@@ -20,6 +20,7 @@ using Solsalio.Integration;
 using Solsalio.Integration.Forms;
 using Tortara.Framework.Biometrics;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

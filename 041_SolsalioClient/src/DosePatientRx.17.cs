@@ -21,6 +21,7 @@ using Tortara.Framework.WebAPI.Shared.Queuing;
 
 using Error = Tortara.Framework.Common.Error;
 using MenuItem = Tortara.Framework.Common.Forms.MenuItem;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 
 namespace Solsalio.Client

@@ -13,6 +13,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -11,6 +11,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client

@@ -10,6 +10,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Tortara.Framework.WebAPI.Opio.Shared;
+using SplitInventory = Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Janus.Windows.CalendarCombo;

@@ -15,6 +15,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using DateTime = System.DateTime;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

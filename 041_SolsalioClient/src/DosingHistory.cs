@@ -12,6 +12,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Solsalio.Common.Forms;
 using DosingHistoryEntry = Tortara.Framework.WebAPI.Pharmacy.Shared.DosingHistory.DosingHistoryEntry;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -23,6 +23,7 @@ using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using DoseInformation = Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
 using SC = Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
 
 #endregion
 

@@ -18,6 +18,7 @@ using System.Linq;
 using System.Security;
 using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

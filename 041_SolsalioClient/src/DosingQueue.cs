@@ -17,6 +17,7 @@ using Xceed.UI;
 using System.Drawing;
 using Xceed.Grid.Collections;
 using Xceed.Utils.Collections;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -39,6 +39,8 @@ using Tortara.Framework.WebAPI.Billing.Shared;
 
 using Keyoti.RapidSpell;
 using Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client

@@ -26,6 +26,7 @@ using Solsalio.Common.Forms;
 
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Report;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 #endregion
 

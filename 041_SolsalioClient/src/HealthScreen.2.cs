@@ -20,6 +20,7 @@ using Solsalio.Common.Forms;
 using Xceed.Grid.Export;
 using Tortara.Framework.WebAPI.Core.Shared;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -14,6 +14,7 @@ using Microsoft.Data.SqlClient;
 using System.Threading.Tasks;
 using Solsalio.Integration;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 
 namespace Solsalio.Client

@@ -18,6 +18,7 @@ using Tortara.Framework.Common.Forms;
 
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Controls;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

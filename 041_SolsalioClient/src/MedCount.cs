@@ -19,6 +19,7 @@ using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Solsalio.Integration.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
     /// <summary>
     /// Patient-aware edit form for take-home medication counts. Each count row holds the full and

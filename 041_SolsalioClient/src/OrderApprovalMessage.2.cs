@@ -17,6 +17,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.DoseTypes;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

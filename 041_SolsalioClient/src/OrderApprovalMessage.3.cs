@@ -26,6 +26,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

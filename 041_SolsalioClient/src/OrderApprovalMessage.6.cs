@@ -19,6 +19,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.ExceptionManagement;
 using static Solsalio.Common.MethEnumerators;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -19,6 +19,7 @@ using Xceed.Grid;
 using Janus.Windows.Schedule;
 using Microsoft.Data.SqlClient;
 using Solsalio.Client;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 
 namespace Solsalio.Client

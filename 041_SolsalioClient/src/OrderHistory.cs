@@ -16,6 +16,7 @@ using Tortara.Framework.Common;
 using Solsalio.Common.Forms;
 using MethEnumerators = Solsalio.Common.MethEnumerators;
 using Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

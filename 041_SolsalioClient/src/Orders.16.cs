@@ -28,6 +28,7 @@ using Telerik.WinControls.UI;
 
 using Xceed.Grid;
 using Xceed.Grid.Collections;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -9,6 +9,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.Common.Forms;
 using WinControl = System.Windows.Forms.Control;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -15,6 +15,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.InventoryDispens
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Microsoft.Data.SqlClient;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

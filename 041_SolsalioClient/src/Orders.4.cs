@@ -15,6 +15,7 @@ using Tortara.Framework.Forms;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using System.Threading.Tasks;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -21,6 +21,8 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Telerik.WinControls.UI;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -24,6 +24,7 @@ using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
 using Solsalio.Integration.Forms;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

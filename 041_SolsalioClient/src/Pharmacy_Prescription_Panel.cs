@@ -28,6 +28,7 @@ using Tortara.Framework.Remote.Shared.Enumerators;
 using Solsalio.Integration.SystmOne.Classes;
 using System.Linq;
 using Microsoft.Data.SqlClient;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

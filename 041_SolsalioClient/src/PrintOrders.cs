@@ -18,6 +18,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Report;
 using Tortara.Framework.App.Resource;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 #endregion
 
 namespace Solsalio.Client

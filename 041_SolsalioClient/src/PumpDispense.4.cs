@@ -22,6 +22,8 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Xceed.Grid;
 using Xceed.Grid.Editors;
 using Solsalio.Common.Forms;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -12,6 +12,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared.DrugScreen.BloodAlcoholHistory;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using System.Threading.Tasks;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -22,6 +22,7 @@ using Solsalio.Integration.SystmOne;
 using Solsalio.Integration;
 using Solsalio.Integration.Forms;
 using Xceed.Grid.Editors;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

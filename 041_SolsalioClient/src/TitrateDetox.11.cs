@@ -10,6 +10,7 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -23,6 +23,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Forms;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -13,6 +13,8 @@ using Tortara.Framework.Controls;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 namespace Solsalio.Client {
 	public partial class TitrateDetox : MethCenteredSDIChildDoc, ISolsalioForm {
 

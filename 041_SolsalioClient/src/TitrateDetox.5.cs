@@ -22,6 +22,7 @@ using Tortara.Framework.WebAPI.Opio.Shared;
 using Telerik.WinControls.UI;
 using MsWinfBase = Microsoft.Win32;
 using Solsalio.Integration.Forms;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

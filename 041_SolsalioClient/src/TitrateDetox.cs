@@ -15,6 +15,7 @@ using Solsalio.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Inventory.Shared;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
