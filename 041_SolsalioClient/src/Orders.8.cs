@@ -98,22 +98,22 @@ namespace Solsalio.Client
 
                 // The preference is read again for each comparison. Its name is spelled as stored,
                 // so changing the spelling here would look up a different key.
-                bool status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
+                bool status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
                             _currentTotalDose, dDose1);
                 // A period totalling 0 ends the chain. Later periods are then never compared, even
                 // if they hold doses, and status stays as the previous step left it.
                 if (status && dDose2 > 0)
                 {
-                    status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
+                    status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
                             dDose1, dDose2);
                     // Each comparison runs only if every earlier step passed, so the first failing
                     // step decides the result.
                     if (status && dDose3 > 0)
                     {
-                        status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
+                        status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
                             dDose2, dDose3);
                         if (status && dDose4 > 0)
-                            status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
+                            status = Solsalio.Common.Forms.Common.CheckDoseIncreaseOrDecrease(Convert.ToDouble(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount")),
                             dDose3, dDose4);
                     }
                 }
@@ -148,7 +148,7 @@ namespace Solsalio.Client
 
             try
             {
-                mySplit = new Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory(((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
+                mySplit = new Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
                 // A period without a process date is skipped entirely, whatever its dose boxes
                 // hold.
                 if (dteDC1ProcessDate.BindableValue != System.DBNull.Value)
@@ -157,7 +157,7 @@ namespace Solsalio.Client
                     // earlier save clears once the box passes. Boxes after a failure are not
                     // reached, so they keep whatever colour they had.
                     txtDC1NewDose1.ForeColor = Color.Empty;
-                    if (txtDC1NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC1NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         // The message names only the slot (Primary to Fourth), not the period. The
                         // same wording appears for periods 2 to 4.
@@ -171,7 +171,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC1NewDose2.ForeColor = Color.Empty;
-                    if (txtDC1NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC1NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Secondary Dose Amount (" + txtDC1NewDose2.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -181,7 +181,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC1NewDose3.ForeColor = Color.Empty;
-                    if (txtDC1NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC1NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Third Dose Amount (" + txtDC1NewDose3.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -191,7 +191,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC1NewDose4.ForeColor = Color.Empty;
-                    if (txtDC1NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC1NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC1NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Fourth Dose Amount (" + txtDC1NewDose4.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -207,7 +207,7 @@ namespace Solsalio.Client
                 if (dteDC2ProcessDate.BindableValue != System.DBNull.Value)
                 {
                     txtDC2NewDose1.ForeColor = Color.Empty;
-                    if (txtDC2NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC2NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Primary Dose Amount (" + txtDC2NewDose1.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -217,7 +217,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC2NewDose2.ForeColor = Color.Empty;
-                    if (txtDC2NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC2NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Secondary Dose Amount (" + txtDC2NewDose2.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -227,7 +227,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC2NewDose3.ForeColor = Color.Empty;
-                    if (txtDC2NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC2NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Third Dose Amount (" + txtDC2NewDose3.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -237,7 +237,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC2NewDose4.ForeColor = Color.Empty;
-                    if (txtDC2NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC2NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC2NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Fourth Dose Amount (" + txtDC2NewDose4.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -251,7 +251,7 @@ namespace Solsalio.Client
                 if (dteDC3ProcessDate.BindableValue != System.DBNull.Value)
                 {
                     txtDC3NewDose1.ForeColor = Color.Empty;
-                    if (txtDC3NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC3NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Primary Dose Amount (" + txtDC3NewDose1.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -261,7 +261,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC3NewDose2.ForeColor = Color.Empty;
-                    if (txtDC3NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC3NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Secondary Dose Amount (" + txtDC3NewDose2.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -271,7 +271,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC3NewDose3.ForeColor = Color.Empty;
-                    if (txtDC3NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC3NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Third Dose Amount (" + txtDC3NewDose3.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -281,7 +281,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC3NewDose4.ForeColor = Color.Empty;
-                    if (txtDC3NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC3NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC3NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Fourth Dose Amount (" + txtDC3NewDose4.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -295,7 +295,7 @@ namespace Solsalio.Client
                 if (dteDC4ProcessDate.BindableValue != System.DBNull.Value)
                 {
                     txtDC4NewDose1.ForeColor = Color.Empty;
-                    if (txtDC4NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC4NewDose1.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose1.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Primary Dose Amount (" + txtDC4NewDose1.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -305,7 +305,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC4NewDose2.ForeColor = Color.Empty;
-                    if (txtDC4NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC4NewDose2.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose2.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Secondary Dose Amount (" + txtDC4NewDose2.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -315,7 +315,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC4NewDose3.ForeColor = Color.Empty;
-                    if (txtDC4NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC4NewDose3.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose3.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Third Dose Amount (" + txtDC4NewDose3.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
@@ -325,7 +325,7 @@ namespace Solsalio.Client
                         return false;
                     }
                     txtDC4NewDose4.ForeColor = Color.Empty;
-                    if (txtDC4NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
+                    if (txtDC4NewDose4.Text.Length > 0 && !(MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDC4NewDose4.Text), Convert.ToInt32(this.iCurrentDoseType), Convert.ToInt32(iCurrentDrugType), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID).isValid))
                     {
                         MessageBox.Show("The dose amount you have entered for the Fourth Dose Amount (" + txtDC4NewDose4.Text + ")" +
                                         " is not valid for the current Dose Type/Drug Type combination." +
