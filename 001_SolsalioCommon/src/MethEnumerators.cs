@@ -283,7 +283,11 @@ namespace Solsalio.Common
             /// Implicit value 218, one past ctCustomRenewalOrders; adding a member above it without
             /// a value would change this number.
             /// </summary>
-            ctThirdPartyAcceptedRxTypes
+            ctThirdPartyAcceptedRxTypes,
+            // the SystmOne integration's names: the medication types it marks as accepted, the
+            // drug code mapping the sync reads with, and the linked demographic tables
+            DrugRoutes = ctThirdPartyAcceptedRxTypes, DMDId = ctDrugCodeMappingTypes,
+            Race = ctRaceTypes, Sex = ctGenderTypes, MaritalStatus = ctMaritalStatuses
         }
 
         public enum OrderMode
@@ -299,26 +303,55 @@ namespace Solsalio.Common
         public enum PumpModes
         {
             enuReal,
-            enuSimulate
+            enuSimulate,
+            // the names the pump drivers and screens give the real (sending) mode, and the off one
+            RealMode = enuReal, Standard = enuReal, Serial = enuReal, Local = enuReal, Normal = enuReal,
+            COMPort = enuReal, enuProduction = enuReal, enuOperation = enuReal,
+            Disabled = enuSimulate
         }
 
         public enum PumpDirections
         {
             dirForward,
-            dirReverse
+            dirReverse,
+            // the drivers' names for the two directions
+            Forward = dirForward, Pump = dirForward, enuPumpDirectionPump = dirForward,
+            Reverse = dirReverse, Aspirate = dirReverse, enuPumpDirectionReverse = dirReverse
         }
 
         public enum PumpStatuses
         {
             enuReady,
-            enuBusy
+            enuBusy,
+            enuError,
+            // the drivers' names for the three states
+            Ready = enuReady, READY = enuReady, StatusOK = enuReady, enuStatusReady = enuReady, Available = enuReady, Default = enuReady,
+            Busy = enuBusy, enuStatusBusy = enuBusy,
+            Error = enuError, ERROR = enuError, StatusError = enuError
         }
 
         public enum PumpConnectionTypes
         {
             enuCOM = 1,
             enuUSB,
-            enuWebAPI
+            enuWebAPI,
+            // the screens' names: a serial port on this workstation, a USB pump, a pump on the network
+            enuSerial = enuCOM, Direct = enuCOM, RemoteUSB = enuUSB, enuLan = enuWebAPI
+        }
+
+        /// <summary>
+        /// Pump activity kinds as saved with each activity row (the drivers also pass the plain
+        /// numbers: 1 prime, 2 empty, 3 dispense, 4 abort).
+        /// </summary>
+        public enum PumpActivityTypes
+        {
+            Prime = 1,
+            Empty = 2,
+            Dispense = 3,
+            Abort = 4,
+            BubbleClear = 5,
+            ClearFaults = 6,
+            enuPrime = Prime, enuEmpty = Empty, enuDispense = Dispense, enuAbort = Abort
         }
 
         /// <summary>
@@ -372,7 +405,13 @@ namespace Solsalio.Common
         public enum PumpTypes
         {
             pumpIVEK,
-            pumpSciLog
+            pumpSciLog,
+            ThermoFisher,
+            ZingPump,
+            enuSyringePump,
+            metImeasure,
+            // the drivers' names for the first two
+            IVEK = pumpIVEK, Ivek = pumpIVEK, SciLogPump = pumpSciLog
         }
 
         /// <summary>
@@ -434,7 +473,9 @@ namespace Solsalio.Common
             enuWarning,
             enuInformational,
             enuFinancial,
-            enuStopCheckIn
+            enuStopCheckIn,
+            // the SystmOne sync's names for them
+            StopDose = enuStopDose, Warning = enuWarning, Information = enuInformational, Financial = enuFinancial, StopCheckINPatient = enuStopCheckIn
         }
 
         /// <summary>
@@ -499,13 +540,17 @@ namespace Solsalio.Common
         {
             pdfImport = 1,
             linkedDocImport,
-            ccdImport
+            ccdImport,
+            // the import dialog's names for them
+            FromPDF = pdfImport, FromDocument = linkedDocImport, FromCCD = ccdImport
         }
 
         public enum CommonValidationType
         {
             enuPassword = 1,
-            enuBiometric
+            enuBiometric,
+            // the validation form's names for them
+            userID_password = enuPassword, fingerprint = enuBiometric
         }
 
         /// <summary>
@@ -518,7 +563,9 @@ namespace Solsalio.Common
             enuGoals,
             enuMethods,
             enuOutcomes,
-            enuInterventions
+            enuInterventions,
+            // the treatment plan screens' names for them
+            Problems = enuProblems, Goals = enuGoals, Methods = enuMethods, Outcomes = enuOutcomes
         }
 
         public enum TxPlanTypes
@@ -544,7 +591,11 @@ namespace Solsalio.Common
             InventorySwitchBulk,
             InventoryBulkDelete,
             PumpCalibration,
-            DosingExceptions
+            DosingExceptions,
+            // the bulk inventory screens' names: adding, deleting and reconciling a bulk bottle
+            BULK_INVENTORY_ADD = InventoryBulkAddition, InventoryAdmin = InventoryBulkAddition,
+            BULK_INVENTORY_DELETE = InventoryBulkDelete, InventoryDelete = InventoryBulkDelete,
+            Inventory = InventoryBulkReconcile
         }
     }
 } // namespace Solsalio.Common
