@@ -377,7 +377,7 @@ namespace Solsalio.Client
                 // timer callback, off the UI thread.
                 List<SubscriptionNotification> subscribedNotifications = Task.Run(() =>
                 {
-                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(((Tortara.Framework.Common.Forms.App)appObject).UserID);
+                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(((Tortara.Framework.Common.Forms.App)appObject).UserID, (int)SubscriptionNotificationSubscriberType.enuUser);
                 }).Result;
 
                 List<SubscriptionNotification> notificationsWithActionNeeded = new List<SubscriptionNotification>();

@@ -311,7 +311,7 @@ namespace Solsalio.Client
 					BuildMenuChildren(ref newMenuItem, childItem);
 					if (!childItem.IsSubMenuParent)
 					{
-						if (!appObject.SecurityAccessCollection.HasAccessPermission(1, childItem.ID))
+						if (!appObject.SecurityAccessCollection.HasAccessPermission(1, (int)childItem.ID))
 						{
 							continue;
 						}
@@ -324,7 +324,7 @@ namespace Solsalio.Client
 						CheckForAndAddSortCutKey(childItem, newMenuItem);
 						previousLevel = childItem.Level;
 						parentItem.DropDownItems.Add(newMenuItem);
-						MapUpsellItemStatusForMenuItem(childItem.ID, newMenuItem, parentItem);
+						MapUpsellItemStatusForMenuItem((int)childItem.ID, newMenuItem, parentItem);
 					}
 					else
 					{

@@ -898,7 +898,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 
 										string url = drFirstMgr.GetPendingPrescriptionsURL();
@@ -916,7 +916,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string renewalRequestUrl = drFirstMgr.GetRenewalRequestURL();
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Rx Renewal Requests", CurrentPatientID.ToString(), strArgs[2]
@@ -933,7 +933,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageProblemUrl = drFirstMgr.GetUrlManageProblemURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Problems", CurrentPatientID.ToString(), strArgs[2]
@@ -950,7 +950,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageMedicationsUrl = drFirstMgr.GetUrlManageMedicationsURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Medications", CurrentPatientID.ToString(), strArgs[2]
@@ -967,7 +967,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageAllergiesUrl = drFirstMgr.GetUrlManageAllergiesURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Allergies", CurrentPatientID.ToString(), strArgs[2]

@@ -571,7 +571,7 @@ namespace Solsalio.Client
 									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 							}
 
 							string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlPatientSummaryURL(((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).currentClientID.ToString());
@@ -593,7 +593,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 					
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlManageProblemURL(this.MainSDIForm.CurrentPatientID.ToString());
@@ -614,7 +614,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlManageMedicationsURL(this.MainSDIForm.CurrentPatientID.ToString());
@@ -635,7 +635,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlManageAllergiesURL(this.MainSDIForm.CurrentPatientID.ToString());
@@ -656,7 +656,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetPendingPrescriptionsURL();
@@ -677,7 +677,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetRenewalRequestURL();

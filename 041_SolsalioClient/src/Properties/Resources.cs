@@ -1,0 +1,42 @@
+using System.Drawing;
+using Tortara.Framework.App.Resource;
+
+namespace Solsalio.Client.Properties
+{
+    /// <summary>
+    /// The client's own resources: images by their resource name (the same names the screens ask
+    /// ResourceManagment for, e.g. Registration's "SolsalioRegistrationBackground") and the text
+    /// templates.
+    /// </summary>
+    internal static class Resources
+    {
+        internal static Image solsalioLogin3
+        {
+            get { return ResourceManagment.GetImage("solsalioLogin3"); }
+        }
+
+        internal static Image SolsalioRegistrationBackground
+        {
+            get { return ResourceManagment.GetImage("SolsalioRegistrationBackground"); }
+        }
+
+        /// <summary>
+        /// Handlebars template MainForm renders a DrFirst PDMP response with (ConvertJsonToHtml):
+        /// it binds to the response's JSON names (status, queryDateRange, pdmpRecordList,
+        /// disclaimer).
+        /// </summary>
+        internal static string PDMP_HANDLEBAR_TEMPLATE
+        {
+            get
+            {
+                return "<html><body style=\"font-family:Segoe UI,Arial;font-size:10pt\">"
+                    + "<h3>PDMP Report</h3>"
+                    + "<p>{{status.code}} {{status.message}}</p>"
+                    + "<p>From {{queryDateRange.startDate}} to {{queryDateRange.endDate}}</p>"
+                    + "<ul>{{#each pdmpRecordList}}<li>{{title}}</li>{{/each}}</ul>"
+                    + "<p><i>{{disclaimer}}</i></p>"
+                    + "</body></html>";
+            }
+        }
+    }
+}
