@@ -887,7 +887,7 @@ namespace Solsalio.Client
 
 										// All DrFirst menus stop silently when the user is not
 										// mapped. The check runs before the manager is created.
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -908,7 +908,7 @@ namespace Solsalio.Client
 
 									case "mnuRXRenewalRequests":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -925,7 +925,7 @@ namespace Solsalio.Client
 
 									case "mnuRXManageProblem":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -942,7 +942,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditMedications":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -959,7 +959,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditAllergies":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
