@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Web.Services;
 using System.Windows;
 using System.Windows.Forms;
 using Solsalio.Integration.Opio;
@@ -18,49 +17,28 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Report;
-using Tortara.Framework.Report.Rendering.Classes.Print;
-using Tortara.Framework.Report.Shared.Preferences;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
 using Tortara.Framework.WebAPI.Authentication.Shared.LogIn;
 using Tortara.Framework.WebAPI.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.EDI.EDIClaims;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Misc.CommonMenus;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.PointOfCare;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Materials;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
-using Tortara.Framework.WebAPI.Core.Shared.SigPlus;
-using Tortara.Framework.WebAPI.EDI.Shared.Enums;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseRecords;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.PDMP.DrFirst;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 using Tortara.Framework.WebAPI.SignalR.Shared.Opio;
-using Tortara.Framework.WebAPI.Shared.Centricity;
 using Tortara.Framework.WebAPI.Shared.Classes;
-using Tortara.Framework.WebAPI.Shared.Classes.EMR;
 using Tortara.Framework.WebAPI.Shared.Classes.Notifications.SubscriptionNotifications;
 using Tortara.Framework.WebAPI.Shared.Classes.Users;
-using Tortara.Framework.WebAPI.Shared.Credit.Cards;
-using Tortara.Framework.WebAPI.Shared.DataRequestInfo;
-using Tortara.Framework.WebAPI.Shared.Enums;
-using Tortara.Framework.WebAPI.Shared.Exceptions;
-using Tortara.Framework.WebAPI.Shared.Forms;
-using Tortara.Framework.WebAPI.Shared.MedPassport;
 using Tortara.Framework.WebAPI.Shared.TortaraCloud;
 using Tortara.Framework.WebAPI.Shared.Notifications.AsyncNotifications;
-using Tortara.Framework.WebAPI.Shared.TableMatch.Shared;
-using Tortara.Framework.WebAPI.Shared.TableMatch.Shared.Classes;
-using Tortara.Framework.WebAPI.Shared.TableMatch.Shared.Enum;
-using Tortara.Framework.WebAPI.Shared.Users;
 
 using PureComponents.NicePanel;
 
@@ -98,7 +76,6 @@ namespace Solsalio.Client
             enuLastName = 2
         }
 
-        private delegate IdentityLoginUser PresentLoginWorkDelegate();
         public delegate void UpdatetwMessagesImage(TortaraMessageList ml, Image theImage);
 
         private static string CLASS_NAME = "MainForm";

@@ -13,34 +13,22 @@ using Janus.Windows.EditControls;
 using Xceed.SmartUI.Controls.MaskedEdit;
 using System.Windows.Forms;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Forms.BaseClasses;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.Remote;
 using Tortara.Framework.Common.Forms;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
-using Tortara.Framework.SupportTools;
-using Solsalio.Reports;
-using Solsalio.Integration.Report;
+using Solsalio.Integration.Opio;
 using Janus.Windows.UI.Dock;
 using Microsoft.Web.WebView2.WinForms;
-using Tortara.Framework.Common.Classes;
 using Tortara.Framework.Common;
-using Tortara.Framework.Global;
 using Solsalio.Common;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
-using Solsalio.Integration.Helpers;
 using System.Security.Cryptography.X509Certificates;
-using Resources;
-using PDQ3Client.Shared;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Client;
 using System.Web;
 using System.Security.Policy;
-using Tortara.Framework.WPF.Forms;
-using TortaraAppSaver;
-using Solsalio.Client.Classes;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Integration.TortaraCloud;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.SubscriptionNotifications;
@@ -51,30 +39,19 @@ using Tortara.Framework.WebAPI.Opio.Shared;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.SignalR.Client;
 using System.Collections.Generic;
-using PharmacyWebServices.Client;
-using Solsalio.Common.Forms.Dialogs;
 using Solsalio.Client.LogIn.Interfaces;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
-using Solsalio.CommonClasses.Authentication;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Controlled.Substances;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Addons;
-using Tortara.Framework.WebAPI.Shared.Classes.Addon;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Security;
 using System.Linq;
-using Solsalio.Client.PatientAppointments;
 using Tortara.Framework.WebAPI.SignalR.Shared.Opio;
-using Solsalio.Client.OpioDispensing;
-using Tortara.Framework.Api.Core.Clients.Authentication.DTO;
-using Tortara.Framework.Common.Classes.Security;
-using Solsalio.Client.SideEffects;
 #endregion
 namespace Solsalio.Client
 {
     public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
     {
         #region Class Methods
-        private void SetMainFormProperties(int userIDLocal, string server)
+        internal void SetMainFormProperties(int userIDLocal, string server)
         {
             const string METHOD_NAME = "SetMainFormProperties";
 
@@ -85,10 +62,11 @@ namespace Solsalio.Client
                 base.appObject = appObject;
 
                 //RemotePrincipal holds data for the current user and a barebones connection to the WebAPI so let's create one now
-                remotePrincipal = new RemotePrincipal(userIDLocal.ToString(), MasterAuthTokenSingleton.Instance.IAMUser.AccessToken);
+                remotePrincipal = new RemotePrincipal(userIDLocal.ToString(), MasterAuthTokenSingleton.Instance.AuthToken);
                 // From here on Server, and the principal's ServerURL, use the app server from the
-                // identity login, while appObject keeps the server value that was passed in.
-                this.Server = MasterAuthTokenSingleton.Instance.IAMUser.AppServer;
+                // identity login (the server logged on to, for the classic log-on), while appObject
+                // keeps the server value that was passed in.
+                this.Server = MasterAuthTokenSingleton.Instance.IAMUser?.AppServer ?? server;
                 remotePrincipal.ServerURL = this.Server;
                 remotePrincipal.UserIDActual = userIDLocal;
 
@@ -152,7 +130,7 @@ namespace Solsalio.Client
                 // "OpioNotificationHub" straight onto BaseURL, so this must run before
                 // RunSignalROpioNotificationListener.
                 MasterAuthTokenSingleton.Instance.BaseURL = MasterAuthTokenSingleton.Instance.IAMUser.AppServer + "/";
-                MasterAuthTokenSingleton.Instance.AuthMode = AuthMode.Iam;
+                MasterAuthTokenSingleton.Instance.AuthMode = AuthMode.enuIAM;
             }
             catch (TortaraException tortaRaException)
             {
@@ -338,7 +316,7 @@ namespace Solsalio.Client
                 };
 
                 // Set after the user is stored, so the refresh mode applies to the new tokens.
-                MasterAuthTokenSingleton.Instance.RefreshType = Tortara.Framework.WebAPI.Authentication.Shared.LogIn.IAMRefreshType.Automatic;
+                MasterAuthTokenSingleton.Instance.RefreshType = Tortara.Framework.WebAPI.Authentication.Shared.LogIn.IAMRefreshType.enuclient;
             }
             catch (TortaraException tortaRaException)
             {
@@ -399,7 +377,7 @@ namespace Solsalio.Client
                 // timer callback, off the UI thread.
                 List<SubscriptionNotification> subscribedNotifications = Task.Run(() =>
                 {
-                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(((Tortara.Framework.Common.Forms.App)appObject).UserID);
+                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(((Tortara.Framework.Common.Forms.App)appObject).UserID, (int)SubscriptionNotificationSubscriberType.enuUser);
                 }).Result;
 
                 List<SubscriptionNotification> notificationsWithActionNeeded = new List<SubscriptionNotification>();
@@ -799,6 +777,69 @@ namespace Solsalio.Client
             {
                 // The cursor is reset whether setup succeeds or fails.
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Dosing progress from the dispensing device: shown in the status bar for the doses this
+        /// workstation sent (AddAsyncStatusSingleDoseCollectionAndUpdateDisplayValue).
+        /// </summary>
+        private void DoseReceived(DosingStatusDTO dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHdrId, out status))
+            {
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHdrId, $"Dose {dto.DoseNumber} of {dto.DoseCount} dispensed for {status.PatientDisplayID}");
+            }
+        }
+
+        /// <summary>
+        /// Dosing has stopped (cancel, clear or profile): the status is shown and no longer watched.
+        /// </summary>
+        private void HandleCompleteDoseStatus(CompleteStatusDTO dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHeaderId, out status))
+            {
+                _opioStatuses.Remove(dto.TransactionHeaderId);
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHeaderId, $"Dosing {dto.Type} for {status.PatientDisplayID}: {dto.DoseNumber} of {dto.DoseCount} doses {dto.StatusMessage}".TrimEnd());
+            }
+        }
+
+        /// <summary>
+        /// The dose transaction was cancelled: the status is shown and no longer watched.
+        /// </summary>
+        private void HandleCancelDoseStatus(CancelDoseDTO dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHdrId, out status))
+            {
+                _opioStatuses.Remove(dto.TransactionHdrId);
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHdrId, $"Dosing cancelled for {status.PatientDisplayID} after {dto.DosesCompleted} doses {dto.StatusMessage}".TrimEnd());
+            }
+        }
+
+        /// <summary>
+        /// An order already dispensing has sent no update within the timeout.
+        /// </summary>
+        private void HandleCurrentOrderExpiration(CurrentOrderExpirationNotification dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHeaderId, out status))
+            {
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHeaderId, $"No update for {dto.SecondsElapsed} seconds for {status.PatientDisplayID}: {dto.DosesDispensed} of {dto.TotalDoses} doses dispensed");
+            }
+        }
+
+        /// <summary>
+        /// An order still queued has sent no update within the timeout.
+        /// </summary>
+        private void HandleQueuedOrderExpiration(QueuedOrderExpirationNotification dto)
+        {
+            OpioAsyncStatus status;
+            if (_opioStatuses.TryGetValue(dto.TransactionHeaderId, out status))
+            {
+                UpdateAsyncStatusBarDisplayValue(dto.TransactionHeaderId, $"No update for {dto.SecondsElapsed} seconds for {status.PatientDisplayID}: the order is still queued");
             }
         }
         #endregion
