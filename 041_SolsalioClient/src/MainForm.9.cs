@@ -887,7 +887,7 @@ namespace Solsalio.Client
 
 										// All DrFirst menus stop silently when the user is not
 										// mapped. The check runs before the manager is created.
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -898,7 +898,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 
 										string url = drFirstMgr.GetPendingPrescriptionsURL();
@@ -908,7 +908,7 @@ namespace Solsalio.Client
 
 									case "mnuRXRenewalRequests":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -916,7 +916,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string renewalRequestUrl = drFirstMgr.GetRenewalRequestURL();
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Rx Renewal Requests", CurrentPatientID.ToString(), strArgs[2]
@@ -925,7 +925,7 @@ namespace Solsalio.Client
 
 									case "mnuRXManageProblem":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -933,7 +933,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageProblemUrl = drFirstMgr.GetUrlManageProblemURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Problems", CurrentPatientID.ToString(), strArgs[2]
@@ -942,7 +942,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditMedications":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -950,7 +950,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageMedicationsUrl = drFirstMgr.GetUrlManageMedicationsURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Medications", CurrentPatientID.ToString(), strArgs[2]
@@ -959,7 +959,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditAllergies":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -967,7 +967,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageAllergiesUrl = drFirstMgr.GetUrlManageAllergiesURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Allergies", CurrentPatientID.ToString(), strArgs[2]
