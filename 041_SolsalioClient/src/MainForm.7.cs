@@ -311,7 +311,7 @@ namespace Solsalio.Client
 					BuildMenuChildren(ref newMenuItem, childItem);
 					if (!childItem.IsSubMenuParent)
 					{
-						if (!appObject.SecurityAccessCollection.HasAccessPermission(1, childItem.ID))
+						if (!appObject.SecurityAccessCollection.HasAccessPermission(1, (int)childItem.ID))
 						{
 							continue;
 						}
@@ -324,7 +324,7 @@ namespace Solsalio.Client
 						CheckForAndAddSortCutKey(childItem, newMenuItem);
 						previousLevel = childItem.Level;
 						parentItem.DropDownItems.Add(newMenuItem);
-						MapUpsellItemStatusForMenuItem(childItem.ID, newMenuItem, parentItem);
+						MapUpsellItemStatusForMenuItem((int)childItem.ID, newMenuItem, parentItem);
 					}
 					else
 					{
@@ -633,7 +633,7 @@ namespace Solsalio.Client
 				Application.ThreadException += OnGuiUnhandedException;
 				Application.EnableVisualStyles();
 				MainForm mf = new MainForm();
-				if (mf.logOnResult == LogInResult.Success)
+				if (mf.logOnResult == LogInResult.enuSuccess)
 				{
 					// Startup settings are applied only after a successful logon and before the
 					// message loop starts.

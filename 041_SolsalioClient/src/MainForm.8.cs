@@ -16,7 +16,6 @@ using Xceed.SmartUI;
 using Xceed.SmartUI.Controls;
 using Xceed.SmartUI.Controls.Print;
 using Xceed.SmartUI.Controls.Visual.Lines;
-using Tortara.Framework.Data;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
@@ -25,18 +24,14 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Resource;
-using Tortara.Framework.Security;
-using Tortara.Framework.Web;
 using Solsalio.Common;
 using Tortara.Framework.Biometrics;
 using Solsalio.Common.Forms;
 using Tortara.Framework.WebAPI.Core.Shared;
 using O2S.Components.PDFView4NET;
 using Tortara.Framework.Scanning;
-using Solsalio.Client.Enums;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 using Solsalio.Integration;
-using Tortara.Framework.Wpf;
 using Tortara.Identity.Client;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
 using System.Windows.Media;
@@ -107,7 +102,7 @@ namespace Solsalio.Client {
 
             try {
                 SdiChildDoc thisActiveDoc = null;
-                Solsalio.Common.ISolsalioForm frm = null;
+                ISolsalioForm frm = null;
 
                 if (dwManager.ActiveDocument != null) {
 
@@ -120,7 +115,7 @@ namespace Solsalio.Client {
                     // Only documents whose full type name starts with "Solsalio" are treated as
                     // ISolsalioForm; others leave frm null and skip patient syncing below.
                     if (dwManager.ActiveDocument.Child.GetType().ToString().IndexOf("Solsalio") == 0)
-                        frm = (Solsalio.Common.ISolsalioForm)dwManager.ActiveDocument.Child;
+                        frm = (ISolsalioForm)dwManager.ActiveDocument.Child;
 
                     toolmnuAddFavorite.Enabled = true;
 
