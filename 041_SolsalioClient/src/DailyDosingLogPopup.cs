@@ -10,10 +10,8 @@ namespace Solsalio.Client
     using Tortara.Framework.Controls;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.Common;
-    using Solsalio.Client.UtilClasses.ClientLogging.DosingDailyLog;
     using System.Collections.Generic;
     using System.Reflection;
-    using Solsalio.Client.UtilClasses.ClientLogging.DailyDosingLog;
 
     /// <summary>
     /// Popup that lists one day's dosing log entries for this workstation. Each master row is a

@@ -8,7 +8,7 @@ using Janus.Windows.CalendarCombo;
 using Janus.Windows.EditControls;
 
 using Solsalio.Common;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Solsalio.Integration;
 using Solsalio.Controls;
 
@@ -23,7 +23,7 @@ using Xceed.Grid;
 using Tortara.Framework.WebAPI.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 

@@ -13,13 +13,12 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Inventory;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.ExceptionManagement;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 
 namespace Solsalio.Client
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Web.Services.Protocols;
 using Tortara.Framework.Remote.Shared;
 using Solsalio.Common;
 using Tortara.Framework.Common;
@@ -13,17 +12,13 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Remote.Client;
-using Tortara.Framework.Report.Client;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Wrappers;
 using Xceed.Grid;
 using Janus.Windows.Schedule;
 using Microsoft.Data.SqlClient;
 using Solsalio.Client;
-using Solsalio.Client.Pharmacy;
-using Solsalio.Client.Clinic;
 
 
 namespace Solsalio.Client

@@ -9,7 +9,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Xceed.Grid;
 using Xceed.SmartUI.Controls.TabControl;
 using Janus.Windows.CalendarCombo;

@@ -9,7 +9,6 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.MasterDB;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientSelection;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared;

@@ -13,11 +13,8 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Forms;
-using Tortara.Identity.Client.Identity;
 using Solsalio.Client.Pump;
-using Solsalio.Client.PumpMFG;
 using Solsalio.Common.Forms;
-using Tortara.Framework.WebAPI.Client.DataAccess;
 
 namespace Solsalio.Client
 {

@@ -15,7 +15,6 @@ using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Common.Security;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared;

@@ -6,7 +6,7 @@ using Microsoft.Data.SqlClient;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Tortara.Framework.Common;
 using System.Collections;
