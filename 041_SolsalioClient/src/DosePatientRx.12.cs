@@ -241,7 +241,7 @@ namespace Solsalio.Client
             }
         }
 
-        private void WriteDebug(string DebugText, bool appendMemUsage)
+        private void WriteDebug(string DebugText, bool appendMemUsage = false)
         {
             string METHOD_NAME = "WriteDebug";
 

@@ -95,12 +95,12 @@ namespace Solsalio.Client{
 		OtherMedicationInfoCollection otherMedicationInfoCollection = new OtherMedicationInfoCollection();
 		#region InventoryStuff
 
-		InventoryDispense inventoryDispense = new InventoryDispense();
-		InventoryDispense MaininventoryDispense = new InventoryDispense();
+		Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense inventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
+		Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense MaininventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
 
-		InventoryDispense primaryInventoryDispense = new InventoryDispense();
-		InventoryDispense secondaryInventoryDispense = new InventoryDispense();
-		InventoryDispense tertiaryInventoryDispense = new InventoryDispense();
+		Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense primaryInventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
+		Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense secondaryInventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
+		Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense tertiaryInventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
 		OpenBottleCollection _openBottleCollection = new OpenBottleCollection();
 		#endregion
 		SplitInventory splitInventory;

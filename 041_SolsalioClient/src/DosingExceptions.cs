@@ -54,7 +54,7 @@ namespace Solsalio.Client
 		private Dose dose = null;
         private int iDosedBy = new int();
         private DoseTypeCollection doseTypeCollection = new DoseTypeCollection();
-        private InventoryDispense inventoryDispense = new InventoryDispense();
+        private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense inventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
 
         #region 
         private bool _PrintLabels;

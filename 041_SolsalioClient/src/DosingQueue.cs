@@ -38,7 +38,7 @@ namespace Solsalio.Client
         private string CLASS_NAME = "DosingQueue";
         private string msWorkStationId = "";
         protected DataRowView currentRowView = null;
-        private InventoryDispense inventoryDispense = new InventoryDispense();
+        private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense inventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
         private int gridColumnsCount = 0;
         private int iDosingQueueId = 0;
         private string sPatientId = "";

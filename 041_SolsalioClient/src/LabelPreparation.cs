@@ -2556,7 +2556,7 @@ namespace Solsalio.Client
 				{
 
 					int iPatientPhase = Solsalio.Common.Common.GetPatientPhaseFromID(MainSDIForm.Server, miPatientId);
-					InventoryDispense di = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(Convert.ToInt32(cboDrugType.SelectedValue), Convert.ToInt32(cboDoseType.SelectedValue), iPatientPhase, ((appObject)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
+					Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense di = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(Convert.ToInt32(cboDrugType.SelectedValue), Convert.ToInt32(cboDoseType.SelectedValue), iPatientPhase, ((appObject)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
 					// With no matching dispensing rule for drug, dose, patient phase and current
 					// location, the existing instruction text stays.
 					if (di != null)
