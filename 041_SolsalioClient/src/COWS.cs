@@ -35,7 +35,7 @@ namespace Solsalio.Client
         private COWSAssessmentTemplate _template;
         private List<PatientCOWSAssessment> _patientAssessments;
         private CodeTable ctCodeTables;
-        private ImageViewer cellImageViewer;
+        private Tortara.Framework.Common.Forms.Grid.ImageViewer cellImageViewer;
         private bool bVoidSignatures;
         private bool isLoading = true;
         private bool _hasEditSigningPermission = false;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Tortara.Framework.Common.Forms;
 
 namespace Solsalio.Client
 {

@@ -28,7 +28,7 @@ namespace Solsalio.Client
         private System.ComponentModel.IContainer components;
         private string CLASS_NAME = "DosingHistory";
 
-        private ImageViewer cellDoseChangeDirection;
+        private Tortara.Framework.Common.Forms.Grid.ImageViewer cellDoseChangeDirection;
 
         private enum doseChangeDirections
         {

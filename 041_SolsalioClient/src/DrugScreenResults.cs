@@ -82,8 +82,8 @@ namespace Solsalio.Client
         #endregion
 
         private NButton btnInfo;
-        private ImageViewer cellImageViewer = null;
-        private ImageViewer dsCellImageViewer = null;
+        private Tortara.Framework.Common.Forms.Grid.ImageViewer cellImageViewer = null;
+        private Tortara.Framework.Common.Forms.Grid.ImageViewer dsCellImageViewer = null;
         private Tortara.Framework.Controls.NCheckBox chkOverrideAccUnStatus;
         private Tortara.Framework.Controls.NPanel nPanel2;
         private Tortara.Framework.Controls.NJanusCalendar dteDateRecieved;
