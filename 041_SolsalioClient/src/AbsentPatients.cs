@@ -59,7 +59,7 @@ namespace Solsalio.Client
 			{
 				if (base.ValidateDetails())
 				{
-					if (base.currentMode == modes.New)
+					if (base.currentMode == modes.newMode)
 					{
 						string filterString = "convert(absent_date, 'System.String') LIKE '" + dteAbsentDate.Value.ToShortDateString() + "*'";
 

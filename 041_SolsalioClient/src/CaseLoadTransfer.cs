@@ -15,7 +15,7 @@ using Xceed.UI.ListControl;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 

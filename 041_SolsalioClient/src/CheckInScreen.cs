@@ -2,7 +2,6 @@ using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Solsalio.Controls.PictureProcessing.Camera;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,26 +16,20 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.Scanning;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Accounting;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.CAM_UI;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.CheckIn;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Clinical;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Queues;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Accounting.Shared;
-using Tortara.Framework.WebAPI.Shared.Classes.CAM_UI;
 using Tortara.Framework.WebAPI.Shared.Classes.CheckIn;
-using Tortara.Framework.WebAPI.Shared.Clinical;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Shared.Queuing;
-using Tortara.Framework.WebAPI.Shared.Requests.Search;
-using Tortara.Framework.WebAPI.Shared.Responses.Search;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
 using System.Linq;
 using Tortara.Framework.Remote.Shared;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -13,8 +13,9 @@ using Tortara.Framework.Remote.Shared;
 using PureComponents.NicePanel;
 using System.Drawing;
 using Xceed.Grid;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Core.Shared;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {    

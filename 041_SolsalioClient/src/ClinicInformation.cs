@@ -11,11 +11,10 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Remote.Shared.Validation.New;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.Enumerations;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

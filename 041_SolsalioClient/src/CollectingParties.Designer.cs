@@ -1,5 +1,5 @@
 using System;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 using System.ComponentModel;
 using System.Data;
@@ -13,6 +13,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client 
 {
@@ -1673,7 +1674,7 @@ namespace Solsalio.Client
 				int currentRowID = 0;
 
 				// Get the ID of the current row positioned in the Grid                  
-				if (this.currentMode != modes.New)
+				if (this.currentMode != modes.newMode)
 				{
 					currentRowID = Convert.ToInt32(((Xceed.Grid.DataRow)grdDetails.CurrentRow).Cells[0].Value);
 				}
@@ -1722,7 +1723,7 @@ namespace Solsalio.Client
                 int currentRowID = 0;
 
                 // Get the ID of the current row positioned in the Grid                  
-                if (this.currentMode != modes.New)
+                if (this.currentMode != modes.newMode)
                 {
                     currentRowID = Convert.ToInt32(currentDataRow["id"]);
                 }
@@ -1762,7 +1763,7 @@ namespace Solsalio.Client
 
 			try
 			{
-				if ((this.currentMode == modes.Edit || this.currentMode == modes.New) && !isCanceling)
+				if ((this.currentMode == modes.editMode || this.currentMode == modes.newMode) && !isCanceling)
 				{
 					if ((!isLoading) && (Convert.ToInt32(this.cboCollectorType.SelectedValue) == 1))
 					{

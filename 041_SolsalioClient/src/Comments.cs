@@ -11,7 +11,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 using Xceed.Grid;
 

@@ -12,18 +12,20 @@ using Xceed.Grid.DataCards;
 using Xceed.Grid.Printing;
 using Xceed.Grid.Collections;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
+using static Tortara.Framework.Common.Forms.Grid;
+using ImageViewer = Tortara.Framework.Common.Forms.Grid.ImageViewer;
 using Tortara.Framework.Common;
 using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.Controls;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Counseling;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Solsalio.Common.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
@@ -559,7 +561,7 @@ namespace Solsalio.Client
 				
 				bVoidSignatures = false;
 
-				if (this.currentMode == modes.EDIT)
+				if (this.currentMode == modes.editMode)
 				{
 					//if the discharge/transfer was signed, edit ask whether this should really be edited (because of signatures)
 					if (signed_status > 0 && signed_status < 5)

@@ -10,9 +10,8 @@ using Tortara.Framework.Controls.Extensions;
 using Tortara.Framework.WebAPI.Inventory.Shared.Structures;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared.Extensions;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.DoseTypes;
-using Tortara.Framework.WebAPI.Inventory.Shared.Requests.DoseTypes;
 
 namespace Solsalio.Client
 {
@@ -21,7 +20,7 @@ namespace Solsalio.Client
     /// for unique names and a positive smallest dose, a filter for inactive types, and a push of
     /// each save to the web service.
     /// </summary>
-    public class DoseTypes : Tortara.Framework.Forms.BaseNewEditForm
+    public class DoseTypes : BaseNewEditForm
     {
         #region Class Specific Declarations
         /// <summary>

@@ -6,7 +6,7 @@ using Solsalio.Client;
 
 namespace Solsalio.Client
 {
-	public partial class DrugTypes : Tortara.Framework.Common.Forms.BaseNewEditForm
+	public partial class DrugTypes : BaseNewEditForm
     {
         private string CLASS_NAME = "DrugTypes";
 

@@ -20,7 +20,7 @@ using Tortara.Framework.Remote.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
 using Tortara.Framework.WebAPI.Core.Shared.Security;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Shared.Classes.Users;
 using Tortara.Framework.Common;
 using Solsalio.Common;
@@ -1841,7 +1841,7 @@ namespace Solsalio.Client
 				btnUpdatePIN.Enabled = securityCollection.HasAccessPermission(7, 44);
 				btnSignature.Enabled = securityCollection.HasAccessPermission(7, 45);
 
-				if(currentMode != BaseEditForm.modes.Idle)
+				if(currentMode != BaseEditForm.modes.noneMode)
 				{
 					checkInactive();
 				}
@@ -1956,7 +1956,7 @@ namespace Solsalio.Client
 							else
 							{
 								encryptPassword();
-								bool isUpdate = (currentMode == modes.Edit);
+								bool isUpdate = (currentMode == modes.editMode);
 
 #region Dismiss Date
 							  
@@ -2083,12 +2083,12 @@ namespace Solsalio.Client
 			try
 			{
 				List<DataRow> results  = dataSet.Tables[0].AsEnumerable().Where(r => r["active_directory_user_name"].ToString() == txtDomainUser.Text).ToList();
-				if (this.currentMode == BaseEditForm.modes.Edit)
+				if (this.currentMode == BaseEditForm.modes.editMode)
 				{
 					if (results.Count > 1) { return true; } else { return false; }										
 				}
 				else
-				{//BaseEditForm.modes.New
+				{//BaseEditForm.modes.newMode
 					if (results.Count == 1) { return true; } else { return false; }
 				}
 			}
@@ -2237,7 +2237,7 @@ namespace Solsalio.Client
 			string METHOD_NAME = "CancelClosePrompt()";
 			try
 			{
-				if(currentMode == modes.Edit || currentMode == modes.New)
+				if(currentMode == modes.editMode || currentMode == modes.newMode)
 				{
 					DialogResult res = MessageBox.Show("Changes have been made. Do you wish to save these changes?","Save Changes?",MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 					if(res == DialogResult.Cancel)

@@ -10,7 +10,8 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Common.Forms.Grid;
+using static Tortara.Framework.Common.Forms.Grid;
+using ImageViewer = Tortara.Framework.Common.Forms.Grid.ImageViewer;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.App.Resource;
@@ -22,7 +23,7 @@ namespace Solsalio.Client
     /// <summary>
     /// Summary description for FlagMessages.
     /// </summary>
-    public class FlagMessages : Solsalio.Common.MethCenteredSDIChildDoc
+    public class FlagMessages : MethCenteredSDIChildDoc
     {
         [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "obj")]
         protected override void  Dispose( bool disposing )

@@ -12,7 +12,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Xceed.Grid;
 using Solsalio.Integration;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 namespace Solsalio.Client
 {
@@ -457,7 +457,7 @@ namespace Solsalio.Client
                 return;
             try
             {
-                if (currentMode != modes.NEW_MODE)
+                if (currentMode != modes.newMode)
                 {
                     //Set Delete/Undelete button caption
                     for (int i = 0; i < gridColumnCount; i++)
@@ -573,7 +573,7 @@ namespace Solsalio.Client
                         // Every matching row is made current and opened for edit.
                         if (id == int.Parse(((CellRow)grdDetails.DataRows[i]).Cells[0].Value.ToString()))
                         {
-                            grdDetails.CurrentRow = (Row)grdDetails.DataRows[i];
+                            grdDetails.CurrentRow = grdDetails.DataRows[i];
                             EditRow();
                         }
                     }
@@ -640,7 +640,7 @@ namespace Solsalio.Client
                         if (id == int.Parse(((CellRow)grdDetails.DataRows[i]).Cells[0].Value.ToString()))
                         {
                             grdDetails.SelectedRows.Add(grdDetails.DataRows[i]);
-                            grdDetails.CurrentRow = (Row)grdDetails.DataRows[i];
+                            grdDetails.CurrentRow = grdDetails.DataRows[i];
                             EditRow();
                         }
                     }
@@ -1197,7 +1197,7 @@ namespace Solsalio.Client
                         if (id == int.Parse(((CellRow)grdDetails.DataRows[i]).Cells[0].Value.ToString()))
                         {
                             grdDetails.SelectedRows.Add(grdDetails.DataRows[i]);
-                            grdDetails.CurrentRow = (Row)grdDetails.DataRows[i];
+                            grdDetails.CurrentRow = grdDetails.DataRows[i];
                             EditRow();
                         }
                     }

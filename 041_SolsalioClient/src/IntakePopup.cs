@@ -11,11 +11,11 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Tortara.Framework.Remote.Shared.Interfaces;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
 using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

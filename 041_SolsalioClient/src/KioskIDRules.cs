@@ -6,7 +6,7 @@ using Solsalio.Common.Forms;
 using Solsalio.Client;
 using Solsalio.Controls;
 using Solsalio.Integration;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 namespace Solsalio.Client
 {

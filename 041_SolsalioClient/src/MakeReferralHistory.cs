@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Microsoft.Data.SqlClient;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 
 namespace Solsalio.Client

@@ -11,6 +11,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Shared.Counseling.MasterProblemList;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -6,7 +6,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Controls;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;          // ColumnInfo
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;          // ColumnInfo
 
 namespace Solsalio.Client
 {

@@ -2,20 +2,19 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using System.Windows.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.ExceptionManagement;
 using Solsalio.Common;
 using Solsalio.Integration;
-using Solsalio.Integration.Services;
-using BltCs = Solsalio.Integration.BltCs;
 using Tortara.Framework.Common.Forms;
 using Solsalio.Common.Forms;
 using Tortara.Framework.Controls;
 using Solsalio.Controls;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Forms;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

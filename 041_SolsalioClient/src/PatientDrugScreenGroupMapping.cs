@@ -8,7 +8,7 @@ namespace Solsalio.Client
     using Tortara.Framework.Common.Forms;
     using Tortara.Framework.ExceptionManagement;
     using System.ComponentModel;
-    using Tortara.Framework.WebAPI.Core.Shared.Structures;
+    using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using System.Diagnostics.Eventing.Reader;
     using Xceed.Grid;
     using Janus.Windows.CalendarCombo;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Web.Services;
 using Tortara.Framework.Common;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Common.Forms;
@@ -13,8 +12,8 @@ using Tortara.Framework.ExceptionManagement;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Shared.CollectionObject.Masters;
 using Tortara.Framework.Remote.Shared;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

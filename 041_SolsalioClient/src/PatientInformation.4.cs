@@ -12,21 +12,12 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.Remote.Shared.DataTransferObject.PatientProfile;
 using Tortara.Framework.Controls.UIControls;
-using Tortara.Framework.WebAPI.Shared.System;
-using Tortara.Integration;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
-using Tortara.Framework.Report.Designer;
-using Tortara.Client.DAO;
 using Tortara.Framework.WebAPI.Shared.Inventory;
-using Tortara.Framework.WebAPI.Shared.Scheduling;
-using Tortara.Framework.WebAPI.Shared.SecuritySetup;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Shared.LinearData;
 using Tortara.Framework.Biometrics;
-using Tortara.Framework.WebAPI.Shared.Dispensing;
 
 #endregion
 

@@ -10,8 +10,6 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Shared.Results;
-using Tortara.Framework.WebAPI.Shared.Requests;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.Remote.Client;

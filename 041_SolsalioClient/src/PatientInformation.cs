@@ -2,12 +2,9 @@ namespace Solsalio.Client
 {
 	using System.Data;
 	using System.Windows.Forms;
-	using SolsalioFrameworkLibrary;
 	using Tortara.Framework.Remote.Shared;
 	using Tortara.Framework.Remote.Shared.Enumerators;
 	using Tortara.Framework.WebAPI.Shared.PatientProfile;
-	using Tortara.Framework.WebAPI.Shared.CommonEnumerators;
-	using Tortara.Events;
 	using Tortara.Framework.Common.Forms;
 	using Tortara.Framework.Common;
 	using Tortara.Framework.ExceptionManagement;

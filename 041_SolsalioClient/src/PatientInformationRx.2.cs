@@ -10,12 +10,9 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Scanning;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Tortara.Framework.Remote.Shared.Namespace;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.WebAPI.Shared.SiteGroup;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Address;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.SiteGroup;
 using Tortara.Framework.Report;
 
 //Added to support new components
@@ -24,6 +21,7 @@ using Janus.Windows.CalendarCombo;
 using PureComponents.NicePanel;
 using Janus.Windows.GridEX;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

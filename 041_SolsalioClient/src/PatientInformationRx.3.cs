@@ -4,9 +4,6 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
-using Solsalio.BiometricSettings;
-using Solsalio.Client.Report;
-using Solsalio.Client.WrapperLib;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
@@ -14,12 +11,11 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.WebAPI.Client.Win;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Kiosk;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
-using Tortara.Framework.WebAPI.Shared.SignalR.Patient;
 using Xceed.Grid;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -419,8 +419,8 @@ namespace Solsalio.Client
 				// as a wrapped TortaraException.
 				byte[] array = File.ReadAllBytes(_pdfFilePath);
 
-				Document document;
-				document = new Document
+				Tortara.Framework.WebAPI.Shared.DocumentManagement.Document document;
+				document = new Tortara.Framework.WebAPI.Shared.DocumentManagement.Document
 				{
 
 					RawData = array,

@@ -14,19 +14,18 @@ using Solsalio.Client;
 using Microsoft.AspNetCore.Http;
 using Solsalio.Integration;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Enrollment;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Shared.AccountingIntegrationModels;
 using System.IO.Ports;
 using System.Security.Cryptography;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Report.Rendering;
-using Tortara.Framework.WebAPI.Client.UtilityMethods;
 using Solsalio.Common.Forms;
 using Microsoft.Data.SqlClient;
 using FormModes = Tortara.Framework.Remote.Shared.Enumerators.FormModes;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 
 
 namespace Solsalio.Client

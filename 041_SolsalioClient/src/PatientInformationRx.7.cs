@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Shared.Patient;
-using Tortara.Client.PatientProfileCore;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client;
@@ -21,8 +20,6 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
 using Solsalio.Integration.SystmOne;
 using Solsalio.Integration.SystmOne.Classes;
 using Solsalio.Integration.SystmOne.Classes.Core;
-using Solsalio.Integration.DrFirst.Enums;
-using Solsalio.Integration.Forms.Continuum;
 
 using Solsalio.Integration;
 using Solsalio.Integration.Forms.DrFirst;
@@ -32,6 +29,7 @@ using Solsalio.Integration.ASAM_Continuum;
 using Solsalio.Integration.ASAM_Continuum.Models;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
     {

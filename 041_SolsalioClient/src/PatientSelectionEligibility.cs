@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
 using Xceed.Grid.Collections;
-using Solsalio.Client.FormClasses;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
@@ -18,11 +17,12 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared.UtilClasses;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using System.Windows.Forms.VisualStyles;
 using System.Web;
 using Tortara.Framework.WebAPI.Billing.Shared;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -6,13 +6,13 @@ using Xceed.Grid;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.Common.Collections;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared.Interfaces;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientSelection;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -15,7 +15,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Billing.Shared;
 
 namespace Solsalio.Client

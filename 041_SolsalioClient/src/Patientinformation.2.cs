@@ -16,19 +16,17 @@ using Tortara.Framework.Report;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
 using System.Collections.Generic;
-using Tortara.Framework.Remote.Client.ServiceWrappers;
 
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
-using Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Shared.Kiosk;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Kiosk;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Tortara.Framework.WebAPI.Shared.Site;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Appointments;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -14,11 +14,10 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.Constants;
 using Tortara.Framework.Common.Forms;
 
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 using System.Drawing.Printing;
 

@@ -8,9 +8,9 @@ using Tortara.Framework.Common.Forms;
 using Solsalio.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
-using Tortara.Framework.WebAPI.Core.Shared.Globals;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using System.Data;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client

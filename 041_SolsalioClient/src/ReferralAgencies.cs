@@ -1,4 +1,3 @@
-using Solsalio.App;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;

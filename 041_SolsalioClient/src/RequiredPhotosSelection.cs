@@ -1,5 +1,4 @@
 using Tortara.Framework;
-using Tortara.Framework.BusinessObjects;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using System.Data;
 using Tortara.Framework.Forms;
 using Microsoft.Data.SqlClient;

@@ -450,7 +450,7 @@ namespace Solsalio.Client
                                 docSubtypeToSave = (int)IDTypeMapping.DocumentSubtypeID;
                             }
 
-                            Document d = new Document
+                            Tortara.Framework.WebAPI.Shared.DocumentManagement.Document d = new Tortara.Framework.WebAPI.Shared.DocumentManagement.Document
                             {
                                 Active = true,
                                 AssociationTypeId = 1, // Associated with a Patient.

@@ -5,15 +5,12 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Tortara.Framework.Client;
-using Tortara.Framework.Security;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Common;
 using System.Drawing.Imaging;
 using static Tortara.Framework.Client.ControlHelper;
-using Tortara.Framework.BusinessRules;
 using Solsalio.Common;
 using static Tortara.Framework.Interfaces.ConceptManager.ConceptM;
-using Tortara.Framework.Client.ConceptManager;
 
 #endregion 
 
@@ -23,7 +20,7 @@ namespace Solsalio.Client
 	/// Tabbed wizard form for creating a user. Its controls are added to pnlMain, which comes from
 	/// the base document class rather than from this file.
 	/// </summary>
-	public class SecNewUser : Tortara.Framework.Client.MethCenteredSDIChildDoc
+	public class SecNewUser : MethCenteredSDIChildDoc
 	{
 		#region Variable Section
 

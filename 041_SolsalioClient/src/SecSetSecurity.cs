@@ -1,6 +1,3 @@
-using Solsalio.Business;
-using Solsalio.Business.Security;
-using Tortara.Framework.Configuration;
 using Tortara.Framework.Controls;
 using System;
 using System.Data;

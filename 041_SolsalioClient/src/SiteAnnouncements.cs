@@ -18,6 +18,7 @@ using Tortara.Framework.Resource;
 using Solsalio.Integration;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -6,9 +6,10 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 
 using Tortara.Framework.ExceptionManagement;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
@@ -530,7 +531,7 @@ namespace Solsalio.Client
 
 			try
 			{
-				if(this.currentMode == modes.EDIT || this.currentMode == modes.NEW)
+				if(this.currentMode == modes.editMode || this.currentMode == modes.newMode)
 				{		
 					if(Convert.ToInt32(cboResponsibleStaff.SelectedValue) == 3)
 					{
@@ -716,7 +717,7 @@ namespace Solsalio.Client
 				// reselected.
 				string filter = "triggering_event_id = ";
 
-				if(currentMode == modes.EDIT || currentMode == modes.NEW)
+				if(currentMode == modes.editMode || currentMode == modes.newMode)
 				{
 					if(this.cboTriggeringEvent.SelectedIndex == -1)
 					{
@@ -866,7 +867,7 @@ namespace Solsalio.Client
 					cancelled = false;
 				}
 
-				if(currentMode == modes.EDIT || currentMode == modes.NEW)
+				if(currentMode == modes.editMode || currentMode == modes.newMode)
 				{
 					// With no triggering event picked, the filter becomes "triggering_event_id =
 					// -1". That matches no rows, so only the leading "(All)" row remains.

@@ -11,18 +11,16 @@ namespace Solsalio.Client
 
 	using Tortara.Framework.Common;
 	using Tortara.Framework.Controls;
-	using Tortara.Framework.Common.Constants;
 	using Tortara.Framework.Common.Forms;
 	using Tortara.Framework.Forms;
-	using Tortara.Framework.Interfaces;
 	using Tortara.Framework.ExceptionManagement;
 	using Tortara.Identity.Client;
 	using Tortara.Framework.Remote;
 
 	using Solsalio.Common;
-	using Tortara.Framework.WebAPI.Core.Shared.Parameters;
+	using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
-	public class UserTracking : Tortara.Framework.Forms.BaseNewEditForm
+	public class UserTracking : BaseNewEditForm
 	{
 		#region constants
 		private const string CLASS_NAME = "UserTracking";

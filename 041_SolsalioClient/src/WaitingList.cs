@@ -10,8 +10,9 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Solsalio.Common;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 /// <summary>
 /// This is the waiting list screen. The grid lists contacts filtered by status, and the detail

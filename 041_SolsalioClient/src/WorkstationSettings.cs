@@ -16,6 +16,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Core;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Core.ClientSettings;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Xceed.Grid;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

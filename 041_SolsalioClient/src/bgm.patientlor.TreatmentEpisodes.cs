@@ -9,11 +9,11 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
-using AppCache = Tortara.Framework.Remote.Shared.AppCache;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Billing.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using UserPreferenceProperty = Tortara.Framework.Common.Forms.UserPreferenceProperty;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
