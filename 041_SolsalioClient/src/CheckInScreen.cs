@@ -30,6 +30,7 @@ using Tortara.Framework.Report.Rendering;
 using System.Linq;
 using Tortara.Framework.Remote.Shared;
 using App = Tortara.Framework.Common.Forms.App;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {

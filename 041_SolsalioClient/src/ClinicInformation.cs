@@ -103,7 +103,7 @@ namespace Solsalio.Client
 
 			try
 			{
-				((Tortara.Framework.Forms.CenteredSdiChildDoc)this).pnlMain.Visible = false;
+				this.pnlMain.Visible = false;
 
 				// The form is shown before the data is retrieved, then filled in place.
 				this.Show();
@@ -132,7 +132,7 @@ namespace Solsalio.Client
 			}
 			finally
 			{
-				((Tortara.Framework.Forms.CenteredSdiChildDoc)this).pnlMain.Visible = true;
+				this.pnlMain.Visible = true;
 			}
 		}
 

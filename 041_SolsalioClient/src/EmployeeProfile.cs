@@ -2118,7 +2118,7 @@ namespace Solsalio.Client
 			BasePasswordChangeForm bpcf = new BasePasswordChangeForm(0, string.Empty, MainSDIForm.Server, 0, passwordLength, numUppperLetters, numLowerLetters, numNumbers, false);
 
 			string validationMessage = string.Empty;
-			bool returnValue = bpcf.VerifyPasswordComplexity(txtPassword.Text, ref validationMessage);
+			bool returnValue = bpcf.VerifyPasswordComplexity(txtPassword.Text, out validationMessage);
 
 			if (returnValue == false)
 			{

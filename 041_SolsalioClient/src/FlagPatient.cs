@@ -804,7 +804,7 @@ namespace Solsalio.Client
             // 
             // fixedColumnSplitter1
             // 
-            this.fixedColumnSplitter1.Visible = false;
+            this.grdDetails.FixedColumnSplitter.Visible = false;
             // 
             // grdDetails
             // 

@@ -21,6 +21,7 @@ namespace Solsalio.Client
 	using Tortara.Framework.WebAPI.Shared.DocumentManagement.PatientChart;
 	using Tortara.Framework.ExceptionManagement;
 	using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+	using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 	#endregion
 	
 	/// <summary>

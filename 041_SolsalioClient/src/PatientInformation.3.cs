@@ -14,6 +14,7 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Remote.Shared;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {

@@ -18,6 +18,7 @@ using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Shared.Inventory;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.Biometrics;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 #endregion
 

@@ -16,6 +16,7 @@ using Tortara.Framework.WebAPI.Shared.Kiosk;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Xceed.Grid;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {
@@ -613,7 +614,7 @@ namespace Solsalio.Client
 
 				// Set default values.
 				//We have to destruct her because the binding stays if I do a "new".  So the old address would keep displaying
-				patientAddress = new Address();
+				patientAddress = new Tortara.Framework.WebAPI.Shared.Address();
 				//Clear all properties.  Our mediator has a function that returns a cleared object now!
 				patientAddress = Task.Run(()=>
 				{

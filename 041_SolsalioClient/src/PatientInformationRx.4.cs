@@ -18,6 +18,7 @@ using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.GenericScreens;
 using Tortara.Framework.WebAPI.Core.Shared;
+using Tortara.Framework.WebAPI.Core.Shared.Extensions;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.DocumentManagement;
 using Tortara.Framework.WebAPI.Shared.Extensions;

@@ -154,7 +154,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             if (patientInfo.DrFirstPatient)
             {
                 //Keep the original patient address zip code and street address so we can compare after closing the form
-                Address originalPatAddress = System.Threading.Tasks.Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress(49, patientInfo.PatientID, 2)).Result;
+                Tortara.Framework.WebAPI.Shared.Address originalPatAddress = System.Threading.Tasks.Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress(49, patientInfo.PatientID, 2)).Result;
                 zip = originalPatAddress.Zip;
                 street = originalPatAddress.Street_address1;
             }
@@ -166,7 +166,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             {
                 //Retain the new address (if address was updated) after returning from the address form and compare both zip and street to determine if changes where made to the address that require DrFirst update
                 int ret = 0;
-                Address patAddress = System.Threading.Tasks.Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress(49, patientInfo.PatientID, 2)).Result;
+                Tortara.Framework.WebAPI.Shared.Address patAddress = System.Threading.Tasks.Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress(49, patientInfo.PatientID, 2)).Result;
                 // Only the zip and the first street line are compared; changes limited to other
                 // address fields do not trigger a DrFirst resubmission.
                 if (patAddress.Zip != zip || patAddress.Street_address1 != street)
@@ -180,7 +180,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                         // resubmissions.
                         if (MainSDIForm.drFirstMgr == null)
                         {
-                            MainSDIForm.drFirstMgr = new Solsalio.Integration.DrFirstMgmt(MainSDIForm.Server, ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).SiteName, ((App)MainSDIForm.appObject).MachineName, ((App)MainSDIForm.appObject).CodeTables, ((App)MainSDIForm.appObject).Preferences);
+                            MainSDIForm.drFirstMgr = new Solsalio.Integration.DrFirstMgmt(MainSDIForm.Server, ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).SiteName, ((App)MainSDIForm.appObject).MachineName, ((App)MainSDIForm.appObject).CodeTables, ((App)MainSDIForm.appObject).Preferences, null);
                         }
                         ret = MainSDIForm.drFirstMgr.SubmitPatient(this.patientInfo);
                         
@@ -502,7 +502,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                         // was loaded, which discards the edits before the controls are bound
                         // again.
                         patientInfo = new PatientInfo(originalPatientInfo);
-                        patientAddress = new Address(originalPatientAddress);
+                        patientAddress = new Tortara.Framework.WebAPI.Shared.Address(originalPatientAddress);
                         BindControls();
                         isDirty = false;
                     }

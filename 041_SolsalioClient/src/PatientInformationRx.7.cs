@@ -295,7 +295,7 @@ namespace Solsalio.Client
                     //so it can remain logged in and that we don't have to thrash the API with multiple
                     //logins and logouts.
                     if (MainSDIForm.drFirstMgr == null)
-                        MainSDIForm.drFirstMgr = new Solsalio.Integration.DrFirstMgmt(MainSDIForm.Server, MainSDIForm.appObject.UserID, MainSDIForm.appObject.SiteName, MainSDIForm.appObject.MachineName, MainSDIForm.appObject.CodeTables, MainSDIForm.appObject.Preferences);
+                        MainSDIForm.drFirstMgr = new Solsalio.Integration.DrFirstMgmt(MainSDIForm.Server, MainSDIForm.appObject.UserID, MainSDIForm.appObject.SiteName, MainSDIForm.appObject.MachineName, MainSDIForm.appObject.CodeTables, MainSDIForm.appObject.Preferences, null);
 
                     // The shared manager on MainSDIForm is reused across screens so its login
                     // persists. The result codes handled are 0 for success and 1 for a connection

@@ -13,13 +13,6 @@ using Tortara.Framework.Report;
 using System.Data.SqlClient;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using static Solsalio.Client.HL7Service;
-using static Solsalio.Client.RuntimeDoseService;
-using static Solsalio.Client.CleanPathMobile;
-using static Solsalio.Client.ASAMService;
-using static Solsalio.Client.SMO;
-using static Solsalio.Client.Social_Determinants_Of_Health;
-using static Solsalio.Client.SDOH;
 
 namespace Solsalio.Client {
 	public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioForm {

@@ -949,7 +949,7 @@ namespace Solsalio.Client
                 && (filterRow.PhaseTypeId == selPhaseTypeId || selPhaseTypeId < 1)
                 && (filterRow.ClinicGroupId == selClinicGroupId || selClinicGroupId < 1)
                 && (filterRow.PatientActive == !chkIncludeInactive.Checked || filterRow.PatientActive)
-                ).Select(filterRow => new PatientSelection(
+                ).Select(filterRow => new Tortara.Framework.WebAPI.Shared.PatientSelection(
                     filterRow.PatientId.ToString(),
                     filterRow.PatientDisplayId.ToString(),
                     filterRow.PatientLastName.ToString() + " , " + filterRow.PatientFirstName.ToString())
@@ -969,7 +969,7 @@ namespace Solsalio.Client
                     AvailableCollection = new SelectionFormCollection();
                 }
 
-                foreach (PatientSelection ltPatientSelection in lstPatientSelection)
+                foreach (Tortara.Framework.WebAPI.Shared.PatientSelection ltPatientSelection in lstPatientSelection)
                 {
                     if (!selectedCollection.Contains(ltPatientSelection.Key)) //if user has already selected it, don't show it.
                     {

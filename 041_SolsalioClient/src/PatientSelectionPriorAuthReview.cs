@@ -917,7 +917,7 @@ namespace Solsalio.Client
                         && (filterRow.ClinicGroupId == selClinicGroupId || selClinicGroupId < 1)
                         && (filterRow.PatientActive == !chkIncludeInactive.Checked || filterRow.PatientActive == true) )
                     .Select(filterRow =>
-                        new PatientSelection(filterRow.PatientId.ToString(), filterRow.PatientDisplayId.ToString(), filterRow.PatientLastName.ToString() + " , " + filterRow.PatientFirstName.ToString()))
+                        new Tortara.Framework.WebAPI.Shared.PatientSelection(filterRow.PatientId.ToString(), filterRow.PatientDisplayId.ToString(), filterRow.PatientLastName.ToString() + " , " + filterRow.PatientFirstName.ToString()))
                     .ToList();
 
                 // Reused in place after the first load rather than replaced.

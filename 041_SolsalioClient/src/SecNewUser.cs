@@ -8,9 +8,7 @@ using Tortara.Framework.Client;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Common;
 using System.Drawing.Imaging;
-using static Tortara.Framework.Client.ControlHelper;
 using Solsalio.Common;
-using static Tortara.Framework.Interfaces.ConceptManager.ConceptM;
 
 #endregion 
 

@@ -19,6 +19,7 @@ using Solsalio.Integration;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {

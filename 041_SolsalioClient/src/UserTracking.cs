@@ -65,7 +65,7 @@ namespace Solsalio.Client
 			((System.ComponentModel.ISupportInitialize)(this.columnManagerRow1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataRowTemplate1)).BeginInit();
 			this.pnlDetails.SuspendLayout();
-			this.CenteredSdiChildDoc.pnlMain.SuspendLayout();
+			this.pnlMain.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// pnlEnterCancel
@@ -273,7 +273,7 @@ namespace Solsalio.Client
 			((System.ComponentModel.ISupportInitialize)(this.dataRowTemplate1)).EndInit();
 			this.pnlDetails.ResumeLayout(false);
 			this.pnlDetails.PerformLayout();
-			this.CenteredSdiChildDoc.pnlMain.ResumeLayout(false);
+			this.pnlMain.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 		#region Column enumeration
@@ -308,7 +308,7 @@ namespace Solsalio.Client
 				IsPatientAware= false; 
 				// The main panel stays hidden while the form is initialised and loaded, so partly
 				// filled controls are not shown.
-				this.CenteredSdiChildDoc.pnlMain.Visible = false;
+				this.pnlMain.Visible = false;
 				Show();
 
 				InitForm();
@@ -354,7 +354,7 @@ namespace Solsalio.Client
 			{
 				// The panel is shown again even when loading throws, so the form is never left
 				// blank.
-				this.CenteredSdiChildDoc.pnlMain.Visible = true;
+				this.pnlMain.Visible = true;
 			}
 		}
 
@@ -370,7 +370,7 @@ namespace Solsalio.Client
             try
             {
                 IsPatientAware = false;
-                this.CenteredSdiChildDoc.pnlMain.Visible = false;
+                this.pnlMain.Visible = false;
                 Show();
 
                 InitForm();
@@ -411,7 +411,7 @@ namespace Solsalio.Client
             }
             finally
             {
-                this.CenteredSdiChildDoc.pnlMain.Visible = true;
+                this.pnlMain.Visible = true;
             }
         }
 

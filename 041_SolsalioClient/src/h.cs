@@ -1,0 +1,20 @@
+namespace Solsalio.Client
+{
+	/// <summary>
+	/// One entry of a bound combo box: the value (bound as ValueMember "ID") and the text shown
+	/// for it (DisplayMember "Desc"). The billing and patient-selection screens build their filter
+	/// lists from these.
+	/// </summary>
+	public class h<TID, TDesc>
+	{
+		public h(TID id, TDesc desc)
+		{
+			ID = id;
+			Desc = desc;
+		}
+
+		public TID ID { get; }
+
+		public TDesc Desc { get; }
+	}
+}
