@@ -554,15 +554,15 @@ namespace Solsalio.Client
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
                 // Event handlers show errors instead of rethrowing, so a failure never escapes to
                 // the message loop.
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
         }
         private void LoadCombos()
@@ -573,10 +573,10 @@ namespace Solsalio.Client
             {
                 // Each combo is bound to its own code table: counselors who can give up a
                 // caseload, and all counselors. Setting 0 leaves both combos with no selection.
-                CodeTableExtensions.BindComboBox(ctCodeTables, new Tortara.Framework.Common.CodeTableItemCollection(), this.cboFromCounselor, (int)Tortara.Framework.Common.eCodeTable.CaseLoadFromCounselors);
+                CodeTableExtensions.BindComboBox(ctCodeTables, new Tortara.Framework.Common.CodeTableItemCollection(), this.cboFromCounselor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCaseLoadCounselors);
                 this.cboFromCounselor.SelectedValue = 0;
 
-                CodeTableExtensions.BindComboBox(ctCodeTables, new Tortara.Framework.Common.CodeTableItemCollection(), this.cboToCounselor, (int)Tortara.Framework.Common.eCodeTable.AllCounselors);
+                CodeTableExtensions.BindComboBox(ctCodeTables, new Tortara.Framework.Common.CodeTableItemCollection(), this.cboToCounselor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCounselors);
                 this.cboToCounselor.SelectedValue = 0;
 
             }
@@ -652,15 +652,15 @@ namespace Solsalio.Client
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
             finally
             {
@@ -926,15 +926,15 @@ namespace Solsalio.Client
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
             finally
             {
@@ -1004,15 +1004,15 @@ namespace Solsalio.Client
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
         }
         /// <summary>
@@ -1039,15 +1039,15 @@ namespace Solsalio.Client
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
         }
         /// <summary>
@@ -1073,15 +1073,15 @@ namespace Solsalio.Client
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
         }
         /// <summary>
@@ -1138,15 +1138,15 @@ namespace Solsalio.Client
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
         }
         private void btnTransferAll_Click(object sender, System.EventArgs e)
@@ -1208,15 +1208,15 @@ namespace Solsalio.Client
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
         }
         private void btnSave_Click(object sender, System.EventArgs e)
@@ -1276,21 +1276,21 @@ namespace Solsalio.Client
                 }
                 // The From list is reloaded so the combo reflects the caseloads after the
                 // transfer. This runs whatever message was shown above.
-                MainSDIForm.appObject.CodeTables.ReloadSpecific((int)eCodeTable.CaseLoadFromCounselors);
-                CodeTableExtensions.BindComboBox(ctCodeTables, new Tortara.Framework.Common.CodeTableItemCollection(), this.cboFromCounselor, (int)eCodeTable.CaseLoadFromCounselors);
+                MainSDIForm.appObject.CodeTables.ReloadSpecific((int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCaseLoadCounselors);
+                CodeTableExtensions.BindComboBox(ctCodeTables, new Tortara.Framework.Common.CodeTableItemCollection(), this.cboFromCounselor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCaseLoadCounselors);
             }
             catch (TortaraException Err)
             {
                 Err.CallStack.Push(CLASS_NAME, strMethodName);
-                Common.Error.Show(Err);
+                Error.Show(Err);
             }
             catch (SqlException SqlEx)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, SqlEx));
             }
             catch (System.Exception Ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, strMethodName, Ex));
             }
         }
         /// <summary>

@@ -723,11 +723,11 @@ namespace Solsalio.Client
 				// States come from states_t, with state_code as the value stored through @state.
 				CommonMethods.FillBoundCombo(MainSDIForm.Server, "state_code", "state_description", "states_t", cboState);
 
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCountry, (int)PWKTableIDMappings.TABLE_REFERENCE_ALL.COUNTRIES);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCountry, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCountries);
 				// Unlike the other code-table combos, the county list is bound with two extra
 				// flags.
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCounty, (int)PWKTableIDMappings.TABLE_REFERENCE_ALL.ALL_COUNTIES, true, false);
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboServiceMode, (int)PWKTableIDMappings.TABLE_REFERENCE_ALL.SERVICE_MODE);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCounty, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCounties, true, false);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboServiceMode, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctServiceModeTypes);
 
 			}
 			catch (TortaraException TortaraExp)

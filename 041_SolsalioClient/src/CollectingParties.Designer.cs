@@ -490,7 +490,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colCodeTableTypeID].parameterSize = 0;
                 columnInfo[(int)gridColumns.colCodeTableTypeID].parameterType = SqlDbType.Int;
                 columnInfo[(int)gridColumns.colCodeTableTypeID].columnSaveIndex = 10;
-                columnInfo[(int)gridColumns.colCodeTableTypeID].columnSpecialType = columnSpecialTypes.special1;
+                columnInfo[(int)gridColumns.colCodeTableTypeID].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
                 columnInfo[(int)gridColumns.colCodeTableTypeID].columnDefaultValue = "104";
 
                 //Address type id
@@ -508,7 +508,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colAddressTypeID].parameterSize = 0;
                 columnInfo[(int)gridColumns.colAddressTypeID].parameterType = SqlDbType.Int;
                 columnInfo[(int)gridColumns.colAddressTypeID].columnSaveIndex = 11;
-                columnInfo[(int)gridColumns.colAddressTypeID].columnSpecialType = columnSpecialTypes.special1;
+                columnInfo[(int)gridColumns.colAddressTypeID].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
                 columnInfo[(int)gridColumns.colAddressTypeID].columnDefaultValue = "1";
 
                 //Street Address1
@@ -677,7 +677,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colDefault].parameterDirection = ParameterDirection.Input;
                 columnInfo[(int)gridColumns.colDefault].parameterSize = 0;
                 columnInfo[(int)gridColumns.colDefault].parameterType = SqlDbType.Bit;
-                columnInfo[(int)gridColumns.colDefault].columnSpecialType = columnSpecialTypes.special1;
+                columnInfo[(int)gridColumns.colDefault].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
                 columnInfo[(int)gridColumns.colDefault].columnDefaultValue = "false";
                 columnInfo[(int)gridColumns.colDefault].columnSaveIndex = 9;
 

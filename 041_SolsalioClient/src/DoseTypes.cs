@@ -7,7 +7,6 @@ using Microsoft.Data.SqlClient;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls.Extensions;
-using Tortara.Framework.WebAPI.Inventory.Shared.Structures;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared.Extensions;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;

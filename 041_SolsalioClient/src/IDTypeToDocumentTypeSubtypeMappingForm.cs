@@ -47,11 +47,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx));
             }
             catch (Exception ex)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -87,11 +87,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx);
+                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx);
             }
             catch (Exception ex)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex);
+                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex);
             }
         }
 
@@ -126,11 +126,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx));
             }
             catch (Exception ex)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -156,11 +156,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx);
+                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx);
             }
             catch (Exception ex)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex);
+                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex);
             }
         }
 
@@ -196,11 +196,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx));
             }
             catch (Exception ex)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -219,11 +219,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx));
             }
             catch (Exception ex)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -291,11 +291,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx));
             }
             catch (Exception ex)
             {
-                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -321,11 +321,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: sqlEx);
+                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlEx);
             }
             catch (Exception ex)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, innerException: ex);
+                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex);
             }
         }
     }

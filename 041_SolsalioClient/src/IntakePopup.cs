@@ -850,12 +850,12 @@ namespace Solsalio.Client
 				// Without code tables, the combos stay unbound.
 				if (ctCodeTables != null)
 				{
-					ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboScheduleType, (int)CodeTableIndex.ScheduleTypes);
+					ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboScheduleType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDosingScheduleTypes);
 					// Index -1 leaves the combo showing no selection, so the user must make a
 					// choice before Required passes.
 					cboScheduleType.SelectedIndex = -1;
 
-					ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPhaseType, (int)CodeTableIndex.PhaseTypes);
+					ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPhaseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPhaseTypes);
 					cboPhaseType.SelectedIndex = -1;
 				}
 			}//try
@@ -884,7 +884,7 @@ namespace Solsalio.Client
 			string MethodName = "ValidateDetails()";
 			try
 			{
-				CommonMethods.RestoreLabels(this);
+				CommonMethods.RestoreLabels(this, System.Drawing.Color.Empty);
 
 				// RestoreLabels clears earlier highlighting, and ResetLabel's result is then taken
 				// as whether any required field is empty. What counts as required follows the

@@ -189,7 +189,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colIsActive].columnDeleteIndex = 0;
                 // Rendered as a checkbox in the grid and bound to chkIsActive.Checked, so the
                 // stored bit round-trips as true or false.
-                columnInfo[(int)gridColumns.colIsActive].columnSpecialType = ColumnInfo.SPECIAL_TYPE.CHECKBOX;
+                columnInfo[(int)gridColumns.colIsActive].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
                 // New rules start inactive.
                 columnInfo[(int)gridColumns.colIsActive].columnDefaultValue = "false";
 

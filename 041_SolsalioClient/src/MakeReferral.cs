@@ -370,7 +370,7 @@ namespace Solsalio.Client
             // 
             grdReferralAgency.AllowCellNavigation = false;
             grdReferralAgency.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            grdReferralAgency.BorderStyle = BorderStyle.FixedSingle;
+            grdReferralAgency.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             grdReferralAgency.DataRowTemplate = dataRowTemplate2;
             grdReferralAgency.FixedHeaderRows.Add(columnManagerRow2);
             grdReferralAgency.GridLineBackColor = System.Drawing.Color.White;

@@ -100,7 +100,7 @@ namespace Solsalio.Client
 				columnInfo[(int)gridColumns.colSiteID].columnDisplayWidthPercent = 0;
 				columnInfo[(int)gridColumns.colSiteID].parameterDirection = ParameterDirection.Input;
 				columnInfo[(int)gridColumns.colSiteID].bindableDBParameter = "@site_id";
-				columnInfo[(int)gridColumns.colSiteID].columnSpecialType =  ColumnSpecialType.DEFAULT;
+				columnInfo[(int)gridColumns.colSiteID].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
 				// New rows take the current site from the application object, read when the form
 				// is initialised.
 				columnInfo[(int)gridColumns.colSiteID].columnDefaultValue = MainSDIForm.appObject.SiteID.ToString();
@@ -159,7 +159,7 @@ namespace Solsalio.Client
 				columnInfo[(int)gridColumns.colActive].bindableControl = chkActive;
 				columnInfo[(int)gridColumns.colActive].bindableProperty = "Checked";
 				columnInfo[(int)gridColumns.colActive].bindableDBParameter = "@active";
-				columnInfo[(int)gridColumns.colActive].columnSpecialType =  ColumnSpecialType.DEFAULT;
+				columnInfo[(int)gridColumns.colActive].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
 				// New rows start with active unchecked unless the user ticks it.
 				columnInfo[(int)gridColumns.colActive].columnDefaultValue = "False";
 				columnInfo[(int)gridColumns.colActive].parameterDirection =  ParameterDirection.Input;

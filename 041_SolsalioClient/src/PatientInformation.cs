@@ -149,7 +149,7 @@ namespace Solsalio.Client
 		/// <summary>
 		/// Until it is assigned, this holds the BiometricTypes member whose value is 0.
 		/// </summary>
-		private BiometricTypes typeOfBiometricsToUse;
+		private Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes typeOfBiometricsToUse;
 		private Tortara.Framework.Controls.NButton btnClearBiometrics;
 		private Tortara.Framework.Controls.NStandardCombo cboPatientStatus;
 		private Tortara.Framework.Controls.NLabel lblPatientStatus;

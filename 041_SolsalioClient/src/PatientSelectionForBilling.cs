@@ -199,17 +199,17 @@ namespace Solsalio.Client
                 // While this flag is set, the combo change handlers skip reloading, so binding
                 // each list does not trigger a service query.
                 mbLoading = true;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSiteGroup, (int)PsCodeTableID.ePatientSiteGroup, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSiteGroup, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctClinicGroups);
                 CommonMethods.FillBoundCombo(parentForm.Server, "natural_id", "payer_name", "billing_payers_v", cboPayer, null, false, false, "payer_name");
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCounselor, (int)PsCodeTableID.eConselorId, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCounselor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCounselors);
 
                 mbLoading = true;
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPhase, (int)PsCodeTableID.eCurrentPhases, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPhase, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPhaseTypes);
                 cboPhase.SelectedValueChanged += new EventHandler(cboPhase_SelectedValueChanged);
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCounselor, (int)PsCodeTableID.eConselorId, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCounselor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCounselors);
 
                 cboSite.DisplayMember = "Name";
                 cboSite.ValueMember = "ID";
@@ -288,15 +288,15 @@ namespace Solsalio.Client
             catch (TortaraException ex)
             {
                 ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(ex);
+                Error.Show(ex);
             }
             catch (SqlException sqlex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, sqlex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, sqlex));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -316,15 +316,15 @@ namespace Solsalio.Client
             catch (TortaraException ex)
             {
                 ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(ex);
+                Error.Show(ex);
             }
             catch (SqlException sqlex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, sqlex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, sqlex));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 

@@ -908,7 +908,7 @@ namespace Solsalio.Client
                 // is the (All) entry's 0, switches that test off. The last test handles inactive
                 // patients: with the box unchecked PatientActive must be true, and with it checked
                 // both true and false pass.
-                List<PatientSelection> filteredPatients = billingPatientSelectFilter
+                List<Tortara.Framework.WebAPI.Shared.PatientSelection> filteredPatients = billingPatientSelectFilter
                     .Where(filterRow =>
                         filterRow.ReceiverFormatID == selReceiverFormatId
                         && (filterRow.PayerId == selPayerId || selPayerId < 1)

@@ -681,7 +681,7 @@ namespace Solsalio.Client
                 useBiometrics = ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseBioMetricIDonDosing");
                 // The preference is parsed with Convert.ToInt32 and cast to the enum. A
                 // non-numeric value throws, and the catch below wraps that failure.
-                typeOfBiometricsToUse = (BiometricTypes)Convert.ToInt32(((App)MainSDIForm.appObject).Preferences.GetPreference("TypeofBiometricBeingUsedonDosing"));
+                typeOfBiometricsToUse = (Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes)Convert.ToInt32(((App)MainSDIForm.appObject).Preferences.GetPreference("TypeofBiometricBeingUsedonDosing"));
 
                 if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)1, 55))
                 {

@@ -134,7 +134,7 @@ namespace Solsalio.Client
 				columnInfo[(int)gridColumns.colTxPlanReviewed].parameterType = SqlDbType.Bit;
 				columnInfo[(int)gridColumns.colTxPlanReviewed].columnSaveIndex = 3;
 				columnInfo[(int)gridColumns.colTxPlanReviewed].columnDeleteIndex = 0;
-				columnInfo[(int)gridColumns.colTxPlanReviewed].columnSpecialType = (int)SpecialTypes.Checkbox;
+				columnInfo[(int)gridColumns.colTxPlanReviewed].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
 				columnInfo[(int)gridColumns.colTxPlanReviewed].columnDefaultValue = "false";
 
 				columnInfo[(int)gridColumns.colAnnualReviewed].columnDBName = "annual_reviewed";
@@ -151,7 +151,7 @@ namespace Solsalio.Client
 				columnInfo[(int)gridColumns.colAnnualReviewed].parameterType = SqlDbType.Bit;
 				columnInfo[(int)gridColumns.colAnnualReviewed].columnSaveIndex = 4;
 				columnInfo[(int)gridColumns.colAnnualReviewed].columnDeleteIndex = 0;
-				columnInfo[(int)gridColumns.colAnnualReviewed].columnSpecialType = (int)SpecialTypes.Checkbox;
+				columnInfo[(int)gridColumns.colAnnualReviewed].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
 				columnInfo[(int)gridColumns.colAnnualReviewed].columnDefaultValue = "false";
 
 				columnInfo[(int)gridColumns.colCaseNotesReviewed].columnDBName = "case_notes_reviewed";
@@ -168,7 +168,7 @@ namespace Solsalio.Client
 				columnInfo[(int)gridColumns.colCaseNotesReviewed].parameterType = SqlDbType.Bit;
 				columnInfo[(int)gridColumns.colCaseNotesReviewed].columnSaveIndex = 5;
 				columnInfo[(int)gridColumns.colCaseNotesReviewed].columnDeleteIndex = 0;
-				columnInfo[(int)gridColumns.colCaseNotesReviewed].columnSpecialType = (int)SpecialTypes.Checkbox;
+				columnInfo[(int)gridColumns.colCaseNotesReviewed].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
 				columnInfo[(int)gridColumns.colCaseNotesReviewed].columnDefaultValue = "false";
 
 				columnInfo[(int)gridColumns.colReviewedByID].columnDBName = "reviewed_by";

@@ -54,7 +54,7 @@ namespace Solsalio.Client
             {
                 // Fills the ID type combo from the IDTypes code table; its SelectedValue is the
                 // key matched against IDType in the mappings at save time.
-                _ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboIDType, (int)CodeTableEnumSolsalio.IDTypes);
+                _ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboIDType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctIDTypes);
             }
             catch (Exception)
             {
