@@ -30,6 +30,12 @@ namespace Solsalio.Client
         /// </summary>
         private const string CLASS_NAME = "SiteAnnouncements";
 
+        /// <summary>
+        /// The message of the exceptions this screen wraps: empty, as the other screens pass, so the
+        /// error dialog shows the inner exception.
+        /// </summary>
+        private const string ErrMess = "";
+
         private FormModes currentMode;      //The current mode of the form (ex. New Mode, Edit Mode, or View Mode).
         private BindingSource bs = null;
 
@@ -363,7 +369,7 @@ namespace Solsalio.Client
                     SetSiteComboEnabled();
                     // For all-site announcements, the combo shows the home clinic rather than the
                     // stored SiteID.
-                    if (oAnnouncement.SiteDisplayType == AnnouncmentSiteDisplayType.AllSites)
+                    if (oAnnouncement.SiteDisplayType == AnnouncmentSiteDisplayType.enuAllSites)
                      {
                          // Single() throws if the site list has no home clinic or has more than
                          // one.
@@ -795,7 +801,7 @@ namespace Solsalio.Client
                     {
                         ((Announcement)this.bs.Current).EndDate = Convert.ToDateTime(dteEndDate.BindableValue);
                     }
-                    ((Announcement)this.bs.Current).SiteDisplayType = (this.rdoSiteAll.Checked) ? AnnouncmentSiteDisplayType.AllSites : AnnouncmentSiteDisplayType.SpecificSite;
+                    ((Announcement)this.bs.Current).SiteDisplayType = (this.rdoSiteAll.Checked) ? AnnouncmentSiteDisplayType.enuAllSites : AnnouncmentSiteDisplayType.enuSpecificSite;
                     ((Announcement)this.bs.Current).SiteID = Convert.ToInt32(this.cboSite.SelectedValue);
 
                     int newId;
