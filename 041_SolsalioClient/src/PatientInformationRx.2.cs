@@ -389,13 +389,13 @@ namespace Solsalio.Client
                 {
                     // Only the home address of the patient is loaded; other address types are not
                     // shown on this form.
-                    patientAddress = Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress((short)ClientUserType.Patient, patientInfo.PatientID, (short)AddressType.HomeOrPatient)).Result;
+                    patientAddress = Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress((short)Solsalio.Common.MethEnumerators.CodeTableTypes.ctClientAddressTypes, patientInfo.PatientID, (short)2)).Result;
                 }
 
                 // Pregnancy can only be edited for female patients; this disables it but never
                 // enables it again, so once disabled it stays disabled until something else
                 // enables it.
-                if (patientInfo.GenderID != (int)Gender.Female)
+                if (patientInfo.GenderID != 2)
                 {
                     chkPregnant.Enabled = false;
                 }

@@ -216,17 +216,17 @@ namespace Solsalio.Client
 				CommonMethods.FillBoundCombo(this.cboCountyPatientAddress, MainSDIForm.Server, "common_retrieve_states_p", "state_description", "state_code", false);
 				// Each binding receives a new empty collection or view for the control to fill
 				// from the matching code table.
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboCounselor, (int)CommonEnumerators.CodeTableType.Staff, false, false);
-				ctCodeTables.BindListControl(new DataView(), this.chklstSiteGroups, (int)CommonEnumerators.CodeTableType.PatientClinicGroup);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboModality, (int)CommonEnumerators.CodeTableType.PatientProgram, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboEmploymentStatus, (int)CommonEnumerators.CodeTableType.PatientEmoplyment, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboHairColor, (int)CommonEnumerators.CodeTableType.HairColor, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboEyeColor, (int)CommonEnumerators.CodeTableType.EyeColor, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboGender, (int)CommonEnumerators.CodeTableType.PatientGender, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboRace, (int)CommonEnumerators.CodeTableType.PatientRace, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboMaritalStatus, (int)CommonEnumerators.CodeTableType.PatientMaritalStatus, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugScreenGroup, (int)CommonEnumerators.CodeTableType.DrugScreenGroup, false, false);
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPatientStatus, (int)CommonEnumerators.CodeTableType.PatientStatus, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboCounselor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCounselors, false, false);
+				ctCodeTables.BindListControl(new DataView(), this.chklstSiteGroups, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctClinicGroups);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboModality, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctModalityTypes, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboEmploymentStatus, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctEmploymentStatuses, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboHairColor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHairColor, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboEyeColor, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctEyeColor, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboGender, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctGenderTypes, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboRace, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctRaceTypes, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboMaritalStatus, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctMaritalStatuses, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugScreenGroup, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugScreenGroups, false, false);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPatientStatus, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPatientStatuses, false, false);
 
 				//It's OK for the page to load even if thre are required empty drop downs, because we DONT' have any data loaded yet.
 				//In any event, the above calls prefill the comboboxes with empty list items so "bounding" validation works correctly.
@@ -627,8 +627,8 @@ namespace Solsalio.Client
 				bool autoFillPatientAddress = MainSDIForm.appObject.Preferences.GetBoolPreference("AutoFillPatientAddress");
 				// The address type and table type are always set, whether or not auto-fill
 				// applies.
-				this.patientAddress.Code_Table_Type = (int)CommonEnumerators.CodeTableType.Patient;
-				this.patientAddress.Address_type_id = (int)AddressType.Residential;
+				this.patientAddress.Code_Table_Type = (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctClientAddressTypes;
+				this.patientAddress.Address_type_id = 2;
 				// The clinic's address and phone are copied only in new mode with the auto-fill
 				// preference on.
 				if (autoFillPatientAddress && this.formMode == FormModes.NewMode)
