@@ -5,7 +5,6 @@ using System.Drawing;
 using Microsoft.Data.SqlClient;
 using System.Security.Principal;
 using System.Threading.Tasks;
-using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using Xceed.SmartUI;
 using Xceed.SmartUI.Collections;
@@ -20,7 +19,6 @@ using ActiproSoftware.DockableWindow;
 using Microsoft.AspNetCore.SignalR.Client;
 using GemBox.Spreadsheet;
 
-using Solsalio.Client.DAL;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
@@ -34,7 +32,6 @@ using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
 using Tortara.Framework.WebAPI.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WPF.Controls;
 
 namespace Solsalio.Client
 {
@@ -546,14 +543,14 @@ namespace Solsalio.Client
                     }
                     if (frm != null)
                     {
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
                     }
                     else
                     {
                         string[] arrFavoriteMenu = this.dwManager.ActiveDocument.Child.Tag.ToString().Split(';');
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
                     }
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
                     // Task.Run(...).Result blocks the UI thread until the service call returns;
                     // running the call on a pool thread keeps the wait from deadlocking on the UI
                     // synchronization context.
@@ -565,7 +562,7 @@ namespace Solsalio.Client
                     // The same parameter list is reused for the access call, so it has to be
                     // cleared first; otherwise @menu_id would be sent along with @user_id.
                     arrayParameters.Clear();
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
 
                     DataSet dataSet2 = Task.Run(() =>
                     {
@@ -636,21 +633,21 @@ namespace Solsalio.Client
                     }
                     if (frm != null)
                     {
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(frm.SecurityObjectID)));
                     }
                     else
                     {
                         string[] arrFavoriteMenu = this.dwManager.ActiveDocument.Child.Tag.ToString().Split(';');
-                        arrayParameters.Add(CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
+                        arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@menu_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(arrFavoriteMenu[3])));
                     }
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, Convert.ToInt32(appObject.UserID)));
                     DataSet dataSet = Task.Run(() =>
                     {
                         return RemoteDataAccessServiceWrapper.GetData("common_favorite_menu_remove_p", false, arrayParameters);
                     }).Result;
                     (appObject).FavoriteMenuCollection.Clear();
                     arrayParameters.Clear();
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 10, ParameterDirection.Input, appObject.UserID));
 
                     DataSet dataSet2 = Task.Run(() =>
                     {

@@ -21,16 +21,11 @@ using AuthorizeNet.Environment;
 using Janus.Windows.GridEX;
 
 using Solsalio.Client.UtilClasses;
-using Solsalio.Client.Utilities;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
-using Solsalio.Common.SolsalioMessaging.DiscriminatedUnion;
-using Solsalio.Common.PrivacyMgmt.Shared.DataObjects;
 using Solsalio.Integration;
 using Solsalio.Integration.ASAM_Continuum;
 
-using SolsalioAPI.ServiceWrappers;
-using SolsalioAPI.ServiceWrappers.Pharmacy.LabOrders;
 
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.AspNetCore.SignalR.Client;
@@ -38,53 +33,25 @@ using Microsoft.Data.SqlClient;
 
 using Tortara.Framework.Azure.TelemetryTracking;
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.Acquiring;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.DTO.Scheduler;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.PrinterFiltering.Wpf;
-using Tortara.Framework.PrinterFiltering.Wpf.PrinterData;
-using Tortara.Framework.Remote.Shared.DataObjects;
-using Tortara.Framework.Remote.Shared.SignalR;
 using Tortara.Framework.Report;
-using Tortara.Framework.Report.Enumerations;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
-using Tortara.Framework.WebAPI.Authentication.Shared.SignalR;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.ExternalLabs;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.PrescriptionLogTransmission;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
-using Tortara.Framework.WebAPI.Client.SignalR;
-using Tortara.Framework.WebAPI.Inventory.Shared.Classes;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Classes.Acquiring;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Classes.Orders;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DispensingMachines;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.PDMP;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.PDMP.DrFirst;
 using Tortara.Framework.WebAPI.SignalR.Shared;
-using Tortara.Framework.WebAPI.SignalR.Shared.DispensingMachine;
-using Tortara.Framework.WebAPI.SignalR.Shared.GenericMessage;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Classes.Help;
 using Tortara.Framework.WebAPI.Shared.Classes.Users;
-using Tortara.Framework.WebAPI.Shared.Classes.XPSystemPreferences;
-using Tortara.Framework.WebAPI.Shared.ErrorMgmt;
 using Tortara.Framework.WebAPI.Shared.TortaraCloud;
-using Tortara.Framework.WebAPI.Shared.TortaraCloud.UpsellBlog;
-using Tortara.Framework.Windows.Forms;
 using Tortara.Framework.WPF;
-using Tortara.Identity.Client.Classes;
-using Tortara.Identity.Client.Interfaces;
-using Tortara.Identity.Client.Module;
-using Tortara.Identity.Client.Module.OIDCEntityOverride;
-using Tortara.Identity.Client.Service;
 
 using O2S.Components.PDFView4NET;
 
@@ -99,12 +66,13 @@ using Xceed.SmartUI.Controls.Messaging;
 using static Solsalio.Common.MethEnumerators;
 using static Solsalio.Integration.TortaraCloudIntegrationHelper;
 using static Tortara.Framework.Forms.Preferences;
-using static Tortara.Framework.PrinterFiltering.Wpf.BillingNetworkPrinterFilteringWindow;
 using static Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 
 using Application = System.Windows.Forms.Application;
 using Image = System.Drawing.Image;
 using MenuItem = Tortara.Framework.Common.Forms.MenuItem;
+using App = Tortara.Framework.Common.Forms.App;
+using Task = System.Threading.Tasks.Task;
 using MessageBox = System.Windows.Forms.MessageBox;
 using WinFormsMouseEventHandler = System.Windows.Forms.MouseEventHandler;
 using WinFormsPanel = System.Windows.Forms.Panel;
@@ -745,7 +713,7 @@ namespace Solsalio.Client
 										// If the user is not mapped to OpenPM, the menu does
 										// nothing further here. The true flag is passed to the
 										// check.
-										if(!CommonMethods.CheckOpenPMUserMapped(base.Server ,((App)appObject).UserID, 
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckOpenPMUserMapped(base.Server ,((App)appObject).UserID, 
 											Convert.ToInt32(EHRSystemTypes.OpenEMR), true))
 										{
 											break;
@@ -919,7 +887,7 @@ namespace Solsalio.Client
 
 										// All DrFirst menus stop silently when the user is not
 										// mapped. The check runs before the manager is created.
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -930,7 +898,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 
 										string url = drFirstMgr.GetPendingPrescriptionsURL();
@@ -940,7 +908,7 @@ namespace Solsalio.Client
 
 									case "mnuRXRenewalRequests":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -948,7 +916,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string renewalRequestUrl = drFirstMgr.GetRenewalRequestURL();
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Rx Renewal Requests", CurrentPatientID.ToString(), strArgs[2]
@@ -957,7 +925,7 @@ namespace Solsalio.Client
 
 									case "mnuRXManageProblem":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -965,7 +933,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageProblemUrl = drFirstMgr.GetUrlManageProblemURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Problems", CurrentPatientID.ToString(), strArgs[2]
@@ -974,7 +942,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditMedications":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -982,7 +950,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageMedicationsUrl = drFirstMgr.GetUrlManageMedicationsURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Medications", CurrentPatientID.ToString(), strArgs[2]
@@ -991,7 +959,7 @@ namespace Solsalio.Client
 
 									case "mnuRXEditAllergies":
 
-										if(!CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
 										{
 											break;
 										}
@@ -999,7 +967,7 @@ namespace Solsalio.Client
 										if (drFirstMgr == null)
 											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
 											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences);
+											, ((App)appObject).Preferences, null);
 
 										string manageAllergiesUrl = drFirstMgr.GetUrlManageAllergiesURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Allergies", CurrentPatientID.ToString(), strArgs[2]
