@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
 using Xceed.Grid.Collections;
-using Solsalio.Client.FormClasses;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
@@ -18,11 +17,12 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared.UtilClasses;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using System.Windows.Forms.VisualStyles;
 using System.Web;
 using Tortara.Framework.WebAPI.Billing.Shared;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
@@ -949,7 +949,7 @@ namespace Solsalio.Client
                 && (filterRow.PhaseTypeId == selPhaseTypeId || selPhaseTypeId < 1)
                 && (filterRow.ClinicGroupId == selClinicGroupId || selClinicGroupId < 1)
                 && (filterRow.PatientActive == !chkIncludeInactive.Checked || filterRow.PatientActive)
-                ).Select(filterRow => new PatientSelection(
+                ).Select(filterRow => new Tortara.Framework.WebAPI.Shared.PatientSelection(
                     filterRow.PatientId.ToString(),
                     filterRow.PatientDisplayId.ToString(),
                     filterRow.PatientLastName.ToString() + " , " + filterRow.PatientFirstName.ToString())
@@ -969,7 +969,7 @@ namespace Solsalio.Client
                     AvailableCollection = new SelectionFormCollection();
                 }
 
-                foreach (PatientSelection ltPatientSelection in lstPatientSelection)
+                foreach (Tortara.Framework.WebAPI.Shared.PatientSelection ltPatientSelection in lstPatientSelection)
                 {
                     if (!selectedCollection.Contains(ltPatientSelection.Key)) //if user has already selected it, don't show it.
                     {

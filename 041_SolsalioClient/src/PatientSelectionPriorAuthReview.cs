@@ -15,7 +15,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Billing.Shared;
 
 namespace Solsalio.Client
@@ -908,7 +908,7 @@ namespace Solsalio.Client
                 // is the (All) entry's 0, switches that test off. The last test handles inactive
                 // patients: with the box unchecked PatientActive must be true, and with it checked
                 // both true and false pass.
-                List<PatientSelection> filteredPatients = billingPatientSelectFilter
+                List<Tortara.Framework.WebAPI.Shared.PatientSelection> filteredPatients = billingPatientSelectFilter
                     .Where(filterRow =>
                         filterRow.ReceiverFormatID == selReceiverFormatId
                         && (filterRow.PayerId == selPayerId || selPayerId < 1)
@@ -917,7 +917,7 @@ namespace Solsalio.Client
                         && (filterRow.ClinicGroupId == selClinicGroupId || selClinicGroupId < 1)
                         && (filterRow.PatientActive == !chkIncludeInactive.Checked || filterRow.PatientActive == true) )
                     .Select(filterRow =>
-                        new PatientSelection(filterRow.PatientId.ToString(), filterRow.PatientDisplayId.ToString(), filterRow.PatientLastName.ToString() + " , " + filterRow.PatientFirstName.ToString()))
+                        new Tortara.Framework.WebAPI.Shared.PatientSelection(filterRow.PatientId.ToString(), filterRow.PatientDisplayId.ToString(), filterRow.PatientLastName.ToString() + " , " + filterRow.PatientFirstName.ToString()))
                     .ToList();
 
                 // Reused in place after the first load rather than replaced.

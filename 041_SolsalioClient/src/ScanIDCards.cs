@@ -54,7 +54,7 @@ namespace Solsalio.Client
             {
                 // Fills the ID type combo from the IDTypes code table; its SelectedValue is the
                 // key matched against IDType in the mappings at save time.
-                _ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboIDType, (int)CodeTableEnumSolsalio.IDTypes);
+                _ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboIDType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctIDTypes);
             }
             catch (Exception)
             {
@@ -450,7 +450,7 @@ namespace Solsalio.Client
                                 docSubtypeToSave = (int)IDTypeMapping.DocumentSubtypeID;
                             }
 
-                            Document d = new Document
+                            Tortara.Framework.WebAPI.Shared.DocumentManagement.Document d = new Tortara.Framework.WebAPI.Shared.DocumentManagement.Document
                             {
                                 Active = true,
                                 AssociationTypeId = 1, // Associated with a Patient.
