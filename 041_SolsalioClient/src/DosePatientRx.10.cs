@@ -25,15 +25,18 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
+using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Scanning;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {
 	/// <summary>
 	/// Summary description for DosePatientRx.
 	/// </summary>
-	public partial class DosePatientRx : Solsalio.Common.Forms.MethCenteredSDIChildDoc, Tortara.Framework.Common.Forms.ISolsalioForm
+	public partial class DosePatientRx : MethCenteredSDIChildDoc, ISolsalioForm
 
 	{
          #region Methods

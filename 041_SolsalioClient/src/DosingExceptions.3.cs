@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Solsalio.Controls;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.Common;
@@ -9,10 +10,10 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Tortara.Framework.WebAPI.Opio.Shared;
+using SplitInventory = Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Janus.Windows.CalendarCombo;
-using Tortara.Framework.Common.DatabaseFunctions;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 
 namespace Solsalio.Client

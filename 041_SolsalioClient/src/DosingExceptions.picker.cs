@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using Microsoft.Data.SqlClient;
-using Solsalio.Utilities;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Forms;
@@ -16,6 +15,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using DateTime = System.DateTime;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -16,14 +16,11 @@ using System.Windows.Forms;
 
 using Xceed.Grid;
 
-using Solsalio.Collections;
 using Solsalio.Common.Forms;
 
 using Tortara.Framework.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
-using Tortara.Framework.Common.Interfaces;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
@@ -32,7 +29,7 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.DrugScreen.DrugScreens;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Billing.Shared;
 
 
@@ -40,9 +37,10 @@ using Tortara.Framework.WebAPI.Billing.Shared;
 
 
 
-using Solsalio.Client.DrugScreenSvc;
 using Keyoti.RapidSpell;
 using Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client
@@ -79,7 +77,6 @@ namespace Solsalio.Client
         private int piDrugScreenId = 0;
         private DataSet _reportDefinition;
         private DataSet _dsReportSignatureParams;
-        private DrugScreenService _drugScreenService;
 
 
         #endregion

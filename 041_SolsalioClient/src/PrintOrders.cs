@@ -17,8 +17,8 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Report;
-using Tortara.Framework.Report.Rendering.Models;
 using Tortara.Framework.App.Resource;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 #endregion
 
 namespace Solsalio.Client
