@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Solsalio.Controls;
-using Solsalio.Controls.Themes;
 using Solsalio.Common;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;

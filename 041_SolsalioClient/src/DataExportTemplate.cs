@@ -17,7 +17,6 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Report;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Shared.Pharmacy.Lookups;
 
 
 namespace Solsalio.Client
@@ -25,7 +24,7 @@ namespace Solsalio.Client
     /// <summary>
     /// Summary description for the DataExportTemplate user control.  
     /// </summary>
-    public class DataExportTemplate : MethCenteredSDIChildDoc, Tortara.Framework.Common.Forms.ISolsalioForm
+    public class DataExportTemplate : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region Declarations
 

@@ -1,14 +1,9 @@
 namespace Solsalio.Client
 {
-    using Solsalio.Client.ClientHelpers;
     using Tortara.Framework.Common;
-    using Tortara.Framework.Common.Enum;
-    using Tortara.Framework.Common.UserProfile;
     using Tortara.Framework.Controls;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.Scanning;
-    using Tortara.Framework.Scanning.FileAttachment;
-    using Tortara.Framework.Scanning.Model;
     using System;
     using System.IO;
     using System.Windows.Forms;
@@ -25,64 +20,6 @@ namespace Solsalio.Client
     public partial class DocumentManager : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region Windows Form Designer generated code
-
-        /// <summary> 
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        private NPanel pnlSearch;
-        private NLabel lblFromDate;
-        private NLabel lblToDate;
-        private NCheckBox chkShowColumnGroup;
-        private NPanel pnlButtons;
-        private NGrid grdDocuments;
-        private NPanel pnlDetails;
-        private NGroupBox grpDocumentInfo;
-        private FolderBrowserDialog fldSaveLoc;
-        private NButton btnDownload;
-        private NButton btnViewDoc;
-        private NButton btnLinkDoc;
-        private NButton btnDeleteDoc;
-        private NButton btnClose;
-        private NStandardCombo cboDocSubtype;
-        private NLabel lblCboDocSubtype;
-        private NButton btnRefresh;
-        private NPanel pnlGrid;
-        private NButton btnFillForm;
-        private NLabel lblCboDocType;
-        private NStandardCombo cboDocType;
-        private NStandardCombo cboDocAssociationType;
-        private NLabel lblCboDocAssociation;
-        private NButton btnEdit;
-        private NLabel dlblLinkedBy;
-        private NLabel dlblMimeType;
-        private NLabel dlblDocAssociationType;
-        private NLabel dlblDocumentName;
-        private NLabel lblMimeType;
-        private NLabel lblLinkedBy;
-        private NLabel lblDocType;
-        private NLabel lblDocName;
-        private NLabel dlblDescription;
-        private NLabel lblDocDesc;
-        private NJanusCalendar dteToDate;
-        private NJanusCalendar dteFromDate;
-
-        private DataRow dataRowTemplate1;
-        private NLabel dlblDocumentSubtype;
-        private NLabel lblDocumentSubtype;
-        private NLabel lblDocumentTypeVal;
-        private NLabel lblDocumentType;
-        private GroupByRow groupByRow1;
-        private ColumnManagerRow columnManagerRow1;
-        private RadProgressBar barDBSize;
-        private NLabel lblDBUsage;
-        private NLabel lblDBLabel;
-        private NButton btnExpirationDate;
-        private NStandardCombo cboExpirationStatus;
-        private NLabel nLabel1;
-        private NLabel dlblExpirationDate;
-        private NLabel lblExpirationDate;
 
         #region Component Designer generated code
         /// <summary> 

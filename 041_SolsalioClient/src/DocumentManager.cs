@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Tortara.Framework.Common.Forms.Grid;
+using static Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Controls;
 
@@ -12,15 +12,7 @@ using Janus.Windows.GridEX;
 using Solsalio.Integration.Forms;
 using Telerik.WinControls.UI;
 using Microsoft.Data.SqlClient;
-using Solsalio.Pharmacy.Print;
-using Solsalio.Pharmacy.PrescriptionProviderCheck;
-using Tortara.Framework.Common.Forms.Common;
-using Tortara.Framework.Common.Forms.ESignature;
 using Tortara.Framework.WebAPI.Client;
-using Solsalio.HealthMaint.OrderSigning;
-using Solsalio.OpiTemplate;
-using Solsalio.Client.CDSRuleEngine.Surescripts;
-using static Solsalio.Client.DataSets.MethsoftOneTimePasswordDialog;
 
 namespace Solsalio.Client
 {

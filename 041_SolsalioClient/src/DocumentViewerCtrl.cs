@@ -32,11 +32,6 @@ using O2S.Components.PDF4NET.Security;
 using O2S.Components.PDFView4NET;
 using O2S.Components.PDFView4NET.Forms;
 
-using Solsalio.Client.Forms;
-using Solsalio.Client.Forms.CarePlans;
-using Solsalio.Client.Forms.ClinicalForms;
-using Solsalio.Client.Forms.EntityManagement;
-using Solsalio.Client.Forms.Pump.Administration;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
 

@@ -9,8 +9,6 @@ using Tortara.Framework;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.WebAPI.Core.Shared.Controls.Consultations;
-using Tortara.Framework.WebAPI.Core.Shared.Models.Consultations;
 using Tortara.Framework.ExceptionManagement;
 
 using Solsalio;

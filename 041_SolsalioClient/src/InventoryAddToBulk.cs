@@ -18,7 +18,7 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Report;
@@ -32,7 +32,7 @@ namespace Solsalio.Client
     /// Add Bottle(s) to Bulk Inventory
     /// It can add bottles to existing bulk bottle (based on drug, dose, unit), or to a new bulk bottle.
     /// </summary>
-    public class InventoryAddToBulk : MethCenteredSDIChildDoc, Common.Forms.ISolsalioForm
+    public class InventoryAddToBulk : MethCenteredSDIChildDoc, ISolsalioForm
     {
         private NNicePanel pnlDetails;
         private NLabel lblLine;

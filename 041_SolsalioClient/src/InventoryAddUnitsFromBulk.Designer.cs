@@ -1,6 +1,6 @@
 namespace Solsalio.Client
 {
-    public partial class InventoryAddUnitsFromBulk : Solsalio.Common.MethCenteredSDIChildDoc, Tortara.Framework.Common.ISolsalioForm
+    public partial class InventoryAddUnitsFromBulk : MethCenteredSDIChildDoc, ISolsalioForm
     {
         private Tortara.Framework.Controls.NPanel pnlTop;
         private Tortara.Framework.Controls.NStandardCombo cboUnitInventoryType;

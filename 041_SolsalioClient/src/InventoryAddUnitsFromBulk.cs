@@ -18,7 +18,7 @@ using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Bulk;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.InventoryDispense;
 using Solsalio.Client.Pump;
@@ -28,7 +28,7 @@ namespace Solsalio.Client
     /// <summary>
     /// Description: This form is used to add units of a drug to the unit dose inventory.
     /// </summary>
-    public partial class InventoryAddUnitsFromBulk : Solsalio.Common.MethCenteredSDIChildDoc, Tortara.Framework.Common.ISolsalioForm
+    public partial class InventoryAddUnitsFromBulk : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region Class Level Variables
 

@@ -9,11 +9,8 @@ using Xceed.Grid;
 using Xceed.Editors;
 
 
-using Solsalio.Opio.SolsalioFramework;
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.DataAccessMethods;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Security;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;

@@ -14,7 +14,6 @@ using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.InventoryOrdering;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using static Tortara.Framework.WebAPI.Core.Shared.CommonObjects;
 
 namespace Solsalio.Client
 {

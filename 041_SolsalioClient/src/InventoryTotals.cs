@@ -14,8 +14,7 @@ namespace Solsalio.Client
     using Tortara.Framework.Controls;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-    using Tortara.Framework.WebAPI.Core.Shared.Structures;
-    using Tortara.Framework.WebAPI.Pharmacy.Client.ServiceWrappers;
+    using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
     using Xceed.Grid;
 

@@ -15,11 +15,10 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Bulk;
 using Tortara.Framework.Common;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Controls.DataGridView;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using System.Threading.Tasks;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DataObjects;
 using Xceed.Grid;
 
 namespace Solsalio.Client

@@ -12,13 +12,10 @@ using static Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Inventory
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using System.Threading.Tasks;
 using Solsalio.Common.Forms;
-using Tortara.Framework.Common.Forms.Interfaces;
 using Solsalio.Client.Pump;
 using Xceed.Grid;
 using Xceed.Grid.Editors;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Bulk.BulkBottleInfoServiceWrapper;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.SouthCarolinaLinkServiceWrapper;
-using Solsalio.Common.Forms.Reporting;
 #pragma warning disable IDE1006
 #pragma warning disable 162
 

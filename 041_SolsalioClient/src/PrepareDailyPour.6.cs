@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Telerik.WinControls.UI;
 
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.Design;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report.Rendering;
@@ -20,7 +19,6 @@ using Janus.Windows.GridEX;
 
 using System.Net.Http;
 using System.Threading.Tasks;
-using Tortara.Framework.WebAPI.Client.Http;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
 using System.Data.Common;

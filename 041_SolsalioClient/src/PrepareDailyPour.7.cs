@@ -1,6 +1,5 @@
 using Solsalio.Client;
 using Solsalio.Client.Pump;
-using Solsalio.Integration.Shared;
 using Solsalio.Remote.Shared;
 using Solsalio.Remote.Shared.Inventory;
 using Microsoft.Data.SqlClient;
@@ -25,46 +24,6 @@ namespace Solsalio.Client
     /// </summary>
     internal partial class PrepareDailyPour : MethCenteredSDIChildDoc, ISolsalioForm
     {
-        // Required designer variable.
-        private NStandardCombo cboDoseType;
-        private NStandardCombo cboDrugType;
-        private Solsalio.Controls.SplitInventoryBreakdownCtrl ctrlSplitInventoryBreakdown;
-
-        private Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory oSplitInventory;
-        
-
-        private bool mbNeedSecondarySplitBulkBottle;
-        private bool mbNeedThirdSplitBulkBottle;
-        
-        private long mlSecondarySplitBottleId;
-        private long mlThirdSplitBottleId;
-
-        private NGrid grdDailyPour;
-        private NStandardCombo cboPhaseType;
-
-        private NStandardCombo cboSiteFilter;
-        private NLabel lblDoseTypeAmt3;
-        private ProgressBar pbDoseType1;
-        private ProgressBar pbDoseType2;    
-        private NLabel lblDoseTypeAmt2;
-        private ProgressBar pbDoseType3;    
-        private NLabel lblDoseTypeDesc1;
-        private NLabel lblDoseTypeAmt1;
-        private NLabel lblDoseTypeDesc2;
-        private NLabel lblDoseTypeDesc3;
-        private bool ZingDosing
-        {
-            get
-            {
-                return MainSDIForm.AppObject.DispensingConfiguration.ZingDispensingEnabled;
-            }
-        }
-
-        private InventoryDispense inventoryDispense;
-        private InventoryDispense MaininventoryDispense;
-        private OpenBottleCollection _openBottleCollection;
-        private string CLASS_NAME;
-
         //===================================================================================================
         // SetInventoryLevels()
         //===================================================================================================

@@ -6,7 +6,6 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using System.Windows.Forms;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Report.Rendering;
-using Tortara.Framework.Common.Reporting;
 using Xceed.Grid;
 using Xceed.Grid.Collections;
 using Janus.Windows.CalendarCombo;
@@ -15,18 +14,15 @@ using Solsalio.Integration;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Common.XSDDataSets;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.Integration.Shared;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.BatchPumpDispense;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Imaging;
 using Microsoft.Win32;
 #endregion
 

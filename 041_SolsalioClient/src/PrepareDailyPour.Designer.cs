@@ -3,26 +3,20 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Solsalio.BusinessObjects;
 using Solsalio.Common;
 using Xceed.Grid;
 using Xceed.Grid.DataCardView;
 using Xceed.Grid.Printing;
 using Xceed.Editors;
 using System.Data.SqlClient;
-using Solsalio.Reporting;
 using Solsalio.Controls;
-using Tortara.Authentication;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Solsalio.BusinessObjectProcessors;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Solsalio.Client.Pump;
 using Tortara.Framework.WebAPI.Authentication.Shared;
-using Solsalio.PharmacyModels;
-using WebAPIClientService = Tortara.Framework.WebAPI.Inventory.Shared.WebAPIClientService;
 
 namespace Solsalio.Client
 {

@@ -2,16 +2,13 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
-using Solsalio.Client.Inventory;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Shared;
-using Tortara.Framework.Common.Shared.Extensions;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Shared;
@@ -22,12 +19,9 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Bulk;
 using Janus.Windows.Schedule;
 using Xceed.Grid;
 using Xceed.Editors.Description;
-using static Solsalio.Client.SchedEvents;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Solsalio.Common.Forms;
-using Solsalio.Common.Shared;
-using Tortara.Framework.WebAPI.Opio.Shared.DoseType;
 
 namespace Solsalio.Client
 {

@@ -13,7 +13,7 @@ namespace Solsalio.Client
 	/// This is the unit-dose inventory screen. It lists units per drug, dose, unit type and site,
 	/// and lets one detail row be re-assigned to another patient or returned to bulk.
 	/// </summary>
-	internal class ReassignUnits : InventoryTotals, Solsalio.Common.Forms.ISolsalioForm
+	internal class ReassignUnits : InventoryTotals, ISolsalioForm
 	{
 		private Tortara.Framework.Controls.NGroupBox nGroupBox1;
 		private Tortara.Framework.Controls.NButton btnUnassign;

@@ -11,7 +11,6 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.Remote.Shared.Transaction;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;

@@ -10,7 +10,6 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.Remote.Shared.Extensions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Forms;
 using Xceed.Grid;
