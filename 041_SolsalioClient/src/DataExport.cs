@@ -19,6 +19,8 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared.DataExport;
 using Tortara.Framework.WebAPI.Shared.Classes.Asynchronous;
 using System.IO.Compression;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Parameter = Tortara.Framework.WebAPI.Shared.DataExport.Parameter;
 
 namespace Solsalio.Client
 {

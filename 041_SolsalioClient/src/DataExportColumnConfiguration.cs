@@ -537,7 +537,7 @@ namespace Solsalio.Client
                     this.grdTemplateColumns.SelectedRows.Clear();
                     // templateGridCurrentRow must already be a valid index here. Callers set it
                     // before calling, for example Count - 1 after an add.
-                    this.grdTemplateColumns.CurrentRow = (Row)this.grdTemplateColumns.DataRows[this.templateGridCurrentRow];
+                    this.grdTemplateColumns.CurrentRow = this.grdTemplateColumns.DataRows[this.templateGridCurrentRow];
                     this.grdTemplateColumns.SelectedRows.Add((Row)this.grdTemplateColumns.DataRows[this.templateGridCurrentRow]);
                 }
 

@@ -14,6 +14,8 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Shared.DataExport;
 using DataRow = Xceed.Grid.DataRow;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Parameter = Tortara.Framework.WebAPI.Shared.DataExport.Parameter;
 
 namespace Solsalio.Client
 {

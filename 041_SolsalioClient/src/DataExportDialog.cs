@@ -10,6 +10,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Shared.DataExport;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 #endregion
 

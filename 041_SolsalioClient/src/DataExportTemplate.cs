@@ -17,6 +17,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Report;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client

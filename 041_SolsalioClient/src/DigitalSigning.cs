@@ -25,6 +25,7 @@ using DataRow = Xceed.Grid.DataRow;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Forms.Extensions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

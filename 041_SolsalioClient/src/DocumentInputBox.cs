@@ -12,6 +12,7 @@ using Tortara.Framework.ExceptionManagement;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Microsoft.Data.SqlClient;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -26,6 +26,7 @@ using Xceed.Grid;
 using Solsalio.Integration.ASAM_Continuum;
 
 using Solsalio.Client.Extensions;
+using Document = Tortara.Framework.Common.Forms.Document;
 
 #endregion Using Statements
 

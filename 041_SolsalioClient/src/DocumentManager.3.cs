@@ -21,6 +21,7 @@ using Xceed.Grid;
 using Xceed.SmartUI;
 using Xceed.SmartUI.Controls.ButtonGroup;
 using DataRow = Xceed.Grid.DataRow;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 #endregion
 
 #pragma warning disable IDE0051

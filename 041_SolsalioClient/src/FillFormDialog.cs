@@ -12,6 +12,7 @@ using Xceed.Grid;
 using Tortara.Framework.Common.Forms;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 #pragma warning disable 108
 namespace Solsalio.Client

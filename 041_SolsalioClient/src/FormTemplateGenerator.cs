@@ -13,6 +13,7 @@ using Tortara.Framework.ExceptionManagement;
 
 using Solsalio;
 using Solsalio.Common.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 #endregion
 
 namespace Solsalio.Client

@@ -14,6 +14,8 @@ using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.InventoryOrdering;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

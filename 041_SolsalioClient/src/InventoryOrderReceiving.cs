@@ -18,6 +18,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Telerik.WinControls.Layouts;
 using Xceed.Grid;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -25,6 +25,10 @@ using System.Windows.Forms;
 using Solsalio.Client.Pump;
 using System.Linq;
 using System.Threading.Tasks;
+using SplitInventory = Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory;
+using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;
+using SingleDoseCollection = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection;
+using SingleDoseAmount = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseAmount;
 
 namespace Solsalio.Client
 {

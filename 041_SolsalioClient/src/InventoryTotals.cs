@@ -17,6 +17,8 @@ namespace Solsalio.Client
     using static Tortara.Framework.WebAPI.Core.Shared.Structures;
     using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
     using Xceed.Grid;
+    using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+    using App = Tortara.Framework.Common.Forms.App;
 
     /// <summary>
     /// Displays unit inventory totals and the unit bottles behind each total.
@@ -171,9 +173,9 @@ namespace Solsalio.Client
                 
                 CommonMethods.FillSiteCombo(cboSiteFilter, ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID, ((App)MainSDIForm.appObject).SiteList, ((App)MainSDIForm.appObject).SiteID);
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboUnitInventoryType, (int)Common.MethEnumerators.CodeTables.UnitInventoryTypeTable);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)Common.MethEnumerators.CodeTables.DrugTypeTable);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)Common.MethEnumerators.CodeTables.DoseTypeTable);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboUnitInventoryType, (int)Solsalio.Common.MethEnumerators.CodeTables.UnitInventoryTypeTable);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTables.DrugTypeTable);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)Solsalio.Common.MethEnumerators.CodeTables.DoseTypeTable);
                 // The flag is cleared only after all four combos are bound. This keeps Display's
                 // single RetrieveBottles call as the first real load.
                 bLoading = false;
@@ -438,10 +440,10 @@ namespace Solsalio.Client
 
                     // Selected values go straight into the parameters. Changing a combo's
                     // ValueMember would change what the stored procedure receives.
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@drug_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDrugType.SelectedValue));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@dose_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDoseType.SelectedValue));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@unit_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboUnitInventoryType.SelectedValue));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@site_id", SqlDbType.Int, 4, ParameterDirection.Input, cboSiteFilter.SelectedValue));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@drug_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDrugType.SelectedValue));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@dose_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDoseType.SelectedValue));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@unit_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboUnitInventoryType.SelectedValue));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@site_id", SqlDbType.Int, 4, ParameterDirection.Input, cboSiteFilter.SelectedValue));
 
                     // GetData runs on a thread-pool thread while the UI thread blocks on Result.
                     // This keeps the call from resuming on the blocked UI context. Any failure
@@ -487,14 +489,14 @@ namespace Solsalio.Client
 
                     // Only the site value is converted to int here. The other filters are passed
                     // as raw SelectedValue objects, as in RetrieveBottles.
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@site_id", SqlDbType.Int, 4, ParameterDirection.Input, Convert.ToInt32(cboSiteFilter.SelectedValue)));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@drug_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDrugType.SelectedValue));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@inv_unit_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboUnitInventoryType.SelectedValue));              
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@primary_dose_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDoseType.SelectedValue));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@site_id", SqlDbType.Int, 4, ParameterDirection.Input, Convert.ToInt32(cboSiteFilter.SelectedValue)));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@drug_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDrugType.SelectedValue));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@inv_unit_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboUnitInventoryType.SelectedValue));              
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@primary_dose_type_id", SqlDbType.Int, 4, ParameterDirection.Input, cboDoseType.SelectedValue));
                     // The amount comes from the selected master row. It limits the detail list to
                     // the bottles that make up that one total, matched on the same site, drug,
                     // unit type and dose type filters.
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@current_amount", SqlDbType.Float, 4, ParameterDirection.Input, pdCurrentAmount));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@current_amount", SqlDbType.Float, 4, ParameterDirection.Input, pdCurrentAmount));
 
                     // As in RetrieveBottles, the call runs on the thread pool and blocks for the
                     // result. Failures reach the general Exception branch inside an

@@ -9,6 +9,7 @@ using Tortara.Framework.Controls;
 using Solsalio.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

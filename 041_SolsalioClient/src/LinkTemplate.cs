@@ -5,6 +5,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Report;
 using Tortara.Framework.ExceptionManagement;
 using Microsoft.Data.SqlClient;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

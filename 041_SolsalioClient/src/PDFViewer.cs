@@ -558,6 +558,32 @@ namespace Solsalio.Client {
         }
 
         /// <summary>
+        /// Private method to check that every required field of the PDF form has a value
+        /// (an unchecked check box has none)
+        /// </summary>
+        /// <param name="pdfDoc">PDF Document whose form fields are checked</param>
+        /// <returns>False when a required field is empty</returns>
+        private bool ValidateRequiredPDFFields(PDFDocument pdfDoc) {
+            string CURRENT_METHOD = "ValidateRequiredPDFFields";
+            try {
+                if (pdfDoc.Form.Fields != null) {
+                    foreach (PDFField field in pdfDoc.Form.Fields) {
+                        if (field.Required && Convert.ToString(field.Value).Trim().Length == 0)
+                            return false;
+                    }
+                }
+                return true;
+            }
+            catch (TortaraException tortaraException) {
+                tortaraException.CallStack.Push(CLASS_NAME, CURRENT_METHOD);
+                throw tortaraException;
+            }
+            catch (Exception ex) {
+                throw new TortaraException(ErrorCodes.UNCLASSIFIED_WARNING, CLASS_NAME, CURRENT_METHOD, ex);
+            }
+        }
+
+        /// <summary>
         /// Private method to save the PDF labels of errors returned from validation and the respective PDF Field.Name attribute in elements
         ///   table with an Element Type ID of PDFDOCUMENT
         /// </summary>

@@ -20,6 +20,7 @@ using Tortara.Framework.Controls.DataGridView;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using System.Threading.Tasks;
 using Xceed.Grid;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

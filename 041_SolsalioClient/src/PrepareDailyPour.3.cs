@@ -16,6 +16,8 @@ using Solsalio.Client.Pump;
 using Xceed.Grid;
 using Xceed.Grid.Editors;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Bulk.BulkBottleInfoServiceWrapper;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 #pragma warning disable IDE1006
 #pragma warning disable 162
 

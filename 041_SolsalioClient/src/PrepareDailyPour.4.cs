@@ -19,6 +19,8 @@ using Tortara.Framework.WebAPI.Shared;
 using Xceed.Utils.Collections;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 namespace Solsalio.Client
 {
 	internal partial class PrepareDailyPour : MethCenteredSDIChildDoc, ISolsalioForm

@@ -24,6 +24,9 @@ using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.BatchPumpDispense;
 using Microsoft.Win32;
+using SplitInventory = Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory;
+using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;
+using SingleDoseCollection = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection;
 #endregion
 
 namespace Solsalio.Client

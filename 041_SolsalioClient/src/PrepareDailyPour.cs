@@ -22,6 +22,9 @@ using Xceed.Editors.Description;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Solsalio.Common.Forms;
+using SplitInventory = Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory;
+using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;
+using SingleDoseCollection = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection;
 
 namespace Solsalio.Client
 {

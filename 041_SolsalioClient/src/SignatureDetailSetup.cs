@@ -12,6 +12,8 @@ using System.Threading.Tasks;
 using Tortara.Framework.Common;
 using Solsalio.Common.Forms;
 using FormModes = Tortara.Framework.Remote.Shared.Enumerators.FormModes;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
