@@ -91,7 +91,7 @@ namespace Solsalio.Client
                             // The override procedure receives the date range, dose details and
                             // site. The regular one below receives none of these, so only the
                             // override path can shape the schedule by the on-screen dates.
-                            dsDosingLabels = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("prepare_daily_pour_override_records_p", false, new object[] { azm().appObject.UserID, machineName, "DAILY_POUR_OVERRIDE", piPatientId, startDate, endDate, pdblDoseAmount, piDoseNumber, piDrugTypeId, piDoseTypeId, pbMultiDoseBottle, piNoofUnits, includeInHouseDose, psRxNumber, siteID })).Result;
+                            dsDosingLabels = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("prepare_daily_pour_override_records_p", false, new object[] { MainSDIForm.appObject.UserID, machineName, "DAILY_POUR_OVERRIDE", piPatientId, startDate, endDate, pdblDoseAmount, piDoseNumber, piDrugTypeId, piDoseTypeId, pbMultiDoseBottle, piNoofUnits, includeInHouseDose, psRxNumber, siteID })).Result;
                         }
                         else
                         {

@@ -28,6 +28,7 @@ using System.Linq;
 using Xceed.Utils.Data;
 using Xceed.Utils.Data.Filter;
 using Xceed.Grid.Collections;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -12,6 +12,7 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.DigitalSigning;
 using Tortara.Framework.WebAPI.Shared.DigitalSigning;
 using Tortara.Framework.WebAPI.Shared.DigitalSigning.DTOs;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

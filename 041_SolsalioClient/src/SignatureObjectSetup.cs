@@ -16,6 +16,7 @@ using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Shared;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.DigitalSigning;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client
