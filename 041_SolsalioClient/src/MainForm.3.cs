@@ -13,7 +13,6 @@ using Janus.Windows.EditControls;
 using Xceed.SmartUI.Controls.MaskedEdit;
 using System.Windows.Forms;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Forms.BaseClasses;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.Remote;
@@ -21,27 +20,15 @@ using Tortara.Framework.Common.Forms;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
 using Solsalio.Integration.Opio;
-using Tortara.Framework.SupportTools;
-using Solsalio.Reports;
-using Solsalio.Integration.Report;
 using Janus.Windows.UI.Dock;
 using Microsoft.Web.WebView2.WinForms;
-using Tortara.Framework.Common.Classes;
 using Tortara.Framework.Common;
-using Tortara.Framework.Global;
 using Solsalio.Common;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
-using Solsalio.Integration.Helpers;
 using System.Security.Cryptography.X509Certificates;
-using Resources;
-using PDQ3Client.Shared;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Client;
 using System.Web;
 using System.Security.Policy;
-using Tortara.Framework.WPF.Forms;
-using TortaraAppSaver;
-using Solsalio.Client.Classes;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Integration.TortaraCloud;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.SubscriptionNotifications;
@@ -52,23 +39,12 @@ using Tortara.Framework.WebAPI.Opio.Shared;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.SignalR.Client;
 using System.Collections.Generic;
-using PharmacyWebServices.Client;
-using Solsalio.Common.Forms.Dialogs;
 using Solsalio.Client.LogIn.Interfaces;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
-using Solsalio.CommonClasses.Authentication;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Controlled.Substances;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Addons;
-using Tortara.Framework.WebAPI.Shared.Classes.Addon;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Security;
 using System.Linq;
-using Solsalio.Client.PatientAppointments;
 using Tortara.Framework.WebAPI.SignalR.Shared.Opio;
-using Solsalio.Client.OpioDispensing;
-using Tortara.Framework.Api.Core.Clients.Authentication.DTO;
-using Tortara.Framework.Common.Classes.Security;
-using Solsalio.Client.SideEffects;
 #endregion
 namespace Solsalio.Client
 {
@@ -154,7 +130,7 @@ namespace Solsalio.Client
                 // "OpioNotificationHub" straight onto BaseURL, so this must run before
                 // RunSignalROpioNotificationListener.
                 MasterAuthTokenSingleton.Instance.BaseURL = MasterAuthTokenSingleton.Instance.IAMUser.AppServer + "/";
-                MasterAuthTokenSingleton.Instance.AuthMode = AuthMode.Iam;
+                MasterAuthTokenSingleton.Instance.AuthMode = AuthMode.enuIAM;
             }
             catch (TortaraException tortaRaException)
             {
@@ -340,7 +316,7 @@ namespace Solsalio.Client
                 };
 
                 // Set after the user is stored, so the refresh mode applies to the new tokens.
-                MasterAuthTokenSingleton.Instance.RefreshType = Tortara.Framework.WebAPI.Authentication.Shared.LogIn.IAMRefreshType.Automatic;
+                MasterAuthTokenSingleton.Instance.RefreshType = Tortara.Framework.WebAPI.Authentication.Shared.LogIn.IAMRefreshType.enuclient;
             }
             catch (TortaraException tortaRaException)
             {
@@ -401,7 +377,7 @@ namespace Solsalio.Client
                 // timer callback, off the UI thread.
                 List<SubscriptionNotification> subscribedNotifications = Task.Run(() =>
                 {
-                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(((Tortara.Framework.Common.Forms.App)appObject).UserID);
+                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(((Tortara.Framework.Common.Forms.App)appObject).UserID, (int)SubscriptionNotificationSubscriberType.enuUser);
                 }).Result;
 
                 List<SubscriptionNotification> notificationsWithActionNeeded = new List<SubscriptionNotification>();

@@ -571,7 +571,7 @@ namespace Solsalio.Client
 									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+									((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 							}
 
 							string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlPatientSummaryURL(((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).currentClientID.ToString());
@@ -584,7 +584,7 @@ namespace Solsalio.Client
 			
 			if (_urlType == urlType.DrFirstProblem)
 			{
-				if (this.NeedsPatientRefresh && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsPatientRefresh && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -593,7 +593,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 					
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlManageProblemURL(this.MainSDIForm.CurrentPatientID.ToString());
@@ -605,7 +605,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstMedication)
 			{
-				if (this.NeedsPatientRefresh && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsPatientRefresh && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -614,7 +614,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlManageMedicationsURL(this.MainSDIForm.CurrentPatientID.ToString());
@@ -626,7 +626,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstAllergies)
 			{
-				if (this.NeedsPatientRefresh && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsPatientRefresh && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -635,7 +635,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetUrlManageAllergiesURL(this.MainSDIForm.CurrentPatientID.ToString());
@@ -647,7 +647,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstPendingPrescriptions)
 			{
-				if (this.NeedsRefreshing && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsRefreshing && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -656,7 +656,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetPendingPrescriptionsURL();
@@ -668,7 +668,7 @@ namespace Solsalio.Client
 
 			if (_urlType == urlType.DrFirstRenewalRequest)
 			{
-				if (this.NeedsRefreshing && CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
+				if (this.NeedsRefreshing && Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(this.MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).UserID, 3, true))
 				{
 					if(MainSDIForm.drFirstMgr == null)
 					{
@@ -677,7 +677,7 @@ namespace Solsalio.Client
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).SiteName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).MachineName,
 							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).CodeTables,
-							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences);
+							((Tortara.Framework.Common.Forms.App) this.MainSDIForm.appObject).Preferences, null);
 					}
 
 					string drFirstURL = this.MainSDIForm.drFirstMgr.GetRenewalRequestURL();
