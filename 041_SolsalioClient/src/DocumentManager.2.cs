@@ -343,7 +343,7 @@ namespace Solsalio.Client
         #endregion UI Layout and Data Handling		
 
         //==================== CurrencyManager row change function primary control of this form and responsible for moving around in grid =================
-        public void cm_PositionChanged()
+        public void cm_PositionChanged(object sender, EventArgs e)
         {
             string METHOD_NAME = "cm_PositionChanged";
             try
@@ -504,7 +504,7 @@ namespace Solsalio.Client
                                 // for all three.
                                 int signatureDocTypeId = 7;
                                 //voiding signatures
-                                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, signatureDocTypeId, documentSubtypeId,
+                                Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, signatureDocTypeId, documentSubtypeId,
                                                              finalizedDocumentId, ((App)MainSDIForm.appObject).UserID, true);
                             }
                             else if (documentTypeId == 10006 || documentTypeId == 10007)
@@ -512,14 +512,14 @@ namespace Solsalio.Client
                                 int signatureDocTypeId = 8;
 
                                 //voiding signatures
-                                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, signatureDocTypeId, documentSubtypeId,
+                                Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, signatureDocTypeId, documentSubtypeId,
                                                              finalizedDocumentId, ((App)MainSDIForm.appObject).UserID, true);
                             }
                             else if (Task.Run(() => { return DocumentManagementServiceWrapper.GetDocumentSubtype(MainSDIForm.Server, documentSubtypeId); }).Result.ConstrainPdf == true)
                             {
                                 int signatureDocTypeId = 10;
                                 //voiding signatures
-                                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, signatureDocTypeId, documentSubtypeId, finalizedDocumentId, ((App)MainSDIForm.appObject).UserID, true);
+                                Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, signatureDocTypeId, documentSubtypeId, finalizedDocumentId, ((App)MainSDIForm.appObject).UserID, true);
                             }
                         }
                     }//end if deleteFlag == true

@@ -649,6 +649,216 @@ namespace Solsalio.Client
             }
         }
         #endregion
+
+        #region Written from their callers
+
+        private void LoadListAndCombos()
+        {
+            #region Method Description
+            //	Fills the search combos in dependency order, as LinkDocument does: association types,
+            //	the document types of the selected association, then the subtypes of no type.
+            #endregion
+            string CALLING_METHOD = "LoadListAndCombos";
+            try
+            {
+                isLoading = true;
+                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "document_association_types_t", cboDocAssociationType, "", false, false, "id");
+
+                object[] parameterValues = new object[2];
+                parameterValues[0] = cboDocAssociationType.SelectedValue == null || cboDocAssociationType.SelectedValue == DBNull.Value ? 0 : cboDocAssociationType.SelectedValue;
+                parameterValues[1] = 1;
+                CommonMethods.FillBoundCombo(this.cboDocType, MainSDIForm.Server, "document_types_retrieve_p", "description", "id", true, true, parameterValues);
+                CommonMethods.FillBoundCombo(cboDocSubtype, MainSDIForm.Server, "document_subtypes_retrieve_p", "description", "id", true, true, new object[] { 0 });
+                isLoading = false;
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                throw nex;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, CALLING_METHOD, ex);
+            }
+        }
+
+        private void CaptureGridEvents()
+        {
+            #region Method Description
+            //	Wires the grid's row change and double click (view the document) once.
+            #endregion
+            grdDocuments.CurrentRowChanged -= new EventHandler(grdDocuments_GridRowChanged);
+            grdDocuments.CurrentRowChanged += new EventHandler(grdDocuments_GridRowChanged);
+            grdDocuments.DoubleClick -= new EventHandler(grdDocuments_DoubleClick);
+            grdDocuments.DoubleClick += new EventHandler(grdDocuments_DoubleClick);
+        }
+
+        private void BindGrid()
+        {
+            #region Method Description
+            //	Shows the documents RetrieveData read (its first table) in the grid.
+            #endregion
+            string CALLING_METHOD = "BindGrid";
+            try
+            {
+                isLoading = true;
+                if (dsMain != null && dsMain.Tables.Count > 0)
+                    grdDocuments.DataSource = dsMain.Tables[0];
+                else
+                    grdDocuments.DataSource = null;
+                isLoading = false;
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                throw nex;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, CALLING_METHOD, ex);
+            }
+        }
+
+        private void BindControls()
+        {
+            #region Method Description
+            //	Shows the current document's details (the labels GridRowChanged fills, with the name
+            //	and expiration date).
+            #endregion
+            string CALLING_METHOD = "BindControls";
+            try
+            {
+                _currentRow = (Xceed.Grid.DataRow)grdDocuments.CurrentRow;
+                if (_currentRow == null)
+                {
+                    ClearDetails();
+                    return;
+                }
+                dlblDocumentName.Text = _currentRow.Cells["doc_name"].Value.ToString();
+                dlblDescription.Text = _currentRow.Cells["doc_description"].Value.ToString();
+                dlblDocAssociationType.Text = _currentRow.Cells["doc_association_type_desc"].Value.ToString();
+                dlblLinkedBy.Text = _currentRow.Cells["linked_by_display_id"].Value.ToString();
+                dlblMimeType.Text = _currentRow.Cells["doc_mime_type"].Value.ToString();
+                lblDocumentTypeVal.Text = _currentRow.Cells["document_type_description"].Value.ToString();
+                dlblDocumentSubtype.Text = _currentRow.Cells["document_subtype_description"].Value.ToString();
+                object expirationDate = _currentRow.Cells["expiration_date"].Value;
+                dlblExpirationDate.Text = expirationDate == null || expirationDate == DBNull.Value ? "" : Convert.ToDateTime(expirationDate).ToShortDateString();
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                throw nex;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, CALLING_METHOD, ex);
+            }
+        }
+
+        private void ClearDetails()
+        {
+            #region Method Description
+            //	Empties the detail labels when no document is listed.
+            #endregion
+            _currentRow = null;
+            dlblDocumentName.Text = "";
+            dlblDescription.Text = "";
+            dlblDocAssociationType.Text = "";
+            dlblLinkedBy.Text = "";
+            dlblMimeType.Text = "";
+            lblDocumentTypeVal.Text = "";
+            dlblDocumentSubtype.Text = "";
+            dlblExpirationDate.Text = "";
+        }
+
+        private void ViewDocument()
+        {
+            #region Method Description
+            //	Opens the current document after the secure-document check.
+            #endregion
+            if (_currentRow != null)
+                ViewDocumentWithClinicLevelCheck();
+        }
+
+        private void UpdateDocumentExpirationDate(int documentId, object expirationDate)
+        {
+            #region Method Description
+            //	Saves the document's expiration date (none is sent as NULL), as PDFViewer does.
+            #endregion
+            string CALLING_METHOD = "UpdateDocumentExpirationDate";
+            try
+            {
+                object expDate = expirationDate ?? DBNull.Value;
+                using (DataSet documents_update_expiration_date_p = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("documents_update_expiration_date_p", false, new object[] { documentId, expDate })).Result)
+                {
+                }
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                throw nex;
+            }
+            catch (SqlException SQLex)
+            {
+                throw new TortaraException("", CLASS_NAME, CALLING_METHOD, SQLex);
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, CALLING_METHOD, ex);
+            }
+        }
+
+        private void btnViewDoc_Click(object sender, EventArgs e)
+        {
+            string CALLING_METHOD = "btnViewDoc_Click";
+            try
+            {
+                ViewDocument();
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                Error.Show(nex);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, CALLING_METHOD, ex));
+            }
+        }
+
+        private void btnLinkDoc_Click(object sender, EventArgs e)
+        {
+            #region Method Description
+            //	Links a new document with the association, type and subtype chosen in the search
+            //	combos, then reloads the list.
+            #endregion
+            string CALLING_METHOD = "btnLinkDoc_Click";
+            try
+            {
+                int associationType = cboDocAssociationType.SelectedValue == null || cboDocAssociationType.SelectedValue == DBNull.Value ? 0 : Convert.ToInt32(cboDocAssociationType.SelectedValue);
+                int docType = cboDocType.SelectedValue == null || cboDocType.SelectedValue == DBNull.Value ? 0 : Convert.ToInt32(cboDocType.SelectedValue);
+                int docSubtype = cboDocSubtype.SelectedValue == null || cboDocSubtype.SelectedValue == DBNull.Value ? 0 : Convert.ToInt32(cboDocSubtype.SelectedValue);
+                using (LinkDocument linkDocument = new LinkDocument())
+                {
+                    if (linkDocument.Display(MainSDIForm, associationType, docType, docSubtype) == DialogResult.OK)
+                    {
+                        needsRefresh = true;
+                        RefreshScreen();
+                    }
+                }
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                Error.Show(nex);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, CALLING_METHOD, ex));
+            }
+        }
+
+        #endregion
     }
 }
 #pragma warning restore IDE0051
