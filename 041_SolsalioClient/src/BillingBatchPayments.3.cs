@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Microsoft.Data.SqlClient;
-using SigPlusNET;
 
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;

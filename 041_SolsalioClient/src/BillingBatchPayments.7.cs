@@ -29,7 +29,7 @@ using Tortara.Framework.WebAPI.Common.Shared;
 
 namespace Solsalio.Client
 {
-    public partial class BillingBatchPayments : Solsalio.Common.Forms.MethCenteredSDIChildDoc, ISolsalioForm
+    public partial class BillingBatchPayments : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region "Event Handlers"
 

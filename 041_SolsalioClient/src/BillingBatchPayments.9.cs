@@ -47,7 +47,8 @@ namespace Solsalio.Client
 		{
 			PreviousLine,
 			RemainingAmount,
-			ExpectedAmount
+			ExpectedAmount,
+			None
 		}
 
 		/// <summary>
@@ -61,7 +62,10 @@ namespace Solsalio.Client
 			Charges,
 			EightThreeFiveFile,
 			EightThreeFiveDB,
-			None
+			None,
+			ThirdParty,
+			PatientStatement,
+			Patients
 		}
 	}
 }

@@ -58,28 +58,9 @@ namespace Solsalio.Client
 
         #region ===============================SearchCriteria================================================================//
         /// <summary>
-        /// Modes of the payment screen. None is the starting value before a mode is chosen.
-        /// </summary>
-        enum paymentModes
-        {
-            None,
-            Claims,
-            ThirdParty,
-            Edit,
-            File,
-            Exists,
-            Batch
-        };
-
-        /// <summary>
         /// Starts as None until a payment mode is selected.
         /// </summary>
         private paymentModes currentPaymentMode = paymentModes.None;
-        private enum OpModes
-        {
-            None,
-            Search
-        };
         /// <summary>
         /// Starts as None. Display switches it to Search.
         /// </summary>
@@ -114,19 +95,7 @@ namespace Solsalio.Client
 
         Tortara.Framework.WebAPI.Billing.Shared.Payment835ServiceLine manualMatchedPayment835ServiceLine;
 
-        /// <summary>
-        /// Choices for how payment amounts are filled. The option starts as none.
-        /// </summary>
-        public enum fillPaymentOptions
-        {
-            none,
-            balance,
-            expected,
-            min,
-            max
-        }
-
-        private fillPaymentOptions currentFillPaymentOption = fillPaymentOptions.none;
+        private fillPaymentOptions currentFillPaymentOption = fillPaymentOptions.None;
 
         #region Grid Stuff ============================================
 

@@ -12,7 +12,7 @@ namespace Solsalio.Client
     /// <summary>
     /// Summary description for BillingChargeMgmt.
     /// </summary>
-    public partial class BillingChargeMgmt : MethCenteredSDIChildDoc, Tortara.Framework.Controls.ISolsalioForm
+    public partial class BillingChargeMgmt : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region Windows Form Designer generated code
 

@@ -1325,7 +1325,7 @@ namespace Solsalio.Client
           grdMain.SelectedRows.Clear();
           grdMain.SelectedRows.Add(grdMain.FirstVisibleRow);
           currentRow = (DataRow)grdMain.FirstVisibleRow;
-          grdMain.CurrentRow = (Row)(grdMain.FirstVisibleRow as DataRow);
+          grdMain.CurrentRow = grdMain.FirstVisibleRow as DataRow;
         }
 
         // CurrentChanged is called directly because the binding source handler is attached only

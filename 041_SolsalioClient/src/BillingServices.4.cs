@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;
 using System.Drawing;
-using TelerikNUD;
 using System.Linq;
 using System.Windows.Controls;
 using Telerik.Windows.Controls.GridView;

@@ -2,10 +2,6 @@ namespace Solsalio.Client
 {
     partial class BillingServices
     {
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         #region Component Designer generated code
 

@@ -247,13 +247,7 @@ namespace Solsalio.Client {
         private NLabel lblRace;
         
         /// <summary>
-        /// The members take the values 0 to 3 in declaration order. Reordering or inserting members
-        /// changes the number behind each name wherever a mode is kept as an int.
-        /// </summary>
-        public enum mode { ViewAll, ViewForAPatient, AddNew, Edit };
-
-        /// <summary>
-        /// Not assigned in the constructor, so it starts as ViewAll, the enum's zero value, until
+        /// Not assigned in the constructor, so it starts as noneMode, the enum's zero value, until
         /// code sets it.
         /// </summary>
         private MediCalBilling.mode currentMode;

@@ -50,7 +50,7 @@ using Tortara.Framework.Report.Rendering;
 
 namespace Solsalio.Client
 {
-    public partial class Payments : Solsalio.Common.Forms.Controls.MethCenteredSDIChildDoc,  ISolsalioForm 
+    public partial class Payments : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region Private Methods
         /// <summary>

@@ -6,6 +6,7 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.Forms.Extensions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
+using Tortara.Framework.WebAPI.Core.Shared.Extensions;
 using Tortara.Framework.WebAPI.Shared.Extensions;
 using Tortara.Framework.WebAPI.Shared.ProcessingQueues;
 using System;
