@@ -24,7 +24,7 @@ using Tortara.Framework.WebAPI.Billing.Shared;
 
 namespace Solsalio.Client
 {
-	public class BillingGenerationRulesMgmt : Tortara.Framework.Common.Forms.MethCenteredSDIChildDoc, Tortara.Framework.Common.Forms.ISolsalioForm
+	public class BillingGenerationRulesMgmt : MethCenteredSDIChildDoc, Tortara.Framework.Common.Forms.ISolsalioForm
 	{
 		#region Constants
 		private const string CLASS_NAME = "BillingGenerationRulesMgmt";
