@@ -394,7 +394,7 @@ namespace Solsalio.Client
                         currentPaymentMode = paymentModes.ThirdPartyBalances;
                         if (gridRows != null)
                         {
-                            gridRows.Type = BatchPaymentRowCollection.Types.ThirdPartyBalances;
+                            gridRows.Type = BatchPaymentRowCollection.Types.ThirdPartyBalance;
                         }
                         btnServiceLineActivities.Enabled = false;
                         panelBatchInfo.Enabled = true;
@@ -405,7 +405,7 @@ namespace Solsalio.Client
                         currentPaymentMode = paymentModes.Claims;
                         if (gridRows != null)
                         {
-                            gridRows.Type = BatchPaymentRowCollection.Types.Claims;
+                            gridRows.Type = BatchPaymentRowCollection.Types.Claim;
                         }
                         btnServiceLineActivities.Enabled = true;
                         panelBatchInfo.Enabled = true;
@@ -416,7 +416,7 @@ namespace Solsalio.Client
                         currentPaymentMode = paymentModes.ServiceLines;
                         if (gridRows != null)
                         {
-                            gridRows.Type = BatchPaymentRowCollection.Types.ServiceLines;
+                            gridRows.Type = BatchPaymentRowCollection.Types.ServiceLine;
                         }
                         btnServiceLineActivities.Enabled = true;
                         panelBatchInfo.Enabled = true;
@@ -429,7 +429,7 @@ namespace Solsalio.Client
                         currentPaymentMode = paymentModes.Charges;
                         if (gridRows != null)
                         {
-                            gridRows.Type = BatchPaymentRowCollection.Types.Charges;
+                            gridRows.Type = BatchPaymentRowCollection.Types.Charge;
                         }
                         btnServiceLineActivities.Enabled = true;
                         panelBatchInfo.Enabled = true;
@@ -440,7 +440,7 @@ namespace Solsalio.Client
                         currentPaymentMode = paymentModes.EightThreeFiveFile;
                         if (gridRows != null)
                         {
-                            gridRows.Type = BatchPaymentRowCollection.Types.EightThreeFive;
+                            gridRows.Type = BatchPaymentRowCollection.Types.EightThirtyFive;
                         }
                         btnServiceLineActivities.Enabled = true;
                         panelBatchInfo.Enabled = true;
@@ -454,7 +454,7 @@ namespace Solsalio.Client
                         currentPaymentMode = paymentModes.EightThreeFiveDB;
                         if (gridRows != null)
                         {
-                            gridRows.Type = BatchPaymentRowCollection.Types.EightThreeFive;
+                            gridRows.Type = BatchPaymentRowCollection.Types.EightThirtyFive;
                         }
                         btnServiceLineActivities.Enabled = true;
                         panelBatchInfo.Enabled = true;
