@@ -2,12 +2,9 @@ namespace Solsalio.Client
 {
 	using System.Data;
 	using System.Windows.Forms;
-	using SolsalioFrameworkLibrary;
 	using Tortara.Framework.Remote.Shared;
 	using Tortara.Framework.Remote.Shared.Enumerators;
 	using Tortara.Framework.WebAPI.Shared.PatientProfile;
-	using Tortara.Framework.WebAPI.Shared.CommonEnumerators;
-	using Tortara.Events;
 	using Tortara.Framework.Common.Forms;
 	using Tortara.Framework.Common;
 	using Tortara.Framework.ExceptionManagement;
@@ -152,7 +149,7 @@ namespace Solsalio.Client
 		/// <summary>
 		/// Until it is assigned, this holds the BiometricTypes member whose value is 0.
 		/// </summary>
-		private BiometricTypes typeOfBiometricsToUse;
+		private Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes typeOfBiometricsToUse;
 		private Tortara.Framework.Controls.NButton btnClearBiometrics;
 		private Tortara.Framework.Controls.NStandardCombo cboPatientStatus;
 		private Tortara.Framework.Controls.NLabel lblPatientStatus;

@@ -12,6 +12,7 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientSelection;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -16,19 +16,17 @@ using Tortara.Framework.Report;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
 using System.Collections.Generic;
-using Tortara.Framework.Remote.Client.ServiceWrappers;
 
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
-using Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Shared.Kiosk;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Kiosk;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Tortara.Framework.WebAPI.Shared.Site;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Appointments;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
@@ -683,7 +681,7 @@ namespace Solsalio.Client
                 useBiometrics = ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseBioMetricIDonDosing");
                 // The preference is parsed with Convert.ToInt32 and cast to the enum. A
                 // non-numeric value throws, and the catch below wraps that failure.
-                typeOfBiometricsToUse = (BiometricTypes)Convert.ToInt32(((App)MainSDIForm.appObject).Preferences.GetPreference("TypeofBiometricBeingUsedonDosing"));
+                typeOfBiometricsToUse = (Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes)Convert.ToInt32(((App)MainSDIForm.appObject).Preferences.GetPreference("TypeofBiometricBeingUsedonDosing"));
 
                 if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)1, 55))
                 {
