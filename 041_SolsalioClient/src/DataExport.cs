@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Solsalio.Controls;
-using Solsalio.Controls.Themes;
 using Solsalio.Common;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
@@ -20,6 +19,8 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared.DataExport;
 using Tortara.Framework.WebAPI.Shared.Classes.Asynchronous;
 using System.IO.Compression;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Parameter = Tortara.Framework.WebAPI.Shared.DataExport.Parameter;
 
 namespace Solsalio.Client
 {

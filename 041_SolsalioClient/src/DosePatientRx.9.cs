@@ -12,9 +12,8 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Shared.DataSets;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Shared.DrugScreen.BloodAlcohol;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -10,13 +10,11 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.DataAccess;
-using Tortara.Framework.WebAPI.Shared.Sockets;
 using Microsoft.Data.SqlClient;
-using Solsalio.Integration.Clinic.Interfaces;
 using System.Threading.Tasks;
 using Solsalio.Integration;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 
 namespace Solsalio.Client

@@ -12,7 +12,6 @@ using Solsalio.Integration;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Types;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Billing.Shared;
@@ -23,6 +22,8 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Xceed.Grid;
 using Xceed.Grid.Editors;
 using Solsalio.Common.Forms;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {
