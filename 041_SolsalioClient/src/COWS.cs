@@ -1,7 +1,6 @@
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,6 +14,8 @@ using Tortara.Framework.WebAPI.Shared.Classes.COWS;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Xceed.Grid;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

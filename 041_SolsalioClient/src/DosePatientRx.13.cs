@@ -14,32 +14,23 @@ using Tortara.Framework.Common.Forms;
 using Solsalio.Integration.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.Remote.Shared.BillingMgmt;
-using Tortara.Framework.Remote.Shared.Dosing;
-using Tortara.Framework.Client.Core;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Solsalio.Remote.Shared.Inventory;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using Protocol = Tortara.Framework.Common.Forms.Protocol;
 using Tortara.Framework.WebAPI.Inventory.Shared;
-using Tortara.Framework.WebAPI.Inventory.Shared.BottleAccountabilityInfo;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.Prioritize;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.DTOs;
-using Tortara.Framework.WebAPI.Opio.Shared.CSSRS;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Core;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.OpenBottles;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Patient;
-using static Tortara.Framework.WebAPI.Pharmacy.Shared.StandingOrderInfo;
-using GroupedTakeOutRx;
 using Solsalio.Client;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client {
 	#region class DosePatientRx

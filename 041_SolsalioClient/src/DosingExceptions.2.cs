@@ -10,8 +10,8 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
-using Tortara.Framework.WebAPI.Authentication.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client

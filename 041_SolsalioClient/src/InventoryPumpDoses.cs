@@ -1,34 +1,20 @@
 using Keyoti.RapidSpell;
-using Solsalio.Client.CustomForms;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
-using Solsalio.Common.Forms.CustomForms;
 using Solsalio.Controls;
 using Solsalio.Integration.Forms;
-using Solsalio.Integration.Forms.Common;
-using Solsalio.Integration.Forms.Controls;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.FormArgs;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.CustomForms;
-using Tortara.Framework.Common.Forms.DataBinder;
-using Tortara.Framework.Common.Forms.FormsBinder;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Forms.Base;
-using Tortara.Framework.WebAPI.Authentication.Shared.Enums;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.Enums;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.Encryption;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.FormManagement;
-using Tortara.Framework.Resources;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,8 +24,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using Solsalio.Client.Pump;
 using System.Linq;
-using Tortara.Framework.WebAPI.Shared.OSGI;
 using System.Threading.Tasks;
+using SplitInventory = Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory;
+using SingleDose = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose;
+using SingleDoseCollection = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection;
+using SingleDoseAmount = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseAmount;
 
 namespace Solsalio.Client
 {

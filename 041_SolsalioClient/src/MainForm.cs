@@ -17,27 +17,14 @@ using IS = Tortara.Framework.Controls.NImageSlider;
 using Solsalio.Integration;
 using Solsalio.Integration.Opio;
 using Microsoft.AspNetCore.SignalR.Client;
-using Solsalio.Integration.Helpers;
 using Solsalio.Client.LogIn;
 using Tortara.Framework;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Models;
-using Tortara.Framework.Common.Models.Reporting;
-using Tortara.Framework.Common.Client;
-using Tortara.Framework.Common.Enumerations;
-using Tortara.Framework.Common.Enumerations.ClientConfiguration;
-using Tortara.Framework.Common.Enumerations.DispensingSkipReason;
-using Tortara.Framework.Common.Extensions;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Enumerations;
-using Tortara.Framework.WebAPI.Shared.Exceptions;
 using Tortara.Framework.WebAPI.Shared.Holidays;
 using Tortara.Framework.WebAPI.Shared.Models;
-using Tortara.Framework.WebAPI.Shared.Models.ClientConfiguration;
-using Tortara.Framework.WebAPI.Shared.Models.Patient;
-using Tortara.Framework.WebAPI.Shared.RemoteConfigs;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Authentication.Shared.Interfaces;
 using Tortara.Framework.WebAPI.Billing.Shared;
@@ -45,27 +32,19 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
-using Tortara.Framework.WebAPI.Shared.Models.Notifications;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
-using Tortara.Framework.WebAPI.Remote.Shared;
 using Tortara.Framework.WebAPI.SignalR.Shared;
-using Tortara.Integration.Common;
 using Solsalio.Common;
 using Solsalio.Integration.Forms;
 using Solsalio.Client.LogIn.Interfaces;
-using Solsalio.Common.Client;
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.Controllers;
 using Newtonsoft.Json;
 using System.Drawing.Drawing2D;    
-using Solsalio.Common.DragAndDrop;
 using Tortara.Framework.Biometrics;
 using Timer = System.Windows.Forms.Timer;
 using Tortara.Framework.WebAPI.EDI.Shared;
 using Tortara.Identity.Client;
-using Solsalio.Common.Models;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.WebAPI.Billing.Shared.Models;
 using Image = System.Drawing.Image;
 
 namespace Solsalio.Client
@@ -123,23 +102,11 @@ namespace Solsalio.Client
         /// </summary>
         public RemotePrincipal remotePrincipal { get; set; }
 
-        // patient searching
-        private enum SearchOptions
-        {
-            /// <summary>
-            /// As the first member, it has value 0 and is the default of SearchOptions.
-            /// </summary>
-            SearchByLastName,
-            /// <summary>
-            /// Has value 1, since no explicit values are given.
-            /// </summary>
-            SearchBySolsalioID
-        }
 
         /// <summary>
         /// New forms start searching by last name.
         /// </summary>
-        SearchOptions currentSearchOption = SearchOptions.SearchByLastName;
+        SearchOptions currentSearchOption = SearchOptions.enuLastName;
 
         #region Forms Designers Members
 
@@ -531,7 +498,7 @@ namespace Solsalio.Client
         /// throws, while assigning through the indexer replaces the old entry. A lookup of an
         /// absent key through the indexer throws KeyNotFoundException.
         /// </summary>
-        private Dictionary<Guid, OpioAsyncStatus> _opioStatuses;
+        private Dictionary<Guid, OpioAsyncStatus> _opioStatuses = new Dictionary<Guid, OpioAsyncStatus>();
         
         #endregion
         /// <summary>
@@ -544,7 +511,7 @@ namespace Solsalio.Client
         /// </summary>
         public bool IsIAMMode;
         #region Designer Vars
-        public App appObject;
+        public Solsalio.Common.Forms.App appObject;
         protected GridEXLayout gridEXLayout1;
         public ToolStrip tbPatientSearch;
         public ToolStripComboBox cboPatientSearch;
@@ -701,7 +668,6 @@ namespace Solsalio.Client
         /// </summary>
         private PresentLoginWorkDelegate presentLoginWorkDelegate;
 
-        public delegate void UpdatetwMessagesImage(bool switchImage);
         /// <summary>
         /// Null until assigned. Invoking it before then throws NullReferenceException.
         /// </summary>

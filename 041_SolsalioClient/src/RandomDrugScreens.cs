@@ -15,13 +15,13 @@ using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Common.Security;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientSelection;
 
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Xceed.Grid.Editors;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 

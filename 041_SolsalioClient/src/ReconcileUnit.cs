@@ -11,12 +11,12 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.Remote.Shared.Transaction;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Solsalio.Common.Forms;
 using Solsalio.Client;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
