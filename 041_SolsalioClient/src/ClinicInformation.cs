@@ -11,11 +11,10 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Remote.Shared.Validation.New;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.Enumerations;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
@@ -104,7 +103,7 @@ namespace Solsalio.Client
 
 			try
 			{
-				((Tortara.Framework.Forms.CenteredSdiChildDoc)this).pnlMain.Visible = false;
+				this.pnlMain.Visible = false;
 
 				// The form is shown before the data is retrieved, then filled in place.
 				this.Show();
@@ -133,7 +132,7 @@ namespace Solsalio.Client
 			}
 			finally
 			{
-				((Tortara.Framework.Forms.CenteredSdiChildDoc)this).pnlMain.Visible = true;
+				this.pnlMain.Visible = true;
 			}
 		}
 
@@ -724,11 +723,11 @@ namespace Solsalio.Client
 				// States come from states_t, with state_code as the value stored through @state.
 				CommonMethods.FillBoundCombo(MainSDIForm.Server, "state_code", "state_description", "states_t", cboState);
 
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCountry, (int)PWKTableIDMappings.TABLE_REFERENCE_ALL.COUNTRIES);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCountry, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCountries);
 				// Unlike the other code-table combos, the county list is bound with two extra
 				// flags.
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCounty, (int)PWKTableIDMappings.TABLE_REFERENCE_ALL.ALL_COUNTIES, true, false);
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboServiceMode, (int)PWKTableIDMappings.TABLE_REFERENCE_ALL.SERVICE_MODE);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCounty, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCounties, true, false);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboServiceMode, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctServiceModeTypes);
 
 			}
 			catch (TortaraException TortaraExp)

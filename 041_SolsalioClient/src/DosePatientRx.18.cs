@@ -5,31 +5,25 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.Controls.Xceed;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.Remote.Pump;
-using Tortara.Framework.Remote.Pump.Dynamics;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Opio.Shared;
-using Tortara.Framework.WebAPI.Opio.Shared.Pump;
-using Tortara.Framework.WebAPI.Opio.Shared.Pump.Dynamics;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Drug;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DrugScreen;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
-using Tortara.Framework.WebAPI.Shared.TreatmentSession;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
-    public partial class DosePatientRx : MethCenteredSDIChildDoc, Integration.ISolsalioForm
+    public partial class DosePatientRx : MethCenteredSDIChildDoc, ISolsalioForm
 	{
 
         private void TSbtnReturntoQueue_Click(object sender, System.EventArgs e)

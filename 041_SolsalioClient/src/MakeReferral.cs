@@ -21,7 +21,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Report;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Shared;
 
 // Framework Report Rendering
@@ -370,7 +370,7 @@ namespace Solsalio.Client
             // 
             grdReferralAgency.AllowCellNavigation = false;
             grdReferralAgency.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            grdReferralAgency.BorderStyle = BorderStyle.FixedSingle;
+            grdReferralAgency.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             grdReferralAgency.DataRowTemplate = dataRowTemplate2;
             grdReferralAgency.FixedHeaderRows.Add(columnManagerRow2);
             grdReferralAgency.GridLineBackColor = System.Drawing.Color.White;

@@ -8,15 +8,15 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
 using Xceed.Grid.Printing;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.Common;
 using Solsalio.Common.Forms;
 using MethEnumerators = Solsalio.Common.MethEnumerators;
 using Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

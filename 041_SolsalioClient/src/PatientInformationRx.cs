@@ -5,38 +5,14 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Enumerators;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
-using Solsalio.Client.SystmOne;
-using Solsalio.Client.Drfirst;
-using Solsalio.Client.CleanPaths;
 using Microsoft.Data.SqlClient;
 
-using Tortara.Framework.WebAPI.Pharmacy.Shared.DataContracts.Patients;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Modules.Inventory.DataContracts.Enumerators;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Modules.PatientProfile.DataContracts.Interfaces;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Modules.PatientProfile.DataContracts.Patients;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Modules.PatientProfile.DataContracts.Locations;
-using Solsalio.Common.Patient.Photo;
 using Tortara.Framework.Report;
 using System.Data.SqlClient;
-using Organization = Tortara.Framework.WebAPI.Shared.Organization;
-using Tortara.Framework.WebAPI.Shared.Photo;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using static Solsalio.Client.HL7Service;
-using static Solsalio.Client.RuntimeDoseService;
-using Solsalio.Shared.RxExchange.Client;
-using Solsalio.Common.Dosing.Event;
-using Solsalio.Common.Dosing;
-using static Solsalio.Client.CleanPathMobile;
-using QDosesapi;
-using asapapi;
-using static Solsalio.Client.ASAMService;
-using static Solsalio.Client.SMO;
-using static Solsalio.Client.Social_Determinants_Of_Health;
-using static Solsalio.Client.SDOH;
 
 namespace Solsalio.Client {
 	public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioForm {

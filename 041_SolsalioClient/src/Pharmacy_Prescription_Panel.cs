@@ -3,13 +3,11 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.Remote.Shared.Extensions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions.UK;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions.UK;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using System;
 using System.Data;
@@ -20,24 +18,17 @@ using System.Windows.Forms;
 
 using Solsalio.Integration.SystmOne;
 using Tortara.Framework.WebAPI.Client;
-using Tortara.Framework.WebAPI.Client.Helpers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Profile;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Redispensing;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Dispensing;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.MedicationRemoval;
-using Tortara.Framework.WebAPI.Pharmacy.Shared.Redispensing;
 using System.Collections.Generic;
 using Solsalio.Common;
-using Maintain = Solsalio.Client.Pharmacy_Prescription_Panel_UserControl;
+using Maintain = Solsalio.Client.Maintain;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Vaccination = Solsalio.Client.Pharmacy_Prescription_Panel_UserControl_Vaccination;
-using Clotting = Solsalio.Client.Pharmacy_Prescription_Panel_UserControl_Clotting;
 using Solsalio.Integration.SystmOne.Classes;
 using System.Linq;
 using Microsoft.Data.SqlClient;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -2,34 +2,25 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using Solsalio.Client.ViewDrugInventory;
 using Solsalio.Common.Forms;
 using Solsalio.Integration.Forms;
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.Actipro;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Printing;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
-using Tortara.Framework.Report.WinControls;
-using Tortara.Framework.Report.WinControls.Export;
-using Tortara.Framework.Report.WinControls.Printing;
-using Tortara.Framework.Report.WinControls.Printing.PrintingSystem;
-using Tortara.Framework.Report.WinControls.Viewer;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Admin.Inventory;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
-using Tortara.Framework.WebAPI.Core.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Preparation;
 using Tortara.Framework.WebAPI.Shared;
 using Xceed.Utils.Collections;
-using Solsalio.Client.Resources;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 namespace Solsalio.Client
 {
 	internal partial class PrepareDailyPour : MethCenteredSDIChildDoc, ISolsalioForm

@@ -18,6 +18,8 @@ using Tortara.Framework.Resource;
 using Solsalio.Integration;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {
@@ -27,6 +29,12 @@ namespace Solsalio.Client
         /// Name of this class.
         /// </summary>
         private const string CLASS_NAME = "SiteAnnouncements";
+
+        /// <summary>
+        /// The message of the exceptions this screen wraps: empty, as the other screens pass, so the
+        /// error dialog shows the inner exception.
+        /// </summary>
+        private const string ErrMess = "";
 
         private FormModes currentMode;      //The current mode of the form (ex. New Mode, Edit Mode, or View Mode).
         private BindingSource bs = null;
@@ -361,7 +369,7 @@ namespace Solsalio.Client
                     SetSiteComboEnabled();
                     // For all-site announcements, the combo shows the home clinic rather than the
                     // stored SiteID.
-                    if (oAnnouncement.SiteDisplayType == AnnouncmentSiteDisplayType.AllSites)
+                    if (oAnnouncement.SiteDisplayType == AnnouncmentSiteDisplayType.enuAllSites)
                      {
                          // Single() throws if the site list has no home clinic or has more than
                          // one.
@@ -793,7 +801,7 @@ namespace Solsalio.Client
                     {
                         ((Announcement)this.bs.Current).EndDate = Convert.ToDateTime(dteEndDate.BindableValue);
                     }
-                    ((Announcement)this.bs.Current).SiteDisplayType = (this.rdoSiteAll.Checked) ? AnnouncmentSiteDisplayType.AllSites : AnnouncmentSiteDisplayType.SpecificSite;
+                    ((Announcement)this.bs.Current).SiteDisplayType = (this.rdoSiteAll.Checked) ? AnnouncmentSiteDisplayType.enuAllSites : AnnouncmentSiteDisplayType.enuSpecificSite;
                     ((Announcement)this.bs.Current).SiteID = Convert.ToInt32(this.cboSite.SelectedValue);
 
                     int newId;
