@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Tortara.Framework.Forms;
+using Tortara.Framework.Remote.Client;
+using Tortara.Framework.WebAPI.Authentication.Shared;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// The server stand-in (stubs/Server) on a free port of 127.0.0.1, as the README starts it;
+    /// closing its standard input stops it.
+    /// </summary>
+    public sealed class Part041ServerStandIn : IDisposable
+    {
+        private readonly Process process;
+
+        public string Url { get; private set; }
+
+        public Part041ServerStandIn()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Url = "http://127.0.0.1:" + port;
+
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs", "Server")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+
+            process = Process.Start(new ProcessStartInfo("dotnet",
+                "run --project " + Path.Combine(root, "stubs", "Server") + " -- --urls " + Url + " --stop-with-stdin")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true
+            });
+            process.OutputDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+
+            // The first run builds the stand-in: wait up to two minutes for it to answer.
+            using (var client = new HttpClient())
+            {
+                DateTime until = DateTime.Now.AddMinutes(2);
+                while (true)
+                {
+                    try
+                    {
+                        if (client.GetAsync(Url + "/api/Token/Negotiate").Result.IsSuccessStatusCode)
+                            break;
+                    }
+                    catch (AggregateException) when (DateTime.Now < until)
+                    {
+                    }
+                    Thread.Sleep(500);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            process.StandardInput.Close();
+            process.WaitForExit(20000);
+        }
+    }
+
+    /// <summary>
+    /// The main window behind the licence check (GUIDE "The start"): built without the MainForm()
+    /// constructor (the base constructors and the designer run), logged on through RemoteServices
+    /// against the stand-in, then set up by the log-on's own code (LogInPopup's post-log-on work:
+    /// App, principal, menus from the menu rows, toolbar, security, sites), with the side bar the
+    /// constructor loads next. Screens open the way MenuHandler_Click opens them.
+    /// </summary>
+    public sealed class Part041MainWindow : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public MainForm Form { get; private set; }
+
+        public Part041MainWindow(string server)
+        {
+            Form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+            typeof(SdiForm).GetConstructor(Type.EmptyTypes).Invoke(Form, null);
+            Call(Form, "InitializeComponent");
+
+            RemotePrincipal response = Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(server, "testuser", "Test#2026", Environment.MachineName, true)).Result;
+
+            using (var logIn = new LogInPopup())
+            {
+                logIn.MainSDIForm = Form;
+                Call(logIn, "SetUpMainForm", response, server);
+            }
+
+            Thread.CurrentPrincipal = Form.remotePrincipal;
+            Form.LoadDockableWindows();
+            Form.ShowNavigationBars(true);
+            Form.CreateControl();
+        }
+
+        /// <summary>The menu items built from the menu rows (leaves: the ones MenuHandler_Click serves).</summary>
+        public List<ToolStripMenuItem> MenuLeaves()
+        {
+            // The designer makes the menu strip the form's MainMenuStrip; LoadMenuDetails refills it.
+            MenuStrip strip = Form.MainMenuStrip;
+            var leaves = new List<ToolStripMenuItem>();
+            var open = new Stack<ToolStripItem>(strip.Items.Cast<ToolStripItem>());
+            while (open.Count > 0)
+            {
+                var item = open.Pop() as ToolStripMenuItem;
+                if (item == null)
+                    continue;
+                if (item.DropDownItems.Count > 0)
+                    foreach (ToolStripItem child in item.DropDownItems)
+                        open.Push(child);
+                else
+                    leaves.Add(item);
+            }
+            return leaves;
+        }
+
+        /// <summary>Opens a menu item as a click on it does.</summary>
+        public object Open(ToolStripMenuItem item)
+        {
+            Form.MenuHandler_Click(item, EventArgs.Empty);
+            return Form.dwManager.ActiveDocument?.Child;
+        }
+
+        public void Dispose()
+        {
+            Form.Dispose();
+        }
+
+        private static object Call(object target, string method, params object[] arguments)
+        {
+            return target.GetType().GetMethod(method, Any).Invoke(target, arguments);
+        }
+    }
+
+    /// <summary>
+    /// 041 area A, the main window after log-on: menus from the stand-in's menu rows and the
+    /// screens they open. Pending until MainForm builds (it waits for 026 SdiForm, 028, 001/015/039/040
+    /// and the screens of areas B-G it names).
+    /// </summary>
+    public class Part041StartTests : IDisposable
+    {
+        private readonly Part041ServerStandIn server = new Part041ServerStandIn();
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        [Fact]
+        public void MenusFromTheMenuRowsHoldTheirScreensAndOpeningOneShowsItInTheWorkspace()
+        {
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                List<ToolStripMenuItem> leaves = window.MenuLeaves();
+                Assert.NotEmpty(leaves);
+
+                // Each leaf carries "screen class;caption;menu ID;lockable" and the menu key the
+                // handler switches on; the screen class is one of the program's.
+                foreach (ToolStripMenuItem leaf in leaves)
+                {
+                    string[] tag = leaf.Tag.ToString().Split(';');
+                    Assert.True(tag.Length >= 4, leaf.AccessibleName);
+                    Assert.False(string.IsNullOrEmpty(leaf.AccessibleName));
+                    Assert.NotNull(typeof(MainForm).Assembly.GetType(tag[0]));
+                }
+
+                ToolStripMenuItem siteInformation = leaves.Single(l => l.AccessibleName == "mnuClinicInformation");
+                object shown = window.Open(siteInformation);
+
+                Assert.Equal("Solsalio.Client.ClinicInformation", shown.GetType().FullName);
+            }
+        }
+    }
+}
