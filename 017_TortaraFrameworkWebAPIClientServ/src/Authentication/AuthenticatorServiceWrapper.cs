@@ -399,7 +399,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication
         }
 
         /// <summary>
-        /// Any non-success status maps to UnspecifiedError. The inner handler already wraps the
+        /// Any non-success status maps to enuFail (general system fail). The inner handler already wraps the
         /// exception, so a failure reaches the caller as a TortaraException nested inside another.
         /// </summary>
         public static async Task<PasswordResetResultStatusCodes> ResetPasswordUsingSecureToken(string server, ResetPasswordDTO dto)
@@ -422,7 +422,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication
                         }
                         else
                         {
-                            return PasswordResetResultStatusCodes.UnspecifiedError;
+                            return PasswordResetResultStatusCodes.enuFail;
                         }
                     }
                 }
