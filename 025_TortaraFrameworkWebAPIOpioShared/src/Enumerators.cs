@@ -15,7 +15,9 @@ namespace Tortara.Framework.WebAPI.Opio.Shared
             Error = 1,
             InProgress = 2,
             Complete = 3,
-            Cancelled = 4
+            Cancelled = 4,
+            // what the client reports when it could not read the status
+            Unknown = 5
         };
     }
 }
