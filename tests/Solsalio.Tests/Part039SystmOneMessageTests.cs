@@ -197,5 +197,22 @@ namespace Solsalio.Tests
         {
             Assert.Throws<InvalidOperationException>(() => DmPlusDDrugItem.FromXML(XElement.Parse("<VMP><VPID>1</VPID><X><VPID>2</VPID></X></VMP>")));
         }
+        [Theory]
+        [InlineData("943 476 5919", "P-17", "943 476 5919", systmOneIdentifierType.enuNHS)]
+        [InlineData("  ", "P-17", "P-17", systmOneIdentifierType.enuPsudo)]
+        [InlineData(null, "P-17", "P-17", systmOneIdentifierType.enuPsudo)]
+        public void A_patient_is_named_to_SystmOne_by_NHS_number_when_he_has_one(string insuranceId, string displayId, string identifier, systmOneIdentifierType type)
+        {
+            var result = SolsalioSystmOneIntegrationCore.GetPatientIdentifier(new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo { InsuranceID = insuranceId, DisplayID = displayId });
+
+            Assert.Equal(identifier, result.Identifier);
+            Assert.Equal(type, result.IDType);
+        }
+
+        [Fact]
+        public void No_patient_names_no_one()
+        {
+            Assert.Throws<TortaraException>(() => SolsalioSystmOneIntegrationCore.GetPatientIdentifier(null));
+        }
     }
 }
