@@ -19,7 +19,9 @@ namespace Tortara.Framework.WebAPI.Authentication.Shared.ResetPassword
         /// <summary>
         /// The token expired, or does not exist
         /// </summary>
-        enuINVALIDTOKEN = 2
+        enuINVALIDTOKEN = 2,
+        // client side: the reset request itself failed, so the server gave no status
+        UnspecifiedError = 3
     }
     
     /// <summary>
