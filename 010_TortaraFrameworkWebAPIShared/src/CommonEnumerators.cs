@@ -101,7 +101,8 @@ namespace Tortara.Framework.WebAPI.Shared
             enuNEC = 1,
             enuIris = 2,
             enuMicrosoft = 3,
-            enuDigitalPersona = 4
+            enuDigitalPersona = 4,
+            enuNitgen = 5
         }
         public enum SecurityGroupLevelType
         {

@@ -165,17 +165,17 @@ namespace Tortara.Framework.Common.Forms
                 // action type with no case keeps the designer text.
                 switch(bioActionType)
                 {
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricActionType.Enroll:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricActionType.enuEnroll:
                     {
                         lblProcessing.Text = "Processing Biometric Enrollment Please Wait......";
                         break;
                     }
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricActionType.Identify:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricActionType.enuIdentify:
                     {
                         lblProcessing.Text = "Processing Biometric Identification Please Wait......";
                         break;
                     }
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricActionType.ReEnroll:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricActionType.enuReEnroll:
                     {
                         lblProcessing.Text = "Processing Biometric Enrollment Please Wait......";
                         break;
@@ -552,7 +552,7 @@ namespace Tortara.Framework.Common.Forms
                             System.Windows.Forms.MessageBox.Show("Biometric Information Enrolled Successfully in the Biometric Database.", "Success");
                             this.Close();
                         }
-                        else if (actionType == CommonEnumerators.BiometricActionType.ReEnroll)
+                        else if (actionType == CommonEnumerators.BiometricActionType.enuReEnroll)
                         {
                             if (ds.Tables.Contains("ReEnrollmentResult"))
                             {
@@ -780,7 +780,7 @@ namespace Tortara.Framework.Common.Forms
                 // instruction element malformed.
                 switch (actionType)
                 {
-                    case CommonEnumerators.BiometricActionType.Enroll:
+                    case CommonEnumerators.BiometricActionType.enuEnroll:
                         {
                             methoSoftTrans = "SolsaLio_Intake";
                             // cTag1 holds the closing quote and '>' of the commandcode attribute,
@@ -789,13 +789,13 @@ namespace Tortara.Framework.Common.Forms
                             cTag1 = "\"" + ClientSettings.BiometricsAppName + "_Enrol\">Enrollment";
                             break;
                         }
-                    case CommonEnumerators.BiometricActionType.Identify:
+                    case CommonEnumerators.BiometricActionType.enuIdentify:
                         {
                             cTag1 = "\"" + ClientSettings.BiometricsAppName + "_Identify\">Identify";
                             methoSoftTrans = "SolsaLio_Identify";
                             break;
                         }
-                    case CommonEnumerators.BiometricActionType.ReEnroll:
+                    case CommonEnumerators.BiometricActionType.enuReEnroll:
                         {
                             cTag1 = "\"" + ClientSettings.BiometricsAppName + "_ReEnrol\">ReEnrollment";
                             methoSoftTrans = "SolsaLio_Intake";

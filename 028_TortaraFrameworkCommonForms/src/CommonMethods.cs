@@ -41,18 +41,18 @@ namespace Tortara.Framework.Common.Forms
 
                 // Both supported reader types open the same identify dialog. Any other biometric
                 // type returns an empty string without showing anything.
-                if (BiometricType == CommonEnumerators.BiometricTypes.DigitalPersona)
+                if (BiometricType == CommonEnumerators.BiometricTypes.enuDigitalPersona)
                 {
-                    BiometricProcessingForm testCapture = new BiometricProcessingForm(CommonEnumerators.BiometricActionType.Identify, AppendMachineName, PollingDirectory, PollingInterval, BiometricServerName, BiometricSpecFilePath, BiometricClientApplicationName, null, AuditBiometricTransactions, BiometricAuditPath);
+                    BiometricProcessingForm testCapture = new BiometricProcessingForm(CommonEnumerators.BiometricActionType.enuIdentify, AppendMachineName, PollingDirectory, PollingInterval, BiometricServerName, BiometricSpecFilePath, BiometricClientApplicationName, null, AuditBiometricTransactions, BiometricAuditPath);
                     // ShowDialog blocks until the dialog closes, so bio_id is read only once
                     // capture has finished or been cancelled.
                     testCapture.ShowDialog();
 
                     bio_id = testCapture.bio_id;
                 }
-                else if (BiometricType == CommonEnumerators.BiometricTypes.Nitgen)
+                else if (BiometricType == CommonEnumerators.BiometricTypes.enuNitgen)
                 {
-                    BiometricProcessingForm testCapture = new BiometricProcessingForm(CommonEnumerators.BiometricActionType.Identify, AppendMachineName, PollingDirectory, PollingInterval, BiometricServerName, BiometricSpecFilePath, BiometricClientApplicationName, null, AuditBiometricTransactions, BiometricAuditPath);
+                    BiometricProcessingForm testCapture = new BiometricProcessingForm(CommonEnumerators.BiometricActionType.enuIdentify, AppendMachineName, PollingDirectory, PollingInterval, BiometricServerName, BiometricSpecFilePath, BiometricClientApplicationName, null, AuditBiometricTransactions, BiometricAuditPath);
                     testCapture.ShowDialog();
 
                     bio_id = testCapture.bio_id;
