@@ -1059,15 +1059,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1089,15 +1089,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1131,15 +1131,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1155,15 +1155,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1178,15 +1178,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1233,15 +1233,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1283,15 +1283,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1332,15 +1332,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1369,15 +1369,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1407,15 +1407,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
 
         }
@@ -1440,15 +1440,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                Common.Error.Show(nex);
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (SqlException SQLexception)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, SQLexception));
             }
             catch (Exception ex)
             {
-                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
+                Tortara.Framework.Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 

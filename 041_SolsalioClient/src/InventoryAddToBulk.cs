@@ -105,7 +105,7 @@ namespace Solsalio.Client
         private CodeTable ctCodeTables;
         private Solsalio.Common.MethEnumerators.LabelOptions meLabelOptions;
         private LabelPrinter moLabelPrinter;
-        private InventoryDispense inventoryDispense = new InventoryDispense();
+        private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense inventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
         private DataSet dsInventoryBottle = new DataSet();
         private bool _btnNewEnabled = true;
         private bool _btnEditEnabled = true;
@@ -1719,7 +1719,7 @@ namespace Solsalio.Client
                 double dMixAmt = 0;
                 int iDrugTypeId = Convert.ToInt32(cboDrugType.SelectedValue);
                 int iDoseTypeId = Convert.ToInt32(cboDoseType.SelectedValue);
-                InventoryDispense invDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(iDrugTypeId, iDoseTypeId, 0, Convert.ToInt32(cboSiteFilter.SelectedValue));
+                Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense invDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(iDrugTypeId, iDoseTypeId, 0, Convert.ToInt32(cboSiteFilter.SelectedValue));
 
                 if (invDispense != null)
                 {

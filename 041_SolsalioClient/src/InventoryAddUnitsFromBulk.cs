@@ -110,7 +110,7 @@ namespace Solsalio.Client
                     BulkBottleInfoServiceWrapper.GetBulkBottleCollection(MainSDIForm.appObject.MachineName)
                 ).Result;
 
-                oInventoryDispense = new InventoryDispense();
+                oInventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
 
                 // Both add buttons are shown only with add, edit and delete rights on the pump
                 // override entry. PumpStatus later also uses this flag.

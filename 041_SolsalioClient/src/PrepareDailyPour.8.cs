@@ -322,11 +322,11 @@ namespace Solsalio.Client
             catch (TortaraException exception)
             {
                 exception.CallStack.Push(CLASS_NAME, CLASS_METHOD);
-                Common.Error.Show(exception);
+                Tortara.Framework.Common.Error.Show(exception);
             }
             catch (Exception generalException)
             {
-                Common.Error.Show(new TortaraException("", CLASS_NAME, CLASS_METHOD, generalException));
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, CLASS_METHOD, generalException));
             }
             finally
             {
@@ -509,11 +509,11 @@ namespace Solsalio.Client
             catch (TortaraException exception)
             {
                 exception.CallStack.Push(CLASS_NAME, CLASS_METHOD);
-                Common.Error.Show(exception);
+                Tortara.Framework.Common.Error.Show(exception);
             }
             catch (Exception generalException)
             {
-                Common.Error.Show(new TortaraException("", CLASS_NAME, CLASS_METHOD, generalException));
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, CLASS_METHOD, generalException));
             }
             finally
             {

@@ -125,7 +125,7 @@ namespace Solsalio.Client
 		private ColumnManagerRow columnManagerRow2;
 		private SingleDoseCollection moSingleDoseCollection;
 		private CodeTable ctCodeTables;
-		private InventoryDispense oInventoryDispense;
+		private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense oInventoryDispense;
 		private Tortara.Framework.WebAPI.Shared.FlagCollection FlagsCollection;
 		private Tortara.Framework.Controls.NLabel lblmgs1;
 		private Tortara.Framework.Controls.NLabel nLabel1;
@@ -163,8 +163,8 @@ namespace Solsalio.Client
 		private Tortara.Framework.Controls.NLabel lblDoseTypeDesc2;
 		private Tortara.Framework.Controls.NLabel lblDoseTypeDesc3;
 
-		private InventoryDispense inventoryDispense;
-		private InventoryDispense MaininventoryDispense;
+		private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense inventoryDispense;
+		private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense MaininventoryDispense;
         private NGroupBox nGroupBox1;
         private NButton btnZingSelected;
         private NButton btnZingCancel;
@@ -474,7 +474,7 @@ namespace Solsalio.Client
 				{
 					btnPreparebyHand.Enabled = btnPreparebyPump.Enabled = false;
 				}
-				oInventoryDispense = new InventoryDispense();
+				oInventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
 
 				_openBottleCollection = MainSDIForm.LoadOpenBottleCollection("");
 
