@@ -30,7 +30,8 @@ namespace Solsalio.Client
         private enum mode
         {
             cleared = 0,
-            loaded = 1
+            loaded = 1,
+            initial = 2
         }
         #endregion
 

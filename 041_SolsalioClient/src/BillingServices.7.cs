@@ -231,7 +231,7 @@ namespace Solsalio.Client
                         ClearDetails();
                     }
                 }
-                else if (displayMode == displayModes.TabControl)
+                else if (displayMode == displayModes.MDI)
                     Close(Tag.ToString());
                 else
                     popupForm.Close();

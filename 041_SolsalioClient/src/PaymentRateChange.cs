@@ -741,11 +741,11 @@ namespace Solsalio.Client
             {
                 if ((DataRow)this.grdDetails.CurrentRow != null)
                 {
-                    if (((CellRow)this.grdDetails.CurrentRow).Cells[(int)gridColumns.colStatus].Value.ToString() == "Processed" && currentMode == modes.NOTHING)
+                    if (((CellRow)this.grdDetails.CurrentRow).Cells[(int)gridColumns.colStatus].Value.ToString() == "Processed" && currentMode == modes.noneMode)
                     {
                         btnEdit.Enabled = false;
                     }
-                    else if (currentMode == modes.NOTHING)
+                    else if (currentMode == modes.noneMode)
                     {
                         btnEdit.Enabled = true;
                     }
@@ -1338,7 +1338,7 @@ namespace Solsalio.Client
             try
             {
 
-                if (this.currentMode != modes.NOTHING)
+                if (this.currentMode != modes.noneMode)
                 {
                     if (this.cboFromChargeOption.SelectedValue != null)
                     {

@@ -127,16 +127,16 @@ namespace Solsalio.Client
                     // The balance sent with the payment is taken from the balance type chosen in
                     // the combo. Any type other than burn-off, insurance or deductible, including
                     // no selection, uses the deposit balance.
-                    if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)BalanceTypes.Burn_Off)
+                    if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)BalanceTypes.enuPatient)
                     {
                         currentBalance = payment.current_balance;
                     }
-                    else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)BalanceTypes.Insurance)
+                    else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)BalanceTypes.enu3rdParty)
                     {
                         currentBalance = payment.current_ins_balance;
                     }
 
-                    else if (Convert.ToInt32(cboBalanceType.SelectedValue) == Convert.ToInt32(BalanceTypes.Deductible))
+                    else if (Convert.ToInt32(cboBalanceType.SelectedValue) == Convert.ToInt32(BalanceTypes.enuDeductible))
                     {
                         currentBalance = payment.current_deductible_balance;
                     }

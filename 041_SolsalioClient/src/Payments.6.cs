@@ -272,7 +272,7 @@ namespace Solsalio.Client
                         PrintReceipt(moLabelPrinter.ReportId);
                     }
                 }
-                else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)MethEnumerators.ClientBalanceTypes.PatientBalance)
+                else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)Tortara.Framework.WebAPI.Accounting.Shared.BalanceTypes.enuPatient)
                 {
                     for (int i = 0; i < NumberOfReceipts; i++)// added for printing multiple copies of the same receipt
                     {

@@ -407,7 +407,7 @@ namespace Solsalio.Client
                         currentBalance = Math.Round(payment.current_deposit_balance, 2);
                     }
                     //SR # 4722: Display Deductible Balance
-                    else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)BalanceTypes.Deductible)
+                    else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)BalanceTypes.enuDeductible)
                     {
 
                         lblCurrentBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_deductible_balance);

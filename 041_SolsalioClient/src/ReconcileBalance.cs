@@ -43,7 +43,7 @@ namespace Solsalio.Client
         private int patientID;
         private bool bRaiseDelayedEvent;
         private int _validatedByUserID;
-        private BalanceTypes eBalanceType = BalanceTypes.Patient;
+        private BalanceTypes eBalanceType = BalanceTypes.enuPatient;
         private System.Data.DataSet dsAssociate = new System.Data.DataSet();
         
         private double currentBalance;

@@ -669,10 +669,11 @@ namespace Solsalio.Client
                 // is refused and returns false, so the undo is not recorded.
                 switch (trans.transStatus)
                 {
-                    case Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing.TransactionStatus.Pending:
+                    case Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing.TransactionStatus.authorizedPendingCapture:
+                    case Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing.TransactionStatus.capturedPendingSettlement:
                         successful = voidTransaction(trans);
                         break;
-                    case Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing.TransactionStatus.Settled:
+                    case Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing.TransactionStatus.settledSuccessfully:
                         successful = refundTransaction(trans, journalId);
                         break;
                     default:
