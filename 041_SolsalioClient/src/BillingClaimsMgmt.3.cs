@@ -384,6 +384,48 @@ namespace Solsalio.Client
         }
 
         /// <summary>
+        /// The Edit Service Lines button and a double-click on a claim row open the selected
+        /// claim's service lines in a window owned by this form. With that window already open,
+        /// it is given the selected claim instead of a second window opening.
+        /// </summary>
+        private void btnEditSL_Click(object sender, EventArgs e)
+        {
+            string currMethod = "btnEditSL_Click";
+
+            try
+            {
+                if (_selectedClaim == null)
+                {
+                    return;
+                }
+
+                if (OwnedForm == null)
+                {
+                    OwnedForm = MainSDIForm.ShowOwnedFormDoc("Solsalio.Client.BillingServiceLinesMgmt",
+                                             "Billing Service Lines - (Parent Tab: Claims Generator)", 182, false, 800, 900,
+                                             new object[] { this, _selectedClaim.ClaimId, _selectedClaim.Submitted, _selectedClaim.ServiceLines });
+                }
+                else
+                {
+                    UpdateOwnedServiceLines(false);
+                }
+            }
+            catch (TortaraException ex)
+            {
+                ex.CallStack.Push(CLASS_NAME, currMethod);
+                Error.Show(ex);
+            }
+            catch (Microsoft.Data.SqlClient.SqlException ex)
+            {
+                Error.Show(new TortaraException(string.Empty, CLASS_NAME, currMethod, ex));
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException(string.Empty, CLASS_NAME, currMethod, ex));
+            }
+        }
+
+        /// <summary>
         /// This loads claims and their service lines for the current criteria, replacing any
         /// previous results. It does nothing when validation fails.
         /// </summary>
