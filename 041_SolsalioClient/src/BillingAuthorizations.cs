@@ -11,7 +11,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Error = Tortara.Framework.Common.Error;
 
 namespace Solsalio.Client

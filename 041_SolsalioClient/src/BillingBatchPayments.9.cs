@@ -1,11 +1,7 @@
 using AuthorizeNet;
-using Solsalio.Client.BillingServices;
 using Solsalio.Common;
-using Solsalio.Common.Forms.Collections;
-using Solsalio.Common.Model;
 using Solsalio.Integration;
 using Solsalio.Integration.Forms;
-using Tortara.Framework.Common.Forms.Controls;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Controls.UserControls.Grids;
 using Tortara.Framework.ExceptionManagement;
@@ -16,12 +12,7 @@ using Tortara.Framework.WebAPI.Billing.Shared.BatchPayments;
 using Tortara.Framework.WebAPI.Billing.Shared.DTOs;
 using Tortara.Framework.WebAPI.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Scheduling.Shared.DTOs;
-using Tortara.Framework.WPF.Converters;
-using Tortara.Framework.WPF.ViewModels;
-using Tortara.Framework.WPF.Wrappers;
 using System.Windows.Forms;
-using Solsalio.Client.ModelHelpers;
 
 namespace Solsalio.Client
 {

@@ -3,7 +3,7 @@
 using Tortara.Framework.Controls;
 using Tortara.Framework.Common;
 using Solsalio.Integration;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.ExceptionManagement;
 using System;
 using System.ComponentModel;

@@ -42,7 +42,7 @@ namespace Solsalio.Client
                 // New rows start effective today. The payer combo is then refreshed for that date,
                 // so it lists only payers valid on the new start date.
                 dteEffectiveOn.Value = DateTime.Now;
-                RefreshPayerCombo(dteEffectiveOn.Value);
+                RefreshPayerCombo(dteEffectiveOn.Value, null);
             }
             catch (TortaraException ex)
             {
@@ -231,7 +231,7 @@ namespace Solsalio.Client
                         ClearDetails();
                     }
                 }
-                else if (displayMode == displayModes.MDI)
+                else if (displayMode == Tortara.Framework.Remote.Shared.Enumerators.displayModes.MDI)
                     Close(Tag.ToString());
                 else
                     popupForm.Close();

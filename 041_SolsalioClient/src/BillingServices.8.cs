@@ -106,8 +106,8 @@ namespace Solsalio.Client {
                     // Get the Payer that the Billable Service has.
                     ds = Task.Run(() => RemoteDataAccessServiceWrapper
                         .GetData(
-                            storedProcedureName: "billing_payers_combo_p",
-                            considerReferenceData: false,
+                            storedProcedure: "billing_payers_combo_p",
+                            retrieveSchema: false,
                             procParams.ToArray()))
                         .Result;
 
@@ -216,8 +216,8 @@ namespace Solsalio.Client {
                     // Get the data from the Stored Procedure, with the Effective date Parameters defined at the Method Level
                     ds = Task.Run(() => RemoteDataAccessServiceWrapper
                         .GetData(
-                            storedProcedureName: "billing_payers_combo_p",
-                            considerReferenceData: false,
+                            storedProcedure: "billing_payers_combo_p",
+                            retrieveSchema: false,
                             procParams.ToArray()
                         )
                     )

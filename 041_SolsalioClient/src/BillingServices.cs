@@ -21,7 +21,7 @@ using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared.Structures;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Structures;
 using Tortara.Framework.WebAPI.Shared;

@@ -8,7 +8,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using System.ComponentModel;
 using Tortara.Framework.Common.Structures;
 using Xceed.Grid;

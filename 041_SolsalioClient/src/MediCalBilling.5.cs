@@ -2,7 +2,6 @@ namespace Solsalio.Client
 {
 	#region usings
 
-	using BaseSolsalioClient;
 	using Solsalio.Common;
 	using Solsalio.Integration.Forms;
 	using Tortara.Framework.Common;

@@ -10,7 +10,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using DataRow = Xceed.Grid.DataRow;
 
 namespace Solsalio.Client
