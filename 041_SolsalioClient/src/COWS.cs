@@ -1,7 +1,6 @@
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,6 +14,8 @@ using Tortara.Framework.WebAPI.Shared.Classes.COWS;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Xceed.Grid;
+using App = Tortara.Framework.Common.Forms.App;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
@@ -34,7 +35,7 @@ namespace Solsalio.Client
         private COWSAssessmentTemplate _template;
         private List<PatientCOWSAssessment> _patientAssessments;
         private CodeTable ctCodeTables;
-        private ImageViewer cellImageViewer;
+        private Tortara.Framework.Common.Forms.Grid.ImageViewer cellImageViewer;
         private bool bVoidSignatures;
         private bool isLoading = true;
         private bool _hasEditSigningPermission = false;

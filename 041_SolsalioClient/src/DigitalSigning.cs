@@ -5,7 +5,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
-using System.Web.Services.Protocols;
 using System.Data;
 using System.Threading;
 using Tortara.Framework.Common;
@@ -13,22 +12,20 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.Common;
-using Tortara.Framework.WebAPI.Shared.Signatures;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Microsoft.Data.SqlClient;
 using Solsalio.Common.Forms;
 using System.Windows.Forms;
 using Xceed.Grid;
 using Solsalio.Common;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using System.Threading.Tasks;
 using DigitalSigningBatchItem = Solsalio.Common.Forms.DigitalSigningBatchItem;
 using DataRow = Xceed.Grid.DataRow;
-using Solsalio.Client.Properties;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Forms.Extensions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

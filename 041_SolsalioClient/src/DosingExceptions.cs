@@ -13,7 +13,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
 using Tortara.Framework.WebAPI.Inventory.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Accounting.Shared;
 
 using Solsalio.Controls;
@@ -54,7 +54,7 @@ namespace Solsalio.Client
 		private Dose dose = null;
         private int iDosedBy = new int();
         private DoseTypeCollection doseTypeCollection = new DoseTypeCollection();
-        private InventoryDispense inventoryDispense = new InventoryDispense();
+        private Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense inventoryDispense = new Tortara.Framework.WebAPI.Inventory.Shared.InventoryDispense();
 
         #region 
         private bool _PrintLabels;

@@ -14,12 +14,11 @@ using Xceed.Grid;
 
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Shared;
 
 using Solsalio.Common;
@@ -27,6 +26,7 @@ using Solsalio.Common.Forms;
 
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Report;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 #endregion
 

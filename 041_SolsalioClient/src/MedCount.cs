@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using System.Globalization;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
@@ -14,11 +15,11 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Solsalio.Integration.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Resources = Solsalio.Common.Properties.Resources;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
     /// <summary>
     /// Patient-aware edit form for take-home medication counts. Each count row holds the full and

@@ -3,11 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Solsalio.Client;
 using Solsalio.Common;
-using Solsalio.Common.Eagle;
-using Solsalio.Common.MethEnumerators;
-using Solsalio.Common.PatientData;
-using Solsalio.Common.PharmData;
-using Solsalio.Common.SharedData;
+using static Solsalio.Common.MethEnumerators;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using System.Data;
@@ -21,6 +17,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.DoseTypes;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -10,12 +10,9 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Scanning;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Tortara.Framework.Remote.Shared.Namespace;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.WebAPI.Shared.SiteGroup;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Address;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.SiteGroup;
 using Tortara.Framework.Report;
 
 //Added to support new components
@@ -24,6 +21,7 @@ using Janus.Windows.CalendarCombo;
 using PureComponents.NicePanel;
 using Janus.Windows.GridEX;
 using Tortara.Framework.Forms;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {
@@ -391,13 +389,13 @@ namespace Solsalio.Client
                 {
                     // Only the home address of the patient is loaded; other address types are not
                     // shown on this form.
-                    patientAddress = Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress((short)ClientUserType.Patient, patientInfo.PatientID, (short)AddressType.HomeOrPatient)).Result;
+                    patientAddress = Task.Run(() => AddressServiceWrapper.GetClientOrUserAddress((short)Solsalio.Common.MethEnumerators.CodeTableTypes.ctClientAddressTypes, patientInfo.PatientID, (short)2)).Result;
                 }
 
                 // Pregnancy can only be edited for female patients; this disables it but never
                 // enables it again, so once disabled it stays disabled until something else
                 // enables it.
-                if (patientInfo.GenderID != (int)Gender.Female)
+                if (patientInfo.GenderID != 2)
                 {
                     chkPregnant.Enabled = false;
                 }

@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Shared.Patient;
-using Tortara.Client.PatientProfileCore;
 using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client;
@@ -21,8 +20,6 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
 using Solsalio.Integration.SystmOne;
 using Solsalio.Integration.SystmOne.Classes;
 using Solsalio.Integration.SystmOne.Classes.Core;
-using Solsalio.Integration.DrFirst.Enums;
-using Solsalio.Integration.Forms.Continuum;
 
 using Solsalio.Integration;
 using Solsalio.Integration.Forms.DrFirst;
@@ -32,6 +29,7 @@ using Solsalio.Integration.ASAM_Continuum;
 using Solsalio.Integration.ASAM_Continuum.Models;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
     {
@@ -297,7 +295,7 @@ namespace Solsalio.Client
                     //so it can remain logged in and that we don't have to thrash the API with multiple
                     //logins and logouts.
                     if (MainSDIForm.drFirstMgr == null)
-                        MainSDIForm.drFirstMgr = new Solsalio.Integration.DrFirstMgmt(MainSDIForm.Server, MainSDIForm.appObject.UserID, MainSDIForm.appObject.SiteName, MainSDIForm.appObject.MachineName, MainSDIForm.appObject.CodeTables, MainSDIForm.appObject.Preferences);
+                        MainSDIForm.drFirstMgr = new Solsalio.Integration.DrFirstMgmt(MainSDIForm.Server, MainSDIForm.appObject.UserID, MainSDIForm.appObject.SiteName, MainSDIForm.appObject.MachineName, MainSDIForm.appObject.CodeTables, MainSDIForm.appObject.Preferences, null);
 
                     // The shared manager on MainSDIForm is reused across screens so its login
                     // persists. The result codes handled are 0 for success and 1 for a connection

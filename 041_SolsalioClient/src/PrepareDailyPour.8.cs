@@ -4,10 +4,9 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Solsalio.Common.Forms;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Solsalio.Controls;
 using Microsoft.Data.SqlClient;
-using Tortara.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
@@ -92,7 +91,7 @@ namespace Solsalio.Client
                             // The override procedure receives the date range, dose details and
                             // site. The regular one below receives none of these, so only the
                             // override path can shape the schedule by the on-screen dates.
-                            dsDosingLabels = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("prepare_daily_pour_override_records_p", false, new object[] { azm().appObject.UserID, machineName, "DAILY_POUR_OVERRIDE", piPatientId, startDate, endDate, pdblDoseAmount, piDoseNumber, piDrugTypeId, piDoseTypeId, pbMultiDoseBottle, piNoofUnits, includeInHouseDose, psRxNumber, siteID })).Result;
+                            dsDosingLabels = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("prepare_daily_pour_override_records_p", false, new object[] { MainSDIForm.appObject.UserID, machineName, "DAILY_POUR_OVERRIDE", piPatientId, startDate, endDate, pdblDoseAmount, piDoseNumber, piDrugTypeId, piDoseTypeId, pbMultiDoseBottle, piNoofUnits, includeInHouseDose, psRxNumber, siteID })).Result;
                         }
                         else
                         {
