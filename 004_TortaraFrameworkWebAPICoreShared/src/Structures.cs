@@ -64,6 +64,9 @@ namespace Tortara.Framework.WebAPI.Core.Shared
 
             //name of DB delete procedure
             public string cmdDeleteProc;
+
+            //the select proc's data set has Guid columns (read through GetDataFormatGuidColumns)
+            public bool DataSetHasGuidColumns;
         }
 
         /// <summary>

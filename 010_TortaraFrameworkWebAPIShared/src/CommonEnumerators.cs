@@ -118,6 +118,13 @@ namespace Tortara.Framework.WebAPI.Shared
             enuDisabled = 2,
             enuHidden = 3
         }
+        /// <summary>
+        /// The security type id a permission check names (1: a screen or object, as the callers pass it).
+        /// </summary>
+        public enum SecurityAccessType
+        {
+            Object = 1
+        }
         public enum UpsellItemTypes
         {
             enuMenu = 1,

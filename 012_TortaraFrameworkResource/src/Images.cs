@@ -280,7 +280,9 @@ namespace Tortara.Framework.Resource
         History,
         Mail,
         Parent,
-        FolderProperties
+        FolderProperties,
+        globehelp,
+        faq
     }
 
     public enum Toolbar24
@@ -323,7 +325,9 @@ namespace Tortara.Framework.Resource
         History,
         Mail,
         Parent,
-        FolderProperties
+        FolderProperties,
+        faq,
+        Message
     }
 
 	#endregion

@@ -189,13 +189,12 @@ namespace Tortara.Framework.Forms {
 						}).Result;
 
 						switch (resetCode) {
-							case PasswordResetResultStatusCodes.PASSWORD_RESET_SUCCESS:
+							case PasswordResetResultStatusCodes.enuSuccess:
 								MessageBox.Show("Your password has been successfully changed.", 
 									"Password Changed");
 								return true;
 
-							case PasswordResetResultStatusCodes.PASSWORD_RESET_TOKEN_INVALID:
-							case PasswordResetResultStatusCodes.PASSWORD_RESET_TOKEN_EXPIRED:
+							case PasswordResetResultStatusCodes.enuINVALIDTOKEN:
 								MessageBox.Show("The reset token you have provided is ether " +
 									"expired or invalid. Please try again.", "Invalid Token");
 								return false;

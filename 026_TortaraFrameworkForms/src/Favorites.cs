@@ -238,10 +238,10 @@ namespace Tortara.Framework.Forms
                             // Looks up the current user's own access to this form by its ID, at
                             // user level.
                             Tortara.Framework.WebAPI.Core.Shared.Security.UserGroupSecurityAccess usa =
-                            f.appObject.SecurityAccessCollection[(short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityElementType.ApplicationForm,
+                            f.appObject.SecurityAccessCollection[(short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen,
                                                             Convert.ToInt32(arrTag[2]),
                                                             f.appObject.UserID,
-                                                            Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.User];
+                                                            Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser];
 
                             if (usa != null)
                             {

@@ -337,7 +337,7 @@ namespace Tortara.Framework.Forms
                             // screen.
                             if (drFirstMgr == null)
                             {
-                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences);
+                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences, null);
                             }
                             string pUrl = drFirstMgr.GetUrlPatientSummaryURL(SdiParent.appObject.currentClientID.ToString());
                             webView21.Source = new Uri(pUrl);
@@ -350,7 +350,7 @@ namespace Tortara.Framework.Forms
                         {
                             if (drFirstMgr == null)
                             {
-                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences);
+                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences, null);
                             }
                             string pUrl = drFirstMgr.GetUrlManageProblemURL(SdiParent.appObject.currentClientID.ToString());
                             webView21.Source = new Uri(pUrl);
@@ -363,7 +363,7 @@ namespace Tortara.Framework.Forms
                         {
                             if (drFirstMgr == null)
                             {
-                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences);
+                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences, null);
                             }
                             string pUrl = drFirstMgr.GetUrlManageMedicationsURL(SdiParent.appObject.currentClientID.ToString());
                             webView21.Source = new Uri(pUrl);
@@ -376,7 +376,7 @@ namespace Tortara.Framework.Forms
                         {
                             if (drFirstMgr == null)
                             {
-                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences);
+                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences, null);
                             }
                             string pUrl = drFirstMgr.GetUrlManageAllergiesURL(SdiParent.appObject.currentClientID.ToString());
                             webView21.Source = new Uri(pUrl);
@@ -389,7 +389,7 @@ namespace Tortara.Framework.Forms
                         {
                             if (drFirstMgr == null)
                             {
-                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences);
+                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences, null);
                             }
                             string pUrl = drFirstMgr.GetPendingPrescriptionsURL();
                             webView21.Source = new Uri(pUrl);
@@ -402,7 +402,7 @@ namespace Tortara.Framework.Forms
                         {
                             if (drFirstMgr == null)
                             {
-                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences);
+                                drFirstMgr = new DrFirstMgmt(SdiParent.Server, SdiParent.appObject.UserID, SdiParent.appObject.SiteName, SdiParent.appObject.MachineName, SdiParent.appObject.CodeTables, SdiParent.appObject.Preferences, null);
                             }
                             // Renewal requests load the same pending-prescriptions URL as the case
                             // above.

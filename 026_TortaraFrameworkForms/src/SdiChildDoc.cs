@@ -401,11 +401,11 @@ namespace Tortara.Framework.Forms
 								if (((Tortara.Framework.Controls.NToolStripButton)t2).AssociatedMenuName != null && ((Tortara.Framework.Controls.NToolStripButton)t2).AssociatedMenuName != "")
 								{
 									//check the upsell collection
-									if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.MENU, ((Tortara.Framework.Controls.NToolStripButton)t2).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.DISABLED)
+									if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.enuMenu, ((Tortara.Framework.Controls.NToolStripButton)t2).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.enuDisabled)
 									{
 										t2.Enabled = false;
 									}
-									else if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.MENU, ((Tortara.Framework.Controls.NToolStripButton)t2).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.INVISIBLE)
+									else if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.enuMenu, ((Tortara.Framework.Controls.NToolStripButton)t2).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.enuHidden)
 									{
 										t2.Visible = false;
 									}
@@ -421,11 +421,11 @@ namespace Tortara.Framework.Forms
 						{
 							if (((Tortara.Framework.Controls.NButton)ctl).AssociatedMenuName != "" && ((Tortara.Framework.Controls.NButton)ctl).AssociatedMenuName != null)
 							{
-								if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.MENU, ((Tortara.Framework.Controls.NButton)ctl).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.DISABLED)
+								if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.enuMenu, ((Tortara.Framework.Controls.NButton)ctl).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.enuDisabled)
 								{
 									ctl.Enabled = false;
 								}
-								else if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.MENU, ((Tortara.Framework.Controls.NButton)ctl).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.INVISIBLE)
+								else if (SdiParent.appObject.UpsellItems[CommonEnumerators.UpsellItemTypes.enuMenu, ((Tortara.Framework.Controls.NButton)ctl).AssociatedMenuName].Status == CommonEnumerators.UpsellItemStatus.enuHidden)
 								{
 									ctl.Visible = false;
 								}
@@ -986,7 +986,7 @@ namespace Tortara.Framework.Forms
 					if (control.Name == element.ControlName)
 					{
 						//this is the one
-						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.INVISIBLE)
+						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.enuHidden)
 						{
 							//first make the label invisible if linked
 							if (((Tortara.Framework.Controls.ITortaraControlBase)control).AssociatedLabel != null)
@@ -996,7 +996,7 @@ namespace Tortara.Framework.Forms
 
 							control.Visible = false;
 						}
-						else if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.DISABLED)
+						else if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.enuDisabled)
 						{
 							control.Enabled = false;
 						}
@@ -1047,11 +1047,11 @@ namespace Tortara.Framework.Forms
 				{
 					if (control.Name == element.ControlName)
 					{
-						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.INVISIBLE)
+						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.enuHidden)
 						{
 							control.Visible = false;
 						}
-						else if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.DISABLED)
+						else if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.enuDisabled)
 						{
 							control.Enabled = false;
 						}
@@ -1086,7 +1086,7 @@ namespace Tortara.Framework.Forms
 					// wins over the requested value.
 					if (element.ControlName == control.Name)
 					{
-						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.INVISIBLE)
+						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.enuHidden)
 						{
 							control.Visible = false;
 							break;
@@ -1126,7 +1126,7 @@ namespace Tortara.Framework.Forms
 					// element is left unchanged. DISABLED wins over the requested value.
 					if (element.ControlName == control.Name)
 					{
-						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.DISABLED)
+						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.enuDisabled)
 						{
 							control.Enabled = false;
 							break;
