@@ -4,7 +4,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Shared.Classes.Users;
 using Solsalio.Common;
 using Solsalio.Integration.ASAM_Continuum;

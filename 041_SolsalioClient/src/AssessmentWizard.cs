@@ -3,16 +3,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Tortara.Framework.Common.Utilities;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Remote.Facade;
-using Tortara.Framework.Remote.Shared.Structures;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.Common;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Xceed.Grid;
 
 namespace Solsalio.Client

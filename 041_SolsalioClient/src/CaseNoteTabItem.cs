@@ -7,7 +7,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using System.Diagnostics.CodeAnalysis;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Authentication.Shared;

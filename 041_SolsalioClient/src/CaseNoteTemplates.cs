@@ -9,7 +9,7 @@ using Tortara.Framework.ExceptionManagement;
 using Solsalio.Integration;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 

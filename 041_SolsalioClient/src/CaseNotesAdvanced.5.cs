@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Janus.Windows.GridEX;
 using Solsalio.Common;
 using Solsalio.Common.Forms;
-using Solsalio.Common.Forms.UserControls;
 using Solsalio.Controls;
 using Solsalio.Integration;
 using Tortara.Framework.Common;
@@ -12,7 +11,6 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
-using Tortara.Framework.WebAPI.Shared.Solsalio;
 using Microsoft.Data.SqlClient;
 
 

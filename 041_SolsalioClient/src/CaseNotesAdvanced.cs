@@ -6,31 +6,14 @@ using System.Threading.Tasks;
 using Xceed.Grid;
 using DataRow = Xceed.Grid.DataRow;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Remote.Invocation;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.Forms.Grid;
-using Tortara.Framework.Local.Shared.Enumerators;
+using static Tortara.Framework.Common.Forms.Grid;
 using Solsalio.Integration.Forms;
 using Tortara.Framework.Remote.Shared.Enumerators;
-using Tortara.Framework.Remote.Shared.Exceptions;
-using Tortara.Framework.Report.Common;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling;
-using Tortara.Framework.WebAPI.Shared.Common.FuzzySearch;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
-using Tortara.Framework.WebAPI.Shared.Counseling.Diagnosis;
-using Tortara.Framework.WebAPI.Shared.Counseling.Goals;
-using Tortara.Framework.WebAPI.Shared.Counseling.Goals.LTG;
-using Tortara.Framework.WebAPI.Shared.POS;
-using Tortara.Framework.WebAPI.Shared.POS.Claims;
-using SigPlusNET;
-using Solsalio.Client.Forms;
-using Solsalio.Client.Forms.Administration;
-using Solsalio.Client.Forms.Counseling.TXPlan;
-using Tortara.Framework.WebAPI.Shared.Appointments;
-using Tortara.Framework.WebAPI.Shared.Settings;
-using Solsalio.Common.Forms.Shared;
 
 namespace Solsalio.Client
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Solsalio.Integration;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Data;
 using Solsalio.Common;
 using System.Drawing;
 using Tortara.Framework.WebAPI;
@@ -10,7 +9,7 @@ using Tortara.Framework.WebAPI.Shared;
 
 namespace Solsalio.Client
 {
-    public partial class DailyActivities : Tortara.Framework.Forms.MethCenteredSDIChildDoc, Tortara.Framework.Forms.ISolsalioForm
+    public partial class DailyActivities : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region "Globals"
 

@@ -11,7 +11,7 @@ using Solsalio.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Common.Forms.Grid;
+using static Tortara.Framework.Common.Forms.Grid;
 using Solsalio.Client;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;

@@ -8,7 +8,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 
 

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;

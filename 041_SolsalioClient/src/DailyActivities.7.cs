@@ -5,48 +5,27 @@ using Solsalio.Common;
 using Xceed.Grid;
 using System.Linq;
 using MHSCommon = Solsalio.Common;
-using Solsalio.Client.Printing;
 using Solsalio.Client.Pump;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Queuing;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Billing;
-using Tortara.Framework.WebAPI.Client.WebSrvClient.Billing;
-using Tortara.Framework.WebAPI.Shared.Billing;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Clinical;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Opio;
-using Tortara.Framework.WebAPI.Client.WebSrvClient.Clinical;
-using Tortara.Framework.WebAPI.Client.WebSrvClient.Identity;
-using Tortara.Framework.WebAPI.Shared.Clinical;
-using Tortara.Framework.WebAPI.Shared.Identity;
 using Tortara.Framework.WebAPI.Shared.Inventory;
 using Tortara.Framework.WebAPI.Shared.Notifications;
-using Tortara.Framework.WebAPI.Shared.Notifications.Scheduler;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags;
-using Tortara.Framework.WebAPI.Shared.Opio;
-using Tortara.Framework.WebAPI.Shared.Organization;
-using ScheduledReminders.Presentation;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications;
-using Tortara.Framework.WebAPI.Shared.Opio.Consent;
 using Solsalio.Common.Forms;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Clinical.CaseNotes;
 using Xceed.Grid.Editors;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Demographics;
-using Tortara.Framework.WebAPI.Shared.Demographics;
-using Tortara.Framework.WebAPI.Shared.Clinical.Treatment;
 using System.Threading.Tasks;
-using Tortara.Framework.WebAPI.Shared.Financial;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.EDI;
 
 namespace Solsalio.Client
 {
-    public partial class DailyActivities : Solsalio.Common.Forms.MethCenteredSDIChildDoc, ISolsalioForm
+    public partial class DailyActivities : MethCenteredSDIChildDoc, ISolsalioForm
     {
         private enum TabPages
         {

@@ -11,26 +11,14 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Client;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
-using Tortara.Framework.WebAPI.Shared.Structures;
 using NC = Tortara.Framework.WebAPI.Shared.Constants;
-using Tortara.Framework.Common.Forms.Grid;
-using Tortara.Framework.Common.Constants;
-using Solsalio.Support.GUID;
+using static Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.Report;
-using Solsalio.Client.Controls.Phone;
 using Telerik.WinControls.Export;
-using Solsalio.Client.Health_Assessments;
-using Solsalio.Client.Integration;
-using Solsalio.Client.Views.Document;
 using System.Windows.Interop;
 using Telerik.WinControls.UI;
-using Solsalio.Client.ViewModels.Document;
-using Solsalio.Client.Shared;
-using Solsalio.Client.Shared.Export;
 
-using static Solsalio.Client.Shared.Export.ExportHelper;
 
 #endregion Namespaces
 

@@ -23,6 +23,7 @@ using Tortara.Framework.Remote.Shared;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Shared.Parameters;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using Parameter = Tortara.Framework.WebAPI.Shared.Parameters.Parameter;
 
 
 namespace Solsalio.Client

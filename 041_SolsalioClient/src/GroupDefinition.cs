@@ -15,7 +15,7 @@ using PureComponents.NicePanel;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Core.Shared;

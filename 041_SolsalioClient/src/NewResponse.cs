@@ -9,6 +9,7 @@ using Tortara.Framework.Common;
 using Xceed.Editors;
 using Xceed.Grid;
 using Microsoft.Data.SqlClient;
+using DataRow = Xceed.Grid.DataRow;
 
 namespace Solsalio.Client
 {

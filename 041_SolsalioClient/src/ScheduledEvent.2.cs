@@ -14,15 +14,9 @@ using Tortara.Framework.Report;
 using Tortara.Framework.WebAPI.Common.Scheduler;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
-using Tortara.Framework.WebAPI.Shared.CodeTables;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Solsalio.Common;
-using static Solsalio.Integration.GenericJsonDataStoreMethods;
-using SigPlusNET;
-using Tortara.Framework.WebAPI.Shared.Staffs;
 using Janus.Windows.Schedule;
-using Tortara.Framework.Common.Common;
-using Tortara.Framework.Common.TortaraForms;
 using Tortara.Framework.Controls;
 
 #pragma warning disable IDE1006 // Naming Styles

@@ -1,5 +1,4 @@
 using System;
-using Tortara.Framework.WebAPI.SignalR.Client;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
@@ -15,9 +14,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.SignalR.Shared;
-using Tortara.Framework.WebAPI.SignalR.Client;
-using static Tortara.Framework.Common.CommonEnumerators;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 
 namespace Solsalio.Client
 {

@@ -8,8 +8,6 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Shared.Types;
-using Tortara.Framework.Remote.Shared.SharedCollections;
 
 namespace Solsalio.Client
 {

@@ -4,13 +4,8 @@ using System.ComponentModel;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
-using Solsalio.Common.MethObjects;
-using Solsalio.Common.MethConstants;
-using Solsalio.Common.MethEnumerators;
+using static Solsalio.Common.MethEnumerators;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
-using Tortara.Framework.WebAPI.Shared.Clinical;
-using Solsalio.Common.MethMessages;
-using Tortara.Framework.WebAPI.Shared.PatientIntelligence;
 
 namespace Solsalio.Client
 {

@@ -13,7 +13,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Common.Scheduler;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Core.Shared.Security;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;

@@ -5,8 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Data.SqlClient;
 using Xceed.Grid;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Client;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
@@ -19,8 +18,6 @@ using Solsalio.Common;
 using Solsalio.Common.Forms;
 using Solsalio.Integration;
 using Solsalio.Integration.Forms;
-using Solsalio.DataTransferObject;
-using Tortara.Framework.WebAPI.SignalR.Client;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 
 namespace Solsalio.Client {

@@ -4,15 +4,10 @@ namespace Solsalio.Client
     using Tortara.Framework.Common;
     using Tortara.Framework.Common.Forms;
     using Tortara.Framework.ExceptionManagement;
-    using Tortara.Framework.Remote.Shared.Patient;
-    using Tortara.Framework.Remote.Shared.Patient.CareType;
-    using Tortara.Framework.Remote.Shared.Patient.PatientUserLog;
-    using Tortara.Framework.Remote.Shared.SystemAdministration.Location;
-    using Tortara.Framework.Remote.Shared.UserAnalysis;
     using System;
     using System.Windows.Forms;
 
-    public partial class SchedulerPreference : Tortara.Framework.Forms.BaseNewEditForm, ISolsalioForm
+    public partial class SchedulerPreference : BaseNewEditForm, ISolsalioForm
     {
         /// <summary>
         /// This has an empty body; the form keeps no state here that would need reloading.

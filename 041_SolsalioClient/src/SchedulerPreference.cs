@@ -12,7 +12,7 @@ using Microsoft.Data.SqlClient;
 
 namespace Solsalio.Client
 { 
-	public partial class SchedulerPreference : BaseNewEditForm, Tortara.Framework.Forms.ISolsalioForm
+	public partial class SchedulerPreference : BaseNewEditForm, ISolsalioForm
 	{
          /// <summary>
          /// Identifies this class in the error reports built in the catch blocks below.

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Solsalio.Common;
 using System.Windows.Forms;
-using Solsalio.Client.Controls;
 using Microsoft.Data.SqlClient;
 using Solsalio.Common.Forms;
 using Tortara.Framework.Controls;

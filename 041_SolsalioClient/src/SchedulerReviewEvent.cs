@@ -17,7 +17,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Solsalio.Common;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client

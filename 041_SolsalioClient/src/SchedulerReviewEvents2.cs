@@ -13,7 +13,7 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Grid;
+using static Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.App.Resource;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Report;

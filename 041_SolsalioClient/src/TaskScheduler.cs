@@ -20,6 +20,8 @@ namespace Solsalio.Client
     using Tortara.Framework.Common;
     using System.Threading.Tasks;
     using Microsoft.Data.SqlClient;
+    using DataRow = Xceed.Grid.DataRow;
+    using Parameter = Tortara.Framework.WebAPI.Shared.Parameters.Parameter;
 
     /// <summary>
     /// The dialog for adding/editing/removing scheduled tasks from the task scheduler.

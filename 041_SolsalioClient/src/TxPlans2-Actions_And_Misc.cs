@@ -10,11 +10,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.Scanning;
-using Tortara.Framework.WebAPI.Core.Shared.DTOs;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Shared.DTOs.Opio;
-using Tortara.Framework.WebAPI.Shared.Enumerators.Opio;
-using Tortara.Framework.WebAPI.Shared.RESTfulServices;
 using Xceed.Grid;
 
 namespace Solsalio.Client

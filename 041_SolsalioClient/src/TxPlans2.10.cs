@@ -15,12 +15,6 @@ using Tortara.Framework.Report.Rendering;
 using Solsalio.Client;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Forms;
-using Tortara.Framework.Bedboards.Interfaces;
-using Tortara.Framework.Bedboards.Controls;
-using Tortara.Framework.Bedboards;
-using Tortara.Framework.Bedboards.BedboardControl;
-using Tortara.Framework.Bedboards.Classes;
-using Tortara.Framework.WPF.Helpers;
 
 using System.Web.Services.Protocols;
 using System.Collections;
@@ -30,16 +24,11 @@ using Solsalio.Common.Forms;
 
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Counseling;
-using Tortara.Framework.WebAPI.Shared.Counseling.Patients;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Infrastructure.SignalR;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.Patients;
 using DataSet = System.Data.DataSet;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccess;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Shared.Counseling.TxPlans.DTOs;
-using Tortara.Framework.WebAPI.Shared.CaseNotes.DTOs;
 using System.Linq;
 
 namespace Solsalio.Client

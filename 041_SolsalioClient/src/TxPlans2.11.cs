@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Solsalio.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Data;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
@@ -18,13 +17,10 @@ using System.Windows.Forms;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Shared.Mapping;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Shared;
 using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
-using Tortara.Framework.Report.Filter;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.Report.Filter.UI;
 
 
 namespace Solsalio.Client

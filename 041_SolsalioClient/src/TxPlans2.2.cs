@@ -13,9 +13,6 @@ using Xceed.Grid;
 using System.Drawing;
 using Tortara.Identity;
 using Tortara.Framework.WebAPI.Core;
-using Solsalio.Client.WebAPI.ilib;
-using Solsalio.Client.EHRLib.EHR;
-using Solsalio.Client.LabLib;
 
 namespace Solsalio.Client
 {

@@ -13,7 +13,7 @@ using Janus.Windows.GridEX.EditControls;
 
 namespace Solsalio.Client
 {
-	public partial class TxPlans2 : Tortara.Framework.Forms.MethCenteredSDIChildDoc
+	public partial class TxPlans2 : MethCenteredSDIChildDoc
 	{
    		#region BindControls
 		

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Comm;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Counseling;
 using Tortara.Framework.WPF;
@@ -14,14 +13,11 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Billing.Shared;
-using Tortara.Framework.WebAPI.Providers.Shared;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared.Counseling;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
-using Tortara.Framework.WebAPI.Shared.MR;
-using Tortara.Framework.WebAPI.Shared.RX;
-using Tortara.Framework.WebAPI.Administrator.Shared;
+using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 
 
 namespace Solsalio.Client

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using TortaraMessageEventArgs = Tortara.Framework.Common.Forms.MessageEventArgs;
 using ChargesSourceTypes = Tortara.Framework.WebAPI.Billing.CommonEnumerators.ChargesSourceTypes;
-using DocumentStates = Tortara.Framework.WebAPI.Shared.CommonEnumerators.DocumentStates;
-using DocumentTypes = Tortara.Framework.WebAPI.Shared.CommonEnumerators.DocumentTypes;
 using enuOrderItemTypes = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuOrderItemTypes;
 using enuPACMessages = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuPACMessages;
 using enuPaymentCoverageMetaDataFieldTypes = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuPaymentCoverageMetaDataFieldTypes;
@@ -22,44 +20,24 @@ using Billing = Tortara.Framework.WebAPI.Billing;
 using VerificationResult = Tortara.Framework.WebAPI.Pharmacy.Verification.VerificationResult;
 using HistoryType = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.HistoryType;
 
-using Tortara.Framework.WebAPI.AccountFinancial;
-using Tortara.Framework.WebAPI.AccountProfile2;
-using Tortara.Framework.WebAPI.AccountProfile;
 using Tortara.Framework.WebAPI.Authentication;
 using Tortara.Framework.WebAPI.Billing;
 using Tortara.Framework.WebAPI.Counseling;
-using Tortara.Framework.WebAPI.Core.InventoryControl;
-using Tortara.Framework.WebAPI.Core.Pharmacy;
-using Tortara.Framework.WebAPI.CustomerService;
-using Tortara.Framework.WebAPI.FactoryVars;
 using Tortara.Framework.WebAPI.Inventory;
-using Tortara.Framework.WebAPI.Medication;
-using Tortara.Framework.WebAPI.Patient;
-using Tortara.Framework.WebAPI.Pharmacy.Flowsheet;
-using Tortara.Framework.WebAPI.Pharmacy.PatientProfile;
-using Tortara.Framework.WebAPI.Pharmacy.Titration;
-using Tortara.Framework.WebAPI.Pharmacy.Verification;
-using Tortara.Framework.WebAPI.Registration;
 using Tortara.Framework.WebAPI.Shared;
-using Tortara.Framework.WebAPI.Workflow;
 using System.Drawing;
 using Telerik.WinControls.UI;
 using Inventory3 = Tortara.Framework.WebAPI.Inventory.Inventory3;
 
 using System.Transactions;
-using Tortara.Framework.WebAPI.Shared.Device;
 using Tortara.Framework.WebAPI.EDI;
 using System.Net.Mail;
 using Solsalio.Client.Pump;
 using System.Web;
-using Tortara.Integration.Common;
-using Solsalio.Common.Pollable;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
-using Solsalio.Client.BetweenVisit;
 using Solsalio.Common;
 using System.Collections.Concurrent;
-using static Solsalio.Integration.CareoxMobileRxHelper;
 
 #region namespace Solsalio.Client
 namespace Solsalio.Client

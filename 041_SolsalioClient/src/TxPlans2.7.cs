@@ -10,10 +10,8 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Counseling;
 using N = Tortara.Framework.Controls;
 using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework;
-using Tortara.Framework.Forms.Common;
 using System.Threading.Tasks;
 
 namespace Solsalio.Client
