@@ -12,7 +12,6 @@ using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
-using NC = Tortara.Framework.WebAPI.Shared.Constants;
 using static Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.Report;
 using Telerik.WinControls.Export;

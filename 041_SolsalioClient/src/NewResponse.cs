@@ -16,7 +16,7 @@ namespace Solsalio.Client
 	/// <summary>
 	/// Summary description for NewResponse.
 	/// </summary>
-	public class NewResponse :   Tortara.Framework.Forms.PriroNixChildDoc,ISolsalioForm
+	public class NewResponse :   PriroNixChildDoc,ISolsalioForm
 	{
 		private  MainForm _mainForm;
 		private Tortara.Framework.Controls.NPanel pnlBottom;

@@ -31,7 +31,7 @@ namespace Solsalio.Client
     /// is bound to scdCalendarView. The status and scope rules below decide which actions an event
     /// allows.
     /// </summary>
-    public class Scheduler : PriroNixChildDoc, Solsalio.Common.ISolsalioForm
+    public class Scheduler : PriroNixChildDoc, ISolsalioForm
     {
         /// <summary>
         /// The values are positions in imgAppointments and must stay in step with its images.

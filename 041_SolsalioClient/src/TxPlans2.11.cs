@@ -7,7 +7,6 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Counseling;
-using SelectStatement = Tortara.Framework.Common.Data.SelectStatement;
 using EventArgs = System.EventArgs;
 using Microsoft.Data.SqlClient;
 using System.Data;

@@ -1,24 +1,6 @@
 using System;
 using System.Windows.Forms;
-using TortaraMessageEventArgs = Tortara.Framework.Common.Forms.MessageEventArgs;
-using ChargesSourceTypes = Tortara.Framework.WebAPI.Billing.CommonEnumerators.ChargesSourceTypes;
-using enuOrderItemTypes = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuOrderItemTypes;
-using enuPACMessages = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuPACMessages;
-using enuPaymentCoverageMetaDataFieldTypes = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuPaymentCoverageMetaDataFieldTypes;
-using enuPaymentOption = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuPaymentOption;
-using enuTriStateResults = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.enuTriStateResults;
-using MaritalStatuses = Tortara.Framework.WebAPI.Registration.CommonEnumerators.MaritalStatuses;
-using PDRMessageTypes = Tortara.Framework.Common.Forms.PDRMessageTypes;
-using PaymentTypes = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.PaymentTypes;
-using Shortcuts = Tortara.Framework.WebAPI.Billing.CommonEnumerators.Shortcuts;
-using PosKey = Tortara.Framework.WebAPI.Billing.CommonEnumerators.PosKey;
-using KeypadAdjTypes = Tortara.Framework.WebAPI.Billing.CommonEnumerators.KeypadAdjTypes;
-using KeypadProcedureTypes = Tortara.Framework.WebAPI.Billing.CommonEnumerators.KeypadProcedureTypes;
-using KeypadPaymentTypes = Tortara.Framework.WebAPI.Billing.CommonEnumerators.KeypadPaymentTypes;
-using CardActionTypes = Tortara.Framework.WebAPI.Billing.CommonEnumerators.CardActionTypes;
 using Billing = Tortara.Framework.WebAPI.Billing;
-using VerificationResult = Tortara.Framework.WebAPI.Pharmacy.Verification.VerificationResult;
-using HistoryType = Tortara.Framework.WebAPI.Pharmacy.CommonEnumerators.HistoryType;
 
 using Tortara.Framework.WebAPI.Authentication;
 using Tortara.Framework.WebAPI.Billing;
@@ -27,7 +9,6 @@ using Tortara.Framework.WebAPI.Inventory;
 using Tortara.Framework.WebAPI.Shared;
 using System.Drawing;
 using Telerik.WinControls.UI;
-using Inventory3 = Tortara.Framework.WebAPI.Inventory.Inventory3;
 
 using System.Transactions;
 using Tortara.Framework.WebAPI.EDI;

@@ -1,3 +1,4 @@
+using Solsalio.Client.DashboardWPF.TablesOverview;
 using System.Windows;
 using System.Windows.Controls;
 
