@@ -21,6 +21,8 @@ using Solsalio.Integration.ASAM_Continuum;
 using Solsalio.Integration.ASAM_Continuum.Models;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Shared.DocumentManagement;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -17,6 +17,7 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xceed.Grid;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

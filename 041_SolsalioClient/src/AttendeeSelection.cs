@@ -16,6 +16,7 @@ using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client

@@ -12,6 +12,7 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
 
 #pragma warning disable IDE1006
 

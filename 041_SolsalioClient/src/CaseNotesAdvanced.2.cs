@@ -21,6 +21,8 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
 using Telerik.WinControls.UI;
 using Xceed.Grid;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

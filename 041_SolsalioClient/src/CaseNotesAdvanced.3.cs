@@ -27,6 +27,8 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Security;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
 using Xceed.Grid;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client{
 

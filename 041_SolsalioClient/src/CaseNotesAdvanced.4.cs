@@ -28,6 +28,7 @@ namespace Solsalio.Client
     using AuthorizeNet;
     using Janus.Windows.Schedule;
     using Solsalio.Common.Forms;
+    using App = Tortara.Framework.Common.Forms.App;
 
     #endregion
 

@@ -14,6 +14,7 @@ using Solsalio.Integration.Forms;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -13,6 +13,8 @@ using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client {
     public class CaseNotesAdvancedTemplates : MethCenteredSDIChildDoc {

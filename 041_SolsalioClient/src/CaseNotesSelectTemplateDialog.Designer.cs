@@ -12,6 +12,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling;
 using System.Threading.Tasks;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

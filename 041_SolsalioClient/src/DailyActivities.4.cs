@@ -10,6 +10,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 
 namespace Solsalio.Client

@@ -22,6 +22,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications;
 using Solsalio.Common.Forms;
 using Xceed.Grid.Editors;
 using System.Threading.Tasks;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

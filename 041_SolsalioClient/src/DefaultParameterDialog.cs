@@ -24,6 +24,7 @@ using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Shared.Parameters;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Parameter = Tortara.Framework.WebAPI.Shared.Parameters.Parameter;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 
 namespace Solsalio.Client

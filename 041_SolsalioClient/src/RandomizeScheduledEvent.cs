@@ -16,6 +16,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientSelection;
 using Tortara.Framework.WebAPI.Shared;
 using PureComponents.NicePanel.fw11;
+using App = Tortara.Framework.Common.Forms.App;
 #endregion
 
 

@@ -23,6 +23,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Shared;
 using Xceed.Grid;
+using App = Tortara.Framework.Common.Forms.App;
 
 #endregion
 

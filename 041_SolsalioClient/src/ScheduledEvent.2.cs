@@ -18,6 +18,8 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Solsalio.Common;
 using Janus.Windows.Schedule;
 using Tortara.Framework.Controls;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 #pragma warning disable IDE1006 // Naming Styles
 

@@ -8,6 +8,7 @@ using Microsoft.Data.SqlClient;
 using Janus.Windows.Schedule;
 using Tortara.Framework.Controls;
 using ExtAPI;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

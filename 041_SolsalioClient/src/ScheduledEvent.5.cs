@@ -11,6 +11,8 @@ using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

@@ -23,6 +23,8 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
 using Solsalio.Common;
 using Xceed.SmartUI.Controls.ToolBar;
 using ScheduledEventModes = Solsalio.Common.MethEnumerators.ScheduledEventModes;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

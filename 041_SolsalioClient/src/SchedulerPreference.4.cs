@@ -6,6 +6,7 @@ namespace Solsalio.Client
     using Tortara.Framework.ExceptionManagement;
     using System;
     using System.Windows.Forms;
+    using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
     public partial class SchedulerPreference : BaseNewEditForm, ISolsalioForm
     {

@@ -11,6 +11,7 @@ using System.Runtime.CompilerServices;
 namespace Solsalio.Client
 {
 	using Common = Tortara.Framework.Common;
+	using App = Tortara.Framework.Common.Forms.App;
 
 	public partial class SchedulerPreference : BaseNewEditForm, ISolsalioForm
 	{

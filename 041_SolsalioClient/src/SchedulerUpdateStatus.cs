@@ -10,6 +10,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client {
     /// <summary>

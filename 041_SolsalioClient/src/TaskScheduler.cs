@@ -22,6 +22,8 @@ namespace Solsalio.Client
     using Microsoft.Data.SqlClient;
     using DataRow = Xceed.Grid.DataRow;
     using Parameter = Tortara.Framework.WebAPI.Shared.Parameters.Parameter;
+    using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+    using App = Tortara.Framework.Common.Forms.App;
 
     /// <summary>
     /// The dialog for adding/editing/removing scheduled tasks from the task scheduler.

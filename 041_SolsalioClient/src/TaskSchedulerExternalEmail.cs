@@ -10,6 +10,7 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -18,6 +18,8 @@ using Tortara.Framework.WebAPI.Shared;
 
 using Xceed.Grid;
 using Xceed.Grid.Collections;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

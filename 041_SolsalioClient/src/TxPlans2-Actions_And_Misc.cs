@@ -12,6 +12,7 @@ using Tortara.Framework.Report;
 using Tortara.Framework.Scanning;
 using Tortara.Framework.WebAPI.Shared;
 using Xceed.Grid;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
 namespace Solsalio.Client
 {

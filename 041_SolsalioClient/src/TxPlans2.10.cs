@@ -30,6 +30,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Shared.Counseling.TxPlans.DTOs;
 using System.Linq;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {

@@ -20,6 +20,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Shared;
 using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using App = Tortara.Framework.Common.Forms.App;
 
 
 namespace Solsalio.Client

@@ -10,6 +10,7 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Counseling;
 using Tortara.Framework.WebAPI.Shared;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {

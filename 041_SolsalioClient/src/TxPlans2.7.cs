@@ -13,6 +13,8 @@ using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using Tortara.Framework.Controls;
 using Tortara.Framework;
 using System.Threading.Tasks;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
