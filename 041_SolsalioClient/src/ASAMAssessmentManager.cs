@@ -23,6 +23,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Shared.DocumentManagement;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
 using App = Tortara.Framework.Common.Forms.App;
+using Document = Tortara.Framework.WebAPI.Shared.DocumentManagement.Document;
 
 namespace Solsalio.Client
 {
