@@ -24,6 +24,7 @@ using Tortara.Framework.WebAPI.Shared.DocumentManagement;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
 using App = Tortara.Framework.Common.Forms.App;
 using Document = Tortara.Framework.WebAPI.Shared.DocumentManagement.Document;
+using ImageViewer = Tortara.Framework.Common.Forms.Grid.ImageViewer;
 
 namespace Solsalio.Client
 {

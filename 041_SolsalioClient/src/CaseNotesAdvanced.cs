@@ -15,6 +15,7 @@ using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
 using App = Tortara.Framework.Common.Forms.App;
+using ImageViewer = Tortara.Framework.Common.Forms.Grid.ImageViewer;
 
 namespace Solsalio.Client
 {

@@ -108,7 +108,7 @@ namespace Solsalio.Client
 
         private bool loadingForm = true;
         private ComboBoxTool cboGroup;
-        private MenuItem mnuCancelCompleated;
+        private System.Windows.Forms.MenuItem mnuCancelCompleated;
         private NTabControl tabEventInfo;
         private TabPage tabEventDetails;
         private NLabel lblEventTypeVal;
