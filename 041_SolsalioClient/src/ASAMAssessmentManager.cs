@@ -11,18 +11,20 @@ using static Tortara.Framework.Common.Forms.Grid;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Prescriptions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Users;
 using Tortara.Framework.WebAPI.Shared.Classes.Users;
 using Xceed.Grid;
 using Janus.Windows.CalendarCombo;
 using System.Threading.Tasks;
-using Tortara.Framework.Remote.Shared.Prescriptions;
 using Tortara.Framework.Report;
 using Solsalio.Integration.ASAM_Continuum;
 using Solsalio.Integration.ASAM_Continuum.Models;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Shared.DocumentManagement;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
+using Document = Tortara.Framework.WebAPI.Shared.DocumentManagement.Document;
+using ImageViewer = Tortara.Framework.Common.Forms.Grid.ImageViewer;
 
 namespace Solsalio.Client
 {

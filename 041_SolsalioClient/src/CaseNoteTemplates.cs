@@ -9,9 +9,10 @@ using Tortara.Framework.ExceptionManagement;
 using Solsalio.Integration;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
+using App = Tortara.Framework.Common.Forms.App;
 
 #pragma warning disable IDE1006
 

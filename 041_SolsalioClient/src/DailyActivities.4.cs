@@ -8,8 +8,9 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 
 namespace Solsalio.Client

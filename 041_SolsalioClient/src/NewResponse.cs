@@ -9,13 +9,14 @@ using Tortara.Framework.Common;
 using Xceed.Editors;
 using Xceed.Grid;
 using Microsoft.Data.SqlClient;
+using DataRow = Xceed.Grid.DataRow;
 
 namespace Solsalio.Client
 {
 	/// <summary>
 	/// Summary description for NewResponse.
 	/// </summary>
-	public class NewResponse :   Tortara.Framework.Forms.PriroNixChildDoc,ISolsalioForm
+	public class NewResponse :   PriroNixChildDoc,ISolsalioForm
 	{
 		private  MainForm _mainForm;
 		private Tortara.Framework.Controls.NPanel pnlBottom;

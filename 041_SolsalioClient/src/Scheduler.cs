@@ -13,7 +13,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Common.Scheduler;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Structures;
+using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Core.Shared.Security;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
@@ -23,6 +23,8 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
 using Solsalio.Common;
 using Xceed.SmartUI.Controls.ToolBar;
 using ScheduledEventModes = Solsalio.Common.MethEnumerators.ScheduledEventModes;
+using CommonMethods = Tortara.Framework.Common.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
@@ -31,7 +33,7 @@ namespace Solsalio.Client
     /// is bound to scdCalendarView. The status and scope rules below decide which actions an event
     /// allows.
     /// </summary>
-    public class Scheduler : PriroNixChildDoc, Solsalio.Common.ISolsalioForm
+    public class Scheduler : PriroNixChildDoc, ISolsalioForm
     {
         /// <summary>
         /// The values are positions in imgAppointments and must stay in step with its images.
@@ -106,7 +108,7 @@ namespace Solsalio.Client
 
         private bool loadingForm = true;
         private ComboBoxTool cboGroup;
-        private MenuItem mnuCancelCompleated;
+        private System.Windows.Forms.MenuItem mnuCancelCompleated;
         private NTabControl tabEventInfo;
         private TabPage tabEventDetails;
         private NLabel lblEventTypeVal;

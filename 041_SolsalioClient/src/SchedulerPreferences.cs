@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Solsalio.Common;
 using System.Windows.Forms;
-using Solsalio.Client.Controls;
 using Microsoft.Data.SqlClient;
 using Solsalio.Common.Forms;
 using Tortara.Framework.Controls;
@@ -12,6 +11,7 @@ using System.Runtime.CompilerServices;
 namespace Solsalio.Client
 {
 	using Common = Tortara.Framework.Common;
+	using App = Tortara.Framework.Common.Forms.App;
 
 	public partial class SchedulerPreference : BaseNewEditForm, ISolsalioForm
 	{

@@ -20,6 +20,10 @@ namespace Solsalio.Client
     using Tortara.Framework.Common;
     using System.Threading.Tasks;
     using Microsoft.Data.SqlClient;
+    using DataRow = Xceed.Grid.DataRow;
+    using Parameter = Tortara.Framework.WebAPI.Shared.Parameters.Parameter;
+    using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+    using App = Tortara.Framework.Common.Forms.App;
 
     /// <summary>
     /// The dialog for adding/editing/removing scheduled tasks from the task scheduler.

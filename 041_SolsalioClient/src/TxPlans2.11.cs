@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using Solsalio.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Data;
 using Tortara.Framework.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Counseling;
-using SelectStatement = Tortara.Framework.Common.Data.SelectStatement;
 using EventArgs = System.EventArgs;
 using Microsoft.Data.SqlClient;
 using System.Data;
@@ -18,13 +16,11 @@ using System.Windows.Forms;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Shared.Mapping;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Shared;
 using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
-using Tortara.Framework.Report.Filter;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.Report.Filter.UI;
+using App = Tortara.Framework.Common.Forms.App;
 
 
 namespace Solsalio.Client

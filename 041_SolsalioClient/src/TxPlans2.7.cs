@@ -10,11 +10,11 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Counseling;
 using N = Tortara.Framework.Controls;
 using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework;
-using Tortara.Framework.Forms.Common;
 using System.Threading.Tasks;
+using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
