@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using Solsalio.Integration.Forms.Controls;
 using Solsalio.Integration.Forms;
 using System.Windows.Forms;
 using Tortara.Framework.Common;

@@ -7,18 +7,12 @@ using Microsoft.Data.SqlClient;
 using System.Windows.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.DataBinding;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Controls.Keyboard;
-using Tortara.Framework.Data;
-using Tortara.Framework.Enumerations.WebAPI.Pharmacy;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.Logging;
 using Tortara.Framework.Remote.Client;
 using Tortara.Framework.Report;
-using Tortara.Framework.Report.Provider;
-using Tortara.Framework.Security;
 using Tortara.Framework.WebAPI.Billing.Shared;
 
 namespace Solsalio.Client

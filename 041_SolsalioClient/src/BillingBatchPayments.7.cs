@@ -25,7 +25,6 @@ using Tortara.Framework.WebAPI.EDI.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Billing.Shared.BatchPayments;
 using Tortara.Framework.WebAPI.Billing.Shared.DTOs;
-using Tortara.Framework.WebAPI.Common.Shared;
 
 namespace Solsalio.Client
 {

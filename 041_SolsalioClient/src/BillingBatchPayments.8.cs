@@ -8,7 +8,6 @@ using GemBox.Spreadsheet;
 
 using Tortara.Framework;
 using Tortara.Framework.Common;
-using Tortara.Framework.Configuration;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;

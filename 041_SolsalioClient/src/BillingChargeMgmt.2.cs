@@ -16,7 +16,6 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.Controls.Extensions;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.Remote.Shared.DAL;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Remote.Shared.Data;
 using Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Client;

@@ -1,30 +1,21 @@
 using System;
 using System.Windows.Forms;
 using Solsalio.Integration.Forms;
-using Solsalio.Integration.Common;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Solsalio.Common.Classes.Enum;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Remote.Shared;
-using Tortara.Framework.WebAPI.Shared.Enumerations;
 using Tortara.Framework.Common;
 
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Forms;
 using Microsoft.Data.SqlClient;
 using System.Data;
-using Tortara.Framework.WebAPI.Billing.Shared.Factories;
-using Tortara.Framework.WebAPI.Billing.Shared.Enumerations;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using System.Collections.Generic;
-using Tortara.Framework.WebAPI.Shared.Admin;
-using Tortara.Framework.WebAPI.Client.HttpUtility;
 using System.Linq;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Billing.Shared.DTOs;
-using Tortara.Framework.Report.Shared.DatabaseManager;
-using Tortara.Framework.Report.Interfaces;
 using static Tortara.Framework.WebAPI.Shared.Admin.PayersEligibility;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 

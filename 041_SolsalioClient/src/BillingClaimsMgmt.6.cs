@@ -9,14 +9,10 @@ using Solsalio.Client.Pump;
 
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Utilities;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Controls.Interfaces;
-using Tortara.Framework.Customizations;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.Forms.Enums;
-using Tortara.Framework.Forms.Interfaces;
 using Tortara.Framework.Report;
 using Tortara.Framework.Report.Rendering;
 using Tortara.Framework.WebAPI.Billing.Shared;
@@ -26,7 +22,6 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.ProcessingQueues;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Extensions;
 using Tortara.Framework.WebAPI.Shared.ProcessingQueues;
-using Tortara.Framework.WebAPI.Shared.ProcessingQueues.Interfaces;
 
 using Tortara.Framework.Azure.TelemetryTracking;
 

@@ -17,19 +17,14 @@ using Telerik.WinControls.UI;
 using Tortara.Framework.Report;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.Forms.Designtime;
 using Tortara.Framework.ExceptionManagement;
 using ActiproSoftware.DockableWindow;
 using System.Collections.Generic;
 using Tortara.Framework.WebAPI.Billing.Shared;
-using Tortara.Framework.Report.Common;
 using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using GemBox.Spreadsheet;
-using Tortara.Framework.WebAPI.Order.Shared;
 using Tortara.Framework.WebAPI.EDI.Shared;
-using Tortara.Framework.WebAPI.EDI.Shared.v09;
-using Tortara.Framework.WebAPI.Client.Implementation;
 
 namespace Solsalio.Client
 {

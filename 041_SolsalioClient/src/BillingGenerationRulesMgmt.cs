@@ -11,15 +11,12 @@ using Microsoft.Data.SqlClient;
 using Xceed.Grid;
 
 using Tortara.Framework.Common;
-using Tortara.Framework.Common.DomainObjects;
 using Tortara.Framework.Common.Forms;
-using Tortara.Framework.Common.ActiveData;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 
 using Tortara.Framework.WebAPI.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Core.Shared.General;
 using Tortara.Framework.WebAPI.Billing.Shared;
 
 namespace Solsalio.Client

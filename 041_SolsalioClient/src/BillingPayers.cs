@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Solsalio.Common;
-using Tortara.Framework.Common.DB;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Controls;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
-using Tortara.Framework.Formatters;
 using Xceed.Grid;
 
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;

@@ -11,15 +11,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
 using Solsalio.Common;
-using Tortara.Framework.WebAPI.Framework.Connection;
-using Tortara.Framework.WebAPI.Framework.Common;
-using Tortara.Framework.WebAPI.Framework.ControlPanel;
-using Tortara.Framework.WebAPI.Framework.Messaging;
-using Tortara.Framework.WebAPI.Framework.SignalR;
-using Tortara.Framework.WebAPI.Billing.Intf;
 using Tortara.Framework.WebAPI.Billing.Shared;
-using Tortara.Framework.WebAPI.Billing.Requests;
-using Tortara.Framework.WebAPI.Billing.Responses;
 using Tortara.Framework.ExceptionManagement;
 namespace Solsalio.Client
 {

@@ -10,7 +10,6 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.Common.Forms;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using System.ComponentModel;
-using Tortara.Framework.Common.Structures;
 using Xceed.Grid;
 
 namespace Solsalio.Client

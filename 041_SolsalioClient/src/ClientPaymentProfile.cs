@@ -1,6 +1,5 @@
 using Solsalio.Common;
 using Solsalio.Integration;
-using Solsalio.Client.HpfTuftAndTuff;
 using Solsalio.Integration.Forms;
 
 namespace Solsalio.Client

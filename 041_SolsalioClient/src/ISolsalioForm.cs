@@ -9,12 +9,22 @@ namespace Solsalio.Client
     {
         int PatientID { get; set; }
 
-        bool IsPatientAware { get; }
+        bool IsPatientAware { get; set; }
 
-        bool IsDoseInfoAware { get; }
+        bool IsDoseInfoAware { get; set; }
 
-        bool IsInventoryAware { get; }
+        bool IsInventoryAware { get; set; }
 
-        bool IsPaymentInfoAware { get; }
+        bool IsPaymentInfoAware { get; set; }
+
+        bool NeedsPatientRefresh { get; set; }
+
+        bool NeedsDoseInfoRefresh { get; set; }
+
+        bool NeedsInventoryRefresh { get; set; }
+
+        bool NeedsPaymentInfoRefresh { get; set; }
+
+        void Display(params string[] arguments);
     }
 }

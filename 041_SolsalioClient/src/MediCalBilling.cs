@@ -15,26 +15,9 @@ using Solsalio.Common.Forms;
 using Solsalio.Integration;
 
 
-using Tortara.Framework.WebAPI.Shared.Pharmacy;
 using Tortara.Framework.WebAPI.Core.Shared;
-using Tortara.Framework.WebAPI.Core.Shared.Requests;
-using Tortara.Framework.WebAPI.Core.Shared.Responses;
 using Tortara.Framework.WebAPI.Inventory.Shared;
-using Tortara.Framework.WebAPI.Inventory.Shared.Requests;
-using Tortara.Framework.WebAPI.Inventory.Shared.Responses;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
-using Tortara.Framework.WebAPI.Shared.CaseManagement;
-using Tortara.Framework.WebAPI.Opio.Shared.CaseManagement;
-using Tortara.Framework.WebAPI.Opio.Shared.CaseManagement.Requests;
-using Tortara.Framework.WebAPI.Opio.Shared.CaseManagement.Responses;
-using Tortara.Framework.WebAPI.Shared.PatientProfile.Requests;
-using Tortara.Framework.WebAPI.Shared.PatientProfile.Responses;
-using Tortara.Framework.WebAPI.Shared.Billing;
-using Tortara.Framework.WebAPI.Shared.Billing.MediCal.Advantage;
-using Tortara.Framework.WebAPI.Shared.Billing.MediCal.Advantage.Requests;
-using Tortara.Framework.WebAPI.Shared.Billing.MediCal.Advantage.Responses;
-using Tortara.Framework.WebAPI.Shared.Billing.Requests;
-using Tortara.Framework.WebAPI.Shared.Billing.Responses;
 
 using MediCal = Tortara.Framework.WebAPI.Shared.Billing.MediCal;
 using MediCalParameter = Tortara.Framework.WebAPI.Shared.Billing.MediCal.Pasrr2;

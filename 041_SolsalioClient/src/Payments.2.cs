@@ -16,27 +16,11 @@ using Solsalio.Common.Forms;
 using Solsalio.Controls;
 using Solsalio.Client;
 
-using Solsalio.Client.Integration;
 using Solsalio.Integration;
 
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.WebAPI.Core.Shared.Models;
-using Tortara.Framework.WebAPI.Inventory.Shared.Models;
-using Tortara.Framework.WebAPI.Opio.Shared.Models;
-using Tortara.Framework.WebAPI.Billing.Shared.Models;
-using Tortara.Framework.WebAPI.Opio.Shared.Enums;
-using Tortara.Framework.WebAPI.Core.Shared.Enums;
-using Tortara.Framework.WebAPI.Billing.Shared.Enums;
-using Tortara.Framework.ExceptionManagement.Exceptions;
 using static Solsalio.Common.PrintLabels;
-using Tortara.Framework.WebAPI.ClientHelpers.Opio;
-using Tortara.Framework.WebAPI.ClientHelpers.Billing;
-using Tortara.Framework.WebAPI.ClientHelpers.Outreach;
-using Tortara.Framework.WebAPI.ClientHelpers.Core;
-using Tortara.Framework.WebAPI.Client.Shared.Utilities;
 using Tortara.Framework.WebAPI.Shared.Models;
-using Tortara.Framework.WebAPI.ClientHelpers.Inventory;
-using Tortara.Framework.WebAPI.ClientHelpers.Authentication;
 
 #endregion // Using Directives
 

@@ -27,23 +27,15 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Solsalio.Common.Forms;
-using Tortara.Framework.Forms.Controls;
-using Solsalio.Common.Forms.Controls;
 using System.Runtime.Remoting.Messaging;
 using Microsoft.Data.SqlClient;
-using Tortara.Framework.Utility;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.Authentication.Password;
-using Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientsAndContacts.Patient;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Accounting.Shared.ServiceWrappers.Patient;
-using Tortara.Framework.WebAPI.Authentication.Shared.ServiceWrappers.Users;
-using Tortara.Framework.WebAPI.Core.Shared.ServiceWrappers.Security;
 using Tortara.Framework.Report.Rendering;
 
 #endregion

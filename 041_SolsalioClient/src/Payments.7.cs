@@ -11,7 +11,6 @@ using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.ExceptionManagement.UserExceptions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Shared;

@@ -22,10 +22,6 @@ using Tortara.Framework.WebAPI.Accounting.Shared;
 
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
-using Tortara.Framework.IPC.Shared;
-using Solsalio.Management;
-using Tortara.Common;
-using Tortara.Framework.WebAPI.Scan.Shared;
 using Solsalio.Integration;
 using Solsalio.Common.Forms;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Tortara.Framework.Common;
 
-using Solsalio.Integration.Pump;
 using Tortara.Framework.Biometrics;
 using Solsalio.Integration;
 using Tortara.Framework.Controls;
@@ -15,25 +14,14 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.Common.Forms;
 using System.Drawing.Printing;
 using Tortara.Framework.ExceptionManagement;
-using Tortara.Framework.Common.Forms.ErxRTCNew.Services;
-using Tortara.Framework.WebAPI.Shared.InventoryManagement;
-using Tortara.Framework.WebAPI.Shared.Financial_Responsibility.API_Objects.Requests;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Xceed.Grid;
 using System.Data.Common;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using Tortara.Framework.WebAPI.Authentication.Shared.API_Objects;
-using Tortara.Framework.WebAPI.Shared.ePrescribe;
-using Tortara.Framework.WebAPI.Shared.FinancialResponsibility;
-using Tortara.Framework.WebAPI.Shared.Pharmacy.SpecialtyPharmacy;
-using Tortara.Framework.WebAPI.Shared.InfectionData;
-using Tortara.Framework.WebAPI.Shared.InventoryManagement.ManufacturerRecall;
-using Tortara.Framework.WebAPI.Shared.InventoryManagement.SpecialtyPharmacy.Shipping;
 using Solsalio.Common;
 using System.Reflection.Emit;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
-using Solsalio.Client.Summary;
 using Microsoft.Data.SqlClient;
 
 #endregion

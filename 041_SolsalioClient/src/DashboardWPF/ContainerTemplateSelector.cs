@@ -1,4 +1,3 @@
-using Solsalio.Client.DashboardWPF.TablesOverview;
 using System.Windows;
 using System.Windows.Controls;
 
