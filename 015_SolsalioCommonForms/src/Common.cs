@@ -20,6 +20,7 @@ using System.Data;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.Dispensing_Rules;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
+using Preferences = Tortara.Framework.WebAPI.Core.Shared.Preferences.Preferences;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.Biometrics;
 using System.Threading.Tasks;

@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Tortara.Framework.WebAPI.Billing.Shared.DTOs;
-using static Tortara.Framework.WebAPI.Shared.Admin.PayersEligibility;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 
 namespace Solsalio.Client

@@ -30,7 +30,6 @@ using Xceed.Grid.Collections;
 using Xceed.Utils.Collections;
 using Solsalio.Common;
 
-using static Tortara.Framework.WebAPI.Billing.Shared.ClaimFormat;
 using static Tortara.Framework.WebAPI.Shared.Interfaces.ProcessingQueues.Extensions.ProcessingQueueMgrExtensions;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences.Extensions;
 using Tortara.Framework.WebAPI.Billing.Shared.Waystar;

@@ -21,7 +21,7 @@ using Tortara.Framework.WebAPI.Billing.Shared;
 
 namespace Solsalio.Client
 {
-	public class BillingGenerationRulesMgmt : MethCenteredSDIChildDoc, Tortara.Framework.Common.Forms.ISolsalioForm
+	public class BillingGenerationRulesMgmt : MethCenteredSDIChildDoc, ISolsalioForm
 	{
 		#region Constants
 		private const string CLASS_NAME = "BillingGenerationRulesMgmt";

@@ -12,6 +12,7 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Remote.Shared;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using SQL = Tortara.Framework.WebAPI.Core.Shared;
 using Xceed.Grid;

@@ -21,8 +21,6 @@ using Tortara.Framework.WebAPI.Billing.Shared;
 using static Tortara.Framework.WebAPI.Core.Shared.Structures;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Shared;
-using VFunction = Tortara.Framework.WebAPI.Shared.Function;
-using WFunction = Solsalio.Client.Pump.Function;
 
 #endregion
 

@@ -19,10 +19,6 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 
-using MediCal = Tortara.Framework.WebAPI.Shared.Billing.MediCal;
-using MediCalParameter = Tortara.Framework.WebAPI.Shared.Billing.MediCal.Pasrr2;
-using FacilityDischarge = Tortara.Framework.WebAPI.Shared.CaseManagement.FacilityDischarge;
-using Tabs = Solsalio.Common.Forms.Tabs;
 
 
 namespace Solsalio.Client {

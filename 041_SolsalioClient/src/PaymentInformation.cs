@@ -14,7 +14,7 @@ namespace Solsalio.Client
 	/// <summary>
 	/// Payment Information form for Client System
 	/// </summary>
-	public class PaymentInformation : MethCenteredSDIChildDoc, Tortara.Framework.Forms.ISolsalioForm
+	public class PaymentInformation : MethCenteredSDIChildDoc, ISolsalioForm
 	{
         CodeTable ctCodeTables;
         Tortara.Framework.WebAPI.Accounting.Shared.PaymentInfo paymentInfo;

@@ -5,7 +5,6 @@ using Tortara.Framework.Forms;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using static Tortara.Framework.ExceptionManagement.ErrorHandling;
 
 namespace Solsalio.Client
 {

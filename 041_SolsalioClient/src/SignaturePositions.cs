@@ -10,6 +10,7 @@ using Tortara.Framework.Common.Forms;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Remote.Shared;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.Forms;
 using Xceed.Grid;

@@ -22,7 +22,7 @@ namespace Solsalio.Integration.SystmOne
         private const string CLASS_NAME = "DmPlusDDrugSelection";
         private List<DmPlusDDrugItem> resultList;
         private List<DmPlusDDrugItem> filteredList;
-        public Forms.DialogResult DialogResult { get; set; }
+        public System.Windows.Forms.DialogResult DialogResult { get; set; }
 
         public DmPlusDDrugSelection(Int32 height, Int32 width, SdiForm mainForm) : base(height, width, mainForm)
         {
@@ -37,7 +37,7 @@ namespace Solsalio.Integration.SystmOne
         {
             try
             {
-                DialogResult = Forms.DialogResult.Cancel;
+                DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 OnControlClosed(new Forms.FormClosingEventArgs(Forms.CloseReason.UserClosing, false));
             }
             catch (Exception)
@@ -51,7 +51,7 @@ namespace Solsalio.Integration.SystmOne
             try
             {
                 var dialog = new Forms.OpenFileDialog();
-                if (dialog.ShowDialog() == Forms.DialogResult.OK)
+                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     txtFilePath.Text = dialog.FileName;
                 }
@@ -230,7 +230,7 @@ namespace Solsalio.Integration.SystmOne
                     // SelectedItem and DialogResult are set before the close event is raised, so
                     // handlers of that event can read them.
                     SelectedItem = (DmPlusDDrugItem)lstDrugItems.SelectedItem;
-                    DialogResult = Forms.DialogResult.OK;
+                    DialogResult = System.Windows.Forms.DialogResult.OK;
                     OnControlClosed(new Forms.FormClosingEventArgs(Forms.CloseReason.UserClosing, false));
                 }
                 else

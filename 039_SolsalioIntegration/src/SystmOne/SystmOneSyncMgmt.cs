@@ -11,6 +11,7 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions.UK;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
+using Preferences = Tortara.Framework.WebAPI.Core.Shared.Preferences.Preferences;
 using Tortara.Framework.WebAPI.Inventory.Shared;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions;
