@@ -195,6 +195,8 @@ namespace Tortara.Framework.WebAPI.Shared
             nodeCaseNoteText = 8,
             nodeReviewText = 9,
             nodeDummyHeader = 10,
+            TreatmentPlanDSPlaceholder = 11,
+            TreatmentPlanDSType = 12,
         }
         /// <summary>
         /// Named providers use negative values, which keeps them apart from positive identifiers.

@@ -35,35 +35,35 @@ namespace Solsalio.Client
 
                         switch (this._currentTxPlanNodeType)
                         {
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.TxPlans:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
                                 CommonMethods.RestoreLabels(this.tabTxPlan, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Problems:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                                 CommonMethods.RestoreLabels(this.tabProblem, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goals:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                                 CommonMethods.RestoreLabels(this.tabGoal, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Methods:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                                 CommonMethods.RestoreLabels(this.tabMethod, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Interventions:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                                 CommonMethods.RestoreLabels(this.tabIntervention, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Outcomes:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                                 CommonMethods.RestoreLabels(this.tabOutcome, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.CaseNotes:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
                                 CommonMethods.RestoreLabels(this.tabCaseNote, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Reviews:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeReview:
                                 CommonMethods.RestoreLabels(this.tabReview, Color.Empty);
                                 break;
                         }
@@ -86,37 +86,37 @@ namespace Solsalio.Client
                     case Mode.enuEditMode:
                         switch (this._currentTxPlanNodeType)
                         {
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Problems:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                                 CommonMethods.RestoreLabels(this.tabProblem, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goals:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                                 CommonMethods.RestoreLabels(this.tabGoal, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Methods:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                                 CommonMethods.RestoreLabels(this.tabMethod, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Interventions:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                                 CommonMethods.RestoreLabels(this.tabIntervention, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Outcomes:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                                 CommonMethods.RestoreLabels(this.tabOutcome, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.CaseNotes:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
                                 CommonMethods.RestoreLabels(this.tabCaseNote, Color.Empty);
                                 break;
 
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Reviews:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeReview:
                                 CommonMethods.RestoreLabels(this.tabReview, Color.Empty);
                                 break;
 
                             // A plan node has no label restore when cancelling an edit, unlike
                             // cancelling an add.
-                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.TxPlans:
+                            case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
                                 break;
                         }
                         CurrentMode = Mode.enuBrowseMode;
@@ -263,5 +263,16 @@ namespace Solsalio.Client
             }
         }
         #endregion
+
+        /// <summary>
+        /// Puts back the default colour of the plan labels that the required-field check marks.
+        /// </summary>
+        private void resetLabelColor()
+        {
+            lblCounseling.ForeColor = Color.Empty;
+            lblCounselingFrequency.ForeColor = Color.Empty;
+            lblTimesPer.ForeColor = Color.Empty;
+            lblTxPlanSummary.ForeColor = Color.Empty;
+        }
     }
 }

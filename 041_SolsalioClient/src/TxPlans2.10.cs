@@ -225,7 +225,7 @@ namespace Solsalio.Client
                 {
                     RetrieveData();
 
-                    this._currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.TxPlan;
+                    this._currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodePlan;
 
                     if (this.MainSDIForm.CanEditInactive() == false)
                     {
@@ -345,7 +345,7 @@ namespace Solsalio.Client
 
                     var planIndex = Convert.ToInt32(g[4]);
 
-                        if (Convert.ToInt32(g[1]) == (int)CommonEnumerators.TxPlanNodeTypes.TxPlan)
+                        if (Convert.ToInt32(g[1]) == (int)CommonEnumerators.TxPlanNodeTypes.nodePlan)
                         {
                             // A plan node with two or fewer children is treated as not yet fully
                             // downloaded, so its items are fetched from the server only on first
@@ -420,7 +420,7 @@ namespace Solsalio.Client
 
                 bool promptPassed = false;
 
-                if (this._currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.TxPlan)
+                if (this._currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.nodePlan)
                 {
                     // Status 1 is handled as active and status 2 as completed; the button
                     // therefore completes an active plan and re-activates a completed one.
@@ -637,14 +637,14 @@ namespace Solsalio.Client
                     // The tag uses the same dash-separated layout the tree reads elsewhere; the
                     // trailing zeros mark an item not yet saved.
                     node1.Tag = currentGroup.ToString() + "-" + currentLevel.ToString() + "-" +
-                                ((int) (CommonEnumerators.TxPlanNodeTypes.Intervention)).ToString() + "-0-0-0";
+                                ((int) (CommonEnumerators.TxPlanNodeTypes.nodeIntervention)).ToString() + "-0-0-0";
 
                     node1.ImageIndex = 0;
 
                     this.trvTxPlanItems.SelectedNode.Nodes.Add(node1);
                     this.trvTxPlanItems.SelectedNode = node1;
 
-                    this._currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.Intervention;
+                    this._currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodeIntervention;
 
                     this.tabDetails.SelectedTab = this.tabIntervention;
                     this.EnableAllButtons(false);

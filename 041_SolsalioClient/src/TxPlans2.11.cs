@@ -39,13 +39,13 @@ namespace Solsalio.Client
             try
             {
                 if (trvTxPlanItems.SelectedNode != null &&
-                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.Methods &&
-                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.Plan &&
-                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.TxPlanItemFacility &&
-                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.Professionals &&
-                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.New &&
-                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.ProblemAssessment && 
-                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.Professional &&
+                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeCaseNote &&
+                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodePlan &&
+                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeReview &&
+                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeCaseNoteText &&
+                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeReviewText &&
+                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeDummyHeader && 
+                    _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeIntervention &&
                     CurrentMode != Mode.enuEditMode)
                 {
                     ITxPlanOwnWordsItemCollection txItems = new ITxPlanOwnWordsItemCollection();
@@ -55,7 +55,7 @@ namespace Solsalio.Client
                     TxPlanProblemCollection probs;
                     switch (_currentTxPlanNodeType)
                     {
-                        case CommonEnumerators.TxPlanNodeTypes.Goal:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                             goals = _currentPlan.GetAllGoalsOnPlan();
                             foreach (TxPlanGoal goal in goals)
                             {
@@ -83,7 +83,7 @@ namespace Solsalio.Client
                             }
 
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Intervention:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                             methods = _currentPlan.GetAllMethodsOnPlan();
                             foreach (TxPlanMethod method in methods)
                             {
@@ -103,7 +103,7 @@ namespace Solsalio.Client
                             break;
                         // Outcomes and problems follow the same pattern as goals: collect all,
                         // show the dialog, save each, bump its change counter.
-                        case CommonEnumerators.TxPlanNodeTypes.ProblemOutcome:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                             outcomes = _currentPlan.GetAllOutcomesOnPlan();
                             foreach (TxPlanOutcome outC in outcomes)
                             {
@@ -121,7 +121,7 @@ namespace Solsalio.Client
                             }
 
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Problem:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                             // Problems come straight from the plan's Problems collection rather
                             // than a GetAll helper, so the saved objects are the plan's own.
                             probs = _currentPlan.Problems;
@@ -203,7 +203,7 @@ namespace Solsalio.Client
             {
                 switch (_currentTxPlanNodeType)
                 {
-                    case CommonEnumerators.TxPlanNodeTypes.Plan:
+                    case CommonEnumerators.TxPlanNodeTypes.nodePlan:
                         // For a plan node, the root whose id matches the current plan is selected
                         // first, so Edit works on that plan node. If no root matches, the
                         // selection is left unchanged.
@@ -221,11 +221,11 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.Goal:
-                    case CommonEnumerators.TxPlanNodeTypes.Intervention:
-                    case CommonEnumerators.TxPlanNodeTypes.Problem:
-                    case CommonEnumerators.TxPlanNodeTypes.ProblemOutcome:
-                    case CommonEnumerators.TxPlanNodeTypes.Professional:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                         if (bCurrentTxPlanIsActive || PlanType == TxPlanTypes.TxPlanTemplates)
                         {
                             Edit();
@@ -304,6 +304,16 @@ namespace Solsalio.Client
         {
             PatientTxPlan,
             TxPlanTemplates
+        }
+
+        /// <summary>
+        /// Plan Status_Id values: 0 inactive, 1 active; any other value counts as complete.
+        /// </summary>
+        private enum TxPlanStatusCodes
+        {
+            Inactive = 0,
+            Active = 1,
+            Completed = 2
         }
 
         // BUTTON METHODS

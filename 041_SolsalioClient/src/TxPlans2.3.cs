@@ -36,32 +36,32 @@ namespace Solsalio.Client
 					{
 						// These node types show no details, so their fields stay as ClearDetail
 						// left them. Case and review notes themselves are bound under CN and RN.
-						case CommonEnumerators.TxPlanNodeTypes.PlanProblem:
-						case CommonEnumerators.TxPlanNodeTypes.CaseNote:
-						case CommonEnumerators.TxPlanNodeTypes.ReviewNote:
+						case CommonEnumerators.TxPlanNodeTypes.nodeDummyHeader:
+						case CommonEnumerators.TxPlanNodeTypes.nodeCaseNoteText:
+						case CommonEnumerators.TxPlanNodeTypes.nodeReviewText:
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.Plan:
+						case CommonEnumerators.TxPlanNodeTypes.nodePlan:
 							BindPlan();
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.Problem:
+						case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
 							BindProblem();
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.Goal:
+						case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
 							BindGoal();
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.Method:
+						case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
 							BindMethod();
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.Outcome:
+						case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
 							BindOutcome();
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.Intervention:
+						case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
 							BindIntervention();
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.CN:
+						case CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
 							BindCaseNote();
 							break;
-						case CommonEnumerators.TxPlanNodeTypes.RN:
+						case CommonEnumerators.TxPlanNodeTypes.nodeReview:
 							BindReviewNote();
 							break;
 					}
@@ -104,9 +104,9 @@ namespace Solsalio.Client
 
                     if (oreviewnote != null)
                     {
-                        // Review note fields are filled only for internal plans. Other plan types
+                        // Review note fields are filled only for patient plans. Other plan types
                         // keep them empty.
-                        if (PlanType == TxPlanTypes.Internal)
+                        if (PlanType == TxPlanTypes.PatientTxPlan)
                         {
                             // Convert.ToDateTime turns a null NoteDate into DateTime.MinValue, and
                             // unparseable text throws and is wrapped below.
@@ -151,8 +151,8 @@ namespace Solsalio.Client
 
                     if (ocasenote != null)
                     {
-                        // Case note fields are filled only for internal plans.
-                        if (PlanType == TxPlanTypes.Internal)
+                        // Case note fields are filled only for patient plans.
+                        if (PlanType == TxPlanTypes.PatientTxPlan)
                         {
                             dteCNEntryDate.BindableValue = System.Convert.ToDateTime(ocasenote.NoteDate);
                             cboNoteType.SelectedValue = ocasenote.NoteTypeID;
@@ -200,8 +200,8 @@ namespace Solsalio.Client
 						cboOutcomeType.SelectedValue = ooutcome.Outcome_Type_Id;
 
 						// Description and type always show. Notes, date and status are filled only
-						// for internal plans.
-						if (PlanType == TxPlanTypes.Internal)
+						// for patient plans.
+						if (PlanType == TxPlanTypes.PatientTxPlan)
 						{
 							txtOutcomeNotes.Text = ooutcome.Notes;
 							dteOutcomeStatus.BindableValue = ooutcome.Outcome_Date;
@@ -247,9 +247,9 @@ namespace Solsalio.Client
 						txtMethodText.Text = omethod.Method_Description;
 						cboMethodType.SelectedValue = omethod.Method_Type_Id;
 
-						// Notes, target date and staff are filled only for internal plans.
+						// Notes, target date and staff are filled only for patient plans.
 						// Description and type always show.
-						if (PlanType == TxPlanTypes.Internal)
+						if (PlanType == TxPlanTypes.PatientTxPlan)
 						{
 							txtMethodNotes.Text = omethod.Notes;
 							// A null Target_Date becomes DateTime.MinValue through
@@ -582,6 +582,111 @@ namespace Solsalio.Client
             catch (Microsoft.Data.SqlClient.SqlException Err)
             {
                 throw new TortaraException("", CLASS_NAME, METHOD_NAME, Err);
+            }
+            catch (Exception e)
+            {
+                throw new TortaraException("", CLASS_NAME, METHOD_NAME, e);
+            }
+        }
+        #endregion
+
+        #region ClearDetail
+
+        /// <summary>
+        /// Empties every field on the detail tabs: text boxes are blanked, combos lose their
+        /// selection and dates are set to no date.
+        /// </summary>
+        private void ClearDetail()
+        {
+            string METHOD_NAME = "ClearDetail";
+
+            try
+            {
+                foreach (TabPage tab in tabDetails.TabPages)
+                {
+                    ClearDetailControls(tab);
+                }
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ne;
+            }
+            catch (Exception e)
+            {
+                throw new TortaraException("", CLASS_NAME, METHOD_NAME, e);
+            }
+        }
+
+        private void ClearDetailControls(Control pControl)
+        {
+            foreach (Control thisControl in pControl.Controls)
+            {
+                if (thisControl is System.Windows.Forms.TextBoxBase)
+                {
+                    thisControl.Text = "";
+                }
+                else if (thisControl is ComboBox)
+                {
+                    ((ComboBox)thisControl).SelectedIndex = -1;
+                }
+                else if (thisControl is NJanusCalendar)
+                {
+                    ((NJanusCalendar)thisControl).BindableValue = DBNull.Value;
+                }
+                ClearDetailControls(thisControl);
+            }
+        }
+        #endregion
+
+        #region RetrieveData / BindTree
+
+        /// <summary>
+        /// Loads the plans of the selected plan type (the patient's plans, or the templates) and
+        /// rebuilds the tree from them.
+        /// </summary>
+        private void RetrieveData()
+        {
+            string METHOD_NAME = "RetrieveData";
+
+            try
+            {
+                int iTypeId = cboType.SelectedValue == null ? 0 : Convert.ToInt32(cboType.SelectedValue);
+                bool bTemplate = PlanType == TxPlanTypes.TxPlanTemplates;
+
+                txPlanCol = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans.TxPlanCollectionServiceWrapper.GetTxPlanCollection(
+                    MainSDIForm.Server, (int)mlPatientId, chkViewDeleted.Checked, bTemplate, iTypeId)).Result;
+
+                BindTree();
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ne;
+            }
+            catch (Exception e)
+            {
+                throw new TortaraException("", CLASS_NAME, METHOD_NAME, e);
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the plan tree from txPlanCol; each node's tag is its item's Key_ID.
+        /// </summary>
+        private void BindTree()
+        {
+            string METHOD_NAME = "BindTree";
+
+            try
+            {
+                trvTxPlanItems.BeginUpdate();
+                Tree.BuildTree(trvTxPlanItems.Nodes, txPlanCol);
+                trvTxPlanItems.EndUpdate();
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ne;
             }
             catch (Exception e)
             {

@@ -54,7 +54,7 @@ namespace Solsalio.Client
                     // the caller must set _currentTxPlanNodeType before calling this method.
                     switch (_currentTxPlanNodeType)
                     {
-                        case CommonEnumerators.TxPlanNodeTypes.Goal:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                             dvAdapter = dsLists.Tables[0].DefaultView;
                             // Row id 1 is always kept as well, so the list is never empty even
                             // when no type belongs to this parent.
@@ -71,7 +71,7 @@ namespace Solsalio.Client
                             // its DefaultView, so the RowFilter set above still applies.
                             cboGoalType.DataSource = dvAdapter.DataViewManager.DataSet.Tables[0];
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Method:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                             dvAdapter = dsLists.Tables[1].DefaultView;
                             dvAdapter.RowFilter = "parent_id = " + lId.ToString() + " or id = 1";
                             dvAdapter.Sort = "id ASC";
@@ -81,7 +81,7 @@ namespace Solsalio.Client
                             cboMethodType.ValueMember = dvAdapter.DataViewManager.DataSet.Tables[0].Columns[0].ToString();
                             cboMethodType.DataSource = dvAdapter.DataViewManager.DataSet.Tables[1];
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Intervention:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                             // Interventions can hang under several node types. parent_type_id is
                             // compared with the parent's object type plus one, so the list table
                             // numbers its parent types one higher than the tree does.
@@ -111,7 +111,7 @@ namespace Solsalio.Client
                             cboInterventionType.ValueMember = dvAdapter.DataViewManager.DataSet.Tables[0].Columns[0].ToString();
                             cboInterventionType.DataSource = dvAdapter.DataViewManager.DataSet.Tables[2];
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                             dvAdapter = dsLists.Tables[3].DefaultView;
                             dvAdapter.RowFilter = "parent_id = " + lId.ToString() + " or id = 1";
                             dvAdapter.Sort = "id ASC";
@@ -159,7 +159,7 @@ namespace Solsalio.Client
                 // reloaded, so values the user is typing are kept.
                 switch (CurrentMode)
                 {
-                    case Mode.Edit:
+                    case Mode.enuEditMode:
                         ShowHideTabs(_currentTxPlanNodeType);
                         FilterCombo();
                         break;
@@ -168,8 +168,8 @@ namespace Solsalio.Client
 
                 // New and Edit skip the reload entirely. bDeleted stays false for them, so
                 // SetButtonState treats the item as not deleted.
-                if (!(CurrentMode == Mode.New ||
-                    CurrentMode == Mode.Edit))
+                if (!(CurrentMode == Mode.enuAddMode ||
+                    CurrentMode == Mode.enuEditMode))
                 {
                     long lGoalType = 0;
                     long lMethodType = 0;
@@ -184,7 +184,7 @@ namespace Solsalio.Client
                     // FilterCombo switches on this field.
                     _currentTxPlanNodeType = (CommonEnumerators.TxPlanNodeTypes)Tree.GetObjectTypeFromNode(trvTxPlanItems.SelectedNode);
 
-                    if (_currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.TreatmentPlan)
+                    if (_currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.nodePlan)
                     {
                         // Only a plan-root node changes the current plan id; the other levels keep
                         // the plan already loaded.
@@ -197,7 +197,7 @@ namespace Solsalio.Client
 
                     switch (_currentTxPlanNodeType)
                     {
-                        case CommonEnumerators.TxPlanNodeTypes.TreatmentPlan:
+                        case CommonEnumerators.TxPlanNodeTypes.nodePlan:
 
                             if (_currentPlan != null)
                             {
@@ -223,7 +223,7 @@ namespace Solsalio.Client
 
                                 // The labels and review date are only handled for patient plans,
                                 // and only when the node's object type is 0.
-                                if (PlanType == TxPlanTypes.PatientPlan && Tree.GetObjectTypeFromNode(trvTxPlanItems.SelectedNode) == 0)
+                                if (PlanType == TxPlanTypes.PatientTxPlan && Tree.GetObjectTypeFromNode(trvTxPlanItems.SelectedNode) == 0)
                                 {
                                     ChangePlanActiveLabels();
 
@@ -256,7 +256,7 @@ namespace Solsalio.Client
                                 return;
                             }
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Problem:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                             TxPlanProblem problem = GetProblemOnCurrentPlan(lId);
 
                             if (problem != null)
@@ -269,7 +269,7 @@ namespace Solsalio.Client
                                 return;
                             }
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Goal:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                             TxPlanGoal goal = GetGoalOnCurrentPlan(lId);
 
                             if (goal != null)
@@ -301,7 +301,7 @@ namespace Solsalio.Client
                             }
                             
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Method:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                         {
                             TxPlanMethod method = GetMethodOnCurrentPlan(lId);
                             if (method != null)
@@ -329,7 +329,7 @@ namespace Solsalio.Client
                             }
                             break;
                         }
-                        case CommonEnumerators.TxPlanNodeTypes.Intervention:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                             // The parent node's type decides which list holds the intervention. An
                             // intervention directly under the plan is looked up in a different
                             // collection from one under a goal.
@@ -348,7 +348,7 @@ namespace Solsalio.Client
                             }
 
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                             TxPlanOutcome outcome = GetOutcomeOnCurrentPlan(lId);
 
                             if (outcome != null)
@@ -367,7 +367,7 @@ namespace Solsalio.Client
 
                             break;
 
-                        case CommonEnumerators.TxPlanNodeTypes.Case_Note:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
                         {
                             // Note nodes use the header id from the node. Ids of 0 or below are
                             // treated as a missing node.
@@ -388,7 +388,7 @@ namespace Solsalio.Client
                             }
                             break;
                         }
-                        case CommonEnumerators.TxPlanNodeTypes.Review_Note:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeReview:
                         {
                             int iColumnValue = Tree.GetIdFromNode(trvTxPlanItems.SelectedNode);
 
@@ -409,9 +409,9 @@ namespace Solsalio.Client
                             break;
                         }
 
-                        case CommonEnumerators.TxPlanNodeTypes.Staff:
-                        case CommonEnumerators.TxPlanNodeTypes.Status:
-                        case CommonEnumerators.TxPlanNodeTypes.Plan_Audit:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeCaseNoteText:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeReviewText:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeDummyHeader:
 
                             break;
                     }
@@ -419,7 +419,7 @@ namespace Solsalio.Client
                     UpdatePlanStatus();
 
                     // Outcomes are only counted when a goal is shown.
-                    if (_currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.Goal)
+                    if (_currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.nodeGoal)
                     {
                         CountOutcomes();
                     }
@@ -498,10 +498,10 @@ namespace Solsalio.Client
             string CURRENT_METHOD_NAME = "ChangePlanActiveLabels";
             try
             {
-                if (_currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.TreatmentPlan)
+                if (_currentTxPlanNodeType == CommonEnumerators.TxPlanNodeTypes.nodePlan)
                 {
                     // Only patient plans carry a status tag. Templates leave this method here.
-                    if (PlanType != TxPlanTypes.PatientPlan)
+                    if (PlanType != TxPlanTypes.PatientTxPlan)
                         return;
 
                     string stringPlusStatus = "";
@@ -510,7 +510,7 @@ namespace Solsalio.Client
                     var pos = trvTxPlanItems.SelectedNode.Text.LastIndexOf('[');
                     stringPlusStatus = trvTxPlanItems.SelectedNode.Text.Substring(0, pos);
                     
-                    if (PlanType == TxPlanTypes.PatientPlan)
+                    if (PlanType == TxPlanTypes.PatientTxPlan)
                     {
                         // Complete is checked before active, so a plan flagged both ways shows
                         // [COMPLETE].
@@ -628,7 +628,7 @@ namespace Solsalio.Client
                 {
                     switch (parentNodeType)
                     {
-                        case CommonEnumerators.TxPlanNodeTypes.TreatmentPlan:
+                        case CommonEnumerators.TxPlanNodeTypes.nodePlan:
                             if (_currentPlan != null)
                             {
                                 foreach (TxPlanIntervention intervention in _currentPlan.Interventions)
@@ -642,7 +642,7 @@ namespace Solsalio.Client
                                 }
                             }
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Problem:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                             if (_currentPlan != null)
                             {
                                 foreach (TxPlanProblem theProblem in _currentPlan.Problems)
@@ -664,7 +664,7 @@ namespace Solsalio.Client
                                 }
                             }
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Goal:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                             if (_currentPlan != null)
                             {
                                 foreach (TxPlanProblem theProblem in _currentPlan.Problems)
@@ -688,7 +688,7 @@ namespace Solsalio.Client
                                 }
                             }
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Method:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                             if (_currentPlan != null)
                             {
                                 foreach (TxPlanProblem theProblem in _currentPlan.Problems)
@@ -717,7 +717,7 @@ namespace Solsalio.Client
                                 }
                             }
                             break;
-                        case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                        case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                             if (_currentPlan != null)
                             {
                                 foreach (TxPlanProblem theProblem in _currentPlan.Problems)
@@ -910,6 +910,26 @@ namespace Solsalio.Client
             {
                 throw new TortaraException(string.Empty, CLASS_NAME, CURRENT_METHOD_NAME, exception);
             }
+        }
+
+        /// <summary>
+        /// Offers only the durations of the selected term in the duration list.
+        /// </summary>
+        private void FilterDuration()
+        {
+            DataTable dtDurations = cboDuration.DataSource as DataTable;
+            if (dtDurations != null && dtDurations.Columns.Contains("term"))
+            {
+                dtDurations.DefaultView.RowFilter = "term = '" + Convert.ToString(cboTerm.SelectedValue).Replace("'", "''") + "'";
+            }
+        }
+
+        /// <summary>
+        /// Shows the patient the plans are loaded for in the patient field.
+        /// </summary>
+        private void ChangeLabels()
+        {
+            txtPatientId.Text = mlPatientId.ToString();
         }
     }
 }

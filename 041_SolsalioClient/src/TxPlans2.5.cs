@@ -72,7 +72,7 @@ namespace Solsalio.Client
 			{
 				switch (_currentTxPlanNodeType)
 				{
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanTxPlan:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
 						txtPlanName.Enabled = pbEnable;
 						pnlRight.Enabled = pbEnable;
 						// The frequency label is always enabled, unlike the fields beside it.
@@ -85,7 +85,7 @@ namespace Solsalio.Client
 						txtSummary.ReadOnly = LoadedForBatchSigning;
 						cboCounselingType.Enabled = pbEnable;
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanProblem:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem:
 						foreach (Control thisControl in tabProblem.Controls)
 						{
 							thisControl.Enabled = pbEnable;
@@ -98,7 +98,7 @@ namespace Solsalio.Client
 							cboProblemType.Enabled = false;
 						}
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanGoal:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal:
 						foreach (Control thisControl in tabGoal.Controls)
 						{
 							thisControl.Enabled = pbEnable;
@@ -113,7 +113,7 @@ namespace Solsalio.Client
 						// disabled, or the reverse.
 						dteNextReview.Enabled = ((Tortara.Framework.Common.Forms.App)(MainSDIForm.appObject)).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.FeatureAreasEnum.CounselingTabs, (int)Tortara.Framework.WebAPI.Counseling.CommonEnumerators.SecurityGroupCounselingPermissions.ReviewDate);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanMethod:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
 						foreach (Control thisControl in tabMethod.Controls)
 						{
 							thisControl.Enabled = pbEnable;
@@ -124,7 +124,7 @@ namespace Solsalio.Client
 							cboMethodType.Enabled = false;
 						}
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanIntervention:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
 						foreach (Control thisControl in tabIntervention.Controls)
 						{
 							thisControl.Enabled = pbEnable;
@@ -135,7 +135,7 @@ namespace Solsalio.Client
 							cboInterventionType.Enabled = false;
 						}
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanOutcome:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
 						foreach (Control thisControl in tabOutcome.Controls)
 						{
 							thisControl.Enabled = pbEnable;
@@ -146,14 +146,14 @@ namespace Solsalio.Client
 							cboOutcomeType.Enabled = false;
 						}
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanCaseNote:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
 						foreach (Control thisControl in tabCaseNote.Controls)
 						{
 							thisControl.Enabled = pbEnable;
 							EnableControl(thisControl, pbEnable);
 						}
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanReview:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeReview:
 						foreach (Control thisControl in tabReview.Controls)
 						{
 							thisControl.Enabled = pbEnable;
@@ -218,17 +218,17 @@ namespace Solsalio.Client
 			{
 				if (_currentPlan != null)
 				{
-					if (_currentPlan.Status_Id == (int)Tortara.Framework.WebAPI.Counseling.CommonEnumerators.TxPlanStatuses.Pending)
+					if (_currentPlan.Status_Id == (int)TxPlanStatusCodes.Inactive)
 					{
 						bCurrentTxPlanIsActive = false;
 						bCurrentTxPlanComplete = false;
 					}
-					else if (_currentPlan.Status_Id == (int)Tortara.Framework.WebAPI.Counseling.CommonEnumerators.TxPlanStatuses.Active)
+					else if (_currentPlan.Status_Id == (int)TxPlanStatusCodes.Active)
 					{
 						bCurrentTxPlanIsActive = true;
 						bCurrentTxPlanComplete = false;
 					}
-					else if (_currentPlan.Status_Id == (int)Tortara.Framework.WebAPI.Counseling.CommonEnumerators.TxPlanStatuses.Completed)
+					else if (_currentPlan.Status_Id == (int)TxPlanStatusCodes.Completed)
 					{
 						bCurrentTxPlanIsActive = false;
 						bCurrentTxPlanComplete = true;
@@ -301,28 +301,28 @@ namespace Solsalio.Client
 
 				switch (pTxPlanNodeType)
 				{
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanTxPlan:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
 						tabDetails.TabPages.Add(tabTxPlan);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanProblem:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem:
 						tabDetails.TabPages.Add(tabProblem);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanGoal:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal:
 						tabDetails.TabPages.Add(tabGoal);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanMethod:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
 						tabDetails.TabPages.Add(tabMethod);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanIntervention:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
 						tabDetails.TabPages.Add(tabIntervention);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanOutcome:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
 						tabDetails.TabPages.Add(tabOutcome);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanCaseNote:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
 						tabDetails.TabPages.Add(tabCaseNote);
 						break;
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanReview:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeReview:
 						tabDetails.TabPages.Add(tabReview);
 						break;
 				}
@@ -420,30 +420,30 @@ namespace Solsalio.Client
 
 					switch (_currentTxPlanNodeType)
 					{
-						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanGoal:
+						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal:
 							currentGoal = GetGoalOnCurrentPlan(Tortara.Framework.Common.Forms.Tree.GetIdFromNode(trvTxPlanItems.SelectedNode));
 							currentItem = currentGoal;
 							break;
-						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanIntervention:
+						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
 							// Interventions are looked up by their own ID together with the object
 							// type of the parent node, so the parent node's type takes part in the
 							// lookup.
 							currentIntervention = GetInterventionOnCurrentPlan(Tortara.Framework.Common.Forms.Tree.GetIdFromNode(trvTxPlanItems.SelectedNode), (Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes)Tortara.Framework.Common.Forms.Tree.GetObjectTypeFromNode(trvTxPlanItems.SelectedNode.Parent));
 							currentItem = currentIntervention;
 							break;
-						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanMethod:
+						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
 							currentMethod = GetMethodOnCurrentPlan(Tortara.Framework.Common.Forms.Tree.GetIdFromNode(trvTxPlanItems.SelectedNode));
 							currentItem = currentMethod;
 							break;
-						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanOutcome:
+						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
 							currentOutcome = GetOutcomeOnCurrentPlan(Tortara.Framework.Common.Forms.Tree.GetIdFromNode(trvTxPlanItems.SelectedNode));
 							currentItem = currentOutcome;
 							break;
-						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanTxPlan:
+						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
 							currentPlan = _currentPlan;
 							currentItem = _currentPlan;
 							break;
-						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanProblem:
+						case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem:
 							currentProblem = GetProblemOnCurrentPlan(Tortara.Framework.Common.Forms.Tree.GetIdFromNode(trvTxPlanItems.SelectedNode));
 							currentItem = currentProblem;
 							break;
@@ -479,7 +479,7 @@ namespace Solsalio.Client
 						{
 							switch (_currentTxPlanNodeType)
 							{
-								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanGoal:
+								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal:
 									if (restore)
 									{
 										currentGoal.Deleted = false;
@@ -491,7 +491,7 @@ namespace Solsalio.Client
 										UpdateNodeTagDeletedBit(true);
 									}
 									break;
-								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanIntervention:
+								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
 									if (restore)
 									{
 										currentIntervention.Deleted = false;
@@ -503,7 +503,7 @@ namespace Solsalio.Client
 										UpdateNodeTagDeletedBit(true);
 									}
 									break;
-								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanMethod:
+								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
 									if (restore)
 									{
 										currentMethod.Deleted = false;
@@ -515,7 +515,7 @@ namespace Solsalio.Client
 										UpdateNodeTagDeletedBit(true);
 									}
 									break;
-								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanOutcome:
+								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
 									if (restore)
 									{
 										currentOutcome.Deleted = false;
@@ -528,13 +528,13 @@ namespace Solsalio.Client
 									}
 									break;
 
-								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanTxPlan:
+								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
 									if (restore)
 									{
 										currentPlan.Deleted = false;
 										// Restoring a plan always sets it back to Active, whatever
 										// status it had before it was deleted.
-										currentPlan.Status_Id = (int)Tortara.Framework.WebAPI.Counseling.CommonEnumerators.TxPlanStatuses.Active;
+										currentPlan.Status_Id = (int)TxPlanStatusCodes.Active;
 										UpdateNodeTagDeletedBit(false);
 									}
 									else
@@ -543,7 +543,7 @@ namespace Solsalio.Client
 										UpdateNodeTagDeletedBit(true);
 									}
 									break;
-								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.enuTxPlanProblem:
+								case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem:
 									if (restore)
 									{
 										currentProblem.Deleted = false;

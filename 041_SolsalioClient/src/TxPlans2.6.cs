@@ -37,8 +37,8 @@ namespace Solsalio.Client
 
                 switch (_currentTxPlanNodeType)
                 {
-                    #region Case TxPlanNodeTypes.Plan
-                    case CommonEnumerators.TxPlanNodeTypes.Plan:
+                    #region Case TxPlanNodeTypes.nodePlan
+                    case CommonEnumerators.TxPlanNodeTypes.nodePlan:
                         _currentPlan.Modified_By = iLoggedInUserId;
                         _currentPlan.Modified_Date = ModifyDateTime;
 
@@ -49,7 +49,7 @@ namespace Solsalio.Client
                         iRetVal = RetVal.Result;
 
                         //Void Digital Signature, if any Signatures exist
-                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlanORTreatmentTemplate, _currentPlan.Type_Id, _currentPlan.ID, ((App)appObject).UserID, true);
+                        Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID, true);
 
                         //Increment Change counter
                         _currentPlan.Change_Counter += 1;
@@ -61,13 +61,13 @@ namespace Solsalio.Client
                             txPlanCol.Remove(_currentPlan);
                         break;
                     #endregion
-                    #region Case TxPlanNodeTypes.Problem
-                    case CommonEnumerators.TxPlanNodeTypes.Problem:
+                    #region Case TxPlanNodeTypes.nodeProblem
+                    case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                         // For a child, the signatures are voided before the delete call, so a
                         // failed delete still leaves the plan unsigned.
                         TxPlanProblem currentTxPlanProblem = GetProblemOnCurrentPlan(lId);
                         //Void Digital Signature, if any Signatures exist
-                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlanORTreatmentTemplate, _currentPlan.Type_Id, _currentPlan.ID, ((App)appObject).UserID);
+                        Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 
                         currentTxPlanProblem.Modified_By = iLoggedInUserId;
                         currentTxPlanProblem.Modified_Date = ModifyDateTime;
@@ -91,12 +91,12 @@ namespace Solsalio.Client
 
                         break;
                     #endregion
-                    #region Case TxPlanNodeTypes.Goal
-                    case CommonEnumerators.TxPlanNodeTypes.Goal:
+                    #region Case TxPlanNodeTypes.nodeGoal
+                    case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                             TxPlanGoal currentTxPlanGoal = GetGoalOnCurrentPlan(lId);
 
                             //Void Digital Signature, if any Signatures exist
-                            DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlanORTreatmentTemplate, _currentPlan.Type_Id, _currentPlan.ID, ((App)appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 
                             TxPlanProblem currentTxPlanProblem1 = GetProblemOnCurrentPlan(lParentId);
 
@@ -119,12 +119,12 @@ namespace Solsalio.Client
 
                         break;
                     #endregion
-                    #region Case TxPlanNodeTypes.Method
-                    case CommonEnumerators.TxPlanNodeTypes.Method:
+                    #region Case TxPlanNodeTypes.nodeMethod
+                    case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                             TxPlanMethod currentTxPlanMethod = GetMethodOnCurrentPlan(lId);
 
                             //Void Digital Signature, if any Signatures exist
-                            DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlanORTreatmentTemplate, _currentPlan.Type_Id, _currentPlan.ID, ((App)appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 
                             TxPlanGoal currentTxPlanGoal1 = GetGoalOnCurrentPlan(lParentId);
 
@@ -147,10 +147,10 @@ namespace Solsalio.Client
 
                         break;
                     #endregion
-                    #region Case TxPlanNodeTypes.Intervention
-                    case CommonEnumerators.TxPlanNodeTypes.Intervention:
+                    #region Case TxPlanNodeTypes.nodeIntervention
+                    case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                             //Void Digital Signature, if any Signatures exist
-                            DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlanORTreatmentTemplate, _currentPlan.Type_Id, _currentPlan.ID, ((App)appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 
                             // An intervention can hang off a plan, problem, goal, method or
                             // outcome, so the parent node's type decides which collection it is
@@ -175,23 +175,23 @@ namespace Solsalio.Client
 
                             switch (node)
                             {
-                                case CommonEnumerators.TxPlanNodeTypes.Plan:
+                                case CommonEnumerators.TxPlanNodeTypes.nodePlan:
                                     if (!chkViewDeleted.Checked)
                                         _currentPlan.Interventions.Remove(currentTxPlanIntervention);
                                     break;
-                                case CommonEnumerators.TxPlanNodeTypes.Problem:
+                                case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                                     if (!chkViewDeleted.Checked)
                                         GetProblemOnCurrentPlan(lParentId).Interventions.Remove(currentTxPlanIntervention);
                                     break;
-                                case CommonEnumerators.TxPlanNodeTypes.Goal:
+                                case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                                     if (!chkViewDeleted.Checked)
                                         GetGoalOnCurrentPlan(lParentId).Interventions.Remove(currentTxPlanIntervention);
                                     break;
-                                case CommonEnumerators.TxPlanNodeTypes.Method:
+                                case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                                     if (!chkViewDeleted.Checked)
                                         GetMethodOnCurrentPlan(lParentId).Interventions.Remove(currentTxPlanIntervention);
                                     break;
-                                case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                                case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                                     if (!chkViewDeleted.Checked)
                                         GetOutcomeOnCurrentPlan(lParentId).Interventions.Remove(currentTxPlanIntervention);
                                     break;
@@ -200,12 +200,12 @@ namespace Solsalio.Client
                             }
                         break;
                     #endregion
-                    #region Case TxPlanNodeTypes.Outcome
-                    case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                    #region Case TxPlanNodeTypes.nodeOutcome
+                    case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                             TxPlanOutcome currentTxPlanOutcome = GetOutcomeOnCurrentPlan(lId);
 
                             //Void Digital Signature, if any Signatures exist
-                            DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlanORTreatmentTemplate, _currentPlan.Type_Id, _currentPlan.ID, ((App)appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 
                             TxPlanGoal currentTxPlanGoal2 = GetGoalOnCurrentPlan(lParentId);
                             currentTxPlanOutcome.Modified_By = iLoggedInUserId;
@@ -268,10 +268,10 @@ namespace Solsalio.Client
 
                 switch (_currentTxPlanNodeType)
                 {
-                        #region Case TxPlanNodeTypes.Plan
+                        #region Case TxPlanNodeTypes.nodePlan
                     // The plan case checks for live problems and interventions whatever pbOp is,
                     // so restoring a plan is held to the same rule.
-                    case CommonEnumerators.TxPlanNodeTypes.Plan:
+                    case CommonEnumerators.TxPlanNodeTypes.nodePlan:
                                 foreach (TxPlanProblem currentTxPlanProblem in _currentPlan.Problems)
                                 {
                                 if (!currentTxPlanProblem.Deleted)
@@ -292,8 +292,8 @@ namespace Solsalio.Client
                                 }
                         break;
                     #endregion
-                            #region Case TxPlanNodeTypes.Problem
-                    case CommonEnumerators.TxPlanNodeTypes.Problem:
+                            #region Case TxPlanNodeTypes.nodeProblem
+                    case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                         if (pbOp)
                         {
                             if ((_currentPlan.Deleted))
@@ -330,8 +330,8 @@ namespace Solsalio.Client
                         }
                         break;
                     #endregion
-                            #region Case TxPlanNodeTypes.Goal
-                    case CommonEnumerators.TxPlanNodeTypes.Goal:
+                            #region Case TxPlanNodeTypes.nodeGoal
+                    case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                         if (pbOp)
                         {
                             if ((Tree.GetDeletedFromNode(trvTxPlanItems.SelectedNode.Parent)))
@@ -377,8 +377,8 @@ namespace Solsalio.Client
                         }
                         break;
                     #endregion
-                            #region Case TxPlanNodeTypes.Method
-                    case CommonEnumerators.TxPlanNodeTypes.Method:
+                            #region Case TxPlanNodeTypes.nodeMethod
+                    case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                         if (pbOp)
                         {
                             if ((Tree.GetDeletedFromNode(trvTxPlanItems.SelectedNode.Parent)))
@@ -405,9 +405,9 @@ namespace Solsalio.Client
                         }
                         break;
                     #endregion
-                            #region Case TxPlanNodeTypes.Intervention
+                            #region Case TxPlanNodeTypes.nodeIntervention
                     // An intervention has no children, so deleting one needs no check.
-                    case CommonEnumerators.TxPlanNodeTypes.Intervention:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                         if (pbOp)
                         {
                             if ((Tree.GetDeletedFromNode(trvTxPlanItems.SelectedNode.Parent)))
@@ -419,8 +419,8 @@ namespace Solsalio.Client
                         }
                         break;
                     #endregion
-                            #region Case TxPlanNodeTypes.Outcome
-                    case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                            #region Case TxPlanNodeTypes.nodeOutcome
+                    case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                         if (pbOp)
                         {
                             if ((Tree.GetDeletedFromNode(trvTxPlanItems.SelectedNode.Parent)))
@@ -529,7 +529,7 @@ namespace Solsalio.Client
                             _currentPlan.Status_Id = (int)TxPlanStatusCodes.Active;
                             _currentPlan.Status_Description = ctCodeTables.GetCodeDescFromID(_currentPlan.Status_Id, (int)CodeTables.TreatmentPlanStatus);
 
-                            _currentPlan.Modified_By = ((App)appObject).UserID;
+                            _currentPlan.Modified_By = ((App)MainSDIForm.appObject).UserID;
                             _currentPlan.Modified_Date = DateTime.Now;
                             // Activation goes through its own service call before the general save
                             // below; .Result blocks the UI thread until it finishes, and any
@@ -555,7 +555,7 @@ namespace Solsalio.Client
                             // Only plain treatment plans carry a status tag in their label, so
                             // template labels are left untouched; the ID is narrowed to int before
                             // comparing with the long node id.
-                            if (Convert.ToInt32(txPlanCol[n].ID) == lId && PlanType == TxPlanTypes.TreatmentPlan)
+                            if (Convert.ToInt32(txPlanCol[n].ID) == lId && PlanType == TxPlanTypes.PatientTxPlan)
                             {
                                 String status = "";
                                 // LastIndexOf finds the last '[' so that a bracket inside the plan
@@ -580,7 +580,7 @@ namespace Solsalio.Client
                     trvTxPlanItems.CollapseAll();
 
                     //Save the changed plan.
-                    _currentPlan.Modified_By = ((App)appObject).UserID;
+                    _currentPlan.Modified_By = ((App)MainSDIForm.appObject).UserID;
                     _currentPlan.Modified_Date = DateTime.Now;
                     // The plan is saved again after the tree labels are rebuilt, so both the
                     // deactivate and activate paths end with the same save, change counter

@@ -70,7 +70,7 @@ namespace Solsalio.Client
 				switch (this._currentTxPlanNodeType)
 				{
 					#region TxPlan
-					case (CommonEnumerators.TxPlanNodeTypes.TxPlan):
+					case (CommonEnumerators.TxPlanNodeTypes.nodePlan):
 					{
 						if (ValidateDetails(tabTxPlan) == false)
 							return false;
@@ -78,7 +78,7 @@ namespace Solsalio.Client
 						{
 							// A patient plan is tied to the current patient. A template is stored
 							// with Patient_Id 0 so it is not linked to any patient.
-							if (PlanType == TxPlanTypes.Patient)
+							if (PlanType == TxPlanTypes.PatientTxPlan)
 							{
 								this._currentPlan.Template = false;
 								this._currentPlan.Patient_Id = this.PatientID;
@@ -155,7 +155,7 @@ namespace Solsalio.Client
 					}
 					#endregion
 					#region Problem
-					case (CommonEnumerators.TxPlanNodeTypes.Problem):
+					case (CommonEnumerators.TxPlanNodeTypes.nodeProblem):
 						{
 							TxPlanProblem problem = null;
 							if (ValidateDetails(tabProblem) == false)
@@ -211,7 +211,7 @@ namespace Solsalio.Client
 						break;
 					#endregion
 					#region Goal
-					case (CommonEnumerators.TxPlanNodeTypes.Goal):
+					case (CommonEnumerators.TxPlanNodeTypes.nodeGoal):
 						{
 							if (ValidateDetails(tabGoal) == false)
 								return false;
@@ -262,7 +262,7 @@ namespace Solsalio.Client
 						break;
 					#endregion
 					#region Method
-					case (CommonEnumerators.TxPlanNodeTypes.Method):
+					case (CommonEnumerators.TxPlanNodeTypes.nodeMethod):
 						{
 							TxPlanMethod method = null;
 							if (ValidateDetails(tabMethod) == false)
@@ -310,7 +310,7 @@ namespace Solsalio.Client
 						break;
 					#endregion
 					#region Outcome
-					case (CommonEnumerators.TxPlanNodeTypes.Outcome):
+					case (CommonEnumerators.TxPlanNodeTypes.nodeOutcome):
 						{
 							TxPlanOutcome outcome = null;
 							if (ValidateDetails(tabOutcome) == false)
@@ -332,7 +332,7 @@ namespace Solsalio.Client
 							outcome.Outcome_Description = this.txtOutcomeText.Text;
 							// Templates have no patient progress, so their outcomes always get
 							// status 1 with an empty description, whatever the status combo shows.
-							if (PlanType == TxPlanTypes.Patient)
+							if (PlanType == TxPlanTypes.PatientTxPlan)
 							{
 								outcome.Outcome_Status_Description = this.cboOutcomeStatus.Text;
 								outcome.Outcome_Status_Id = Convert.ToInt32(this.cboOutcomeStatus.SelectedValue);
@@ -363,7 +363,7 @@ namespace Solsalio.Client
 						break;
 					#endregion
 					#region Intervention
-					case (CommonEnumerators.TxPlanNodeTypes.Intervention):
+					case (CommonEnumerators.TxPlanNodeTypes.nodeIntervention):
 						{
 							if (ValidateDetails(tabIntervention) == false)
 								return false;
@@ -397,7 +397,7 @@ namespace Solsalio.Client
 							// the node text and signature voiding below still run.
 							switch (parentNodeType) // The new intervention's parent's node type
 							{
-								case (CommonEnumerators.TxPlanNodeTypes.TxPlan):
+								case (CommonEnumerators.TxPlanNodeTypes.nodePlan):
 									intervention.Intervention_Level = 1;
 									intervention.ID = Task.Run(() => { return TxPlanInterventionServiceWrapper.SaveTxPlanIntervention(MainSDIForm.Server, intervention); }).Result;
 									if (CurrentMode == Mode.enuEditMode)
@@ -406,7 +406,7 @@ namespace Solsalio.Client
 										this._currentPlan.Interventions.Add(intervention);
 									break;
 								// Parent is a problem
-								case (CommonEnumerators.TxPlanNodeTypes.Problem):
+								case (CommonEnumerators.TxPlanNodeTypes.nodeProblem):
 									intervention.Intervention_Level = 2;
 									intervention.ID = Task.Run(() => { return TxPlanInterventionServiceWrapper.SaveTxPlanIntervention(MainSDIForm.Server, intervention); }).Result;
 									if (CurrentMode == Mode.enuEditMode)
@@ -415,7 +415,7 @@ namespace Solsalio.Client
 										this.GetProblemOnCurrentPlan(intervention.Tx_Plan_Parent_Id).Interventions.Add(intervention);
 									break;
 								// Parent is a GOAL
-								case (CommonEnumerators.TxPlanNodeTypes.Goal):
+								case (CommonEnumerators.TxPlanNodeTypes.nodeGoal):
 									intervention.Intervention_Level = 3;
 									intervention.ID = Task.Run(() => { return TxPlanInterventionServiceWrapper.SaveTxPlanIntervention(MainSDIForm.Server, intervention); }).Result;
 									if (CurrentMode == Mode.enuEditMode)
@@ -424,7 +424,7 @@ namespace Solsalio.Client
 										this.GetGoalOnCurrentPlan(intervention.Tx_Plan_Parent_Id).Interventions.Add(intervention);
 									break;
 								// Parent is a METHOD
-								case (CommonEnumerators.TxPlanNodeTypes.Method):
+								case (CommonEnumerators.TxPlanNodeTypes.nodeMethod):
 									intervention.Intervention_Level = 4;
 									intervention.ID = Task.Run(() => { return TxPlanInterventionServiceWrapper.SaveTxPlanIntervention(MainSDIForm.Server, intervention); }).Result;
 									if (CurrentMode == Mode.enuEditMode)
@@ -433,7 +433,7 @@ namespace Solsalio.Client
 										this.GetMethodOnCurrentPlan(intervention.Tx_Plan_Parent_Id).Interventions.Add(intervention);
 									break;
 								// Parent is an Outcome
-								case (CommonEnumerators.TxPlanNodeTypes.Outcome):
+								case (CommonEnumerators.TxPlanNodeTypes.nodeOutcome):
 									intervention.Intervention_Level = 5;
 									intervention.ID = Task.Run(() => { return TxPlanInterventionServiceWrapper.SaveTxPlanIntervention(MainSDIForm.Server, intervention); }).Result;
 									if (CurrentMode == Mode.enuEditMode)
@@ -450,7 +450,7 @@ namespace Solsalio.Client
 					#endregion
 				}
 				// Void plan signature
-				DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)DigitalSigning.SignatureDataFormLocation.CounselingTxPlan,
+				Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.TreatmentPlan,
                     this._currentPlan.Type_Id, this._currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 				// The stored signature state is reset to NotSigned only when it was an actual
 				// signature. NotSigned, SignatureNotSupported and Voided are left alone, so an

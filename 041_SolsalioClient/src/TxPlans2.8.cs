@@ -24,22 +24,22 @@ namespace Solsalio.Client
                     CurrentMode = Mode.enuEditMode;
                     if (IsPatientAware)
                     {
-                        if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE)
+                        if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan)
                         {
                             MainSDIForm.Lock_Click();
                         }
                     }
 
-                    // Progress node types (In_Progress, Achieved, Complete, Partial) are edited in
+                    // Note node types (case notes, reviews and their text nodes) are edited in
                     // the case-notes screen, using the ID of the selected node. Every other type
                     // is edited in place in the detail panel.
                     switch (_currentTxPlanNodeType)
                     {
-                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.In_Progress:
+                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeCaseNoteText:
                             {
                                 if (IsPatientAware)
                                 {
-                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE)
+                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan)
                                     {
                                         MainSDIForm.Lock_Click();
                                     }
@@ -55,11 +55,11 @@ namespace Solsalio.Client
                                 NeedsPatientRefresh = true;
                                 break;
                             }
-                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Achieved:
+                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
                             {
                                 if (IsPatientAware)
                                 {
-                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE)
+                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan)
                                     {
                                         MainSDIForm.Lock_Click();
                                     }
@@ -72,11 +72,11 @@ namespace Solsalio.Client
                                 NeedsPatientRefresh = true;
                                 break;
                             }
-                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Complete:
+                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeReviewText:
                             {
                                 if (IsPatientAware)
                                 {
-                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE)
+                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan)
                                     {
                                         MainSDIForm.Lock_Click();
                                     }
@@ -89,11 +89,11 @@ namespace Solsalio.Client
                                 NeedsPatientRefresh = true;
                                 break;
                             }
-                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Partial:
+                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeReview:
                             {
                                 if (IsPatientAware)
                                 {
-                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE)
+                                    if (_currentTxPlanNodeType != Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan)
                                     {
                                         MainSDIForm.Lock_Click();
                                     }
@@ -106,10 +106,10 @@ namespace Solsalio.Client
                                 NeedsPatientRefresh = true;
                                 break;
                             }
-                        // NONE is the plan node itself. It is edited like the other in-place
+                        // nodePlan is the plan node itself. It is edited like the other in-place
                         // types, but the plan type combo is locked and the Complete button is
                         // hidden.
-                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE:
+                        case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
                             {
                                 EnableAllButtons(false);
                                 trvTxPlanItems.Enabled = false;
@@ -162,7 +162,7 @@ namespace Solsalio.Client
                                 // A goal's type can only be changed while the goal has no
                                 // children. Once methods or outcomes sit under it, the combo is
                                 // locked.
-                                if (_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goal)
+                                if (_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal)
                                 {
                                     if (trvTxPlanItems.SelectedNode.Nodes.Count == 0)
                                     {
@@ -210,8 +210,8 @@ namespace Solsalio.Client
 		/// <summary>
 		/// Decides whether the selected plan may be changed. The plan is found from the root of the
 		/// selected node's branch, so any node in the tree checks the signature of the plan that
-		/// owns it. A plan counts as signed when IsSigned is none of 0, SignatureStatusNone,
-		/// SignatureStatusAbsent or SignatureStatusRefused. Without TxPlanning access a signed plan
+		/// owns it. A plan counts as signed when IsSigned is none of 0, NotSigned,
+		/// SignatureNotSupported or Voided. Without TxPlanning access a signed plan
 		/// is refused outright. With it, the user is asked to confirm, because altering the plan
 		/// removes the signature.
 		/// </summary>
@@ -242,9 +242,9 @@ namespace Solsalio.Client
 				// access can return true for a signed plan.
 				if(!((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Solsalio.Common.Security.ObjectTypes.WebApi, (int)Solsalio.Common.Security.AccessTypes.TxPlanning))
 				{
-					if(plan.IsSigned != 0 && plan.IsSigned != Tortara.Framework.WebAPI.Shared.Signature.SignatureStatusNone
-						&& plan.IsSigned != Tortara.Framework.WebAPI.Shared.Signature.SignatureStatusAbsent
-						&& plan.IsSigned != Tortara.Framework.WebAPI.Shared.Signature.SignatureStatusRefused)
+					if(plan.IsSigned != 0 && plan.IsSigned != (int)DigitalSigning.SignatureStates.NotSigned
+						&& plan.IsSigned != (int)DigitalSigning.SignatureStates.SignatureNotSupported
+						&& plan.IsSigned != (int)DigitalSigning.SignatureStates.Voided)
 					{
 						MessageBox.Show("This Plan is signed and you do not currently have permission to edit signed objects.", "Cannot Edit Signed Objects", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						bEditOK = false;
@@ -252,16 +252,16 @@ namespace Solsalio.Client
 				}
 				else
 				{
-					// Achieved and Partial nodes are progress entries that open the case-notes
+					// Case note and review nodes are note entries that open the case-notes
 					// screen rather than changing the plan, so a user with access is not asked
 					// about the signature for them. A user without access is still refused for
 					// these nodes.
-					bool bNotCaseNote = _currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Achieved
-						|| _currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Partial;
+					bool bNotCaseNote = _currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeCaseNote
+						|| _currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeReview;
 
-					if(plan.IsSigned != 0 && plan.IsSigned != Tortara.Framework.WebAPI.Shared.Signature.SignatureStatusNone
-						&& plan.IsSigned != Tortara.Framework.WebAPI.Shared.Signature.SignatureStatusAbsent
-						&& plan.IsSigned != Tortara.Framework.WebAPI.Shared.Signature.SignatureStatusRefused
+					if(plan.IsSigned != 0 && plan.IsSigned != (int)DigitalSigning.SignatureStates.NotSigned
+						&& plan.IsSigned != (int)DigitalSigning.SignatureStates.SignatureNotSupported
+						&& plan.IsSigned != (int)DigitalSigning.SignatureStates.Voided
 						&& !bNotCaseNote)
 					{
 						if(MessageBox.Show("This Plan is signed. The plan will no longer be signed if you alter it.  Do you want to continue?", "Change Signed Plan?" , MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -330,7 +330,7 @@ namespace Solsalio.Client
 
 				switch (_currentTxPlanNodeType)
 				{
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan:
 						{
 							bContinue = CheckPlanForSignedStatus();
 
@@ -341,7 +341,7 @@ namespace Solsalio.Client
 								// The tag starts with the parent's ID and the new node's type. The
 								// zeros and "False" fill the remaining fields for a node that is
 								// not yet saved.
-								tnProblem.Tag = iPrevNodeTxID + "-3-" + (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Problem + "-0-0-False";
+								tnProblem.Tag = iPrevNodeTxID + "-3-" + (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem + "-0-0-False";
 								tnProblem.ImageIndex = 0;
 
 								// The new node is inserted just after the last sibling of the same
@@ -349,7 +349,7 @@ namespace Solsalio.Client
 								// is appended at the end. For example, with children at indexes
 								// 0–2 and the last Problem at index 1, the new Problem goes to
 								// index 2.
-								int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Problem);
+								int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem);
 								if(!intNodeIndexToInsertAt.HasValue)
 								{
 									trvTxPlanItems.SelectedNode.Nodes.Insert(trvTxPlanItems.SelectedNode.Nodes.Count, tnProblem);
@@ -364,13 +364,13 @@ namespace Solsalio.Client
 								// type.
 								trvTxPlanItems.SelectedNode = tnProblem;
 
-								_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Problem;
+								_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem;
 								tabDetails.SelectedTab = tabProblem;
 							}
 
 							break;
 						}
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Problem:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeProblem:
 						{
 							bContinue = CheckPlanForSignedStatus();
 
@@ -378,10 +378,10 @@ namespace Solsalio.Client
 							{
 								System.Windows.Forms.TreeNode tnGoal = new System.Windows.Forms.TreeNode("Goal: ");
 
-								tnGoal.Tag = iPrevNodeTxID + "-3-" + (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goal + "-0-0-False";
+								tnGoal.Tag = iPrevNodeTxID + "-3-" + (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal + "-0-0-False";
 								tnGoal.ImageIndex = 0;
 
-								int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goal);
+								int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal);
 								if(!intNodeIndexToInsertAt.HasValue)
 								{
 									trvTxPlanItems.SelectedNode.Nodes.Insert(trvTxPlanItems.SelectedNode.Nodes.Count, tnGoal);
@@ -393,13 +393,13 @@ namespace Solsalio.Client
 
 								trvTxPlanItems.SelectedNode = tnGoal;
 
-								_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goal;
+								_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal;
 								tabDetails.SelectedTab = tabGoal;
 							}
 
 							break;
 						}
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goal:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal:
 						{
 							bContinue = CheckPlanForSignedStatus();
 
@@ -407,10 +407,10 @@ namespace Solsalio.Client
 							{
 								System.Windows.Forms.TreeNode tnMethod = new System.Windows.Forms.TreeNode("Method: ");
 
-								tnMethod.Tag = iPrevNodeTxID + "-3-" + (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Method + "-0-0-False";
+								tnMethod.Tag = iPrevNodeTxID + "-3-" + (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod + "-0-0-False";
 								tnMethod.ImageIndex = 0;
 
-								int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Method);
+								int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod);
 								if(!intNodeIndexToInsertAt.HasValue)
 								{
 									trvTxPlanItems.SelectedNode.Nodes.Insert(trvTxPlanItems.SelectedNode.Nodes.Count, tnMethod);
@@ -422,7 +422,7 @@ namespace Solsalio.Client
 
 								trvTxPlanItems.SelectedNode = tnMethod;
 
-								_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Method;
+								_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod;
 								tabDetails.SelectedTab = tabMethod;
 								
 								// With the DefaultMethodDateToGoalTarget preference set, a new
@@ -445,7 +445,7 @@ namespace Solsalio.Client
 
 							break;
 						}
-					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Method:
+					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
 						{
 							break;
 						}
@@ -503,11 +503,11 @@ namespace Solsalio.Client
 
 			try
 			{
-				if(_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE)
+				if(_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan)
 				{
 					DeactivatePlan();
 				}
-				else if(_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Goal)
+				else if(_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeGoal)
 				{
 					bool bContinue = CheckPlanForSignedStatus();
 
@@ -528,7 +528,7 @@ namespace Solsalio.Client
 
 						// Follows the same tag layout as the other new nodes: the parent ID first,
 						// then the node type.
-						tnOutcome.Tag = iPrevNodeTxID.ToString() + "-3-" + ((int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Outcome).ToString() + "-0-0False";
+						tnOutcome.Tag = iPrevNodeTxID.ToString() + "-3-" + ((int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome).ToString() + "-0-0False";
 						tnOutcome.ImageIndex = 0;
 
 						int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, 4);
@@ -543,7 +543,7 @@ namespace Solsalio.Client
 
 						trvTxPlanItems.SelectedNode = tnOutcome;
 
-						_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.Outcome;
+						_currentTxPlanNodeType = Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome;
 						tabDetails.SelectedTab = tabOutcome;
 
 						EnableAllButtons(false);
@@ -590,7 +590,7 @@ namespace Solsalio.Client
 
 			try
 			{
-				if(_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.NONE)
+				if(_currentTxPlanNodeType == Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodePlan)
 				{
 					MainSDIForm.ShowDoc("Solsalio.Client.CaseNotesAdvanced", "Case Notes", null, "155", false, PatientID.ToString(),3);
 					refreshToMode = Convert.ToInt32(cboType.SelectedValue);

@@ -33,7 +33,7 @@ namespace Solsalio.Client
                 }
 
                 // Find the ID of the Parent and store it
-                if (_currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.NoType)
+                if (_currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodePlan)
                 {
                     if (trvTxPlanItems.SelectedNode != null)
                     {
@@ -56,7 +56,7 @@ namespace Solsalio.Client
 
                 // The screen is locked again for every real node type except the referral ones.
                 // Those branches only open the case notes form and never enter add mode.
-                if (IsPatientAware && _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.NoType && _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.ReferralGoal && _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.ReferralProblem)
+                if (IsPatientAware && _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodePlan && _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeCaseNote && _currentTxPlanNodeType != CommonEnumerators.TxPlanNodeTypes.nodeCaseNoteText)
                 {
                     MainSDIForm.Lock_Click();
                 }
@@ -67,7 +67,7 @@ namespace Solsalio.Client
                 // determine what node to insert
                 switch (_currentTxPlanNodeType)
                 {
-                    case CommonEnumerators.TxPlanNodeTypes.NoType:
+                    case CommonEnumerators.TxPlanNodeTypes.nodePlan:
                         {
                             // new plan from scratch
                             DialogResult result = DialogResult.Cancel;
@@ -82,15 +82,15 @@ namespace Solsalio.Client
                             }
                             else
                             {
-                                if (PlanType == TxPlanTypes.PatientTxPlans)
+                                if (PlanType == TxPlanTypes.PatientTxPlan)
                                 {
                                     // plan type 1/5 = initial 2/6 = followup 3/7 = discharge
-                                    result = MainSDIForm.ShowDialogDoc("Solsalio.Client.NewTreatmentPlan2", "New Treatment Plan", 0, false, 0, 0, new string[] { Convert.ToInt16(MethEnumerators.TxPlanTypes.TpInitial).ToString(), mlPatientId.ToString(), cboType.SelectedValue.ToString() });
+                                    result = MainSDIForm.ShowDialogDoc("Solsalio.Client.NewTreatmentPlan", "New Treatment Plan", 0, false, 0, 0, new string[] { Convert.ToInt16(MethEnumerators.TxPlanTypes.enuPatient).ToString(), mlPatientId.ToString(), cboType.SelectedValue.ToString() });
                                 }
                                 else
                                 {
                                     // Templates are not tied to a patient, so only "0" is passed.
-                                    result = MainSDIForm.ShowDialogDoc("Solsalio.Client.NewTreatmentPlan2", "New Treatment Plan Template", 0, false, 0, 0, new string[] { "0" });
+                                    result = MainSDIForm.ShowDialogDoc("Solsalio.Client.NewTreatmentPlan", "New Treatment Plan Template", 0, false, 0, 0, new string[] { "0" });
                                 } // template
                             }
 
@@ -114,7 +114,7 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.Problem:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                         {
                             // adding new problem
                             bIsValidNodeType = CheckPlanForSignedStatus();
@@ -127,10 +127,10 @@ namespace Solsalio.Client
                                 // parent id 42 it becomes "42-3-<Problem>-0-0-False". Tree helpers
                                 // such as GetIdFromNode and GetDeletedFromNode read nodes through
                                 // this tag, so the field order must match what they parse.
-                                tnNewNodeMaster.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.Problem + "-0-0-False";
+                                tnNewNodeMaster.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.nodeProblem + "-0-0-False";
                                 tnNewNodeMaster.ImageIndex = 0;
                                 // Determine where to place the Selected Tag. If there are problems, then place it after the last one
-                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.Problem);
+                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.nodeProblem);
                                 // A null index means the parent has no sibling of this type yet.
                                 // Inserting at Nodes.Count is the same as appending.
                                 if (dLastIndex is null)
@@ -146,7 +146,7 @@ namespace Solsalio.Client
 
                                 // show detail panel
                                 trvTxPlanItems.SelectedNode = tnNewNodeMaster;
-                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.Problem;
+                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodeProblem;
                                 tabDetails.SelectedTab = tabProblem;
                                 // A new problem defaults both its identified date and its added
                                 // date to the application's current date, not the machine clock.
@@ -168,7 +168,7 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.Goal:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                         {
                             bIsValidNodeType = CheckPlanForSignedStatus();
 
@@ -176,10 +176,10 @@ namespace Solsalio.Client
                             {
                                 // instantiate the new node
                                 tnNewNode = new TreeNode("Goal: ");
-                                tnNewNode.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.Goal + "-0-0-False";
+                                tnNewNode.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.nodeGoal + "-0-0-False";
                                 tnNewNode.ImageIndex = 0;
                                 // Determine where to place the Selected Tag. If there are goals, then place it after the last one
-                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.Goal);
+                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.nodeGoal);
                                 if (dLastIndex is null)
                                 {
                                     // no other goals. just add it to the end
@@ -193,7 +193,7 @@ namespace Solsalio.Client
 
                                 // show detail panel
                                 trvTxPlanItems.SelectedNode = tnNewNode;
-                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.Goal;
+                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodeGoal;
                                 tabDetails.SelectedTab = tabGoal;
                                 EnableAllButtons(false);
                                 trvTxPlanItems.Enabled = false;
@@ -208,7 +208,7 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.Method:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                         {
                             bIsValidNodeType = CheckPlanForSignedStatus();
 
@@ -216,10 +216,10 @@ namespace Solsalio.Client
                             {
                                 // instantiate the new node
                                 tnNewNodeMaster = new TreeNode("Method: ");
-                                tnNewNodeMaster.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.Method + "-0-0-False";
+                                tnNewNodeMaster.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.nodeMethod + "-0-0-False";
                                 tnNewNodeMaster.ImageIndex = 0;
                                 // Determine where to place the Selected Tag. If there are methods, then place it after the last one
-                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.Method);
+                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.nodeMethod);
                                 if (dLastIndex is null)
                                 {
                                     // no other methods. just add it to the end
@@ -233,7 +233,7 @@ namespace Solsalio.Client
 
                                 // show detail panel
                                 trvTxPlanItems.SelectedNode = tnNewNodeMaster;
-                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.Method;
+                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodeMethod;
                                 tabDetails.SelectedTab = tabMethod;
                                 // This default is overwritten by the preference branch below. It
                                 // only remains if neither branch runs.
@@ -264,7 +264,7 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.Intervention:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                         {
                             bIsValidNodeType = CheckPlanForSignedStatus();
 
@@ -276,10 +276,10 @@ namespace Solsalio.Client
                                 // computed from the parent's level plus one rather than fixed at
                                 // 3. For a parent at level 4 with id 42, the tag reads
                                 // "42-5-<Intervention>-0-0-False".
-                                tnNewNodeMaster.Tag = nParentId + "-" + (Tree.GetLevelFromNode(trvTxPlanItems.SelectedNode.Parent) + 1) + "-" + (int)CommonEnumerators.TxPlanNodeTypes.Intervention + "-0-0-False";
+                                tnNewNodeMaster.Tag = nParentId + "-" + (Tree.GetLevelFromNode(trvTxPlanItems.SelectedNode.Parent) + 1) + "-" + (int)CommonEnumerators.TxPlanNodeTypes.nodeIntervention + "-0-0-False";
                                 tnNewNodeMaster.ImageIndex = 0;
                                 // Determine where to place the Selected Tag. If there are outcomes, then place it after the last one
-                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.Outcome);
+                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.nodeOutcome);
                                 if (dLastIndex is null)
                                 {
                                     // no outcomes. just add it to the end
@@ -293,7 +293,7 @@ namespace Solsalio.Client
 
                                 // show detail panel
                                 trvTxPlanItems.SelectedNode = tnNewNodeMaster;
-                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.Intervention;
+                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodeIntervention;
                                 tabDetails.SelectedTab = tabIntervention;
                                 EnableAllButtons(false);
                                 trvTxPlanItems.Enabled = false;
@@ -308,7 +308,7 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                         {
                             bIsValidNodeType = CheckPlanForSignedStatus();
 
@@ -325,10 +325,10 @@ namespace Solsalio.Client
 
                                 // instantiate the new node
                                 tnNewNodeMaster = new TreeNode("Outcome: ");
-                                tnNewNodeMaster.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.Outcome + "-0-0-False";
+                                tnNewNodeMaster.Tag = nParentId + "-3-" + (int)CommonEnumerators.TxPlanNodeTypes.nodeOutcome + "-0-0-False";
                                 tnNewNodeMaster.ImageIndex = 0;
                                 // Determine where to place the Selected Tag. If there are interventions, then place it after the last one
-                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.Intervention);
+                                int? dLastIndex = Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Parent.Nodes, (int)CommonEnumerators.TxPlanNodeTypes.nodeIntervention);
                                 if (dLastIndex is null)
                                 {
                                     // no interventions. just add it to the end
@@ -342,7 +342,7 @@ namespace Solsalio.Client
 
                                 // show detail panel
                                 trvTxPlanItems.SelectedNode = tnNewNodeMaster;
-                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.Outcome;
+                                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodeOutcome;
                                 tabDetails.SelectedTab = tabOutcome;
                                 EnableAllButtons(false);
                                 trvTxPlanItems.Enabled = false;
@@ -357,8 +357,8 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.ReferralGoal:
-                    case CommonEnumerators.TxPlanNodeTypes.ReferralProblem:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeCaseNote:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeCaseNoteText:
                         {
                             // adding new case note
                             CurrentMode = Mode.enuBrowseMode;
@@ -373,8 +373,8 @@ namespace Solsalio.Client
                             break;
                         }
 
-                    case CommonEnumerators.TxPlanNodeTypes.OutcomeReferral:
-                    case CommonEnumerators.TxPlanNodeTypes.InterventionReferral:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeReview:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeReviewText:
                         {
                             // adding new case note
                             CurrentMode = Mode.enuBrowseMode;
@@ -387,7 +387,7 @@ namespace Solsalio.Client
 
                         break;
 
-                    case CommonEnumerators.TxPlanNodeTypes.AllReferral:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeDummyHeader:
                         {
                             // adding new case note
                             CurrentMode = Mode.enuBrowseMode;
@@ -483,7 +483,7 @@ namespace Solsalio.Client
             {
                 switch (_currentTxPlanNodeType)
                 {
-                    case CommonEnumerators.TxPlanNodeTypes.Goal:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                         {
                             if (!p)
                             {
@@ -496,7 +496,7 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.TxPlanNodeTypes.Method:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                         {
                             if (!p)
                             {
@@ -510,7 +510,7 @@ namespace Solsalio.Client
                             break;
                         }
 
-                    case CommonEnumerators.TxPlanNodeTypes.Outcome:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                         {
                             if (!p)
                             {
@@ -524,7 +524,7 @@ namespace Solsalio.Client
                             break;
                         }
 
-                    case CommonEnumerators.TxPlanNodeTypes.Problem:
+                    case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                         {
                             if (!p)
                             {

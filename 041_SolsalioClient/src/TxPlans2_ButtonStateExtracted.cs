@@ -36,7 +36,7 @@ namespace Solsalio.Client
                     // buttons as they were, apart from the final lock-down.
                     switch (PlanType)
                     {
-                        case TxPlanTypes.TxPlans:
+                        case TxPlanTypes.PatientTxPlan:
                         case TxPlanTypes.TxPlanTemplates:
                             {
                                 // Signature editing is off by default and is switched on only on
@@ -62,7 +62,7 @@ namespace Solsalio.Client
                                 // switch can still change any of these states.
                                 switch (_currentTxPlanNodeType)
                                 {
-                                    case TxPlanNodeTypes.Root:
+                                    case TxPlanNodeTypes.nodePlan:
                                         // Kept in sButtonCaption so the inactive/complete
                                         // overrides after the switch can relabel the Add button.
                                         sButtonCaption = "&Add Plan";
@@ -71,7 +71,7 @@ namespace Solsalio.Client
                                         // Three conditions must all hold: the plan is signed, the
                                         // user holds the signatures permission on the current-plan
                                         // folder, and a tree node is selected.
-                                        if ((_currentPlan.IsSigned != Constant.PLAN_IS_NOT_SIGNED) && (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SECURITY_FOLDER.TxPlansCurrentPlan, COUNSELORS_PERMISSION.Signatures)) && trvTxPlanItems.SelectedNode != null)
+                                        if ((_currentPlan.IsSigned != (int)DigitalSigning.SignatureStates.NotSigned) && (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SECURITY_FOLDER.TxPlansCurrentPlan, COUNSELORS_PERMISSION.Signatures)) && trvTxPlanItems.SelectedNode != null)
                                         {
                                             btnEditSignatures.Enabled = true;
                                         }
@@ -321,7 +321,7 @@ namespace Solsalio.Client
                                             EnableAllButtons(false);
                                         }
                                         break;
-                                    case TxPlanNodeTypes.TxPlanProblem:
+                                    case TxPlanNodeTypes.nodeProblem:
                                         sButtonCaption = "&Add Problem";
 
                                         // A problem has no activation, case-note, review or
@@ -433,7 +433,7 @@ namespace Solsalio.Client
                                             btnQuickIndividualize.Enabled = false;
                                         }
                                         break;
-                                    case TxPlanNodeTypes.TxPlanGoal:
+                                    case TxPlanNodeTypes.nodeGoal:
                                         sButtonCaption = "&Add Goal";
 
                                         // A goal uses btnAddChild2 for Add Outcome, so only the
@@ -594,7 +594,7 @@ namespace Solsalio.Client
                                             btnQuickIndividualize.Enabled = false;
                                         }
                                         break;
-                                    case TxPlanNodeTypes.TxPlanMethod:
+                                    case TxPlanNodeTypes.nodeMethod:
                                         sButtonCaption = "&Add Method";
 
                                         // A method has no children other than interventions, so
@@ -736,7 +736,7 @@ namespace Solsalio.Client
                                             btnQuickIndividualize.Enabled = false;
                                         }
                                         break;
-                                    case TxPlanNodeTypes.TxPlanOutcome:
+                                    case TxPlanNodeTypes.nodeOutcome:
                                         sButtonCaption = "&Add Outcome";
 
                                         // An outcome has no children apart from interventions, so
@@ -858,7 +858,7 @@ namespace Solsalio.Client
                                             btnQuickIndividualize.Enabled = false;
                                         }
                                         break;
-                                    case TxPlanNodeTypes.TxPlanIntervention:
+                                    case TxPlanNodeTypes.nodeIntervention:
                                         sButtonCaption = "&Add Intervention";
 
                                         btnAddChild1.Visible = false;
@@ -952,7 +952,7 @@ namespace Solsalio.Client
                                     // The caption reads "Add Review" because this node type is
                                     // treated as a review entry. Reviews and case notes use their
                                     // own add and edit permissions.
-                                    case TxPlanNodeTypes.TxPlanCaseNote:
+                                    case TxPlanNodeTypes.nodeReview:
                                         sButtonCaption = "&Add Review";
                                         btnQuickIndividualize.Enabled = false;
 
@@ -1011,7 +1011,7 @@ namespace Solsalio.Client
                                         break;
                                     // Case-note entries follow the same rules as reviews, with
                                     // case-note captions.
-                                    case TxPlanNodeTypes.TxPlanCaseNoteNote:
+                                    case TxPlanNodeTypes.nodeCaseNote:
                                         sButtonCaption = "&Add Case Note";
                                         btnQuickIndividualize.Enabled = false;
 
@@ -1068,7 +1068,7 @@ namespace Solsalio.Client
                                         break;
                                     // A notes folder node holds either case notes or review notes,
                                     // and only adding is offered on it.
-                                    case TxPlanNodeTypes.TxPlanNotesNode:
+                                    case TxPlanNodeTypes.nodeDummyHeader:
                                         btnQuickIndividualize.Enabled = false;
                                         string sMyButtonCaption = "";
 
@@ -1170,7 +1170,7 @@ namespace Solsalio.Client
                                         EnableButton(btnDelete, true, "&Restore");
                                     }
 
-                                    if (_currentTxPlanNodeType == TxPlanNodeTypes.Root)
+                                    if (_currentTxPlanNodeType == TxPlanNodeTypes.nodePlan)
                                     {
                                         // On the root of an inactive plan, btnAddChild2 is the
                                         // Activate toggle. It is turned back on after the blanket
@@ -1199,7 +1199,7 @@ namespace Solsalio.Client
                                 {
                                     EnableAllButtons(false);
 
-                                    if (_currentTxPlanNodeType != TxPlanNodeTypes.Root)
+                                    if (_currentTxPlanNodeType != TxPlanNodeTypes.nodePlan)
                                     {
                                         // Below the root of a completed plan nothing can be added,
                                         // whatever the node case set.
@@ -1249,6 +1249,57 @@ namespace Solsalio.Client
                 // Any other failure is wrapped the same way, with the original exception kept as
                 // the inner exception.
                 throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+            }
+        }
+
+        /// <summary>
+        /// Sets one action button's enabled state and caption.
+        /// </summary>
+        private void EnableButton(Control button, bool bEnable, string sCaption)
+        {
+            button.Enabled = bEnable;
+            button.Text = sCaption;
+        }
+
+        /// <summary>
+        /// Sets one action button's enabled state and visibility; the caption stays as it is.
+        /// </summary>
+        private void EnableButton(Control button, bool bEnable, bool bVisible)
+        {
+            button.Enabled = bEnable;
+            button.Visible = bVisible;
+        }
+
+        /// <summary>
+        /// Sets the enabled state of every tree action button (add, edit, child adds, complete,
+        /// delete); Save/Cancel and Print are left to the callers.
+        /// </summary>
+        private void EnableAllButtons(bool bEnable)
+        {
+            btnAddHighlighted.Enabled = bEnable;
+            btnEditHighlighted.Enabled = bEnable;
+            btnAddChild1.Enabled = bEnable;
+            btnAddChild2.Enabled = bEnable;
+            btnAddChild3.Enabled = bEnable;
+            btnAddChild4.Enabled = bEnable;
+            btnAddIntervention.Enabled = bEnable;
+            btnComplete.Enabled = bEnable;
+            btnDelete.Enabled = bEnable;
+        }
+
+        /// <summary>
+        /// Locks the screen for batch signing, read-only viewing or a modeless chart window: every
+        /// action button, the quick-individualize and signature buttons and the detail fields are
+        /// disabled. With bDisable false nothing is changed.
+        /// </summary>
+        private void DisableControlsForChartOrBatchSigning(bool bDisable)
+        {
+            if (bDisable)
+            {
+                EnableAllButtons(false);
+                btnQuickIndividualize.Enabled = false;
+                btnEditSignatures.Enabled = false;
+                EnableControlsinPanel(false);
             }
         }
     }
