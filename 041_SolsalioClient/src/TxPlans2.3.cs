@@ -602,7 +602,8 @@ namespace Solsalio.Client
 
             try
             {
-                foreach (TabPage tab in tabDetails.TabPages)
+                // Every detail tab is cleared, including those ShowHideTabs has taken off the form.
+                foreach (TabPage tab in new TabPage[] { tabTxPlan, tabProblem, tabGoal, tabMethod, tabIntervention, tabOutcome, tabCaseNote, tabReview })
                 {
                     ClearDetailControls(tab);
                 }

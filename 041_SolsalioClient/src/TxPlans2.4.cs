@@ -920,7 +920,7 @@ namespace Solsalio.Client
             DataTable dtDurations = cboDuration.DataSource as DataTable;
             if (dtDurations != null && dtDurations.Columns.Contains("term"))
             {
-                dtDurations.DefaultView.RowFilter = "term = '" + Convert.ToString(cboTerm.SelectedValue).Replace("'", "''") + "'";
+                dtDurations.DefaultView.RowFilter = "term = '" + Convert.ToString(cboTerm.SelectedValue) + "'";
             }
         }
 
