@@ -16,6 +16,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Core.Shared.Security;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Security;
 using Tortara.Framework.Biometrics;
+using Preference = Tortara.Framework.WebAPI.Core.Shared.Preferences.Preference;
 
 
 namespace Solsalio.Common.Forms

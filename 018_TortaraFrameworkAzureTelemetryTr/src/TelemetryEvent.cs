@@ -13,7 +13,8 @@ namespace Tortara.Framework.Azure.TelemetryTracking
         Exception = 2,
         Request = 3,
         Trace = 4,
-        Dependency = 5
+        Dependency = 5,
+        DialogOpened = 6
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ using SqlDataAdapter = Microsoft.Data.SqlClient.SqlDataAdapter;
 namespace Tortara.Framework.Report
 {
     // The report viewer's parameters, not this namespace's ReportParameter (a report's parameter definition).
-    using ReportParameter = Microsoft.Reporting.WinForms.ReportParameter;
+    using ViewerReportParameter = Microsoft.Reporting.WinForms.ReportParameter;
     /// <summary>
     /// Local and remote report container.
     /// Implements the [Microsoft.Reporting.WinForms] reportviewer
@@ -848,30 +848,30 @@ namespace Tortara.Framework.Report
             try
             {
                 
-                ReportParameter rptParameter_0 = new ReportParameter("RptTitle", _RptTitle);
-                ReportParameter rptParameter_1 = new ReportParameter("RptClinicName", _RptClinicName);
-                ReportParameter rptParameter_2 = new ReportParameter("RptAddress1", _RptAddress1);
-                ReportParameter rptParameter_3 = new ReportParameter("RptAddress2", _RptAddress2);
-                ReportParameter rptParameter_4 = new ReportParameter("RptCity", _RptCity);
-                ReportParameter rptParameter_5 = new ReportParameter("RptState", _RptState);
-                ReportParameter rptParameter_6 = new ReportParameter("RptZip", _RptZip);
-                ReportParameter rptParameter_7 = new ReportParameter("RptPhone1", _RptPhone1);
-                ReportParameter rptParameter_8 = new ReportParameter("RptFax", _RptFax);
-                ReportParameter rptParameter_9 = new ReportParameter("rptDefaultSort", _defaultSortByValue);
-                ReportParameter rptParameter_10 = new ReportParameter("rptDefaultSortOrder", _defaultOrder.ToString());
-                ReportParameter rptParameter_11 = new ReportParameter("RptOther4", _reportSignatureCount.ToString());
+                ViewerReportParameter rptParameter_0 = new ViewerReportParameter("RptTitle", _RptTitle);
+                ViewerReportParameter rptParameter_1 = new ViewerReportParameter("RptClinicName", _RptClinicName);
+                ViewerReportParameter rptParameter_2 = new ViewerReportParameter("RptAddress1", _RptAddress1);
+                ViewerReportParameter rptParameter_3 = new ViewerReportParameter("RptAddress2", _RptAddress2);
+                ViewerReportParameter rptParameter_4 = new ViewerReportParameter("RptCity", _RptCity);
+                ViewerReportParameter rptParameter_5 = new ViewerReportParameter("RptState", _RptState);
+                ViewerReportParameter rptParameter_6 = new ViewerReportParameter("RptZip", _RptZip);
+                ViewerReportParameter rptParameter_7 = new ViewerReportParameter("RptPhone1", _RptPhone1);
+                ViewerReportParameter rptParameter_8 = new ViewerReportParameter("RptFax", _RptFax);
+                ViewerReportParameter rptParameter_9 = new ViewerReportParameter("rptDefaultSort", _defaultSortByValue);
+                ViewerReportParameter rptParameter_10 = new ViewerReportParameter("rptDefaultSortOrder", _defaultOrder.ToString());
+                ViewerReportParameter rptParameter_11 = new ViewerReportParameter("RptOther4", _reportSignatureCount.ToString());
 
                 // Report Signature Parameters
                 if (_reportSignatureCount > 0)
                 {
-                    ReportParameter rptParameter_sig1 = new ReportParameter("RptSigLabel1", _RptSigLabel1.ToString());
-                    ReportParameter rptParameter_sig2 = new ReportParameter("RptSigLabel2", _RptSigLabel2.ToString());
-                    ReportParameter rptParameter_sig3 = new ReportParameter("RptSigLabel3", _RptSigLabel3.ToString());
-                    ReportParameter rptParameter_sig4 = new ReportParameter("RptSigLabel4", _RptSigLabel4.ToString());
-                    ReportParameter rptParameter_sig5 = new ReportParameter("RptSigLabel5", _RptSigLabel5.ToString());
-                    ReportParameter rptParameter_sig6 = new ReportParameter("RptSigLabel6", _RptSigLabel6.ToString());
+                    ViewerReportParameter rptParameter_sig1 = new ViewerReportParameter("RptSigLabel1", _RptSigLabel1.ToString());
+                    ViewerReportParameter rptParameter_sig2 = new ViewerReportParameter("RptSigLabel2", _RptSigLabel2.ToString());
+                    ViewerReportParameter rptParameter_sig3 = new ViewerReportParameter("RptSigLabel3", _RptSigLabel3.ToString());
+                    ViewerReportParameter rptParameter_sig4 = new ViewerReportParameter("RptSigLabel4", _RptSigLabel4.ToString());
+                    ViewerReportParameter rptParameter_sig5 = new ViewerReportParameter("RptSigLabel5", _RptSigLabel5.ToString());
+                    ViewerReportParameter rptParameter_sig6 = new ViewerReportParameter("RptSigLabel6", _RptSigLabel6.ToString());
 
-                    ReportViewer1.LocalReport.SetParameters(new ReportParameter[] { rptParameter_0, rptParameter_1, rptParameter_2,
+                    ReportViewer1.LocalReport.SetParameters(new ViewerReportParameter[] { rptParameter_0, rptParameter_1, rptParameter_2,
                                                                             rptParameter_3, rptParameter_4, rptParameter_5,
                                                                             rptParameter_6, rptParameter_7, rptParameter_8,
                                                                             rptParameter_11, rptParameter_sig1, rptParameter_sig2,
@@ -880,7 +880,7 @@ namespace Tortara.Framework.Report
                 }
                 else
                 {
-                    ReportViewer1.LocalReport.SetParameters(new ReportParameter[] { rptParameter_0, rptParameter_1, rptParameter_2,
+                    ReportViewer1.LocalReport.SetParameters(new ViewerReportParameter[] { rptParameter_0, rptParameter_1, rptParameter_2,
                                                                     rptParameter_3, rptParameter_4, rptParameter_5,
                                                                     rptParameter_6, rptParameter_7, rptParameter_8,
                                                                     rptParameter_11 });
@@ -1016,7 +1016,7 @@ namespace Tortara.Framework.Report
             string meth = "SetRemoteParameters()";
             try
             {
-                List<ReportParameter> calcParms = new List<ReportParameter>();
+                List<ViewerReportParameter> calcParms = new List<ViewerReportParameter>();
                 // Server parameters whose names start with "rpt" (any case) are left out of the
                 // positional matching below.
                 List<Microsoft.Reporting.WinForms.ReportParameterInfo> repParms = RemoteReportParms.Where(r => !r.Name.ToLower().StartsWith("rpt")).ToList();
@@ -1028,7 +1028,7 @@ namespace Tortara.Framework.Report
                 {
                     if (!dp.ParameterName.ToLower().StartsWith("dynamicparam"))
                     {
-                        calcParms.Add(new ReportParameter(dp.ParameterName, dp.ParameterValue != null ? dp.ParameterValue.ToString() : System.DBNull.Value.ToString()));
+                        calcParms.Add(new ViewerReportParameter(dp.ParameterName, dp.ParameterValue != null ? dp.ParameterValue.ToString() : System.DBNull.Value.ToString()));
                     }
                     else
                     {
@@ -1069,11 +1069,11 @@ namespace Tortara.Framework.Report
                     // A null value produces a parameter with no value set.
                     if (s != null)
                     {
-                        calcParms.Add(new ReportParameter(rpif.Name, s));
+                        calcParms.Add(new ViewerReportParameter(rpif.Name, s));
                     }
                     else
                     {
-                        calcParms.Add(new ReportParameter(rpif.Name));
+                        calcParms.Add(new ViewerReportParameter(rpif.Name));
                     }
                     d += 1;
 

@@ -28,7 +28,7 @@ namespace Tortara.Framework.Report
     // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
     using App = Tortara.Framework.Common.Forms.App;
     // The report viewer's parameters, not this namespace's ReportParameter (a report's parameter definition).
-    using ReportParameter = Microsoft.Reporting.WinForms.ReportParameter;
+    using ViewerReportParameter = Microsoft.Reporting.WinForms.ReportParameter;
     // Both Common namespaces are imported; GetServerShortName is 009's.
     using CommonMethods = Tortara.Framework.Common.CommonMethods;
     public class PrintReport : IDisposable
@@ -667,37 +667,37 @@ namespace Tortara.Framework.Report
 
             try
             {
-                ReportParameter p1 = new ReportParameter("RptTitle", _RptTitle);    //Report Title
-                ReportParameter p2 = new ReportParameter("RptClinicName", _RptClinicName);
-                ReportParameter p3 = new ReportParameter("RptAddress1", _RptAddress1);
-                ReportParameter p4 = new ReportParameter("RptAddress2", _RptAddress2);
-                ReportParameter p5 = new ReportParameter("RptCity", _RptCity);
-                ReportParameter p6 = new ReportParameter("RptState", _RptState);
-                ReportParameter p7 = new ReportParameter("RptZip", _RptZip);
-                ReportParameter p8 = new ReportParameter("RptPhone1", _RptPhone1);
-                ReportParameter p9 = new ReportParameter("RptFax", _RptFax);
-                ReportParameter Param12 = new ReportParameter("rptDefaultSort", _defaultSortByValue);
-                ReportParameter Param13 = new ReportParameter("rptDefaultSortOrder", _defaultOrder.ToString());
-                ReportParameter p13 = new ReportParameter("RptOther4", _reportSignatureCount.ToString());
-                ReportParameter p23 = new ReportParameter("RptOther1", _RptOther1);
-                ReportParameter p24 = new ReportParameter("RptOther2", _RptOther2);
-                ReportParameter p25 = new ReportParameter("RptOther3", _RptOther3);
+                ViewerReportParameter p1 = new ViewerReportParameter("RptTitle", _RptTitle);    //Report Title
+                ViewerReportParameter p2 = new ViewerReportParameter("RptClinicName", _RptClinicName);
+                ViewerReportParameter p3 = new ViewerReportParameter("RptAddress1", _RptAddress1);
+                ViewerReportParameter p4 = new ViewerReportParameter("RptAddress2", _RptAddress2);
+                ViewerReportParameter p5 = new ViewerReportParameter("RptCity", _RptCity);
+                ViewerReportParameter p6 = new ViewerReportParameter("RptState", _RptState);
+                ViewerReportParameter p7 = new ViewerReportParameter("RptZip", _RptZip);
+                ViewerReportParameter p8 = new ViewerReportParameter("RptPhone1", _RptPhone1);
+                ViewerReportParameter p9 = new ViewerReportParameter("RptFax", _RptFax);
+                ViewerReportParameter Param12 = new ViewerReportParameter("rptDefaultSort", _defaultSortByValue);
+                ViewerReportParameter Param13 = new ViewerReportParameter("rptDefaultSortOrder", _defaultOrder.ToString());
+                ViewerReportParameter p13 = new ViewerReportParameter("RptOther4", _reportSignatureCount.ToString());
+                ViewerReportParameter p23 = new ViewerReportParameter("RptOther1", _RptOther1);
+                ViewerReportParameter p24 = new ViewerReportParameter("RptOther2", _RptOther2);
+                ViewerReportParameter p25 = new ViewerReportParameter("RptOther3", _RptOther3);
 
                 if (_reportSignatureCount > 0)
                 {
-                    ReportParameter p16 = new ReportParameter("RptSigLabel1", _RptSigLabel1.ToString());
-                    ReportParameter p17 = new ReportParameter("RptSigLabel2", _RptSigLabel2.ToString());
-                    ReportParameter p18 = new ReportParameter("RptSigLabel3", _RptSigLabel3.ToString());
-                    ReportParameter p19 = new ReportParameter("RptSigLabel4", _RptSigLabel4.ToString());
-                    ReportParameter p20 = new ReportParameter("RptSigLabel5", _RptSigLabel5.ToString());
-                    ReportParameter p21 = new ReportParameter("RptSigLabel6", _RptSigLabel6.ToString());
-                    ReportParameter[] Params = new ReportParameter[] { p1, p2, p3, p4, p5, p6, p7, p8, p9, p23, p24, p25, p13, p16, p17, p18, p19, p20, p21 };
+                    ViewerReportParameter p16 = new ViewerReportParameter("RptSigLabel1", _RptSigLabel1.ToString());
+                    ViewerReportParameter p17 = new ViewerReportParameter("RptSigLabel2", _RptSigLabel2.ToString());
+                    ViewerReportParameter p18 = new ViewerReportParameter("RptSigLabel3", _RptSigLabel3.ToString());
+                    ViewerReportParameter p19 = new ViewerReportParameter("RptSigLabel4", _RptSigLabel4.ToString());
+                    ViewerReportParameter p20 = new ViewerReportParameter("RptSigLabel5", _RptSigLabel5.ToString());
+                    ViewerReportParameter p21 = new ViewerReportParameter("RptSigLabel6", _RptSigLabel6.ToString());
+                    ViewerReportParameter[] Params = new ViewerReportParameter[] { p1, p2, p3, p4, p5, p6, p7, p8, p9, p23, p24, p25, p13, p16, p17, p18, p19, p20, p21 };
 
                     _report.SetParameters(Params);
                 }
                 else
                 {
-                    ReportParameter[] Params = new ReportParameter[] { p1, p2, p3, p4, p5, p6, p7, p8, p9, p23, p24, p25, p13 };
+                    ViewerReportParameter[] Params = new ViewerReportParameter[] { p1, p2, p3, p4, p5, p6, p7, p8, p9, p23, p24, p25, p13 };
                     _report.SetParameters(Params);
                 }
             }
@@ -1434,7 +1434,7 @@ namespace Tortara.Framework.Report
             string METHOD_NAME = "SetRemoteParameters()";
             try
             {
-                List<ReportParameter> p = new List<ReportParameter>();
+                List<ViewerReportParameter> p = new List<ViewerReportParameter>();
                 List<Microsoft.Reporting.WinForms.ReportParameterInfo> RemoteReportParms2 = new List<Microsoft.Reporting.WinForms.ReportParameterInfo>();
 
                 //removes all params whose names start with rpt, because those are internal
@@ -1452,13 +1452,13 @@ namespace Tortara.Framework.Report
                             // RptOther3 always takes the value at index 16, whatever entry carries
                             // that name, so the list needs at least 17 entries whenever it is
                             // present.
-                            p.Add(new ReportParameter(r.ParameterName, _reportParms[16].ParameterValue.ToString()));
+                            p.Add(new ViewerReportParameter(r.ParameterName, _reportParms[16].ParameterValue.ToString()));
                         }
                         else
                         {
                             // A null value is sent as DBNull.Value.ToString(), which is an empty
                             // string, not as a missing value.
-                            p.Add(new ReportParameter(r.ParameterName, r.ParameterValue != null ? r.ParameterValue.ToString() : DBNull.Value.ToString()));
+                            p.Add(new ViewerReportParameter(r.ParameterName, r.ParameterValue != null ? r.ParameterValue.ToString() : DBNull.Value.ToString()));
                         }
                     }
                     else
@@ -1493,13 +1493,13 @@ namespace Tortara.Framework.Report
                     }
                     if (value != null)
                     {
-                        p.Add(new ReportParameter(parm.Name, value));
+                        p.Add(new ViewerReportParameter(parm.Name, value));
                     }
                     else
                     {
                         // A ReportParameter given only a name carries no value. Data types not
                         // handled above always fall through to here.
-                        p.Add(new ReportParameter(parm.Name));
+                        p.Add(new ViewerReportParameter(parm.Name));
                     }
                     count++;
                 }

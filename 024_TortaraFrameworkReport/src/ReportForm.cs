@@ -33,6 +33,7 @@ using Xceed.Grid;
 using Xceed.Utils.Collections;
 using DataRow = System.Data.DataRow;
 using Parameters = Tortara.Framework.Common.Parameters;
+using Preference = Tortara.Framework.WebAPI.Core.Shared.Preferences.Preference;
 
 #endregion
 
@@ -1278,7 +1279,7 @@ public class ReportForm : SdiChildDoc
             for (int i = 0; i < dataSet!.Tables[0].Rows.Count; i++)
             {
                 // Check to see if the user is supposed to see this tab.
-                UserGroupSecurityAccess? userGroupSecurityAccess = SdiParent.appObject.SecurityAccessCollection[(short)UserGroupSecurityPage.PageAccessType.Report, Convert.ToInt32(dataSet.Tables[0].Rows[i]["report_id"]), SdiParent.appObject.UserID, CommonEnumerators.GroupLevelType.User];
+                UserGroupSecurityAccess? userGroupSecurityAccess = SdiParent.appObject.SecurityAccessCollection[(short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Report, Convert.ToInt32(dataSet.Tables[0].Rows[i]["report_id"]), SdiParent.appObject.UserID, Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser];
 
                 // No security record found means that this user shouldn't see the page.
                 // Or the user should not see the page
@@ -1287,7 +1288,7 @@ public class ReportForm : SdiChildDoc
                     // A missing security record counts the same as no access.
                     dataSet.Tables[0].Rows[i].Delete();
                 }
-                else if (dataSet.Tables[0].Rows[i]["item_status"] != null && Convert.ToInt32(dataSet.Tables[0].Rows[i]["item_status"]) == (int)Remote.Shared.ApplicationObject.ReleaseLevel.NonBaseReleaseHidden)
+                else if (dataSet.Tables[0].Rows[i]["item_status"] != null && Convert.ToInt32(dataSet.Tables[0].Rows[i]["item_status"]) == (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.UpsellItemStatus.enuHidden)
                 {
                     dataSet.Tables[0].Rows[i].Delete();
                 }
@@ -1508,7 +1509,7 @@ public class ReportForm : SdiChildDoc
                 {
                     // Reports at this release level can be selected and described, but not viewed
                     // or printed. The upsell label is shown in their place.
-                    if (Convert.ToInt32(((Xceed.Grid.DataRow)grdReports.CurrentRow).Cells["item_status"].Value) == (int)Remote.Shared.ApplicationObject.ReleaseLevel.NonBaseReleaseNotIncluded)
+                    if (Convert.ToInt32(((Xceed.Grid.DataRow)grdReports.CurrentRow).Cells["item_status"].Value) == (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.UpsellItemStatus.enuDisabled)
                     {
                         btnViewReport.Enabled = false;
                         btnPrint.Enabled = false;
@@ -1644,7 +1645,7 @@ public class ReportForm : SdiChildDoc
                     {
                         // The site list is cloned so that binding this combo works on its own
                         // list, not the application's shared one.
-                        List<Site> filteredSiteList = new List<Site>(SdiParent.appObject.SiteList.AllHomeSitesAfterSecurity.Clone());
+                        List<Site> filteredSiteList = new List<Site>((List<Site>)SdiParent.appObject.SiteList.AllHomeSitesAfterSecurity.Clone());
                         ((NStandardCombo)controlArray[parameters[i].Location]).DisplayMember = "Name";
                         ((NStandardCombo)controlArray[parameters[i].Location]).ValueMember = "ID";
                         ((NStandardCombo)controlArray[parameters[i].Location]).DataSource = filteredSiteList;
@@ -1781,7 +1782,7 @@ public class ReportForm : SdiChildDoc
                     }
                     else if (parameters[i].DefaultValue == "ALLSiteListAfterSecurity")
                     {
-                        List<Site> filteredSiteList = new List<Site>(SdiParent.appObject.SiteList.AllHomeSitesAfterSecurity.Clone());
+                        List<Site> filteredSiteList = new List<Site>((List<Site>)SdiParent.appObject.SiteList.AllHomeSitesAfterSecurity.Clone());
                         ((NCheckedListBox)controlArray[parameters[i].Location]).DisplayMember = "Name";
                         ((NCheckedListBox)controlArray[parameters[i].Location]).ValueMember = "ID";
                         ((NCheckedListBox)controlArray[parameters[i].Location]).DataSource = filteredSiteList;
@@ -2550,7 +2551,7 @@ public class ReportForm : SdiChildDoc
                 // Keeps only the text after the last '/'. For example, "/Folder/Sub/Daily Census"
                 // gives "Daily Census". A path with no '/' is kept whole, because LastIndexOf
                 // returns -1.
-                string reportShortName = Convert.ToString(rptInfo.reportAssemblyName)![(Convert.ToString(rptInfo.reportAssemblyName)!.LastIndexOf('/') + 1)..];
+                string reportShortName = Convert.ToString(rptInfo.reportAssemblyName)!.Substring(Convert.ToString(rptInfo.reportAssemblyName)!.LastIndexOf('/') + 1);
                 rptInfo.patientReport = false;
                 parameters[0] = cboClinicSelection.SelectedValue;
                 DataSet clinicTable = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("corporate_clinic_info_retrieve_p", false, parameters)).Result;
@@ -3346,7 +3347,7 @@ public class ReportForm : SdiChildDoc
 
             #region Report Title and Patient info about report.
 
-            List<ReportParameterInfo> returnParams = ReportRenderingHelperMethods.GetGlobalReportParameters(SdiParent.Server, SdiParent.appObject.GetUserSiteID(), Convert.ToInt32(drv["report_id"]), reportCriteria);
+            List<ReportParameterInfo> returnParams = ReportRenderingHelperMethods.GetGlobalReportParameters(SdiParent.Server, SdiParent.appObject.SiteID, Convert.ToInt32(drv["report_id"]), reportCriteria);
             // The N in "dynamicParamN" is 1-based and the sequence number continues after the
             // globals. The first criterion becomes "dynamicParam1" with sequence 29.
             for (int currentParam = 0; currentParam < returnParameterInfo.Count(); currentParam++)
@@ -3441,7 +3442,7 @@ public class ReportForm : SdiChildDoc
                 // field of one of them would throw.
                 if (dataSet.Tables[0].Rows[i].RowState != DataRowState.Deleted)
                 {
-                    if (Convert.ToInt32(dataSet.Tables[0].Rows[i]["item_status"]) == (int)Remote.Shared.ApplicationObject.ReleaseLevel.Base)
+                    if (Convert.ToInt32(dataSet.Tables[0].Rows[i]["item_status"]) == (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.UpsellItemStatus.enuEnabled)
                     {
                         DataRow dr = dataSet.Tables[0].Rows[i];
 

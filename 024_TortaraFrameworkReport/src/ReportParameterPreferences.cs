@@ -110,7 +110,7 @@ namespace Tortara.Framework.Report
 
 				// The screen must be hosted in a PopupDialog, because the save handler closes that
 				// dialog; any other parent raises a cast error, which is wrapped below.
-				popupForm = (PopupDialog)ParentForm;
+				popupForm = (Tortara.Framework.Forms.PopupDialog)ParentForm;
 
 				//Store passed parameters in local variables.
 				report_id = Convert.ToInt32(param[0]);

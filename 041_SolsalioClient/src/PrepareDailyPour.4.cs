@@ -21,6 +21,7 @@ using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.Forms;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
 using App = Tortara.Framework.Common.Forms.App;
+using Preference = Tortara.Framework.WebAPI.Core.Shared.Preferences.Preference;
 namespace Solsalio.Client
 {
 	internal partial class PrepareDailyPour : MethCenteredSDIChildDoc, ISolsalioForm

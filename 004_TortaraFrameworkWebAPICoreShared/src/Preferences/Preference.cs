@@ -67,6 +67,31 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Preferences
         public int ChangeCounter { get; set; }
 
         /// <summary>
+        /// Preference names, read through the name overloads of Preferences.
+        /// </summary>
+        public static class PreferenceKey
+        {
+            public const string UseLateBindActiveReport = "UseLateBindActiveReport";
+        }
+
+        /// <summary>
+        /// Active Directory preferences by their ids; an empty domain name means log-on is not
+        /// checked against a domain.
+        /// </summary>
+        public enum ActiveDirectoryPreferences
+        {
+            DomainName = 549
+        }
+
+        /// <summary>
+        /// Values of the UnitTrackingLevel preference (as Inventory's UnitTrackingLevels).
+        /// </summary>
+        public enum PrintingMode
+        {
+            TRACK_UNITS_BY_RX = 4
+        }
+
+        /// <summary>
         /// Every column named here must exist in the row's table, or the indexer throws
         /// ArgumentException. Only null values are skipped, and a skipped column leaves the
         /// property at its default.
