@@ -294,7 +294,16 @@ namespace Solsalio.Common
         {
             enuAddMode,
             enuEditMode,
-            enuViewMode
+            enuViewMode,
+            // the order screen's further modes: a patient's own order, a standard order, a renewal,
+            // and one or several changes at once
+            PatientOrderMode, StandardOrder, Renewal, singleChange, multipleChange,
+            // the names the order screens and their openers give the three modes
+            Add = enuAddMode, New = enuAddMode, NEW = enuAddMode, NEW_ORDER = enuAddMode, AddNew = enuAddMode,
+            Added = enuAddMode, Insert = enuAddMode, enuInsert = enuAddMode, omAdd = enuAddMode,
+            Edit = enuEditMode, Modify = enuEditMode, Modified = enuEditMode, MODIFY_ORDER = enuEditMode,
+            enuModify = enuEditMode, enuEdit = enuEditMode, omEdit = enuEditMode, Verify = enuEditMode,
+            View = enuViewMode, DisplayOnly = enuViewMode, omView = enuViewMode, Review = enuViewMode
         }
 
         /// <summary>
@@ -436,10 +445,87 @@ namespace Solsalio.Common
             tabInformation,
             tabPhoto
         }
+        /// <summary>
+        /// Order type ids as the order tables hold them: 1 is special take-outs, 2 dose change,
+        /// 10 the custom order that may show daily; the kinds the approval screen names beyond
+        /// the twelve stored types run on from 13.
+        /// </summary>
+        public enum OrderTypeIds
+        {
+            SPECIAL_TAKEOUT = 1,
+            DOSE_CHANGE = 2,
+            ACA_CLIENT = 10,
+            PRN = 13, PRN_DOSE_CHANGE, VARIABLE_DOSING, RANDOM_DOSE_CHANGE, CYCLICAL_FLAT_RATE,
+            WEEKLY_TAKEHOME, ANTABUSE, TIMED_PATCH, NALTREXONE_VIVITROL
+        }
+
+        /// <summary>
+        /// The entries of the order screen's order combo. Several order types share one entry
+        /// (the titrate/detox types, the phase and schedule types), and each entry's value is the
+        /// type id of the first type it stands for: 1 special take-outs, 2 dose change, 3 titrate,
+        /// 4 phase/schedule, 6 drug/dose type, 10 custom.
+        /// </summary>
+        public enum OrderType
+        {
+            STO_Takeouts = 1, enuSpecialTakeouts = STO_Takeouts, SpecialTakeout = STO_Takeouts,
+            Change_Dose = 2, DoseChg = Change_Dose, enuDoseChange = Change_Dose, DoseChange = Change_Dose,
+            Change_Qty = 3, UpDown = Change_Qty,
+            Change_Schedule = 4, Schedule = Change_Schedule, PhaseChange = Change_Schedule,
+            New = 6, DrugType = New,
+            Stop = 10, Custom = Stop
+        }
+
+        /// <summary>
+        /// The order statuses under which an order's detail rows are still written, by the
+        /// status ids of the order tables: pending 1, in progress 2, overdue 5, holding 6,
+        /// partly completed 7 and scheduled 8 (processed 3 and canceled 4 are not among them).
+        /// </summary>
+        public enum OrderStatus
+        {
+            enuActive = 1,
+            enuStarted = 2,
+            enuInterrupted = 5,
+            enuSuspended = 6,
+            enuChanged = 7,
+            enuActiveIll = 8
+        }
+
+        /// <summary>
+        /// The statuses under which the approval screen processes an order when a patient is
+        /// dosed, by the status ids of the order tables: pending 1 (approved and waiting),
+        /// overdue 5 (its take-home time passed) and holding 6 (suspended).
+        /// </summary>
+        public enum OrderStatusTypes
+        {
+            APPROVED = 1,
+            TAKEHOME_EXPIRED = 5,
+            SUSPENDED = 6
+        }
+
+        /// <summary>
+        /// The section of an order a detail row belongs to; special take-outs is 1, the number
+        /// of their order type.
+        /// </summary>
+        public enum OrderTypeSection
+        {
+            enuSpecialTakeouts = 1
+        }
+
+        /// <summary>
+        /// Dose type codes; take-outs is 3, as in the split dose types.
+        /// </summary>
+        public enum DoseTypeCode
+        {
+            enuTakeouts = 3
+        }
+
         public enum OrderScreenTypes
         {
             enuApproval,
-            enuMessage
+            enuMessage,
+            // the order approval screen's other views
+            OT_ORDER_FROM_EHR, APPROVED_ORDERS, PRESCRIPTIONS, ProcessPendingOrders, OrderDetailsScreen, OrderSummaryScreen,
+            AllOrders = enuApproval
         }
 
         /// <summary>

@@ -35,6 +35,16 @@ namespace Tortara.Framework.WebAPI.Core.Shared
         }
 
         /// <summary>
+        /// Security types of the code-table lists whose items are secured one by one (the
+        /// bottle reconciliation actions are 12, the data export sources 14); the order methods
+        /// list is 13.
+        /// </summary>
+        public enum FieldSecurityObjectType
+        {
+            OrdersMethods = 13
+        }
+
+        /// <summary>
         /// Specifies the grouping of a user into System user and group or User and  user
         /// </summary>
         public enum GroupLevelType

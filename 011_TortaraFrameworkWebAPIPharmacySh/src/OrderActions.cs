@@ -8,6 +8,10 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
         actProcess = 1,
         actCancel = 2,
         actProcessLater = 3,
-        actCustom = 4
+        actCustom = 4,
+        // what the approval screen sets: the placeholder an order keeps until the user picks an
+        // action (zero, the value an order starts with), unapprove and the administer-medication message
+        ACTION_SELECT = 0, UNAPPROVE = 5, ADMIN_MESSAGE = 6,
+        Approve = actProcess, APPROVE = actProcess, Immediate = actProcess, Cancel = actCancel, Update = UNAPPROVE
     }
 }

@@ -115,7 +115,7 @@ namespace Solsalio.Client
 									// bForceOrderSave flag then stops both the calendar loop and
 									// the results loop.
 									orderResults.Clear();
-									orderResults.Add(new OrderResult(result.Order, success: true));
+									orderResults.Add(new OrderResult(result.Order, generalFailure: true));
 									bForceOrderSave = true;
 								}
 								else
@@ -201,7 +201,7 @@ namespace Solsalio.Client
 						}
 
 						// ResetLabel reports true when a required field on the tab is empty. Every
-						// blocking path below records all orders with success: true and then
+						// blocking path below records all orders with generalFailure: true and then
 						// breaks out of the results loop.
 						if (Tortara.Framework.Common.Forms.CommonMethods.ResetLabel(tabDoseChange, RequiredFieldColor))
 						{
@@ -337,7 +337,7 @@ namespace Solsalio.Client
 					}
 
 					// These checks run only when no earlier step set the stop flag. If any of the
-					// three fails, every order is recorded with success: true.
+					// three fails, every order is recorded with generalFailure: true.
 					if (!bForceOrderSave)
 					{
 						//as a last validation, check the dose fields
@@ -428,7 +428,7 @@ namespace Solsalio.Client
 						{
 							ShowOrderProcessingDateErrorMessage(false);
 
-							orderResults.AddRange(orders.Select(order => new OrderResult(order, success: true)));
+							orderResults.AddRange(orders.Select(order => new OrderResult(order, generalFailure: true)));
 						}
 						else
 						{
@@ -436,7 +436,7 @@ namespace Solsalio.Client
 							{
 								// The clash check against existing ChangeDrugType orders runs only
 								// when inserting. An order that passes the check is recorded with
-								// success: false.
+								// generalFailure: false.
 								if (miOrderMode == OrderMode.Insert)
 								{
 									if (dteDoseTypeProcessDate.BindableValue != DBNull.Value &&
@@ -453,12 +453,12 @@ namespace Solsalio.Client
 											ShowPatientHasExistingDrugDoseChangeOrderMessage(null, dteProcessDate.Text, false, false);
 											dteDoseTypeProcessDate.AssociatedLabel.ForeColor = RequiredFieldColor;
 
-											orderResults.Add(new OrderResult(order, success: true));
+											orderResults.Add(new OrderResult(order, generalFailure: true));
 										}
 									}
 									else
 									{
-										orderResults.Add(new OrderResult(order, success: false));
+										orderResults.Add(new OrderResult(order, generalFailure: false));
 									}
 								}
 								else
@@ -466,7 +466,7 @@ namespace Solsalio.Client
 									// Outside insert mode, this runs once for each order and adds
 									// a result for every order each time. For example, three
 									// orders give nine results.
-									orderResults.AddRange(orders.Select(or => new OrderResult(or, success: false)));
+									orderResults.AddRange(orders.Select(or => new OrderResult(or, generalFailure: false)));
 								}
 							}
 						}
@@ -475,7 +475,7 @@ namespace Solsalio.Client
 					{
 						ShowFieldsRequiredMessage();
 
-						orderResults.AddRange(orders.Select(order => new OrderResult(order, success: true)));
+						orderResults.AddRange(orders.Select(order => new OrderResult(order, generalFailure: true)));
 					}
 				}
 			}
@@ -593,7 +593,7 @@ namespace Solsalio.Client
 
                         if (!bIsValid)
                         {
-                            orderResults.AddRange(orders.Select(order => new OrderResult(order, success: true)));
+                            orderResults.AddRange(orders.Select(order => new OrderResult(order, generalFailure: true)));
                         }
                         else if (miOrderMode == OrderMode.Insert)
                         {
@@ -624,12 +624,12 @@ namespace Solsalio.Client
 
                                             dteProcessDate.AssociatedLabel.ForeColor = RequiredFieldColor;
                                             
-                                            orderResults.Add(new OrderResult(order, success: true));
+                                            orderResults.Add(new OrderResult(order, generalFailure: true));
                                         }
                                     }
                                     else
                                     {
-                                        orderResults.Add(new OrderResult(order, success: false));
+                                        orderResults.Add(new OrderResult(order, generalFailure: false));
                                     }
                                 }
                             }
@@ -637,14 +637,14 @@ namespace Solsalio.Client
                         else
                         {
                             //overriding an existing normal takeout order, ongoing validations are handled in btn_Save_Click() code
-                            orderResults.AddRange(orders.Select(or => new OrderResult(or, success: false)));
+                            orderResults.AddRange(orders.Select(or => new OrderResult(or, generalFailure: false)));
                         }
                     }
                     else
                     {
                         //these fields were not filled in, let the user know
                         ShowFieldsRequiredMessage();
-                        orderResults.AddRange(orders.Select(order => new OrderResult(order, success: true)));
+                        orderResults.AddRange(orders.Select(order => new OrderResult(order, generalFailure: true)));
                     }
                 }
             }

@@ -436,7 +436,7 @@ namespace Solsalio.Client
                         tabDetails.TabPages.Add(tabDoseTypeChange);
                         // The drug and dose combos are cleared only for new orders. For edits,
                         // BindControls sets them right after this runs.
-                        if (miOrderMode == OrderMode.Add)
+                        if (miOrderMode == MethEnumerators.OrderMode.Add)
                         {
                             cboNewDoseType.SelectedIndex = -1;
                             cboNewDrugType.SelectedIndex = -1;
@@ -510,7 +510,7 @@ namespace Solsalio.Client
                 cboOrder.Enabled = true;
                 cboDoctor.Enabled = true;
 
-                if (miOrderMode != OrderMode.Add)
+                if (miOrderMode != MethEnumerators.OrderMode.Add)
                 {
 
                     // An order type of 0 means the caller did not supply one, so it is taken from
@@ -525,27 +525,27 @@ namespace Solsalio.Client
                     // map to UpDown, and the phase and schedule types map to PhaseChange.
                     if (miOrderType == OrderTypes.DoseChange)
                     {
-                        cboOrder.SelectedValue = (int)ModuleMacro.DoseChange;
+                        cboOrder.SelectedValue = (int)MethEnumerators.OrderType.DoseChange;
                     }
                     else if (miOrderType == OrderTypes.DecreaseControl || miOrderType == OrderTypes.ReduceDose || miOrderType == OrderTypes.IncreaseControl || miOrderType == OrderTypes.IncreasePharmacoDrug || miOrderType == OrderTypes.FastDetox)
                     {
-                        cboOrder.SelectedValue = (int)ModuleMacro.UpDown;
+                        cboOrder.SelectedValue = (int)MethEnumerators.OrderType.UpDown;
                     }
                     else if (miOrderType == OrderTypes.Custom)
                     {
-                        cboOrder.SelectedValue = (int)ModuleMacro.Custom;
+                        cboOrder.SelectedValue = (int)MethEnumerators.OrderType.Custom;
                     }
                     else if (miOrderType == OrderTypes.DrugType)
                     {
-                        cboOrder.SelectedValue = (int)ModuleMacro.DrugType;
+                        cboOrder.SelectedValue = (int)MethEnumerators.OrderType.DrugType;
                     }
                     else if (miOrderType == OrderTypes.PhaseChange || miOrderType == OrderTypes.Scheduled || miOrderType == OrderTypes.TriSchedule)
                     {
-                        cboOrder.SelectedValue = (int)ModuleMacro.PhaseChange;
+                        cboOrder.SelectedValue = (int)MethEnumerators.OrderType.PhaseChange;
                     }
                     else if (miOrderType == OrderTypes.SpecialTakeout)
                     {
-                        cboOrder.SelectedValue = (int)ModuleMacro.SpecialTakeout;
+                        cboOrder.SelectedValue = (int)MethEnumerators.OrderType.SpecialTakeout;
                     }
 
                     // Binding needs miOrderType to be resolved first, because it picks both the
@@ -557,7 +557,7 @@ namespace Solsalio.Client
 
                     cboOrder.Enabled = false; //other valid order types are not shown, so changing orders form order type is not allowed when editing
 
-                    if (miOrderMode == OrderMode.View)
+                    if (miOrderMode == MethEnumerators.OrderMode.View)
                     {
                         // View mode also locks the doctor choice. Edit mode leaves it changeable.
                         cboDoctor.Enabled = false;

@@ -167,27 +167,27 @@ namespace Solsalio.Client
 			{
 				// Each combo gets its own new item collection so the lists do not share selection
 				// state.
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboScheduleType, (int)CommonEnumerators.CodeTable.OrderSchedule);
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboPhaseType, (int)CommonEnumerators.CodeTable.OrderPhaseType);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboScheduleType, (int)MethEnumerators.CodeTableTypes.ctDosingScheduleTypes);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboPhaseType, (int)MethEnumerators.CodeTableTypes.ctPhaseTypes);
 
-                CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboTitrateUpDownType, (int)CommonEnumerators.CodeTable.TitrateUpDownType);
+                CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboTitrateUpDownType, (int)MethEnumerators.CodeTableTypes.ctTitrateUpDownOrders);
                 
-                CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboNewDrugType, (int)CommonEnumerators.CodeTable.YesNo);
-                CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboNewDoseType, (int)CommonEnumerators.CodeTable.OrderDoseType);
+                CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboNewDrugType, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+                CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboNewDoseType, (int)MethEnumerators.CodeTableTypes.ctDoseTypes);
 
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboSunday, (int)CommonEnumerators.CodeTable.YesNo);
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboMonday, (int)CommonEnumerators.CodeTable.YesNo);
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboTuesday, (int)CommonEnumerators.CodeTable.YesNo);
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboWednesday, (int)CommonEnumerators.CodeTable.YesNo);
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboThursday, (int)CommonEnumerators.CodeTable.YesNo);
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboFriday, (int)CommonEnumerators.CodeTable.YesNo);
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboSaturday, (int)CommonEnumerators.CodeTable.YesNo);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboSunday, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboMonday, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboTuesday, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboWednesday, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboThursday, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboFriday, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboSaturday, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
 
 				// The order-method list is filtered by the user's field security and by active
 				// status, so users see only the methods they are allowed to use.
 				CodeTableExtensions.BindComboBoxWithSecurityAndActiveStatus(this.ctCodeTables, new CodeTableItemCollection(), this.cboOrder,
-					(int)CommonEnumerators.CodeTable.OrderMethods, ((App)MainSDIForm.appObject).SecurityAccessCollection,
-					(short)CommonEnumerators.FieldSecurityObjectType.OrdersMethods);
+					(int)MethEnumerators.CodeTableTypes.ctOrderTypes, ((App)MainSDIForm.appObject).SecurityAccessCollection,
+					(short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.FieldSecurityObjectType.OrdersMethods);
 
 				// we want the active doctors that have the clinic flag, but not the rfd only flag.
 
@@ -204,7 +204,7 @@ namespace Solsalio.Client
                 // Custom order types are defined by the user in a data dictionary, and can be assigned to signed orders
 				Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "order_custom_types_t", this.cboCustomOrderType);
 				
-				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboPreselectedOrders, (int)CommonEnumerators.CodeTable.PreselectedOrders);
+				CodeTableExtensions.BindComboBox(this.ctCodeTables, new CodeTableItemCollection(), this.cboPreselectedOrders, (int)MethEnumerators.CodeTableTypes.ctPreselectedOrders);
 
 				//load the titrate up/down order types data set to use to find extension order types
 				dsTitrateType = Task.Run(() =>
@@ -649,7 +649,7 @@ namespace Solsalio.Client
 
 				// The preference decides whether unacceptable results are flagged in the icon
 				// column.
-				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference((int)CommonEnumerators.Preferences.ShowNonAcceptableResultOnDrugScreen))
+				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("ShowNonAcceptableResultOnDrugScreen"))
 				{
                     dsAcceptCellImageViewer = Solsalio.Common.Forms.Common.InitAcceptableUnacceptableDSResultCellViewer(true);
 				}
@@ -785,7 +785,7 @@ namespace Solsalio.Client
 			{
 				if (this.isDirty)
 				{
-					if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)CommonEnumerators.FieldSecurityActionType.AllowSave, this.SecurityObjectID))
+					if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID))
 					{
 						if (MessageBox.Show("You have pending changes to this order. Do you wish to save?",
 							"Save Changes??",

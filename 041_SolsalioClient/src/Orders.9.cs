@@ -511,8 +511,8 @@ namespace Solsalio.Client
 							odclOrderDoseChangeDtl=new OrderDoseChangeDtl();
 							odclOrderDoseChangeDtl=orderDoseChangeDtlCollection.CreateOrderDoseChangeDtl(
 								0,0,(int)MethEnumerators.OrderTypeSection.enuSpecialTakeouts,
-								((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID((int)CodeTableID.enuDoseType,
-								(int)MethEnumerators.DoseTypeCode.enuTakeouts),sLowestProcessDate,
+								((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID((int)MethEnumerators.DoseTypeCode.enuTakeouts,
+								(int)MethEnumerators.CodeTableTypes.ctDoseTypes),sLowestProcessDate,
 								iDose1,iDose2,iDose3,iDose4,
 								dblRunningDoseTotal1,dblRunningDoseTotal2,dblRunningDoseTotal3,dblRunningDoseTotal4,
 								0,0,0,0);
