@@ -56,6 +56,14 @@ namespace Solsalio.Common
             enuNoEdit
         }
 
+        /// <summary>
+        /// A dose schedule's type id; an unselected schedule type is saved as 0.
+        /// </summary>
+        public enum SchedType
+        {
+            None = 0
+        }
+
         public enum EventStatus
         {
             pending = 1,
@@ -509,13 +517,23 @@ namespace Solsalio.Common
             enuInventoryLabels,
             enuBulkBarcodeLabels,
             enuReceipts,
-            enuBagLabels
+            enuBagLabels,
+            enuDrugScreenLabels,
+            // the label printer's names for them
+            PatientDosingLabel = enuPatientDosingLabels, DosingLabel = enuDosingLabels, UrineCupLabel = enuUALabels,
+            DrugScreenLabel = enuUALabels, RxLabel = enuRXLabels, InventoryLabel = enuInventoryLabels,
+            BulkBarcodeLabel = enuBulkBarcodeLabels, ReceiptLabel = enuReceipts, BagTag = enuBagLabels,
+            // the label preparation screen's names for them
+            NormalDosingLabels = enuPatientDosingLabels, UALabels = enuUALabels, RxLabels = enuRXLabels,
+            InventoryLabels = enuInventoryLabels, BagLabels = enuBagLabels, DrugScreenLabels = enuDrugScreenLabels
         }
 
         public enum LabelSelection
         {
             enuAll,
-            enuIndividual
+            enuIndividual,
+            // the label preparation screen's names for them
+            AllPatients = enuAll, IndividualPatients = enuIndividual, enuPatientSpecific = enuIndividual
         }
 
         /// <summary>

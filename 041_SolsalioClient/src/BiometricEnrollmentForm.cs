@@ -60,7 +60,7 @@ namespace Solsalio.Client {
 						pic_image.Image = ResourceManagment.GetImage("Fingerprint");
 						break;
 
-					case CommonEnumerators.BiometricTypes.IrisRecognition:
+					case CommonEnumerators.BiometricTypes.enuIris:
 						pic_image.Image = ResourceManagment.GetImage("iris_recognition");
 						break;
 				}

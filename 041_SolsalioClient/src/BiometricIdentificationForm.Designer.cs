@@ -214,7 +214,7 @@ namespace Solsalio.Client
                         this.pic_image.Image = Tortara.Framework.App.Resource.ResourceManagment.GetImage("Fingerprint");
 
                         break;
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.Iris:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.enuIris:
 
                         this.pic_image.Image = Tortara.Framework.App.Resource.ResourceManagment.GetImage("iris_recognition");
 

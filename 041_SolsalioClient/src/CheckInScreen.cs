@@ -31,6 +31,7 @@ using System.Linq;
 using Tortara.Framework.Remote.Shared;
 using App = Tortara.Framework.Common.Forms.App;
 using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
+using Strings = Tortara.Framework.Common.Strings;
 
 namespace Solsalio.Client
 {
@@ -449,7 +450,7 @@ namespace Solsalio.Client
             {
                 Flag flag = new Flag(0, MainSDIForm.CurrentPatientID, iFlagSeverity,
                     sMsg, 0, MainSDIForm.CurrentDate, MainSDIForm.CurrentDate, MainSDIForm.CurrentDate,
-                    MainSDIForm.CurrentDate, 0, (int)FlagTypes.Dosing, "ALL",
+                    MainSDIForm.CurrentDate, 0, (int)CommonEnumerators.FlagTypes.enuDosing, "ALL",
                     sMsg, false, true, "SYSTEM FLAG", "SYSTEM FLAG", 0);
 
                 FlagsCollection.AddTemporaryFlag(flag);
@@ -988,7 +989,7 @@ namespace Solsalio.Client
                 Cursor = Cursors.WaitCursor;
 
                 // Returns true only when the dialog closes with OK.
-                return SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", (int)App.Security.Objects.SCHEDULED_EVENTS, false, 0, 0, MethEnumerators.ScheduledEventModes.New, newSchedItemInfo) == DialogResult.OK;
+                return SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", (int)App.Security.Objects.SCHEDULED_EVENTS, false, 0, 0, MethEnumerators.ScheduledEventModes.newMode, newSchedItemInfo) == DialogResult.OK;
             }
             catch (TortaraException appException)
             {
@@ -1150,7 +1151,7 @@ namespace Solsalio.Client
                     // The severity's display text goes into the slot that AddTempFlag fills with
                     // the message, and the flag type's text goes where system flags put "ALL". The
                     // notes box supplies the flag notes.
-                    quickFlag = new Flag(0, MainSDIForm.CurrentPatientID, Convert.ToInt32(cboSeverity.SelectedValue), cboSeverity.Text, (int)((App)MainSDIForm.appObject).UserID, systemDate, systemDate, systemDate, systemDate, 1, (int)FlagTypes.Dosing, cboFlag.Text, txtFlagNotes.Text, false, false, "", 0);
+                    quickFlag = new Flag(0, MainSDIForm.CurrentPatientID, Convert.ToInt32(cboSeverity.SelectedValue), cboSeverity.Text, (int)((App)MainSDIForm.appObject).UserID, systemDate, systemDate, systemDate, systemDate, 1, (int)CommonEnumerators.FlagTypes.enuDosing, cboFlag.Text, txtFlagNotes.Text, false, false, "", 0);
                     _ = System.Threading.Tasks.Task.Run(() => FlagsServiceWrapper.flagSave(quickFlag)).Result;
                 }
             }

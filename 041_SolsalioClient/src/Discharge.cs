@@ -307,7 +307,7 @@ namespace Solsalio.Client
 				// opens only for rows that have been saved.
 				if((int)grdDetails.CurrentRow.Cells["signed"].Value != -1)
                 {
-                    this.SdiParent.ShowDialogDoc("Solsalio.Client.SignatureManager", "Signature Manager", 0, false, 0, 0, new SignableEntity { SignatureObjectType = SignatureObjectTypes.DischargeOrTransfer, ObjectSubtypeId = 0, KeyId = Convert.ToInt32(this.grdDetails.CurrentRow.Cells["id"].Value) });
+                    this.SdiParent.ShowDialogDoc("Solsalio.Client.SignatureManager", "Signature Manager", 0, false, 0, 0, new SignableEntity { SignatureObjectType = SignatureObjectTypes.DischargeTransfer, ObjectSubtypeId = 0, KeyId = Convert.ToInt32(this.grdDetails.CurrentRow.Cells["id"].Value) });
 					// The signature manager can change the signed status, so the screen is
 					// reloaded once it closes.
 					this.NeedsPatientRefresh = true;
@@ -1983,7 +1983,7 @@ namespace Solsalio.Client
                 // are voided by id afterwards.
                 int Id = (int)grdDetails.CurrentRow.Cells["id"].Value;
                 base.btnDelete_Click(sender, e);
-                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeOrTransfer, 0, Id, this.UserID); 
+                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeTransfer, 0, Id, this.UserID); 
 			}
 			catch(TortaraException NE)
 			{
@@ -2403,7 +2403,7 @@ namespace Solsalio.Client
                         // Signatures are voided only after the row is stored, so a failed save
                         // leaves them intact. The flag is reset so a later save does not void them
                         // again.
-                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeOrTransfer, 0, (int)grdDetails.CurrentRow.Cells["id"].Value, MainSDIForm.appObject.UserID);
+                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeTransfer, 0, (int)grdDetails.CurrentRow.Cells["id"].Value, MainSDIForm.appObject.UserID);
                         bVoidSignatures = false;
                     }
 

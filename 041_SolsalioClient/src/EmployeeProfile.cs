@@ -207,7 +207,7 @@ namespace Solsalio.Client
 				useBiometricsCFG = ClientSettings.UsesBiometrics;
 				typeOfBiometricCFG = ClientSettings.BiometricTypeID;
 
-				if(useBiometricsCFG && typeOfBiometricCFG == (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.DigitalPersona)
+				if(useBiometricsCFG && typeOfBiometricCFG == (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.enuDigitalPersona)
 				{
 					this.btnFingerprint.Visible = true;
 				}

@@ -818,7 +818,7 @@ namespace Solsalio.Client
 
             try
             {
-                CommonEnumerators.FlagMessagesType flagMsgType = CommonEnumerators.FlagMessagesType.Flag;
+                CommonEnumerators.FlagMessagesType flagMsgType = CommonEnumerators.FlagMessagesType.enuRegularFlag;
                 // With no current row, all four tools are disabled, but toolBar.Enabled keeps its
                 // current value.
                 if (this.cm.Position >= 0)
@@ -827,7 +827,7 @@ namespace Solsalio.Client
 
                     switch (flagMsgType)
                     {
-                        case CommonEnumerators.FlagMessagesType.Flag:
+                        case CommonEnumerators.FlagMessagesType.enuRegularFlag:
                             // System flags disable the whole toolbar, so they cannot be deleted
                             // from this screen.
                             if (this.currentFlagMessage.isSystem == false)
@@ -846,7 +846,7 @@ namespace Solsalio.Client
                                 this.toolBar.Enabled = false;
                             }
                             break;
-                        case CommonEnumerators.FlagMessagesType.SchedulerFlag:
+                        case CommonEnumerators.FlagMessagesType.enuSchedulerFlag:
                             this.toolBar.Enabled = true;
                             this.toolDelete.Enabled = true;
 
@@ -1016,7 +1016,7 @@ namespace Solsalio.Client
                 eventItem.AssignedById = SdiParent.appObject.UserID;
 
                 this.Cursor = Cursors.WaitCursor;
-                DialogResult result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.NewSchedEventFromPatientFlags, eventItem);
+                DialogResult result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode, eventItem);
                 this.Cursor = Cursors.Default;
                 if (result == DialogResult.OK)
                 {
@@ -1053,7 +1053,7 @@ namespace Solsalio.Client
                 eventItem.AssignedById = SdiParent.appObject.UserID;
                 eventItem.EventScopeId = parentEvent.EventScopeId;
                 this.Cursor = Cursors.WaitCursor;
-                SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", this.SecurityObjectID, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.NewSchedEventFromPatientFlags, eventItem);
+                SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", this.SecurityObjectID, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode, eventItem);
                 this.Cursor = Cursors.Default;
             }
             catch (TortaraException ne)
@@ -1107,7 +1107,7 @@ namespace Solsalio.Client
                 // Finished events, and private events owned by another user, are refused without a
                 // prompt.
                 if (eventItem.StatusId > (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SchedulerStatus.InProgress ||
-                    (eventItem.EventScopeId == (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.EventScope.Private && 
+                    (eventItem.EventScopeId == (int)Solsalio.Common.MethEnumerators.EventScope.privateEvent && 
                               eventItem.ResponsibleUserId != this.SdiParent.appObject.UserID))
                 {
                     return false;
@@ -1192,7 +1192,7 @@ namespace Solsalio.Client
                 // The status and ownership guard runs after the attendee rebuild, so a refused
                 // call still leaves the item with the new attendee list.
                 if (eventItem.StatusId > (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SchedulerStatus.InProgress ||
-                   (eventItem.EventScopeId == (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.EventScope.Private &&
+                   (eventItem.EventScopeId == (int)Solsalio.Common.MethEnumerators.EventScope.privateEvent &&
                              eventItem.ResponsibleUserId != this.SdiParent.appObject.UserID))
                 {
                     return false;
@@ -1201,7 +1201,7 @@ namespace Solsalio.Client
                 {
                     // Recurring events ask whether to edit this occurrence or the series before
                     // the editor opens.
-                    case Solsalio.Common.MethEnumerators.ScheduledEventModes.RescheduleSchedEvent:
+                    case Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode:
                         if (eventItem.RecurrenceTypeId > 0)
                         {
                             Tortara.Framework.Forms.SelectOption option = new Tortara.Framework.Forms.SelectOption();
@@ -1211,12 +1211,12 @@ namespace Solsalio.Client
                                 {
                                     case 1: //Edit this instance only
                                         this.Cursor = Cursors.WaitCursor;
-                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.EditSchedEvent, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.UpdateCurrentOccurrence);
+                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.UpdateCurrentOccurrence);
                                         this.Cursor = Cursors.Default;
                                         break;
                                     case 2: //Edit the whole series
                                         this.Cursor = Cursors.WaitCursor;
-                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.RescheduleSchedEvent, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.UpdateSeries);
+                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.UpdateSeries);
                                         this.Cursor = Cursors.Default;
                                         break;
                                 }
@@ -1226,13 +1226,13 @@ namespace Solsalio.Client
                         else
                         {
                             this.Cursor = Cursors.WaitCursor;
-                            result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.RescheduleSchedEvent, eventItem);
+                            result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode, eventItem);
                             this.Cursor = Cursors.Default;
                         }
                         break;
-                    case Solsalio.Common.MethEnumerators.ScheduledEventModes.EditSchedEvent:
+                    case Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode:
                         this.Cursor = Cursors.WaitCursor;
-                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.EditSchedEvent, eventItem);
+                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode, eventItem);
                         this.Cursor = Cursors.Default;
                         break;
                 }
@@ -1271,7 +1271,7 @@ namespace Solsalio.Client
 
                 // The mode passed is EditSchedEvent, so the recurring-event prompt in Reschedule
                 // is not reached from this tool.
-                Reschedule(tempItem, Solsalio.Common.MethEnumerators.ScheduledEventModes.EditSchedEvent);
+                Reschedule(tempItem, Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode);
 
                 // BindControls and refresh both rebind, so the grid is rebuilt twice after each
                 // action.
@@ -1350,7 +1350,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentFlagMessage.FlagMessageType == CommonEnumerators.FlagMessagesType.Flag)
+                if (this.currentFlagMessage.FlagMessageType == CommonEnumerators.FlagMessagesType.enuRegularFlag)
                 {
                     // Delete permission is checked again here, besides the enable check in
                     // SetIconState.

@@ -2563,7 +2563,7 @@ namespace Solsalio.Client
 					{
 						int id = di.ID;
 						string singleWarning = "", multiWarning = "", dosingWarning = "";
-						commonForms.GetLabelWarningsFromDispensingRuleID(MainSDIForm.Server, id, MainSDIForm.appObject, ref singleWarning, ref multiWarning, ref dosingWarning);
+						commonForms.GetLabelWarningsFromDispensingRuleID(MainSDIForm.Server, id, MainSDIForm.appObject, out singleWarning, out multiWarning, out dosingWarning);
 						txtSingleDoseBottle.Text = singleWarning;
 						txtMultiDoseBottle.Text = multiWarning;
 						txtWarningMsg.Text = dosingWarning;

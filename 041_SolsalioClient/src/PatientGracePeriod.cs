@@ -193,7 +193,7 @@ namespace Solsalio.Client
                 {
                     btnDelete.Enabled = false;
                 }
-                else if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)Modules.Patients, this.SecurityObjectID))
+                else if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(Tortara.Framework.Common.Forms.SecurityModules.Client, this.SecurityObjectID))
                 {
                     btnDelete.Enabled = true;
                 }
@@ -206,7 +206,7 @@ namespace Solsalio.Client
                 // and Close is relabelled Cancel.
                 if (editMode)
                 {
-                    if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)Modules.Patients, this.SecurityObjectID))
+                    if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(Tortara.Framework.Common.Forms.SecurityModules.Client, this.SecurityObjectID))
                     {
                         btnSave.Enabled = true;
                     }
@@ -224,7 +224,7 @@ namespace Solsalio.Client
                 {
                     // In view mode, Edit depends on edit permission, and the Delete rule is
                     // applied again. Save is always off.
-                    if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)Modules.Patients, this.SecurityObjectID))
+                    if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(Tortara.Framework.Common.Forms.SecurityModules.Client, this.SecurityObjectID))
                     {
                         btnEdit.Enabled = true;
                     }
@@ -238,7 +238,7 @@ namespace Solsalio.Client
                     {
                         btnDelete.Enabled = false;
                     }
-                    else if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)Modules.Patients, this.SecurityObjectID))
+                    else if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(Tortara.Framework.Common.Forms.SecurityModules.Client, this.SecurityObjectID))
                     {
                         btnDelete.Enabled = true;
                     }

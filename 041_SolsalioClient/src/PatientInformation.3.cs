@@ -136,7 +136,7 @@ namespace Solsalio.Client
                     // yet. launchAddress opens them after the first save instead.
                     btnAddresses.Enabled = false;
                     btnPrintID.Enabled = false;
-                    btnSave.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)SecurableEntities.Patient, this.SecurityObjectID);
+                    btnSave.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(SecurityModules.Client, this.SecurityObjectID);
                 }
                 else if (formMode == Enumerators.FormModes.Edit)
                 {
@@ -149,7 +149,7 @@ namespace Solsalio.Client
                     btnNew.Enabled = false;
                     btnEdit.Enabled = false;
                     btnAddresses.Enabled = true;
-                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission((short)SecurableEntities.Patient, this.SecurityObjectID))
+                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission(SecurityModules.Client, this.SecurityObjectID))
                     {
                         btnPrintID.Enabled = true;
                     }
@@ -157,7 +157,7 @@ namespace Solsalio.Client
                     {
                         btnPrintID.Enabled = false;
                     }
-                    btnSave.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)SecurableEntities.Patient, this.SecurityObjectID);
+                    btnSave.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(SecurityModules.Client, this.SecurityObjectID);
                     // The patient ID is read-only while editing, the same rule LockControls
                     // applies.
                     txtDisplayID.Enabled = false;
@@ -185,7 +185,7 @@ namespace Solsalio.Client
                     btnSelectPhoto.Enabled = false;
                     btnUpdatePIN.Enabled = false;
 
-                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)SecurableEntities.Patient, this.SecurityObjectID))
+                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission(SecurityModules.Client, this.SecurityObjectID))
                     {
                         btnNew.Enabled = true;
                     }
@@ -198,7 +198,7 @@ namespace Solsalio.Client
                     // the matching PeopleBiometrics permission.
                     if (PatientID != 0 & MainSDIForm.isInactive == false)
                     {
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)SecurableEntities.Patient, this.SecurityObjectID))
+                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.Client, this.SecurityObjectID))
                         {
                             btnEdit.Enabled = true;
                         }
@@ -445,8 +445,8 @@ namespace Solsalio.Client
                         {
                             CommonMethods.SavePhoto(picPatientPhoto.Image,
                                 this.patientInfo.PatientID.ToString(),
-                                        Enumerators.ImageFormat.bmp,
-                                        Enumerators.ImageTypes.PatientPicture, MainSDIForm.Server,
+                                        Enumerators.ImageFormat.Bmp,
+                                        Enumerators.ImageTypes.PatientPhoto, MainSDIForm.Server,
                                         ((App)MainSDIForm.appObject).Preferences.GetPreference("ClientID"),
                                         ((App)MainSDIForm.appObject).Preferences.GetPreference("InstanceID"));
                             MainSDIForm.CurrentPatientPhoto = picPatientPhoto.Image;
@@ -497,7 +497,7 @@ namespace Solsalio.Client
                         }
                         // Both outcomes end in Idle mode with the controls locked and the patient
                         // list reloaded.
-                        formMode = Enumerators.FormModes.Idle;
+                        formMode = Enumerators.FormModes.None;
                         this.SetButtonState();
                         isDirty = false;
                     }

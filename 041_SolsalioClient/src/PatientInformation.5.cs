@@ -161,7 +161,7 @@ namespace Solsalio.Client
 					switch ((CommonEnumerators.BiometricTypes) BiometricTypeID)
 					{
 						// This device type is accepted but launches nothing.
-						case CommonEnumerators.BiometricTypes.NitgenHamster3SiriusFingerPrint:
+						case CommonEnumerators.BiometricTypes.enuNitgen:
 							break;
 						case CommonEnumerators.BiometricTypes.CrossMatchSCanFingerPrint:
 							this.LaunchBiometrics();
@@ -169,7 +169,7 @@ namespace Solsalio.Client
                         case CommonEnumerators.BiometricTypes.GreenBit:
                             this.LaunchBiometrics();
                             break;
-                        case CommonEnumerators.BiometricTypes.DigitalPersona:
+                        case CommonEnumerators.BiometricTypes.enuDigitalPersona:
                             this.LaunchDigitalPersonaBiometrics();
                             break;
                         // Any type ID outside the listed values lands here, including an unset
@@ -238,9 +238,9 @@ namespace Solsalio.Client
                 // A non-empty BioID means a master template already exists and is updated. A null
                 // or empty BioID creates a new one.
                 if (this.patientInfo.BioID != null && this.patientInfo.BioID != "")
-					actionType = CommonEnumerators.BiometricActionType.UpdateMaster;				
+					actionType = CommonEnumerators.BiometricActionType.enuReEnroll;				
 				else
-					actionType = CommonEnumerators.BiometricActionType.CreateMaster;
+					actionType = CommonEnumerators.BiometricActionType.enuEnroll;
                 
                 // Every processing setting is read from preferences at launch. The polling
                 // interval must parse as an integer, or Convert.ToInt32 throws and the error is

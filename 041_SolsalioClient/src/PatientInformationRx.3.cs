@@ -40,7 +40,7 @@ namespace Solsalio.Client
 				btnUpdatePIN.Visible = false;
 				foreach (KioskIdentificationRule rule in rules)
 				{
-					if (rule.ValidationTypeId == ((short)CommonEnumerators.KioskValidationTypes.PIN))
+					if (rule.ValidationTypeId == ((short)CommonEnumerators.KioskValidationTypes.enuPIN))
 					{
 						btnUpdatePIN.Visible = true;
 						break;

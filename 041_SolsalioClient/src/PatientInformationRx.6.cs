@@ -699,9 +699,9 @@ namespace Solsalio.Client
                 // without is searched for (Search), which is how duplicates linked to other
                 // records are found.
                 if (patientInfo.BioID != null && patientInfo.BioID != "")
-                    ActType = CommonEnumerators.BiometricActionType.Transact;
+                    ActType = CommonEnumerators.BiometricActionType.enuVerify;
                 else
-                    ActType = CommonEnumerators.BiometricActionType.Search;
+                    ActType = CommonEnumerators.BiometricActionType.enuIdentify;
 
                 // All capture settings come from application preferences; the polling interval
                 // preference must parse as an integer or Convert.ToInt32 throws.

@@ -5,6 +5,7 @@ using Tortara.Framework.Forms;
 using System;
 using System.Data;
 using System.Windows.Forms;
+using static Tortara.Framework.ExceptionManagement.ErrorHandling;
 
 namespace Solsalio.Client
 {

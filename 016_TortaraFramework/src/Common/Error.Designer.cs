@@ -155,6 +155,15 @@ namespace Tortara.Framework.Common
 				throw;
 			}
 		}
+		/// <summary>
+		/// Message for a TortaraException that wraps another exception: left empty, so the
+		/// TortaraException takes the message of the exception it wraps.
+		/// </summary>
+		public static string BuildErrorMessage()
+		{
+			return string.Empty;
+		}
+
 		public static DialogResult ShowAppMsg(string msgText,
 									string msgTitle,
 									MessageBoxButtons button,

@@ -191,4 +191,22 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	{
 		ReconcileInventory = 1
 	}
+
+	/// <summary>
+	/// Trigger type ids passed to ProcessSolsalioTrigger (a patient created without and with
+	/// guest dosing).
+	/// </summary>
+	public enum TriggerIDs
+	{
+		PatientProfileCreatePatientNO = 1,
+		PatientProfileCreatePatientYES = 17
+	}
+
+	/// <summary>
+	/// Security object ids of entities opened in their own dialogs.
+	/// </summary>
+	public enum Entities
+	{
+		PatientAddress = 26
+	}
 }
