@@ -71,7 +71,24 @@ namespace Solsalio.Common
             noneMode,
             newMode,
             editMode,
-            rescheduleMode
+            rescheduleMode,
+            /// <summary>Completes an event (a date and time, or opens its activity).</summary>
+            Complete,
+            /// <summary>Shows the events of a collection without editing one.</summary>
+            ViewEventCollection,
+            /// <summary>Schedules a new event linked to another item.</summary>
+            Schedule_Linked,
+            /// <summary>Schedules a new event from the calendar view.</summary>
+            ScheduleView
+        }
+
+        /// <summary>
+        /// How the calendar asks for its events; the value goes in the status count slot of
+        /// GetSchedEventItem2Collection, matching the calendar's five status ids.
+        /// </summary>
+        public enum ScheduledEventModeTypes
+        {
+            ScheduleActivityForCurrentUser = 5
         }
 
         public enum DigitalSigningCommentTypes

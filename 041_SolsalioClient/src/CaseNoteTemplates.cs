@@ -337,7 +337,7 @@ namespace Solsalio.Client
             {
                 base.cmPositionChanged();
 
-                if (currentMode != BaseEditForm.modes.Grid && this._currentSystemUser == false)
+                if (currentMode != BaseEditForm.modes.noneMode && this._currentSystemUser == false)
                 {
                     // Convert.ToBoolean reads DBNull as false, so a row with no system value stays
                     // deletable here.

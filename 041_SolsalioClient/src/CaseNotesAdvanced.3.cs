@@ -29,6 +29,7 @@ using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
 using Xceed.Grid;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 using App = Tortara.Framework.Common.Forms.App;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client{
 

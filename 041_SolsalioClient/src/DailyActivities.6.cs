@@ -356,11 +356,11 @@ namespace Solsalio.Client
                     // until it returns. The collection covers the row's due window and event
                     // object, and the row's queue ID then picks the single item out of it.
                     var item = Task.Run(() => SchedEventItemInfoCollectionServiceWrapper.GetSchedEventItem2Collection(System.Convert.ToDateTime(this.currentRowSchedulerView["start_due_datetime"]), System.Convert.ToDateTime(this.currentRowSchedulerView["end_due_datetime"]
-                        ), 0, System.Convert.ToInt32(this.currentRowSchedulerView["sched_event_object_id"]), 0, "", 0, MainSDIForm.CurrentPatientID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID)).Result.GetSchedEventItem(System.Convert.ToInt32(this.currentRowSchedulerView["event_item_queue_id"]));
+                        ), 0, System.Convert.ToInt32(this.currentRowSchedulerView["sched_event_object_id"]), 0, "", 0, MainSDIForm.CurrentPatientID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, 0)).Result.GetSchedEventItem(System.Convert.ToInt32(this.currentRowSchedulerView["event_item_queue_id"]));
                     // The dialog is given a clone, so changes made in it do not alter the item
                     // held in the fetched collection. The grid is reloaded afterwards whatever the
                     // dialog returned.
-                    UpdateEvent((SchedEventItemInfo)item.Clone(), ScheduledEventModes.Edit);
+                    UpdateEvent((SchedEventItemInfo)item.Clone(), ScheduledEventModes.editMode);
 
                     mbRefreshScheduledEvents = true;
                     this.InitScheduledEventsGrid();
@@ -396,7 +396,7 @@ namespace Solsalio.Client
                     return false;
                 switch (mode)
                 {
-                    case ScheduledEventModes.Edit: // Edit only
+                    case ScheduledEventModes.editMode: // Edit only
                         // A RecurrenceTypeId above 0 marks a recurring event, so the user picks
                         // between this occurrence and the whole series. If the chooser is
                         // cancelled, l_result stays None and the method returns false.
@@ -413,12 +413,12 @@ namespace Solsalio.Client
                                     // Edit mode with Series.
                                     case 1: // This Occurrance
                                         this.Cursor = Cursors.WaitCursor;
-                                        l_result = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, ScheduledEventModes.Complete, eventItem, SchedEventEditType.SingleOccurance);
+                                        l_result = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, ScheduledEventModes.Complete, eventItem, SchedEventEditType.enuRecurranceItem);
                                         this.Cursor = Cursors.Default;
                                         break;
                                     case 2: // The series
                                         this.Cursor = Cursors.WaitCursor;
-                                        l_result = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.Edit, eventItem, SchedEventEditType.Series);
+                                        l_result = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.editMode, eventItem, SchedEventEditType.enuFirstEventItem);
                                         this.Cursor = Cursors.Default;
                                         break;
                                 }
@@ -431,7 +431,7 @@ namespace Solsalio.Client
                         {
                             // Open Item for Editing
                             this.Cursor = Cursors.WaitCursor;
-                            l_result = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.Edit, eventItem);
+                            l_result = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.editMode, eventItem);
                             this.Cursor = Cursors.Default;
                         }
 
@@ -474,8 +474,8 @@ namespace Solsalio.Client
                 if (this.grdScheduledEvents.SelectedRows.Count > 0 && this.grdScheduledEvents.DataRows.Count > 0)
                 {
                     var item = Task.Run(() => SchedEventItemInfoCollectionServiceWrapper.GetSchedEventItem2Collection(System.Convert.ToDateTime(this.currentRowSchedulerView["start_due_datetime"]), System.Convert.ToDateTime(this.currentRowSchedulerView["end_due_datetime"]
-                    ), 0, System.Convert.ToInt32(this.currentRowSchedulerView["sched_event_object_id"]), 0, "", 0, MainSDIForm.CurrentPatientID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID)).Result.GetSchedEventItem(System.Convert.ToInt32(this.currentRowSchedulerView["event_item_queue_id"]));
-                    UpdateEvent((SchedEventItemInfo)item.Clone(), ScheduledEventModes.Edit);
+                    ), 0, System.Convert.ToInt32(this.currentRowSchedulerView["sched_event_object_id"]), 0, "", 0, MainSDIForm.CurrentPatientID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, 0)).Result.GetSchedEventItem(System.Convert.ToInt32(this.currentRowSchedulerView["event_item_queue_id"]));
+                    UpdateEvent((SchedEventItemInfo)item.Clone(), ScheduledEventModes.editMode);
 
                     mbRefreshScheduledEvents = true;
                     this.InitScheduledEventsGrid();
@@ -741,7 +741,7 @@ namespace Solsalio.Client
                 if (this.grdScheduledEvents.SelectedRows.Count > 0 && this.grdScheduledEvents.DataRows.Count > 0)
                 {
                     collectionEventItem2 = Task.Run(() => SchedEventItemInfoCollectionServiceWrapper.GetSchedEventItem2Collection(System.Convert.ToDateTime(this.currentRowSchedulerView["start_due_datetime"]), System.Convert.ToDateTime(this.currentRowSchedulerView["end_due_datetime"]
-                    ), 0, System.Convert.ToInt32(this.currentRowSchedulerView["sched_event_object_id"]), 0, "", 0, MainSDIForm.CurrentPatientID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID)).Result;
+                    ), 0, System.Convert.ToInt32(this.currentRowSchedulerView["sched_event_object_id"]), 0, "", 0, MainSDIForm.CurrentPatientID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, 0)).Result;
                 }
 
                 // This test differs from the one that fetched the collection above, so

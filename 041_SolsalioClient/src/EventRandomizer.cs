@@ -198,11 +198,11 @@ namespace Solsalio.Client
             }
             catch (SqlException e)
             {
-                throw new TortaraException(util.GetMessage("DBEXP011"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
             catch (Exception e)
             {
-                throw new TortaraException(util.GetMessage("EXP1035"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -248,11 +248,11 @@ namespace Solsalio.Client
             }
             catch (SqlException e)
             {
-                throw new TortaraException(util.GetMessage("DBEXP011"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
             catch (Exception e)
             {
-                throw new TortaraException(util.GetMessage("EXP1035"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -285,11 +285,11 @@ namespace Solsalio.Client
             }
             catch (SqlException e)
             {
-                throw new TortaraException(util.GetMessage("DBEXP011"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
             catch (Exception e)
             {
-                throw new TortaraException(util.GetMessage("EXP1035"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
          }
 
@@ -398,11 +398,11 @@ namespace Solsalio.Client
             }
             catch (SqlException e)
             {
-                throw new TortaraException(util.GetMessage("DBEXP011"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
             catch (Exception e)
             {
-                throw new TortaraException(util.GetMessage("EXP1035"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -434,11 +434,11 @@ namespace Solsalio.Client
             }
             catch (SqlException e)
             {
-                throw new TortaraException(util.GetMessage("DBEXP011"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
             catch (Exception e)
             {
-                throw new TortaraException(util.GetMessage("EXP1035"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -469,11 +469,11 @@ namespace Solsalio.Client
             }
             catch (SqlException e)
             {
-                throw new TortaraException(util.GetMessage("DBEXP011"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
             catch (Exception e)
             {
-                throw new TortaraException(util.GetMessage("EXP1035"), CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, e);
             }
         }
     }

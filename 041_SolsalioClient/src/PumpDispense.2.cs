@@ -20,6 +20,7 @@ using Tortara.Framework.Common;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.SignalR.Shared;
 using Tortara.Framework.Scanning;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {
@@ -295,7 +296,7 @@ namespace Solsalio.Client
                 {
                     // Shows at most the first two earlier signatures for the current patient, for
                     // comparison.
-                    System.Collections.Generic.List<Image> prevImages = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, Enumerators.ImageTypes.Signature, MainSDIForm.CurrentPatientID, true);
+                    System.Collections.Generic.List<Image> prevImages = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, Enumerators.ImageTypes.SignatureImage, MainSDIForm.CurrentPatientID, true);
                     if (prevImages.Count > 0)
                     {
                         prevSig1.Image = prevImages[0];

@@ -236,13 +236,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
 
@@ -263,13 +263,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
         /// <summary>
@@ -292,13 +292,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
         /// <summary>
@@ -390,13 +390,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
         private void cboTemplate_SelectedValueChanged(object sender, EventArgs e)
@@ -1305,13 +1305,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
         /// <summary>
@@ -1550,13 +1550,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
 
@@ -1588,13 +1588,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
         /// <summary>
@@ -1618,13 +1618,13 @@ namespace Solsalio.Client
             }
             catch (SqlException ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
             catch (Exception ee)
             {
-                TortaraException e = new TortaraException("", CLASS_NAME, methodName, ee);
-                Tortara.Framework.Common.Error.Show(e);
+                TortaraException te = new TortaraException("", CLASS_NAME, methodName, ee);
+                Tortara.Framework.Common.Error.Show(te);
             }
         }
         #endregion

@@ -17,6 +17,7 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Solsalio.Common.Forms;
 using Solsalio.Client;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {

@@ -59,11 +59,11 @@ namespace Solsalio.Client
                 }
                 else
                 {
-                    editType = MethEnumerators.SchedEventEditType.FullEditAccess;
+                    editType = MethEnumerators.SchedEventEditType.enuNoEdit;
                 }
                 // A new event that already names an event object is marked as having its event
                 // combo preloaded.
-                if (this.eventMode == MethEnumerators.ScheduledEventModes.NewScheduledEvent && currEventItemInfo.ScheduledEventObjectId > 0)
+                if (this.eventMode == MethEnumerators.ScheduledEventModes.newMode && currEventItemInfo.ScheduledEventObjectId > 0)
                 {
                     loadedScheduledEventCombo = true;
                 }
@@ -94,7 +94,7 @@ namespace Solsalio.Client
                 // The combo value is set only after isLoading is cleared, and its handler is then
                 // called directly. This way the fields that depend on the event load for a new
                 // event as if the user had picked it.
-                if (this.eventMode == MethEnumerators.ScheduledEventModes.NewScheduledEvent)
+                if (this.eventMode == MethEnumerators.ScheduledEventModes.newMode)
                 {
                     cboScheduledEvent.SelectedValue = currEventItemInfo.ScheduledEventObjectId;
                     cboScheduledEventSelectedValueChanged();
@@ -262,7 +262,7 @@ namespace Solsalio.Client
                 myArguments[1] = myFalse;
                 // New and edit modes list only event objects with add_permission = 1 and load
                 // staff for the current user.
-                if (eventMode == MethEnumerators.ScheduledEventModes.NewScheduledEvent || eventMode == MethEnumerators.ScheduledEventModes.EditScheduledEvent)
+                if (eventMode == MethEnumerators.ScheduledEventModes.newMode || eventMode == MethEnumerators.ScheduledEventModes.editMode)
                 {
                     CommonMethods.FillBoundCombo(popupForm.SdiParent.Server, "sched_event_object_id", "name", "meth_event_objects_v", cboScheduledEvent, "add_permission = 1");
                     CommonMethods.FillBoundCombo(cboResponsibleStaff, popupForm.SdiParent.Server, "meth_responsible_staff_retreive_p", "name", "id", false, myArguments);
@@ -344,7 +344,7 @@ namespace Solsalio.Client
                     CommonMethods.LockControls(fraAttendeeList, true);
                     btnSelectAttendee.Enabled = false;
                 }
-                else if (this.eventMode == MethEnumerators.ScheduledEventModes.EditScheduledEvent)
+                else if (this.eventMode == MethEnumerators.ScheduledEventModes.editMode)
                 {
                     CommonMethods.LockControls(cboScheduledEvent, true);
                     CommonMethods.LockControls(fraRecurrence, !chkEventRecurs.Checked);

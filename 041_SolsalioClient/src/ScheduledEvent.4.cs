@@ -258,7 +258,7 @@ namespace Solsalio.Client
             {
                 // In Edit mode the limit is never checked and the method always returns false.
                 // Only new events are counted against the server maximum.
-                if (eventMode == ScheduledEventModes.Edit)
+                if (eventMode == ScheduledEventModes.editMode)
                 {
                     return false;
                 }
@@ -321,12 +321,12 @@ namespace Solsalio.Client
                 // None and EditAll show the dates of this occurrence, while EditOnly shows the
                 // first occurrence's dates. The time combos below always come from
                 // StartDueDateTime and EndDueDateTime, whichever editType applies.
-                if (editType == SchedEventEditType.None || editType == SchedEventEditType.EditAll)
+                if (editType == SchedEventEditType.enuNoEdit || editType == SchedEventEditType.enuRecurranceItem)
                 {
                     this.dteStartDueDate.Value = schedEventItemInfo.StartDueDateTime;
                     this.dteEndDueDate.Value = schedEventItemInfo.EndDueDateTime;
                 }
-                else if (editType == SchedEventEditType.EditOnly)
+                else if (editType == SchedEventEditType.enuFirstEventItem)
                 {
                     this.dteStartDueDate.Value = schedEventItemInfo.FirstEventItemStartDueDate;
                     this.dteEndDueDate.Value = schedEventItemInfo.FirstEventItemEndDueDate;
@@ -468,7 +468,7 @@ namespace Solsalio.Client
 
                 // The scheduled event is selected again in Add mode after the rest of the form has
                 // been filled in.
-                if (eventMode == ScheduledEventModes.Add)
+                if (eventMode == ScheduledEventModes.newMode)
                 {
                     cboScheduledEvent.SelectedValue = schedEventItemInfo.ScheduledEventObjectId;
                 }

@@ -220,8 +220,8 @@ namespace Solsalio.Client
                 {
                     if (this.cboScheduledEvent.SelectedValue != null)
                     {
-                        if (this.eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Scheduling ||
-                            this.eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Rescheduling)
+                        if (this.eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode ||
+                            this.eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode)
                         {
                             // In Scheduling and Rescheduling the first value change is only
                             // recorded and skipped. This keeps the initial combo bind from
@@ -497,7 +497,7 @@ namespace Solsalio.Client
                             return;
                     }
                     
-                    if (eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Scheduling || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Schedule_Linked || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.ScheduleView)
+                    if (eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Schedule_Linked || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.ScheduleView)
                     {
                         
                     // Copies the form into currEventItemInfo. ModifiedBy is set after this copy,
@@ -520,7 +520,7 @@ namespace Solsalio.Client
                     this.popupForm.Close();
                         }
                     }
-                    else if (eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Rescheduling)
+                    else if (eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode)
                     {
                         // Rescheduling sends only the queue id, the new start and end date-times
                         // and the user. The other details copied here are not part of that call.

@@ -23,6 +23,9 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler;
 using Solsalio.Common;
 using Xceed.SmartUI.Controls.ToolBar;
 using ScheduledEventModes = Solsalio.Common.MethEnumerators.ScheduledEventModes;
+using ScheduledEventObjectStatus = Solsalio.Common.MethEnumerators.EventStatus;
+using ScheduleEvenScopeTypes = Solsalio.Common.MethEnumerators.EventScope;
+using ScheduledEventModeTypes = Solsalio.Common.MethEnumerators.ScheduledEventModeTypes;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
 using App = Tortara.Framework.Common.Forms.App;
 
@@ -1522,7 +1525,7 @@ namespace Solsalio.Client
                     // is false, so the two are expected to be the same item.
                     SchedEventItemInfo eventItem = (SchedEventItemInfo)scdCalendarView.SelectedAppointments[0].DataRow;
 
-                    if (eventItem.StatusId == (int)ScheduledEventObjectStatus.Pending || eventItem.StatusId == (int)ScheduledEventObjectStatus.Postponed)
+                    if (eventItem.StatusId == (int)ScheduledEventObjectStatus.pending || eventItem.StatusId == (int)ScheduledEventObjectStatus.rescheduled)
                     {
                         RescheduleEvent(eventItem);
                     }
@@ -1556,7 +1559,7 @@ namespace Solsalio.Client
                 // editing. AllowEdit is false on the control.
                 SchedEventItemInfo eventItem = (SchedEventItemInfo)e.Appointment.DataRow;
 
-                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.Postponed)
+                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.rescheduled)
                 {
                     e.Cancel = false;
                 }
@@ -1595,7 +1598,7 @@ namespace Solsalio.Client
                 // For another staff member's private event, only times, responsible staff and
                 // scope are filled in. Assigned-by, status, flags, attendees and patient contact
                 // info stay blank, as left by ClearEventDetailsSection.
-                if (eventItemInfo.EventScopeId == (int)ScheduleEvenScopeTypes.Private && eventItemInfo.ResponsibleUserId != SdiParent.appObject.UserID)
+                if (eventItemInfo.EventScopeId == (int)ScheduleEvenScopeTypes.privateEvent && eventItemInfo.ResponsibleUserId != SdiParent.appObject.UserID)
                 {
                     // Private events are invisiable to other staff members
                     // except the responsible staff person
@@ -1768,10 +1771,10 @@ namespace Solsalio.Client
                     FillEventDetailsSection(eventItem);
                     // Delete is only offered for events that are still open. Cancelled, Completed,
                     // NoShow and Rescheduled events keep the toolbar button disabled.
-                    if (eventItem.StatusId == (int)ScheduledEventObjectStatus.Cancelled ||
-                        eventItem.StatusId == (int)ScheduledEventObjectStatus.Completed ||
-                        eventItem.StatusId == (int)ScheduledEventObjectStatus.NoShow ||
-                        eventItem.StatusId == (int)ScheduledEventObjectStatus.Rescheduled)
+                    if (eventItem.StatusId == (int)ScheduledEventObjectStatus.cancel ||
+                        eventItem.StatusId == (int)ScheduledEventObjectStatus.complete ||
+                        eventItem.StatusId == (int)ScheduledEventObjectStatus.noShow ||
+                        eventItem.StatusId == (int)ScheduledEventObjectStatus.rescheduled)
                     {
                         tlDelete.Enabled = false;
                     }
@@ -1883,7 +1886,7 @@ namespace Solsalio.Client
                         // A clone is passed so edits made in the dialog do not change the bound
                         // item unless they are saved and reloaded. mnuReschedule passes the bound
                         // item itself.
-                        UpdateEvent((SchedEventItemInfo)eventItem.Clone(), ScheduledEventModes.EditScheduledEvent);
+                        UpdateEvent((SchedEventItemInfo)eventItem.Clone(), ScheduledEventModes.editMode);
                     }
                     else
                     {
@@ -1932,7 +1935,7 @@ namespace Solsalio.Client
                 this.Cursor = Cursors.WaitCursor;
                 DialogResult dr = SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent",
                         "ScheduledEvent", this.SecurityObjectID,
-                        false, 0, 0, new Object[] { ScheduledEventModes.CreateNewEvent, eventItemInfo });
+                        false, 0, 0, new Object[] { ScheduledEventModes.newMode, eventItemInfo });
                 this.Cursor = Cursors.Default;
                 if (dr == DialogResult.OK)
                 {
@@ -1986,7 +1989,7 @@ namespace Solsalio.Client
                 this.Cursor = Cursors.WaitCursor;
                 DialogResult dr = SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent",
                         "ScheduledEvent", this.SecurityObjectID,
-                        false, 0, 0, new Object[] { ScheduledEventModes.CreateNewEvent, eventItemInfo });
+                        false, 0, 0, new Object[] { ScheduledEventModes.newMode, eventItemInfo });
                 this.Cursor = Cursors.Default;
                 if (dr == DialogResult.OK)
                 {
@@ -2051,7 +2054,7 @@ namespace Solsalio.Client
                     // "Cancel Event" is only shown for a Completed event, and only to users with
                     // access to the reset-database-statuses administrative section. It is hidden
                     // in every other case, including when the selection count is not 1.
-                    if (eventItem.StatusId == (int)ScheduledEventObjectStatus.Completed && 
+                    if (eventItem.StatusId == (int)ScheduledEventObjectStatus.complete && 
                         ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Constants.ModuleList.AdministrativeFunctions, 
                         (int)Constants.AdministrationSections.ResetDatabaseStatuses))
                     {
@@ -2065,8 +2068,8 @@ namespace Solsalio.Client
                     // user's private event, disables every per-event action. The same test guards
                     // UpdateEvent, RescheduleEvent and DeleteEvent, so the menu state and those
                     // methods agree.
-                    if (eventItem.StatusId > (int)ScheduledEventObjectStatus.Postponed || 
-                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.Private && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
+                    if (eventItem.StatusId > (int)ScheduledEventObjectStatus.rescheduled || 
+                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.privateEvent && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
                     {
                         mnuAddEvent.Enabled = false;
                         mnuEditEvent.Enabled = false;
@@ -2128,7 +2131,7 @@ namespace Solsalio.Client
                     (SchedEventItemInfo)e.Appointment.DataRow;
                 // Closed events (status above Postponed) are drawn italic on light steel blue with
                 // a gray border. Open events keep the schedule's default styling.
-                if (eventItemInfo.StatusId > (int)ScheduledEventObjectStatus.Postponed)
+                if (eventItemInfo.StatusId > (int)ScheduledEventObjectStatus.rescheduled)
                 {
                     e.Appointment.FormatStyle.BackColor = Color.LightSteelBlue;
                     e.Appointment.FormatStyle.FontItalic = Janus.Windows.Schedule.TriState.True;
@@ -2140,7 +2143,7 @@ namespace Solsalio.Client
                     // enum order or the image list order changes which icon appears.
                     e.Appointment.ImageIndex3 = (int)imageListType.recurringEvent;
                 }
-                if (eventItemInfo.EventScopeId == (int)ScheduleEvenScopeTypes.Private)
+                if (eventItemInfo.EventScopeId == (int)ScheduleEvenScopeTypes.privateEvent)
                 {
                     e.Appointment.ImageIndex2 = (int)imageListType.privateEvent;
                 }
@@ -2176,15 +2179,15 @@ namespace Solsalio.Client
                 // This returns false without showing any dialog for a closed event, or for a
                 // private event belonging to another user. Callers treat false the same as a
                 // cancelled dialog.
-                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.Postponed ||
-                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.Private && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
+                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.rescheduled ||
+                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.privateEvent && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
                 {
                     return false;
                 }
                 switch (mode)
                 {
 
-                    case ScheduledEventModes.EditScheduledEvent:
+                    case ScheduledEventModes.editMode:
                         // A recurring event asks whether to change one occurrence or the whole
                         // series. Option 1 opens the dialog in Reschedule mode, which affects only
                         // this occurrence. Option 2 opens it in EditScheduledEvent mode for the
@@ -2201,13 +2204,13 @@ namespace Solsalio.Client
                                     case 1:
                                         this.Cursor = Cursors.WaitCursor;
                                         dr = SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent",
-                                            "Rescheduled Event", this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.Reschedule, eventItem});
+                                            "Rescheduled Event", this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.rescheduleMode, eventItem});
                                         this.Cursor = Cursors.Default;
                                         break;
                                     case 2:
                                         this.Cursor = Cursors.WaitCursor;
                                         dr = SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent",
-                                            "Edit Scheduled Event", this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.EditScheduledEvent, eventItem});
+                                            "Edit Scheduled Event", this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.editMode, eventItem});
                                         this.Cursor = Cursors.Default;
                                         break;
                                 }
@@ -2219,14 +2222,14 @@ namespace Solsalio.Client
                         {
                             this.Cursor = Cursors.WaitCursor;
                             dr = SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent",
-                                "Rescheduled Event",this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.EditScheduledEvent, eventItem});
+                                "Rescheduled Event",this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.editMode, eventItem});
                             this.Cursor = Cursors.Default;
                         }
                         break;
-                    case ScheduledEventModes.Reschedule:
+                    case ScheduledEventModes.rescheduleMode:
                         this.Cursor = Cursors.WaitCursor;
                         dr = SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent",
-                             "Rescheduled Event",this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.Reschedule, eventItem});
+                             "Rescheduled Event",this.SecurityObjectID, false, 0, 0, new Object[]{ScheduledEventModes.rescheduleMode, eventItem});
                         this.Cursor = Cursors.Default;
                         break;
                 }
@@ -2259,7 +2262,7 @@ namespace Solsalio.Client
             string METHOD_NAME = "UpdateStatus()";
             try
             {
-                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.Postponed)
+                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.rescheduled)
                 {
                     return false;
                 }
@@ -2300,8 +2303,8 @@ namespace Solsalio.Client
             const string METHOD_NAME = "RescheduleEvent";
             try
             {
-                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.Postponed || 
-                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.Private && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
+                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.rescheduled || 
+                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.privateEvent && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
                 {
                     return false;
                 }
@@ -2345,8 +2348,8 @@ namespace Solsalio.Client
 
             try
             {
-                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.Postponed ||
-                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.Private && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
+                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.rescheduled ||
+                        (eventItem.EventScopeId == (int)ScheduleEvenScopeTypes.privateEvent && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
                 {
                     return false;
                 }
@@ -2417,7 +2420,7 @@ namespace Solsalio.Client
             try
             {
                 bool check = true;
-                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.Postponed)
+                if (eventItem.StatusId > (int)ScheduledEventObjectStatus.rescheduled)
                 {
                     return false;
                 }
@@ -2479,7 +2482,7 @@ namespace Solsalio.Client
                         // Complete runs after the optional reschedule, and its result replaces the
                         // reschedule result. Only the Complete outcome decides success. The
                         // follow-up object id is passed along with the completion.
-                        resultCode = Task.Run<int>(() => SchedEventItemInfoServiceWrapper.Complete(eventItem.EventItemQueueId, (short)ScheduledEventObjectStatus.Completed, SdiParent.appObject.UserID, eventItem.FollowupScheduleEventObjectId)).Result;
+                        resultCode = Task.Run<int>(() => SchedEventItemInfoServiceWrapper.Complete(eventItem.EventItemQueueId, (short)ScheduledEventObjectStatus.complete, SdiParent.appObject.UserID, eventItem.FollowupScheduleEventObjectId)).Result;
                     }
                     if (resultCode == 0)
                     {
@@ -2532,7 +2535,7 @@ namespace Solsalio.Client
                     // These menu handlers assume one appointment is selected.
                     // ctmAddEditDelete_Popup enables them only in that case.
                     eventItem = (SchedEventItemInfo)scdCalendarView.SelectedAppointments[0].DataRow;
-                    UpdateEvent((SchedEventItemInfo)eventItem.Clone(), ScheduledEventModes.EditScheduledEvent);
+                    UpdateEvent((SchedEventItemInfo)eventItem.Clone(), ScheduledEventModes.editMode);
                 }
                 else
                 {
@@ -2652,7 +2655,7 @@ namespace Solsalio.Client
                     eventItem = (SchedEventItemInfo)scdCalendarView.SelectedAppointments[0].DataRow;
                     // Reschedule passes the bound item, not a clone. UpdateEvent opens the dialog
                     // in Reschedule mode.
-                    UpdateEvent(eventItem, ScheduledEventModes.Reschedule);
+                    UpdateEvent(eventItem, ScheduledEventModes.rescheduleMode);
                 }
                 else
                 {

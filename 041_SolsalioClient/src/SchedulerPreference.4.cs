@@ -394,7 +394,7 @@ namespace Solsalio.Client
             {
                 // In view mode nothing is cleared or unlocked, so the values that were loaded stay
                 // shown and read-only. The same guard is used in every handler below.
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     // Empties the duration on every toggle, because a duration entered for an
                     // earlier frequency no longer matches the unit.
@@ -451,7 +451,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     CommonMethods.LockControls(this.fraDaily, !this.optDaily.Checked);
                     if (this.optDaily.Checked == true)
@@ -500,7 +500,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     // The monthly handler follows the same pattern as the daily one: clear and
                     // lock the other three frequencies, and open the duration with a "Month(s)"
@@ -550,7 +550,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     // The weekly handler follows the same pattern, with a "Week(s)" unit. Weekly
                     // has no sub-options to enable here.
@@ -593,7 +593,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     // The yearly handler follows the same pattern, with a "Year(s)" unit.
                     CommonMethods.LockControls(this.fraYearly, !this.optYearly.Checked);
@@ -651,7 +651,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     this.txtDailyDay.Text = "";
                     CommonMethods.LockControls(this.txtDailyDay, this.optDaily2.Checked);
@@ -682,7 +682,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     this.cboMonthlyDayOfTheWeek.SelectedIndex = -1;
                     this.cboMonthlySpecificDayOfTheWeek.SelectedIndex = -1;
@@ -720,7 +720,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (this.currentMode != modes.view)
+                if (this.currentMode != modes.noneMode)
                 {
                     // The day box is emptied and locked while the second monthly sub-option is
                     // chosen. That sub-option uses the two weekday combos instead.

@@ -24,7 +24,7 @@ namespace Solsalio.Client
             {
                 // The handler only acts while a row is being added or edited. Radio changes that
                 // happen while a record is being loaded for display leave the controls alone.
-                if (currentMode != modes.NONE)
+                if (currentMode != modes.noneMode)
                 {
                     // The other yearly pattern's selections are cleared, so only the chosen
                     // pattern carries values into the row.
@@ -72,7 +72,7 @@ namespace Solsalio.Client
             string methodName = "optYearly2_CheckedChanged";
             try
             {
-                if (currentMode != modes.NONE)
+                if (currentMode != modes.noneMode)
                 {
                     // The mirror of optYearly1_CheckedChanged: the fixed-date fields are emptied
                     // when the weekday-based pattern is in use.
@@ -112,7 +112,7 @@ namespace Solsalio.Client
 			string methodName = "chkHasFollowup_CheckedChanged";
 			try
 			{
-                if (currentMode != modes.NONE)
+                if (currentMode != modes.noneMode)
                 {
                     Tortara.Framework.Common.Forms.CommonMethods.LockControls(fraFollowupEvent, !chkHasFollowup.Checked);
                     // Required is set to true even when the box is unchecked. ValidateDetails only
@@ -152,7 +152,7 @@ namespace Solsalio.Client
 			string methodName = "chkChargePatient_CheckedChanged";
 			try
 			{
-                if (currentMode != modes.NONE)
+                if (currentMode != modes.noneMode)
                 {
                     Tortara.Framework.Common.Forms.CommonMethods.LockControls(fraChargePatient, !chkChargePatient.Checked);
                     // The charge fields are marked required each time. They only count when
@@ -192,7 +192,7 @@ namespace Solsalio.Client
 			string methodName = "chkPatientReminder_CheckedChanged";
 			try
 			{
-                if (currentMode != modes.NONE)
+                if (currentMode != modes.noneMode)
                 {
                     Tortara.Framework.Common.Forms.CommonMethods.LockControls(fraPatientReminder, !chkPatientReminder.Checked);
                     cboPatientReminderSeverity.Required = true;
@@ -234,7 +234,7 @@ namespace Solsalio.Client
 			string methodName = "chkSendEmail_CheckedChanged";
 			try
 			{
-                if (currentMode != modes.NONE)
+                if (currentMode != modes.noneMode)
                 {
                     // The e-mail days field is required only while the e-mail option is on. That
                     // rule is kept by the check in ValidateDetails.

@@ -190,13 +190,13 @@ namespace Solsalio.Client
             {
                 // Database errors are wrapped with this class and method name so the caller
                 // receives one exception type carrying the calling location.
-                throw new ExceptionManagement.TortaraException(ResKey.NONE, CLASS_NAME, strFunctionName, sqlExp);
+                throw new ExceptionManagement.TortaraException(String.Empty, CLASS_NAME, strFunctionName, sqlExp);
             }
             catch (Exception generalExp)
             {
                 // Any other failure is wrapped the same way, so no exception leaves Display
                 // without being a TortaraException.
-                throw new ExceptionManagement.TortaraException(ResKey.NONE, CLASS_NAME, strFunctionName, generalExp);
+                throw new ExceptionManagement.TortaraException(String.Empty, CLASS_NAME, strFunctionName, generalExp);
             }
             finally
             {

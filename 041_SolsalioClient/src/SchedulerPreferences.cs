@@ -26,7 +26,7 @@ namespace Solsalio.Client
 				this.LockUnlockForRecurrance();
 				// The charge-patient options are locked only when the AuthorizedToEdit preference
 				// is true; otherwise they keep whatever state the base handler left.
-				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference(((int)Preferences.BoolPreference.AuthorizedToEdit)) == true)
+				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("AuthorizedToEdit") == true)
 				{
 					CommonMethods.LockControls(this.fraChargePatient, true);
 					CommonMethods.LockControls(this.chkChargePatient, true);

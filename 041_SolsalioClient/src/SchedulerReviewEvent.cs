@@ -1380,7 +1380,7 @@ namespace Solsalio.Client
 				DialogResult doResult = (DialogResult)this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0,
 					new object[]
 					{
-						Solsalio.Common.MethEnumerators.ScheduledEventModes.NewEvent,
+						Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode,
 						eventItem
 					});
 				this.Cursor = Cursors.Default;
@@ -1434,7 +1434,7 @@ namespace Solsalio.Client
 				DialogResult doResult = (DialogResult)this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0,
 					new object[]
 					{
-						Solsalio.Common.MethEnumerators.ScheduledEventModes.NewEvent,
+						Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode,
 						eventItem
 					});
 				this.Cursor = Cursors.Default;
@@ -1697,7 +1697,7 @@ namespace Solsalio.Client
 
 					if (eventItem != null)
 					{
-						UpdateEvent((SchedEventItemInfo)eventItem.Clone(), Solsalio.Common.MethEnumerators.ScheduledEventModes.UpdatePendingOrActiveEvent);
+						UpdateEvent((SchedEventItemInfo)eventItem.Clone(), Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode);
 					}
 					Reset();
 				}
@@ -1736,7 +1736,7 @@ namespace Solsalio.Client
 
 				switch (mode)
 				{
-					case Solsalio.Common.MethEnumerators.ScheduledEventModes.UpdatePendingOrActiveEvent:
+					case Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode:
 						//Check for Recurring Event
 						if (eventItem.RecurrenceTypeId > 0)
 						{
@@ -1750,9 +1750,9 @@ namespace Solsalio.Client
 										doResult = (DialogResult)this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0,
 											new object[]
                                             {
-                                                Solsalio.Common.MethEnumerators.ScheduledEventModes.ReScheduleCompletedOrCancelledEvent,
+                                                Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode,
                                                 eventItem,
-                                                Solsalio.Common.MethEnumerators.SchedEventEditType.Occurence
+                                                Solsalio.Common.MethEnumerators.SchedEventEditType.enuRecurranceItem
                                             });
 										this.Cursor = Cursors.Default;
 										break;
@@ -1762,9 +1762,9 @@ namespace Solsalio.Client
 											"Edit Scheduled Event", 0, false, 0, 0,
 											new object[]
                                             {
-                                                Solsalio.Common.MethEnumerators.ScheduledEventModes.UpdatePendingOrActiveEvent, 
+                                                Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode, 
                                                 eventItem, 
-                                                Solsalio.Common.MethEnumerators.SchedEventEditType.Series
+                                                Solsalio.Common.MethEnumerators.SchedEventEditType.enuFirstEventItem
                                             });
 										this.Cursor = Cursors.Default;
 										break;
@@ -1780,7 +1780,7 @@ namespace Solsalio.Client
 								"Rescheduled Event", 0, false,0, 0,
 								new object[]
 									{
-										Solsalio.Common.MethEnumerators.ScheduledEventModes.UpdatePendingOrActiveEvent, 
+										Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode, 
 										eventItem
 									});
 
@@ -1788,12 +1788,12 @@ namespace Solsalio.Client
 						}
 
 						break;
-					case Solsalio.Common.MethEnumerators.ScheduledEventModes.ReScheduleCompletedOrCancelledEvent:
+					case Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode:
 						this.Cursor = Cursors.WaitCursor;
 						doResult = (DialogResult)this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Reschedule Event", 0, false, 0, 0,
 							new object[]
 							{
-								Solsalio.Common.MethEnumerators.ScheduledEventModes.ReScheduleCompletedOrCancelledEvent,
+								Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode,
 								eventItem
 							});
 						this.Cursor = Cursors.Default;
@@ -2384,7 +2384,7 @@ namespace Solsalio.Client
 
 					// Reschedule passes a clone, so the cached item stays as loaded. The list
 					// always reloads afterwards.
-					UpdateEvent((SchedEventItemInfo)eventItem.Clone(), Solsalio.Common.MethEnumerators.ScheduledEventModes.ReScheduleCompletedOrCancelledEvent);
+					UpdateEvent((SchedEventItemInfo)eventItem.Clone(), Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode);
 					
 					Reset();
 				}

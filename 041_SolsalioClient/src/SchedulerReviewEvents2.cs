@@ -1852,7 +1852,7 @@ namespace Solsalio.Client
 				newEventItem.ResponsibleUserId = this.SdiParent.appObject.UserID;
 				newEventItem.AssignedById = this.SdiParent.appObject.UserID;
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-				System.Windows.Forms.DialogResult retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, ScheduledEventModes.New, newEventItem);
+				System.Windows.Forms.DialogResult retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, ScheduledEventModes.newMode, newEventItem);
 				this.Cursor = System.Windows.Forms.Cursors.Default;
 				if(retVal == System.Windows.Forms.DialogResult.OK)
 				{
@@ -1894,7 +1894,7 @@ namespace Solsalio.Client
 					{
 						// A clone is passed, so changes made in a cancelled dialog never reach the
 						// bound row. Only an OK reload replaces it.
-						UpdateEvent((Tortara.Framework.WebAPI.Shared.Scheduler.SchedEventItemInfo)assessItem.Clone(), ScheduledEventModes.Edit);
+						UpdateEvent((Tortara.Framework.WebAPI.Shared.Scheduler.SchedEventItemInfo)assessItem.Clone(), ScheduledEventModes.editMode);
 					}
 				}
 				else
@@ -1934,7 +1934,7 @@ namespace Solsalio.Client
 
 				switch(mode)
 				{
-					case ScheduledEventModes.Edit:
+					case ScheduledEventModes.editMode:
 					{
 						if(eventItem.RecurrenceTypeId > 0)
 						{
@@ -1949,14 +1949,14 @@ namespace Solsalio.Client
 									case 1:
 									{
 										this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-										retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.Reschedule, eventItem, SchedEventEditType.Single);
+										retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.rescheduleMode, eventItem, SchedEventEditType.enuRecurranceItem);
 										this.Cursor = System.Windows.Forms.Cursors.Default;
 									}
 									break;
 									case 2:
 									{
 										this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-										retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, ScheduledEventModes.Edit, eventItem, SchedEventEditType.Serial);
+										retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, ScheduledEventModes.editMode, eventItem, SchedEventEditType.enuFirstEventItem);
 										this.Cursor = System.Windows.Forms.Cursors.Default;
 									}
 									break;
@@ -1967,15 +1967,15 @@ namespace Solsalio.Client
 						else
 						{
 							this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-							retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.Edit, eventItem);
+							retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, ScheduledEventModes.editMode, eventItem);
 							this.Cursor = System.Windows.Forms.Cursors.Default;
 						}
 					}
 					break;
-					case ScheduledEventModes.Reschedule:
+					case ScheduledEventModes.rescheduleMode:
 					{
 						this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-						retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Reschedule Event", 0, false, 0, 0, ScheduledEventModes.Reschedule, eventItem);
+						retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Reschedule Event", 0, false, 0, 0, ScheduledEventModes.rescheduleMode, eventItem);
 						this.Cursor = System.Windows.Forms.Cursors.Default;
 					}
 					break;
@@ -2111,7 +2111,7 @@ namespace Solsalio.Client
 				newEventItem.AssignedById = this.SdiParent.appObject.UserID;
 				newEventItem.EventScopeId = parentItem.EventScopeId;
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-				System.Windows.Forms.DialogResult retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, ScheduledEventModes.New, newEventItem);
+				System.Windows.Forms.DialogResult retVal = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, ScheduledEventModes.newMode, newEventItem);
 				this.Cursor = System.Windows.Forms.Cursors.Default;
 				if(retVal == System.Windows.Forms.DialogResult.OK)
 				{
@@ -2400,7 +2400,7 @@ namespace Solsalio.Client
 				if (bs.Current != null && this.SdiParent.appObject.SecurityAccessCollection.HasEditPermission((short)1, SecurityObjectID))
 				{
 					Tortara.Framework.WebAPI.Shared.Scheduler.SchedEventItemInfo assessItem = (Tortara.Framework.WebAPI.Shared.Scheduler.SchedEventItemInfo)this.bs.Current;
-					UpdateEvent((Tortara.Framework.WebAPI.Shared.Scheduler.SchedEventItemInfo)assessItem.Clone(), ScheduledEventModes.Reschedule);
+					UpdateEvent((Tortara.Framework.WebAPI.Shared.Scheduler.SchedEventItemInfo)assessItem.Clone(), ScheduledEventModes.rescheduleMode);
 				}
 				else
 				{

@@ -746,7 +746,7 @@ namespace Solsalio.Client {
                 // This opens the event editor in ADD mode, prefilled with the parent's attendees
                 // and the current user as responsible and assigning staff. It returns true only
                 // when that editor ends with OK.
-                DialogResult enterMode = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, MethEnumerators.ScheduledEventModes.ADD, eventItem);
+                DialogResult enterMode = this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, MethEnumerators.ScheduledEventModes.newMode, eventItem);
                 this.Cursor = Cursors.Default;
 
                 if (enterMode == DialogResult.OK)

@@ -1872,13 +1872,13 @@ namespace Solsalio.Client
                     switch (Convert.ToInt32(cboTaskType.SelectedValue))
                     {
                         case 1:
-                            FillScheduledItemsCombo(CommonEnumerators.ScheduledTaskTypes.Reports);
+                            FillScheduledItemsCombo(CommonEnumerators.ScheduledTaskTypes.enuReports);
                             break;
                         case 2:
-                            FillScheduledItemsCombo(CommonEnumerators.ScheduledTaskTypes.DataExport);
+                            FillScheduledItemsCombo(CommonEnumerators.ScheduledTaskTypes.enuExport);
                             break;
                         case 3:
-                            FillScheduledItemsCombo(CommonEnumerators.ScheduledTaskTypes.PatientSpecificExports);
+                            FillScheduledItemsCombo(CommonEnumerators.ScheduledTaskTypes.enuPatientReports);
                             break;
                     }
                 }
@@ -1907,7 +1907,7 @@ namespace Solsalio.Client
 
                 switch (enuReports)
                 {
-                    case CommonEnumerators.ScheduledTaskTypes.Reports:
+                    case CommonEnumerators.ScheduledTaskTypes.enuReports:
 
                         // DataSource must be cleared before Items.Clear, because Windows Forms
                         // does not allow the Items collection to change while a data source is
@@ -1927,7 +1927,7 @@ namespace Solsalio.Client
                         this.cboScheduledItem.DisplayMember = "report_title";
 
                         break;
-                    case CommonEnumerators.ScheduledTaskTypes.DataExport:
+                    case CommonEnumerators.ScheduledTaskTypes.enuExport:
 
                         this.cboScheduledItem.DataSource = null;
                         this.cboScheduledItem.Items.Clear();
@@ -1935,7 +1935,7 @@ namespace Solsalio.Client
                         // Data-export tasks load no items here, so the scheduled-item combo stays
                         // empty for them.
                         break;
-                    case CommonEnumerators.ScheduledTaskTypes.PatientSpecificExports:
+                    case CommonEnumerators.ScheduledTaskTypes.enuPatientReports:
 
                         this.cboScheduledItem.DataSource = null;
                         this.cboScheduledItem.Items.Clear();
@@ -2056,17 +2056,17 @@ namespace Solsalio.Client
 
             switch (type)
             {
-                case CommonEnumerators.ScheduledTaskTypes.Reports:
+                case CommonEnumerators.ScheduledTaskTypes.enuReports:
                     // Reports and patient-specific exports share the ReportScheduling parameter
                     // source. Only data exports use Exports. Any other value leaves the type
                     // Unknown.
-                    ty = ParameterSourceTypes.ReportScheduling;
+                    ty = ParameterSourceTypes.Report;
                     break;
-                case CommonEnumerators.ScheduledTaskTypes.PatientSpecificExports:
-                    ty = ParameterSourceTypes.ReportScheduling;
+                case CommonEnumerators.ScheduledTaskTypes.enuPatientReports:
+                    ty = ParameterSourceTypes.Report;
                     break;
-                case CommonEnumerators.ScheduledTaskTypes.DataExport:
-                    ty = ParameterSourceTypes.Exports;
+                case CommonEnumerators.ScheduledTaskTypes.enuExport:
+                    ty = ParameterSourceTypes.DataExportSource;
                     break;
             }
 
@@ -2092,7 +2092,7 @@ namespace Solsalio.Client
                 {
                     // Validation always looks up parameters as ReportScheduling, whatever the task
                     // type.
-                    currentTask.Source = new ParameterSource { Id = Convert.ToInt32(cboScheduledItem.SelectedValue), Type = ParameterSourceTypes.ReportScheduling };
+                    currentTask.Source = new ParameterSource { Id = Convert.ToInt32(cboScheduledItem.SelectedValue), Type = ParameterSourceTypes.Report };
 
                     // Defaults are fetched only when none have been loaded, so values set through
                     // the Parameters dialog are kept.
@@ -2155,7 +2155,7 @@ namespace Solsalio.Client
                 {
                     switch ((CommonEnumerators.ScheduledTaskScheduleTypes)Convert.ToInt32(this.cboScheduleType.SelectedValue))
                     {
-                        case CommonEnumerators.ScheduledTaskScheduleTypes.OnStartUp:
+                        case CommonEnumerators.ScheduledTaskScheduleTypes.enuDaily:
                             // Each schedule type resets day of month to 0, clears the date and
                             // selects the first day-of-week entry before enabling only the fields
                             // that type uses. Switching type therefore discards values entered for
@@ -2171,7 +2171,7 @@ namespace Solsalio.Client
                             this.chkRecurs.Checked = true;
                             break;
 
-                        case CommonEnumerators.ScheduledTaskScheduleTypes.Weekly:
+                        case CommonEnumerators.ScheduledTaskScheduleTypes.enuWeekly:
                             this.nudDayOfMonth.Value = 0;
                             this.nudDayOfMonth.Enabled = false;
                             this.dteSpecificDate.BindableValue = System.DBNull.Value;
@@ -2184,7 +2184,7 @@ namespace Solsalio.Client
                             this.chkRecurs.Enabled = false;
                             break;
 
-                        case CommonEnumerators.ScheduledTaskScheduleTypes.Monthly:
+                        case CommonEnumerators.ScheduledTaskScheduleTypes.enuMonthly:
                             this.nudDayOfMonth.Value = 0;
                             this.nudDayOfMonth.Enabled = true;
                             this.dteSpecificDate.BindableValue = System.DBNull.Value;
@@ -2197,7 +2197,7 @@ namespace Solsalio.Client
                             this.chkRecurs.Enabled = false;
                             break;
 
-                        case CommonEnumerators.ScheduledTaskScheduleTypes.Once:
+                        case CommonEnumerators.ScheduledTaskScheduleTypes.enuSpecificDate:
                             this.nudDayOfMonth.Value = 0;
                             this.nudDayOfMonth.Enabled = false;
                             this.dteSpecificDate.BindableValue = System.DBNull.Value;
@@ -2324,7 +2324,7 @@ namespace Solsalio.Client
                             // has set it.
                             if (((ScheduledTask)this._bs.Current).Source == null)
                             {
-                                ((ScheduledTask)this._bs.Current).Source = new ParameterSource { Id = Convert.ToInt32(cboScheduledItem.SelectedValue), Type = ParameterSourceTypes.ReportScheduling };
+                                ((ScheduledTask)this._bs.Current).Source = new ParameterSource { Id = Convert.ToInt32(cboScheduledItem.SelectedValue), Type = ParameterSourceTypes.Report };
                             }
 
                             // Parameters may have been stamped with an old or zero ID before the
@@ -2460,7 +2460,7 @@ namespace Solsalio.Client
                 // Any other type throws here.
                 switch ((CommonEnumerators.ScheduledTaskScheduleTypes)this.cboScheduleType.SelectedValue)
                 {
-                    case CommonEnumerators.ScheduledTaskScheduleTypes.OnStartUp:
+                    case CommonEnumerators.ScheduledTaskScheduleTypes.enuDaily:
                         this.nudDayOfMonth.Required = false;
                         this.dteSpecificDate.Required = false;
                         // Every schedule type needs a run time. Only the day, date and weekday
@@ -2469,21 +2469,21 @@ namespace Solsalio.Client
                         this.cboDayOfWeek.Required = false;
                         break;
 
-                    case CommonEnumerators.ScheduledTaskScheduleTypes.Weekly:
+                    case CommonEnumerators.ScheduledTaskScheduleTypes.enuWeekly:
                         this.nudDayOfMonth.Required = false;
                         this.dteSpecificDate.Required = false;
                         this.nTmeTimeToRun.Required = true;
                         this.cboDayOfWeek.Required = true;
                         break;
 
-                    case CommonEnumerators.ScheduledTaskScheduleTypes.Monthly:
+                    case CommonEnumerators.ScheduledTaskScheduleTypes.enuMonthly:
                         this.nudDayOfMonth.Required = true;
                         this.dteSpecificDate.Required = false;
                         this.nTmeTimeToRun.Required = true;
                         this.cboDayOfWeek.Required = false;
                         break;
 
-                    case CommonEnumerators.ScheduledTaskScheduleTypes.Once:
+                    case CommonEnumerators.ScheduledTaskScheduleTypes.enuSpecificDate:
                         this.nudDayOfMonth.Required = false;
                         this.dteSpecificDate.Required = true;
                         this.nTmeTimeToRun.Required = true;

@@ -113,7 +113,7 @@ namespace Solsalio.Client
                 // Check what the output type is. depending on that, show the relevant screen
                 switch ((CommonEnumerators.ScheduledTaskOutputTypes)_outputSettings.OutputTypeID)
                 {
-                    case CommonEnumerators.ScheduledTaskOutputTypes.LinkedDocument:
+                    case CommonEnumerators.ScheduledTaskOutputTypes.enuLinkedDocument:
                         
                         // Make the Linked document screen show
                         this.TabMain.SelectedTab = this.tabPageLinkedDoc;
@@ -124,7 +124,7 @@ namespace Solsalio.Client
 
                         LoadForLinkedDocType();
                         break;
-                    case CommonEnumerators.ScheduledTaskOutputTypes.Email:
+                    case CommonEnumerators.ScheduledTaskOutputTypes.enuSMTPEmail:
                         // Make the SMTP email screen show
                         this.TabMain.SelectedTab = this.tabPgSMTP;
 
@@ -134,7 +134,7 @@ namespace Solsalio.Client
 
                         LoadForSMTPType();
                         break;
-                    case CommonEnumerators.ScheduledTaskOutputTypes.FileSystem:
+                    case CommonEnumerators.ScheduledTaskOutputTypes.enuFileSystem:
                         // Make the File System screen show
                         this.TabMain.SelectedTab = this.tabPageFileSystem;
 
@@ -361,10 +361,10 @@ namespace Solsalio.Client
                 // Bind document association type, default is 'Document'
                 object[] parms = new object[2];
 
-                // If we are a scheduled Task then don't show report attachment parameters
-                if (_scheduledTaskType == CommonEnumerators.ScheduledTaskTypes.ScheduledTask)
+                // Only patient-specific tasks may link their output to the patient (id 1)
+                if (_scheduledTaskType == CommonEnumerators.ScheduledTaskTypes.enuPatientReports)
                 {
-                    // ScheduledTask mode excludes association id 5. Every other task type also
+                    // Patient-specific tasks exclude association id 5. Every other task type also
                     // excludes id 1.
                     CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "document_association_types_t", cboDocAssociationType, "id <> 5", false, false, "id");
                 }
@@ -1185,7 +1185,7 @@ namespace Solsalio.Client
             {
                 switch ((CommonEnumerators.ScheduledTaskOutputTypes)_outputSettings.OutputTypeID)
                 {
-                    case CommonEnumerators.ScheduledTaskOutputTypes.LinkedDocument:
+                    case CommonEnumerators.ScheduledTaskOutputTypes.enuLinkedDocument:
                         // Labels are reset first so markers left by an earlier failed attempt do
                         // not persist. The Required flags are set here rather than in the
                         // designer, so the other tabs' controls never take part in validation.
@@ -1210,7 +1210,7 @@ namespace Solsalio.Client
                         }
 
                         break;
-                    case CommonEnumerators.ScheduledTaskOutputTypes.Email:
+                    case CommonEnumerators.ScheduledTaskOutputTypes.enuSMTPEmail:
                         // At least one selected email recipient is requied
                         if (this._selectedEmailList.Count == 0)
                         {
@@ -1225,7 +1225,7 @@ namespace Solsalio.Client
                             return false;
                         }
                         break;
-                    case CommonEnumerators.ScheduledTaskOutputTypes.FileSystem:
+                    case CommonEnumerators.ScheduledTaskOutputTypes.enuFileSystem:
                         CommonMethods.RestoreLabels(grpFileSystemInfo, Color.Empty);
                         this.txtDownloadFileName.Required = true;
                         this.txtDirectory.Required = true;

@@ -6,6 +6,8 @@ namespace Tortara.Framework.WebAPI.Shared.Parameters
 	/// </summary>
 	public enum ParameterSourceTypes
 	{
+		/// <summary>No source chosen yet.</summary>
+		Unknown = 0,
 		Report = 1,
     DataExportSource = 2,
 	}
