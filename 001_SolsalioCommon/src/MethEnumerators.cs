@@ -550,7 +550,9 @@ namespace Solsalio.Common
             enuMessage,
             // the order approval screen's other views
             OT_ORDER_FROM_EHR, APPROVED_ORDERS, PRESCRIPTIONS, ProcessPendingOrders, OrderDetailsScreen, OrderSummaryScreen,
-            AllOrders = enuApproval
+            AllOrders = enuApproval,
+            // the orders shown when a patient is dosed
+            PatientDosing
         }
 
         /// <summary>

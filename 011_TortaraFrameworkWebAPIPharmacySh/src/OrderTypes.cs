@@ -23,6 +23,8 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
         Permanent, Takeout, Prescription, AddTakeout, SplitDose, EnterSplitDose, Refill,
         EnterDose, EnterTakeout, EnterPrescription, RefusalOfMethadone, RefusalOfMethadoneNoComment,
         ADMINISTER_MEDICATION, VACCINE_ORDER, TITRATE_UP_DOWN_MED, LAB_ORDER, REFERRAL, STANDING_ORDER, NOTE,
+        // the dosing screen's titrate kinds for stabilizing and induction doses
+        STABILIZING, INDUCTION,
         // the names the order screens give the twelve; where a screen groups several names under
         // one tab (the titrate/detox types, the schedule/phase types) each takes one of that group
         Special = enuSpecials, SpecialTakeout = enuSpecials, SPECIAL_TAKE_OUT = enuSpecials, TAKE_OUTS = enuSpecials,

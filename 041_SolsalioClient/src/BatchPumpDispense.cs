@@ -979,12 +979,12 @@ namespace Solsalio.Client
                 // Update the pump status test box
                 switch (currentPumpStatus)
                 {
-                    case BatchPumpDispensePumpStatus.Ready:
+                    case BatchPumpDispensePumpStatus.WaitingForInitialSend:
                         lblPumpStatus.Text = BatchPumpDispenseConstants.PumpConstants.READY;
                         btnSend.Enabled = true;
                         btnSkipDosePumping.Enabled = false;
                         break;
-                    case BatchPumpDispensePumpStatus.WAITING:
+                    case BatchPumpDispensePumpStatus.WaitingForDosingStatus:
                         // CurrentPatientId is 0 between patients. Otherwise the label shows that
                         // patient's dose progress, and Send is disabled while a patient is dosing.
                         if (CurrentPatientId == 0)
@@ -1017,7 +1017,7 @@ namespace Solsalio.Client
                         btnSend.Enabled = false;
                         btnSkipDosePumping.Enabled = false;
                         break;
-                    case BatchPumpDispensePumpStatus.InventoryUpdateNeeded:
+                    case BatchPumpDispensePumpStatus.WaitingForUserInventoryAction:
                         lblPumpStatus.Text = BatchPumpDispenseConstants.PumpConstants.INVENTORY_UPDATE_NEEDED;
                         // The Send button is relabelled Continue for an inventory update and is
                         // not switched back here.
@@ -1025,12 +1025,12 @@ namespace Solsalio.Client
                         btnSend.Enabled = true;
                         btnSkipDosePumping.Enabled = false;
                         break;
-                    case BatchPumpDispensePumpStatus.Cancelled:
+                    case BatchPumpDispensePumpStatus.Canceled:
                         lblPumpStatus.Text = BatchPumpDispenseConstants.PumpConstants.CANCELED;
                         btnSend.Enabled = false;
                         btnSkipDosePumping.Enabled = false;
                         break;
-                    case BatchPumpDispensePumpStatus.AllRemainingDosesCanceled:
+                    case BatchPumpDispensePumpStatus.AllRemainingDosesAreCanceled:
                         lblPumpStatus.Text = BatchPumpDispenseConstants.PumpConstants.ALL_REMAINING_DOSES_CANCELED;
                         btnSend.Enabled = false;
                         btnSkipDosePumping.Enabled = false;
@@ -1188,7 +1188,7 @@ namespace Solsalio.Client
                 else
                 {
                     // The current bottle is not valid, so an inventory update is needed
-                    CurrentPumpStatus = BatchPumpDispensePumpStatus.InventoryUpdateNeeded;
+                    CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForUserInventoryAction;
                     UpdateDetailPane(PatientsCompleted, currentOrderTotalAmount, CurrentInventoryAmount, TotalInventoryAmount, CurrentPumpStatus);
                 }
 
@@ -1412,9 +1412,9 @@ namespace Solsalio.Client
                 List<UpdatePumpDispenseLogDTO> updatePumpDispenseLogDTOs = new List<UpdatePumpDispenseLogDTO>();
                 switch (e.Status)
                 {
-                    case BatchPumpDispenseDoseStatus.Error:
+                    case BatchPumpDispenseDoseStatus.Cancel:
                     {
-                        CurrentPumpStatus = BatchPumpDispensePumpStatus.Cancelled;
+                        CurrentPumpStatus = BatchPumpDispensePumpStatus.Canceled;
                         // Increment patients completed counter and reset current patient ID
                         PatientsCompleted++;
                         CurrentPatientId = 0;
@@ -1428,13 +1428,13 @@ namespace Solsalio.Client
                         // Change collection to canceled and force manual inventory. Canceled since the device sends the error on abort.
                         dictionaryValue.Status = "Canceled";
                         isReadyForNextPatient = true;
-                        CurrentPumpStatus = BatchPumpDispensePumpStatus.Cancelled;
+                        CurrentPumpStatus = BatchPumpDispensePumpStatus.Canceled;
 
                         updatePumpDispenseLogDTOs = GetUpdatePumpDispenseLogDTO(dictionaryValue);
                         UpdatePumpDispenseLogForCurrentSingleDoseCollection(updatePumpDispenseLogDTOs, DrugTypeId, DoseTypeId, $"Zing {AppSettings.ZingDeviceID}", 7, AppSettings.ZingWorkstationName, true);
                         break;
                     }
-                    case BatchPumpDispenseDoseStatus.InProgress:
+                    case BatchPumpDispenseDoseStatus.DoseStatus:
                     {
                             dictionaryValue.Status = "Dosing";
                             // Each InProgress event bumps the per-patient counter, which
@@ -1443,7 +1443,7 @@ namespace Solsalio.Client
                             dictionaryValue.DosingStatusUpdatesReceived++;
                             
                             CurrentPatientId = dictionaryValue.PatientId;
-                            CurrentPumpStatus = BatchPumpDispensePumpStatus.WAITING;
+                            CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForDosingStatus;
                             
                             break;
                     }
@@ -1586,7 +1586,7 @@ namespace Solsalio.Client
                 // If not, check if the inventory is valid.
                 if (!result)
                 { 
-                    CurrentPumpStatus = BatchPumpDispensePumpStatus.InventoryUpdateNeeded;
+                    CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForUserInventoryAction;
                     UpdateDetailPane(PatientsCompleted, CurrentOrderAmount, CurrentInventoryAmount, TotalInventoryAmount, CurrentPumpStatus);
                     PromptUserNoInventoryWarning();
                     return;
@@ -1598,13 +1598,13 @@ namespace Solsalio.Client
                 // Send as many pending doses as the queue allows
                 bool sent = BeginAutomatedSending();
 
-                if (CurrentPumpStatus == BatchPumpDispensePumpStatus.InventoryUpdateNeeded)
+                if (CurrentPumpStatus == BatchPumpDispensePumpStatus.WaitingForUserInventoryAction)
                 {
                     var continueAttemptingToSend = true;
                     // The loop repeats while inventory is still short and the user keeps choosing
                     // Continue. Each pass re-reads the bottle and retries sending. Choosing Close
                     // ends it and leaves the status for the checks below.
-                    while (CurrentPumpStatus == BatchPumpDispensePumpStatus.InventoryUpdateNeeded & continueAttemptingToSend)
+                    while (CurrentPumpStatus == BatchPumpDispensePumpStatus.WaitingForUserInventoryAction & continueAttemptingToSend)
                     {
                         this.Invoke(new MethodInvoker(() =>
                         {
@@ -1630,12 +1630,12 @@ namespace Solsalio.Client
 
                     if (!remainingRowsToProcess && cancelledRowsToProcess)
                     {
-                        CurrentPumpStatus = BatchPumpDispensePumpStatus.AllRemainingDosesCanceled;
+                        CurrentPumpStatus = BatchPumpDispensePumpStatus.AllRemainingDosesAreCanceled;
                         UpdateDetailPane(PatientsCompleted, CurrentOrderAmount, CurrentInventoryAmount, TotalInventoryAmount, CurrentPumpStatus);
                     }
                     else
                     {
-                        CurrentPumpStatus = BatchPumpDispensePumpStatus.WAITING;
+                        CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForDosingStatus;
                         UpdateDetailPane(PatientsCompleted, CurrentOrderAmount, CurrentInventoryAmount, TotalInventoryAmount, CurrentPumpStatus);
                     }
                 }
@@ -1716,7 +1716,7 @@ namespace Solsalio.Client
                 // So the shortfall prompt appears only before the first send. Example: 600 mg
                 // needed against a 450 mg bottle asks once; declining closes the dialog, and the
                 // Closing handler then cancels what is unsent.
-                bool isFirstPatient = ScreenStatus == BatchPumpDispenseScreenStatus.Ready;
+                bool isFirstPatient = ScreenStatus == BatchPumpDispenseScreenStatus.BeforeDispensingStarted;
                 bool completeInventoryUnavailable = TotalAmountNeeded > CurrentInventoryAmount;
                 if (isFirstPatient && completeInventoryUnavailable && !PromptUserInsufficientInventoryWarningBeforePumping())
                 {
@@ -1725,7 +1725,7 @@ namespace Solsalio.Client
                 }
 
                 // Starting the pump for the first time
-                CurrentPumpStatus = BatchPumpDispensePumpStatus.WAITING;
+                CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForDosingStatus;
                 ProcessNextPatientAndUpdateScreen();
             }
             catch (TortaraException nde)
@@ -1767,9 +1767,9 @@ namespace Solsalio.Client
             try
             {
                 // First update the screen status, since sending automatically
-                if (ScreenStatus != BatchPumpDispenseScreenStatus.SendingSimultanouslyToAllAvailablePumps)
+                if (ScreenStatus != BatchPumpDispenseScreenStatus.SendingInProcess)
                 {
-                    ScreenStatus = BatchPumpDispenseScreenStatus.SendingSimultanouslyToAllAvailablePumps;
+                    ScreenStatus = BatchPumpDispenseScreenStatus.SendingInProcess;
 
                     //What is the maximum number of orders that we can send? We can't override the preference.
                     int numberOfQueuedCollections =
@@ -1816,7 +1816,7 @@ namespace Solsalio.Client
                                     // PassedZingValidation subtracts it so queued doses are not
                                     // counted twice against the same bottle.
                                     InventoryOfDosesSentButNotCompleted += item.SingleDoseCollection.Sum(a => a.DoseAmount);
-                                    CurrentPumpStatus = BatchPumpDispensePumpStatus.WAITING;
+                                    CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForDosingStatus;
                                 }
                                 else
                                 {
@@ -1842,11 +1842,11 @@ namespace Solsalio.Client
                                         .Any(d => d.Value.Status == "Queued" || d.Value.Status == "Dosing");
                                     if (noneBeingProcessed)
                                     {
-                                        CurrentPumpStatus = BatchPumpDispensePumpStatus.InventoryUpdateNeeded;
+                                        CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForUserInventoryAction;
                                     }
                                     else
                                     {
-                                        CurrentPumpStatus = BatchPumpDispensePumpStatus.WAITING;
+                                        CurrentPumpStatus = BatchPumpDispensePumpStatus.WaitingForDosingStatus;
                                     }
 
                                     // Once one collection lacks inventory the loop stops. Later
@@ -1865,7 +1865,7 @@ namespace Solsalio.Client
                             }
                         }
 
-                        ScreenStatus = BatchPumpDispenseScreenStatus.WaitingForPumpToComplete;
+                        ScreenStatus = BatchPumpDispenseScreenStatus.AfterDispensingStarted;
                         return true;
                     }
 

@@ -71,7 +71,7 @@ namespace Solsalio.Client
                     EnterQuickNote();
                 }
 
-                PatientProfile.PatientInfo pi = dose.patientInfo;
+                Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo pi = dose.patientInfo;
 
                 if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne") && pi.DrFirstPatient && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("LoadSystmOnePatientAfterDose"))
                 {
@@ -115,7 +115,7 @@ namespace Solsalio.Client
                         if (ZingBatchAllDosing || AppSettings.ZingMode == "All Doses" || ZingBatchTakeoutsDosing) // J-3380 - include batch takeouts, which without this, causes it to hit the else if
                         {
                             // check inventory
-                            OpenBottleCollection zingWSOpenBottles = ((MainSDIForm)MainSDIForm).LoadOpenBottleCollection(AppSettings.ZingWorkstationName);
+                            OpenBottleCollection zingWSOpenBottles = ((MainForm)MainSDIForm).LoadOpenBottleCollection(AppSettings.ZingWorkstationName);
                             string zingInventoryErrorMessage = "Solsalio was unable to find a bottle collection assigned to the Zing workstation. " +
                                                             $"Verify Zing {AppSettings.ZingDeviceID} with workstation name {AppSettings.ZingWorkstationName} has a bottle open that matches the current patient's drug and dose type.";
                             if (zingWSOpenBottles != null)
@@ -340,7 +340,7 @@ namespace Solsalio.Client
                                         totalPaymentAmount = dose.paymentInfo.TodaysPayments;
                                     }
 
-                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, ImageTypes.SignatureCaptureImages, MainSDIForm.CurrentPatientID, true);
+                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, MainSDIForm.CurrentPatientID, true);
                                     signatureCapture.Display(MainSDIForm, "Dose: -Blind Dose-  Payment: " + Tortara.Framework.Common.CommonMethods.FormatCurrencyString(totalPaymentAmount), "Takeout Days: " + ((NumericUpDown)nudTODays).Value, "Total Mgs Given: -Blind Dose-", dose.patientInfo.DisplayID + " " + dose.patientInfo.FirstName + " " + dose.patientInfo.LastName + "-CID:" + dose.patientInfo.CID, AppSettings.SigPadType, previousSignatures);
                                     // Previous signature images are disposed right after the
                                     // display call on every path, to free the images loaded for
@@ -349,7 +349,7 @@ namespace Solsalio.Client
                                 }
                                 else
                                 {
-                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, ImageTypes.SignatureCaptureImages, MainSDIForm.CurrentPatientID, true);
+                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, MainSDIForm.CurrentPatientID, true);
                                     signatureCapture.Display(MainSDIForm, "Dose: -Blind Dose-", "Takeout Days: " + ((NumericUpDown)nudTODays).Value, "Total Mgs Given: -Blind Dose-", dose.patientInfo.DisplayID + " " + dose.patientInfo.FirstName + " " + dose.patientInfo.LastName + "-CID:" + dose.patientInfo.CID, AppSettings.SigPadType, previousSignatures);
                                     Solsalio.Common.Forms.Common.DisposePreviousSignatures(previousSignatures);
                                 }
@@ -398,13 +398,13 @@ namespace Solsalio.Client
                                         totalPaymentAmount = dose.paymentInfo.TodaysPayments;
                                     }
 
-                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, ImageTypes.SignatureCaptureImages, MainSDIForm.CurrentPatientID, true);
+                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, MainSDIForm.CurrentPatientID, true);
                                     signatureCapture.Display(MainSDIForm, "Dose: " + dblWindowDose + " mgs.  Payment: " + Tortara.Framework.Common.CommonMethods.FormatCurrencyString(totalPaymentAmount), timeOut, "Total Mgs Given: " + dTotalDoseAmount, dose.patientInfo.DisplayID + " " + dose.patientInfo.FirstName + " " + dose.patientInfo.LastName + "-CID:" + dose.patientInfo.CID, AppSettings.SigPadType, previousSignatures);
                                     Solsalio.Common.Forms.Common.DisposePreviousSignatures(previousSignatures);
                                 }
                                 else
                                 {
-                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, ImageTypes.SignatureCaptureImages, MainSDIForm.CurrentPatientID, true);
+                                    var previousSignatures = Solsalio.Common.Common.LoadPreviousSignatureImages(MainSDIForm.Server, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, MainSDIForm.CurrentPatientID, true);
                                     signatureCapture.Display(MainSDIForm, "Dose: " + dblWindowDose + " mgs.", timeOut, "Total Mgs Given: " + dTotalDoseAmount, dose.patientInfo.DisplayID + " " + dose.patientInfo.FirstName + " " + dose.patientInfo.LastName + "-CID:" + dose.patientInfo.CID, AppSettings.SigPadType, previousSignatures);
                                     Solsalio.Common.Forms.Common.DisposePreviousSignatures(previousSignatures);
                                 }

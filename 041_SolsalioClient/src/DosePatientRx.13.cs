@@ -376,7 +376,7 @@ namespace Solsalio.Client {
 				if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("TrackOtherMeds") && chkTrackOtherMeds.Checked) {
 					otherMedicationInfoCollection = dose.otherMedicationInfoCollection;
 					DispenseOtherMeds d = new DispenseOtherMeds();
-					if (d.Display(MainSDIForm as Form, "Select Other Medications To Dispense", otherMedicationInfoCollection, MainSDIForm.CurrentPatientID) == DialogResult.Yes) {
+					if (d.Display(MainSDIForm, "Select Other Medications To Dispense", otherMedicationInfoCollection, MainSDIForm.CurrentPatientID) == DialogResult.Yes) {
 						sOtherMedsDoseInfo = BuildOtherMedsInfoString(d.PublicotherMedicationInfoCollection);
 					}
 				}
@@ -617,7 +617,7 @@ namespace Solsalio.Client {
 					bIsDosing = false;
 					WriteDebug("In DosePatientSP before doseSuccess.Display line 7444", true);
 					DoseSuccess doseSuccess = new DoseSuccess();
-					doseSuccess.Display(MainSDIForm as Form, singleDoseCollection, cboDrugType.Text, cboDoseType.Text, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue), dose);
+					doseSuccess.Display(MainSDIForm, singleDoseCollection, cboDrugType.Text, cboDoseType.Text, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue), dose);
 					WriteDebug("In DosePatientSP after doseSuccess.Display line 7444", true);
 					bIsDosing = true;
 					doseSuccess.Dispose();

@@ -248,7 +248,7 @@ namespace Solsalio.Client {
                 {
                     if(dose.titrateOrder != null && dose.titrateOrder.lOrderID > 0)
                         AddTempFlag("DOSING LOCKED!  Patient needs to be on a Financial Detox.", 1);
-                    else if(dose.titrateOrder.eOrderTypeID != (int)OrderType.ChangeWithDrawAmount)
+                    else if(dose.titrateOrder.eOrderTypeID != (int)OrderTypes.enuFinancialDetox)
                         AddTempFlag("DOSING LOCKED! Patient needs to be on a Financial Detox.", 1);
                 }
 
@@ -717,6 +717,28 @@ namespace Solsalio.Client {
 			catch(SqlException sex)
 			{
 				throw new TortaraException(String.Empty, CLASS_NAME,CURRENT_OPERATION,sex);
+			}
+			catch(Exception ex)
+			{
+				throw new TortaraException(String.Empty, CLASS_NAME,CURRENT_OPERATION,ex);
+			}
+		}
+		/// <summary>
+		/// Generates the billing charges of a saved dosing transaction; the charges hang on the
+		/// transaction header, so this runs only after the dose is saved.
+		/// </summary>
+		private void CreateCharges(long lTransactionHrdId)
+		{
+			string CURRENT_OPERATION = "CreateCharges()";
+
+			try
+			{
+				Task.Run(() => BillingChargesWrapper.GenChargesForDosing(MainSDIForm.Server, MainSDIForm.CurrentPatientID, Convert.ToInt32(lTransactionHrdId), MainSDIForm.appObject.UserID)).Wait();
+			}
+			catch(TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, CURRENT_OPERATION);
+				throw ex;
 			}
 			catch(Exception ex)
 			{

@@ -104,7 +104,7 @@ namespace Solsalio.Client
                 sSpMsg = "";
                 sMultMsg = "";
                 sWarnMsg = "";
-                Solsalio.Common.Forms.Common.GetLabelWarningsFromDispensingRuleID(MainSDIForm.Server, iInventoryDispenseID, MainSDIForm.appObject, ref sSpMsg, ref sMultMsg, ref sWarnMsg);
+                Solsalio.Common.Forms.Common.GetLabelWarningsFromDispensingRuleID(MainSDIForm.Server, iInventoryDispenseID, MainSDIForm.appObject, out sSpMsg, out sMultMsg, out sWarnMsg);
 
                 WriteDebug("Before  if (this.MainSDIForm.appObject.Preferences.GetBoolPreference(PrintDispenseDateLabel))");
                 if (MainSDIForm.appObject.Preferences.GetBoolPreference("PrintDispenseDateLabel"))
@@ -525,8 +525,8 @@ namespace Solsalio.Client
                 // amount-doseType-sourceBottle-unitType-takeoutFlag. For example, "40-5-1001-2-0".
                 // The takeout flag is 1 or 0, from Convert.ToInt16 on a bool. Any other split type
                 // returns an empty string.
-                if (eSplitDoseTypes == (int) MethEnumerators.SplitDoseTypes.enuSingle || 
-                    eSplitDoseTypes == (int) MethEnumerators.SplitDoseTypes.enuDouble )
+                if (eSplitDoseTypes == (int) Tortara.Framework.WebAPI.Inventory.Shared.SplitDoseTypes.enuDoseDayWindow || 
+                    eSplitDoseTypes == (int) Tortara.Framework.WebAPI.Inventory.Shared.SplitDoseTypes.enuDoseDayTakeouts )
                 {
                     int iSplitCount = 0;
                     for(int i=0; i < splitInventoryCol.Count; i++)
@@ -592,7 +592,7 @@ namespace Solsalio.Client
                         iSplitCount += 1;
                     }
                 }
-                else if( eSplitDoseTypes == (int) MethEnumerators.SplitDoseTypes.enuTriple ) 
+                else if( eSplitDoseTypes == (int) Tortara.Framework.WebAPI.Inventory.Shared.SplitDoseTypes.enuTakeouts ) 
                 {
                     int iSplitCount = 0;
                     for( int i=0; i < splitInventoryCol.Count; i++)

@@ -92,7 +92,7 @@ namespace Solsalio.Client
                 // do not reset it, so the cursor stays on wait.
                 Cursor = Cursors.WaitCursor;
 
-				SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, new object[] { Common.MethEnumerators.ScheduledEventModes.QuickAdd, event1 });
+				SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 0, false, 0, 0, new object[] { Common.MethEnumerators.ScheduledEventModes.newMode, event1 });
 
 				Cursor = Cursors.Default;
 			}
@@ -165,7 +165,7 @@ namespace Solsalio.Client
 
 				// The label printer has to be loaded with the drug screen label options first,
 				// because its ReportId picks the report used below.
-				oLabels.Retrieve(Common.MethEnumerators.LabelOptions.DrugScreen, oLabels);
+				oLabels.Retrieve(Common.MethEnumerators.LabelOptions.enuDrugScreenLabels, oLabels);
 
 				// Creates a new drug screen sample each time the button is pressed, stamped with
 				// the current time. The new ID feeds the label print, so pressing twice makes two
@@ -359,7 +359,7 @@ namespace Solsalio.Client
 				// The label printer is kept in a field and replaced on each call, then loaded with
 				// the receipt options to get the report ID.
 				moLabelPrinter = new LabelPrinter(MainSDIForm.Server);
-				moLabelPrinter.Retrieve(Common.MethEnumerators.LabelOptions.Receipt, moLabelPrinter);
+				moLabelPrinter.Retrieve(Common.MethEnumerators.LabelOptions.enuReceipts, moLabelPrinter);
 
 
 				// The copy count comes from a preference. If it is zero or negative, the loop does

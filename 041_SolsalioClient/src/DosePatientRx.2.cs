@@ -205,7 +205,7 @@ namespace Solsalio.Client
                     if (txtDosesCovered.Enabled == true)
                     {
                         // Doses covered edit box should be enabled for Daily charging only.
-                        if (this.dose.paymentInfo.charge_option_id == (int)PAYMENT_OPTIONS.DAILY)
+                        if (this.dose.paymentInfo.charge_option_id == (int)Tortara.Framework.WebAPI.Accounting.Shared.ChargeOptions.PerDose)
                         {
                             double dblChargeAmt = dose.paymentInfo.charge_per_day;
                             // A zero daily charge skips the division and shows the payment amount

@@ -49,7 +49,7 @@ namespace Solsalio.Client
                     {
                         // The result value is passed so the shared display logic can decide
                         // whether to open the prescriptions panel.
-                        ShowFlagsAndLockForCheckedRxMode(Integration.SystmOne.Classes.Enumerators.RXSyncResult.HasUncheckedrx);
+                        ShowFlagsAndLockForCheckedRxMode(Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuHasUncheckedScripts);
                     }
                 }
             }
@@ -131,7 +131,7 @@ namespace Solsalio.Client
                     // && binds tighter than ||, so HasNolongerActiveRx opens the panel even when
                     // the preference is off; HasUncheckedrx needs the preference on.
                     if ((((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseCheckedPrescriptionDosing") &&
-                    syncResult == Integration.SystmOne.Classes.Enumerators.RXSyncResult.HasUncheckedrx ||
+                    syncResult == Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuHasUncheckedScripts ||
                     syncResult == Integration.SystmOne.Classes.Enumerators.RXSyncResult.HasNolongerActiveRx))
                     {
                         MainSDIForm.ShowDialogDoc("Solsalio.Client.Pharmacy_Prescription_Panel", "Prescriptions", 18, false, 0, 0, new object[] { MainSDIForm.CurrentPatientID, true });
@@ -199,7 +199,7 @@ namespace Solsalio.Client
                     // Same precedence as the external-record path; this method is only called with
                     // HasUncheckedrx, so the panel opens only when the preference is on.
                     if ((((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseCheckedPrescriptionDosing") &&
-                    syncResult == Integration.SystmOne.Classes.Enumerators.RXSyncResult.HasUncheckedrx ||
+                    syncResult == Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuHasUncheckedScripts ||
                     syncResult == Integration.SystmOne.Classes.Enumerators.RXSyncResult.HasNolongerActiveRx))
                     {
                         MainSDIForm.ShowDialogDoc("Solsalio.Client.Pharmacy_Prescription_Panel", "Prescriptions", 18, false, 0, 0, new object[] { MainSDIForm.CurrentPatientID, true });

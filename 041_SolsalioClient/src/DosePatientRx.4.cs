@@ -116,7 +116,7 @@ namespace Solsalio.Client
                         GracePeriodCheckCount = 1;
 
                         //Check if the patient is currently going through a Financial Detox, then ensure the balance still is above the current Detox Reverse amount
-                        if (dose.titrateOrder != null && dose.titrateOrder.lOrderID > 0 && dose.titrateOrder.eOrderTypeID == (int)eOrder_Types.FinancialDetox)
+                        if (dose.titrateOrder != null && dose.titrateOrder.lOrderID > 0 && dose.titrateOrder.eOrderTypeID == (int)OrderTypes.enuFinancialDetox)
                         {
                             //Check if the patient's current balance is less than or equal to the reverse amount, indicating they are able to reverse their detox
                             if (dose.paymentInfo.current_balance <= dose.gracePeriod.dblReverseAmount)
@@ -188,7 +188,7 @@ namespace Solsalio.Client
                 else
                 {
                     //Check if the patient is currently going through a Financial Detox, then ensure the balance still is above the current Detox Reverse amount
-                    if (dose.titrateOrder != null && dose.titrateOrder.lOrderID > 0 && dose.titrateOrder.eOrderTypeID == (int)eOrder_Types.FinancialDetox)
+                    if (dose.titrateOrder != null && dose.titrateOrder.lOrderID > 0 && dose.titrateOrder.eOrderTypeID == (int)OrderTypes.enuFinancialDetox)
                     {
                         //Check if the patient's current balance is less than or equal to the reverse amount, indicating they are able to reverse their detox
                         if (dose.paymentInfo.current_balance <= dose.gracePeriod.dblReverseAmount)
@@ -569,13 +569,13 @@ namespace Solsalio.Client
                 //Translate the Hair Color and Eye Color
                 if (dose.patientInfo.HairColorID != 0)
                 {
-                    lblHairColor.Text = ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(dose.patientInfo.HairColorID, (int)eCodeTable.ctHairColor);
+                    lblHairColor.Text = ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(dose.patientInfo.HairColorID, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHairColor);
                 }
 
                 //Translate Eye Color
                 if (dose.patientInfo.EyeColorID != 0)
                 {
-                    lblEyeColor.Text = ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(dose.patientInfo.EyeColorID, (int)eCodeTable.ctEyeColor);
+                    lblEyeColor.Text = ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(dose.patientInfo.EyeColorID, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctEyeColor);
                 }
 
                 //Patient Description
@@ -592,7 +592,7 @@ namespace Solsalio.Client
 
                 if (dose.doseInfo.iPhaseType != 0)
                 {
-                    dose.sPhaseTypeDescription = ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(dose.doseInfo.iPhaseType, (int)eCodeTable.ctPhase);
+                    dose.sPhaseTypeDescription = ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(dose.doseInfo.iPhaseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPhaseTypes);
                 }
 
                 lblCurrentPhaseLevel.Text = dose.sPhaseTypeDescription.ToString();
@@ -646,7 +646,7 @@ namespace Solsalio.Client
                 //Modality Display
                 if (dose.patientInfo != null)
                 {
-                    lblModality.Text = ctCodeTables.GetCodeDescFromID(dose.patientInfo.ModalityID, (int)eCodeTable.ctModality);
+                    lblModality.Text = ctCodeTables.GetCodeDescFromID(dose.patientInfo.ModalityID, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctModalityTypes);
                 }
 
 				//Display Summary Control

@@ -84,8 +84,8 @@ namespace Solsalio.Client
                     //Check for white salt and titrate/detox orders for current patient
                     foreach (Order order in orderMessage.orderItemsCollection)
                     {
-                        if (order.eOrderTypeID == Common.OrderTypes.SPECIAL_TAKEOUT &&
-                            order.Action == OrderActions.UPDATE)
+                        if (order.eOrderTypeID == (int)OrderTypes.enuSpecials &&
+                            order.Action == OrderActions.Update)
                         {
                             // A Special Takeout order already held with a different ID keeps the
                             // held one; the new order is only reported, so STOOrder is replaced
@@ -100,10 +100,10 @@ namespace Solsalio.Client
                                 haveOrders = true;
                             }
                         }
-                        else if (order.eOrderStatusID == Common.OrderStatuses.READY)
+                        else if (order.eOrderStatusID == (int)OrderStatuses.enuPending)
                         {
-                            if (order.eOrderTypeID == Common.OrderTypes.TITRATE || order.eOrderTypeID == Common.OrderTypes.TITRATE_AS_DIRECTED ||
-                                order.eOrderTypeID == Common.OrderTypes.DETOX || order.eOrderTypeID == Common.OrderTypes.STABILIZING || order.eOrderTypeID == Common.OrderTypes.INDUCTION)
+                            if (order.eOrderTypeID == (int)OrderTypes.enuTitrateUp || order.eOrderTypeID == (int)OrderTypes.enuCustomTitrate ||
+                                order.eOrderTypeID == (int)OrderTypes.enuVoluntaryDetox || order.eOrderTypeID == (int)OrderTypes.STABILIZING || order.eOrderTypeID == (int)OrderTypes.INDUCTION)
                             {
                                 // A held titrate order with a positive ID is kept and the new one
                                 // is only reported. A nonzero ID that is not positive lets the
@@ -128,7 +128,7 @@ namespace Solsalio.Client
                         }
                         // Any order marked for update counts as a change, even when it matched
                         // neither branch above, so the processing step below still runs.
-                        if (order.Action == OrderActions.UPDATE)
+                        if (order.Action == OrderActions.Update)
                         {
                             haveOrders = true;
                         }
@@ -181,7 +181,7 @@ namespace Solsalio.Client
 
                 // Only a held order that is both marked for update and READY is acted on. Others
                 // stay held without a status change.
-                if (ScheduledTitrateOrder.Action == OrderActions.UPDATE && ScheduledTitrateOrder.eOrderStatusID == Common.OrderStatuses.READY)
+                if (ScheduledTitrateOrder.Action == OrderActions.Update && ScheduledTitrateOrder.eOrderStatusID == (int)OrderStatuses.enuPending)
                 {
                     int miscData = Solsalio.Common.Common.GetTitrateOperator(MainSDIForm.Server, ScheduledTitrateOrder.eOrderTypeID);
                     orderType = ScheduledTitrateOrder.eOrderTypeID;
@@ -190,7 +190,7 @@ namespace Solsalio.Client
                     this.Cursor = Cursors.WaitCursor;
                     // The order is set to INPROCESS before any dialog opens, so cancelling below
                     // must put it back to READY.
-                    var response = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)ScheduledTitrateOrder.lOrderID, Common.OrderStatuses.INPROCESS, MainSDIForm.appObject.UserID)).Result;
+                    var response = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)ScheduledTitrateOrder.lOrderID, (int)OrderStatuses.enuInProgress, MainSDIForm.appObject.UserID)).Result;
                     this.Cursor = Cursors.Default;
 
                     // When the operator lookup gives 0 or the order has no misc info, the user has
@@ -201,7 +201,7 @@ namespace Solsalio.Client
                         MessageBox.Show("A Titrate/Detox order has been set to start today.  Additional Information is required by the user before this order can be completed.  Please complete the Titrate/Detox schedule based on the Doctor's order.", "Complete Titrate/Detox Order", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         if (MainSDIForm.ShowDialogDoc("Solsalio.Client.TitrateDetox", "Titrate/Detox", 100, false, 0, 0, new Object[] { MainSDIForm.CurrentPatientID.ToString(), orderType, orderDate }) == DialogResult.Cancel)
                         {
-                            _ = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)ScheduledTitrateOrder.lOrderID, Common.OrderStatuses.READY, MainSDIForm.appObject.UserID)).Result;
+                            _ = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)ScheduledTitrateOrder.lOrderID, (int)OrderStatuses.enuPending, MainSDIForm.appObject.UserID)).Result;
                         }
                         ScheduledTitrateOrder = new Order();
                     }

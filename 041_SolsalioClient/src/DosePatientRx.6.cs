@@ -299,8 +299,8 @@ namespace Solsalio.Client
 
                 // Dose and Dose+Print follow the save permission. SecuritySetting repeats this
                 // check and also disables undo and exceptions.
-                btnDose.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(SecurityModuleType.PharmacyClient, base.SecurityObjectID);
-                btnDosePrint.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(SecurityModuleType.PharmacyClient, base.SecurityObjectID);
+                btnDose.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(Tortara.Framework.Common.Forms.SecurityModules.PHARMACY_MODULE, base.SecurityObjectID);
+                btnDosePrint.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(Tortara.Framework.Common.Forms.SecurityModules.PHARMACY_MODULE, base.SecurityObjectID);
 
                 useBiometricOnDosing = ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseBioMetricIDonDosing");
                 // The preference is read as a string and converted to the enum. A non-numeric
@@ -318,16 +318,16 @@ namespace Solsalio.Client
                 // The collecting party tab may be selected here and then removed just below.
                 switch ((DosingScreenTabs)(((App)MainSDIForm.appObject).Preferences.GetIntPreference("DefaultTabOnDosing")))
                 {
-                    case DosingScreenTabs.CollectingParty:
+                    case DosingScreenTabs.tabCollectingParty:
                         TCInfo.SelectedTab = tabCollectingParty;
                         break;
-                    case DosingScreenTabs.TakeoutSummary:
+                    case DosingScreenTabs.tabDoseSummary:
                         TCInfo.SelectedTab = tabDoseSummary;
                         break;
-                    case DosingScreenTabs.PatientInformation:
+                    case DosingScreenTabs.tabInformation:
                         TCInfo.SelectedTab = tabInformation;
                         break;
-                    case DosingScreenTabs.PatientPhoto:
+                    case DosingScreenTabs.tabPhoto:
                         TCInfo.SelectedTab = tabPhoto;
                         break;
                 }
@@ -461,25 +461,25 @@ namespace Solsalio.Client
             {
                 // 16, 97, 73 and the pair 7, 36 are permission IDs passed as they stand. These
                 // checks only disable controls and never enable them.
-                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModuleType.PharmacyClient, 16))
+                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(Tortara.Framework.Common.Forms.SecurityModules.PHARMACY_MODULE, 16))
                     TSbtnAdditionalCharges.Enabled = false;
 
-                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission(SecurityModuleType.PharmacyClient, base.SecurityObjectID))
+                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission(Tortara.Framework.Common.Forms.SecurityModules.PHARMACY_MODULE, base.SecurityObjectID))
                 {
                     TSbtnPrintLabels.Enabled = false;
                     TSbtnDSLabel.Enabled = false;
                 }
                 
-                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModuleType.PharmacyClient, 97))
+                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(Tortara.Framework.Common.Forms.SecurityModules.PHARMACY_MODULE, 97))
                 {
                     TSbtnNextinQueue.Enabled = false;
                     TSbtnReturntoQueue.Enabled = false;
                 }
 
-                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission(SecurityModuleType.PharmacyClient, 73))
+                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission(Tortara.Framework.Common.Forms.SecurityModules.PHARMACY_MODULE, 73))
                     TSbtnAddEvent.Enabled = false;
 
-                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(SecurityModuleType.PharmacyClient, base.SecurityObjectID))
+                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(Tortara.Framework.Common.Forms.SecurityModules.PHARMACY_MODULE, base.SecurityObjectID))
                 {
                     btnDose.Enabled = false;
                     btnDosePrint.Enabled = false;
@@ -498,6 +498,40 @@ namespace Solsalio.Client
             catch (SqlException sqlException)
             {
                 throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, sqlException);
+            }
+            catch (Exception e)
+            {
+                throw new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, e);
+            }
+        }
+
+        /// <summary>
+        /// The checks made before a dose is given: a patient back before the take-home supply runs
+        /// out is not dosed unless the return-early check is bypassed (dosing exceptions and
+        /// remaining-mgs dosing pass it), a dispensing rule must exist for the selected drug and
+        /// dose type, and each dose amount must be valid. Returns false once the user was told.
+        /// </summary>
+        private bool CheckBeforeDosing(bool bIgnoreReturnEarly, bool bApplyCharges)
+        {
+            const string METHOD_NAME = "CheckBeforeDosing()";
+
+            try
+            {
+                if (!bIgnoreReturnEarly && IsPatientEarly())
+                {
+                    MessageBox.Show("This patient has returned early. Use a dosing exception to dose this patient.", "Patient Returned Early", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return false;
+                }
+
+                if (!CheckInventoryLevels(Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue)))
+                    return false;
+
+                return ValidateDoseAmounts();
+            }
+            catch (TortaraException e)
+            {
+                e.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw e;
             }
             catch (Exception e)
             {

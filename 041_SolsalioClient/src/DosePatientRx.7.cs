@@ -385,6 +385,76 @@ namespace Solsalio.Client
             }
         }
 
+        /// <summary>
+        /// True when every dose of this transaction falls on a day a billing episode covers; an
+        /// episode with no expiration date is open-ended. The episodes are read once from the
+        /// current date through the last dose date and kept until the screen is refreshed.
+        /// </summary>
+        private bool CheckBillingEpisodes()
+        {
+            string FUNC_NAME = "CheckBillingEpisodes";
+
+            try
+            {
+                if (singleDoseCollection == null || singleDoseCollection.Count == 0)
+                    return true;
+
+                if (billingEpisodeDates == null)
+                {
+                    DateTime fromDate = MainSDIForm.CurrentDate.Date;
+                    DateTime toDate = fromDate;
+                    foreach (SingleDose singleDose in singleDoseCollection)
+                    {
+                        if (singleDose.DoseDate.Date > toDate)
+                            toDate = singleDose.DoseDate.Date;
+                    }
+
+                    DataSet ds = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("billing_episode_dates_retrieve_p", false, MainSDIForm.CurrentPatientID, fromDate, toDate)).Result;
+                    billingEpisodeDates = ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+                }
+
+                foreach (SingleDose singleDose in singleDoseCollection)
+                {
+                    bool covered = false;
+                    foreach (DataRow row in billingEpisodeDates.Rows)
+                    {
+                        DateTime start = Convert.ToDateTime(row["effective_date"]).Date;
+                        DateTime end = row["expiration_date"] == DBNull.Value ? DateTime.MaxValue : Convert.ToDateTime(row["expiration_date"]).Date;
+                        if (singleDose.DoseDate.Date >= start && singleDose.DoseDate.Date <= end)
+                        {
+                            covered = true;
+                            break;
+                        }
+                    }
+                    if (!covered)
+                        return false;
+                }
+                return true;
+            }
+            catch (TortaraException tortaraEx)
+            {
+                tortaraEx.CallStack.Push(CLASS_NAME, FUNC_NAME);
+                throw tortaraEx;
+            }
+            catch (Exception e)
+            {
+                throw new TortaraException("", CLASS_NAME, FUNC_NAME, e);
+            }
+        }
+
+        /// <summary>
+        /// The total of the dose amounts of this transaction, skipped doses included.
+        /// </summary>
+        private double SumDoseAmounts()
+        {
+            double total = 0;
+            foreach (SingleDose singleDose in singleDoseCollection)
+            {
+                total += singleDose.DoseAmount;
+            }
+            return total;
+        }
+
         private void RetrieveHistoryForToday()
         {
             string FUNC_NAME = "RetrieveHistoryForToday";

@@ -79,19 +79,19 @@ namespace Solsalio.Client
 					{
 						switch (dose.titrateOrder.eOrderTypeID)
 						{
-							case (short)Order.OrderTypes.DetoxOrder:
-							case (short)Order.OrderTypes.ExpandedDetoxOrder:
-							case (short)Order.OrderTypes.AdvancedDetoxOrder:
+							case (short)OrderTypes.enuVoluntaryDetox:
+							case (short)OrderTypes.enuAdministrativeDetox:
+							case (short)OrderTypes.enuFinancialDetox:
 								// sNextProcessingDate is a string and is parsed here. If it cannot
 								// be read as a date, the exception is wrapped by the catch below.
 								this.lbSpecialNotifications.Items.Add("Patient Detoxing.  Next Drop Date: " + System.Convert.ToDateTime(dose.titrateOrder.sNextProcessingDate).ToShortDateString());
 								break;
 
-							case (short) Order.OrderTypes.TitrateOrder:
+							case (short) OrderTypes.enuTitrateUp:
 								this.lbSpecialNotifications.Items.Add("Patient Titrating.  Next Increase Date: " + System.Convert.ToDateTime(dose.titrateOrder.sNextProcessingDate).ToShortDateString());
 								break;
 
-							case (short)Order.OrderTypes.CustomOrder:
+							case (short)OrderTypes.enuCustomOrder:
 								// Custom orders are announced only when prescription-based dosing
 								// is off.
 								if (!((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePrescriptionBasedDosing"))
@@ -238,7 +238,7 @@ namespace Solsalio.Client
 				if (this.nudTODays.Value > ((App)MainSDIForm.appObject).Preferences.GetIntPreference("MaximumTakeoutsAllowed"))
 				{
 					this.Cursor = Cursors.WaitCursor;
-					var orders = System.Threading.Tasks.Task<OrderCollection>.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders.OrderCollectionServiceWrapper.GetOrderCollectionByRange(MainSDIForm.CurrentPatientID, MainSDIForm.CurrentDate, MainSDIForm.CurrentDate.AddYears(5), (short)OrderActions.Request, (short)Order.Status.Pending)).Result;
+					var orders = System.Threading.Tasks.Task<OrderCollection>.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders.OrderCollectionServiceWrapper.GetOrderCollectionByRange(MainSDIForm.CurrentPatientID, MainSDIForm.CurrentDate, MainSDIForm.CurrentDate.AddYears(5), (short)OrderTypes.enuSpecials, (short)OrderStatuses.enuPending)).Result;
 					if (orders.Count > 0)
 					{
 						return true;
@@ -254,7 +254,7 @@ namespace Solsalio.Client
 							// The date match is a string comparison against
 							// CurrentDate.ToString(). It only succeeds when sNextProcessingDate is
 							// stored in that same text form.
-							if (oOrder.sNextProcessingDate == MainSDIForm.CurrentDate.ToString() && (oOrder.eOrderStatusID == (short)Order.Status.Pending))
+							if (oOrder.sNextProcessingDate == MainSDIForm.CurrentDate.ToString() && (oOrder.eOrderStatusID == (short)OrderStatuses.enuPending))
 							{
 								iOrders = 1;
 								break;
@@ -309,7 +309,7 @@ namespace Solsalio.Client
 				if (STOOrder.lOrderID == 0)
 					return;
 
-				if (STOOrder.Action == OrderActions.New && STOOrder.bApproved == true)
+				if (STOOrder.Action == OrderActions.ACTION_SELECT && STOOrder.bApproved == true)
 				{
 					this.Cursor = Cursors.WaitCursor;
 					dblTotalTakeouts = this.STOOrder.oOrderSpecialTakeoutsDtl.iTotalTakeouts;
@@ -388,7 +388,7 @@ namespace Solsalio.Client
 				{
 					this.Cursor = Cursors.WaitCursor;
 
-					var result = System.Threading.Tasks.Task<int>.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders.OrderServiceWrapper.UpdateStatus(Convert.ToInt32(STOOrder.lOrderID), (int)Order.Status.Pending, ((App)MainSDIForm.appObject).UserID)).Result;
+					var result = System.Threading.Tasks.Task<int>.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders.OrderServiceWrapper.UpdateStatus(Convert.ToInt32(STOOrder.lOrderID), (int)OrderStatuses.enuPending, ((App)MainSDIForm.appObject).UserID)).Result;
 					this.Cursor = Cursors.WaitCursor;
 				}
 			}

@@ -471,19 +471,19 @@ namespace Solsalio.Client
 
                         if (radVomitIntake.Checked)
                         {
-                            ExceptionType = (int)Tortara.Framework.WebAPI.Inventory.Shared.DoseExceptionType.Vomit;
+                            ExceptionType = (int)Solsalio.Common.MethEnumerators.ExceptionTypes.enuVomitIntake;
                         }
                         if (radTODoseIncrease.Checked)
                         {
-                            ExceptionType = (int)Tortara.Framework.WebAPI.Inventory.Shared.DoseExceptionType.DoseIncrease;
+                            ExceptionType = (int)Solsalio.Common.MethEnumerators.ExceptionTypes.enuTODoseIncrease;
                         }
                         if (radReDose.Checked)
                         {
-                            ExceptionType = (int)Tortara.Framework.WebAPI.Inventory.Shared.DoseExceptionType.Redose;
+                            ExceptionType = (int)Solsalio.Common.MethEnumerators.ExceptionTypes.enuReDose;
                         }
                         if (radReturnedEarly.Checked)
                         {
-                            ExceptionType = (int)Tortara.Framework.WebAPI.Inventory.Shared.DoseExceptionType.ReturnedEarly;
+                            ExceptionType = (int)Solsalio.Common.MethEnumerators.ExceptionTypes.enuReturnedEarly;
                         }
                         ShowHideTabs(iCurrentTab);
                     }
@@ -513,7 +513,7 @@ namespace Solsalio.Client
                     _PrintLabels = chkPrintLabels.Checked;
 
                     //PD-6323 Return return date
-                    if (iCurrentDetailTab == (int)Tortara.Framework.WebAPI.Inventory.Shared.DoseExceptionType.Redose)
+                    if (iCurrentDetailTab == (int)Solsalio.Common.MethEnumerators.ExceptionTypes.enuReDose)
                     {
                         // The redose return date is the start date plus the entered days, so a
                         // start date plus "14" gives the date two weeks later. If either field is
@@ -526,7 +526,7 @@ namespace Solsalio.Client
                             NewReturnDate = StartDate.ToString();
                         }
                     }
-                    if (iCurrentDetailTab == (int)Tortara.Framework.WebAPI.Inventory.Shared.DoseExceptionType.ReturnedEarly)
+                    if (iCurrentDetailTab == (int)Solsalio.Common.MethEnumerators.ExceptionTypes.enuReturnedEarly)
                     {
                         // For an early return, the date is taken as the control's displayed text,
                         // not parsed.

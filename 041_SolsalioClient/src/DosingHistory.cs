@@ -412,7 +412,7 @@ namespace Solsalio.Client
 
                 // The viewer is created here and then replaced by the shared increasing/decreasing
                 // viewer, so InitGrid must run after InitCellImageViewer.
-                cellDoseChangeDirection = new ImageViewer(0, 0);
+                cellDoseChangeDirection = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
                 InitCellImageViewer();
                 FillDoseChangeDirection();
 
@@ -551,7 +551,7 @@ namespace Solsalio.Client
                 // calls this class's version.
                 base.RetrieveData(currentPage,pageSize,PatientID,DosedDate);
 
-                cellDoseChangeDirection = new ImageViewer(0, 0);
+                cellDoseChangeDirection = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
                 InitCellImageViewer();
                 FillDoseChangeDirection();
 

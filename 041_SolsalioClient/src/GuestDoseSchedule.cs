@@ -468,7 +468,7 @@ namespace Solsalio.Client
 
                 // This placeholder viewer is replaced right away by InitCellImageViewer, once the
                 // signing permission is known.
-                this.cellImageViewer = new ImageViewer(0, 0);
+                this.cellImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
                 InitCellImageViewer();
 
                 this.columnInfo = new ColumnInfo[this.gridColumnCount];

@@ -251,6 +251,9 @@ namespace Xceed.Grid
 
         public SelectionMode SelectionMode { get; set; } = SelectionMode.MultiExtended;
 
+        // False: clicking a row makes it current without selecting it.
+        public new bool CanSelect { get; set; } = true;
+
         // A click on a cell starts editing it, instead of a click on the current cell.
         public bool SingleClickEdit { get; set; }
 
@@ -302,7 +305,7 @@ namespace Xceed.Grid
 
             currentRow = row;
             currentCell = null;
-            if (row != null && select && SelectionMode != SelectionMode.None)
+            if (row != null && select && CanSelect && SelectionMode != SelectionMode.None)
             {
                 BeginSelectionUpdate();
                 SelectedRows.Clear();

@@ -10,6 +10,11 @@ namespace Solsalio.Integration.SystmOne.Classes.Enumerators
         enuOnlyExistingScripts,
         enuScriptOverlap,
         enuHasUncheckedScripts,
-        enuError
+        enuError,
+        // what the dosing screen's checks report: the integration is off, a prescription is no
+        // longer active, the patient has an allergy recorded
+        IntegrationNotUsed,
+        HasNolongerActiveRx,
+        HasAllergy
     }
 }
