@@ -13,6 +13,16 @@ namespace Tortara.Framework.Common.Forms
     /// </summary>
     public class SigPadManagement
     {
+        /// <summary>
+        /// What SigPadTimerTick and ProcessSignature return: 0 when the pad's OK was pressed, and
+        /// 0 when a signature was read.
+        /// </summary>
+        public enum SigPadStatus
+        {
+            Connected = 0,
+            Success = 0
+        }
+
         private Bitmap ok;
         private Bitmap clear;
         private Bitmap sign;

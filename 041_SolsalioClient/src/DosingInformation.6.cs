@@ -597,8 +597,8 @@ namespace Solsalio.Client
 				// current values.
 				oOrder.sReason = BuildOrderInfoString();
 				oOrder.sMiscInfo = System.DateTime.Now.ToShortDateString();
-				oOrder.eOrderTypeID = (int)OrderTypes.Custom;
-				oOrder.eOrderStatusID = (int)OrderStatuses.Verbal;
+				oOrder.eOrderTypeID = (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderTypes.Custom;
+				oOrder.eOrderStatusID = (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.Verbal;
 				// The call runs on the thread pool and the UI thread blocks on .Result. This keeps
 				// the awaited service call from needing the blocked UI context. A failure inside
 				// arrives as an AggregateException and is handled by the general catch.

@@ -31,15 +31,15 @@ namespace Solsalio.Client
                 {
                     // Only an OK result imports anything. A cancel leaves the fields and the
                     // stored link settings unchanged.
-                    if (importFileDialog.importOption == FileImportOptions.Attachment)
+                    if (importFileDialog.importOption == FileImportOptions.linkedDocImport)
                     {
                         LoadLinkedDocumentData(importFileDialog.DocumentId);
                     }
-                    else if (importFileDialog.importOption == FileImportOptions.CCD)
+                    else if (importFileDialog.importOption == FileImportOptions.ccdImport)
                     {
                         LoadCcdData(importFileDialog.FilePath);
                     }
-                    else if (importFileDialog.importOption == FileImportOptions.PDF)
+                    else if (importFileDialog.importOption == FileImportOptions.pdfImport)
                     {
                         // The PDF is loaded before the link settings are stored, so an import that
                         // throws leaves the previous link settings in place.

@@ -77,7 +77,7 @@ namespace Solsalio.Client
             {
                 // ShowDialogDoc is given the fully qualified form type name, a title and a device
                 // id.
-                MainSDIForm.ShowDialogDoc("Solsalio.Client.ClinicDoctors", "Clinic Doctors", (int)DeviceId.ClinicDoctors, false, 0, 0, null);
+                MainSDIForm.ShowDialogDoc("Solsalio.Client.ClinicDoctors", "Clinic Doctors", 135, false, 0, 0, null);
                 // The doctor list is fetched again after the dialog is shown, so doctors added or
                 // edited there reach the form.
                 clinicDrInfoCollection = RxDrRetrieveData();

@@ -832,7 +832,7 @@ namespace Solsalio.Client
             string methodName = "cmdClinic_Click";
             try
             {
-                this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ClinicInformation", "Enter Site Information", (int)FeatureNameAccessPointNameEnum.Clinic, false);
+                this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ClinicInformation", "Enter Site Information", 55, false);
                 this.LoadClinics();
                 // The selection is reset after the reload, because the site list may have changed
                 // in the dialog.
@@ -1033,7 +1033,7 @@ namespace Solsalio.Client
                         // Signatures are voided only after the row has been saved. The id comes
                         // from the grid's current row, which for a new row is the id handed back
                         // by the @id InputOutput parameter.
-                        DigitalSigning.VoidSignatures(this.MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.GuestDoseSchedule, 0, Convert.ToInt32(((Xceed.Grid.DataRow)this.grdDetails.CurrentRow).Cells["id"].Value), base.UserID);
+                        DigitalSigning.VoidSignatures(this.MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.GuestDosingRequest, 0, Convert.ToInt32(((Xceed.Grid.DataRow)this.grdDetails.CurrentRow).Cells["id"].Value), base.UserID);
                         this.bVoidSignatures = false;
                     }
 
@@ -1201,7 +1201,7 @@ namespace Solsalio.Client
                     // The flag is active from the schedule start date with no end
                     // (DateTime.MaxValue). The placeholders in the note are filled from the edit
                     // controls as they are now.
-                    Flag newFlag = new Flag(0, this.MainSDIForm.CurrentPatientID, 1, tempFlagNote, (int)Flag.enumFlagType.Information, this.MainSDIForm.CurrentDate,
+                    Flag newFlag = new Flag(0, this.MainSDIForm.CurrentPatientID, 1, tempFlagNote, (int)Solsalio.Common.MethEnumerators.FlagSeverity.Information, this.MainSDIForm.CurrentDate,
                         this.MainSDIForm.CurrentDate, Convert.ToDateTime(this.dteGuestDoseStart.BindableValue), DateTime.MaxValue, 0, 3, "Dosing", tempFlagNote, false, false, "SYSTEM", 0);
                     // The save runs as fire-and-forget. Exceptions from that task are not seen by
                     // the catch blocks below.
@@ -1229,7 +1229,7 @@ namespace Solsalio.Client
         {
             //Get patient flags
 
-            FlagCollection pfc = Task.Run(() => FlagsServiceWrapper.GetFlags(this.MainSDIForm.CurrentPatientID, false, ((int)Flag.enumFlagType.Information).ToString(), currentRowGuestDoseStartDate)).Result;
+            FlagCollection pfc = Task.Run(() => FlagsServiceWrapper.GetFlags(this.MainSDIForm.CurrentPatientID, false, ((int)Solsalio.Common.MethEnumerators.FlagSeverity.Information).ToString(), currentRowGuestDoseStartDate)).Result;
 
             // This is the fixed lead-in of stopDoseMessage, cut off before the space that comes
             // before the first placeholder. Only that text is used to recognise flags created by
@@ -1293,7 +1293,7 @@ namespace Solsalio.Client
                 base.btnCancel_Click(sender, e);
                 // The position is re-synced only if the base cancel left the form in a mode. After
                 // a plain cancel, the fields keep whatever the base code set.
-                if (this.currentMode != modes.None)
+                if (this.currentMode != modes.noneMode)
                 {
                     base.cmPositionChanged();
                 }
@@ -1360,7 +1360,7 @@ namespace Solsalio.Client
                     object[] parms = new object[1];
                     parms[0] = new SignableEntity
                     {
-                        SignatureObjectType = SignatureObjectTypes.GuestDoseSchedule
+                        SignatureObjectType = SignatureObjectTypes.GuestDosingRequest
                         ,
                         ObjectSubtypeId = 0
                         ,
@@ -1446,7 +1446,7 @@ namespace Solsalio.Client
                     this.DeleteFlagForPatient(iGuestDoseScheduleStart);
                 }
 
-                DigitalSigning.VoidSignatures(this.MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.GuestDoseSchedule, 0, id, base.UserID);
+                DigitalSigning.VoidSignatures(this.MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.GuestDosingRequest, 0, id, base.UserID);
             }
             catch (TortaraException netEx)
             {

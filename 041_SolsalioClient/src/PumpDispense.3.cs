@@ -618,7 +618,7 @@ namespace Solsalio.Client
                         lblPumpStatus.ForeColor = Color.Red;
                         btnPumpDose.Enabled = false;
                         break;
-                    case DeviceStatus.Busy:
+                    case DeviceStatus.InProgress:
                         lblPumpStatus.Text = "Pump Busy - Please Wait";
                         lblPumpStatus.ForeColor = Color.Red;
                         btnPumpDose.Enabled = false;

@@ -471,18 +471,18 @@ namespace Solsalio.Client
 						// reconcile below uses the in-memory CurrentAmount, not the server value.
 						_ = Task.Run(() => BulkBottleInfoServiceWrapper.GetBottleInfo(bottleInfo.Id)).Result;
 
-						InventoryActions action = InventoryActions.PUMP_ADJUSTMENT;
+						InventoryActions action = InventoryActions.enuBottleShortage;
 
 						// A positive leftover is booked as a transfer and zero or below as a pump
 						// adjustment. The else-if re-test always holds, so the branch is
 						// effectively a plain else.
 						if (bottleInfo.CurrentAmount > 0)
 						{
-							action = InventoryActions.BULK_TRANSFER;
+							action = InventoryActions.enuReturntoBulk;
 						}
 						else if (bottleInfo.CurrentAmount <= 0)
 						{
-							action = InventoryActions.PUMP_ADJUSTMENT;
+							action = InventoryActions.enuBottleShortage;
 
 							int currentIndex = SourceBottleCollection.IndexOf(bottleInfo);
 							int nextIndex = currentIndex + 1;

@@ -282,7 +282,7 @@ namespace Solsalio.Client
                             iTemplateDoseTypeID = Convert.ToInt32(dvTemp[0]["dose_type_id"]);
                             LoadTemplateDetails(dvTemp);
                             // Deleting a template requires delete rights on patient orders.
-                            if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)SolsalioSecurityObjects.PatientOrder_Modify, SecurityObjectID))
+                            if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(Tortara.Framework.Common.Forms.SecurityModules.Client, SecurityObjectID))
                             {
                                 btnDeleteTemplate.Enabled = true;
                             }
@@ -413,7 +413,7 @@ namespace Solsalio.Client
                     // has edit rights on patient orders. Detail ids of 0 or below are skipped
                     // because they cannot be matched to a detail in titrateorder.
                     if (grdTDSchedule.CurrentRow != null && grdTDSchedule.SelectedRows.Count > 0 && !chkShowPast.Checked &&
-                        Convert.ToInt32(((Xceed.Grid.DataRow)grdTDSchedule.CurrentRow).Cells["dtlID"].Value) > 0 && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)SolsalioSecurityObjects.PatientOrder_Modify, SecurityObjectID))
+                        Convert.ToInt32(((Xceed.Grid.DataRow)grdTDSchedule.CurrentRow).Cells["dtlID"].Value) > 0 && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(Tortara.Framework.Common.Forms.SecurityModules.Client, SecurityObjectID))
                     {
 
                         // The edit form starts with the row's current doses.
@@ -522,7 +522,7 @@ namespace Solsalio.Client
                     using (DataSet dsResult = Task.Run(() =>
                     RemoteDataAccessServiceWrapper.GetData("ord_update_dose_change_dtl_p",
                    false, titrateDtl.iDetailID,
-                   titrateorder.lOrderID, (int)DoseChangeCondition.enuTitrateDetox,
+                   titrateorder.lOrderID, (int)TitrateDetoxStatus.enuTitrateDetox,
                    titrateDtl.dteChangeDate, titrateDtl.dblDose1, titrateDtl.dblDose2, titrateDtl.dblDose3, titrateDtl.dblDose4,
                    d1, d2, d3, d4,
                    0, 0, 0, 0,

@@ -55,7 +55,7 @@ namespace Solsalio.Client
                 {
                     cboDoctor.SelectedIndex = 1;
                 }
-                if (iTitrateDetoxValue == (int)TititrateDetoxType.Titrate || iTitrateDetoxValue == (int)TititrateDetoxType.DetoxInduction)
+                if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox)
                 {
                     // Template matching needs the current dose amounts. Without doseInfo, only the
                     // schedule type combo is filled and the template combo keeps whatever it had.
@@ -103,7 +103,7 @@ namespace Solsalio.Client
                         cboTitrateUpDownType.SelectedIndex = -1;
                     }
                 }
-                else if (TitrateDetoxValue == (int)TititrateDetoxType.TaperWithdrawal)
+                else if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                 {
                     dvTemplateTypes = new DataView(dsTitrateType.Tables[0]);
                     // Only the taper/withdrawal template-only type is offered in this mode, so the
@@ -137,7 +137,7 @@ namespace Solsalio.Client
                         }
                     }
                 }
-                else if (iTitrateDetoxValue == (int)TititrateDetoxType.DetoxCompletion)
+                else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     // Detox completion lists every template, with no dose matching.
                     CommonMethods.FillBoundCombo(cboTitrateDetoxTemplate, MainSDIForm.Server, "titrate_detox_templates_retrieve_p", "description", "id", true);
@@ -202,7 +202,7 @@ namespace Solsalio.Client
                 {
                     startingDose4 = Convert.ToDouble(txtStartingDose4.Text);
                 }
-                if (iTitrateDetoxValue == (int)TititrateDetoxType.Titrate || iTitrateDetoxValue == (int)TititrateDetoxType.DetoxInduction)
+                if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox)
                 {
                     if (titrateorder.doseInfo != null)
                     {
@@ -228,7 +228,7 @@ namespace Solsalio.Client
                         }
                     }
                 }
-                else if (TitrateDetoxValue == (int)TititrateDetoxType.TaperWithdrawal)
+                else if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                 {
                     if (titrateorder.doseInfo != null)
                     {
@@ -254,7 +254,7 @@ namespace Solsalio.Client
                         }
                     }
                 }
-                else if (iTitrateDetoxValue == (int)TititrateDetoxType.DetoxCompletion)
+                else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     // Detox completion again lists all templates, without using the starting
                     // doses.
@@ -323,7 +323,7 @@ namespace Solsalio.Client
                     btnAdd.Enabled = false;
                     // Starting doses are disabled here only for detox completion. In the other
                     // modes they keep their current enabled state.
-                    if (iTitrateDetoxValue == (int)TititrateDetoxType.DetoxCompletion)
+                    if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                     {
                         txtStartingDose1.Enabled = false; txtStartingDose2.Enabled = false; txtStartingDose3.Enabled = false; txtStartingDose4.Enabled = false;
                     }
@@ -439,8 +439,8 @@ namespace Solsalio.Client
                 // Rows are cleared first, so the later row count reflects the emptied grid.
                 ClearGrid();
                 lblCurrentDoseAmount.Text = "Current Dose Amounts (mgs):";
-                if (iTitrateDetoxValue == (int)TititrateDetoxType.Titrate ||
-                    iTitrateDetoxValue == (int)TititrateDetoxType.TaperWithdrawal || iTitrateDetoxValue == (int)TititrateDetoxType.DetoxInduction)
+                if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox ||
+                    iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox)
                 {
                     // Detox completion is left out here. Its type combo is instead disabled
                     // further down.
@@ -500,7 +500,7 @@ namespace Solsalio.Client
                 // Detox completion also drops its template type, dose type, starting amounts and
                 // detail collection. A new collection replaces the old one rather than clearing
                 // it.
-                if (iTitrateDetoxValue == (int)TititrateDetoxType.DetoxCompletion)
+                if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     iTemplateDoseTypeID = 0;
                     iTitrateDetoxTemplateTypes = 0;
@@ -508,7 +508,7 @@ namespace Solsalio.Client
                     dblStartingDoseAmount1 = 0; dblStartingDoseAmount2 = 0; dblStartingDoseAmount3 = 0; dblStartingDoseAmount4 = 0;
                     titrateorder.titrateDetoxDtlOrderCollection = new TitrateDetoxDtlOrderCollection();
                 }
-                else if (iTitrateDetoxValue == (int)TititrateDetoxType.TaperWithdrawal)
+                else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                 {
                     dteFixedScheduleStart.BindableValue = MainSDIForm.CurrentDate;
                 }

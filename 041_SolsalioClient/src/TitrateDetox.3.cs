@@ -332,7 +332,7 @@ namespace Solsalio.Client
 
 
 					//upon retrieval of an order, determine if it Needs Hold or Restart...
-					if (titrateorder.eOrderStatusID == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.DataTypes.OrderStatus.Hold)
+					if (titrateorder.eOrderStatusID == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuHolding)
 					this.btnHoldRestart.Text = "Restart";
 
 				}
@@ -387,7 +387,7 @@ namespace Solsalio.Client
 			{
 				//determine whether we need a Restart or Hold button based off
 				//of its status..
-				if (titrateorder.eOrderStatusID == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.DataTypes.OrderStatus.Hold)
+				if (titrateorder.eOrderStatusID == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuHolding)
 					this.btnHoldRestart.Text = "Restart";
 				else this.btnHoldRestart.Text = "Hold";
 
@@ -743,13 +743,13 @@ namespace Solsalio.Client
 
 					if (System.Convert.ToBoolean(dvTitrateType[0]["titrate_up"]) == true &&
 						System.Convert.ToBoolean(dvTitrateType[0]["titrate_down"]) == false)
-						return (int)Tortara.Framework.WebAPI.Pharmacy.Shared.DataTypes.TitraitonType.IncreaseMethadone; //1;
+						return (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateUp; //1;
 					else if (System.Convert.ToBoolean(dvTitrateType[0]["titrate_up"]) == false &&
 						System.Convert.ToBoolean(dvTitrateType[0]["titrate_down"]) == true)
-						return (int)Tortara.Framework.WebAPI.Pharmacy.Shared.DataTypes.TitraitonType.DecreaseMethadone; //2;
+						return (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateDown; //2;
 					else if (System.Convert.ToBoolean(dvTitrateType[0]["titrate_up"]) == true &&
 						System.Convert.ToBoolean(dvTitrateType[0]["titrate_down"]) == true)
-						return (int)Tortara.Framework.WebAPI.Pharmacy.Shared.DataTypes.TitraitonType.AdjustForIndividualChange; //3;
+						return (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuCustom; //3;
 					else return 0;
 				}
 				else return 0;
@@ -792,8 +792,8 @@ namespace Solsalio.Client
 
                 // For any other iTitrateDetoxValue, dosetypeid stays 0 when the dose type is
                 // looked up.
-                if (this.iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.DataTypes.TitraitonType.IncreaseMethadone ||
-                    this.iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.DataTypes.TitraitonType.AdjustForIndividualChange ||
+                if (this.iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateUp ||
+                    this.iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuCustom ||
                     this.iTitrateDetoxValue == 4) //reverse financial detox
 				{
 					dosetypeid = titrateorder.doseInfo.iDoseType;

@@ -335,7 +335,7 @@ namespace Solsalio.Client
             {
                 // A ClosedDiscontinued order is treated as a schedule on hold, so this button
                 // either puts the order on hold or restarts it.
-                if (titrateorder.eOrderStatusID != (int)OrderStatus.ClosedDiscontinued)
+                if (titrateorder.eOrderStatusID != (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuHolding)
                 {
                     // Only a saved order, one with an ID above 0, can be put on hold.
                     if (titrateorder.lOrderID > 0)
@@ -350,7 +350,7 @@ namespace Solsalio.Client
 
                             foreach (OrderDoseChangeDtl oDDtl in titrateorder.oOrderDoseChangeDtlCollection)
                             {
-                                if (oDDtl.eOrderStatusID == (int)OrderStatus.Pending)
+                                if (oDDtl.eOrderStatusID == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuPending)
                                 {
                                     // Dates are compared as short date strings, so only the
                                     // calendar day matters. The first pending detail dated today
@@ -405,7 +405,7 @@ namespace Solsalio.Client
                                     // Today's detail is set back to New only after its previous
                                     // doses are saved, so the dose info and the detail change
                                     // together.
-                                    titrateorder.oOrderDoseChangeDtlCollection[OrderDetailID].eOrderStatusID = (int)OrderStatus.New;
+                                    titrateorder.oOrderDoseChangeDtlCollection[OrderDetailID].eOrderStatusID = (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuPending;
                                     Task.Run(() => OrderDoseChangeDtlServiceWrapper.UpdateOrderDoseChangeDtl(titrateorder.oOrderDoseChangeDtlCollection[OrderDetailID])).Wait();
                                     Cursor = Cursors.WaitCursor;
                                     #endregion
@@ -417,7 +417,7 @@ namespace Solsalio.Client
                             // Putting the order on hold sets its status to ClosedDiscontinued,
                             // which is why the restart branch tests for that status. A result of
                             // -1 means the update failed and leaves the form unchanged.
-                            int iHoldResults = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)titrateorder.lOrderID, (int)OrderStatus.ClosedDiscontinued, ((App)MainSDIForm.appObject).UserID)).Result;
+                            int iHoldResults = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)titrateorder.lOrderID, (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuHolding, ((App)MainSDIForm.appObject).UserID)).Result;
                             Cursor = Cursors.Default;
 
                             if (iHoldResults == -1)
@@ -489,7 +489,7 @@ namespace Solsalio.Client
                 // set back to Pending before the order is deleted. The order object is then
                 // replaced with an empty one, so the save at the end of the method works from the
                 // grid state.
-                if (titrateorder.eOrderTypeID == (int)OrderType.Taper)
+                if (titrateorder.eOrderTypeID == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderTypes.TitrateDown)
                 {
                     for (int i = 0; i < grdTDSchedule.DataRows.Count; i++)
                     {

@@ -16,7 +16,7 @@ namespace Solsalio.Client
                 titrateorder.iCreatedBy = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID;
                 titrateorder.iModBy = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID;
                 // New orders always start out pending.
-                titrateorder.eOrderStatusID = (int)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderStatus.Pending;
+                titrateorder.eOrderStatusID = (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuPending;
                 titrateorder.iPatientID = MainSDIForm.CurrentPatientID;
                 int retVal_ChangeTitrateDetoxOrder = -1;
                 bool bPreApproveOrders = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("PreApproveOrders");
@@ -35,7 +35,7 @@ namespace Solsalio.Client
                 {
                     // Templates must pass the fixed-schedule check and have generated rows before
                     // they can be saved.
-                    if (TitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule))
+                    if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                     {
                         if (!ValidateFixedSchedule(2))
                             return false;
@@ -57,7 +57,7 @@ namespace Solsalio.Client
                         titrateorder.sNextProcessingDate = this.titrateorder.titrateDetoxDtlOrderCollection[0].dteChangeDate.ToShortDateString();
 
                         // Tapering types store no change-by data, so their misc info stays empty.
-                        if (CheckTitrateType(orderType) != (int)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.TitrateDetoxTypes.Tapering)
+                        if (CheckTitrateType(orderType) != (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateDown)
                         {
                             // Blank boxes are written back as "0" so each of the ten fields always
                             // has a value and the positions in sMiscInfo never shift. This also
@@ -126,16 +126,16 @@ namespace Solsalio.Client
                             // Dose change, released and count orders use the patient's current
                             // doses as the "from" doses for each row. A template uses the starting
                             // amounts entered on the form instead.
-                            if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.DoseChange)
-                                || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Released)
-                                || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Count))
+                            if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox
+                                || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox
+                                || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                                 CreateDoseChangeDetail(0, 0, 1, titrateDetoxOrderDtl.dteChangeDate.ToShortDateString(),
                                                                                        titrateorder.doseInfo.dblDose1, titrateorder.doseInfo.dblDose2,
                                                                                        titrateorder.doseInfo.dblDose3, titrateorder.doseInfo.dblDose4,
                                                                                        titrateDetoxOrderDtl.dblDose1.ToString(), titrateDetoxOrderDtl.dblDose2.ToString(),
                                                                                        titrateDetoxOrderDtl.dblDose3.ToString(), titrateDetoxOrderDtl.dblDose4.ToString(),
                                                                                        0, 0, 0, 0);
-                            else if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule))
+                            else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                                 CreateDoseChangeDetail(0, 0, 1, titrateDetoxOrderDtl.dteChangeDate.ToShortDateString(),
                                                                                        dblStartingDoseAmount1, dblStartingDoseAmount2,
                                                                                        dblStartingDoseAmount3, dblStartingDoseAmount4,
@@ -145,18 +145,18 @@ namespace Solsalio.Client
                         }
 
                         string sDoseParam = "";
-                        if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.DoseChange)
-                            || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Released)
-                            || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Count))
+                        if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox
+                            || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox
+                            || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                             sDoseParam = this.orderDoseChangeDtlCollection.BuildSPParameter();
-                        else if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule))
+                        else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                             sDoseParam = this.orderDoseChangeDtlCollection.BuildSPParameter(MainSDIForm.CurrentDate);
 
                         this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-                        if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.DoseChange)
-                            || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Released)
-                            || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Count))
+                        if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox
+                            || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox
+                            || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                         {
                             titrateorder.sDoseParameter = sDoseParam;
                             // The service call runs on a pool thread and .Result blocks the UI
@@ -165,7 +165,7 @@ namespace Solsalio.Client
                             retVal_ChangeTitrateDetoxOrder = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders.OrderServiceWrapper.SaveDoseChangeOrder((Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.Order)titrateorder)).Result;
                             btnEditDetail.Visible = true;
                         }
-                        else if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule))
+                        else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                         {
                             int iUpDownType = Convert.ToInt32(cboTitrateUpDownType.SelectedValue);
                             retVal_ChangeTitrateDetoxOrder = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders.TitrateDetoxOrderServiceWrapper.SaveTitrateDetoxOrderTemplate(
@@ -188,9 +188,9 @@ namespace Solsalio.Client
                         // that matched neither save branch is treated as a failure.
                         if (retVal_ChangeTitrateDetoxOrder != -1)
                         {
-                            if (iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.DoseChange
-                                || iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Released
-                                || iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Count
+                            if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox
+                                || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox
+                                || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox
                                 )
                             {
                                 // The returned value is the new order's ID and is kept on the
@@ -201,7 +201,7 @@ namespace Solsalio.Client
                                 btnDelete.Enabled = false;
                                 // Delete All depends on the user's delete permission for
                                 // dose-change orders, whatever this schedule's type is.
-                                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.DoseChange, SecurityObjectID))
+                                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)TitrateDetoxStatus.enuTitrateDetox, SecurityObjectID))
                                     btnDeleteAll.Enabled = true;
                                 else
                                     btnDeleteAll.Enabled = false;
@@ -211,7 +211,7 @@ namespace Solsalio.Client
                                 chkShowPast.Enabled = true;
 
                             }
-                            else if (iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule)
+                            else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                             {
                                 // After a template is saved, the form is reset and the lists are
                                 // reloaded so the new template appears.
@@ -224,13 +224,13 @@ namespace Solsalio.Client
                         }
                         else
                         {
-                            if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.DoseChange)
-                                || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Released)
-                                || iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Count))
+                            if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox
+                                || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox
+                                || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                             {
                                 System.Windows.Forms.MessageBox.Show("There was an error attempting to save the Titrate/Detox Schedule. Please try again and contact customer support if you continue to receive this message.", "Titrate/Detox", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
                             }
-                            else if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule))
+                            else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                             {
                                 System.Windows.Forms.MessageBox.Show("There was an error attempting to save the Titrate/Detox Template. Please try again and contact customer support if you continue to receive this message.", "Titrate/Detox", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
                             }
@@ -239,9 +239,9 @@ namespace Solsalio.Client
                             return false;
                         }
 
-                        if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.DoseChange) ||
-                            iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Released) ||
-                            iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.Count))
+                        if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox ||
+                            iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox ||
+                            iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                         {
                             // The order is reloaded from the server so that the ID, processing
                             // date and detail IDs reflect what was actually stored.
@@ -340,7 +340,7 @@ namespace Solsalio.Client
                         grpReasonNotes.Enabled = false;
                         txtReason.Enabled = false;
                         sTemplateName = "";
-                        if (iTitrateDetoxValue == Convert.ToInt32(Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule))
+                        if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                             iTitrateDetoxTemplateStatus = 1;
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                         return true;
@@ -438,7 +438,7 @@ namespace Solsalio.Client
             {
                 // A doctor is required only when the preference is set and the schedule is not a
                 // template.
-                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireDoctorOnOrders") && TitrateDetoxValue != (int)Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderType.TitrateDecreaseSchedule)
+                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireDoctorOnOrders") && TitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     // Index 0 counts as no selection, as does -1.
                     if (cboDoctor.SelectedIndex <= 0)
@@ -528,7 +528,7 @@ namespace Solsalio.Client
             string Task = "PrintOrders()";
             try
             {
-                if (ReportID == (int)Solsalio.Common.CommonMethods.ReportTypes.PatientOrders)
+                if (ReportID == (int)ReportsToPrint.enuPatientOrders)
                 {
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                     getReportDefinition(ReportID);
@@ -538,7 +538,7 @@ namespace Solsalio.Client
                     int iPatientID = Convert.ToInt32(titrateorder.lOrderID);
                     PrintPatientOrder(iPatientID, ReportID);
                 }
-                else if (ReportID == (int)Solsalio.Common.CommonMethods.ReportTypes.TitrateDetoxSchedule)
+                else if (ReportID == (int)ReportsToPrint.enuTitrateDetoxSchedule)
                 {
                     // Slot 0 holds the display ID that retrieveReportData passes to the report's
                     // procedure. Slot 1 is left null.

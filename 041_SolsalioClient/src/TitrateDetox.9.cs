@@ -43,7 +43,7 @@ namespace Solsalio.Client
                     // (CurrentPatientID > 0); UpDown skips that check. Any other schedule type, or
                     // no selection, falls through to LockControls(true).
                     if (cboTitrateUpDownType.SelectedIndex > -1 && MainSDIForm.CurrentPatientID > 0
-                        && (iTitrateDetoxValue == (int)ScheduleType.Titrate || iTitrateDetoxValue == (int)ScheduleType.Detox || iTitrateDetoxValue == (int)ScheduleType.Stat)) //TitrateWindow
+                        && (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)) //TitrateWindow
                     {
                         // The selected value is parsed as an int, so a non-numeric SelectedValue
                         // throws FormatException and a null one throws NullReferenceException.
@@ -54,7 +54,7 @@ namespace Solsalio.Client
                         // TWOTODOWN and TWOTODOWNPERD both use fixed-step entry, so they share one
                         // branch. Any template type other than these and CUSTOM reaches the error
                         // message.
-                        if (iTempTitrateType == (int)clsSolsalioScheduleManagement.ScheduleTemplateTypeEnum.TWOTODOWN || iTempTitrateType == (int)clsSolsalioScheduleManagement.ScheduleTemplateTypeEnum.TWOTODOWNPERD)
+                        if (iTempTitrateType == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateUp || iTempTitrateType == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateDown)
                         {
                             // The two groups are always set to opposite states, so only one entry
                             // mode can be edited at a time.
@@ -82,7 +82,7 @@ namespace Solsalio.Client
 
 
                         }
-                        else if (iTempTitrateType == (int)clsSolsalioScheduleManagement.ScheduleTemplateTypeEnum.CUSTOM)
+                        else if (iTempTitrateType == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuCustom)
                         {
                             grpCustomSchedule.Enabled = true;
                             grpFixedSchedule.Enabled = false;
@@ -105,13 +105,13 @@ namespace Solsalio.Client
                         }
                     }
 
-                    else if (cboTitrateUpDownType.SelectedIndex > -1 && iTitrateDetoxValue == (int)ScheduleType.UpDown) //UpDownWindow
+                    else if (cboTitrateUpDownType.SelectedIndex > -1 && iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate) //UpDownWindow
                     {
                         // This branch repeats the Titrate/Detox handling for UpDown. The
                         // differences are that no patient is required and, for CUSTOM, Delete is
                         // enabled.
                         int iTempUpDownType = CheckTitrateType(Convert.ToInt32(cboTitrateUpDownType.SelectedValue.ToString()));
-                        if (iTempUpDownType == (int)clsSolsalioScheduleManagement.ScheduleTemplateTypeEnum.TWOTODOWN || iTempUpDownType == (int)clsSolsalioScheduleManagement.ScheduleTemplateTypeEnum.TWOTODOWNPERD)
+                        if (iTempUpDownType == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateUp || iTempUpDownType == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateDown)
                         {
                             grpFixedSchedule.Enabled = true;
                             grpCustomSchedule.Enabled = false;
@@ -128,7 +128,7 @@ namespace Solsalio.Client
                             CalcTitrateDaysRemaining();
 
                         }
-                        else if (iTempUpDownType == (int)clsSolsalioScheduleManagement.ScheduleTemplateTypeEnum.CUSTOM)
+                        else if (iTempUpDownType == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuCustom)
                         {
                             grpCustomSchedule.Enabled = true;
                             grpFixedSchedule.Enabled = false;
