@@ -83,4 +83,14 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation
         string CLASS_NAME = "ScheduleTypeCollection";
         public ScheduleTypeCollection() { }
     }
+
+    /// <summary>
+    /// Schedule type ids of the lookup rows: 1 daily (the days ticked), 2 weekly, 3 fortnightly,
+    /// 4 three-weekly, 5 monthly, 6 every XX days.
+    /// </summary>
+    public enum ScheduleTypes
+    {
+        Daily = 1,
+        EveryXXDays = 6
+    }
 }
