@@ -85,7 +85,7 @@ namespace Solsalio.Client
                     foreach (Order order in orderMessage.orderItemsCollection)
                     {
                         if (order.eOrderTypeID == (int)OrderTypes.enuSpecials &&
-                            order.Action == OrderActions.Update)
+                            order.Action == OrderActions.Immediate)
                         {
                             // A Special Takeout order already held with a different ID keeps the
                             // held one; the new order is only reported, so STOOrder is replaced
@@ -128,7 +128,7 @@ namespace Solsalio.Client
                         }
                         // Any order marked for update counts as a change, even when it matched
                         // neither branch above, so the processing step below still runs.
-                        if (order.Action == OrderActions.Update)
+                        if (order.Action == OrderActions.Immediate)
                         {
                             haveOrders = true;
                         }
@@ -181,7 +181,7 @@ namespace Solsalio.Client
 
                 // Only a held order that is both marked for update and READY is acted on. Others
                 // stay held without a status change.
-                if (ScheduledTitrateOrder.Action == OrderActions.Update && ScheduledTitrateOrder.eOrderStatusID == (int)OrderStatuses.enuPending)
+                if (ScheduledTitrateOrder.Action == OrderActions.Immediate && ScheduledTitrateOrder.eOrderStatusID == (int)OrderStatuses.enuPending)
                 {
                     int miscData = Solsalio.Common.Common.GetTitrateOperator(MainSDIForm.Server, ScheduledTitrateOrder.eOrderTypeID);
                     orderType = ScheduledTitrateOrder.eOrderTypeID;

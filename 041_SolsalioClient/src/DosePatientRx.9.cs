@@ -309,7 +309,7 @@ namespace Solsalio.Client
 				if (STOOrder.lOrderID == 0)
 					return;
 
-				if (STOOrder.Action == OrderActions.ACTION_SELECT && STOOrder.bApproved == true)
+				if (STOOrder.Action == OrderActions.Immediate && STOOrder.bApproved == true)
 				{
 					this.Cursor = Cursors.WaitCursor;
 					dblTotalTakeouts = this.STOOrder.oOrderSpecialTakeoutsDtl.iTotalTakeouts;
