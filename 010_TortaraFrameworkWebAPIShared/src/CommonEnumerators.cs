@@ -102,7 +102,14 @@ namespace Tortara.Framework.WebAPI.Shared
             enuIris = 2,
             enuMicrosoft = 3,
             enuDigitalPersona = 4,
-            enuNitgen = 5
+            enuNitgen = 5,
+            // further readers the patient profile screens accept
+            CrossMatchSCanFingerPrint = 6,
+            GreenBit = 7,
+            BioAPI = 8,
+            BioSmart = 9,
+            BioSmartPC1300D = 10,
+            HIDEomniKey = 11
         }
         public enum SecurityGroupLevelType
         {

@@ -56,7 +56,7 @@ namespace Solsalio.Client {
 
 				// Any other biometric type leaves the picture empty.
 				switch (biometricType) {
-					case CommonEnumerators.BiometricTypes.FingerPrint:
+					case CommonEnumerators.BiometricTypes.enuNEC:
 						pic_image.Image = ResourceManagment.GetImage("Fingerprint");
 						break;
 

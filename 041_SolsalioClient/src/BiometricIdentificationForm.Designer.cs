@@ -209,7 +209,7 @@ namespace Solsalio.Client
             {
                 switch (this.biometricType)
                 {
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.Fingerprint:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.enuNEC:
 
                         this.pic_image.Image = Tortara.Framework.App.Resource.ResourceManagment.GetImage("Fingerprint");
 

@@ -253,28 +253,28 @@ namespace Solsalio.Client
 
                     lblPatientNameVal.Text = patientInfo.LastName + ", " + patientInfo.FirstName;                    
                     lblCounseloreVal.Text = patientInfo.CounselorName;
-                    lblGenderVal.Text = ctCodeTables.GetCodeDescFromID(patientInfo.GenderID, (int)Codes.Gender);
+                    lblGenderVal.Text = ctCodeTables.GetCodeDescFromID(patientInfo.GenderID, (int)MethEnumerators.CodeTableTypes.ctGenderTypes);
                     lblHeightVal.Text = patientInfo.Height.ToString();
                     lblWeightVal.Text = patientInfo.Weight;
                     // An ID of 0 means no value is recorded. The label then keeps the empty text
                     // set by ClearControls.
                     if (patientInfo.EyeColorID != 0) lblEyeColorVal.Text =
                                                                 ctCodeTables.GetCodeDescFromID(patientInfo.EyeColorID,
-                                                                                               (int)Codes.EyeColor);
+                                                                                               (int)MethEnumerators.CodeTableTypes.ctEyeColor);
                     if (patientInfo.HairColorID != 0) lblHairColorVal.Text =
                                                                   ctCodeTables.GetCodeDescFromID(patientInfo.HairColorID,
                                                                                                  (int)
-                                                                                                 Codes.HairColor);
+                                                                                                 MethEnumerators.CodeTableTypes.ctHairColor);
 
                     // Charge day and charge option are looked up only for positive IDs; otherwise
                     // their labels stay blank.
-                    if (paymentInfo.charge_day_id > 0) lblChargeDayVal.Text = ctCodeTables.GetCodeDescFromID(paymentInfo.charge_day_id, (int)Codes.PaymentTerms);
+                    if (paymentInfo.charge_day_id > 0) lblChargeDayVal.Text = ctCodeTables.GetCodeDescFromID(paymentInfo.charge_day_id, (int)MethEnumerators.CodeTableTypes.ctDaysOfWeek);
                     lblCurrentBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(paymentInfo.current_balance);
                     // Balances are rounded to 2 places before setCRDB tests their sign. For
                     // example, 0.004 rounds to 0, so no (DB) or (CR) marker is shown, while the
                     // label still shows the formatted unrounded value.
                     currentBalance = Math.Round(paymentInfo.current_balance, 2);
-                    if (paymentInfo.charge_option_id > 0) lblChargeOptionVal.Text = ctCodeTables.GetCodeDescFromID(paymentInfo.charge_option_id, (int)Codes.PaymentMethods);
+                    if (paymentInfo.charge_option_id > 0) lblChargeOptionVal.Text = ctCodeTables.GetCodeDescFromID(paymentInfo.charge_option_id, (int)MethEnumerators.CodeTableTypes.ctChargeOptions);
                     lblChargeAmountVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(paymentInfo.charge_per_day);
                     lblCurrentInsuranceBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(paymentInfo.current_ins_balance);
                     CurrentInsuranceBalance = Math.Round(paymentInfo.current_ins_balance, 2);
@@ -347,11 +347,11 @@ namespace Solsalio.Client
                 else
                     this.FlagMessages = new FlagMessageCollection();
 
-                Tortara.Framework.WebAPI.Accounting.Shared.Payments payments = System.Threading.Tasks.Task.Run(() => PaymentServiceWrapper.GetPayments(MainSDIForm.Server, PatientID, Convert.ToInt32(BalanceTypes.general))).Result;                
+                Tortara.Framework.WebAPI.Accounting.Shared.Payments payments = System.Threading.Tasks.Task.Run(() => PaymentServiceWrapper.GetPayments(MainSDIForm.Server, PatientID, Convert.ToInt32(BalanceTypes.enuPatient))).Result;                
                 int ConsecAbsentDays = ((App)MainSDIForm.appObject).Preferences.GetIntPreference("ConsecutiveAbsentsForFlag");
 
                 FlagsCollection = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags.FlagsServiceWrapper.GetFlags(MainSDIForm.CurrentPatientID, false,
-                                ((int)FlagTypes.Session).ToString() + ',' +((int)FlagTypes.General).ToString(), MainSDIForm.CurrentDate)).Result;                
+                                ((int)CommonEnumerators.FlagTypes.enuCheckIn).ToString() + ',' +((int)CommonEnumerators.FlagTypes.enuAll).ToString(), MainSDIForm.CurrentDate)).Result;                
 
                 // Signature-due rows are added as temporary flags only when this preference is on.
                 // Each row must carry "notes" as a string and "severity_id" as an int, or the
@@ -403,7 +403,7 @@ namespace Solsalio.Client
                     AddTempFlag("Patient has arrived outside of their check in group dosing hours.", 2);
                 }
 
-                SchedEventItemInfoCollections = System.Threading.Tasks.Task.Run(() => SchedEventItemInfoServiceWrapper.GetFlags(MainSDIForm.CurrentPatientID, MainSDIForm.CurrentDate, (int)FlagTypes.Session)).Result;
+                SchedEventItemInfoCollections = System.Threading.Tasks.Task.Run(() => SchedEventItemInfoServiceWrapper.GetFlags(MainSDIForm.CurrentPatientID, MainSDIForm.CurrentDate, (int)CommonEnumerators.FlagTypes.enuCheckIn)).Result;
 
                 // FlagMessages collects the fetched flags, including the temporary system flags
                 // added above, together with today's session schedule items. HasStopCheckInFlag
@@ -476,8 +476,8 @@ namespace Solsalio.Client
 
             try
             {
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboFlag, (int)Codes.FlagTypes);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSeverity, (int)Codes.FlagSeverity);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboFlag, (int)MethEnumerators.CodeTableTypes.ctFlagTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSeverity, (int)MethEnumerators.CodeTableTypes.ctSeverityTypes);
             }
             catch (TortaraException appException)
             {

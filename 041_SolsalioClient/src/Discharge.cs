@@ -26,6 +26,7 @@ using Tortara.Framework.WebAPI.Shared.Counseling;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Solsalio.Common.Forms;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using MasterProblemList = Tortara.Framework.WebAPI.Shared.Counseling.MasterProblemList;
 
 namespace Solsalio.Client
 {
@@ -333,7 +334,7 @@ namespace Solsalio.Client
 			string METHOD_NAME = "CaptureGridEvents";
 			try
 			{
-				foreach (DataCell cell in (grdDetails.DataRowTemplate as DataRowTemplate).Cells)
+				foreach (DataCell cell in (grdDetails.DataRowTemplate as Xceed.Grid.DataRow).Cells)
 				{
 					// The click is wired only when the user has the signing permission, matching
 					// the editable viewer chosen in InitCellImageViewer.
@@ -1719,7 +1720,7 @@ namespace Solsalio.Client
 			try
 			{
 				ctCodeTables.BindComboBoxWithSecurityAndActiveStatus(new Tortara.Framework.Common.CodeTableItemCollection(), cboReason, 
-					(int)Tortara.Framework.Common.Forms.CodeTableExtensions.CodeTableLookupTableIndexes.CLINIC_DISCHARGE_REASON, null);
+					(int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDischargeReasons, null, 0);
 				// Clinics are listed by site name with the clinic id as the value saved to
 				// transfer_clinic_id.
 				CommonMethods.FillBoundCombo(cboTransferClinic, MainSDIForm.Server, "clinic_information_retrieve_p", "site_name", "id");

@@ -406,7 +406,7 @@ namespace Solsalio.Client
 
                 // Setting codeType is what switches CurrentCodeTableItemCollection to the severity
                 // table, so it has to come before the collection is read on the next line.
-                this.MainSDIForm.appObject.CodeTables.codeType = (int)CommonEnumerators.CodeType.FlagSeverity;
+                this.MainSDIForm.appObject.CodeTables.codeType = (int)MethEnumerators.CodeTableTypes.ctSeverityTypes;
                 Tortara.Framework.Common.CodeTableItemCollection codeTableColl = this.MainSDIForm.appObject.CodeTables.CurrentCodeTableItemCollection;
                 var severityList = new List<Tuple<int, int>>();
                 foreach (Tortara.Framework.Common.CodeTableItem item in codeTableColl)

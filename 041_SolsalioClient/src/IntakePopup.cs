@@ -231,7 +231,7 @@ namespace Solsalio.Client
 			string MethodName = "CheckSecurity";
 			try
 			{
-				if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityGroups.IntakeInformation, SecurityID))
+				if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.Client, SecurityID))
 				{
 					// SaveData reads btnSave.Enabled as the edit permission.
 					btnSave.Enabled = true;

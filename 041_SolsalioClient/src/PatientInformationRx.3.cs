@@ -457,7 +457,7 @@ namespace Solsalio.Client
 					// Save depends only on the user's save permission for this form's security
 					// object.
 					this.btnSave.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasSavePermission(
-						(short)DefApplicationForms.PatientProfilePatient, 
+						SecurityModules.Client, 
 						SecurityObjectID);
 					this.btnImport.Visible = true;
 					
@@ -477,7 +477,7 @@ namespace Solsalio.Client
 					UpdateButtonStates();
 
 					if (MainSDIForm.appObject.SecurityAccessCollection.HasPrintPermission(
-						(short)DefApplicationForms.PatientProfilePatient, 
+						SecurityModules.Client, 
 						SecurityObjectID))
 					{
 						this.btnPrintID.Enabled = true;
@@ -487,7 +487,7 @@ namespace Solsalio.Client
 						this.btnPrintID.Enabled = false;
 					}
 					this.btnSave.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasSavePermission(
-						(short)DefApplicationForms.PatientProfilePatient, 
+						SecurityModules.Client, 
 						SecurityObjectID);
 
 					//Controls
@@ -525,7 +525,7 @@ namespace Solsalio.Client
 					this.btnUpdatePIN.Enabled = false;
 					UpdateButtonStates();
 					if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission(
-						(short)DefApplicationForms.PatientProfilePatient, 
+						SecurityModules.Client, 
 						SecurityObjectID))
 					{
 						this.btnNew.Enabled = true;
@@ -541,7 +541,7 @@ namespace Solsalio.Client
 					if (PatientID != 0 && !MainSDIForm.isInactive)
 					{
 						if (MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission(
-							(short)DefApplicationForms.PatientProfilePatient, 
+							SecurityModules.Client, 
 							SecurityObjectID))
 						{
 							this.btnEdit.Enabled = true;

@@ -174,7 +174,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                     // The patient is resubmitted only if the current user is mapped to a DrFirst
                     // user; otherwise the address stays saved and the user is told the sync was
                     // skipped.
-                    if (CommonMethods.CheckDrFirstUserMapped(MainSDIForm.Server, ((App)MainSDIForm.appObject).UserID, 3, connect_to_drFirst: false))
+                    if (CommonMethods.CheckDrFirstUserMapped(MainSDIForm.Server, ((App)MainSDIForm.appObject).UserID, 3, false))
                     {
                         // The DrFirst manager is created once on the main form and reused by later
                         // resubmissions.

@@ -314,11 +314,11 @@ namespace Solsalio.Client
                     // A database document is loaded by its ID; a file import is loaded from its
                     // path, and its link settings are recorded only when the user asked for the
                     // import to be linked.
-                    if (frm.importOption == FileImportOptions.DatabaseDocument)
+                    if (frm.importOption == FileImportOptions.linkedDocImport)
                     {
                         LoadLinkedDocumentData(frm.DocumentId);
                     }
-                    else if (frm.importOption == FileImportOptions.NetwronicImport)
+                    else if (frm.importOption == FileImportOptions.pdfImport)
                     {
                         LoadPdfData(frm.FilePath);
 

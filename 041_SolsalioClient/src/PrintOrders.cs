@@ -931,7 +931,7 @@ namespace Solsalio.Client
             String CALLED_METHOD = "PrintOrder";
             try
             {
-                List<ReportParameterInfo> reportParameterInfos = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((App)MainSDIForm.appObject).SiteID, reportID);
+                List<ReportParameterInfo> reportParameterInfos = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((App)MainSDIForm.appObject).SiteID, reportID, "");
 
                 //Add any 'dynamic' paramaters... since we are dealing with a 'tag info' report
                 reportParameterInfos.Add(new ReportParameterInfo($"dynamicParam{1}", null, reportParameterInfos.Count + 1));
@@ -1056,7 +1056,7 @@ namespace Solsalio.Client
 
                 // The label report takes the order id in its first dynamic slot, right after the
                 // global parameters. With 3 global parameters it sits at position 4.
-                List<ReportParameterInfo> reportParameterInfos = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((App)MainSDIForm.appObject).SiteID, reportID);
+                List<ReportParameterInfo> reportParameterInfos = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((App)MainSDIForm.appObject).SiteID, reportID, "");
                 //Add any 'dynamic' paramaters... since we are dealing with a 'tag info' report
                 reportParameterInfos.Add(new ReportParameterInfo($"dynamicParam{1}", orderID, reportParameterInfos.Count + 1));
 

@@ -458,7 +458,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colChangeCtr].columnSaveIndex = 14;
                 columnInfo[(int)gridColumns.colChangeCtr].columnDeleteIndex = 0;
                 // Marked as the change counter so the base form handles it specially.
-                columnInfo[(int)gridColumns.colChangeCtr].columnSpecialType = Tortara.Framework.Common.DataColumnType.ChangeCounter;
+                columnInfo[(int)gridColumns.colChangeCtr].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
                 // A new row starts its counter at "0".
                 columnInfo[(int)gridColumns.colChangeCtr].columnDefaultValue = "0";
 
