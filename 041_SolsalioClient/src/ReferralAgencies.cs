@@ -506,7 +506,7 @@ namespace Solsalio.Client
                 DataView _dataSource = new DataView();
                 // Referral types are filled from the code tables, starting from a new empty
                 // DataView.
-                ctCodeTables.BindListControl(_dataSource, clstTypeOfReferral, DropDownTypes.DD_REFERRALTYPES);
+                ctCodeTables.BindListControl(_dataSource, clstTypeOfReferral, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctReferralTypes);
             }
             catch (TortaraException nex)
             {
