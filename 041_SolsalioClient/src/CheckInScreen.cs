@@ -989,7 +989,7 @@ namespace Solsalio.Client
                 Cursor = Cursors.WaitCursor;
 
                 // Returns true only when the dialog closes with OK.
-                return SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", (int)App.Security.Objects.SCHEDULED_EVENTS, false, 0, 0, MethEnumerators.ScheduledEventModes.newMode, newSchedItemInfo) == DialogResult.OK;
+                return SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", 73, false, 0, 0, MethEnumerators.ScheduledEventModes.newMode, newSchedItemInfo) == DialogResult.OK;
             }
             catch (TortaraException appException)
             {

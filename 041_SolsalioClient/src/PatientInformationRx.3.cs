@@ -64,7 +64,7 @@ namespace Solsalio.Client
 				this.useBiometrics = MainSDIForm.appObject.Preferences.GetBoolPreference("UseBioMetricIDonDosing");
 				typeOfBiometricsToUse = (CommonEnumerators.BiometricTypes)Convert.ToInt32(MainSDIForm.appObject.Preferences.GetPreference("TypeofBiometricBeingUsedonDosing"));
 
-				if (!MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)DefApplicationForms.PatientProfilePatient, (short)PatientInformationSecurityItems.PatientChangeHomeClinic))
+				if (!MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 55))
 				{
 					this.cmdClinic.Enabled = false;
 				}
