@@ -458,7 +458,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colChangeCtr].columnSaveIndex = 14;
                 columnInfo[(int)gridColumns.colChangeCtr].columnDeleteIndex = 0;
                 // Marked as the change counter so the base form handles it specially.
-                columnInfo[(int)gridColumns.colChangeCtr].columnSpecialType = Tortara.Framework.Common.DataColumnType.ChangeCounter;
+                columnInfo[(int)gridColumns.colChangeCtr].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
                 // A new row starts its counter at "0".
                 columnInfo[(int)gridColumns.colChangeCtr].columnDefaultValue = "0";
 
@@ -506,7 +506,7 @@ namespace Solsalio.Client
                 DataView _dataSource = new DataView();
                 // Referral types are filled from the code tables, starting from a new empty
                 // DataView.
-                ctCodeTables.BindListControl(_dataSource, clstTypeOfReferral, DropDownTypes.DD_REFERRALTYPES);
+                ctCodeTables.BindListControl(_dataSource, clstTypeOfReferral, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctReferralTypes);
             }
             catch (TortaraException nex)
             {
