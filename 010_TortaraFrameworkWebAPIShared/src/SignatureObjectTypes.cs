@@ -16,6 +16,8 @@ namespace Tortara.Framework.WebAPI.Shared
         Prescriptions = 9,
         LinkedDocuments = 10,
         HealthScreen = 11,
-        COWS = 12
+        COWS = 12,
+        ClinicalOrder = 13,
+        LabResult = 14
     }
 }

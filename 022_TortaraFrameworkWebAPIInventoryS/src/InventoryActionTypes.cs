@@ -7,6 +7,7 @@ namespace Tortara.Framework.WebAPI.Inventory.Shared
     {
         enuSubtract = -1,
         enuNone = 0,
-        enuAdd = 1
+        enuAdd = 1,
+        AdjustReconcile = 2
     }
 }

@@ -90,6 +90,13 @@ namespace Tortara.Framework.Common.Forms
 				throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
 			}
 		}
+		/// <summary>
+		/// Binds the list with an optional null entry and no "all" entry.
+		/// </summary>
+		public static void BindComboBox(this CodeTable ct, CodeTableItemCollection codeTableItemCollection, NStandardCombo comboControl, int fillCodeType, bool includeNullOption)
+		{
+			ct.BindComboBox(codeTableItemCollection, comboControl, fillCodeType, includeNullOption, false);
+		}
 		public static void BindComboBox(this CodeTable ct, CodeTableItemCollection codeTableItemCollection, NStandardCombo comboControl, int fillCodeType)
 		{
 			string METHOD_NAME = "BindComboBox(Combo, CodeType)";

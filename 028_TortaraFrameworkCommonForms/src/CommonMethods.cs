@@ -713,7 +713,7 @@ namespace Tortara.Framework.Common.Forms
         ///</code>
         ///</example>
         public static void FillBoundCombo(NStandardCombo boundControl, string remoteServer, string selectProcedure, string displayColumn, string valueColumn,
-            bool inludeAll, bool includeNull, bool sortAlphabetically, object[] parameters)
+            bool inludeAll, bool includeNull, bool sortAlphabetically, params object[] parameters)
         {
             const string METHOD_NAME = "FillBoundCombo(13)";
 
@@ -919,7 +919,7 @@ namespace Tortara.Framework.Common.Forms
             }
         }
 
-        public static void FillBoundCombo(NStandardCombo boundControl, string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool bInludeAll, bool bSortAlphabetically, object[] parameters)
+        public static void FillBoundCombo(NStandardCombo boundControl, string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool bInludeAll, bool bSortAlphabetically, params object[] parameters)
         {
             DataSet ds = null;
 
@@ -972,7 +972,7 @@ namespace Tortara.Framework.Common.Forms
             }
         }
 
-        public static void FillBoundCombo(NStandardCombo boundControl, string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool bSortAlphabetically, int sortDirection, object[] parameters)
+        public static void FillBoundCombo(NStandardCombo boundControl, string remoteServer, string selectProcedure, string displayColumn, string valueColumn, bool bSortAlphabetically, int sortDirection, params object[] parameters)
         {
             DataSet ds = null;
 
@@ -2499,6 +2499,13 @@ namespace Tortara.Framework.Common.Forms
         }
         #endregion
         #region RestoreLabels
+        /// <summary>
+        /// RestoreLabels with Color.Empty, so the labels take their parent's colour again.
+        /// </summary>
+        public static void RestoreLabels(Control control)
+        {
+            RestoreLabels(control, Color.Empty);
+        }
         /// <summary>
         /// This puts the given colour back on every required field's label, walking the whole tree.
         /// It also clears the shared flag that ResetLabel reports.

@@ -193,7 +193,7 @@ namespace Solsalio.Client
 
                 // Only Table and Storedprocedure sources label the first column "Column". All
                 // other source types label it "Parameter".
-                if (_currentSource.DataSource.Type == DataSourceType.Storedprocedure || _currentSource.DataSource.Type == DataSourceType.Table)
+                if (_currentSource.DataSource.Type == DataSourceType.procedure || _currentSource.DataSource.Type == DataSourceType.table)
                 {
                     label = "Column";
                 }
@@ -314,7 +314,7 @@ namespace Solsalio.Client
 
                 // Table and Storedprocedure sources use the condition grid with Add, Edit and
                 // Delete. Every other type uses the generated criteria panel.
-                if (_sourceType == DataSourceType.Table || _sourceType == DataSourceType.Storedprocedure)
+                if (_sourceType == DataSourceType.table || _sourceType == DataSourceType.procedure)
                 {
                     this.pnlParameters.Visible = false;
                     this.grdParameters.Visible = true;
@@ -413,7 +413,7 @@ namespace Solsalio.Client
 
                     switch (parameter.ParameterControlType)
                     {
-                        case ParameterControlType.Textbox:
+                        case ParameterControlType.SimpleTextBox:
                             Tortara.Framework.Controls.NSimpleTextBox txtParameter = new Tortara.Framework.Controls.NSimpleTextBox();
                             txtParameter.Name = parameter.Name;
                             txtParameter.AssociatedLabel = lblParameter;
@@ -447,7 +447,7 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case ParameterControlType.NumericTextbox:
+                        case ParameterControlType.NumericTextBox:
                             Tortara.Framework.Controls.NNumericTextBox txtNumeric = new Tortara.Framework.Controls.NNumericTextBox();
                             txtNumeric.Name = parameter.Name;
                             txtNumeric.AssociatedLabel = lblParameter;
@@ -471,7 +471,7 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case ParameterControlType.Calendar:
+                        case ParameterControlType.Date:
                             Tortara.Framework.Controls.NJanusCalendar cal = new Tortara.Framework.Controls.NJanusCalendar();
                             cal.Name = parameter.Name;
                             cal.AssociatedLabel = lblParameter;
@@ -494,7 +494,7 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case ParameterControlType.Combo:
+                        case ParameterControlType.ComboBox:
                             Tortara.Framework.Controls.NStandardCombo cmbParameter = new Tortara.Framework.Controls.NStandardCombo();
                             System.Windows.Forms.Label lblTemp = new Label();
                             int comboSize = 0;
@@ -569,7 +569,7 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case ParameterControlType.Multiselect:
+                        case ParameterControlType.CheckedListBox:
                             Tortara.Framework.Controls.NCheckedListBox selParameter = new Tortara.Framework.Controls.NCheckedListBox();
                             selParameter.Name = parameter.Name;
                             selParameter.AssociatedLabel = lblParameter;
@@ -669,7 +669,7 @@ namespace Solsalio.Client
                 {
                     switch (par.ParameterControlType)
                     {
-                        case ParameterControlType.NumericTextbox:
+                        case ParameterControlType.NumericTextBox:
 
                             var numeric_text_parameter_control = new Tortara.Framework.Controls.NNumericTextBox();
                             numeric_text_parameter_control = this.grpCriteria.Controls.Find(par.Name, false).FirstOrDefault() as Tortara.Framework.Controls.NNumericTextBox;
@@ -695,7 +695,7 @@ namespace Solsalio.Client
 
                             break;
 
-                        case ParameterControlType.Textbox:
+                        case ParameterControlType.SimpleTextBox:
 
                             var text_parameter_control = new Tortara.Framework.Controls.NSimpleTextBox();
                             text_parameter_control = this.grpCriteria.Controls.Find(par.Name, false).FirstOrDefault() as Tortara.Framework.Controls.NSimpleTextBox;
@@ -719,7 +719,7 @@ namespace Solsalio.Client
 
                             break;
 
-                        case ParameterControlType.Calendar:
+                        case ParameterControlType.Date:
 
                             var calendar_parameter_control = new Tortara.Framework.Controls.NJanusCalendar();
                             calendar_parameter_control = this.grpCriteria.Controls.Find(par.Name, false).FirstOrDefault() as Tortara.Framework.Controls.NJanusCalendar;
@@ -744,7 +744,7 @@ namespace Solsalio.Client
 
                             break;
 
-                        case ParameterControlType.Combo:
+                        case ParameterControlType.ComboBox:
                             var combo_parameter_control = new Tortara.Framework.Controls.NStandardCombo();
                             combo_parameter_control = this.grpCriteria.Controls.Find(par.Name, false).FirstOrDefault() as Tortara.Framework.Controls.NStandardCombo;
 
@@ -769,7 +769,7 @@ namespace Solsalio.Client
 
                             break;
 
-                        case ParameterControlType.Multiselect:
+                        case ParameterControlType.CheckedListBox:
 
                             var multiselect_parameter_control = new Tortara.Framework.Controls.NCheckedListBox();
                             multiselect_parameter_control = this.grpCriteria.Controls.Find(par.Name, false).FirstOrDefault() as Tortara.Framework.Controls.NCheckedListBox;
@@ -985,7 +985,7 @@ namespace Solsalio.Client
 
                     switch (_currentExportParameter.ParameterControlType)
                     {
-                        case ParameterControlType.Combo:
+                        case ParameterControlType.ComboBox:
 
                             var combo_parameter_control = new Tortara.Framework.Controls.NStandardCombo();
                             // The cast assumes the current value control was built for this
@@ -1001,14 +1001,14 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case ParameterControlType.Textbox:
+                        case ParameterControlType.SimpleTextBox:
 
                             var text_parameter_control = new Tortara.Framework.Controls.NSimpleTextBox();
                             text_parameter_control = (Tortara.Framework.Controls.NSimpleTextBox)_currentValueControl;
                             text_parameter_control.Text = _currentExportParameter.Value;
                             break;
 
-                        case ParameterControlType.NumericTextbox:
+                        case ParameterControlType.NumericTextBox:
 
                             var numeric_text_parameter_control = new Tortara.Framework.Controls.NNumericTextBox();
                             numeric_text_parameter_control = (Tortara.Framework.Controls.NNumericTextBox)_currentValueControl;
@@ -1016,7 +1016,7 @@ namespace Solsalio.Client
 
                             break;
 
-                        case ParameterControlType.Multiselect:
+                        case ParameterControlType.CheckedListBox:
 
                             var multiselect_parameter_control = new Tortara.Framework.Controls.NCheckedListBox();
                             multiselect_parameter_control = (Tortara.Framework.Controls.NCheckedListBox)_currentValueControl;
@@ -1033,7 +1033,7 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case ParameterControlType.Calendar:
+                        case ParameterControlType.Date:
 
                             var datetimepicker_parameter_control = new Tortara.Framework.Controls.NJanusCalendar();
                             datetimepicker_parameter_control = (Tortara.Framework.Controls.NJanusCalendar)_currentValueControl;
@@ -1175,11 +1175,11 @@ namespace Solsalio.Client
 
                     switch (_currentParameter.ParameterControlType)
                     {
-                        case ParameterControlType.Combo:
+                        case ParameterControlType.ComboBox:
                             (((Tortara.Framework.Controls.NStandardCombo)ctrl)).Items.Add(item);
                             break;
 
-                        case ParameterControlType.Multiselect:
+                        case ParameterControlType.CheckedListBox:
                             ((Tortara.Framework.Controls.NCheckedListBox)ctrl).Items.Add(item);
                             break;
                     }
@@ -1216,35 +1216,35 @@ namespace Solsalio.Client
 
                     switch (_currentParameter.ParameterControlType)
                     {
-                        case ParameterControlType.Textbox:
+                        case ParameterControlType.SimpleTextBox:
                             ctrl = new Tortara.Framework.Controls.NSimpleTextBox();
                             break;
-                        case ParameterControlType.Checkbox:
+                        case ParameterControlType.CheckBox:
                             ctrl = new Tortara.Framework.Controls.NCheckBox();
                             break;
-                        case ParameterControlType.Multiselect:
+                        case ParameterControlType.CheckedListBox:
                             ctrl = new Tortara.Framework.Controls.NCheckedListBox();
                             // This makes the list three rows tall, 3 × 24 = 72 pixels.
                             ctrl.Height = 3 * 24;
                             this.LoadOptions(ctrl);
                             break;
-                        case ParameterControlType.Listbox:
+                        case ParameterControlType.ListBox:
                             ctrl = new Tortara.Framework.Controls.NListBox();
                             break;
-                        case ParameterControlType.NumericTextbox:
+                        case ParameterControlType.NumericTextBox:
                             ctrl = new Tortara.Framework.Controls.NNumericTextBox();
                             break;
                         case ParameterControlType.NumericUpDown:
                             ctrl = new Tortara.Framework.Controls.NNumericUpDown();
                             break;
-                        case ParameterControlType.MultilineTextbox:
+                        case ParameterControlType.MultiLineTextBox:
                             ctrl = new Tortara.Framework.Controls.NSimpleTextBox();
                             break;
-                        case ParameterControlType.Combo:
+                        case ParameterControlType.ComboBox:
                             ctrl = new Tortara.Framework.Controls.NStandardCombo();
                             this.LoadOptions(ctrl);
                             break;
-                        case ParameterControlType.Calendar:
+                        case ParameterControlType.Date:
                             ctrl = new Tortara.Framework.Controls.NJanusCalendar();
                             break;
                     }
@@ -1328,7 +1328,7 @@ namespace Solsalio.Client
 
                 switch (_currentParameter.ParameterControlType)
                 {
-                    case ParameterControlType.Textbox:
+                    case ParameterControlType.SimpleTextBox:
 
                         var text_parameter_control = _currentValueControl as Tortara.Framework.Controls.NSimpleTextBox;
 
@@ -1357,7 +1357,7 @@ namespace Solsalio.Client
 
                         break;
 
-                    case ParameterControlType.Combo:
+                    case ParameterControlType.ComboBox:
 
                         var combo_parameter_control = _currentValueControl as Tortara.Framework.Controls.NStandardCombo;
 
@@ -1367,7 +1367,7 @@ namespace Solsalio.Client
                         }
                         break;
 
-                    case ParameterControlType.NumericTextbox:
+                    case ParameterControlType.NumericTextBox:
 
                         var numeric_text_parameter_control = _currentValueControl as Tortara.Framework.Controls.NNumericTextBox;
 
@@ -1395,7 +1395,7 @@ namespace Solsalio.Client
                         }
                         break;
 
-                    case ParameterControlType.Multiselect:
+                    case ParameterControlType.CheckedListBox:
 
                         var multiselect_parameter_control = _currentValueControl as Tortara.Framework.Controls.NCheckedListBox;
 
@@ -1406,7 +1406,7 @@ namespace Solsalio.Client
                         break;
 
                     // A calendar value is never rejected here.
-                    case ParameterControlType.Calendar:
+                    case ParameterControlType.Date:
 
                         break;
 
@@ -1457,27 +1457,27 @@ namespace Solsalio.Client
 
                     switch (_currentParameter.ParameterControlType)
                     {
-                        case ParameterControlType.Textbox:
+                        case ParameterControlType.SimpleTextBox:
                             var txt_control = _currentValueControl as Tortara.Framework.Controls.NSimpleTextBox;
                             convertedValue = this.CleanString(txt_control.Text.ToString());
                             break;
 
-                        case ParameterControlType.NumericTextbox:
+                        case ParameterControlType.NumericTextBox:
                             var numeric_control = _currentValueControl as Tortara.Framework.Controls.NNumericTextBox;
                             convertedValue = this.CleanString(numeric_control.Text.ToString());
                             break;
 
-                        case ParameterControlType.Combo:
+                        case ParameterControlType.ComboBox:
                             var combo_control = _currentValueControl as Tortara.Framework.Controls.NStandardCombo;
                             convertedValue = ((combo_control.SelectedItem as NComboBoxItem).Value).ToString();
                             break;
 
-                        case ParameterControlType.Calendar:
+                        case ParameterControlType.Date:
                             var cal_control = _currentValueControl as Tortara.Framework.Controls.NJanusCalendar;
                             convertedValue = cal_control.Text.ToString();
                             break;
 
-                        case ParameterControlType.Multiselect:
+                        case ParameterControlType.CheckedListBox:
                             // Only checked values are saved here. ValidateDetails already requires
                             // at least one, so the comma trim always has something to remove.
                             var multi_control = _currentValueControl as Tortara.Framework.Controls.NCheckedListBox;
@@ -1865,7 +1865,7 @@ namespace Solsalio.Client
                 }
 
                 // The column and condition combos are filled only for grid-driven sources.
-                if (_sourceType == DataSourceType.Table || _sourceType == DataSourceType.Storedprocedure)
+                if (_sourceType == DataSourceType.table || _sourceType == DataSourceType.procedure)
                 {
                     this.LoadParameterCombo();
                     this.LoadConditions();
@@ -2005,7 +2005,7 @@ namespace Solsalio.Client
                 // Sources driven by criteria are validated from the criteria controls
                 // Otherwise the conditions entered in the grid are passed on
 
-                if (_sourceType == DataSourceType.View || _sourceType == DataSourceType.Stream)
+                if (_sourceType == DataSourceType.view || _sourceType == DataSourceType.Stream)
                 {
                     if (!this.ValidateParameters())
                     {

@@ -153,7 +153,7 @@ namespace Solsalio.Client
                 Xceed.Grid.Column column3 = new Xceed.Grid.Column("Value", typeof(string));
                 // Stored procedures take named parameters while other sources filter on columns,
                 // so only the header title changes.
-                if(_dataSourceType == DataSourceType.StoredProcedure)
+                if(_dataSourceType == DataSourceType.procedure)
                     column1.Title = "Parameter";
                 else
                     column1.Title = "Column";
@@ -308,7 +308,7 @@ namespace Solsalio.Client
 
                             break;
 
-                        case ParameterControlType.DropDown:
+                        case ParameterControlType.ComboBox:
                             foreach (NComboBoxItem item in ((NStandardCombo)_currentValueControl).Items)
                             {
                                 if (item.Value.ToString() == _currentDefaultParameter.Value)
@@ -318,7 +318,7 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case ParameterControlType.TextBox:
+                        case ParameterControlType.SimpleTextBox:
                             ((NSimpleTextBox)_currentValueControl).Text = _currentDefaultParameter.Value;
 
                             break;
@@ -512,7 +512,7 @@ namespace Solsalio.Client
                     ParameterControlType controlType = _selectedParameter.ParameterControlType;
                     switch(controlType)
                     {
-                        case ParameterControlType.TextBox:
+                        case ParameterControlType.SimpleTextBox:
                             // Text and numeric values are cleaned before being stored; drop-down
                             // and checked list values are stored exactly as the option values.
                             value = CleanString(((NSimpleTextBox)_currentValueControl).Text.ToString());
@@ -520,7 +520,7 @@ namespace Solsalio.Client
                         case ParameterControlType.NumericTextBox:
                             value = CleanString(((NNumericTextBox)_currentValueControl).Text.ToString());
                             break;
-                        case ParameterControlType.DropDown:
+                        case ParameterControlType.ComboBox:
                             value = ((NComboBoxItem)((NStandardCombo)_currentValueControl).SelectedItem).Value.ToString();
                             break;
                         case ParameterControlType.CheckedListBox:
@@ -556,7 +556,7 @@ namespace Solsalio.Client
                     // Only stored procedures reject a second default for the same parameter name,
                     // and only when adding; table and view columns may carry several defaults, and
                     // editing an entry is never blocked.
-                    if (_dataSourceType == DataSourceType.StoredProcedure && (DefaultParameters.Find(x => x.Name == parameter.Name) != null && _currentMode == FormModes.New))
+                    if (_dataSourceType == DataSourceType.procedure && (DefaultParameters.Find(x => x.Name == parameter.Name) != null && _currentMode == FormModes.New))
                     {
                         save = false;
                         MessageBox.Show("There is already a default parameter of this type defined. Please edit the existing default value, or choose another parameter.", "Duplicate Parameter", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -668,7 +668,7 @@ namespace Solsalio.Client
                 // chosen it falls through the default Parameter, and no value check runs.
                 switch(_selectedParameter.ParameterControlType)
                 {
-                    case ParameterControlType.TextBox:
+                    case ParameterControlType.SimpleTextBox:
                         if(((NSimpleTextBox)_currentValueControl).Text == string.Empty)
                             valid = false;
                         else if(_selectedParameter.ValueMaxLength > 0 && ((NSimpleTextBox)_currentValueControl).Text.Length > _selectedParameter.ValueMaxLength)
@@ -678,7 +678,7 @@ namespace Solsalio.Client
                         }
                         break;
 
-                    case ParameterControlType.DropDown:
+                    case ParameterControlType.ComboBox:
                         if(((NStandardCombo)_currentValueControl).SelectedItem == null)
                             valid = false;
                         break;
@@ -775,7 +775,7 @@ namespace Solsalio.Client
 
                     switch (_selectedParameter.ParameterControlType)
                     {
-                        case ParameterControlType.DropDown:
+                        case ParameterControlType.ComboBox:
                             ((NStandardCombo)ctrl).Items.Add(item);
                             break;
                         case ParameterControlType.CheckedListBox:
@@ -811,7 +811,7 @@ namespace Solsalio.Client
                     if(_selectedParameter.DataType.Id == 3 || _selectedParameter.DataType.Id == 4 || _selectedParameter.DataType.Id == 6)
                     {
                         ctrlNew = new NStandardCombo();
-                        _selectedParameter.ParameterControlType = ParameterControlType.DropDown;
+                        _selectedParameter.ParameterControlType = ParameterControlType.ComboBox;
                         foreach(ParameterOption o in _selectedParameter.Options)
                         {
                             ((NStandardCombo)ctrlNew).Items.Add(new NComboBoxItem {Value = o.Value ,Text = o.Display});
@@ -824,7 +824,7 @@ namespace Solsalio.Client
                         // are built here but not handled there.
                         switch((ParameterControlType)_selectedParameter.ParameterControlType)
                         {
-                            case ParameterControlType.TextBox:
+                            case ParameterControlType.SimpleTextBox:
                                 ctrlNew = new NSimpleTextBox();
                                 break;
                             case ParameterControlType.CheckBox:
@@ -846,10 +846,10 @@ namespace Solsalio.Client
                             case ParameterControlType.NumericUpDown:
                                 ctrlNew = new NNumericUpDown();
                                 break;
-                            case ParameterControlType.PasswordTextBox:
+                            case ParameterControlType.MaskedTextBox:
                                 ctrlNew = new NSimpleTextBox();
                                 break;
-                            case ParameterControlType.DropDown:
+                            case ParameterControlType.ComboBox:
                                 ctrlNew = new NStandardCombo();
                                 LoadOptions(ctrlNew);
                                 break;
@@ -918,7 +918,7 @@ namespace Solsalio.Client
             {
                 // For stored procedures the data type id is forced to 0, so every parameter gets
                 // the same condition list and only the control type narrows it.
-                if(_dataSourceType == DataSourceType.StoredProcedure)
+                if(_dataSourceType == DataSourceType.procedure)
                     dataTypeId = 0;
 
                 // cboCondition is bound to the description column for display and the id column

@@ -25,6 +25,7 @@ using DataRow = Xceed.Grid.DataRow;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Forms.Extensions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using Tortara.Framework.WebAPI.Core.Shared.Extensions;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
@@ -359,10 +360,10 @@ namespace Solsalio.Client
             try
             {
                 ctCodeTables = MainSDIForm.appObject.CodeTables;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSpecificUser, "staff_users", false, true);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSigneeTypes, "signee_types", false, true);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboObjectType, "signature_object_types", false, true);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCaseload, "case_loads", false, true);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboSpecificUser, MainSDIForm.Server, "common_retrieve_user_full_names_for_combos_p", "full_name", "id", true, false, true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSigneeTypes, (int)CodeTableTypes.ctSigneeTypes, false, true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboObjectType, (int)CodeTableTypes.ctSignatureObjectTypes, false, true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCaseload, (int)CodeTableTypes.ctCaseLoadCounselors, false, true);
 
                 cboSpecificUser.SelectedValue = MainSDIForm.appObject.UserID;
                 txtPatientId.Text = "";
@@ -947,9 +948,9 @@ namespace Solsalio.Client
                 
                 // Forms and document types are signed and then re-saved as a stored document.
                 // Other types are only signed.
-                if (_objectTypeID == (int)SignatureObjectTypes.Form || 
-                    _objectTypeID == (int) SignatureObjectTypes.FinalizedDocument || 
-                    _objectTypeID == (int) SignatureObjectTypes.LinkedDocumentContainer)
+                if (_objectTypeID == (int)SignatureObjectTypes.CompletedForms || 
+                    _objectTypeID == (int) SignatureObjectTypes.SavedReports || 
+                    _objectTypeID == (int) SignatureObjectTypes.LinkedDocuments)
                 {
                     FinalizeDocument();
                 }
@@ -1040,9 +1041,9 @@ namespace Solsalio.Client
                         Convert.ToInt32(((DataRow) grdSigningObjects.CurrentRow).Cells["object_subtype_id"].Value),
                         _objectID,
                         MainSDIForm.appObject.UserID, true);
-                    if (_objectTypeID == (int)SignatureObjectTypes.Form || 
-                        _objectTypeID == (int) SignatureObjectTypes.FinalizedDocument || 
-                        _objectTypeID == (int) SignatureObjectTypes.LinkedDocumentContainer)
+                    if (_objectTypeID == (int)SignatureObjectTypes.CompletedForms || 
+                        _objectTypeID == (int) SignatureObjectTypes.SavedReports || 
+                        _objectTypeID == (int) SignatureObjectTypes.LinkedDocuments)
                     {
                         // Documents are saved again after voiding, with no signing, so the stored
                         // copy matches the voided state.
@@ -1249,7 +1250,7 @@ namespace Solsalio.Client
             {
                 FillProperties();
                 AddSigningCommentToObject(_signatureObjectID, _objectID, _objectTypeID,
-                    DigitalSigningCommentTypes.Comment, MainSDIForm.appObject.UserID, (int) PatientUserTypes.User,
+                    DigitalSigningCommentTypes.General, MainSDIForm.appObject.UserID, (int) PatientUserTypes.User,
                     "Comment:", "Please Enter Your Signature Comment");
             }
             catch (TortaraException ne)
@@ -1567,7 +1568,7 @@ namespace Solsalio.Client
                                     }
                                     
                                 }
-                                else if(ipis.IsSignableByUser(MainSDIForm.appObject.UserID) && ipis.SignedByUserPatient == (int) PatientUserTypes.ThirdParty)
+                                else if(ipis.IsSignableByUser(MainSDIForm.appObject.UserID) && ipis.SignedByUserPatient == (int) DigitalSigningSignees.ThirdParty)
                                 {
 
                                     if (!state.IsStopped && !state.ShouldExitCurrentIteration && thirdPartyItem == null)
@@ -1735,7 +1736,7 @@ namespace Solsalio.Client
 
                 DigitalSigningBatchItem retval = new DigitalSigningBatchItem()
                     {
-                        Action = DigitalSigningBatchItem.UserAction.Undefined,
+                        Action = DigitalSigningBatchItem.UserAction.None,
                         ObjectType = ((SignatureObjectTypes) objectTypeID),
                         ObjectTypeID = objectTypeID,
                         MenuID = _menuID,
@@ -1743,7 +1744,7 @@ namespace Solsalio.Client
                         ObjectKeyID = objectKeyID,
                         ObjectSubTypeID = menuID,
                         Comment = String.Empty,
-                        CommentTypeID = DigitalSigningCommentTypes.Comment,
+                        CommentTypeID = DigitalSigningCommentTypes.General,
                         SignatureTypeID = Convert.ToInt32(row.Cells["signature_type_id"].Value),
                         SignedByUserPatient = Convert.ToInt32(row.Cells["signed_by_user_patient"].Value),
                         ToBeSignedBy = Convert.ToInt32(row.Cells["to_be_signed_by_id"].Value),
@@ -1781,7 +1782,7 @@ namespace Solsalio.Client
                     retval.FullTypeName = "Solsalio.Client.CaseNotesAdvanced";
                     retval.FormTitle = "Case Notes";
                     break;
-                case SignatureObjectTypes.DischargedPatient:
+                case SignatureObjectTypes.DischargeTransfer:
                     retval.FullTypeName = "Solsalio.Client.Discharge";
                     retval.FormTitle = "Discharge/Transfer";
                     retval.PatientID = patientID;
@@ -1790,20 +1791,20 @@ namespace Solsalio.Client
                     retval.FullTypeName = "Solsalio.Client.Orders";
                     retval.FormTitle = "Orders";
                     break;
-                case SignatureObjectTypes.GuestDose:
+                case SignatureObjectTypes.GuestDosingRequest:
                     retval.FullTypeName = "Solsalio.Client.GuestDoseSchedule";
                     retval.FormTitle = "Guest Dose Schedule";
                     break;
-                case SignatureObjectTypes.Form:
+                case SignatureObjectTypes.CompletedForms:
                     retval.FullTypeName = "Solsalio.Client.PDFViewer";
                     retval.FormTitle = "Document";
                     break;
-                case SignatureObjectTypes.FinalizedDocument:
+                case SignatureObjectTypes.SavedReports:
                     retval.FinalizedDocumentID = Convert.ToInt32(row.Cells["finalized_document_id"].Value);
                     retval.FullTypeName = "Solsalio.Client.PDFViewer";
                     retval.FormTitle = "Saved Report";
                     break;
-                case SignatureObjectTypes.TxPlan:
+                case SignatureObjectTypes.TreatmentPlan:
                     // The plans table is looked up by its "id" key. tx_plan_type_id is read only
                     // when a matching plan exists.
                     if(treatmentPlanTable.Any()) {
@@ -1817,11 +1818,11 @@ namespace Solsalio.Client
                         }
                     }
                     break;
-                case SignatureObjectTypes.LinkedDocument:
+                case SignatureObjectTypes.Prescriptions:
                     retval.FullTypeName = "Solsalio.Client.PrescriptionDetail";
                     retval.FormTitle = "Prescription Information";
                     break;
-                case SignatureObjectTypes.LinkedDocumentContainer:
+                case SignatureObjectTypes.LinkedDocuments:
                     retval.FinalizedDocumentID = Convert.ToInt32(row.Cells["finalized_document_id"].Value);
                     retval.FullTypeName = "Solsalio.Client.PDFViewer";
                     retval.FormTitle = "PDF Linked Document";
@@ -1830,7 +1831,7 @@ namespace Solsalio.Client
                     retval.FullTypeName = "Solsalio.Client.HealthScreen";
                     retval.FormTitle = "Health Screen";
                     break;
-                case SignatureObjectTypes.Cows:
+                case SignatureObjectTypes.COWS:
                     retval.FullTypeName = "Solsalio.Client.COWS";
                     retval.FormTitle = "COWS";
                     break;

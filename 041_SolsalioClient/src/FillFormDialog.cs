@@ -163,7 +163,7 @@ namespace Solsalio.Client
                     // the view.
                     if (this.cboCategory.SelectedIndex > 0)
                     {
-                        cdSet =  Task.Run(() =>  RemoteDataAccessServiceWrapper.GetData("document_form_categories_retrieve_p")).Result;                        
+                        cdSet =  Task.Run(() =>  RemoteDataAccessServiceWrapper.GetData("document_form_categories_retrieve_p", false)).Result;                        
                         // A category is selected but the category list came back empty.
                         // categoriesPresent stays false, and the grid shows no rows instead of
                         // falling back to every template.
@@ -442,7 +442,7 @@ namespace Solsalio.Client
                 // The call runs on a thread-pool thread and .Result blocks the UI thread until it
                 // finishes. Any failure arrives as an AggregateException and is wrapped by the
                 // general catch below.
-                dsMain =  Task.Run(() => RemoteDataAccessServiceWrapper.GetData("form_templates_retrieve_p")).Result;                
+                dsMain =  Task.Run(() => RemoteDataAccessServiceWrapper.GetData("form_templates_retrieve_p", false)).Result;                
                 // The subtype and category combos are filled only when the template query returned
                 // a table.
                 if (this.dsMain.Tables.Count > 0)

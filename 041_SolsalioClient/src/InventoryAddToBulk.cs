@@ -143,7 +143,7 @@ namespace Solsalio.Client
 
                 MainSDIForm = (MainForm)SdiParent;
 				moLabelPrinter = new LabelPrinter(MainSDIForm.Server);
-                meLabelOptions = Solsalio.Common.MethEnumerators.LabelOptions.INVENTORY_BARCODE_LABEL_ADD;
+                meLabelOptions = Solsalio.Common.MethEnumerators.LabelOptions.enuBulkBarcodeLabels;
 
                 ctCodeTables = ((App)MainSDIForm.appObject).CodeTables;
                 IsInventoryAware = true;
@@ -211,7 +211,7 @@ namespace Solsalio.Client
 
                 MainSDIForm = (MainForm)SdiParent;                
                 moLabelPrinter = new LabelPrinter(MainSDIForm.Server);
-                meLabelOptions = Solsalio.Common.MethEnumerators.LabelOptions.INVENTORY_BARCODE_LABEL_ADD;
+                meLabelOptions = Solsalio.Common.MethEnumerators.LabelOptions.enuBulkBarcodeLabels;
 
                 ctCodeTables = ((App)MainSDIForm.appObject).CodeTables;
                 IsInventoryAware = true;

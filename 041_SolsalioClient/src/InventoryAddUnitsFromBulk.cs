@@ -1010,7 +1010,7 @@ namespace Solsalio.Client
                 moLabelPrinter = new LabelPrinter(this.MainSDIForm.Server);
                 moLabelPrinter.ServerName = MainSDIForm.appObject.Server;
                 //Retrieve all of the printing data from main preferences.
-                moLabelPrinter.Retrieve(MethEnumerators.LabelOptions.Inventory, moLabelPrinter);
+                moLabelPrinter.Retrieve(MethEnumerators.LabelOptions.enuInventoryLabels, moLabelPrinter);
 
                 // A ReportId of 0 means no inventory label type is set in preferences. Execution
                 // then falls through to the configuration message below.
@@ -1020,7 +1020,7 @@ namespace Solsalio.Client
                     if (this.txtNoOfUnits.Text != "" && this.txtTotalamount.Text != "")
                     {
                         string enterpriseName = MainSDIForm.appObject.Preferences.GetPreference((int)MethEnumerators.Preferences.Enterprise);
-                        loLabelPrep.PrintLabels(moLabelPrinter, 1, MethEnumerators.LabelOptions.Inventory, MethEnumerators.LabelSelection.Item,
+                        loLabelPrep.PrintLabels(moLabelPrinter, 1, MethEnumerators.LabelOptions.enuInventoryLabels, MethEnumerators.LabelSelection.enuIndividual,
                                                                                         MainSDIForm.appObject.UserID, Tortara.Framework.Common.Forms.CommonMethods.GetUserSiteID(MainSDIForm.appObject),
                                                                                         MainSDIForm.appObject.MachineName, "INVENTORY_TOTALS_LABEL", DateTime.Today.ToString(), DateTime.Today.ToString(),
                                                                                         false, Convert.ToInt32(this.txtNoOfUnits.Text), Convert.ToDouble(this.txtTotalamount.Text), 1, 0, Convert.ToInt32(this.cboDoseType.SelectedValue),

@@ -1080,7 +1080,7 @@ namespace Solsalio.Client
                     // 50, which is taken from the selected bottle's current amount.
                     dcTotalAmount = dcNoofDoses * dcDoseAmount;
 
-                    ctrlBulkBottleInfo.CalculateNewVolume(sDrugTypeDesc, sLotNumber, sBottleNumber, sStatusStrg, dcCurrentAmount, dcTotalAmount, InventoryActionTypes.PumpOut);
+                    ctrlBulkBottleInfo.CalculateNewVolume(sDrugTypeDesc, sLotNumber, sBottleNumber, sStatusStrg, dcCurrentAmount, dcTotalAmount, InventoryActionTypes.enuSubtract);
                 }
             }
             catch (TortaraException dbEx)

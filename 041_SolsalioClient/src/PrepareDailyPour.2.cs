@@ -487,7 +487,7 @@ namespace Solsalio.Client
                             // conversion throws and the error is shown to the user.
                             PrintLabels(Convert.ToInt32(this.txtNoOfUnits.Text), Convert.ToDouble(this.txtTotalamount.Text), patientId, nPatientIdActual, sPatientID, doseNo, dosetypeid,
                                 this.dteStartDate.Value.ToString(), this.dteEndDate.Value.ToString(),
-                            MethEnumerators.LabelOptions.DailyPour_Rx, Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_RX", true, rxNo, "");
+                            MethEnumerators.LabelOptions.enuRXLabels, Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_RX", true, rxNo, "");
                         }
                     }
                 }
@@ -544,7 +544,7 @@ namespace Solsalio.Client
                             }
                             PrintLabels(Convert.ToInt32(this.txtNoOfUnits.Text), Convert.ToDouble(this.txtTotalamount.Text), patientId, nPatientIdActual, sPatientID, doseNo, dosetypeid,
                                 this.dteStartDate.Value.ToString(), this.dteEndDate.Value.ToString(),
-                            MethEnumerators.LabelOptions.DailyPourBags, Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_RX", true, rxNo, "");
+                            MethEnumerators.LabelOptions.enuBagLabels, Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_RX", true, rxNo, "");
                         }
                     }
                 }

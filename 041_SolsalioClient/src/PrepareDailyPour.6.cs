@@ -418,18 +418,18 @@ namespace Solsalio.Client
                     {
                         if (peLabelOptions == MethEnumerators.LabelOptions.ALL)
                         {
-                            oLabelPrep.PrintLabels(oLabelPrinter, 1, MethEnumerators.LabelOptions.ALL, MethEnumerators.LabelSelection.SINGLE_LABEL, piUserId, Convert.ToInt32(cboSiteFilter.SelectedValue), psWorkStationdId, psProgramArea, psDispenseDate, psTakeOnDate, false, piNumberofUnits, pdblUnitAmount, piDoseNumber, piPatientId, piDoseTypeId, piDrugTypeId, "", "", bBulkLot, null, pbDeleteAllLabels, psRxNumber, psDoseIdList, oDoseInfo.bBlindDose, chkIncludeInhouseDose.Checked, true, "");
+                            oLabelPrep.PrintLabels(oLabelPrinter, 1, MethEnumerators.LabelOptions.ALL, MethEnumerators.LabelSelection.enuIndividual, piUserId, Convert.ToInt32(cboSiteFilter.SelectedValue), psWorkStationdId, psProgramArea, psDispenseDate, psTakeOnDate, false, piNumberofUnits, pdblUnitAmount, piDoseNumber, piPatientId, piDoseTypeId, piDrugTypeId, "", "", bBulkLot, null, pbDeleteAllLabels, psRxNumber, psDoseIdList, oDoseInfo.bBlindDose, chkIncludeInhouseDose.Checked, true, "");
                         }
                         else if (peLabelOptions == MethEnumerators.LabelOptions.SV)
                         {
                             oLabelPrinter = oLabelPrinter.Retrieve(MethEnumerators.LabelOptions.SV, oLabelPrinter);
-                            oLabelPrep.PrintLabels(oLabelPrinter, 1, MethEnumerators.LabelOptions.SV, MethEnumerators.LabelSelection.SINGLE_LABEL, piUserId, Convert.ToInt32(cboSiteFilter.SelectedValue), psWorkStationdId, psProgramArea, psDispenseDate, psTakeOnDate, false, piNumberofUnits, pdblUnitAmount, piDoseNumber, piPatientId, piDoseTypeId, piDrugTypeId, "", "", bBulkLot, null, pbDeleteAllLabels, psRxNumber, psDoseIdList, oDoseInfo.bBlindDose, chkIncludeInhouseDose.Checked, true, "");
+                            oLabelPrep.PrintLabels(oLabelPrinter, 1, MethEnumerators.LabelOptions.SV, MethEnumerators.LabelSelection.enuIndividual, piUserId, Convert.ToInt32(cboSiteFilter.SelectedValue), psWorkStationdId, psProgramArea, psDispenseDate, psTakeOnDate, false, piNumberofUnits, pdblUnitAmount, piDoseNumber, piPatientId, piDoseTypeId, piDrugTypeId, "", "", bBulkLot, null, pbDeleteAllLabels, psRxNumber, psDoseIdList, oDoseInfo.bBlindDose, chkIncludeInhouseDose.Checked, true, "");
                         }
                         else if (peLabelOptions == MethEnumerators.LabelOptions.TO)
                         {
                             // TO labels are printed with the printer settings retrieved for SV.
                             oLabelPrinter = oLabelPrinter.Retrieve(MethEnumerators.LabelOptions.SV, oLabelPrinter);
-                            oLabelPrep.PrintLabels(oLabelPrinter, 1, MethEnumerators.LabelOptions.TO, MethEnumerators.LabelSelection.SINGLE_LABEL, piUserId, Convert.ToInt32(cboSiteFilter.SelectedValue), psWorkStationdId, psProgramArea, psDispenseDate, psTakeOnDate, false, piNumberofUnits, pdblUnitAmount, piDoseNumber, piPatientId, piDoseTypeId, piDrugTypeId, "", "", bBulkLot, null, pbDeleteAllLabels, psRxNumber, psDoseIdList, oDoseInfo.bBlindDose, chkIncludeInhouseDose.Checked, true, "");
+                            oLabelPrep.PrintLabels(oLabelPrinter, 1, MethEnumerators.LabelOptions.TO, MethEnumerators.LabelSelection.enuIndividual, piUserId, Convert.ToInt32(cboSiteFilter.SelectedValue), psWorkStationdId, psProgramArea, psDispenseDate, psTakeOnDate, false, piNumberofUnits, pdblUnitAmount, piDoseNumber, piPatientId, piDoseTypeId, piDrugTypeId, "", "", bBulkLot, null, pbDeleteAllLabels, psRxNumber, psDoseIdList, oDoseInfo.bBlindDose, chkIncludeInhouseDose.Checked, true, "");
                         }
                     }
                 }

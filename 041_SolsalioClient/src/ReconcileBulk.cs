@@ -756,8 +756,8 @@ namespace Solsalio.Client
 				
 				// Reconcile is enabled only when the user has both add and edit permission on that
 				// security item. Either permission alone leaves the button disabled.
-				if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)MethEnumerators.DesktopSubGroups.RoutineStock, 88) &&
-					((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)MethEnumerators.DesktopSubGroups.RoutineStock, 88))
+				if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.Remote.Shared.Enumerators.SecurityObject.Pages, 88) &&
+					((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.Remote.Shared.Enumerators.SecurityObject.Pages, 88))
 					btnReconcile.Enabled=true;
 				else 
 					btnReconcile.Enabled=false;
@@ -1067,11 +1067,11 @@ namespace Solsalio.Client
 					// previous preview in place.
 					switch (miActionType)
 					{
-						case (int) Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.Add:
-							ctrlBulkBottleInfo.CalculateNewVolume(drugTypeDesc, lotNumber, bottleNumber, statusDesc, currentBottleAmount, reconcileAmount, Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.Add);
+						case (int) Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.enuAdd:
+							ctrlBulkBottleInfo.CalculateNewVolume(drugTypeDesc, lotNumber, bottleNumber, statusDesc, currentBottleAmount, reconcileAmount, Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.enuAdd);
 							break;
 						case -1:
-							ctrlBulkBottleInfo.CalculateNewVolume(drugTypeDesc, lotNumber, bottleNumber, statusDesc, currentBottleAmount, reconcileAmount, Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.Subtract);
+							ctrlBulkBottleInfo.CalculateNewVolume(drugTypeDesc, lotNumber, bottleNumber, statusDesc, currentBottleAmount, reconcileAmount, Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.enuSubtract);
 							break;
 						case (int) Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.AdjustReconcile:						
 							ctrlBulkBottleInfo.CalculateNewVolume(drugTypeDesc, lotNumber, bottleNumber, statusDesc, currentBottleAmount, reconcileAmount, Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.AdjustReconcile);
@@ -1266,10 +1266,10 @@ namespace Solsalio.Client
                     long bottleId = Convert.ToInt32(currentRowView["bulk_bottle_id"].ToString());
                     // This is the combo's id from code table 78, which is different from
                     // miActionType (the code value). It is the id that is compared with
-                    // InventoryActionTypes.Add and sent to the server.
+                    // InventoryActionTypes.enuAdd and sent to the server.
                     int iInventoryTransactionTypeId = Convert.ToInt16(this.cboReconcileAction.SelectedValue);
 
-                    if (iInventoryTransactionTypeId == (int)Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.Add)
+                    if (iInventoryTransactionTypeId == (int)Tortara.Framework.WebAPI.Inventory.Shared.InventoryActionTypes.enuAdd)
                     {
                         dr = MessageBox.Show("You are about to Add to Bulk Inventory. Are you sure you want to do this? ", "Solsalio", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     }
@@ -1291,7 +1291,7 @@ namespace Solsalio.Client
                                 "",
                                 MainSDIForm.Server,
                                 ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject), 
-                                (int)MethEnumerators.SecurityValidationActions.InventoryReconcile, 
+                                (int)MethEnumerators.ValidationProgramAreas.InventoryBulkReconcile, 
                                 -1
                                 ))
                             {
@@ -1832,7 +1832,7 @@ namespace Solsalio.Client
 						"",
 						MainSDIForm.Server,
 						((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject), 
-						(int)MethEnumerators.SecurityValidationActions.InventoryDelete, 
+						(int)MethEnumerators.ValidationProgramAreas.InventoryDelete, 
 						-1
 						))
 					{

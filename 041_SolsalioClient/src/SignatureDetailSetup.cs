@@ -14,6 +14,7 @@ using Solsalio.Common.Forms;
 using FormModes = Tortara.Framework.Remote.Shared.Enumerators.FormModes;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 using App = Tortara.Framework.Common.Forms.App;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.DigitalSigning;
 
 namespace Solsalio.Client
 {

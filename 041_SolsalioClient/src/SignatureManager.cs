@@ -897,7 +897,7 @@ namespace Solsalio.Client
                 {
                     // Third-party signees must use real-time capture, and a warning box explains
                     // this in addition to the label colour.
-                    if ((int)cboSignatureType.SelectedValue != (int)SignatureTypes.RealTimeCapture)
+                    if ((int)cboSignatureType.SelectedValue != (int)SignatureTypes.RealTime)
                     {
                         result = false;
                         lblSignatureType.ForeColor = Drawing.Color.Firebrick;
@@ -910,7 +910,7 @@ namespace Solsalio.Client
                     result = false;
                     lblSignatureType.ForeColor = Drawing.Color.Firebrick;
                 }
-                else if ((int)cboSignatureType.SelectedValue == (int)SignatureTypes.RealTimeCapture)
+                else if ((int)cboSignatureType.SelectedValue == (int)SignatureTypes.RealTime)
                 {
                     if (this.cboSignaturePadType.SelectedValue == DBNull.Value || (int)cboSignaturePadType.SelectedValue == -1)
                     {

@@ -154,7 +154,7 @@ namespace Solsalio.Client
             string METHOD = "LoadListsAndCombos";
             try
             {
-                ((App)MainSDIForm.appObject).CodeTables.BindComboBox(new CodeTableItemCollection(), cboObjectType, CommonMethods.CodeTables.signature_object_type, true, false);
+                ((App)MainSDIForm.appObject).CodeTables.BindComboBox(new CodeTableItemCollection(), cboObjectType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSignatureObjectTypes, true, false);
                 // The copy starts with the original's type and episode dates, so the user only
                 // changes what should differ.
                 cboObjectType.SelectedValue = sigObject.object_type_id;

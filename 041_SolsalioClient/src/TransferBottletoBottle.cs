@@ -860,14 +860,14 @@ namespace Solsalio.Client
                     this.cmSource.Position = -1;
                     // Passing nulls and zeros blanks the source panel so it shows no bottle from
                     // before the rebind.
-                    ctrlSourceBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.Subtract);
+                    ctrlSourceBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.enuSubtract);
                 }
 
                 if (this.grdDestinationBottle.DataRows.Count > 0)
                 {
                     this.grdDestinationBottle.SelectedRows.Clear();
                     this.cmDestination.Position = -1;
-                    this.ctrlDestinationBulkBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.Subtract);
+                    this.ctrlDestinationBulkBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.enuSubtract);
                 }
             }
             catch (TortaraException ne)
@@ -1174,8 +1174,8 @@ namespace Solsalio.Client
                     // still current, and the panels are then reset explicitly on the next two
                     // lines.
                     this.txtTransferAmount.Text = "";
-                    ctrlSourceBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.Subtract);
-                    ctrlDestinationBulkBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.Subtract);
+                    ctrlSourceBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.enuSubtract);
+                    ctrlDestinationBulkBottleInfo.CalculateNewVolume(null, null, null, null, 0, 0, InventoryActionTypes.enuSubtract);
                     // After a successful transfer, the shared list of open bottles is rebuilt and
                     // other inventory-aware screens are notified so their figures update too.
                     MainSDIForm.openBottleCollection.Clear();
@@ -1267,7 +1267,7 @@ namespace Solsalio.Client
                     // the panel shows the bottle unchanged.
                     double.TryParse(txtTransferAmount.Text, out dNewVolume);
                     ctrlSourceBottleInfo.CalculateNewVolume(strSelectedDrugType, strSelectedLotNumber, strSelectedBottleNumber, strSelectedStatus,
-                                                                              dSelectedBottleCurrentAmount, dNewVolume, InventoryActionTypes.Subtract);
+                                                                              dSelectedBottleCurrentAmount, dNewVolume, InventoryActionTypes.enuSubtract);
                 }
             }
             catch (TortaraException ne)
@@ -1306,7 +1306,7 @@ namespace Solsalio.Client
                     // it. For example, with 30 entered, bottles holding 100 and 20 preview as 70
                     // and 50.
                     ctrlDestinationBulkBottleInfo.CalculateNewVolume(strSelectedDrugType, strSelectedLotNumber, strSelectedBottleNumber, strSelectedStatus, 
-                                                                              dSelectedBottleCurrentAmount, dNewVolume, InventoryActionTypes.Add);
+                                                                              dSelectedBottleCurrentAmount, dNewVolume, InventoryActionTypes.enuAdd);
                 }
             }
             catch (TortaraException ne)

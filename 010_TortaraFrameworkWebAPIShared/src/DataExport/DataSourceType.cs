@@ -8,6 +8,12 @@ namespace Tortara.Framework.WebAPI.Shared.DataExport
         view = 0,
         table = 1,
         procedure = 2,
-        custom = 3
+        custom = 3,
+        // kinds the export screens also name
+        Stream = 4,
+        Temp = 5,
+        Fixed = 6,
+        Dynamic = 7,
+        Standard = 8
     }
 }

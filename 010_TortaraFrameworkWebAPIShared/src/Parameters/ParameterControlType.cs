@@ -20,5 +20,11 @@ namespace Tortara.Framework.WebAPI.Shared.Parameters
 		AllCapitalTextBox = 12,
         ShortSimpleTextBox = 13,
     LongComboBox = 14,
+		// Names the report-parameter dialogs use for the types above.
+		DropDownList = ComboBox,
+		TextBox = SimpleTextBox,
+		SearchableTextBox = AllCapitalTextBox,
+		HashedTextBox = MaskedTextBox,
+		ListOfValues = 15,
     }
 }

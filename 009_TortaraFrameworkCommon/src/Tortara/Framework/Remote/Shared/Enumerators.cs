@@ -34,7 +34,8 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 		EDIT,
 		EditMode,
 		Editing,
-		Update
+		Update,
+		Select
 	}
 
 	/// <summary>
