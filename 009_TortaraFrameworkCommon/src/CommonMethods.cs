@@ -941,6 +941,15 @@ namespace Tortara.Framework.Common
 		}
 
 		/// <summary>
+		/// The control characters a barcode scanner wraps a scan in: 2 opens it, 3 ends it.
+		/// </summary>
+		public enum AsciiReturnValues
+		{
+			StartOfTransmission = 2,
+			EndOfTransmission = 3
+		}
+
+		/// <summary>
 		/// Returns the ASCII value of the first character of the given text.
 		/// </summary>
 		/// <param name="character">Character</param>

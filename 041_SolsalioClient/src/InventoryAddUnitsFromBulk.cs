@@ -114,9 +114,9 @@ namespace Solsalio.Client
 
                 // Both add buttons are shown only with add, edit and delete rights on the pump
                 // override entry. PumpStatus later also uses this flag.
-                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)MethEnumerators.Modules.ClientInventory, (short)MethEnumerators.SecurityAccessEntries.AccessOverridePumpSettings)
-                    && MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)MethEnumerators.Modules.ClientInventory, (short)MethEnumerators.SecurityAccessEntries.AccessOverridePumpSettings)
-                    && MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)MethEnumerators.Modules.ClientInventory, (short)MethEnumerators.SecurityAccessEntries.AccessOverridePumpSettings))
+                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 104)
+                    && MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 104)
+                    && MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 104))
                 {
                     btnAddbyHand.Visible = true;
                     btnAddfromPump.Visible = true;
@@ -247,9 +247,9 @@ namespace Solsalio.Client
                 bLoading = true;
 
                 Tortara.Framework.Common.Forms.CommonMethods.FillSiteCombo(this.cboSiteFilter, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID, MainSDIForm.appObject.SiteList, MainSDIForm.appObject.SiteID);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboUnitInventoryType, (short)Tortara.Framework.WebAPI.Core.Shared.Enumerators.CodeTableList.UnitInventoryType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (short)Tortara.Framework.WebAPI.Core.Shared.Enumerators.CodeTableList.DoseType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (short)Tortara.Framework.WebAPI.Core.Shared.Enumerators.CodeTableList.DrugType);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboUnitInventoryType, (short)MethEnumerators.CodeTableTypes.ctUnitInventoryUnitTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (short)MethEnumerators.CodeTableTypes.ctDoseTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (short)MethEnumerators.CodeTableTypes.ctDrugTypes);
 
                 bLoading = false;
             }
@@ -859,7 +859,7 @@ namespace Solsalio.Client
                         if (ValidateByUser())
                         {
                             //Pump
-                            if (loPumpDispense.Display(loPumpInfo, moSingleDoseCollection, true, false, this.SdiParent, boSourceBottleCollection) != DialogResult.OK)
+                            if (loPumpDispense.Display(loPumpInfo, moSingleDoseCollection, true, false, this.SdiParent, boSourceBottleCollection, false, 0) != DialogResult.OK)
                             {
                                 MessageBox.Show("No doses were taken out of inventory. If you dispensed doses you will need to pour them back into the bulk bottle for accurate inventory counts.", "Application Error");
                             }
@@ -1183,7 +1183,7 @@ namespace Solsalio.Client
                     {
                         // For a hand add the patient must resolve to an active client. A result of
                         // 0 aborts before anything is saved.
-                        this.miPatientID = Convert.ToInt32(Solsalio.Common.Common.GetActiveClientIdActual(this.MainSDIForm.Server, this.txtPatientId.Text));
+                        this.miPatientID = Convert.ToInt32(Solsalio.Common.Common.GetActiveClientIdActual(this.MainSDIForm.Server, this.txtPatientId.Text, false));
                         if (miPatientID == 0)
                         {
                             MessageBox.Show("Please Enter a valid Patient ID and try again", "Invalid Patient ID");

@@ -912,7 +912,7 @@ namespace Solsalio.Client
             //Check for Inventory Dispense combination already in collection, HasErrors property handles the rest
             try
             {
-                if (currentMode == modes.Add)
+                if (currentMode == modes.newMode)
                 {
                     if (!MainSDIForm.inventoryDispenseCollection.Contains(
                                 cboDrugType.SelectedValue?.ToString() + "-" +
@@ -940,7 +940,7 @@ namespace Solsalio.Client
 
                     MainSDIForm.OnInventoryChanged();
                 }
-                else if (currentMode == modes.Edit)
+                else if (currentMode == modes.editMode)
                 {
                     base.btnSave_Click(sender, e);
 

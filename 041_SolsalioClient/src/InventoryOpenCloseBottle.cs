@@ -318,9 +318,9 @@ namespace Solsalio.Client
 				RetrieveBottles();
 				// Open and close both need add, delete and edit rights on bulk inventory. Without
 				// all three, the button is disabled.
-				if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)SecurityAccess.SecurityModules.FacilitiesInventory, (int)SecurityAccess.SecurityOptions.BulkInventory) == true
-					&& ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)SecurityAccess.SecurityModules.FacilitiesInventory, (int)SecurityAccess.SecurityOptions.BulkInventory) == true
-					&& ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)SecurityAccess.SecurityModules.FacilitiesInventory, (int)SecurityAccess.SecurityOptions.BulkInventory) == true)
+				if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 87) == true
+					&& ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 87) == true
+					&& ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 87) == true)
 				{
 				this.btnOpenClose.Enabled = true;
 				}

@@ -612,9 +612,9 @@ namespace Solsalio.Client
                 InitGrid();
                 // The pump button is shown only when the user holds add, edit and delete rights on
                 // form 104. Any one missing hides it.
-                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)SecurityAccessTypes.FormUse, 104) &&
-                                MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityAccessTypes.FormUse, 104) &&
-                                MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)SecurityAccessTypes.FormUse, 104))
+                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 104) &&
+                                MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 104) &&
+                                MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 104))
                 {
                     btnPumpDoses.Visible = true;
                 }
@@ -700,9 +700,9 @@ namespace Solsalio.Client
                 bLoading = true;
                 Tortara.Framework.Common.Forms.CommonMethods.FillSiteCombo(cboSiteFilter, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID, MainSDIForm.appObject.SiteList, MainSDIForm.appObject.SiteID);
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboBulkType, (int)CodeTableHelper.CodeTableTypes.InvUnitType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)CodeTableHelper.CodeTableTypes.DoseType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)CodeTableHelper.CodeTableTypes.DrugType);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboBulkType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctBulkInventoryUnitTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
 
                 bLoading = false;
             }

@@ -173,9 +173,9 @@ namespace Solsalio.Client
                 
                 CommonMethods.FillSiteCombo(cboSiteFilter, ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID, ((App)MainSDIForm.appObject).SiteList, ((App)MainSDIForm.appObject).SiteID);
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboUnitInventoryType, (int)Solsalio.Common.MethEnumerators.CodeTables.UnitInventoryTypeTable);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTables.DrugTypeTable);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)Solsalio.Common.MethEnumerators.CodeTables.DoseTypeTable);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboUnitInventoryType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctUnitInventoryUnitTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
                 // The flag is cleared only after all four combos are bound. This keeps Display's
                 // single RetrieveBottles call as the first real load.
                 bLoading = false;

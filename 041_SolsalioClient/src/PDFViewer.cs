@@ -1033,7 +1033,7 @@ namespace Solsalio.Client {
                 else {
                     pdfFile = PDFFile.Open(_doc.Open());
                 }
-                PrinterSettings printerSettings = new PrinterSettings();
+                System.Drawing.Printing.PrinterSettings printerSettings = new System.Drawing.Printing.PrinterSettings();
                 PDFPrintSettings pdfPrintSettings = new PDFPrintSettings(printerSettings);
                 pdfPrintSettings.PageScaling = PageScaling.FitPage;
                 PrintDialog oPrintDialog = new PrintDialog();
@@ -1378,7 +1378,7 @@ namespace Solsalio.Client {
                                 Description = documentDescription
                             };
 
-                            return Tortara.Framework.WebAPI.Client.ServiceWrappers.DocumentManagementServiceWrapper.LinkDocumentsToSolsalioAndSaveInDB(server, doc);
+                            return Tortara.Framework.WebAPI.Client.ServiceWrappers.DocumentManagementServiceWrapper.LinkDocumentsToSolsalioAndSaveInDB(server, doc, null);
                         }).Result;
 
                         // The second link call stores the same bytes again. Its id is the saved
@@ -1405,7 +1405,7 @@ namespace Solsalio.Client {
                                 Description = documentDescription
                             };                            
 
-                            return Tortara.Framework.WebAPI.Client.ServiceWrappers.DocumentManagementServiceWrapper.LinkDocumentsToSolsalioAndSaveInDB(server, doc);
+                            return Tortara.Framework.WebAPI.Client.ServiceWrappers.DocumentManagementServiceWrapper.LinkDocumentsToSolsalioAndSaveInDB(server, doc, null);
                         }).Result;
 
                          

@@ -541,7 +541,7 @@ namespace Solsalio.Client
                         // calibration screen is shown and its result is returned in place of a
                         // dispense.
                         if (!Solsalio.Client.UtilClasses.Pump.PumpCalibration.CheckPumpCalibrationRequired(
-                                Solsalio.Client.Pump.PumpCalibrationCheckType.Dispense, ((App)MainSDIForm.appObject).Preferences,
+                                Solsalio.Client.Pump.PumpCalibrationCheckType.enuDailyPour, ((App)MainSDIForm.appObject).Preferences,
                                 DateTime.Now, System.Environment.MachineName, selectedpump))
                         {
                             BulkBottleInfoCollection oBottleCollection = new BulkBottleInfoCollection();

@@ -231,7 +231,7 @@ namespace Solsalio.Client
 			this.dteExpirationDate.ShowNullButton = true;
 			this.dteExpirationDate.Size = new System.Drawing.Size(111, 20);
 			this.dteExpirationDate.TabIndex = 10;
-			this.dteExpirationDate.Value = ((object)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
+			this.dteExpirationDate.Value = ((System.DateTime)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
 			// 
 			// dteDispenseDate
 			// 
@@ -252,7 +252,7 @@ namespace Solsalio.Client
 			this.dteDispenseDate.ShowNullButton = true;
 			this.dteDispenseDate.Size = new System.Drawing.Size(111, 20);
 			this.dteDispenseDate.TabIndex = 9;
-			this.dteDispenseDate.Value = ((object)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
+			this.dteDispenseDate.Value = ((System.DateTime)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
 			// 
 			// lblExpirationDate
 			// 

@@ -17,6 +17,7 @@ using Tortara.Framework.WebAPI.Core.Shared;
 using Solsalio.Common.Forms;
 using Solsalio.Client;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {
@@ -306,7 +307,7 @@ namespace Solsalio.Client
 			{
 				bLoading = true;		
 
-				ctCodeTables.BindComboBoxWithSecurityAndActiveStatus(new CodeTableItemCollection(), cboReconcileAction, TortaraCodeTables.NetCodeTypes.SOLSALIOCT_BOTTLE_RECONCILIATION_ACTION, MainSDIForm.appObject.SecurityAccessCollection, 12);
+				ctCodeTables.BindComboBoxWithSecurityAndActiveStatus(new CodeTableItemCollection(), cboReconcileAction, (int)MethEnumerators.CodeTableTypes.ctUnitInventoryActionTypes, MainSDIForm.appObject.SecurityAccessCollection, 12);
 				// No reconcile action is preselected, so the user must choose one.
 				cboReconcileAction.SelectedIndex = -1;
 				bLoading = false;							
@@ -463,7 +464,7 @@ namespace Solsalio.Client
 				{
 					// Add-without-inventory needs no detail row. Every other action goes on only
 					// if the detail grid has units.
-					if ( (grdDetail.DataRows.Count > 0)|| (reconcileAction ==(int)TortaraCodeTables.NetUnitInventoryTransactionType.SOLSALIOCT_UNIT_INVENTORY_ADD_NO_INVENTORY) )
+					if ( (grdDetail.DataRows.Count > 0)|| (reconcileAction ==(int)MethEnumerators.InventoryActions.enuAdd) )
 					{
 						if (grdDetail.DataRows.Count > 0)
 						{
@@ -472,7 +473,7 @@ namespace Solsalio.Client
 							bottleId = long.Parse(grdDetail.DataRows[cm1.Position].Cells[1].Value.ToString());
 						}
 						comments = txtComments.Text.Trim();
-						if(reconcileAction == (int)TortaraCodeTables.NetUnitInventoryTransactionType.SOLSALIOCT_UNIT_INVENTORY_RETURNED_TO_BULK)
+						if(reconcileAction == (int)MethEnumerators.InventoryActions.enuReturntoBulk)
 						{
 							DialogResult dlgResult = MessageBox.Show("You are about to Return a Unit dose from your Inventory to bulk. Are you sure you want to do this? ", "Solsalio",MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 							if(dlgResult == DialogResult.Yes)
@@ -484,7 +485,7 @@ namespace Solsalio.Client
 								}
 							}
 						}
-						else if (reconcileAction == (int)TortaraCodeTables.NetUnitInventoryTransactionType.SOLSALIOCT_UNIT_INVENTORY_ADD_NO_INVENTORY)
+						else if (reconcileAction == (int)MethEnumerators.InventoryActions.enuAdd)
 						{
 							DialogResult dlgResult = MessageBox.Show("You are about to Add a Unit Dose to your Unit Inventory without taking inventory from your Bulk Inventory (Reconciliation). Are you sure you want to do this? ", "Solsalio",MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 							if(dlgResult == DialogResult.Yes)
@@ -508,7 +509,7 @@ namespace Solsalio.Client
 						}
 						else
 						{
-							DialogResult dlgResult = MessageBox.Show("You are about to " +'"' + ctCodeTables.GetCodeDescFromID((int)cboReconcileAction.SelectedValue, TortaraCodeTables.NetCodeTypes.SOLSALIOCT_BOTTLE_RECONCILIATION_ACTION) +'"' + " Transaction for your Inventory. Are you sure you want to do this? ", "Solsalio",MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+							DialogResult dlgResult = MessageBox.Show("You are about to " +'"' + ctCodeTables.GetCodeDescFromID((int)cboReconcileAction.SelectedValue, (int)MethEnumerators.CodeTableTypes.ctUnitInventoryActionTypes) +'"' + " Transaction for your Inventory. Are you sure you want to do this? ", "Solsalio",MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 							if(dlgResult == DialogResult.Yes)
 							{
 								bIsUserValidated = ValidateByUser(bottleId);
@@ -559,7 +560,7 @@ namespace Solsalio.Client
 				if(MainSDIForm.appObject.Preferences.GetBoolPreference("RequireValidationOnInventoryReconcile") == true)
 				{
 					// validate user
-					using (Solsalio.Common.Forms.BaseValidationForm userValidation = new  Solsalio.Common.Forms.BaseValidationForm("Please Validate Unit Inventory Reconcile", false, MainSDIForm.appObject.UserID, MainSDIForm.appObject.UserDisplayID, NetSqlModuleTypes.NETSQLMODULE_INVENTORY, "", MainSDIForm.Server, MainSDIForm.appObject, (int)Solsalio.Common.Forms.BaseValidationForm.BaseTransactions.UNIT_RECONCILE, -1))
+					using (Solsalio.Common.Forms.BaseValidationForm userValidation = new  Solsalio.Common.Forms.BaseValidationForm("Please Validate Unit Inventory Reconcile", false, MainSDIForm.appObject.UserID, MainSDIForm.appObject.UserDisplayID, NetSqlModuleTypes.NETSQLMODULE_INVENTORY, "", MainSDIForm.Server, MainSDIForm.appObject, (int)MethEnumerators.ValidationProgramAreas.InventoryUnitReconcile, -1))
 					{
 						DialogResult result = userValidation.ShowDialog();
 						Enumerators.ValidationResults validationResult = userValidation.validationResult;
@@ -618,10 +619,10 @@ namespace Solsalio.Client
 					piInventoryTransactionTypeId, MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName, psComments,0,0)).Result;
 
 				// Output parameter 6 carries the validation log id and 7 carries the result code.
-				// The log row is marked SUCCESS before the result is checked, so it is updated
+				// The log row is updated before the result is checked, so it is updated
 				// even when the result is negative.
 				using (Task.Run(() => RemoteDataAccessServiceWrapper.GetData("update_common_validation_log_values_p", false,
-						   TortaraCodeTables.ValidationStatuses.SUCCESS, Convert.ToInt32(outputParameterCollection[6].Value), MainSDIForm.appObject.UserID)).Result)
+						   (int)MethEnumerators.ValidationProgramAreas.InventoryUnitReconcile, Convert.ToInt32(outputParameterCollection[6].Value), MainSDIForm.appObject.UserID)).Result)
 				{
 				} 
 
@@ -670,7 +671,7 @@ namespace Solsalio.Client
 					MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName, plBottleId, psComments,0,0)).Result;
 
 				using (Task.Run(() => RemoteDataAccessServiceWrapper.GetData("update_common_validation_log_values_p", false,
-						   TortaraCodeTables.ValidationStatuses.SUCCESS, Convert.ToInt32(outputParameterCollection[5].Value), MainSDIForm.appObject.UserID)).Result)
+						   (int)MethEnumerators.ValidationProgramAreas.InventoryUnitReconcile, Convert.ToInt32(outputParameterCollection[5].Value), MainSDIForm.appObject.UserID)).Result)
 				{
 				}
 				if (Convert.ToInt32(outputParameterCollection[6].Value) < 0)
@@ -712,7 +713,7 @@ namespace Solsalio.Client
 
 
 				using (Task.Run(() => RemoteDataAccessServiceWrapper.GetData("update_common_validation_log_values_p", false,
-						   TortaraCodeTables.ValidationStatuses.SUCCESS, Convert.ToInt32(outputParameterCollection[7].Value), MainSDIForm.appObject.UserID)).Result)
+						   (int)MethEnumerators.ValidationProgramAreas.InventoryUnitReconcile, Convert.ToInt32(outputParameterCollection[7].Value), MainSDIForm.appObject.UserID)).Result)
 				{
 				} 
 
@@ -790,7 +791,7 @@ namespace Solsalio.Client
 				
 				// Every action except add-without-inventory works on an existing unit, so a master
 				// row and a selected detail row are required.
-				if (Convert.ToInt16(cboReconcileAction.SelectedValue)!=(int)TortaraCodeTables.NetUnitInventoryTransactionType.SOLSALIOCT_UNIT_INVENTORY_ADD_NO_INVENTORY)
+				if (Convert.ToInt16(cboReconcileAction.SelectedValue)!=(int)MethEnumerators.InventoryActions.enuAdd)
 				{					
 					if(this.grdMaster.DataRows.Count==0)
 					{
@@ -829,7 +830,7 @@ namespace Solsalio.Client
 			const string METHOD_NAME = "RefreshGrids";
 			try
 			{				
-				if (Convert.ToInt16(cboReconcileAction.SelectedValue)==(int)TortaraCodeTables.NetUnitInventoryTransactionType.SOLSALIOCT_UNIT_INVENTORY_ADD_NO_INVENTORY)
+				if (Convert.ToInt16(cboReconcileAction.SelectedValue)==(int)MethEnumerators.InventoryActions.enuAdd)
 				{
 					// An add-without-inventory can create a new unit or master row, so both grids
 					// are reloaded rather than adjusted in place.

@@ -681,9 +681,9 @@ namespace Solsalio.Client
 
                 // Transfer is enabled only when the user holds all three rights (add, edit and
                 // delete) on bulk bottle inventory. Missing any one of them disables the button.
-                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)eSystemModule.Inventory, (int)eInventoryFuncKey.BulkBottleInventory) &&
-                    MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)eSystemModule.Inventory, (int)eInventoryFuncKey.BulkBottleInventory) &&
-                    MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)eSystemModule.Inventory, (int)eInventoryFuncKey.BulkBottleInventory))
+                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 87) &&
+                    MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 87) &&
+                    MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 87))
                 {
                     this.btnTransfer.Enabled = true;
                 }
@@ -724,9 +724,9 @@ namespace Solsalio.Client
                 bLoading = true;
 
                 CommonMethods.FillSiteCombo(this.cboSiteFilter, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID, MainSDIForm.appObject.SiteList, MainSDIForm.appObject.SiteID);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), this.cboBulkType, (int)eCodeTableIds.InvUnitType);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), this.cboDoseType, (int)eCodeTableIds.DoseType);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), this.cboDrugType, (int)eCodeTableIds.DrugType);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), this.cboBulkType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctBulkInventoryUnitTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), this.cboDoseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), this.cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
 
                 bLoading = false;
             }

@@ -187,7 +187,7 @@ namespace O2S.Components.PDFView4NET.Forms
             }
         }
 
-        internal bool Required
+        public bool Required
         {
             get { return AcroFormEngine.IsRequired(Field); }
         }
