@@ -126,6 +126,14 @@ namespace Solsalio.Client
 
         protected virtual int StartingIndex { get; set; }
 
+        /// <summary>
+        /// The message the exceptions this screen wraps carry.
+        /// </summary>
+        protected virtual string ExceptionMessage
+        {
+            get { return "An error occurred in Digital Signing."; }
+        }
+
         #endregion
 
         #endregion
@@ -2660,5 +2668,157 @@ namespace Solsalio.Client
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// Modal dialog that walks the objects handed to it (SignableObjects, from CurrentIndex) and
+    /// signs them one at a time through Common.SignObject, with the object's own signing rule.
+    /// Each object's Action records what the user did with it; Sign All signs the rest without
+    /// stopping and is offered only when CanBatchSign is set.
+    /// </summary>
+    public class DigitalSigningBatch : Form
+    {
+        private const string CLASS_NAME = "DigitalSigningBatch";
+
+        private NLabel lblObject;
+        private NButton btnSign;
+        private NButton btnSkip;
+        private NButton btnSignAll;
+        private NButton btnClose;
+
+        public DigitalSigningBatch()
+        {
+            InitializeComponent();
+        }
+
+        public MainForm MainSdiForm { get; set; }
+        public List<DigitalSigningBatchItem> SignableObjects { get; set; }
+        public int CurrentIndex { get; set; }
+        public bool CanBatchSign { get; set; }
+
+        /// <summary>
+        /// Takes the control off the dialog and disposes it.
+        /// </summary>
+        public void DisposeMe(Control control)
+        {
+            this.Controls.Remove(control);
+            control.Dispose();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // A position outside the list starts at its first object.
+            if (CurrentIndex < 0 || CurrentIndex >= SignableObjects.Count)
+                CurrentIndex = 0;
+            btnSignAll.Enabled = CanBatchSign;
+            ShowCurrent();
+        }
+
+        private void ShowCurrent()
+        {
+            if (CurrentIndex >= SignableObjects.Count)
+            {
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+                return;
+            }
+            DigitalSigningBatchItem item = SignableObjects[CurrentIndex];
+            lblObject.Text = $"{CurrentIndex + 1} of {SignableObjects.Count}: {item.FormTitle}" + Environment.NewLine +
+                             $"{item.PatientDisplayID} {item.PatientDisplayName}";
+        }
+
+        private void SignCurrent()
+        {
+            string METHOD_NAME = "SignCurrent";
+            try
+            {
+                DigitalSigningBatchItem item = SignableObjects[CurrentIndex];
+                Solsalio.Common.Forms.Common.SignObject(MainSdiForm, MainSdiForm.appObject.UserID, item.PatientID,
+                    item.SignatureTypeID, item.SignedByUserPatient, item.ToBeSignedBy, item.SigneeTypeID, item.Signable,
+                    item.SignatureObjectDetailID, item.ObjectKeyID, item.DueDate, item.PatientDisplayID,
+                    item.PatientDisplayName, item.SignaturePadTypeID, item.SignatureID);
+                item.Action = DigitalSigningBatchItem.UserAction.Signed;
+                CurrentIndex++;
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ne;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+            }
+        }
+
+        private void btnSign_Click(object sender, EventArgs e)
+        {
+            SignCurrent();
+            ShowCurrent();
+        }
+
+        private void btnSkip_Click(object sender, EventArgs e)
+        {
+            SignableObjects[CurrentIndex].Action = DigitalSigningBatchItem.UserAction.Ignored;
+            CurrentIndex++;
+            ShowCurrent();
+        }
+
+        private void btnSignAll_Click(object sender, EventArgs e)
+        {
+            while (CurrentIndex < SignableObjects.Count)
+                SignCurrent();
+            ShowCurrent();
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
+        private void InitializeComponent()
+        {
+            this.lblObject = new NLabel();
+            this.btnSign = new NButton();
+            this.btnSkip = new NButton();
+            this.btnSignAll = new NButton();
+            this.btnClose = new NButton();
+            this.SuspendLayout();
+            this.lblObject.Location = new Point(12, 12);
+            this.lblObject.Size = new Size(400, 40);
+            this.btnSign.Location = new Point(94, 62);
+            this.btnSign.Size = new Size(75, 25);
+            this.btnSign.Text = "Sign";
+            this.btnSign.Click += new EventHandler(this.btnSign_Click);
+            this.btnSkip.Location = new Point(175, 62);
+            this.btnSkip.Size = new Size(75, 25);
+            this.btnSkip.Text = "Skip";
+            this.btnSkip.Click += new EventHandler(this.btnSkip_Click);
+            this.btnSignAll.Location = new Point(256, 62);
+            this.btnSignAll.Size = new Size(75, 25);
+            this.btnSignAll.Text = "Sign All";
+            this.btnSignAll.Click += new EventHandler(this.btnSignAll_Click);
+            this.btnClose.Location = new Point(337, 62);
+            this.btnClose.Size = new Size(75, 25);
+            this.btnClose.Text = "Close";
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
+            this.AcceptButton = this.btnSign;
+            this.CancelButton = this.btnClose;
+            this.ClientSize = new Size(424, 99);
+            this.Controls.Add(this.lblObject);
+            this.Controls.Add(this.btnSign);
+            this.Controls.Add(this.btnSkip);
+            this.Controls.Add(this.btnSignAll);
+            this.Controls.Add(this.btnClose);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "DigitalSigningBatch";
+            this.ShowInTaskbar = false;
+            this.Text = "Sign Objects";
+            this.ResumeLayout(false);
+        }
     }
 }

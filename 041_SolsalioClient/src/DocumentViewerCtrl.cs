@@ -324,7 +324,7 @@ namespace Solsalio.Client
                 _chartPeriodToDate = chartPeriodToDate;
 
                 // create the image list for the chart treeview
-                treeMain.ImageList = DigitalSigning.CreateTreeViewImageListForChart();
+                treeMain.ImageList = Solsalio.Common.Forms.DigitalSigning.CreateTreeViewImageListForChart();
 
                 // init the pdf viewers
                 pdfDocument = new O2S.Components.PDFView4NET.PDFDocument();

@@ -457,7 +457,7 @@ namespace Solsalio.Client {
                                     return false;
                                 }
                             }
-                            DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, 7, Convert.ToInt32(_doc.TypeId), Convert.ToInt32(_doc.Id), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, false);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, 7, Convert.ToInt32(_doc.TypeId), Convert.ToInt32(_doc.Id), ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, false);
                         }
                     }
                     if (!autoComplete) {

@@ -931,9 +931,9 @@ namespace Solsalio.Client
 				RetrieveBottles();
 				// Re-assign is enabled only when the user has add, edit and delete permission on
 				// ReassignUnitsToBulk. The un-assign button is not changed here.
-				if(MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Common.FormType.MainMati, (int)NavigationMenu.ReassignUnitsToBulk) &&
-					MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Common.FormType.MainMati, (int)NavigationMenu.ReassignUnitsToBulk) &&
-					MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)Common.FormType.MainMati, (int)NavigationMenu.ReassignUnitsToBulk))
+				if(MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID) &&
+					MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID) &&
+					MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID))
 				{
 					btnReassign.Enabled = true;
 				}

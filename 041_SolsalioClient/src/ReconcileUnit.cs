@@ -353,8 +353,8 @@ namespace Solsalio.Client
 				// the screen opens.
 				pbrequiredComments = MainSDIForm.appObject.Preferences.GetBoolPreference("RequireReconcileComment");
 				// Security
-				if(MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission(MainForm.MODULE_PHARMACY, FormID.INVENTORY_RECONCILEUNIT) == true
-					&& MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission(MainForm.MODULE_PHARMACY, FormID.INVENTORY_RECONCILEUNIT) == true)
+				if(MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID) == true
+					&& MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID) == true)
 				{
 					btnSave.Enabled = true;
 				}
