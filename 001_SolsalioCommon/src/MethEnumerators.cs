@@ -457,6 +457,15 @@ namespace Solsalio.Common
             enuReturntoBulk,
         };
 
+        /// <summary>
+        /// Which bulk bottles the bottle selection dialog lists; every screen that opens it
+        /// passes 1, all of them.
+        /// </summary>
+        public enum InventoryBottleFilter
+        {
+            All = 1
+        }
+
         public enum TitrateScheduleChangeTypes
         {
             enuChangeByDose,

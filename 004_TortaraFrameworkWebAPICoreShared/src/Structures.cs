@@ -11,6 +11,19 @@ namespace Tortara.Framework.WebAPI.Core.Shared
     public class Structures
     {
         /// <summary>
+        /// Positions of output parameters in the collections GetOutputParameterValues returns:
+        /// inv_open_bottle_p's result is its 7th parameter (6); inv_transfer_bulk_to_new_unit_p
+        /// returns its transfer log id in 13 and its result in 14 (negative when the transfer
+        /// failed), as the daily pour and unit screens read them.
+        /// </summary>
+        public enum ParameterId
+        {
+            OutParameterId_InvOpenBottle = 6,
+            OutParameterId_InvTransferLogId = 13,
+            OutParameterId_InvTransferBulkToUnit = 14
+        }
+
+        /// <summary>
         /// Column metadata used both to lay out a grid and to map a column onto save and delete
         /// procedure parameters. As a struct it is copied on assignment, so changes to a copy do
         /// not reach the original.
