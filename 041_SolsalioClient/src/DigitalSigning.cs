@@ -25,6 +25,7 @@ using DataRow = Xceed.Grid.DataRow;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Forms.Extensions;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using Tortara.Framework.WebAPI.Core.Shared.Extensions;
 using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
@@ -124,6 +125,14 @@ namespace Solsalio.Client
         private bool ForceShowObjectDetailsBeforeSigning { get; set; }
 
         protected virtual int StartingIndex { get; set; }
+
+        /// <summary>
+        /// The message the exceptions this screen wraps carry.
+        /// </summary>
+        protected virtual string ExceptionMessage
+        {
+            get { return "An error occurred in Digital Signing."; }
+        }
 
         #endregion
 
@@ -359,10 +368,10 @@ namespace Solsalio.Client
             try
             {
                 ctCodeTables = MainSDIForm.appObject.CodeTables;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSpecificUser, "staff_users", false, true);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSigneeTypes, "signee_types", false, true);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboObjectType, "signature_object_types", false, true);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCaseload, "case_loads", false, true);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboSpecificUser, MainSDIForm.Server, "common_retrieve_user_full_names_for_combos_p", "full_name", "id", true, false, true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSigneeTypes, (int)CodeTableTypes.ctSigneeTypes, false, true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboObjectType, (int)CodeTableTypes.ctSignatureObjectTypes, false, true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboCaseload, (int)CodeTableTypes.ctCaseLoadCounselors, false, true);
 
                 cboSpecificUser.SelectedValue = MainSDIForm.appObject.UserID;
                 txtPatientId.Text = "";
@@ -947,9 +956,9 @@ namespace Solsalio.Client
                 
                 // Forms and document types are signed and then re-saved as a stored document.
                 // Other types are only signed.
-                if (_objectTypeID == (int)SignatureObjectTypes.Form || 
-                    _objectTypeID == (int) SignatureObjectTypes.FinalizedDocument || 
-                    _objectTypeID == (int) SignatureObjectTypes.LinkedDocumentContainer)
+                if (_objectTypeID == (int)SignatureObjectTypes.CompletedForms || 
+                    _objectTypeID == (int) SignatureObjectTypes.SavedReports || 
+                    _objectTypeID == (int) SignatureObjectTypes.LinkedDocuments)
                 {
                     FinalizeDocument();
                 }
@@ -1040,9 +1049,9 @@ namespace Solsalio.Client
                         Convert.ToInt32(((DataRow) grdSigningObjects.CurrentRow).Cells["object_subtype_id"].Value),
                         _objectID,
                         MainSDIForm.appObject.UserID, true);
-                    if (_objectTypeID == (int)SignatureObjectTypes.Form || 
-                        _objectTypeID == (int) SignatureObjectTypes.FinalizedDocument || 
-                        _objectTypeID == (int) SignatureObjectTypes.LinkedDocumentContainer)
+                    if (_objectTypeID == (int)SignatureObjectTypes.CompletedForms || 
+                        _objectTypeID == (int) SignatureObjectTypes.SavedReports || 
+                        _objectTypeID == (int) SignatureObjectTypes.LinkedDocuments)
                     {
                         // Documents are saved again after voiding, with no signing, so the stored
                         // copy matches the voided state.
@@ -1249,7 +1258,7 @@ namespace Solsalio.Client
             {
                 FillProperties();
                 AddSigningCommentToObject(_signatureObjectID, _objectID, _objectTypeID,
-                    DigitalSigningCommentTypes.Comment, MainSDIForm.appObject.UserID, (int) PatientUserTypes.User,
+                    DigitalSigningCommentTypes.General, MainSDIForm.appObject.UserID, (int) PatientUserTypes.User,
                     "Comment:", "Please Enter Your Signature Comment");
             }
             catch (TortaraException ne)
@@ -1567,7 +1576,7 @@ namespace Solsalio.Client
                                     }
                                     
                                 }
-                                else if(ipis.IsSignableByUser(MainSDIForm.appObject.UserID) && ipis.SignedByUserPatient == (int) PatientUserTypes.ThirdParty)
+                                else if(ipis.IsSignableByUser(MainSDIForm.appObject.UserID) && ipis.SignedByUserPatient == (int) DigitalSigningSignees.ThirdParty)
                                 {
 
                                     if (!state.IsStopped && !state.ShouldExitCurrentIteration && thirdPartyItem == null)
@@ -1735,7 +1744,7 @@ namespace Solsalio.Client
 
                 DigitalSigningBatchItem retval = new DigitalSigningBatchItem()
                     {
-                        Action = DigitalSigningBatchItem.UserAction.Undefined,
+                        Action = DigitalSigningBatchItem.UserAction.None,
                         ObjectType = ((SignatureObjectTypes) objectTypeID),
                         ObjectTypeID = objectTypeID,
                         MenuID = _menuID,
@@ -1743,7 +1752,7 @@ namespace Solsalio.Client
                         ObjectKeyID = objectKeyID,
                         ObjectSubTypeID = menuID,
                         Comment = String.Empty,
-                        CommentTypeID = DigitalSigningCommentTypes.Comment,
+                        CommentTypeID = DigitalSigningCommentTypes.General,
                         SignatureTypeID = Convert.ToInt32(row.Cells["signature_type_id"].Value),
                         SignedByUserPatient = Convert.ToInt32(row.Cells["signed_by_user_patient"].Value),
                         ToBeSignedBy = Convert.ToInt32(row.Cells["to_be_signed_by_id"].Value),
@@ -1781,7 +1790,7 @@ namespace Solsalio.Client
                     retval.FullTypeName = "Solsalio.Client.CaseNotesAdvanced";
                     retval.FormTitle = "Case Notes";
                     break;
-                case SignatureObjectTypes.DischargedPatient:
+                case SignatureObjectTypes.DischargeTransfer:
                     retval.FullTypeName = "Solsalio.Client.Discharge";
                     retval.FormTitle = "Discharge/Transfer";
                     retval.PatientID = patientID;
@@ -1790,20 +1799,20 @@ namespace Solsalio.Client
                     retval.FullTypeName = "Solsalio.Client.Orders";
                     retval.FormTitle = "Orders";
                     break;
-                case SignatureObjectTypes.GuestDose:
+                case SignatureObjectTypes.GuestDosingRequest:
                     retval.FullTypeName = "Solsalio.Client.GuestDoseSchedule";
                     retval.FormTitle = "Guest Dose Schedule";
                     break;
-                case SignatureObjectTypes.Form:
+                case SignatureObjectTypes.CompletedForms:
                     retval.FullTypeName = "Solsalio.Client.PDFViewer";
                     retval.FormTitle = "Document";
                     break;
-                case SignatureObjectTypes.FinalizedDocument:
+                case SignatureObjectTypes.SavedReports:
                     retval.FinalizedDocumentID = Convert.ToInt32(row.Cells["finalized_document_id"].Value);
                     retval.FullTypeName = "Solsalio.Client.PDFViewer";
                     retval.FormTitle = "Saved Report";
                     break;
-                case SignatureObjectTypes.TxPlan:
+                case SignatureObjectTypes.TreatmentPlan:
                     // The plans table is looked up by its "id" key. tx_plan_type_id is read only
                     // when a matching plan exists.
                     if(treatmentPlanTable.Any()) {
@@ -1817,11 +1826,11 @@ namespace Solsalio.Client
                         }
                     }
                     break;
-                case SignatureObjectTypes.LinkedDocument:
+                case SignatureObjectTypes.Prescriptions:
                     retval.FullTypeName = "Solsalio.Client.PrescriptionDetail";
                     retval.FormTitle = "Prescription Information";
                     break;
-                case SignatureObjectTypes.LinkedDocumentContainer:
+                case SignatureObjectTypes.LinkedDocuments:
                     retval.FinalizedDocumentID = Convert.ToInt32(row.Cells["finalized_document_id"].Value);
                     retval.FullTypeName = "Solsalio.Client.PDFViewer";
                     retval.FormTitle = "PDF Linked Document";
@@ -1830,7 +1839,7 @@ namespace Solsalio.Client
                     retval.FullTypeName = "Solsalio.Client.HealthScreen";
                     retval.FormTitle = "Health Screen";
                     break;
-                case SignatureObjectTypes.Cows:
+                case SignatureObjectTypes.COWS:
                     retval.FullTypeName = "Solsalio.Client.COWS";
                     retval.FormTitle = "COWS";
                     break;
@@ -2659,5 +2668,157 @@ namespace Solsalio.Client
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// Modal dialog that walks the objects handed to it (SignableObjects, from CurrentIndex) and
+    /// signs them one at a time through Common.SignObject, with the object's own signing rule.
+    /// Each object's Action records what the user did with it; Sign All signs the rest without
+    /// stopping and is offered only when CanBatchSign is set.
+    /// </summary>
+    public class DigitalSigningBatch : Form
+    {
+        private const string CLASS_NAME = "DigitalSigningBatch";
+
+        private NLabel lblObject;
+        private NButton btnSign;
+        private NButton btnSkip;
+        private NButton btnSignAll;
+        private NButton btnClose;
+
+        public DigitalSigningBatch()
+        {
+            InitializeComponent();
+        }
+
+        public MainForm MainSdiForm { get; set; }
+        public List<DigitalSigningBatchItem> SignableObjects { get; set; }
+        public int CurrentIndex { get; set; }
+        public bool CanBatchSign { get; set; }
+
+        /// <summary>
+        /// Takes the control off the dialog and disposes it.
+        /// </summary>
+        public void DisposeMe(Control control)
+        {
+            this.Controls.Remove(control);
+            control.Dispose();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // A position outside the list starts at its first object.
+            if (CurrentIndex < 0 || CurrentIndex >= SignableObjects.Count)
+                CurrentIndex = 0;
+            btnSignAll.Enabled = CanBatchSign;
+            ShowCurrent();
+        }
+
+        private void ShowCurrent()
+        {
+            if (CurrentIndex >= SignableObjects.Count)
+            {
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+                return;
+            }
+            DigitalSigningBatchItem item = SignableObjects[CurrentIndex];
+            lblObject.Text = $"{CurrentIndex + 1} of {SignableObjects.Count}: {item.FormTitle}" + Environment.NewLine +
+                             $"{item.PatientDisplayID} {item.PatientDisplayName}";
+        }
+
+        private void SignCurrent()
+        {
+            string METHOD_NAME = "SignCurrent";
+            try
+            {
+                DigitalSigningBatchItem item = SignableObjects[CurrentIndex];
+                Solsalio.Common.Forms.Common.SignObject(MainSdiForm, MainSdiForm.appObject.UserID, item.PatientID,
+                    item.SignatureTypeID, item.SignedByUserPatient, item.ToBeSignedBy, item.SigneeTypeID, item.Signable,
+                    item.SignatureObjectDetailID, item.ObjectKeyID, item.DueDate, item.PatientDisplayID,
+                    item.PatientDisplayName, item.SignaturePadTypeID, item.SignatureID);
+                item.Action = DigitalSigningBatchItem.UserAction.Signed;
+                CurrentIndex++;
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ne;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+            }
+        }
+
+        private void btnSign_Click(object sender, EventArgs e)
+        {
+            SignCurrent();
+            ShowCurrent();
+        }
+
+        private void btnSkip_Click(object sender, EventArgs e)
+        {
+            SignableObjects[CurrentIndex].Action = DigitalSigningBatchItem.UserAction.Ignored;
+            CurrentIndex++;
+            ShowCurrent();
+        }
+
+        private void btnSignAll_Click(object sender, EventArgs e)
+        {
+            while (CurrentIndex < SignableObjects.Count)
+                SignCurrent();
+            ShowCurrent();
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
+        private void InitializeComponent()
+        {
+            this.lblObject = new NLabel();
+            this.btnSign = new NButton();
+            this.btnSkip = new NButton();
+            this.btnSignAll = new NButton();
+            this.btnClose = new NButton();
+            this.SuspendLayout();
+            this.lblObject.Location = new Point(12, 12);
+            this.lblObject.Size = new Size(400, 40);
+            this.btnSign.Location = new Point(94, 62);
+            this.btnSign.Size = new Size(75, 25);
+            this.btnSign.Text = "Sign";
+            this.btnSign.Click += new EventHandler(this.btnSign_Click);
+            this.btnSkip.Location = new Point(175, 62);
+            this.btnSkip.Size = new Size(75, 25);
+            this.btnSkip.Text = "Skip";
+            this.btnSkip.Click += new EventHandler(this.btnSkip_Click);
+            this.btnSignAll.Location = new Point(256, 62);
+            this.btnSignAll.Size = new Size(75, 25);
+            this.btnSignAll.Text = "Sign All";
+            this.btnSignAll.Click += new EventHandler(this.btnSignAll_Click);
+            this.btnClose.Location = new Point(337, 62);
+            this.btnClose.Size = new Size(75, 25);
+            this.btnClose.Text = "Close";
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
+            this.AcceptButton = this.btnSign;
+            this.CancelButton = this.btnClose;
+            this.ClientSize = new Size(424, 99);
+            this.Controls.Add(this.lblObject);
+            this.Controls.Add(this.btnSign);
+            this.Controls.Add(this.btnSkip);
+            this.Controls.Add(this.btnSignAll);
+            this.Controls.Add(this.btnClose);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "DigitalSigningBatch";
+            this.ShowInTaskbar = false;
+            this.Text = "Sign Objects";
+            this.ResumeLayout(false);
+        }
     }
 }

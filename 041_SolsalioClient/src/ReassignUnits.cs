@@ -231,7 +231,7 @@ namespace Solsalio.Client
 			this.dteExpirationDate.ShowNullButton = true;
 			this.dteExpirationDate.Size = new System.Drawing.Size(111, 20);
 			this.dteExpirationDate.TabIndex = 10;
-			this.dteExpirationDate.Value = ((object)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
+			this.dteExpirationDate.Value = ((System.DateTime)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
 			// 
 			// dteDispenseDate
 			// 
@@ -252,7 +252,7 @@ namespace Solsalio.Client
 			this.dteDispenseDate.ShowNullButton = true;
 			this.dteDispenseDate.Size = new System.Drawing.Size(111, 20);
 			this.dteDispenseDate.TabIndex = 9;
-			this.dteDispenseDate.Value = ((object)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
+			this.dteDispenseDate.Value = ((System.DateTime)(new System.DateTime(2006, 1, 16, 0, 0, 0, 0)));
 			// 
 			// lblExpirationDate
 			// 
@@ -931,9 +931,9 @@ namespace Solsalio.Client
 				RetrieveBottles();
 				// Re-assign is enabled only when the user has add, edit and delete permission on
 				// ReassignUnitsToBulk. The un-assign button is not changed here.
-				if(MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Common.FormType.MainMati, (int)NavigationMenu.ReassignUnitsToBulk) &&
-					MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Common.FormType.MainMati, (int)NavigationMenu.ReassignUnitsToBulk) &&
-					MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)Common.FormType.MainMati, (int)NavigationMenu.ReassignUnitsToBulk))
+				if(MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID) &&
+					MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID) &&
+					MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID))
 				{
 					btnReassign.Enabled = true;
 				}
