@@ -14,7 +14,6 @@ using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Billing.Shared;
 using Tortara.Framework.WebAPI.Client;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingServiceWrapper;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingFilterWrapper;
 
 namespace Solsalio.Client

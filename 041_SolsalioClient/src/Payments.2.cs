@@ -19,7 +19,6 @@ using Solsalio.Client;
 using Solsalio.Integration;
 
 using Tortara.Framework.ExceptionManagement;
-using static Solsalio.Common.PrintLabels;
 using Tortara.Framework.WebAPI.Shared.Models;
 
 #endregion // Using Directives

@@ -23,12 +23,7 @@ using static Tortara.Framework.Common.CommonMethods;
 using static Tortara.Framework.Common.Forms.Grid;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.CreditCardPaymentProcessingServiceWrapper;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.PaymentServiceWrapper;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.PumpPointServiceWrapper;
 using static Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper;
-using static Tortara.Framework.WebAPI.Shared.PumpPoint.PPIntegrationEnums.API;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.BankProcessorServiceWrapper;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.LefthandImplementationServiceWrapper;
-using static Tortara.Framework.WebAPI.Client.ServiceWrappers.LogWebServiceWrapper;
 
 namespace Solsalio.Client
 {
