@@ -597,5 +597,37 @@ namespace Solsalio.Common
             BULK_INVENTORY_DELETE = InventoryBulkDelete, InventoryDelete = InventoryBulkDelete,
             Inventory = InventoryBulkReconcile
         }
+
+        /// <summary>
+        /// Security types a SecurityAccessCollection check is made under: menu and toolbar
+        /// navigation (1) and access levels of fields and actions (7).
+        /// </summary>
+        public enum AccessKeyType
+        {
+            Navigation = 1,
+            AccessLevel = 7
+        }
+
+        /// <summary>
+        /// Security object ids of the payment screen's actions, the ids of the menu rows of the
+        /// screens those actions open.
+        /// </summary>
+        public enum MethAccessKeys
+        {
+            SchedulerAddFlagItem = 1003,
+            EnterPayments = 1009,
+            EditPatientBalance = 1011,
+            CloseCharges = 1013,
+            ReconcileBalances = 1015,
+            PatientComments = 1077
+        }
+
+        /// <summary>
+        /// Group of a scheduled event attendee (Attendee.GroupDetailID).
+        /// </summary>
+        public enum DataEntryGroupType
+        {
+            Patients = 1
+        }
     }
 } // namespace Solsalio.Common

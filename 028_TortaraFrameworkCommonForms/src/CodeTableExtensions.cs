@@ -90,6 +90,28 @@ namespace Tortara.Framework.Common.Forms
 				throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
 			}
 		}
+		public static void BindComboBox(this CodeTable ct, CodeTableItemCollection codeTableItemCollection, NStandardCombo comboControl, int fillCodeType, bool includeNullOption)
+		{
+			string METHOD_NAME = "BindComboBox(Combo, CodeType, Null)";
+
+			try
+			{
+                ct.BindComboBox(codeTableItemCollection, comboControl, fillCodeType, includeNullOption, false);
+			}
+			catch (TortaraException netEx)
+			{
+				netEx.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				throw netEx;
+			}
+			catch (SqlException sqlEx)
+			{
+				throw new TortaraException("", CLASS_NAME, METHOD_NAME, sqlEx);
+			}
+			catch (Exception ex)
+			{
+				throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+			}
+		}
 		public static void BindComboBox(this CodeTable ct, CodeTableItemCollection codeTableItemCollection, NStandardCombo comboControl, int fillCodeType)
 		{
 			string METHOD_NAME = "BindComboBox(Combo, CodeType)";

@@ -1859,7 +1859,7 @@ namespace Solsalio.Client
             try
             {
                 //Initialize the combo box values.
-                CommonMethods.FillBoundCombo(this.cboDrugTypeDoseType, MainSDIForm.Server, "inv_disp_drug_type_dose_type_retrieve_for_combo_p",
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(this.cboDrugTypeDoseType, MainSDIForm.Server, "inv_disp_drug_type_dose_type_retrieve_for_combo_p",
                     "combo_desc", "id", true);
                 this.cboDrugTypeDoseType.SelectedIndex = -1;
 
@@ -1937,7 +1937,7 @@ namespace Solsalio.Client
                 cboConditionalServiceCondition.DataSource = _currentConditionalServiceItems;
                 cboConditionalServiceCondition.ValueMember = "ID";
                 cboConditionalServiceCondition.DisplayMember = "Description";
-                cboConditionalServiceCondition.DropDownWidth = CommonMethods.GetDropDownWidth(cboConditionalServiceCondition);
+                cboConditionalServiceCondition.DropDownWidth = Tortara.Framework.Common.Forms.CommonMethods.GetDropDownWidth(cboConditionalServiceCondition);
                 // Reset to what combo item we were on
                 if (_currentConditionalServiceItems.Any(_currentConditionalServiceItem => _currentConditionalServiceItem.ID == currentSelectedValue))
                 {

@@ -1525,15 +1525,15 @@ namespace Solsalio.Client
             try
             {
                 // Only parent billable services flagged linkable = 1 are offered.
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_hdr_t", cboService, "linkable = 1");
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_hdr_t", cboService, "linkable = 1");
                 // The first service is selected, and this fires SelectedIndexChanged, which fills
                 // the service type combo.
                 cboService.SelectedIndex = 0;
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_linked_service_rule_types_t", this.cboRuleTypes, null);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_linked_service_rule_types_t", this.cboRuleTypes, null);
                 // The rule type selection is cleared before the rules combo is filled and then set
                 // to the first entry. This order ensures a fresh change of selection.
                 cboRuleTypes.SelectedIndex = -1;
-                CommonMethods.FillBoundCombo(cboRules, MainSDIForm.Server, "inventory_dispense_combo_p", "description", "id", false);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboRules, MainSDIForm.Server, "inventory_dispense_combo_p", "description", "id", false);
                 cboRuleTypes.SelectedIndex = 0;
             }
             catch (TortaraException ne)
@@ -1570,7 +1570,7 @@ namespace Solsalio.Client
                     if (this.cboService.SelectedIndex >= 0)
                     {
                         strSQL = "billable_service_hdr_id = " + Convert.ToString(Convert.ToInt32(cboService.SelectedValue)) + " ";
-                        CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, strSQL.ToString());
+                        Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, strSQL.ToString());
                     }
                     cboServiceType.SelectedValue = type.ParentServiceDtlId;
 
@@ -2094,7 +2094,7 @@ namespace Solsalio.Client
                     strSQL = "billable_service_hdr_id = " + Convert.ToString(Convert.ToInt32(cboService.SelectedValue)) + " ";
                     // The filter is built from an int conversion of the selected id, so only a
                     // number is placed in the condition text.
-                    CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, strSQL.ToString());
+                    Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, strSQL.ToString());
                     // After the service type list is refilled, the charge behavior options are
                     // recomputed for the new parent. In View mode that call does nothing.
                     SetBillableServiceMode(currentMode);

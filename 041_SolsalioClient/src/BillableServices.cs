@@ -559,9 +559,9 @@ namespace Solsalio.Client
                 // selection changes that filling causes. It is cleared only when all three loads
                 // succeed.
                 this.isLoading = true;
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id" , "description", "billing_provider_codes_t", this.cboBillingProvider, null, false, true, "description");
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id" , "description", "billable_service_hdr_t", this.cboBillableService, null, false, true, "description");
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id" , "description", "billable_service_dtl_t", this.cboServiceType, null, false, true, "description");
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id" , "description", "billing_provider_codes_t", this.cboBillingProvider, null, false, true, "description");
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id" , "description", "billable_service_hdr_t", this.cboBillableService, null, false, true, "description");
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id" , "description", "billable_service_dtl_t", this.cboServiceType, null, false, true, "description");
                 this.isLoading = false;
             }
             catch (TortaraException NetEx)

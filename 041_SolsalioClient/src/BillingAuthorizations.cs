@@ -817,7 +817,7 @@ namespace Solsalio.Client
 
                 // Highlight from any earlier failed validation is cleared first, so only fields
                 // that fail this attempt are marked.
-                CommonMethods.RestoreLabels(this.pnlDetails, Color.Empty);
+                Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(this.pnlDetails, Color.Empty);
                 this.lblRequired.Visible = false;
                 if (this.ValidateDetails())
                 {

@@ -295,7 +295,7 @@ namespace Solsalio.Client
     
 				// Controls are unlocked before loading; the later steps then decide what stays
 				// enabled.
-				CommonMethods.LockControls(this.pnlMain, false);
+				Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.pnlMain, false);
     
 				this.pnlMain.Visible = true;
     
@@ -366,7 +366,7 @@ namespace Solsalio.Client
     
 				base.Show();
     
-				CommonMethods.LockControls(this.pnlMain, false);
+				Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.pnlMain, false);
     
 				this.pnlMain.Visible = true;
     
@@ -484,7 +484,7 @@ namespace Solsalio.Client
 
 				// The charge option ids 2 (weekly) and 3 (monthly) tested elsewhere come from this
 				// view.
-				CommonMethods.FillBoundCombo(MainSDIForm.Server,"id", "description", "billing_periodic_charge_options_v", this.cboChargeOption, null);
+				Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server,"id", "description", "billing_periodic_charge_options_v", this.cboChargeOption, null);
 
 			}
 			catch (TortaraException netEx)

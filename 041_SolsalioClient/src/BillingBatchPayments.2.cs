@@ -167,7 +167,7 @@ namespace Solsalio.Client
                 // The selected payer's value is the only parameter passed to the stored procedure,
                 // so the service list is limited to that payer.
                 object[] values = { cboClaimsPayer.SelectedValue };
-                CommonMethods.FillBoundCombo(cboClaimsService, MainSDIForm.Server, "batch_payments_billable_services_combo_box_retrieve_p", "description", "id", true, values);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboClaimsService, MainSDIForm.Server, "batch_payments_billable_services_combo_box_retrieve_p", "description", "id", true, values);
                 // Widens the drop-down list, leaving the closed combo at its own width.
                 cboClaimsService.DropDownWidth = GetDropDownWidth(cboClaimsService);
             }

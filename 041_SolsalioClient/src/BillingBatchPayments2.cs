@@ -354,7 +354,7 @@ namespace Solsalio.Client
                 // clearing and refilling the combo does not run the payer-change logic for each
                 // intermediate selection.
                 cboClaimsPayer.SelectedIndexChanged -= cboClaimsPayer_SelectedIndexChanged;
-                CommonMethods.FillBoundCombo(cboClaimsPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false, true, true, comboParams.ToArray());
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboClaimsPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false, true, true, comboParams.ToArray());
                 // Clear the selection before reloading services, so the services combo is rebuilt
                 // for "no payer" rather than a payer that may have dropped out of the new date
                 // range.

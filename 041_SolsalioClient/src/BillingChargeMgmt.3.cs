@@ -60,7 +60,7 @@ namespace Solsalio.Client
 
                         // A false argument unlocks the detail panel for editing. View mode passes
                         // true to lock it again.
-                        CommonMethods.LockControls(pnlDetails, false);
+                        Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, false);
 
                         btnSave.Enabled = true;
 
@@ -107,7 +107,7 @@ namespace Solsalio.Client
                             btnRegenAll.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityLevelType.Detail, this.SecurityObjectID) && CurrentBinding.Count > 0;
                         }
 
-                        CommonMethods.LockControls(pnlDetails, true);
+                        Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, true);
 
                         btnSave.Enabled = false;
 

@@ -45,7 +45,7 @@ namespace Solsalio.Client
                         // The typed patient display id is resolved to the numeric id that
                         // GenerateNewCharges expects. GenerateOldSchoolCharges receives the
                         // display text in PatientId instead.
-                        int patientActualID = (int)CommonMethods.GetActiveClientIdActual("", pId, true);
+                        int patientActualID = (int)Tortara.Framework.Common.CommonMethods.GetActiveClientIdActual("", pId, true);
                         DateTime fromDate = dteFromDate.Value;
                         DateTime toDate = dteToDate.Value;
 
@@ -132,7 +132,7 @@ namespace Solsalio.Client
                             int payerId_ = payerId;
                             string serviceIds = bsIdString;
                             String pId_ = txtPatientID.Text;
-                            int patientActualID = (int)CommonMethods.GetActiveClientIdActual("", pId_, true);
+                            int patientActualID = (int)Tortara.Framework.Common.CommonMethods.GetActiveClientIdActual("", pId_, true);
                             DateTime fromDate = dteFromDate.Value;
                             DateTime toDate = dteToDate.Value;
 
@@ -219,7 +219,7 @@ namespace Solsalio.Client
 
                     // The numeric patient id goes to RegenerateCharges. RegenerateOldSchoolCharges
                     // gets the raw display text through newValues.
-                    int patientActualID = (int)CommonMethods.GetActiveClientIdActual("", pId, true);
+                    int patientActualID = (int)Tortara.Framework.Common.CommonMethods.GetActiveClientIdActual("", pId, true);
                     _ = Task.Run(() =>
                         BillingChargesWrapper.RegenerateCharges(
                             MainSDIForm.Server,

@@ -220,7 +220,7 @@ namespace Solsalio.Client
             try
             {
                 this.Show();
-                CommonMethods.LockControls(this.pnlMain, false);
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.pnlMain, false);
                 pnlMain.Visible = true;
 
                 InitForm();
@@ -257,7 +257,7 @@ namespace Solsalio.Client
                 ClearCriteria();
 
                 // The detail panel stays locked until a charge is opened for editing.
-                CommonMethods.LockControls(pnlDetails, true);
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, true);
 
             }
             catch (TortaraException ex) { ex.CallStack.Push(CLASS_NAME, sMethodName); throw ex; }

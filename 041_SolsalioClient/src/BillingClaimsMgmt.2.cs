@@ -435,7 +435,7 @@ namespace Solsalio.Client
             {
                 // The receiver format combo shows the organization name and uses the natural id as
                 // its value.
-                CommonMethods.FillBoundCombo(this.cboReceiverFormat, MainSDIForm.Server, "billing_receiver_format_retrieve_for_combo_p", "receiver_organization_name", "natural_id");
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(this.cboReceiverFormat, MainSDIForm.Server, "billing_receiver_format_retrieve_for_combo_p", "receiver_organization_name", "natural_id");
             }
             catch (TortaraException netEx)
             {

@@ -172,9 +172,9 @@ namespace Solsalio.Client
                 List<object> parameters = new List<object>();
                 parameters.Add(dteFromDate.Value);
                 parameters.Add(dteToDate.Value);
-                CommonMethods.FillBoundCombo(cboPayer, MainSDIForm.Server, "billing_payers_combo_p", "payer_name", "natural_id", false, false, true, parameters.ToArray());
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "display_id", "common_user_profile_t", cboRequestedBy, null, true, false);
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billing_eligibility_check_statuses_t", cboStatus, null, true, false);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboPayer, MainSDIForm.Server, "billing_payers_combo_p", "payer_name", "natural_id", false, false, true, parameters.ToArray());
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "display_id", "common_user_profile_t", cboRequestedBy, null, true, false);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billing_eligibility_check_statuses_t", cboStatus, null, true, false);
             }
             catch (TortaraException ex)
             {
@@ -1066,7 +1066,7 @@ namespace Solsalio.Client
                 string selectedPayer = Convert.ToString(cboPayer.SelectedValue);
                 parameters.Add(dteFromDate.Value);
                 parameters.Add(dteToDate.Value);
-                CommonMethods.FillBoundCombo(cboPayer, MainSDIForm.Server, "billing_payers_combo_p", "payer_name", "natural_id", true, false, true, parameters.ToArray());
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboPayer, MainSDIForm.Server, "billing_payers_combo_p", "payer_name", "natural_id", true, false, true, parameters.ToArray());
                 if (Convert.ToString(cboPayer.SelectedValue) != selectedPayer)
                 {
                     // Setting SelectedValue to a payer missing from the new list leaves it

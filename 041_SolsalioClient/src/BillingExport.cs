@@ -187,7 +187,7 @@ namespace Solsalio.Client
                     string filter = "program_code_id = " + cboBillingProgram.SelectedValue + " and " +
                         "provider_code_id = " + cboBillingProvider.SelectedValue + " and " +
                         "active = 1";
-                    CommonMethods.FillBoundListControl(MainSDIForm.Server, "service_function_code", "service_function_code_desc",
+                    Tortara.Framework.Common.Forms.CommonMethods.FillBoundListControl(MainSDIForm.Server, "service_function_code", "service_function_code_desc",
                         "billing_service_function_codes_t", clbExportServices, filter);
                 }
             }
@@ -262,7 +262,7 @@ namespace Solsalio.Client
             try
             {
                 // Clears highlighting from an earlier attempt before validating again.
-                CommonMethods.RestoreLabels(this, Color.Empty);
+                Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(this, Color.Empty);
                 lblRequired.Visible = false;
                 if (ValidateDetails())
                 {
@@ -307,7 +307,7 @@ namespace Solsalio.Client
             {
                 // A true result from ResetLabel counts as a missing required field: the marker is
                 // shown, the user is told, and the export stops.
-                requiredFieldIsNull = CommonMethods.ResetLabel(this, Color.Firebrick);
+                requiredFieldIsNull = Tortara.Framework.Common.Forms.CommonMethods.ResetLabel(this, Color.Firebrick);
                 lblRequired.Visible = requiredFieldIsNull;
                 if (requiredFieldIsNull)
                     MessageBox.Show("One or more fields are required.  Please fill in the required fields and Export again.",

@@ -1036,7 +1036,7 @@ namespace Solsalio.Client
 				// The handler is detached while the combo is filled, so no rule type switch runs
 				// before the grids are built. Type id 1 is left out of the list.
 				cboGenRuleType.SelectedIndexChanged -= new EventHandler(cboGenRuleType_SelectedIndexChanged);
-				CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billing_generation_rule_types_t", cboGenRuleType, "id <> 1", false, false);
+				Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billing_generation_rule_types_t", cboGenRuleType, "id <> 1", false, false);
 				cboGenRuleType.SelectedIndexChanged += new EventHandler(cboGenRuleType_SelectedIndexChanged);
 				// Rule type 2 (phase modifier rules) is shown first. SetRuleType and the later
 				// BindGrid both bind the grid, and the sort added below applies only to type 2.
@@ -1257,16 +1257,16 @@ namespace Solsalio.Client
 			string strProc = "LoadListAndCombos";
 			try
 			{
-				CommonMethods.FillBoundCombo(this.cboPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false);                
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_hdr_t", this.cboService);
+				Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(this.cboPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false);                
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_hdr_t", this.cboService);
                 string service = "";
                 // The service type combo is filled only when a service after index 0 is selected.
                 if (cboService.SelectedIndex >= 1)
                 {
                     service = "billable_service_hdr_id = " + Convert.ToInt32(cboService.SelectedValue) + " ";
-                    CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, service.ToString());
+                    Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, service.ToString());
                 }
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
 
                 // The service-line rule types and billable service lists are loaded once here and
                 // reused by every later combo refill. Task.Run(...).Result blocks the UI thread
@@ -1282,7 +1282,7 @@ namespace Solsalio.Client
                 ServiceTypeAll.Description = "All";
                 BillableServiceTypesComboList.Add(ServiceTypeAll);
 
-                CommonMethods.FillBoundCombo(this.cboLNPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(this.cboLNPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false);
             }
 			catch (TortaraException e)
 			{
@@ -1858,7 +1858,7 @@ namespace Solsalio.Client
 					}
 					InitPhaseValueGrid();
 					BindPhaseValueGrid(null);
-					CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
+					Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
 
 					// We also want to remove any phases already in the grid from the combo.
 					if (grdPhaseValue.DataSource != null)
@@ -2190,7 +2190,7 @@ namespace Solsalio.Client
 						if (cboService.SelectedIndex >= 1)
 						{
 							serviceType = "billable_service_hdr_id = " + Convert.ToInt32(cboService.SelectedValue) + " ";
-							CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, serviceType.ToString());
+							Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", cboServiceType, serviceType.ToString());
 						}
 						cboServiceType.SelectedValue = curPhaseModRule.ServiceTypeId;
 						nudPosition.Value = curPhaseModRule.Position;
@@ -2211,7 +2211,7 @@ namespace Solsalio.Client
 						// The text boxes are switched to Standard so stored values are shown as
 						// they are, not limited to the Numbers type set in the designer.
 						txtStaticValue.TextBoxType = NSimpleTextBox.Type.Standard;
-						CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
+						Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
 						txtValue.TextBoxType = NSimpleTextBox.Type.Standard;
 						if (grdPhaseValue.DataSource != null)
 						{
@@ -2273,7 +2273,7 @@ namespace Solsalio.Client
 					rbtnModPhaseRule.Checked = false;
 					InitPhaseValueGrid();
 					BindPhaseValueGrid(null);
-					CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
+					Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "phase_types_t", cboPhase);
 					txtValue.Text = "";
 					txtStaticValue.Text = "";
 
@@ -3123,7 +3123,7 @@ namespace Solsalio.Client
                 if (cboService.SelectedIndex >= 1)
                 {
                     cboServiceType = "billable_service_hdr_id = " + Convert.ToInt32(cboService.SelectedValue) + " ";
-                    CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", this.cboServiceType, cboServiceType.ToString());
+                    Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t", this.cboServiceType, cboServiceType.ToString());
                 }                
             }
 			catch (TortaraException ee)

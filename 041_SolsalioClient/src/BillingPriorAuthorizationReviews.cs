@@ -150,10 +150,10 @@ namespace Solsalio.Client
             // column.
             try
             {
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "journal_id", "payer_name", "billing_payers_v", this.cboPayer, null, true);
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "display_id", "common_user_profile_t", this.cboRequestedBy, null, true);
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billing_prior_authorization_review_statuses_t", this.cboStatus, null, true);
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "journal_id", "description", "billable_services_for_prior_authorization_reviews_combo_v", this.cboServices, null, true);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "journal_id", "payer_name", "billing_payers_v", this.cboPayer, null, true);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "display_id", "common_user_profile_t", this.cboRequestedBy, null, true);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billing_prior_authorization_review_statuses_t", this.cboStatus, null, true);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "journal_id", "description", "billable_services_for_prior_authorization_reviews_combo_v", this.cboServices, null, true);
             }
             catch (TortaraException ex)
             {

@@ -1132,31 +1132,31 @@ namespace Solsalio.Client
                 if (saveMode == modes.newMode)
                 { // insert new location             
                     this.arrayParameters.Clear();
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@id", SqlDbType.Int, 50, "id", ParameterDirection.InputOutput));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@provider_code", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCode.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@description", SqlDbType.VarChar, 500, ParameterDirection.Input, txtName.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@short_desc", SqlDbType.VarChar, 50, ParameterDirection.Input, txtAbbreviation.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@id", SqlDbType.Int, 50, "id", ParameterDirection.InputOutput));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@provider_code", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCode.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@description", SqlDbType.VarChar, 500, ParameterDirection.Input, txtName.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@short_desc", SqlDbType.VarChar, 50, ParameterDirection.Input, txtAbbreviation.Text));
                     // The mapping id and name are sent only when the preference is on and the
                     // external connection is live. Otherwise both are sent as null.
                     if (UsesMpm && MainSDIForm.IsMPMSoftConnected())
                     {
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, Convert.ToInt32(selectedEntry["ID"])));
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, selectedEntry["name"].ToString()));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, Convert.ToInt32(selectedEntry["ID"])));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, selectedEntry["name"].ToString()));
                     }
                     else
                     {
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, null));
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, null));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, null));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, null));
                     }
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 50, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@street_address1", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress1.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@street_address2", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress2.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@city", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCity.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@state", SqlDbType.VarChar, 50, ParameterDirection.Input, cboState.SelectedValue));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@zip", SqlDbType.VarChar, 50, ParameterDirection.Input, txtZip.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@phone", SqlDbType.VarChar, 50, ParameterDirection.Input, txtPhone.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@fax", SqlDbType.VarChar, 50, ParameterDirection.Input, txtFax.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@additional_info", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAdditionalInfo.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 50, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@street_address1", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress1.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@street_address2", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress2.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@city", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCity.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@state", SqlDbType.VarChar, 50, ParameterDirection.Input, cboState.SelectedValue));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@zip", SqlDbType.VarChar, 50, ParameterDirection.Input, txtZip.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@phone", SqlDbType.VarChar, 50, ParameterDirection.Input, txtPhone.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@fax", SqlDbType.VarChar, 50, ParameterDirection.Input, txtFax.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@additional_info", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAdditionalInfo.Text));
 
                     // Only added rows are sent. The empty row that NewRow made with AddNew is what
                     // carries this insert.
@@ -1183,29 +1183,29 @@ namespace Solsalio.Client
                 { //update existing location
 
                     this.arrayParameters.Clear();
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@id", SqlDbType.Int, 50, "id", ParameterDirection.InputOutput));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@provider_code", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCode.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@description", SqlDbType.VarChar, 500, ParameterDirection.Input, txtName.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@short_desc", SqlDbType.VarChar, 50, ParameterDirection.Input, txtAbbreviation.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@id", SqlDbType.Int, 50, "id", ParameterDirection.InputOutput));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@provider_code", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCode.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@description", SqlDbType.VarChar, 500, ParameterDirection.Input, txtName.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@short_desc", SqlDbType.VarChar, 50, ParameterDirection.Input, txtAbbreviation.Text));
                     if (UsesMpm && MainSDIForm.IsMPMSoftConnected())
                     {
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, Convert.ToInt32(selectedEntry["ID"])));
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, selectedEntry["name"].ToString()));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, Convert.ToInt32(selectedEntry["ID"])));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, selectedEntry["name"].ToString()));
                     }
                     else
                     {
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, null));
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, null));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_id", SqlDbType.Int, 50, ParameterDirection.Input, null));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@third_party_mapping_name", SqlDbType.VarChar, 500, ParameterDirection.Input, null));
                     }
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 50, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@street_address1", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress1.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@street_address2", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress2.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@city", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCity.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@state", SqlDbType.VarChar, 50, ParameterDirection.Input, cboState.SelectedValue));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@zip", SqlDbType.VarChar, 50, ParameterDirection.Input, txtZip.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@phone", SqlDbType.VarChar, 50, ParameterDirection.Input, txtPhone.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@fax", SqlDbType.VarChar, 50, ParameterDirection.Input, txtFax.Text));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@additional_info", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAdditionalInfo.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", SqlDbType.Int, 50, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@street_address1", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress1.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@street_address2", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAddress2.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@city", SqlDbType.VarChar, 50, ParameterDirection.Input, txtCity.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@state", SqlDbType.VarChar, 50, ParameterDirection.Input, cboState.SelectedValue));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@zip", SqlDbType.VarChar, 50, ParameterDirection.Input, txtZip.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@phone", SqlDbType.VarChar, 50, ParameterDirection.Input, txtPhone.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@fax", SqlDbType.VarChar, 50, ParameterDirection.Input, txtFax.Text));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@additional_info", SqlDbType.VarChar, 500, ParameterDirection.Input, txtAdditionalInfo.Text));
                 
                     // GetChanges returns null when nothing was modified. In that case no update
                     // call is made and the grid is not reset.
@@ -1228,8 +1228,8 @@ namespace Solsalio.Client
                     if (dsChanges != null)
                     {
                         this.arrayParameters.Clear();
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.Input));
-                        this.arrayParameters.Add(CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.InputOutput, ((App)MainSDIForm.appObject).UserID));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.Input));
+                        this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.InputOutput, ((App)MainSDIForm.appObject).UserID));
                         dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", dsChanges, this.arrayParameters)).Result;
                         masterDelete = true;
                     }
@@ -1442,8 +1442,8 @@ namespace Solsalio.Client
                 if (this.dsBillingProviders.GetChanges(DataRowState.Deleted) != null)
                 {
                     this.arrayParameters.Clear();
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.InputOutput));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.InputOutput));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
                     // The whole dataset is passed in. The wrapper is given the "id" column mapping
                     // so it can pick up the id from each deleted row.
                     DataSet dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", this.dsBillingProviders, this.arrayParameters)).Result;
@@ -1481,8 +1481,8 @@ namespace Solsalio.Client
                 if (this.dsBillingProviders.GetChanges(DataRowState.Deleted) != null)
                 {
                     this.arrayParameters.Clear();
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.Input));
-                    this.arrayParameters.Add(CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.Input));
+                    this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
                     DataSet dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", this.dsBillingProviders, this.arrayParameters)).Result;
                 }
             }

@@ -1394,7 +1394,7 @@ namespace Solsalio.Client
         lblServiceVal.Text = _serviceLine.ServiceHdrName;
         lblServiceTypeVal.Text = _serviceLine.ServiceDtlName;
         lblRenderingProviderVal.Text = _serviceLine.RenderingProviderName;
-        lblClmChgAmountVal.Text = CommonMethods.FormatCurrencyString(decimal.ToDouble(_serviceLine.ClaimedAmt)) + " / " + CommonMethods.FormatCurrencyString(decimal.ToDouble(_serviceLine.Amount));
+        lblClmChgAmountVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(_serviceLine.ClaimedAmt)) + " / " + Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(_serviceLine.Amount));
 
         // Only non-voided patient and insurance payments count. For example, payments of 40 and 25
         // plus a voided 10 give 65.
@@ -1402,9 +1402,9 @@ namespace Solsalio.Client
         decimal adjustmentTtl = _serviceLine.ServiceLineEvents.Where(slEvt => (slEvt.ServiceLineEventTypeId == (int)Enums.ServiceLineEventType.PatientAdjustment || slEvt.ServiceLineEventTypeId == (int)Enums.ServiceLineEventType.InsuranceAdjustment) && !slEvt.Voided).Sum(adjustmentRec => Convert.ToDecimal(adjustmentRec.PaymentAdjustmentTransferAmount));
         decimal transferTtl = _serviceLine.ServiceLineEvents.Where(slEvt => (slEvt.ServiceLineEventTypeId == (int)Enums.ServiceLineEventType.PatientTransfer || slEvt.ServiceLineEventTypeId == (int)Enums.ServiceLineEventType.InsuranceTransfer) && !slEvt.Voided).Sum(transferRec => Convert.ToDecimal(transferRec.PaymentAdjustmentTransferAmount));
 
-        lblPaymentsVal.Text = CommonMethods.FormatCurrencyString(decimal.ToDouble(paymentTtl));
-        lblAdjustmentsVal.Text = CommonMethods.FormatCurrencyString(decimal.ToDouble(adjustmentTtl));
-        lblTransfersVal.Text = CommonMethods.FormatCurrencyString(decimal.ToDouble(transferTtl));
+        lblPaymentsVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(paymentTtl));
+        lblAdjustmentsVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(adjustmentTtl));
+        lblTransfersVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(transferTtl));
 
         // The total is the saved amount plus the row's own Payments value. A saved 65 with
         // Payments of 15 shows a total of 80. Adjustments use Discounts in the same way, and
@@ -1413,9 +1413,9 @@ namespace Solsalio.Client
         decimal totalAdjustments = (adjustmentTtl + _serviceLine.Discounts);
         decimal totalTransfers = (transferTtl + _serviceLine.Transfers);
 
-        lblTotalPaymentsVal.Text = CommonMethods.FormatCurrencyString(decimal.ToDouble(totalPayments));
-        lblTotalAdjustmentsVal.Text = CommonMethods.FormatCurrencyString(decimal.ToDouble(totalAdjustments));
-        lblTotalTransfersVal.Text = CommonMethods.FormatCurrencyString(decimal.ToDouble(totalTransfers));
+        lblTotalPaymentsVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(totalPayments));
+        lblTotalAdjustmentsVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(totalAdjustments));
+        lblTotalTransfersVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(decimal.ToDouble(totalTransfers));
 
         lblProcedureCodeVal.Text = _serviceLine.ProcedureCodes.ToString();
         lblModifierVal.Text = _serviceLine.Modifier;

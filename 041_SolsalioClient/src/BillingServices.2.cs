@@ -226,7 +226,7 @@ namespace Solsalio.Client
                 cboBillableService.DisplayMember = "Description";
                 cboBillableService.ValueMember = "ID";
                 cboBillableService.DataSource = _billableServiceComboList;
-                cboBillableService.DropDownWidth = CommonMethods.GetDropDownWidth(cboBillableService);
+                cboBillableService.DropDownWidth = Tortara.Framework.Common.Forms.CommonMethods.GetDropDownWidth(cboBillableService);
 
                 _billableServiceTypesComboList = System.Threading.Tasks.Task.Run(() => { return BillableServiceWrapper.GetBillableServiceDtlDescs(MainSDIForm.Server); }).Result;
                 cboServiceType.DisplayMember = "Description";
@@ -245,7 +245,7 @@ namespace Solsalio.Client
 
                 // The payer list for editing is limited by the effective-from and effective-to
                 // parameters built above, in that order.
-                CommonMethods.FillBoundCombo(cboBillingPayer, MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboBillingPayer, MainSDIForm.Server
                                             , "billing_payers_combo_p"
                                             , "payer_name"
                                             , "natural_id"
@@ -255,7 +255,7 @@ namespace Solsalio.Client
 
                 //-------------- Fill Payer, Billable Service and ServiceType Filter Combos -------------------------
 
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "natural_id"
                                            , "payer_name"
                                            , "billing_payers_v"
@@ -267,7 +267,7 @@ namespace Solsalio.Client
 
                 // The filter combos are filled with the leading flag set. FilterGrid treats index
                 // 0 of each filter combo as "no filter".
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "id"
                                            , "description"
                                            , "billable_service_hdr_t"
@@ -276,7 +276,7 @@ namespace Solsalio.Client
                                            , "description");
 
 
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "id"
                                            , "description"
                                            , "billable_service_dtl_t"
@@ -285,7 +285,7 @@ namespace Solsalio.Client
                                            , "description");
 
                 //------------- Type of Rendering Provider code table ----------------
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "id"
                                            , "description"
                                            , "third_party_billing_types_t"
@@ -294,7 +294,7 @@ namespace Solsalio.Client
                                            , "description");
 
                 //------------- Service Line Policy code table ----------------
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "id"
                                            , "description"
                                            , "billing_service_line_policy_t"
@@ -303,11 +303,11 @@ namespace Solsalio.Client
                                            , "description");
 
                 // Fill Third Party Provider Combo 
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "name", "billing_rend_prov_combo_retrieve_v", cboThirdPartyProviders, "");
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "name", "billing_rend_prov_combo_retrieve_v", cboThirdPartyProviders, "");
 
 
                 //------------- Service Service Facility  Combo -----------
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "natural_id"
                                            , "facility_name"
                                            , "billing_service_facilities_combo_v"
@@ -475,7 +475,7 @@ namespace Solsalio.Client
                 // only a number is inserted.
                 string whereClause = "billable_service_hdr_id = " + Convert.ToString(Convert.ToInt32(cboBillableServiceFilter.SelectedValue)) + " ";
 
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "id"
                                            , "description"
                                            , "billable_service_dtl_t"
@@ -485,7 +485,7 @@ namespace Solsalio.Client
             }
             else
             {
-                CommonMethods.FillBoundCombo(MainSDIForm.Server
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server
                                            , "id"
                                            , "description"
                                            , "billable_service_dtl_t"

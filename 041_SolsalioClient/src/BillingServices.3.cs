@@ -404,7 +404,7 @@ namespace Solsalio.Client
                 if (cboBillableService.SelectedValue != null && int.TryParse(Convert.ToString(cboBillableService.SelectedValue), out cbServices) && cbServices == BS_COMPLETED_DOCUMENT)
                 {
                     ///load all combo for hospital bills
-                    CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "third_party_billing_types_t", cboRenderingProviderType, "[ID] <> " + ((int)Helpers.ThirdPartyBillingType.NONE).ToString(), false, false, "description");
+                    Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "third_party_billing_types_t", cboRenderingProviderType, "[ID] <> " + ((int)Helpers.ThirdPartyBillingType.NONE).ToString(), false, false, "description");
                     hospitalbill = true;
                 }
                     
@@ -426,7 +426,7 @@ namespace Solsalio.Client
                     }
                     if (!nothing)
                     {
-                        CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "third_party_billing_types_t", cboRenderingProviderType, (string)null, false, false, "description");
+                        Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "third_party_billing_types_t", cboRenderingProviderType, (string)null, false, false, "description");
                     }
                 }
                 // Ticket#2015080904000153 : Add "None" account to the combo if it's not previausly added - End

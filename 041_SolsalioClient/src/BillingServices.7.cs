@@ -201,7 +201,7 @@ namespace Solsalio.Client
             {
                 // Label colours changed by validation are restored first, so highlights from a
                 // failed save do not carry over into View mode.
-                CommonMethods.RestoreLabels(pnlDetails, System.Drawing.Color.Empty);
+                Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(pnlDetails, System.Drawing.Color.Empty);
 
                 if (_currentOpMode != OpModes.View)
                 {
@@ -487,11 +487,11 @@ namespace Solsalio.Client
                         // The id comes from Convert.ToInt32, so only a number is put into this
                         // query text.
                         tempQueryString = $"billable_service_hdr_id = {Convert.ToInt32(cboBillableServiceFilter.SelectedValue)} ";
-                        CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t"
+                        Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t"
                             , cboServiceTypeFilter, tempQueryString, true, false, "description");
                     }
                     else
-                        CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t",
+                        Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "billable_service_dtl_t",
                             cboServiceTypeFilter, null, true, false, "description");
                 }
 

@@ -62,7 +62,7 @@ namespace Solsalio.Client {
                 }
 
                 // If effectiveOn or effectiveTo has a date, these dates will refine the combobox data.
-                CommonMethods.FillBoundCombo(
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(
                     cbo: cboBillingPayer
                     , server: MainSDIForm.Server
                     , procName: "billing_payers_combo_p"

@@ -261,8 +261,8 @@ namespace Solsalio.Client
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 // Unlocks pnlDetails and then locks it again straight away, so the panel always
                 // ends up locked whatever state it started in.
-                CommonMethods.LockControls(this.pnlDetails, false);
-                CommonMethods.LockControls(this.pnlDetails, true);
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.pnlDetails, false);
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.pnlDetails, true);
 
                 // RegionVersion 2 switches the money labels to the current culture's currency
                 // symbol. InitGrid reads _RegionMode later to title the amount column, so it has
@@ -286,7 +286,7 @@ namespace Solsalio.Client
                 LoadListsAndCombos();
                 loadCombo();
 
-                CommonMethods.LockControls(this.pnlDetails, true);
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.pnlDetails, true);
 
                 // Every action button begins disabled. SetSecurity only ever narrows buttons that
                 // are already enabled, so it cannot turn any of these back on.

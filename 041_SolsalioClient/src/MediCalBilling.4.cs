@@ -49,11 +49,11 @@ namespace Solsalio.Client
                     // returns nothing leaves the criteria open to change and search again.
                     if (this.dsMain.Tables[0].Rows.Count > 0)
                     {
-                        CommonMethods.LockControls(this.gbBillingCriteria, true);
+                        Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.gbBillingCriteria, true);
                     }
                     else
                     {
-                        CommonMethods.LockControls(this.gbBillingCriteria, false);
+                        Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.gbBillingCriteria, false);
                     }
 
                     this.calcTotalDollarsClaimed();
@@ -106,7 +106,7 @@ namespace Solsalio.Client
                             this.currentMode = mode.editTempMode;
                             break;
                     }
-                    CommonMethods.LockControls(this.pnlDetails, false);
+                    Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.pnlDetails, false);
                     this.btnSaveAll.Enabled = true;
                     this.btnClose.Text = "&Cancel";
                     // The grid and every other action are disabled while editing, so the current
@@ -321,7 +321,7 @@ namespace Solsalio.Client
                     // The mode is set and the criteria locked before generating, so the criteria
                     // cannot change while drafts are built for them.
                     this.currentMode = mode.tempMode;
-                    CommonMethods.LockControls(this.gbBillingCriteria, true);
+                    Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.gbBillingCriteria, true);
                     this.GenerateNew();
                     // Save All is enabled only when the generation produced rows.
                     if (this.grdMain.DataRows.Count > 0)
@@ -732,10 +732,10 @@ namespace Solsalio.Client
             {
                 // Label colors are restored first so labels flagged by a previous failed save are
                 // reset before the check runs again.
-                CommonMethods.RestoreLabels(this.pnlMain, Color.Empty);
+                Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(this.pnlMain, Color.Empty);
 
                 // Checks for "" values in all textbox entrie entries
-                return CommonMethods.ResetLabel(this.pnlMain, Color.Firebrick);
+                return Tortara.Framework.Common.Forms.CommonMethods.ResetLabel(this.pnlMain, Color.Firebrick);
 
             }
             catch (TortaraException ex)
@@ -774,7 +774,7 @@ namespace Solsalio.Client
                 this.setLastMonthsDate();
                 // The criteria are unlocked so a new program, provider, code or month can be
                 // chosen.
-                CommonMethods.LockControls(this.gbBillingCriteria, false);
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(this.gbBillingCriteria, false);
 
                 // Clear the detail controls
                 this.txtClaimId.Text = "";

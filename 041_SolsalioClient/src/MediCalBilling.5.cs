@@ -677,8 +677,8 @@ namespace Solsalio.Client
 						  0,
 						  0
 					 };
-				CommonMethods.FillBoundCombo(cboServiceCode, MainSDIForm.Server, @"billing_retrieve_service_function_codes_p", @"service_function_code_desc", @"service_function_code", false, objParamArray);
-				CommonMethods.FillBoundCombo(cboServiceFunction, MainSDIForm.Server, @"billing_retrieve_service_function_codes_p", @"service_function_code_desc", @"service_function_code", false, objParamArray);
+				Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboServiceCode, MainSDIForm.Server, @"billing_retrieve_service_function_codes_p", @"service_function_code_desc", @"service_function_code", false, objParamArray);
+				Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboServiceFunction, MainSDIForm.Server, @"billing_retrieve_service_function_codes_p", @"service_function_code_desc", @"service_function_code", false, objParamArray);
 				// The function combo starts with nothing selected. If the index changes, this
 				// raises its handler, which stores 0 when the form is not loading.
 				cboServiceFunction.SelectedIndex = -1;

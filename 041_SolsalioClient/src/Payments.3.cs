@@ -23,9 +23,9 @@ namespace Solsalio.Client
 
             try
             {
-                if (((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("ShowOutsideTimesFlagAccounting"))
+                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("ShowOutsideTimesFlagAccounting"))
                 {
-                    bool ignoreOutsideTimesFlagOnWeekend = ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("IgnoreOutsideTimeAccountingFlagOnWeekend");
+                    bool ignoreOutsideTimesFlagOnWeekend = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("IgnoreOutsideTimeAccountingFlagOnWeekend");
                     var isWeekend = DateTime.Now.DayOfWeek == DayOfWeek.Saturday || DateTime.Now.DayOfWeek == DayOfWeek.Sunday ? true : false;
                     var raiseFlag = true;
 
@@ -80,7 +80,7 @@ namespace Solsalio.Client
 
             try
             {
-                bool paymentSecondaryFlag = ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("PaymentsNoBillingEpisodeFlag");
+                bool paymentSecondaryFlag = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("PaymentsNoBillingEpisodeFlag");
 
                 var raiseHumanVerificationFlag = false;
                 // Getting today's date
@@ -217,7 +217,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (payment.HasSpecialTOOrder && ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("SpecialOrdersFlag"))
+                if (payment.HasSpecialTOOrder && ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("SpecialOrdersFlag"))
                 {
                     DataSet ds = Task.Run(() =>
                         Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("payment_pending_special_orders_p", false, MainSDIForm.CurrentPatientID.ToString())).Result;
@@ -254,7 +254,7 @@ namespace Solsalio.Client
             {
                 // The > 0 test stops the notice when consecutiveAbsentDaysPreference is zero or
                 // below and the patient has not been absent.
-                if (payment.ConsecutiveAbsentDays > 0 && payment.ConsecutiveAbsentDays >= consecutiveAbsentDaysPreference && ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("PatientAbsentFlagAccounting"))
+                if (payment.ConsecutiveAbsentDays > 0 && payment.ConsecutiveAbsentDays >= consecutiveAbsentDaysPreference && ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("PatientAbsentFlagAccounting"))
                 {
                     string absent = "";
 
@@ -289,7 +289,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("PaymentScreenSigFlag"))
+                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("PaymentScreenSigFlag"))
                 {
                     DataSet dsPendingSignatures = Task.Run(() =>
                         Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData(
@@ -328,7 +328,7 @@ namespace Solsalio.Client
                 // local clock.
                 if (System.Convert.ToDateTime(info.BirthDate).Month == systemDate.Month)
                 {
-                    if (System.Convert.ToDateTime(info.BirthDate).Day == systemDate.Day && ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("PatientPaymentsBirthdayFlag"))
+                    if (System.Convert.ToDateTime(info.BirthDate).Day == systemDate.Day && ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("PatientPaymentsBirthdayFlag"))
                     {
                         CreateFlags("Happy Birthday! Today is the patient's birthday.", 3);
                     }
@@ -440,7 +440,7 @@ namespace Solsalio.Client
 
             try
             {
-                if (payment.HasReturnedEarly && ((Tortara.Framework.Common.Forms.App)Solsalio.Client.MainSDIForm.appObject).Preferences.GetBoolPreference("ReturnedEarlyFlag"))
+                if (payment.HasReturnedEarly && ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("ReturnedEarlyFlag"))
                 {
                     string early = "";
 

@@ -289,7 +289,7 @@ namespace Solsalio.Client
             {
                 LoadAdditionalCharges();
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboChargeType, ((int)CodeTableDefinition.Fee), true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboChargeType, ((int)MethEnumerators.CodeTableTypes.ctAdditionalCharges), true);
                 {
                     // Payment methods are looked up for this patient. The second parameter is
                     // passed as DBNull.
@@ -299,9 +299,9 @@ namespace Solsalio.Client
 
                 
                 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboFlag, (int)CodeTableDefinition.FlagAlert);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSeverity, (int)CodeTableDefinition.WarningFlagSeverity);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboBalanceType, (int)CodeTableDefinition.PaymentTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboFlag, (int)MethEnumerators.CodeTableTypes.ctPreselectedFlags);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSeverity, (int)MethEnumerators.CodeTableTypes.ctSeverityTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboBalanceType, (int)MethEnumerators.CodeTableTypes.ctBalanceTypes);
 
                 // The handler is removed before it is added, so repeated loads leave exactly one
                 // subscription and the event does not fire twice.
@@ -310,7 +310,7 @@ namespace Solsalio.Client
 
                 // The default payment method comes from preferences. It is set after the combo is
                 // filled, because setting it earlier would find no matching item.
-                cboPaymentMethod.SelectedValue = ((App)MainSDIForm.appObject).Preferences.GetIntPreference((int)Preferences.DefaultPaymentMethod);
+                cboPaymentMethod.SelectedValue = ((App)MainSDIForm.appObject).Preferences.GetIntPreference("DefaultPaymentMethodID");
             }
             catch (TortaraException e)
             {

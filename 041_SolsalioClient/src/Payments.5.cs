@@ -93,7 +93,7 @@ namespace Solsalio.Client
 				// setCRDB is called.
 				newBalance = newBal;
 
-				lblNewBalanceVal.Text = CommonMethods.FormatCurrencyString(newBal);
+				lblNewBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(newBal);
 				setCRDB();
 
 				//Update recommendation
@@ -149,7 +149,7 @@ namespace Solsalio.Client
 
 					if (budgetCharge > 0)
 					{
-						lblDiscountAmountValue.Text = CommonMethods.FormatCurrencyString(budgetCharge);
+						lblDiscountAmountValue.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(budgetCharge);
 					}
 					else
 					{
@@ -185,7 +185,7 @@ namespace Solsalio.Client
 			  // therefore apply the amount once to a fresh total instead of stacking.
 			  CalculateNewBalance();
 			  newBalance += amount;
-			  lblNewBalanceVal.Text = CommonMethods.FormatCurrencyString(newBalance);
+			  lblNewBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(newBalance);
 
 			  setCRDB();
 		   }
@@ -316,7 +316,7 @@ namespace Solsalio.Client
 					{
 						if ((txtChargeAmount.Text.StartsWith("(")) || (txtChargeAmount.Text.StartsWith(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol)))
 						{
-							fixedAmount = CommonMethods.RemoveCurrencyFormating(txtChargeAmount.Text).ToString();
+							fixedAmount = Tortara.Framework.Common.CommonMethods.RemoveCurrencyFormating(txtChargeAmount.Text).ToString();
 						}
 						else
 						{
@@ -324,9 +324,9 @@ namespace Solsalio.Client
 						}
 					}
 
-					string oldStringVal = CommonMethods.RemoveCurrencyFormating(editRow.Cells[3].Value.ToString()).ToString();
+					string oldStringVal = Tortara.Framework.Common.CommonMethods.RemoveCurrencyFormating(editRow.Cells[3].Value.ToString()).ToString();
 					double oldVal = Convert.ToDouble(oldStringVal);
-					string newStringVal = CommonMethods.RemoveCurrencyFormating(fixedAmount);
+					string newStringVal = Tortara.Framework.Common.CommonMethods.RemoveCurrencyFormating(fixedAmount).ToString();
 					double newVal = Convert.ToDouble(newStringVal);
 
 					// The check runs before BeginEdit, so a refused credit leaves the row
@@ -346,7 +346,7 @@ namespace Solsalio.Client
 					// formatted amount that CalculateNewBalance parses.
 					editRow.Cells[0].Value = cboChargeType.SelectedValue.ToString();
 					editRow.Cells[2].Value = cboChargeType.Text;
-					editRow.Cells[3].Value = CommonMethods.FormatCurrencyString(Convert.ToDouble(fixedAmount));
+					editRow.Cells[3].Value = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(Convert.ToDouble(fixedAmount));
 					editRow.EndEdit();
 
 					// This must follow EndEdit so that the recomputed total includes the edited
@@ -660,7 +660,7 @@ namespace Solsalio.Client
 				}
 				
 				//get Large Amount Warning message
-				maxAmount = ((App)MainSDIForm.appObject).Preferences.GetDoublePreference( "PaymentWarningAmount" );
+				maxAmount = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetDoublePreference( "PaymentWarningAmount" );
                 //------stop checkin if patient has has a flag which prevents him from checking in-----------		
                 if (Solsalio.Common.Common.HasStopCheckInFlag(FlagMessages) && chkGiveDoseReceipt.Checked && chkGiveDoseReceipt.Visible)
                 {

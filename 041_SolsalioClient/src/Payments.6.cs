@@ -69,7 +69,7 @@ namespace Solsalio.Client
                            payment.patient_id,                                                                                                    // Patient ID
                            Convert.ToInt32(cboSeverity.SelectedValue),                                                                           //Severity
                            cboSeverity.Text,                                                                                                     //Severity Description
-                           ((App)MainSDIForm.appObject).UserID,    // Created By User ID
+                           ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID,    // Created By User ID
                            dtSysDate,     // Create Date
                            dtSysDate,     // Enter Date
                            dtSysDate,     // Effective Date 
@@ -100,7 +100,7 @@ namespace Solsalio.Client
                            payment.patient_id,                                                                                                    // Patient ID
                            Convert.ToInt32(cboSeverity.SelectedValue),                                                                           //Severity
                            cboSeverity.Text,                                                                                                     //Severity Description
-                           ((App)MainSDIForm.appObject).UserID,    // Created By User ID
+                           ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID,    // Created By User ID
                            dtSysDate,     // Create Date
                            dtSysDate,     // Enter Date
                            dtSysDate,     // Effective Date 
@@ -147,7 +147,7 @@ namespace Solsalio.Client
             {
                 if (_showFlags)
                 {
-                    if (((App)MainSDIForm.appObject).currentClientID > 0)
+                    if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).currentClientID > 0)
                     {
                         FlagCollection FlagsCollection;
                         SchedEventItemInfoCollection SchedEventItemInfoCollection;
@@ -252,11 +252,11 @@ namespace Solsalio.Client
             try
             {
                 moLabelPrinter = new LabelPrinter(MainSDIForm.Server);
-                // Loads the printer settings for the PatientBalanceReceipt label, which supply the
+                // Loads the printer settings for the receipt label, which supply the
                 // ReportId used below.
-                moLabelPrinter.Retrieve(MethEnumerators.LabelOptions.PatientBalanceReceipt, moLabelPrinter);
+                moLabelPrinter.Retrieve(MethEnumerators.LabelOptions.enuReceipts, moLabelPrinter);
 
-                if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("PrintReciptForNonPatientBalance"))
+                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("PrintReciptForNonPatientBalance"))
                 {
                     // With NumberOfReceipts at 0 or less, no copies are printed.
                     for (int i = 0; i < NumberOfReceipts; i++)// added for printing multiple copies of the same receipt
@@ -334,18 +334,18 @@ namespace Solsalio.Client
 
                     // Retrieve button panel settings from the SecurityAccessCollection modeled 
                     // on the Outpatient Maintenance form design.
-                    tsbtnAddEvent.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.SchedulerAddFlagItem);
+                    tsbtnAddEvent.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.SchedulerAddFlagItem);
                     // Showing flags is always allowed once a patient is selected. The other
                     // toolbar buttons depend on the user's access permissions.
                     tsbtnShowFlags.Enabled = true;
-                    tsbtnUndo.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.CloseCharges);
-                    tsPaymentInfo.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.EditPatientBalance);
-                    tsReconcileBalances.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.ReconcileBalances);
+                    tsbtnUndo.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.CloseCharges);
+                    tsPaymentInfo.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.EditPatientBalance);
+                    tsReconcileBalances.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.Navigation, (int)MethEnumerators.MethAccessKeys.ReconcileBalances);
 
                     this.fraCurrentInformation.Enabled = true;
                     // Payment entry is checked against an AccessLevel key, while the toolbar
                     // buttons use Navigation keys.
-                    this.fraPayments.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.AccessLevel, (int)MethEnumerators.MethAccessKeys.EnterPayments);
+                    this.fraPayments.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)MethEnumerators.AccessKeyType.AccessLevel, (int)MethEnumerators.MethAccessKeys.EnterPayments);
                     this.fraDosingFlag.Enabled = true;
                     this.pnlMain.Enabled = true;
                     this.pnlSave.Enabled = true;
@@ -459,7 +459,7 @@ namespace Solsalio.Client
                 aSchedEventItemInfo.ResponsibleUserId = this.SdiParent.appObject.UserID;
                 aSchedEventItemInfo.AssignedById = this.SdiParent.appObject.UserID;
                 this.Cursor = Cursors.WaitCursor;
-                if (this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", (int)MethEnumerators.MethAccessKeys.SchedulerAddFlagItem, false, 0, 0, new object[] { MethEnumerators.ScheduledEventModes.Upsert, aSchedEventItemInfo }) == DialogResult.OK)
+                if (this.SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", (int)MethEnumerators.MethAccessKeys.SchedulerAddFlagItem, false, 0, 0, new object[] { MethEnumerators.ScheduledEventModes.newMode, aSchedEventItemInfo }) == DialogResult.OK)
                 {
                     return true;
                 }
@@ -523,14 +523,14 @@ namespace Solsalio.Client
             {
                     this.Cursor = Cursors.WaitCursor;
 
-                    List<ReportParameterInfo> reportParameters = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((App)MainSDIForm.appObject).SiteID, reportID, null, null);
+                    List<ReportParameterInfo> reportParameters = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteID, reportID, null, null);
 
                     // Add group parameters
                     reportParameters.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 1), currentBalanceType, (reportParameters.Count + 1)));
                     reportParameters.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 2), Solsalio.Common.Common.GetClientDisplayId(MainSDIForm.Server, this.PatientID), (reportParameters.Count + 1)));
                     reportParameters.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 3), MainSDIForm.CurrentDate, (reportParameters.Count + 1)));
 
-                    using (Tortara.Framework.Report.PrintReportSelector printReportSelector = new Tortara.Framework.Report.PrintReportSelector(MainSDIForm, ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"), reportID,
+                    using (Tortara.Framework.Report.PrintReportSelector printReportSelector = new Tortara.Framework.Report.PrintReportSelector(MainSDIForm, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"), reportID,
                                                                                                                                                       2, reportParameters))
                     {
                         printReportSelector.Print();
@@ -570,7 +570,7 @@ namespace Solsalio.Client
             {
                 if (this.isDirty && this.PatientID != 0)
                 {
-                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)MethEnumerators.AccessKeyType.Navigation, this.SecurityObjectID))
+                    if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)MethEnumerators.AccessKeyType.Navigation, this.SecurityObjectID))
                     {
 
                         DialogResult result = MessageBox.Show("Changes have been made. Do you wish to save these changes?", "Save Changes?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -630,7 +630,7 @@ namespace Solsalio.Client
                 int iActualClientID = this.PatientID;
                 LabelPrinter oLabelPrinter = new LabelPrinter(MainSDIForm.Server);
                 LabelPreparation oLabelPreparation = new LabelPreparation(MainSDIForm);
-                oLabelPrinter.Retrieve(MethEnumerators.LabelOptions.DrugScreenCup, oLabelPrinter);
+                oLabelPrinter.Retrieve(MethEnumerators.LabelOptions.enuUALabels, oLabelPrinter);
                 int iSampleId = oLabelPreparation.CreateDrugScreenSample(iActualClientID, DateTime.Now);
                 oLabelPreparation.PrintDrugScreenLabels(iSampleId, oLabelPrinter.ReportId, Tortara.Framework.Common.Forms.CommonMethods.GetUserSiteID(MainSDIForm.appObject));
             }
@@ -733,7 +733,7 @@ namespace Solsalio.Client
             string METHOD_NAME = "btnComments_Click";
             try
             {
-                MainSDIForm.ShowDialogDoc("Solsalio.Client.Comments", "Accounting Comments", Convert.ToInt32(MethEnumerators.MethAccessKeys.PatientComments), false, 0, 0, new string[] { this.PatientID.ToString(), ((int)MethEnumerators.DataEntryGroupType.Patients).ToString(), ((int)MethEnumerators.MethQueryTypes.Accounting).ToString() });
+                MainSDIForm.ShowDialogDoc("Solsalio.Client.Comments", "Accounting Comments", Convert.ToInt32(MethEnumerators.MethAccessKeys.PatientComments), false, 0, 0, new string[] { this.PatientID.ToString(), ((int)MethEnumerators.DataEntryGroupType.Patients).ToString(), ((int)MethEnumerators.CommentTypes.Payment).ToString() });
             }
             catch (TortaraException netex)
             {
@@ -761,7 +761,7 @@ namespace Solsalio.Client
             {
                 if (this.isDirty)
                 {
-                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)MethEnumerators.AccessKeyType.Navigation, this.SecurityObjectID))
+                    if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)MethEnumerators.AccessKeyType.Navigation, this.SecurityObjectID))
                     {
                         if (MessageBox.Show("You have Payments/Charges that have not been saved.\n Do you wish to save before closing?", "Save Changes?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {

@@ -264,11 +264,11 @@ namespace Solsalio.Client
             {
                 // SQL errors get their own catch so they are wrapped with this class and method
                 // name before reaching the generic handler.
-                throw new TortaraException(Logger.ErrorMsg, CLASS_NAME, data, sqlExp);
+                throw new TortaraException("", CLASS_NAME, data, sqlExp);
             }
             catch (Exception exp)
             {
-                throw new TortaraException(Logger.ErrorMsg, CLASS_NAME, data, exp);
+                throw new TortaraException("", CLASS_NAME, data, exp);
             }
             finally
             {
@@ -327,11 +327,11 @@ namespace Solsalio.Client
 
             catch (SqlException sqlExp)
             {
-                throw new TortaraException(Logger.ErrorMsg, CLASS_NAME, data, sqlExp);
+                throw new TortaraException("", CLASS_NAME, data, sqlExp);
             }
             catch (Exception exp)
             {
-                throw new TortaraException(Logger.ErrorMsg, CLASS_NAME, data, exp);
+                throw new TortaraException("", CLASS_NAME, data, exp);
             }
             finally
             {

@@ -334,18 +334,18 @@ namespace Solsalio.Client
                     // Display Payment Balance Info
                     if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)Param.BalanceTypePayment)
                     {
-                        lblCurrentBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_balance);
-                        lblNewBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_balance);
+                        lblCurrentBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_balance);
+                        lblNewBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_balance);
                         lblCurrentPhaseVal.Text = payment.current_phase.ToString();
                         // The stored amount is negated before it is displayed. For example, an
                         // amount of -25.00 shows as 25.00.
-                        lblLastPaymentVal.Text = CommonMethods.FormatCurrencyString((payment.amount) * -1);
+                        lblLastPaymentVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString((payment.amount) * -1);
                         // An empty pay_date leaves the previous label text. The deposit and
                         // deductible branches show "N/A" instead, through FormatDateString.
                         if (payment.pay_date != "")
                         {
                             DateTime paymentDate = Convert.ToDateTime(payment.pay_date);
-                            lblLastPaymentDateVal.Text = CommonMethods.GetFormatedDate(paymentDate);
+                            lblLastPaymentDateVal.Text = Tortara.Framework.Common.CommonMethods.GetFormatedDate(paymentDate);
                         }
 
                         // A charge option id of -1 means there is no charge option, so every
@@ -359,7 +359,7 @@ namespace Solsalio.Client
                         else
                         {
                             lblChargeOptionVal.Text = payment.charge_option.ToString();
-                            lblChargeAmountVal.Text = CommonMethods.FormatCurrencyString(payment.charge_per_day);
+                            lblChargeAmountVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.charge_per_day);
                             lblChargeDayVal.Text = payment.charge_day;
                             // For a by-day charge the day column does not apply. For a weekday
                             // charge it shows charge_day, and any other option shows the monthly
@@ -387,16 +387,16 @@ namespace Solsalio.Client
                     // Display Payment Deposit Balance
                     else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)Param.BalanceTypeDeposit)
                     {
-                        lblCurrentBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_deposit_balance);
-                        lblNewBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_deposit_balance);
+                        lblCurrentBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_deposit_balance);
+                        lblNewBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_deposit_balance);
                         lblCurrentPhaseVal.Text = payment.current_phase.ToString();
-                        lblLastPaymentVal.Text = CommonMethods.FormatCurrencyString((payment.amount) * -1);
+                        lblLastPaymentVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString((payment.amount) * -1);
                         lblLastPaymentDateVal.Text = FormatDateString(payment.pay_date);
                         
                         if (payment.return_date != "")
                         {
                             DateTime returnDate = Convert.ToDateTime(payment.return_date);
-                            lblReturnDateVal.Text = CommonMethods.GetFormatedDate(returnDate);
+                            lblReturnDateVal.Text = Tortara.Framework.Common.CommonMethods.GetFormatedDate(returnDate);
                         }
                         
                         lblChargeOptionVal.Text = "N/A";
@@ -410,15 +410,15 @@ namespace Solsalio.Client
                     else if (Convert.ToInt32(cboBalanceType.SelectedValue) == (int)BalanceTypes.enuDeductible)
                     {
 
-                        lblCurrentBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_deductible_balance);
-                        lblNewBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_deductible_balance);
+                        lblCurrentBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_deductible_balance);
+                        lblNewBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_deductible_balance);
                         lblCurrentPhaseVal.Text = payment.current_phase.ToString();
-                        lblLastPaymentVal.Text = CommonMethods.FormatCurrencyString((payment.amount) * -1);
+                        lblLastPaymentVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString((payment.amount) * -1);
                         lblLastPaymentDateVal.Text = FormatDateString(payment.pay_date);
                         if (payment.return_date != "")
                         {
                             DateTime returnDate = Convert.ToDateTime(payment.return_date);
-                            lblReturnDateVal.Text = CommonMethods.GetFormatedDate(returnDate);
+                            lblReturnDateVal.Text = Tortara.Framework.Common.CommonMethods.GetFormatedDate(returnDate);
                         }
                         lblChargeOptionVal.Text = "N/A";
                         lblChargeAmountVal.Text = "N/A";
@@ -435,15 +435,15 @@ namespace Solsalio.Client
                             showPaymentInfo((int)Param.BalanceTypeInsurance);
                         else
                         {
-                            lblCurrentBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_ins_balance);
-                            lblNewBalanceVal.Text = CommonMethods.FormatCurrencyString(payment.current_ins_balance);
+                            lblCurrentBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_ins_balance);
+                            lblNewBalanceVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.current_ins_balance);
                             lblCurrentPhaseVal.Text = payment.current_phase.ToString();
-                            lblLastPaymentVal.Text = CommonMethods.FormatCurrencyString((payment.amount) * -1);
+                            lblLastPaymentVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString((payment.amount) * -1);
 
                             if (payment.return_date != "")
                             {
                                 DateTime returnDate = Convert.ToDateTime(payment.return_date);
-                                lblReturnDateVal.Text = CommonMethods.GetFormatedDate(returnDate);
+                                lblReturnDateVal.Text = Tortara.Framework.Common.CommonMethods.GetFormatedDate(returnDate);
                             }
 
                             if (payment.insurance_charge_option_id == -1)
@@ -456,7 +456,7 @@ namespace Solsalio.Client
                             else
                             {
                                 lblChargeOptionVal.Text = payment.insurance_charge_option.ToString();
-                                lblChargeAmountVal.Text = CommonMethods.FormatCurrencyString(payment.insurance_charge_per_day);
+                                lblChargeAmountVal.Text = Tortara.Framework.Common.CommonMethods.FormatCurrencyString(payment.insurance_charge_per_day);
                                 // The doses covered field is only enabled for a by-day insurance
                                 // charge. This overrides the permission-based state that
                                 // SetSecurity set.
@@ -480,7 +480,7 @@ namespace Solsalio.Client
                             if (payment.pay_date != "")
                             {
                                 DateTime paymentDate = Convert.ToDateTime(payment.pay_date);
-                                lblLastPaymentDateVal.Text = CommonMethods.GetFormatedDate(paymentDate);
+                                lblLastPaymentDateVal.Text = Tortara.Framework.Common.CommonMethods.GetFormatedDate(paymentDate);
                             }
 
                             newBalance = Math.Round(payment.current_ins_balance, 2);
@@ -494,7 +494,7 @@ namespace Solsalio.Client
                     if (doseReceipts.Tables[0].Rows.Count != 0)
                     {
                         DateTime doseDate = Convert.ToDateTime(doseReceipts.Tables[0].Rows[0][(int)Param.DoseReceiptColumnDate].ToString());
-                        lblLastDoseReceiptVal.Text = CommonMethods.GetFormatedDate(doseDate);
+                        lblLastDoseReceiptVal.Text = Tortara.Framework.Common.CommonMethods.GetFormatedDate(doseDate);
                     }
 
                     lblProviderVal.Text = payment.payer;
@@ -627,7 +627,7 @@ namespace Solsalio.Client
                 this.AllowCredits = MainSDIForm.appObject.Preferences.GetBoolPreference("AllowCredits");
                 this.NumberOfReceipts = MainSDIForm.appObject.Preferences.GetIntPreference("NumberOfReceiptToPrintOnPayments");
                 this.consecutiveAbsentDaysPreference = MainSDIForm.appObject.Preferences.GetIntPreference("ConsecutiveAbsentsForFlag");
-                this.chargeMode = MainSDIForm.appObject.Preferences.GetBoolPreference(ParameterEnum.UseChargeMode);
+                this.chargeMode = MainSDIForm.appObject.Preferences.GetBoolPreference("UseChargeMode");
             }
             catch (TortaraException riaTortaraColEx)
             {

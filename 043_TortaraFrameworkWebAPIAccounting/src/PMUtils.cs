@@ -10,7 +10,9 @@ namespace Tortara.Framework.WebAPI.Accounting.Shared
         PerDose = 1,
         PerWeek = 2,
         PerMonth = 3,
-        Semi_monthly = 4
+        Semi_monthly = 4,
+        // a prepaid block of doses: payments are counted in doses covered
+        Jumbo = 5
     }
 
     public enum BalanceTypes

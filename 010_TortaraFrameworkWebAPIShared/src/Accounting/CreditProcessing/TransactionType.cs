@@ -7,6 +7,8 @@ namespace Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing
     {
         AuthCapture = 0,
         Void = 1,
-        Refund = 2
+        Refund = 2,
+        // a card payment taken into the patient's trust (balance) account
+        TrustCollection = 3
     }
 }
