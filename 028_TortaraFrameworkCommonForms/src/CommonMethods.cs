@@ -269,6 +269,30 @@ namespace Tortara.Framework.Common.Forms
         }
 
 
+        public static void FillBoundCombo(string remoteServer, string valueColumn, string displayColumn, string tableName, NStandardCombo boundControl, string searchCriteria, bool includeNullOption)
+        {
+            const string METHOD_NAME = "FillBoundCombo()";
+
+            try
+            {
+                // This forwards with a blank row only, no "(All)".
+                FillBoundCombo(remoteServer, valueColumn, displayColumn, tableName, boundControl, searchCriteria, false, includeNullOption);
+            }
+            catch (TortaraException expt)
+            {
+                expt.CallStack.Push("Common", METHOD_NAME);
+                throw expt;
+            }
+            catch (SqlException expt)
+            {
+                throw new TortaraException("", "Common", METHOD_NAME, expt);
+            }
+            catch (Exception expt)
+            {
+                throw new TortaraException("", "Common", METHOD_NAME, expt);
+            }
+        }
+
         public static void FillBoundCombo(string remoteServer, string valueColumn, string displayColumn, string tableName,
             NStandardCombo boundControl, string searchCriteria, bool includeAllOption,
             bool includeNullOption)

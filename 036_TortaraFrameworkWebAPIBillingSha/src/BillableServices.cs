@@ -1,13 +1,13 @@
 namespace Tortara.Framework.WebAPI.Billing.Shared
 {
     /// <summary>
-    /// Values are explicit and byte-sized, so existing numbers must not be renumbered; 3 is unused
-    /// between DrugScreens and ScheduledEvents.
+    /// Values are explicit and byte-sized, so existing numbers must not be renumbered.
     /// </summary>
     public enum BillableServices : byte
     {
         Dosing = 1,
         Counseling = 2,
+        CaseNote = 3,
         DrugScreens = 4,
         ScheduledEvents = 5,
         Unmanaged = 6,

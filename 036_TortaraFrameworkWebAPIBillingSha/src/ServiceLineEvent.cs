@@ -4,6 +4,31 @@ namespace Tortara.Framework.WebAPI.Billing.Shared
 {
     public class ServiceLineEvent
     {
+        /// <summary>
+        /// Type ids of the events a batch payment posts to a service line: the money events, the
+        /// explanation shown to the patient, and the 835 adjustment group, reason and remark codes.
+        /// </summary>
+        public enum ServiceLineEventType
+        {
+            Payment = PaymentAdjusmentType.InsurancePayment,
+            Discount = PaymentAdjusmentType.InsuranceAdjustment,
+            Transfer = PaymentAdjusmentType.InsuranceTransfer,
+            VisibleToPatient = 11,
+            AdjustmentGroupCode = 28,
+            AdjustmentReasonCode = 29,
+            RemarkCode = 30
+        }
+
+        /// <summary>
+        /// Type ids of the amounts an 835 reports for a service line besides its payments.
+        /// </summary>
+        public enum PredefinedServiceLineEventType
+        {
+            PatientResponsibilityAmount = 31,
+            Interest = 32,
+            TotalCharges = 33
+        }
+
         #region -- Properties --
 
         #region - Grid Specific -

@@ -220,8 +220,8 @@ namespace Solsalio.Client
             this.gbDosingCondBillableSvcTypes.CanGrowHorizontally = false;
             this.gbDosingCondBillableSvcTypes.CanGrowVertically = false;
             this.gbDosingCondBillableSvcTypes.Controls.Add(this.grdMain);
-            this.gbDosingCondBillableSvcTypes.FixedHeight = ((Nullable<double>)(0));
-            this.gbDosingCondBillableSvcTypes.FixedWidth = ((Nullable<double>)(0));
+            this.gbDosingCondBillableSvcTypes.FixedHeight = 0D;
+            this.gbDosingCondBillableSvcTypes.FixedWidth = 0D;
             this.gbDosingCondBillableSvcTypes.HeightFactor = 1D;
             this.gbDosingCondBillableSvcTypes.Location = new System.Drawing.Point(4, 22);
             this.gbDosingCondBillableSvcTypes.Name = "gbDosingCondBillableSvcTypes";
@@ -296,8 +296,8 @@ namespace Solsalio.Client
             this.gbRowDetails.Controls.Add(this.lblDosingCondSvcTypeDesc);
             this.gbRowDetails.Controls.Add(this.cboDrugTypeDoseType);
             this.gbRowDetails.Controls.Add(this.lblDrugDoseTypeCombo);
-            this.gbRowDetails.FixedHeight = ((Nullable<double>)(0));
-            this.gbRowDetails.FixedWidth = ((Nullable<double>)(0));
+            this.gbRowDetails.FixedHeight = 0D;
+            this.gbRowDetails.FixedWidth = 0D;
             headerImage1.ClipArt = PureComponents.NicePanel.ImageClipArt.None;
             headerImage1.Image = null;
             this.gbRowDetails.FooterImage = headerImage1;
@@ -368,8 +368,8 @@ namespace Solsalio.Client
             this.gbChargeMultiplier.Controls.Add(this.rbtnPerDiem);
             this.gbChargeMultiplier.Controls.Add(this.rbtnFlatRate);
             this.gbChargeMultiplier.Controls.Add(this.rbtnTimesUnits);
-            this.gbChargeMultiplier.FixedHeight = ((Nullable<double>)(0));
-            this.gbChargeMultiplier.FixedWidth = ((Nullable<double>)(0));
+            this.gbChargeMultiplier.FixedHeight = 0D;
+            this.gbChargeMultiplier.FixedWidth = 0D;
             this.gbChargeMultiplier.HeightFactor = 1D;
             this.gbChargeMultiplier.Location = new System.Drawing.Point(468, 120);
             this.gbChargeMultiplier.Name = "gbChargeMultiplier";
@@ -419,8 +419,8 @@ namespace Solsalio.Client
             this.gbConditionTypes.Controls.Add(this.rbtnDrugDoseType);
             this.gbConditionTypes.Controls.Add(this.lblManagedDosingServiceType);
             this.gbConditionTypes.Controls.Add(this.cboConditionalServiceCondition);
-            this.gbConditionTypes.FixedHeight = ((Nullable<double>)(0));
-            this.gbConditionTypes.FixedWidth = ((Nullable<double>)(0));
+            this.gbConditionTypes.FixedHeight = 0D;
+            this.gbConditionTypes.FixedWidth = 0D;
             this.gbConditionTypes.HeightFactor = 1D;
             this.gbConditionTypes.Location = new System.Drawing.Point(6, 6);
             this.gbConditionTypes.Name = "gbConditionTypes";
@@ -566,8 +566,8 @@ namespace Solsalio.Client
             this.gbMinMaxValues.Controls.Add(this.ntxtMinValue);
             this.gbMinMaxValues.Controls.Add(this.lblMaxValue);
             this.gbMinMaxValues.Controls.Add(this.lblMinValue);
-            this.gbMinMaxValues.FixedHeight = ((Nullable<double>)(0));
-            this.gbMinMaxValues.FixedWidth = ((Nullable<double>)(0));
+            this.gbMinMaxValues.FixedHeight = 0D;
+            this.gbMinMaxValues.FixedWidth = 0D;
             this.gbMinMaxValues.HeightFactor = 1D;
             this.gbMinMaxValues.Location = new System.Drawing.Point(468, 53);
             this.gbMinMaxValues.Name = "gbMinMaxValues";
@@ -754,8 +754,8 @@ namespace Solsalio.Client
             this.pnlMidButtons.Controls.Add(this.btnNew);
             this.pnlMidButtons.Controls.Add(this.btnEdit);
             this.pnlMidButtons.Controls.Add(this.btnDelete);
-            this.pnlMidButtons.FixedHeight = ((Nullable<double>)(0));
-            this.pnlMidButtons.FixedWidth = ((Nullable<double>)(0));
+            this.pnlMidButtons.FixedHeight = 0D;
+            this.pnlMidButtons.FixedWidth = 0D;
             this.pnlMidButtons.HeightFactor = 1D;
             this.pnlMidButtons.Location = new System.Drawing.Point(4, 282);
             this.pnlMidButtons.Name = "pnlMidButtons";

@@ -98,13 +98,13 @@ namespace Solsalio.Client
                             // Edit and both Regenerate buttons need edit permission, and both
                             // Delete buttons need delete permission, at the Detail level for this
                             // form's security object.
-                            btnEdit.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityLevelType.Detail, this.SecurityObjectID) && CurrentBinding.Count > 0;
+                            btnEdit.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityObject.Pages, this.SecurityObjectID) && CurrentBinding.Count > 0;
 
-                            btnDeleteSelected.Enabled = (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)SecurityLevelType.Detail, this.SecurityObjectID) && CurrentBinding.Count > 0);
-                            btnDeleteAll.Enabled = (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)SecurityLevelType.Detail, this.SecurityObjectID) && CurrentBinding.Count > 0);
+                            btnDeleteSelected.Enabled = (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)SecurityObject.Pages, this.SecurityObjectID) && CurrentBinding.Count > 0);
+                            btnDeleteAll.Enabled = (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)SecurityObject.Pages, this.SecurityObjectID) && CurrentBinding.Count > 0);
 
-                            btnRegenSelected.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityLevelType.Detail, this.SecurityObjectID) && CurrentBinding.Count > 0;
-                            btnRegenAll.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityLevelType.Detail, this.SecurityObjectID) && CurrentBinding.Count > 0;
+                            btnRegenSelected.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityObject.Pages, this.SecurityObjectID) && CurrentBinding.Count > 0;
+                            btnRegenAll.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)SecurityObject.Pages, this.SecurityObjectID) && CurrentBinding.Count > 0;
                         }
 
                         Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, true);

@@ -251,7 +251,7 @@ namespace Solsalio.Client
                                 this.Cursor = Cursors.WaitCursor;
                                 // Telemetry is recorded only after a queue save or a file save has
                                 // returned.
-                                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.BillingExportFileGenerated, "Billing Export File Generated", dictExportProps);
+                                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.Event, "Billing Export File Generated", dictExportProps);
                                 // The grid is refreshed so that submission status changes from the
                                 // export show up.
                                 ViewClaims();

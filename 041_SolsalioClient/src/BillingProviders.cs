@@ -884,12 +884,12 @@ namespace Solsalio.Client
                 {
                     popupForm = (PopupDialog)this.ParentForm;
                     MainSDIForm = (MainForm)popupForm.SdiParent;
-                    displayMode = Enumerators.displayModes.DialogMode;
+                    displayMode = Enumerators.displayModes.ModalPopUpDialog;
                 }
                 else
                 {
                     MainSDIForm = (MainForm)this.SdiParent;
-                    displayMode = Enumerators.displayModes.MDIMode;
+                    displayMode = Enumerators.displayModes.MDI;
                 }
                 MainSDIForm.AcceptButton = btnSave;
 
@@ -2094,7 +2094,7 @@ namespace Solsalio.Client
 				{
 					// In view mode this button is labelled Close and closes the host, which is
 					// either this MDI child or the popup dialog that contains it.
-					if (displayMode == Enumerators.displayModes.MDIMode)
+					if (displayMode == Enumerators.displayModes.MDI)
 					{
 						this.Close(this.Tag.ToString());
 					}

@@ -1513,7 +1513,7 @@ namespace Solsalio.Client
         Cursor = Cursors.WaitCursor;
 
         ctCodeTables = ((App)MainSDIForm.appObject).CodeTables;
-        ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboAdjustmentReason, (int)Enums.CodeItemType.AdjustmentReason, !((App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequirePaymentUndoReason"), false);
+        ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboAdjustmentReason, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctAdjustmentReasonsUndoPayments, !((App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequirePaymentUndoReason"), false);
       }
       catch (TortaraException ne)
       {

@@ -1147,7 +1147,7 @@ namespace Solsalio.Client
 
 			try
 			{
-				var codeTableType = _icdVersion == "10.00" ? CodeTableTypes.DIAGNOSIS_V10 : CodeTableTypes.DIAGNOSIS;
+				var codeTableType = _icdVersion == "10.00" ? CodeTableTypes.ctICDDiagnosticCodesV10 : CodeTableTypes.ctICDDiagnosticCodes;
 
 				_codeTables.BindComboBox(new CodeTableItemCollection(), cboDiagCode1, (int)codeTableType);
 				_codeTables.BindComboBox(new CodeTableItemCollection(), cboDiagCode2, (int)codeTableType);

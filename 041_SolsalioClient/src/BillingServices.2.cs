@@ -316,13 +316,13 @@ namespace Solsalio.Client
                                             );
 
                 //-------------- Fill Weekly Charge day combo -------------------
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboWeeklyChargeDay, (int)CodeTable.xPxTableDescription.DAYOFWEEK);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboWeeklyChargeDay, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDaysOfWeek);
 
                 //---------------- CHARGE OPTIONS --------------
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboChargeOption, (int)CodeTable.xPxTableDescription.CHARGEOPTION, true, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboChargeOption, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctChargeOptions, true, false);
 
                 //---------------- ServiceLine Codes --------------
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboNoteQualifier, (int)CodeTable.xPxTableDescription.NTE_NOTEQUALIFIERCODE, true, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboNoteQualifier, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctBillingNoteQualifiers, true, false);
 
                 // Diagnosis codes load last because the code table they use depends on the radio
                 // button state.
@@ -361,7 +361,7 @@ namespace Solsalio.Client
             try 
 	        { 
                 //---- DX Code Type Combo  --------------
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDiagnosisCode, rbICD9.Checked ? (int)CodeTable.xPxTableDescription.DX_3M : (int)CodeTable.xPxTableDescription.DX_ICD, false, false);	
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDiagnosisCode, rbICD9.Checked ? (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctICDDiagnosticCodes : (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctICDDiagnosticCodesV10, false, false);	
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException NetEx)
             {

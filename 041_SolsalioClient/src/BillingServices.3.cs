@@ -404,7 +404,7 @@ namespace Solsalio.Client
                 if (cboBillableService.SelectedValue != null && int.TryParse(Convert.ToString(cboBillableService.SelectedValue), out cbServices) && cbServices == BS_COMPLETED_DOCUMENT)
                 {
                     ///load all combo for hospital bills
-                    Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "third_party_billing_types_t", cboRenderingProviderType, "[ID] <> " + ((int)Helpers.ThirdPartyBillingType.NONE).ToString(), false, false, "description");
+                    Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "third_party_billing_types_t", cboRenderingProviderType, "[ID] <> " + ((int)Tortara.Framework.WebAPI.Billing.Shared.ThirdPartyTypes.Unspecified).ToString(), false, false, "description");
                     hospitalbill = true;
                 }
                     
@@ -418,7 +418,7 @@ namespace Solsalio.Client
                     {
                         // Each item is assumed to be a DataRowView with an "id" column, as bound
                         // by FillBoundCombo.
-                        if (Convert.ToInt32(((System.Data.DataRowView)(row)).Row["id"]) == (int)Helpers.ThirdPartyBillingType.NONE)
+                        if (Convert.ToInt32(((System.Data.DataRowView)(row)).Row["id"]) == (int)Tortara.Framework.WebAPI.Billing.Shared.ThirdPartyTypes.Unspecified)
                         {
                             nothing = true;
                             break;

@@ -584,7 +584,7 @@ namespace Solsalio.Client
                 // The billable service chosen on the detail panel decides which setup screen
                 // opens. Ids that have no setup screen get the explanatory message instead.
                 var selectedServiceId = Convert.ToInt32(cboBillableService.SelectedValue);
-                if (selectedServiceId == (int)BillableServiceType.DosingLinked)
+                if (selectedServiceId == (int)Tortara.Framework.WebAPI.Billing.Shared.BillableServices.Linked)
                 {
                     if (MainSDIForm.ShowDialogDoc("Solsalio.Client.BillableLinkedServiceTypesMgmt", "Linked Billable Service Types", 245, false,
                         0, 0, MainSDIForm) == DialogResult.OK)
@@ -598,9 +598,9 @@ namespace Solsalio.Client
                         SetServiceTypeCombo(_currentOpMode);
                     }
                 }
-                else if (selectedServiceId == (int)BillableServiceType.Dosing ||
-                         selectedServiceId == (int)BillableServiceType.Counseling ||
-                         selectedServiceId == (int)BillableServiceType.Unmanaged)
+                else if (selectedServiceId == (int)Tortara.Framework.WebAPI.Billing.Shared.BillableServices.Dosing ||
+                         selectedServiceId == (int)Tortara.Framework.WebAPI.Billing.Shared.BillableServices.Counseling ||
+                         selectedServiceId == (int)Tortara.Framework.WebAPI.Billing.Shared.BillableServices.Unmanaged)
                 {
                     if (MainSDIForm.ShowDialogDoc("Solsalio.Client.BillableConditionalSvcTypesMgmt", "Conditional Billable Service Types", 248, false,
                         0, 0, MainSDIForm, IsPerDiemCounselingSelected()) == DialogResult.OK)
@@ -609,7 +609,7 @@ namespace Solsalio.Client
                         SetServiceTypeCombo(_currentOpMode);
                     }
                 }
-                else if (selectedServiceId == (int)BillableServiceType.CaseNote)
+                else if (selectedServiceId == (int)Tortara.Framework.WebAPI.Billing.Shared.BillableServices.CaseNote)
                 {
                     if (MainSDIForm.ShowDialogDoc("Solsalio.Client.CaseNotesAdvancedTemplates", "Case Note Templates", 152, false,
                         0, 0, MainSDIForm) == DialogResult.OK)
@@ -618,7 +618,7 @@ namespace Solsalio.Client
                         SetServiceTypeCombo(_currentOpMode);
                     }
                 }
-                else if (selectedServiceId == (int)BillableServiceType.Scheduled)
+                else if (selectedServiceId == (int)Tortara.Framework.WebAPI.Billing.Shared.BillableServices.ScheduledEvents)
                 {
                     // The scheduler preferences dialog is not checked for OK, so the service types
                     // are always reloaded after it closes.

@@ -63,15 +63,15 @@ namespace Solsalio.Client {
 
                 // If effectiveOn or effectiveTo has a date, these dates will refine the combobox data.
                 Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(
-                    cbo: cboBillingPayer
-                    , server: MainSDIForm.Server
-                    , procName: "billing_payers_combo_p"
-                    , value: "payer_name"
-                    , key: "natural_id"
-                    , blank: false
-                    , bUseMasterCache: false
-                    , sort: true
-                    , procParams: procParams.ToArray()
+                    boundControl: cboBillingPayer
+                    , remoteServer: MainSDIForm.Server
+                    , selectProcedure: "billing_payers_combo_p"
+                    , displayColumn: "payer_name"
+                    , valueColumn: "natural_id"
+                    , inludeAll: false
+                    , includeNull: false
+                    , sortAlphabetically: true
+                    , parameters: procParams.ToArray()
                 );
 
                 // If the refill changed the selected value, the earlier payer is selected again.

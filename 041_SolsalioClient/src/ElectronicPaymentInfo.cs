@@ -574,7 +574,7 @@ namespace Solsalio.Client
                     // description. When the lookup finds a match, SelectedValue decides what is
                     // shown. Country must not be null, because ToString is called on it.
                     cboCountry.SelectedText = CurrentPaymentProfile.BillTo.Country;
-                    cboCountry.SelectedValue = ctCodeTables.GetCodeIDFromDesc(CurrentPaymentProfile.BillTo.Country.ToString(), (int)CodeTableType.Countries);
+                    cboCountry.SelectedValue = ctCodeTables.GetCodeIDFromDesc(CurrentPaymentProfile.BillTo.Country.ToString(), (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctCountries);
                 }
             }
             catch (TortaraException ex)
@@ -623,7 +623,7 @@ namespace Solsalio.Client
                         // The description is looked up in the PaymentTypes code table. The combo,
                         // by contrast, is filled from a stored procedure, so both sources need to
                         // share the same IDs.
-                        dr.Cells["Payment Method"].Value = ctCodeTables.GetCodeDescFromID(paymentProfile.PaymentMethodTypeID, (int)CodeTableType.PaymentTypes);
+                        dr.Cells["Payment Method"].Value = ctCodeTables.GetCodeDescFromID(paymentProfile.PaymentMethodTypeID, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPaymentMethods);
                         // CreditCard and CardNumber must be non-null for every profile, or the
                         // whole bind fails.
                         dr.Cells["Card Number"].Value = paymentProfile.CreditCard.CardNumber.ToString();
@@ -1405,7 +1405,7 @@ namespace Solsalio.Client
             const string METHOD_NAME = "FillAddressDetails";
             try
             {
-                DataSet ds = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("common_addresses_retrieve_for_user_and_client_p", false, new object[] { null, (int)UserCommonInfoTypes.ServiceLocation, (int)EntitiesWithCommonInfo.Client, MainSDIForm.CurrentPatientID })).Result;
+                DataSet ds = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("common_addresses_retrieve_for_user_and_client_p", false, new object[] { null, (int)EntitiesWithCommonInfo.Client, (int)UserCommonInfoTypes.ServiceLocation, MainSDIForm.CurrentPatientID })).Result;
                 // Row zero is read without a count check. A patient with no service-location
                 // address throws here, and the exception is reported as a TortaraException.
                 // ToString on a DBNull gives an empty string, so the ?? "" fallback never applies.

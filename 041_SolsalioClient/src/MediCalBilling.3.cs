@@ -408,7 +408,7 @@ namespace Solsalio.Client
                 // it finishes. Running it on the pool keeps its continuation from needing the
                 // blocked UI thread. A failure arrives wrapped in AggregateException and is
                 // handled by the general catch.
-                currentPatientInfo = Task.Run<PatientProfile.PatientInfo>(() => PatientInfoServiceWrapper.GetPatient(MainSDIForm.Server,patient_id)).Result;
+                currentPatientInfo = Task.Run<Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo>(() => PatientInfoServiceWrapper.GetPatient(MainSDIForm.Server,patient_id)).Result;
                 this.txtPatientId.Text = currentPatientInfo.DisplayID;
 
              

@@ -172,7 +172,7 @@ namespace Solsalio.Client
                 // Status is a Static column with no control and no save index. New rows show
                 // "Pending" until a reload brings back the stored value, and GridRowChanged
                 // compares against "Processed".
-                columnInfo[(int)gridColumns.colStatus].columnSpecialType = SpecialTypeType.Static;
+                columnInfo[(int)gridColumns.colStatus].columnSpecialType = ColumnSpecialTypes.ParameterDefault;
                 columnInfo[(int)gridColumns.colStatus].columnDefaultValue = "Pending";
 
                 columnInfo[(int)gridColumns.colProcessDate].columnDBName = "process_date";
@@ -499,7 +499,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colUserDisplayId].parameterType = SqlDbType.VarChar;
                 columnInfo[(int)gridColumns.colUserDisplayId].columnSaveIndex = 0;
                 columnInfo[(int)gridColumns.colUserDisplayId].columnDeleteIndex = 0;
-                columnInfo[(int)gridColumns.colUserDisplayId].columnSpecialType = SpecialTypeType.Static;
+                columnInfo[(int)gridColumns.colUserDisplayId].columnSpecialType = ColumnSpecialTypes.ParameterDefault;
                 // A new row shows the signed-in user's display id straight away. The stored value
                 // replaces it once the data is retrieved again.
                 columnInfo[(int)gridColumns.colUserDisplayId].columnDefaultValue = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserDisplayID;
@@ -534,11 +534,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE);
             }
             catch (Exception e)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -566,11 +566,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE);
             }
             catch (Exception e)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -629,11 +629,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE);
             }
             catch (Exception e)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, e);
             }
             finally
             {
@@ -688,11 +688,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE);
             }
             catch (Exception e)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, e);
             }
             finally
             {
@@ -721,11 +721,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -759,11 +759,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE);
             }
             catch (Exception e)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -795,11 +795,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE);
             }
             catch (Exception e)
             {
-                throw new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, e);
+                throw new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, e);
             }
         }
 
@@ -1413,11 +1413,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1440,11 +1440,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1465,11 +1465,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1495,11 +1495,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1523,11 +1523,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1554,11 +1554,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1688,11 +1688,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
             // Reached only after an error was shown, and reports the check as passed.
             return true;
@@ -1722,11 +1722,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
@@ -1749,11 +1749,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlE)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SQL_ERROR, CLASS_NAME, METHOD_NAME, sqlE));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, sqlE));
             }
             catch (Exception ex)
             {
-                Error.Show(new TortaraException(Tortara.Framework.Common.Message.UNEXP_SYS_ERROR, CLASS_NAME, METHOD_NAME, ex));
+                Error.Show(new TortaraException(Tortara.Framework.Common.Statics.EMPTY_STRING, CLASS_NAME, METHOD_NAME, ex));
             }
         }
     }

@@ -360,7 +360,7 @@ namespace Solsalio.Client
 
                 // Shown columns share the grid width equally, using integer division: 809 / 6
                 // gives 134 pixels each.
-                foreach (var column in this.grdResults.Columns)
+                foreach (Column column in this.grdResults.Columns)
                 {
                     if (column.Visible)
                         column.Width = this.grdResults.Width / countColumns;

@@ -688,7 +688,7 @@ namespace Solsalio.Client
             // Marking this as the SiteID special column, with the current site as its default,
             // ties new records to the site the application is logged on to, even though no control
             // is bound.
-            columnInfo[(int)gridColumns.colSiteId].columnSpecialType = ColumnInfo.specialColumnType.SiteID;
+            columnInfo[(int)gridColumns.colSiteId].columnSpecialType = ColumnSpecialTypes.ParameterDefault;
             columnInfo[(int)gridColumns.colSiteId].columnDefaultValue = ((App)MainSDIForm.appObject).SiteID.ToString();
             columnInfo[(int)gridColumns.colSiteId].columnDeleteIndex = 0;
 

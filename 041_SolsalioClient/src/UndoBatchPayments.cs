@@ -478,7 +478,7 @@ namespace Solsalio.Client
 				cboPayer.SelectedIndex = 0;
 
 				// Adjustment Reason.
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboAdjustmentReason, Enumerators.CodeTableTypes.BILLING_PAYMENT_ADJUSTMENT_REASON, !((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireBatchPaymentUndoReason"), false);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboAdjustmentReason, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctAdjustmentReasonsUndoPayments, !((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireBatchPaymentUndoReason"), false);
 
 				// Starts with no reason selected, so a required reason cannot pass validation by
 				// accident.
@@ -593,9 +593,9 @@ namespace Solsalio.Client
 					// The undo button opens if the user has any one of the add, delete or edit
 					// rights on this screen. Without one of them, the user can search but not
 					// undo.
-					if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission(Convert.ToInt16(MenuPermissionTypes.ADD), this.SecurityObjectID) ||
-										((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(Convert.ToInt16(MenuPermissionTypes.ADD), this.SecurityObjectID) ||
-										((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(Convert.ToInt16(MenuPermissionTypes.ADD), this.SecurityObjectID))
+					if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission(Convert.ToInt16(SecurityObject.Pages), this.SecurityObjectID) ||
+										((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(Convert.ToInt16(SecurityObject.Pages), this.SecurityObjectID) ||
+										((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(Convert.ToInt16(SecurityObject.Pages), this.SecurityObjectID))
 					{
 						btnUndo.Enabled = true;
 					}
@@ -787,7 +787,7 @@ namespace Solsalio.Client
 					using (Solsalio.Common.Forms.BaseValidationForm frmValidation = new Solsalio.Common.Forms.BaseValidationForm("Validate Undo Batch Payment/Charge",
 						false, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserDisplayID, PreferencesAndHelpReferences.NET_CTL_00038,
 						"A second user must validate this undo batch payment/charge transaction.", MainSDIForm.Server,
-						(Tortara.Framework.Common.Forms.App)MainSDIForm.appObject, UserValidationTypes.NON_VDC_MODULE_FUNCTION_VALIDATION, (long)batchId))
+						(Tortara.Framework.Common.Forms.App)MainSDIForm.appObject, (int)Solsalio.Common.MethEnumerators.ValidationProgramAreas.UndoBatchPayment, (long)batchId))
 					{
 						// show form
 						DialogResult selectionResult = frmValidation.ShowDialog();

@@ -532,7 +532,7 @@ namespace Solsalio.Client
                         // current time. If the check fails, nothing is written, but the grid is
                         // still cleared and reloaded below.
                         if (drDoses.Cells[(int)gridColumns.colBilling_charge_hdr_id].Value == DBNull.Value 
-                            || MainSDIForm.AllowChange(0, 0, 0, 0, 0, Convert.ToInt32(drDoses.Cells[(int)gridColumns.colBilling_charge_hdr_id].Value), DateTime.Now, 1, true))
+                            || MainSDIForm.AllowChange(0, 0, 0, 0, 0, Convert.ToInt32(drDoses.Cells[(int)gridColumns.colBilling_charge_hdr_id].Value), DateTime.Now, 1, true, false))
                         {
 
                             string commentText;
@@ -729,7 +729,7 @@ namespace Solsalio.Client
                 // fails, but the false return stops the save.
                 if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireValidationForPaymentUndo"))
                 {
-                    using (Solsalio.Common.Forms.BaseValidationForm validateForm = new Solsalio.Common.Forms.BaseValidationForm("Validate Undo Payment/Charge", false, ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).UserDisplayID, Tortara.Framework.Remote.Shared.Enumerators.ValidationCategories.SensitiveTransaction, "A second user must validate this undo payment/charge transaction.", MainSDIForm.Server, (App)MainSDIForm.appObject, 7, Convert.ToInt64(drDoses.Cells[(int)gridColumns.colId].Value)))
+                    using (Solsalio.Common.Forms.BaseValidationForm validateForm = new Solsalio.Common.Forms.BaseValidationForm("Validate Undo Payment/Charge", false, ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).UserDisplayID, (int)Tortara.Framework.Remote.Shared.Enumerators.ValidationCategories.SensitiveTransaction, "A second user must validate this undo payment/charge transaction.", MainSDIForm.Server, (App)MainSDIForm.appObject, 7, Convert.ToInt64(drDoses.Cells[(int)gridColumns.colId].Value)))
                     {
                         DialogResult result = validateForm.ShowDialog();
                         Tortara.Framework.Remote.Shared.Enumerators.ValidationResults val = validateForm.validationResult;

@@ -7,6 +7,15 @@ namespace Tortara.Framework.WebAPI.Accounting.Shared
     public class Payments
     {
         /// <summary>
+        /// State of the payment information read: the active one is the patient's current balance
+        /// (the id GetPayments reads it under).
+        /// </summary>
+        public enum PaymentState
+        {
+            ACTIVE = BalanceTypes.enuPatient
+        }
+
+        /// <summary>
         /// Deductible balance, matching BalanceTypes.enuDeductible. Unlike the other balances it is
         /// an auto-property.
         /// </summary>

@@ -358,6 +358,12 @@ namespace Xceed.Grid.Collections
             return items.IndexOf(column);
         }
 
+        // The index of the column with this field name, or -1.
+        public int IndexOf(string fieldName)
+        {
+            return items.IndexOf(this[fieldName]);
+        }
+
         internal int DisplayIndexOf(Column column)
         {
             return displayOrder.IndexOf(column);

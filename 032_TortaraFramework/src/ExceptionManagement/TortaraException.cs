@@ -149,6 +149,10 @@ namespace Tortara.Framework.ExceptionManagement
         private int _sqlLineNumber = 0;
 
 
+        // messages of a wrapped database error and of any other wrapped error
+        public const string SQL_ERROR = "A database error occurred.";
+        public const string GENERAL_ERROR = "An unexpected error occurred.";
+
         public TortaraException() { }
         public TortaraException(string message) : base(message) { }
         public TortaraException(string message, System.Exception inner) : base(message, inner) { }

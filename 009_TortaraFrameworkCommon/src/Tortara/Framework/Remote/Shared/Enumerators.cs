@@ -191,4 +191,31 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	{
 		ReconcileInventory = 1
 	}
+
+	/// <summary>
+	/// Entities addresses are kept for, by the code table of their address types
+	/// (common_addresses_retrieve_for_user_and_client_p's code table type).
+	/// </summary>
+	public enum EntitiesWithCommonInfo
+	{
+		Client = 49,
+		User = 50
+	}
+
+	/// <summary>
+	/// Address types of an entity's common information.
+	/// </summary>
+	public enum UserCommonInfoTypes
+	{
+		ServiceLocation = 1
+	}
+
+	/// <summary>
+	/// Security ids of the controls a second user validates (BaseValidationForm's
+	/// OtherSecurityID), numbered as their help references.
+	/// </summary>
+	public static class PreferencesAndHelpReferences
+	{
+		public const int NET_CTL_00038 = 38;
+	}
 }
