@@ -247,6 +247,594 @@ namespace Solsalio.Client {
         #endregion
 
         /// <summary>
+        /// Builds the screen: the billing criteria across the top, the billable items grid with its
+        /// buttons and totals, and the detail panel of the selected item along the bottom.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.gbBillingCriteria = new NGroupBox();
+            this.lblBillingProgram = new NLabel();
+            this.cboBillingProgram = new NStandardCombo();
+            this.lblBillingProvider = new NLabel();
+            this.cboBillingProvider = new NStandardCombo();
+            this.lblServiceCode = new NLabel();
+            this.cboServiceCode = new NStandardCombo();
+            this.lblMonthofService = new NLabel();
+            this.cboMonthsService = new NStandardCombo();
+            this.lblYearService = new NLabel();
+            this.ntxtYearService = new NNumericTextBox();
+            this.btnGenerate = new NButton();
+            this.btnViewExisting = new NButton();
+            this.gbBillableItems = new NGroupBox();
+            this.grdMain = new NGrid();
+            this.btnAdd = new NButton();
+            this.btnEdit = new NButton();
+            this.btnSave = new NButton();
+            this.btnDeleteItem = new NButton();
+            this.btnDeleteAll = new NButton();
+            this.btnSaveAll = new NButton();
+            this.btnClear = new NButton();
+            this.btnClose = new NButton();
+            this.lblTotalUnits = new NLabel();
+            this.lblTotalUnitsVal = new NLabel();
+            this.lblTotalDollars = new NLabel();
+            this.lblTotalDollarsVal = new NLabel();
+            this.gbBillingDetail = new NGroupBox();
+            this.pnlDetails = new NNicePanel();
+            this.lblpatient_id = new NLabel();
+            this.txtPatientId = new NSimpleTextBox();
+            this.btnPatientSearch = new NButton();
+            this.lblInvalidPatient = new NLabel();
+            this.lblCID = new NLabel();
+            this.txtCID = new NSimpleTextBox();
+            this.lblGender = new NLabel();
+            this.cboGender = new NStandardCombo();
+            this.lblRace = new NLabel();
+            this.cboRace = new NStandardCombo();
+            this.lblclaim_id = new NLabel();
+            this.txtClaimId = new NSimpleTextBox();
+            this.lblCounseloridnum = new NLabel();
+            this.txtCounselorId = new NSimpleTextBox();
+            this.lblServiceFunction = new NLabel();
+            this.cboServiceFunction = new NStandardCombo();
+            this.lblDiagnosticCode = new NLabel();
+            this.cboDiagnosticCode = new NStandardCombo();
+            this.lblDischarge = new NLabel();
+            this.cboDischarge = new NStandardCombo();
+            this.lblDaysofService = new NLabel();
+            this.updDaysService1 = new NNumericUpDown();
+            this.nLabel1 = new NLabel();
+            this.updDaysService2 = new NNumericUpDown();
+            this.lblUnitsService = new NLabel();
+            this.updUnitsService = new NNumericUpDown();
+            this.lbldollars_claimed = new NLabel();
+            this.txtDollarsClaimed = new NNumericTextBox();
+            this.lblGoodCause = new NLabel();
+            this.txtGoodCause = new NSimpleTextBox();
+            this.lblDuplicate = new NLabel();
+            this.txtDuplicate = new NSimpleTextBox();
+            this.dataRowTemplate1 = new Xceed.Grid.DataRow();
+            this.columnManagerRow1 = new Xceed.Grid.ColumnManagerRow();
+            this.SuspendLayout();
+            // 
+            // gbBillingCriteria
+            // 
+            this.gbBillingCriteria.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbBillingCriteria.Height = 85;
+            this.gbBillingCriteria.Controls.Add(this.lblBillingProgram);
+            this.gbBillingCriteria.Controls.Add(this.cboBillingProgram);
+            this.gbBillingCriteria.Controls.Add(this.lblBillingProvider);
+            this.gbBillingCriteria.Controls.Add(this.cboBillingProvider);
+            this.gbBillingCriteria.Controls.Add(this.lblServiceCode);
+            this.gbBillingCriteria.Controls.Add(this.cboServiceCode);
+            this.gbBillingCriteria.Controls.Add(this.lblMonthofService);
+            this.gbBillingCriteria.Controls.Add(this.cboMonthsService);
+            this.gbBillingCriteria.Controls.Add(this.lblYearService);
+            this.gbBillingCriteria.Controls.Add(this.ntxtYearService);
+            this.gbBillingCriteria.Controls.Add(this.btnGenerate);
+            this.gbBillingCriteria.Controls.Add(this.btnViewExisting);
+            this.gbBillingCriteria.Name = "gbBillingCriteria";
+            this.gbBillingCriteria.Text = "Billing Criteria";
+            // 
+            // lblBillingProgram
+            // 
+            this.lblBillingProgram.AutoSize = true;
+            this.lblBillingProgram.Location = new System.Drawing.Point(10, 24);
+            this.lblBillingProgram.Name = "lblBillingProgram";
+            this.lblBillingProgram.Text = "Program:";
+            // 
+            // cboBillingProgram
+            // 
+            this.cboBillingProgram.Location = new System.Drawing.Point(118, 20);
+            this.cboBillingProgram.Size = new System.Drawing.Size(170, 22);
+            this.cboBillingProgram.Name = "cboBillingProgram";
+            // 
+            // lblBillingProvider
+            // 
+            this.lblBillingProvider.AutoSize = true;
+            this.lblBillingProvider.Location = new System.Drawing.Point(296, 24);
+            this.lblBillingProvider.Name = "lblBillingProvider";
+            this.lblBillingProvider.Text = "Provider:";
+            // 
+            // cboBillingProvider
+            // 
+            this.cboBillingProvider.Location = new System.Drawing.Point(404, 20);
+            this.cboBillingProvider.Size = new System.Drawing.Size(170, 22);
+            this.cboBillingProvider.Name = "cboBillingProvider";
+            this.cboBillingProvider.SelectedIndexChanged += new System.EventHandler(this.cboBillingProvider_SelectedIndexChanged);
+            // 
+            // lblServiceCode
+            // 
+            this.lblServiceCode.AutoSize = true;
+            this.lblServiceCode.Location = new System.Drawing.Point(582, 24);
+            this.lblServiceCode.Name = "lblServiceCode";
+            this.lblServiceCode.Text = "Service Code:";
+            // 
+            // cboServiceCode
+            // 
+            this.cboServiceCode.Location = new System.Drawing.Point(690, 20);
+            this.cboServiceCode.Size = new System.Drawing.Size(170, 22);
+            this.cboServiceCode.Name = "cboServiceCode";
+            // 
+            // lblMonthofService
+            // 
+            this.lblMonthofService.AutoSize = true;
+            this.lblMonthofService.Location = new System.Drawing.Point(10, 54);
+            this.lblMonthofService.Name = "lblMonthofService";
+            this.lblMonthofService.Text = "Month of Service:";
+            // 
+            // cboMonthsService
+            // 
+            this.cboMonthsService.Location = new System.Drawing.Point(118, 50);
+            this.cboMonthsService.Size = new System.Drawing.Size(170, 22);
+            this.cboMonthsService.Name = "cboMonthsService";
+            // 
+            // lblYearService
+            // 
+            this.lblYearService.AutoSize = true;
+            this.lblYearService.Location = new System.Drawing.Point(296, 54);
+            this.lblYearService.Name = "lblYearService";
+            this.lblYearService.Text = "Year:";
+            // 
+            // ntxtYearService
+            // 
+            this.ntxtYearService.Location = new System.Drawing.Point(404, 50);
+            this.ntxtYearService.Size = new System.Drawing.Size(60, 22);
+            this.ntxtYearService.Name = "ntxtYearService";
+            // 
+            // btnGenerate
+            // 
+            this.btnGenerate.Location = new System.Drawing.Point(472, 50);
+            this.btnGenerate.Size = new System.Drawing.Size(100, 22);
+            this.btnGenerate.Name = "btnGenerate";
+            this.btnGenerate.Text = "&Generate";
+            this.btnGenerate.Click += new System.EventHandler(this.btnGenerate_Click);
+            // 
+            // btnViewExisting
+            // 
+            this.btnViewExisting.Location = new System.Drawing.Point(580, 50);
+            this.btnViewExisting.Size = new System.Drawing.Size(100, 22);
+            this.btnViewExisting.Name = "btnViewExisting";
+            this.btnViewExisting.Text = "&View Existing";
+            this.btnViewExisting.Click += new System.EventHandler(this.btnViewExisting_Click);
+            // 
+            // gbBillableItems
+            // 
+            this.gbBillableItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbBillableItems.Controls.Add(this.grdMain);
+            this.gbBillableItems.Controls.Add(this.btnAdd);
+            this.gbBillableItems.Controls.Add(this.btnEdit);
+            this.gbBillableItems.Controls.Add(this.btnSave);
+            this.gbBillableItems.Controls.Add(this.btnDeleteItem);
+            this.gbBillableItems.Controls.Add(this.btnDeleteAll);
+            this.gbBillableItems.Controls.Add(this.btnSaveAll);
+            this.gbBillableItems.Controls.Add(this.btnClear);
+            this.gbBillableItems.Controls.Add(this.btnClose);
+            this.gbBillableItems.Controls.Add(this.lblTotalUnits);
+            this.gbBillableItems.Controls.Add(this.lblTotalUnitsVal);
+            this.gbBillableItems.Controls.Add(this.lblTotalDollars);
+            this.gbBillableItems.Controls.Add(this.lblTotalDollarsVal);
+            this.gbBillableItems.Name = "gbBillableItems";
+            this.gbBillableItems.Text = "Billable Items";
+            // 
+            // grdMain
+            // 
+            this.grdMain.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.grdMain.DataRowTemplate = this.dataRowTemplate1;
+            this.grdMain.FixedHeaderRows.Add(this.columnManagerRow1);
+            this.grdMain.Location = new System.Drawing.Point(10, 20);
+            this.grdMain.Size = new System.Drawing.Size(860, 198);
+            this.grdMain.Name = "grdMain";
+            this.grdMain.CurrentRowChanged += new System.EventHandler(this.grdMain_CurrentRowChanged);
+            this.grdMain.DataRowsChanged += new System.EventHandler(this.grdMain_DataRowsChanged);
+            // 
+            // btnAdd
+            // 
+            this.btnAdd.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnAdd.Location = new System.Drawing.Point(10, 250);
+            this.btnAdd.Size = new System.Drawing.Size(90, 22);
+            this.btnAdd.Name = "btnAdd";
+            this.btnAdd.Text = "&Add";
+            this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+            // 
+            // btnEdit
+            // 
+            this.btnEdit.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnEdit.Location = new System.Drawing.Point(108, 250);
+            this.btnEdit.Size = new System.Drawing.Size(90, 22);
+            this.btnEdit.Name = "btnEdit";
+            this.btnEdit.Text = "&Edit";
+            this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
+            // 
+            // btnSave
+            // 
+            this.btnSave.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnSave.Location = new System.Drawing.Point(206, 250);
+            this.btnSave.Size = new System.Drawing.Size(90, 22);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Text = "&Save";
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            // 
+            // btnDeleteItem
+            // 
+            this.btnDeleteItem.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnDeleteItem.Location = new System.Drawing.Point(304, 250);
+            this.btnDeleteItem.Size = new System.Drawing.Size(90, 22);
+            this.btnDeleteItem.Name = "btnDeleteItem";
+            this.btnDeleteItem.Text = "&Delete Item";
+            this.btnDeleteItem.Click += new System.EventHandler(this.btnDeleteItem_Click);
+            // 
+            // btnDeleteAll
+            // 
+            this.btnDeleteAll.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnDeleteAll.Location = new System.Drawing.Point(402, 250);
+            this.btnDeleteAll.Size = new System.Drawing.Size(90, 22);
+            this.btnDeleteAll.Name = "btnDeleteAll";
+            this.btnDeleteAll.Text = "Delete A&ll";
+            this.btnDeleteAll.Click += new System.EventHandler(this.btnDeleteAll_Click);
+            // 
+            // btnSaveAll
+            // 
+            this.btnSaveAll.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnSaveAll.Location = new System.Drawing.Point(500, 250);
+            this.btnSaveAll.Size = new System.Drawing.Size(90, 22);
+            this.btnSaveAll.Name = "btnSaveAll";
+            this.btnSaveAll.Text = "Save A&ll";
+            this.btnSaveAll.Click += new System.EventHandler(this.btnSaveAll_Click);
+            // 
+            // btnClear
+            // 
+            this.btnClear.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnClear.Location = new System.Drawing.Point(598, 250);
+            this.btnClear.Size = new System.Drawing.Size(90, 22);
+            this.btnClear.Name = "btnClear";
+            this.btnClear.Text = "C&lear";
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
+            // 
+            // btnClose
+            // 
+            this.btnClose.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.btnClose.Location = new System.Drawing.Point(696, 250);
+            this.btnClose.Size = new System.Drawing.Size(90, 22);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Text = "&Close";
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
+            // 
+            // lblTotalUnits
+            // 
+            this.lblTotalUnits.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.lblTotalUnits.AutoSize = true;
+            this.lblTotalUnits.Location = new System.Drawing.Point(500, 228);
+            this.lblTotalUnits.Name = "lblTotalUnits";
+            this.lblTotalUnits.Text = "Total Units";
+            // 
+            // lblTotalUnitsVal
+            // 
+            this.lblTotalUnitsVal.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.lblTotalUnitsVal.AutoSize = true;
+            this.lblTotalUnitsVal.Location = new System.Drawing.Point(578, 228);
+            this.lblTotalUnitsVal.Name = "lblTotalUnitsVal";
+            this.lblTotalUnitsVal.Text = "";
+            // 
+            // lblTotalDollars
+            // 
+            this.lblTotalDollars.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.lblTotalDollars.AutoSize = true;
+            this.lblTotalDollars.Location = new System.Drawing.Point(646, 228);
+            this.lblTotalDollars.Name = "lblTotalDollars";
+            this.lblTotalDollars.Text = "Total Claimed";
+            // 
+            // lblTotalDollarsVal
+            // 
+            this.lblTotalDollarsVal.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.lblTotalDollarsVal.AutoSize = true;
+            this.lblTotalDollarsVal.Location = new System.Drawing.Point(734, 228);
+            this.lblTotalDollarsVal.Name = "lblTotalDollarsVal";
+            this.lblTotalDollarsVal.Text = "";
+            // 
+            // gbBillingDetail
+            // 
+            this.gbBillingDetail.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.gbBillingDetail.Height = 190;
+            this.gbBillingDetail.Controls.Add(this.pnlDetails);
+            this.gbBillingDetail.Name = "gbBillingDetail";
+            this.gbBillingDetail.Text = "Billing Detail";
+            // 
+            // pnlDetails
+            // 
+            this.pnlDetails.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlDetails.Controls.Add(this.lblpatient_id);
+            this.pnlDetails.Controls.Add(this.txtPatientId);
+            this.pnlDetails.Controls.Add(this.btnPatientSearch);
+            this.pnlDetails.Controls.Add(this.lblInvalidPatient);
+            this.pnlDetails.Controls.Add(this.lblCID);
+            this.pnlDetails.Controls.Add(this.txtCID);
+            this.pnlDetails.Controls.Add(this.lblGender);
+            this.pnlDetails.Controls.Add(this.cboGender);
+            this.pnlDetails.Controls.Add(this.lblRace);
+            this.pnlDetails.Controls.Add(this.cboRace);
+            this.pnlDetails.Controls.Add(this.lblclaim_id);
+            this.pnlDetails.Controls.Add(this.txtClaimId);
+            this.pnlDetails.Controls.Add(this.lblCounseloridnum);
+            this.pnlDetails.Controls.Add(this.txtCounselorId);
+            this.pnlDetails.Controls.Add(this.lblServiceFunction);
+            this.pnlDetails.Controls.Add(this.cboServiceFunction);
+            this.pnlDetails.Controls.Add(this.lblDiagnosticCode);
+            this.pnlDetails.Controls.Add(this.cboDiagnosticCode);
+            this.pnlDetails.Controls.Add(this.lblDischarge);
+            this.pnlDetails.Controls.Add(this.cboDischarge);
+            this.pnlDetails.Controls.Add(this.lblDaysofService);
+            this.pnlDetails.Controls.Add(this.updDaysService1);
+            this.pnlDetails.Controls.Add(this.nLabel1);
+            this.pnlDetails.Controls.Add(this.updDaysService2);
+            this.pnlDetails.Controls.Add(this.lblUnitsService);
+            this.pnlDetails.Controls.Add(this.updUnitsService);
+            this.pnlDetails.Controls.Add(this.lbldollars_claimed);
+            this.pnlDetails.Controls.Add(this.txtDollarsClaimed);
+            this.pnlDetails.Controls.Add(this.lblGoodCause);
+            this.pnlDetails.Controls.Add(this.txtGoodCause);
+            this.pnlDetails.Controls.Add(this.lblDuplicate);
+            this.pnlDetails.Controls.Add(this.txtDuplicate);
+            this.pnlDetails.Name = "pnlDetails";
+            // 
+            // lblpatient_id
+            // 
+            this.lblpatient_id.AutoSize = true;
+            this.lblpatient_id.Location = new System.Drawing.Point(10, 12);
+            this.lblpatient_id.Name = "lblpatient_id";
+            this.lblpatient_id.Text = "Patient ID:";
+            // 
+            // txtPatientId
+            // 
+            this.txtPatientId.Location = new System.Drawing.Point(118, 8);
+            this.txtPatientId.Size = new System.Drawing.Size(120, 22);
+            this.txtPatientId.Name = "txtPatientId";
+            this.txtPatientId.LostFocus += new System.EventHandler(this.txtPatientId_LostFocus);
+            // 
+            // btnPatientSearch
+            // 
+            this.btnPatientSearch.Location = new System.Drawing.Point(246, 8);
+            this.btnPatientSearch.Size = new System.Drawing.Size(25, 22);
+            this.btnPatientSearch.Name = "btnPatientSearch";
+            this.btnPatientSearch.Text = "...";
+            this.btnPatientSearch.Click += new System.EventHandler(this.btnPatientSearch_Click);
+            // 
+            // lblInvalidPatient
+            // 
+            this.lblInvalidPatient.AutoSize = true;
+            this.lblInvalidPatient.Location = new System.Drawing.Point(279, 12);
+            this.lblInvalidPatient.Name = "lblInvalidPatient";
+            this.lblInvalidPatient.Text = "Invalid Patient";
+            this.lblInvalidPatient.Visible = false;
+            // 
+            // lblCID
+            // 
+            this.lblCID.AutoSize = true;
+            this.lblCID.Location = new System.Drawing.Point(387, 12);
+            this.lblCID.Name = "lblCID";
+            this.lblCID.Text = "CID:";
+            // 
+            // txtCID
+            // 
+            this.txtCID.Location = new System.Drawing.Point(495, 8);
+            this.txtCID.Size = new System.Drawing.Size(120, 22);
+            this.txtCID.Name = "txtCID";
+            this.txtCID.Leave += new System.EventHandler(this.txtCID_Leave);
+            // 
+            // lblGender
+            // 
+            this.lblGender.AutoSize = true;
+            this.lblGender.Location = new System.Drawing.Point(10, 42);
+            this.lblGender.Name = "lblGender";
+            this.lblGender.Text = "Gender:";
+            // 
+            // cboGender
+            // 
+            this.cboGender.Location = new System.Drawing.Point(118, 38);
+            this.cboGender.Size = new System.Drawing.Size(170, 22);
+            this.cboGender.Name = "cboGender";
+            this.cboGender.SelectedValueChanged += new System.EventHandler(this.cboGender_SelectedValueChanged);
+            // 
+            // lblRace
+            // 
+            this.lblRace.AutoSize = true;
+            this.lblRace.Location = new System.Drawing.Point(296, 42);
+            this.lblRace.Name = "lblRace";
+            this.lblRace.Text = "Race:";
+            // 
+            // cboRace
+            // 
+            this.cboRace.Location = new System.Drawing.Point(404, 38);
+            this.cboRace.Size = new System.Drawing.Size(170, 22);
+            this.cboRace.Name = "cboRace";
+            this.cboRace.SelectedValueChanged += new System.EventHandler(this.cboRace_SelectedValueChanged);
+            // 
+            // lblclaim_id
+            // 
+            this.lblclaim_id.AutoSize = true;
+            this.lblclaim_id.Location = new System.Drawing.Point(582, 42);
+            this.lblclaim_id.Name = "lblclaim_id";
+            this.lblclaim_id.Text = "Claim ID:";
+            this.lblclaim_id.Click += new System.EventHandler(this.lblclaim_id_Click);
+            // 
+            // txtClaimId
+            // 
+            this.txtClaimId.Location = new System.Drawing.Point(690, 38);
+            this.txtClaimId.Size = new System.Drawing.Size(120, 22);
+            this.txtClaimId.Name = "txtClaimId";
+            // 
+            // lblCounseloridnum
+            // 
+            this.lblCounseloridnum.AutoSize = true;
+            this.lblCounseloridnum.Location = new System.Drawing.Point(10, 72);
+            this.lblCounseloridnum.Name = "lblCounseloridnum";
+            this.lblCounseloridnum.Text = "Counselor ID:";
+            // 
+            // txtCounselorId
+            // 
+            this.txtCounselorId.Location = new System.Drawing.Point(118, 68);
+            this.txtCounselorId.Size = new System.Drawing.Size(120, 22);
+            this.txtCounselorId.Name = "txtCounselorId";
+            this.txtCounselorId.Leave += new System.EventHandler(this.txtCounselorId_Leave);
+            // 
+            // lblServiceFunction
+            // 
+            this.lblServiceFunction.AutoSize = true;
+            this.lblServiceFunction.Location = new System.Drawing.Point(246, 72);
+            this.lblServiceFunction.Name = "lblServiceFunction";
+            this.lblServiceFunction.Text = "Service Function:";
+            // 
+            // cboServiceFunction
+            // 
+            this.cboServiceFunction.Location = new System.Drawing.Point(354, 68);
+            this.cboServiceFunction.Size = new System.Drawing.Size(170, 22);
+            this.cboServiceFunction.Name = "cboServiceFunction";
+            this.cboServiceFunction.SelectedIndexChanged += new System.EventHandler(this.cboServiceFunction_SelectedIndexChanged);
+            // 
+            // lblDiagnosticCode
+            // 
+            this.lblDiagnosticCode.AutoSize = true;
+            this.lblDiagnosticCode.Location = new System.Drawing.Point(532, 72);
+            this.lblDiagnosticCode.Name = "lblDiagnosticCode";
+            this.lblDiagnosticCode.Text = "Diagnostic Code:";
+            // 
+            // cboDiagnosticCode
+            // 
+            this.cboDiagnosticCode.Location = new System.Drawing.Point(640, 68);
+            this.cboDiagnosticCode.Size = new System.Drawing.Size(170, 22);
+            this.cboDiagnosticCode.Name = "cboDiagnosticCode";
+            this.cboDiagnosticCode.SelectedValueChanged += new System.EventHandler(this.cboDiagnosticCode_SelectedValueChanged);
+            // 
+            // lblDischarge
+            // 
+            this.lblDischarge.AutoSize = true;
+            this.lblDischarge.Location = new System.Drawing.Point(10, 102);
+            this.lblDischarge.Name = "lblDischarge";
+            this.lblDischarge.Text = "Discharge:";
+            // 
+            // cboDischarge
+            // 
+            this.cboDischarge.Location = new System.Drawing.Point(118, 98);
+            this.cboDischarge.Size = new System.Drawing.Size(170, 22);
+            this.cboDischarge.Name = "cboDischarge";
+            this.cboDischarge.SelectedIndexChanged += new System.EventHandler(this.cboDischarge_SelectedIndexChanged);
+            // 
+            // lblDaysofService
+            // 
+            this.lblDaysofService.AutoSize = true;
+            this.lblDaysofService.Location = new System.Drawing.Point(296, 102);
+            this.lblDaysofService.Name = "lblDaysofService";
+            this.lblDaysofService.Text = "Days of Service:";
+            // 
+            // updDaysService1
+            // 
+            this.updDaysService1.Location = new System.Drawing.Point(404, 98);
+            this.updDaysService1.Size = new System.Drawing.Size(50, 22);
+            this.updDaysService1.Name = "updDaysService1";
+            this.updDaysService1.ValueChanged += new System.EventHandler(this.updDaysService1_ValueChanged);
+            // 
+            // nLabel1
+            // 
+            this.nLabel1.AutoSize = true;
+            this.nLabel1.Location = new System.Drawing.Point(462, 102);
+            this.nLabel1.Name = "nLabel1";
+            this.nLabel1.Text = "to";
+            // 
+            // updDaysService2
+            // 
+            this.updDaysService2.Location = new System.Drawing.Point(490, 98);
+            this.updDaysService2.Size = new System.Drawing.Size(50, 22);
+            this.updDaysService2.Name = "updDaysService2";
+            this.updDaysService2.ValueChanged += new System.EventHandler(this.updDaysService2_ValueChanged);
+            // 
+            // lblUnitsService
+            // 
+            this.lblUnitsService.AutoSize = true;
+            this.lblUnitsService.Location = new System.Drawing.Point(10, 132);
+            this.lblUnitsService.Name = "lblUnitsService";
+            this.lblUnitsService.Text = "Units of Service:";
+            // 
+            // updUnitsService
+            // 
+            this.updUnitsService.Location = new System.Drawing.Point(118, 128);
+            this.updUnitsService.Size = new System.Drawing.Size(50, 22);
+            this.updUnitsService.Name = "updUnitsService";
+            this.updUnitsService.ValueChanged += new System.EventHandler(this.updUnitsService_ValueChanged);
+            // 
+            // lbldollars_claimed
+            // 
+            this.lbldollars_claimed.AutoSize = true;
+            this.lbldollars_claimed.Location = new System.Drawing.Point(176, 132);
+            this.lbldollars_claimed.Name = "lbldollars_claimed";
+            this.lbldollars_claimed.Text = "$ Claimed:";
+            // 
+            // txtDollarsClaimed
+            // 
+            this.txtDollarsClaimed.Location = new System.Drawing.Point(284, 128);
+            this.txtDollarsClaimed.Size = new System.Drawing.Size(60, 22);
+            this.txtDollarsClaimed.Name = "txtDollarsClaimed";
+            // 
+            // lblGoodCause
+            // 
+            this.lblGoodCause.AutoSize = true;
+            this.lblGoodCause.Location = new System.Drawing.Point(352, 132);
+            this.lblGoodCause.Name = "lblGoodCause";
+            this.lblGoodCause.Text = "Good Cause:";
+            // 
+            // txtGoodCause
+            // 
+            this.txtGoodCause.Location = new System.Drawing.Point(440, 128);
+            this.txtGoodCause.Size = new System.Drawing.Size(40, 22);
+            this.txtGoodCause.Name = "txtGoodCause";
+            this.txtGoodCause.Leave += new System.EventHandler(this.txtGoodCause_Leave);
+            // 
+            // lblDuplicate
+            // 
+            this.lblDuplicate.AutoSize = true;
+            this.lblDuplicate.Location = new System.Drawing.Point(488, 132);
+            this.lblDuplicate.Name = "lblDuplicate";
+            this.lblDuplicate.Text = "Duplicate:";
+            // 
+            // txtDuplicate
+            // 
+            this.txtDuplicate.Location = new System.Drawing.Point(566, 128);
+            this.txtDuplicate.Size = new System.Drawing.Size(40, 22);
+            this.txtDuplicate.Name = "txtDuplicate";
+            this.txtDuplicate.Leave += new System.EventHandler(this.txtDuplicate_Leave);
+            // 
+            // MediCalBilling
+            // 
+            this.ClientSize = new System.Drawing.Size(884, 600);
+            this.Controls.Add(this.gbBillableItems);
+            this.Controls.Add(this.gbBillingDetail);
+            this.Controls.Add(this.gbBillingCriteria);
+            this.Name = "MediCalBilling";
+            this.Text = "Medi-Cal Billing";
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
         /// Starts at 1 and is an int, not a value of the mode enum, so it does not follow changes
         /// to that enum.
         /// </summary>
