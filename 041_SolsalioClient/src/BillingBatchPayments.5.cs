@@ -316,7 +316,7 @@ namespace Solsalio.Client
                     // the UI thread waits for it without resuming on its own synchronisation
                     // context. A failure comes back as an AggregateException and is wrapped by the
                     // general catch below.
-                    var gridRows1 = Task.Run(async () => await BillingPaymentsServiceWrapper.GetBatchPaymentBalances(MainSDIForm.Server, getBatchPaymentBalancesDTO)).Result;
+                    var gridRows1 = Task.Run(async () => await Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingPaymentsServiceWrapper.GetBatchPaymentBalances(MainSDIForm.Server, getBatchPaymentBalancesDTO)).Result;
                     foreach (BatchPaymentRow row in gridRows1)
                     {
                         this.gridRows.Add(row);
@@ -441,7 +441,7 @@ namespace Solsalio.Client
                             ServiceTo = ServiceMax,
                             ClaimId = ClaimId
                         };
-                        var gridRows0 = Task.Run(async () => await BillingPaymentsServiceWrapper.GetBatchPaymentClaims(MainSDIForm.Server, getBatchPaymentDTO)).Result;
+                        var gridRows0 = Task.Run(async () => await Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingPaymentsServiceWrapper.GetBatchPaymentClaims(MainSDIForm.Server, getBatchPaymentDTO)).Result;
                         foreach (BatchPaymentRow row in gridRows0)
                         {
                             gridRows.Add(row);
@@ -467,7 +467,7 @@ namespace Solsalio.Client
                             RowByRowThreshold = MainSDIForm.appObject.Preferences.GetIntPreference("ServiceLineRowByRowThresholdRows")
                         };
 
-                        PaymentServiceLinesEventsDTO aPaymentServiceLinesEvents = Task.Run(async () => await BillingPaymentsServiceWrapper.GetPaymentServiceLinesEvents(MainSDIForm.Server, getBatchPaymentDTO)).Result;
+                        PaymentServiceLinesEventsDTO aPaymentServiceLinesEvents = Task.Run(async () => await Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingPaymentsServiceWrapper.GetPaymentServiceLinesEvents(MainSDIForm.Server, getBatchPaymentDTO)).Result;
 
                         UsingRowByRow = aPaymentServiceLinesEvents.UsingRowByRow;
                         List<PaymentServiceLine> serviceLines = aPaymentServiceLinesEvents.paymentServiceLines;

@@ -58,5 +58,56 @@ namespace Solsalio.Client
 			PatientStatement,
 			Patients
 		}
+
+		/// <summary>
+		/// The id of the current grid row in the current payment mode: the patient for third
+		/// party balances, else the claim, service line, charge or (835 modes) service line
+		/// journal. 0 when the grid has no current row.
+		/// </summary>
+		private int GetCurrentRowID()
+		{
+			BatchPaymentRow row = bs == null ? null : bs.Current as BatchPaymentRow;
+			if (row == null)
+			{
+				return 0;
+			}
+			switch (currentPaymentMode)
+			{
+				case paymentModes.ThirdPartyBalances:
+				case paymentModes.ThirdParty:
+				case paymentModes.Patients:
+					return row.PatientId;
+				case paymentModes.Claims:
+					return row.ClaimId;
+				case paymentModes.ServiceLines:
+					return row.ServiceLineId;
+				case paymentModes.Charges:
+					return row.ChargeHdrId;
+				default:
+					return row.ServiceLineJournalId;
+			}
+		}
+
+		/// <summary>
+		/// The grid row with this id in the current payment mode (see GetCurrentRowID), or null.
+		/// </summary>
+		private BatchPaymentRow GetRow(int rowId)
+		{
+			switch (currentPaymentMode)
+			{
+				case paymentModes.ThirdPartyBalances:
+				case paymentModes.ThirdParty:
+				case paymentModes.Patients:
+					return gridRows.GetPatient(rowId);
+				case paymentModes.Claims:
+					return gridRows.GetClaim(rowId);
+				case paymentModes.ServiceLines:
+					return gridRows.GetServiceLine(rowId);
+				case paymentModes.Charges:
+					return gridRows.GetCharge(rowId);
+				default:
+					return gridRows.GetServiceLineJournal(rowId);
+			}
+		}
 	}
 }

@@ -426,6 +426,102 @@ namespace Solsalio.Client
                 Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
             }
         }
+        /// <summary>
+        /// Opens the service line activity window for the current row, as the claims journal does;
+        /// once open, row changes feed it through UpdateOwnedForm.
+        /// </summary>
+        private void btnGridDetails_Click(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "btnGridDetails_Click";
+
+            try
+            {
+                if (bs.Current == null)
+                {
+                    return;
+                }
+
+                AddServiceLineEventsToCurrentRow();
+                BatchPaymentRow batchPaymentRow = (BatchPaymentRow)bs.Current;
+                if (batchPaymentRow.ServiceLineEvents != null)
+                {
+                    if (OwnedForm == null)
+                    {
+                        OwnedForm = MainSDIForm.ShowOwnedFormDoc("Solsalio.Client.BillingServiceLineActivity",
+                            "Billing Service Line Activity - (Parent Tab: Batch Payments)", 182, false, 800, 900,
+                            new object[] { this, batchPaymentRow.ClaimId, batchPaymentRow });
+                    }
+                }
+                else
+                {
+                    MessageBox.Show("No Service Line Activity for this Service Line is currently supported.", "No Supported Service Line Activity", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
+        /// Adds to the current row the service line events the search brought back for its service
+        /// line journal, keeping the events already on the row (those posted in this batch).
+        /// </summary>
+        private void AddServiceLineEventsToCurrentRow()
+        {
+            BatchPaymentRow batchPaymentRow = bs.Current as BatchPaymentRow;
+            if (batchPaymentRow == null || serviceLineEvents == null)
+            {
+                return;
+            }
+
+            foreach (ServiceLineEvent slEvent in serviceLineEvents)
+            {
+                if (slEvent.ServiceLineJournalId == batchPaymentRow.ServiceLineJournalId)
+                {
+                    if (batchPaymentRow.ServiceLineEvents == null)
+                    {
+                        batchPaymentRow.ServiceLineEvents = new List<ServiceLineEvent>();
+                    }
+                    if (!batchPaymentRow.ServiceLineEvents.Contains(slEvent))
+                    {
+                        batchPaymentRow.ServiceLineEvents.Add(slEvent);
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Same normalization as the discount field, applied to the payment amount.
+        /// </summary>
+        private void ntxtPayment_Leave(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "ntxtPayment_Leave";
+
+            try
+            {
+                this.ntxtPayment.Text = ValidateCurrency(this.ntxtPayment.Text);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+        /// <summary>
+        /// Same normalization as the discount field, applied to the check amount.
+        /// </summary>
+        private void ntxtCheckAmountPayment_Leave(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "ntxtCheckAmountPayment_Leave";
+
+            try
+            {
+                this.ntxtCheckAmountPayment.Text = ValidateCurrency(this.ntxtCheckAmountPayment.Text);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
         #endregion
     }
 }
