@@ -5,15 +5,16 @@ namespace Tortara.Framework.WebAPI.Billing.Shared
     public class ServiceLineEvent
     {
         /// <summary>
-        /// Type ids of the events a batch payment posts to a service line: the money events, the
-        /// explanation shown to the patient, and the 835 adjustment group, reason and remark codes.
+        /// Type ids of the events a batch payment posts to a service line from an 835: the money
+        /// events, the explanation shown to the patient, and the adjustment group, reason and
+        /// remark codes.
         /// </summary>
         public enum ServiceLineEventType
         {
             Payment = PaymentAdjusmentType.InsurancePayment,
             Discount = PaymentAdjusmentType.InsuranceAdjustment,
             Transfer = PaymentAdjusmentType.InsuranceTransfer,
-            VisibleToPatient = 11,
+            VisibleToPatient = 27,
             AdjustmentGroupCode = 28,
             AdjustmentReasonCode = 29,
             RemarkCode = 30

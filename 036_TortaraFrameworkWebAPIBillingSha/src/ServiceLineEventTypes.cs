@@ -3,18 +3,19 @@ namespace Tortara.Framework.WebAPI.Billing.Shared
     /// <summary>
     /// Service line event type ids (ServiceLineEvent.ServiceLineEventTypeId) of the money events:
     /// patient and insurance payments, adjustments and transfers. They form one unbroken range,
-    /// PatientPayment to BillingCompanyTransfer; the insurance ones are the events batch payments
-    /// post (ServiceLineEvent.ServiceLineEventType Payment 6, Discount 8, Transfer 10).
+    /// PatientPayment to BillingCompanyTransfer, below the code events a batch payment posts (8,
+    /// 10 and 11 for a payment's group, reason and remark codes; 28 to 30 for an 835's); the
+    /// insurance payment is the payment event a batch payment posts (6).
     /// </summary>
     public enum PaymentAdjusmentType
     {
-        PatientPayment = 5,
+        PatientPayment = 1,
+        PatientAdjustment = 2,
+        PatientTransfer = 3,
+        InsuranceAdjustment = 4,
+        InsuranceTransfer = 5,
         InsurancePayment = 6,
-        PatientAdjustment = 7,
-        InsuranceAdjustment = 8,
-        PatientTransfer = 9,
-        InsuranceTransfer = 10,
-        BillingCompanyTransfer = 12
+        BillingCompanyTransfer = 7
     }
 
     /// <summary>
@@ -22,9 +23,9 @@ namespace Tortara.Framework.WebAPI.Billing.Shared
     /// </summary>
     public enum PaymentAdjusmentEventType
     {
-        Comment = 1,
-        StatusChange = 2,
-        ErrorCorrection = 3
+        Comment = 12,
+        StatusChange = 13,
+        ErrorCorrection = 14
     }
 
     /// <summary>

@@ -427,6 +427,29 @@ namespace Solsalio.Client
             }
         }
         /// <summary>
+        /// Removes every payment applied in this batch and shows the totals again.
+        /// </summary>
+        private void btnCancelAll_Click(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "btnCancelAll_Click";
+
+            try
+            {
+                DeleteAllAppliedPayments();
+                UpdateTotals();
+            }
+            catch (TortaraException ex)
+            {
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Error.Show(ex);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
         /// Opens the service line activity window for the current row, as the claims journal does;
         /// once open, row changes feed it through UpdateOwnedForm.
         /// </summary>
@@ -461,6 +484,58 @@ namespace Solsalio.Client
             {
                 Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
             }
+        }
+
+        /// <summary>
+        /// Builds the service line event a payment applied to a grid row posts: its type, the row's
+        /// claim and service line, the batch and check, the amount the type moves, and for a code
+        /// event its code. Manual entry posts the payment (6) and its group, reason and remark
+        /// codes (8, 10, 11) from the payment; an 835 posts its codes (28 to 30) from the row.
+        /// </summary>
+        private ServiceLineEvent CreateServiceLineEvent(BatchPaymentRow batchPaymentRow, BatchPayment payment, int serviceLineEventTypeId, string gridDesc, string detailsDesc, bool fromRemittance)
+        {
+            ServiceLineEvent slEvent = new ServiceLineEvent();
+
+            slEvent.ClaimNaturalId = batchPaymentRow.ClaimId;
+            slEvent.ServiceLineNaturalId = batchPaymentRow.ServiceLineId;
+            slEvent.ServiceLineJournalId = batchPaymentRow.ServiceLineJournalId;
+            slEvent.ServiceLineEventTypeId = serviceLineEventTypeId;
+            slEvent.EntryDate = DateTime.Now;
+            slEvent.EffectiveDate = payment.EffectiveDate;
+            slEvent.EventDate = payment.EffectiveDate ?? DateTime.Now;
+            slEvent.BatchNumber = payment.BatchNumber;
+            slEvent.BatchCheckNumber = Convert.ToString(payment.CheckNumber);
+            slEvent.BatchCheckAmount = Convert.ToString(payment.CheckAmount);
+            slEvent.CommentText = payment.Comment;
+            slEvent.GridDesc = gridDesc;
+            slEvent.DetailsDesc = detailsDesc;
+
+            if (serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.Payment)
+            {
+                slEvent.PaymentAdjustmentTransferAmount = payment.Payment.ToString();
+            }
+            else if (serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.Discount)
+            {
+                slEvent.PaymentAdjustmentTransferAmount = payment.Discount.ToString();
+            }
+            else if (serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.Transfer)
+            {
+                slEvent.PaymentAdjustmentTransferAmount = payment.Transfer.ToString();
+            }
+            else if (serviceLineEventTypeId == 8 || serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.AdjustmentGroupCode)
+            {
+                slEvent.BillingEDICode = fromRemittance ? batchPaymentRow.GroupCode : Convert.ToString(payment.GroupCodeId);
+            }
+            else if (serviceLineEventTypeId == 10 || serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.AdjustmentReasonCode)
+            {
+                slEvent.BillingEDICode = fromRemittance ? batchPaymentRow.ReasonCode : Convert.ToString(payment.ReasonCodeId);
+            }
+            else if (serviceLineEventTypeId == 11 || serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.RemarkCode)
+            {
+                slEvent.BillingEDICode = fromRemittance ? batchPaymentRow.RemarksCode : payment.RemarksCode;
+            }
+
+            return slEvent;
         }
 
         /// <summary>

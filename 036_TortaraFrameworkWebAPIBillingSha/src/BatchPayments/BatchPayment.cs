@@ -8,6 +8,38 @@ namespace Tortara.Framework.WebAPI.Billing.Shared.BatchPayments
     /// </summary>
     public class BatchPayment
     {
+        /// <summary>
+        /// Which amount of a payment an 835 detail entry carries.
+        /// </summary>
+        public enum BatchPaymentType
+        {
+            Payment = 1,
+            Discount = 2,
+            Transfer = 3
+        }
+
+        /// <summary>
+        /// Balance a payment is applied against (BalanceTypeId): the current balance.
+        /// </summary>
+        public enum BalanceType
+        {
+            CurrentBal = 1
+        }
+
+        /// <summary>
+        /// Journal type ids of the amounts (PaymentJournalTypeId and the others): NoPayment marks
+        /// an entry whose payment amount is 0.
+        /// </summary>
+        public enum JournalType
+        {
+            NoPayment = 0
+        }
+
+        /// <summary>
+        /// Set on an adjustment an 835 makes at claim level rather than on one service line.
+        /// </summary>
+        public Boolean IsClaimLevelAdjustment { get; set; }
+
         #region Declarations
 
         private Int32 patientId;
