@@ -67,6 +67,62 @@ namespace Solsalio.Client
             }
         }
 
+        /// <summary>
+        /// Shows the whole 835 transmission the loaded transaction came in, formatted, as stored.
+        /// </summary>
+        private void btnShowFull835_Click(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "btnShowFull835_Click()";
+            try
+            {
+                Cursor = Cursors.WaitCursor;
+
+                EDI835TransactionInfo transactionInfo = Task.Run(() => EDIServiceWrapper.GetTransactionInfoById(this.transaction835Id)).Result;
+                string full835Text = Task.Run(() => EDIServiceWrapper.GetFull835FormattedTransmissionByTransactionIdFromDB(
+                        MainSDIForm.Server, transactionInfo)).Result;
+
+                var custDialog = new SearchableText() { StartPosition = FormStartPosition.CenterScreen };
+                custDialog.Display(full835Text, "Full 835", 440, 660);
+            }
+            catch (TortaraException ex)
+            {
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show((Exception)ex);
+            }
+            catch (Exception ex)
+            {
+                Tortara.Framework.Common.Error.Show((Exception)new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Saves the batch, its number, check and check amount, with every payment applied in it.
+        /// Returns the saved batch id, or -1 when the server refuses because the rows changed on
+        /// other screens meanwhile.
+        /// </summary>
+        private int SaveData()
+        {
+            BatchPaymentsDTO batchPaymentsDTO = new BatchPaymentsDTO();
+            batchPaymentsDTO.BatchInfo = new BatchPaymentInformation();
+            batchPaymentsDTO.BatchInfo.BatchNumber = txtBatchPayment.Text;
+            batchPaymentsDTO.BatchInfo.CheckNumber = txtCheckPayment.Text;
+            if (ntxtCheckAmountPayment.Text.Length > 0)
+            {
+                batchPaymentsDTO.BatchInfo.CheckAmount = Convert.ToDecimal(Tortara.Framework.Common.CommonMethods.RemoveCurrencyFormating(ntxtCheckAmountPayment.Text));
+            }
+            batchPaymentsDTO.BatchInfo.CreateDate = DateTime.Now;
+            batchPaymentsDTO.BatchInfo.CreateUser = MainSDIForm.appObject.UserID;
+            batchPaymentsDTO.SiteId = MainSDIForm.appObject.SiteID;
+            batchPaymentsDTO.UserId = MainSDIForm.appObject.UserID;
+            batchPaymentsDTO.Payments = appliedPayments;
+
+            return Task.Run(() => BillingPaymentsServiceWrapper.SaveBatchPayments(MainSDIForm.Server, batchPaymentsDTO)).Result;
+        }
+
         private void btn835Segments_Click(object sender, EventArgs e)
         {
             string METHOD_NAME = "btn835Segments_Click()";
