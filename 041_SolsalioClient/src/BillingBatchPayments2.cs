@@ -354,7 +354,7 @@ namespace Solsalio.Client
                 // clearing and refilling the combo does not run the payer-change logic for each
                 // intermediate selection.
                 cboClaimsPayer.SelectedIndexChanged -= cboClaimsPayer_SelectedIndexChanged;
-                CommonMethods.FillBoundCombo(cboClaimsPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false, true, true, comboParams.ToArray());
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboClaimsPayer, MainSDIForm.Server, "batch_payments_payer_combo_box_retrieve_p", "description", "id", false, true, true, comboParams.ToArray());
                 // Clear the selection before reloading services, so the services combo is rebuilt
                 // for "no payer" rather than a payer that may have dropped out of the new date
                 // range.
@@ -420,6 +420,177 @@ namespace Solsalio.Client
             try
             {
                 this.ntxtTransfer.Text = ValidateCurrency(this.ntxtTransfer.Text);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+        /// <summary>
+        /// Removes every payment applied in this batch and shows the totals again.
+        /// </summary>
+        private void btnCancelAll_Click(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "btnCancelAll_Click";
+
+            try
+            {
+                DeleteAllAppliedPayments();
+                UpdateTotals();
+            }
+            catch (TortaraException ex)
+            {
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Error.Show(ex);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
+        /// Opens the service line activity window for the current row, as the claims journal does;
+        /// once open, row changes feed it through UpdateOwnedForm.
+        /// </summary>
+        private void btnGridDetails_Click(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "btnGridDetails_Click";
+
+            try
+            {
+                if (bs.Current == null)
+                {
+                    return;
+                }
+
+                AddServiceLineEventsToCurrentRow();
+                BatchPaymentRow batchPaymentRow = (BatchPaymentRow)bs.Current;
+                if (batchPaymentRow.ServiceLineEvents != null)
+                {
+                    if (OwnedForm == null)
+                    {
+                        OwnedForm = MainSDIForm.ShowOwnedFormDoc("Solsalio.Client.BillingServiceLineActivity",
+                            "Billing Service Line Activity - (Parent Tab: Batch Payments)", 182, false, 800, 900,
+                            new object[] { this, batchPaymentRow.ClaimId, batchPaymentRow });
+                    }
+                }
+                else
+                {
+                    MessageBox.Show("No Service Line Activity for this Service Line is currently supported.", "No Supported Service Line Activity", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
+        /// Builds the service line event a payment applied to a grid row posts: its type, the row's
+        /// claim and service line, the batch and check, the amount the type moves, and for a code
+        /// event its code. Manual entry posts the payment (6) and its group, reason and remark
+        /// codes (8, 10, 11) from the payment; an 835 posts its codes (28 to 30) from the row.
+        /// </summary>
+        private ServiceLineEvent CreateServiceLineEvent(BatchPaymentRow batchPaymentRow, BatchPayment payment, int serviceLineEventTypeId, string gridDesc, string detailsDesc, bool fromRemittance)
+        {
+            ServiceLineEvent slEvent = new ServiceLineEvent();
+
+            slEvent.ClaimNaturalId = batchPaymentRow.ClaimId;
+            slEvent.ServiceLineNaturalId = batchPaymentRow.ServiceLineId;
+            slEvent.ServiceLineJournalId = batchPaymentRow.ServiceLineJournalId;
+            slEvent.ServiceLineEventTypeId = serviceLineEventTypeId;
+            slEvent.EntryDate = DateTime.Now;
+            slEvent.EffectiveDate = payment.EffectiveDate;
+            slEvent.EventDate = payment.EffectiveDate ?? DateTime.Now;
+            slEvent.BatchNumber = payment.BatchNumber;
+            slEvent.BatchCheckNumber = Convert.ToString(payment.CheckNumber);
+            slEvent.BatchCheckAmount = Convert.ToString(payment.CheckAmount);
+            slEvent.CommentText = payment.Comment;
+            slEvent.GridDesc = gridDesc;
+            slEvent.DetailsDesc = detailsDesc;
+
+            if (serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.Payment)
+            {
+                slEvent.PaymentAdjustmentTransferAmount = payment.Payment.ToString();
+            }
+            else if (serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.Discount)
+            {
+                slEvent.PaymentAdjustmentTransferAmount = payment.Discount.ToString();
+            }
+            else if (serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.Transfer)
+            {
+                slEvent.PaymentAdjustmentTransferAmount = payment.Transfer.ToString();
+            }
+            else if (serviceLineEventTypeId == 8 || serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.AdjustmentGroupCode)
+            {
+                slEvent.BillingEDICode = fromRemittance ? batchPaymentRow.GroupCode : Convert.ToString(payment.GroupCodeId);
+            }
+            else if (serviceLineEventTypeId == 10 || serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.AdjustmentReasonCode)
+            {
+                slEvent.BillingEDICode = fromRemittance ? batchPaymentRow.ReasonCode : Convert.ToString(payment.ReasonCodeId);
+            }
+            else if (serviceLineEventTypeId == 11 || serviceLineEventTypeId == (int)ServiceLineEvent.ServiceLineEventType.RemarkCode)
+            {
+                slEvent.BillingEDICode = fromRemittance ? batchPaymentRow.RemarksCode : payment.RemarksCode;
+            }
+
+            return slEvent;
+        }
+
+        /// <summary>
+        /// Adds to the current row the service line events the search brought back for its service
+        /// line journal, keeping the events already on the row (those posted in this batch).
+        /// </summary>
+        private void AddServiceLineEventsToCurrentRow()
+        {
+            BatchPaymentRow batchPaymentRow = bs.Current as BatchPaymentRow;
+            if (batchPaymentRow == null || serviceLineEvents == null)
+            {
+                return;
+            }
+
+            foreach (ServiceLineEvent slEvent in serviceLineEvents)
+            {
+                if (slEvent.ServiceLineJournalId == batchPaymentRow.ServiceLineJournalId)
+                {
+                    if (batchPaymentRow.ServiceLineEvents == null)
+                    {
+                        batchPaymentRow.ServiceLineEvents = new List<ServiceLineEvent>();
+                    }
+                    if (!batchPaymentRow.ServiceLineEvents.Contains(slEvent))
+                    {
+                        batchPaymentRow.ServiceLineEvents.Add(slEvent);
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Same normalization as the discount field, applied to the payment amount.
+        /// </summary>
+        private void ntxtPayment_Leave(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "ntxtPayment_Leave";
+
+            try
+            {
+                this.ntxtPayment.Text = ValidateCurrency(this.ntxtPayment.Text);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+        /// <summary>
+        /// Same normalization as the discount field, applied to the check amount.
+        /// </summary>
+        private void ntxtCheckAmountPayment_Leave(object sender, EventArgs e)
+        {
+            string METHOD_NAME = "ntxtCheckAmountPayment_Leave";
+
+            try
+            {
+                this.ntxtCheckAmountPayment.Text = ValidateCurrency(this.ntxtCheckAmountPayment.Text);
             }
             catch (Exception ex)
             {

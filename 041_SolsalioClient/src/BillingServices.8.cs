@@ -62,16 +62,16 @@ namespace Solsalio.Client {
                 }
 
                 // If effectiveOn or effectiveTo has a date, these dates will refine the combobox data.
-                CommonMethods.FillBoundCombo(
-                    cbo: cboBillingPayer
-                    , server: MainSDIForm.Server
-                    , procName: "billing_payers_combo_p"
-                    , value: "payer_name"
-                    , key: "natural_id"
-                    , blank: false
-                    , bUseMasterCache: false
-                    , sort: true
-                    , procParams: procParams.ToArray()
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(
+                    boundControl: cboBillingPayer
+                    , remoteServer: MainSDIForm.Server
+                    , selectProcedure: "billing_payers_combo_p"
+                    , displayColumn: "payer_name"
+                    , valueColumn: "natural_id"
+                    , inludeAll: false
+                    , includeNull: false
+                    , sortAlphabetically: true
+                    , parameters: procParams.ToArray()
                 );
 
                 // If the refill changed the selected value, the earlier payer is selected again.
