@@ -460,19 +460,19 @@ namespace Solsalio.Common
         }
 
         /// <summary>
-        /// The entries of the order screen's order combo. Several order types share one entry
-        /// (the titrate/detox types, the phase and schedule types), and each entry's value is the
-        /// type id of the first type it stands for: 1 special take-outs, 2 dose change, 3 titrate,
-        /// 4 phase/schedule, 6 drug/dose type, 10 custom.
+        /// The entries of the order screen's order combo (the order methods), one per tab of the
+        /// screen: several order types share one entry (the titrate/detox types, the phase and
+        /// schedule types). The values are those the screen's save maps key on: 1 custom, 2
+        /// titrate/detox, 3 dose change, 4 drug/dose type, 5 schedule/phase, 6 special take-outs.
         /// </summary>
         public enum OrderType
         {
-            STO_Takeouts = 1, enuSpecialTakeouts = STO_Takeouts, SpecialTakeout = STO_Takeouts,
-            Change_Dose = 2, DoseChg = Change_Dose, enuDoseChange = Change_Dose, DoseChange = Change_Dose,
-            Change_Qty = 3, UpDown = Change_Qty,
-            Change_Schedule = 4, Schedule = Change_Schedule, PhaseChange = Change_Schedule,
-            New = 6, DrugType = New,
-            Stop = 10, Custom = Stop
+            Stop = 1, Custom = Stop,
+            Change_Qty = 2, UpDown = Change_Qty,
+            Change_Dose = 3, DoseChg = Change_Dose, enuDoseChange = Change_Dose, DoseChange = Change_Dose,
+            New = 4, DrugType = New,
+            Change_Schedule = 5, Schedule = Change_Schedule, PhaseChange = Change_Schedule,
+            STO_Takeouts = 6, enuSpecialTakeouts = STO_Takeouts, SpecialTakeout = STO_Takeouts
         }
 
         /// <summary>

@@ -17,6 +17,6 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
         enuPharmRxStore,    // special outpatient status used to work with Drfirst, does not imply that this order was placed in the Rx Store, rather that the work is being done for the outpatient pharmacy Rx store
         // the order screen's own status for an order its checks refused, and its names for the above
         Error,
-        Pending = enuPending, Processing = enuInProgress, Completed = enuProcessed
+        Pending = enuPending, Staging = enuPending, Processing = enuInProgress, Completed = enuProcessed
     }
 }

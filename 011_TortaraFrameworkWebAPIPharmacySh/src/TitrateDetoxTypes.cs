@@ -7,6 +7,8 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
     {
         enuTitrateUp = 1,
         enuTitrateDown = 2,
-        enuCustom = 3
+        enuCustom = 3,
+        // the approval screen's names: a dose brought down is a taper, one brought up a titration
+        Taper = enuTitrateDown, Titration = enuTitrateUp
     }
 }

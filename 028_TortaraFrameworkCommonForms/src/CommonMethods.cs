@@ -2500,6 +2500,14 @@ namespace Tortara.Framework.Common.Forms
         #endregion
         #region RestoreLabels
         /// <summary>
+        /// RestoreLabels with Color.Empty, the colour the screens put back on their labels.
+        /// </summary>
+        public static void RestoreLabels(Control control)
+        {
+            RestoreLabels(control, Color.Empty);
+        }
+
+        /// <summary>
         /// This puts the given colour back on every required field's label, walking the whole tree.
         /// It also clears the shared flag that ResetLabel reports.
         /// </summary>

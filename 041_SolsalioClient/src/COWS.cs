@@ -1078,7 +1078,7 @@ namespace Solsalio.Client
                     {
                         // Signed is set to 0 locally so the grid shows the row as unsigned without
                         // a reload.
-                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.wsotCows, 0, ((PatientCOWSAssessment)bs.Current).Id, ((App)MainSDIForm.appObject).UserID);
+                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.COWS, 0, ((PatientCOWSAssessment)bs.Current).Id, ((App)MainSDIForm.appObject).UserID);
                         ((PatientCOWSAssessment)bs.Current).Signed = 0;
                     }
                 }
@@ -1177,7 +1177,7 @@ namespace Solsalio.Client
 
                             // The signatures for this Id are voided on every delete, whether or
                             // not the row was signed.
-                            DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.wsotCows, 0, ((PatientCOWSAssessment)bs.Current).Id, ((App)MainSDIForm.appObject).UserID);
+                            DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.COWS, 0, ((PatientCOWSAssessment)bs.Current).Id, ((App)MainSDIForm.appObject).UserID);
 
                             // The removal is wrapped in BeginInit/EndInit so the grid handles it
                             // as one change while the current row shifts.
@@ -1438,7 +1438,7 @@ namespace Solsalio.Client
                     object[] objects = new object[1];
                     objects[0] = new SignableEntity
                     {
-                        SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.wsotCows,
+                        SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.COWS,
                         ObjectSubtypeId = 0,
                         KeyId = Convert.ToInt32(((DataRow)grdDetails.CurrentRow).Cells["Id"].Value),
                     };

@@ -311,7 +311,7 @@ namespace Solsalio.Client
                 {
                     object[] paramValues = new object[1];
                     Tortara.Framework.WebAPI.Shared.SignableEntity objSignable = new Tortara.Framework.WebAPI.Shared.SignableEntity();
-                    objSignable.SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.HealthScreenTest;
+                    objSignable.SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.HealthScreen;
                     objSignable.ObjectSubtypeId = 0;
                     // The selected detail row's test_id becomes the key of the HealthScreenTest
                     // signable entity handed to the signature manager.

@@ -85,7 +85,7 @@ namespace Solsalio.Client
             {
                 Cursor = Cursors.WaitCursor;
                 //    ------> Access Permission Check <-----------------------                                              
-                if (MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)DocProcessTypes.OrderType, Convert.ToInt32(cboOrder.SelectedValue)))
+                if (MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.FieldSecurityObjectType.OrdersMethods, Convert.ToInt32(cboOrder.SelectedValue)))
                 {
                     // The pre-approve preference decides whether prepared orders are processed
                     // immediately.
@@ -93,7 +93,7 @@ namespace Solsalio.Client
 
                     if (miOrderMode == OrderMode.Add)
                     {
-                        var preparedOrders = PrepareOrders_AddMode(patientIDs, processImmediately: processImmediately);
+                        var preparedOrders = PrepareOrders_AddMode(patientIDs, preApproveOrders: processImmediately);
                         // The combo value must be one of the keys 1 to 6 above, or First() throws
                         // InvalidOperationException. The key is the combo value, not the
                         // eOrderTypeID the save method writes.
@@ -104,7 +104,7 @@ namespace Solsalio.Client
                         // Edit mode always saves for the current patient alone and ignores
                         // patientIDs. The signed flag from the prompt above goes to the prepare
                         // step.
-                        var preparedOrders = PrepareOrders_EditMode(new[] { MainSDIForm.CurrentPatientID }, processImmediately: processImmediately, isModifyingSigned: bIsEditingSigned);
+                        var preparedOrders = PrepareOrders_EditMode(new[] { MainSDIForm.CurrentPatientID }, preApproveOrders: processImmediately, bVoidSignatures: bIsEditingSigned);
                         results = editModeFuncMap[miOrderMode].Where(pred => pred.Item1 == Convert.ToInt32(cboOrder.SelectedValue)).First().Item2(preparedOrders);
                     }
 

@@ -47,7 +47,7 @@ namespace Solsalio.Client
                 order.sNextProcessingDate = txtOrderDate.Text;
                 // New orders always start in Staging, with a change counter of zero. Whether they
                 // count as approved is decided separately by preApproveOrders.
-                order.eOrderStatusID = Convert.ToInt32(OrderStatus.Staging);
+                order.eOrderStatusID = Convert.ToInt32(OrderStatuses.Staging);
                 order.bApproved = preApproveOrders;
                 order.iPatientID = patientID;
                 order.sReason = txtReason.Text;
@@ -481,7 +481,7 @@ namespace Solsalio.Client
                 if (dteCustomExpiryDate.BindableValue != DBNull.Value)
                 {
                     // Only the date parts of the expiry and processing dates are compared.
-                    if (!Tortara.Framework.Common.CommonMethods.IsDateInFuture(dteCustomExpiryDate.Value.ToShortDateString(), dteCustomProcessDate.Value.ToShortDateString()))
+                    if (!Tortara.Framework.Common.CommonMethods.IsDateInFuture(dteCustomExpiryDate.Value.ToShortDateString(), dteCustomProcessDate.Value.ToShortDateString(), true))
                     {
                         ShowExpirationDateBeforeProcessOnDateMessage();
                         orderResults.AddRange(orders.Select(order => new OrderResult(order, true)));

@@ -108,7 +108,7 @@ namespace Solsalio.Client
 							{
 								if (!bBatchMode)
 								{
-									ShowPatientHasExistingDrugDoseChangeOrderMessage(null, calendar.BindableValue, showActiveBatchOrderMessage: false, showEditingMessage: true);
+									ShowPatientHasExistingDrugDoseChangeOrderMessage(null, calendar.BindableValue, drugOnly: false, doseOnly: true);
 
 									calendar.AssociatedLabel.ForeColor = RequiredFieldColor;
 									// In single mode, the result list holds only this order. The

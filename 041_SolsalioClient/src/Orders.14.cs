@@ -169,8 +169,8 @@ namespace Solsalio.Client
                                     {
                                         if (orderType == OrderTypes.DrugX)
                                         {
-                                            tabTitrateDetox.RestoreLabels(System.Drawing.Color.Empty);
-                                            this.lblRequired.Visible = tabTitrateDetox.ResetLabel(RequiredFieldColor);
+                                            CommonMethods.RestoreLabels(tabTitrateDetox, System.Drawing.Color.Empty);
+                                            this.lblRequired.Visible = CommonMethods.ResetLabel(tabTitrateDetox, RequiredFieldColor);
                                             if (this.lblRequired.Visible)
                                             {
                                                 ShowFieldsRequiredMessage();

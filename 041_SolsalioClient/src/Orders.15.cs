@@ -339,7 +339,7 @@ namespace Solsalio.Client
                 int reportId = 30;
                 int iSummaryId = 3;
                 List<ReportParameterInfo> reportParameters = ReportRenderingHelperMethods.GetGlobalReportParameters(
-                    MainSDIForm.Server, MainSDIForm.appObject.SiteID, reportId);
+                    MainSDIForm.Server, MainSDIForm.appObject.SiteID, reportId, "");
                 // Each dynamic parameter's position is one past the current count, so the order
                 // they are added in sets their positions. The global parameters come first, then
                 // dynamicParam1 to dynamicParam8.

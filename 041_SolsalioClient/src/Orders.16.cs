@@ -46,7 +46,7 @@ namespace Solsalio.Client
 			
 			try
 			{
-				MainSDIForm.ShowDialogDoc( "Solsalio.Client.Comments", "Order Comments", 57, false, 0, 0, new string[] {mlPatientId.ToString(), ((int)CommentsAnchorType.Order).ToString()});
+				MainSDIForm.ShowDialogDoc( "Solsalio.Client.Comments", "Order Comments", 57, false, 0, 0, new string[] {mlPatientId.ToString(), ((int)Solsalio.Common.MethEnumerators.CommentTypes.Orders).ToString()});
 			}
 			catch( TortaraException ex )
 			{

@@ -825,7 +825,7 @@ namespace Solsalio.Client
               // order's final type and id. This happens even when a validation step above failed.
               if (bVoidSignatures)
               {
-                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Solsalio.Common.DocType.ORDERS, objOrder.eOrderTypeID, (int)objOrder.lOrderID, ((App)MainSDIForm.appObject).UserID);
+                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.Order, objOrder.eOrderTypeID, (int)objOrder.lOrderID, ((App)MainSDIForm.appObject).UserID);
               }
 							break;
 					}

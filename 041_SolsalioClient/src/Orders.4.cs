@@ -682,11 +682,11 @@ namespace Solsalio.Client
 								Binding bind = null;
 								bind = new Binding(this.columnInfo[column].bindableProperty, dsDetails.Tables[0], this.columnInfo[column].columnDBName);
 								bind.Format += new ConvertEventHandler(FormatHandler);
-								this.columnInfo[column].bindableControl.DataBindings.Add(bind);
+								((Control)this.columnInfo[column].bindableControl).DataBindings.Add(bind);
 							}
 							else
 							{
-                                this.columnInfo[column].bindableControl.DataBindings.Add(this.columnInfo[column].bindableProperty, dsDetails.Tables[0], this.columnInfo[column].columnDBName);
+                                ((Control)this.columnInfo[column].bindableControl).DataBindings.Add(this.columnInfo[column].bindableProperty, dsDetails.Tables[0], this.columnInfo[column].columnDBName);
 							}
 						}
 					}
