@@ -595,7 +595,9 @@ namespace Solsalio.Common
             enuInventoryLabels,
             enuBulkBarcodeLabels,
             enuReceipts,
-            enuBagLabels
+            enuBagLabels,
+            // labels made through the Label Preparation dialog instead of printed straight away
+            Standard
         }
 
         public enum LabelSelection

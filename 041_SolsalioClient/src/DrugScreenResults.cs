@@ -134,10 +134,10 @@ namespace Solsalio.Client
 			try
 			{
                 //Initialize cell image viewer
-                cellImageViewer = new ImageViewer(0, 0);
+                cellImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
 
 
-                dsCellImageViewer = new ImageViewer(0, 0);
+                dsCellImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
 
                 reportID = (int)Solsalio.ClientReports.Report17; // Drug Screen, Client Report.
 
@@ -231,10 +231,10 @@ namespace Solsalio.Client
 			try
 			{
                 //Initialize cell image viewer
-                cellImageViewer = new ImageViewer(0, 0);
+                cellImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
 
 
-                dsCellImageViewer = new ImageViewer(0, 0);
+                dsCellImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
 
                 reportID = (int)Solsalio.ClientReports.Report17; // Drug Screen, Client Report.
 

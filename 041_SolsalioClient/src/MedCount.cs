@@ -891,7 +891,7 @@ using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 				columnInfo[(int)gridColumns.colModifiedByID].columnDeleteIndex = 0;
 				// Marked as the modified-by column and defaulted to the signed-in user, so the
 				// save records who changed the row without any control on the form.
-				columnInfo[(int)gridColumns.colModifiedByID].columnSpecialType = (int) ColumnInfo.SpecialTypes.IsModifiedBy;
+				columnInfo[(int)gridColumns.colModifiedByID].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
 				columnInfo[(int)gridColumns.colModifiedByID].columnDefaultValue = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID.ToString();
 
 				columnInfo[(int)gridColumns.colLastDoseDate].columnDBName = "last_dose_date";
@@ -1177,7 +1177,7 @@ using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
                 {
                     // Only in New or Edit. Text changes from binding while browsing rows would
                     // otherwise overwrite the stored compliance value.
-                    if (this.currentMode == modes.Edit || this.currentMode == modes.New)
+                    if (this.currentMode == modes.editMode || this.currentMode == modes.newMode)
                     {
                         // Both counts must be filled in. Until then the box keeps its previous
                         // state.
@@ -1225,7 +1225,7 @@ using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
             {
                 if (!(lblTotalBottlesPatientShouldHaveVal.Text.Equals("0")))
                 {
-                    if (this.currentMode == modes.Edit || this.currentMode == modes.New)
+                    if (this.currentMode == modes.editMode || this.currentMode == modes.newMode)
                     {
                         if (!(txtNoofFullDoses.Text.Equals("")) && (!(txtNoofEmptyDoses.Text.Equals(""))))
                         {
@@ -1354,7 +1354,7 @@ using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
             try
             {
-                if (this.currentMode == modes.Edit || this.currentMode == modes.New)
+                if (this.currentMode == modes.editMode || this.currentMode == modes.newMode)
                 {
                     ResetUserCombo(true);
                 }
@@ -1461,8 +1461,8 @@ using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 
             try
             {
-                CommonMethods.FillBoundCombo(cboDrugScreenCollected, MainSDIForm.Server, "user_info_retrieve_p", "description", "id", false, true, true, false, includeInactive, orderByLastFirstName);
-                CommonMethods.FillBoundCombo(cboPrescriptionsRegistered, MainSDIForm.Server, "user_info_retrieve_p", "description", "id", false, true, true, false, includeInactive, orderByLastFirstName);
+                CommonMethods.FillBoundCombo(cboDrugScreenCollected, MainSDIForm.Server, "user_info_retrieve_p", "description", "id", false, true, new object[] { true, false, includeInactive, orderByLastFirstName });
+                CommonMethods.FillBoundCombo(cboPrescriptionsRegistered, MainSDIForm.Server, "user_info_retrieve_p", "description", "id", false, true, new object[] { true, false, includeInactive, orderByLastFirstName });
             }
             catch (TortaraException nlEx)
             {
@@ -1532,10 +1532,10 @@ using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
                 }
                 else
                 {
-                    btnDelete.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)SECURITY_ACCESS_TYPE_ENUM.REPORT, 175);
-                    btnEdit.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)SECURITY_ACCESS_TYPE_ENUM.REPORT, 175);
+                    btnDelete.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Report, 175);
+                    btnEdit.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Report, 175);
                     btnPrint.Enabled = false;
-                    btnNew.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)SECURITY_ACCESS_TYPE_ENUM.REPORT, 175);
+                    btnNew.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Report, 175);
                 }
 
             }

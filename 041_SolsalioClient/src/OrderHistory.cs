@@ -197,8 +197,8 @@ namespace Solsalio.Client
 				this.PatientID = System.Convert.ToInt32(arguments[0]);
 				this.RetrieveData(this.currentPage, this.pageSize, this.PatientID, this.ProcessDate, this.chkFutureOrders.Checked);
 				// These placeholder viewers are replaced straight away by InitCellImageViewer.
-				this.cellSigningImageViewer = new ImageViewer(0, 0);
-				this.cellDoseChangeDirection = new ImageViewer(0, 0);
+				this.cellSigningImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
+				this.cellDoseChangeDirection = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
 				this.InitCellImageViewer();
 				this.grdHistory.Columns["signed"].CellViewer = this.cellSigningImageViewer;
 				this.grdHistory.Columns["dose_change_direction"].CellViewer = this.cellDoseChangeDirection;
@@ -252,8 +252,8 @@ namespace Solsalio.Client
 					this.InitForm();
 					this.chkFutureOrders.Checked = this.SdiParent.appObject.Preferences.GetBoolPreference("defaultOrderHistorytoFuture");
 					this.RetrieveData(this.currentPage, this.pageSize, this.PatientID, this.ProcessDate, this.chkFutureOrders.Checked);
-					this.cellSigningImageViewer = new ImageViewer(0, 0);
-					this.cellDoseChangeDirection = new ImageViewer(0, 0);
+					this.cellSigningImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
+					this.cellDoseChangeDirection = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
 					this.InitCellImageViewer();
 					this.grdHistory.Columns["signed"].CellViewer = this.cellSigningImageViewer;
 					this.grdHistory.Columns["dose_change_direction"].CellViewer = this.cellDoseChangeDirection;

@@ -424,7 +424,7 @@ namespace Solsalio.Client
                 if (ctCodeTables != null)
                 {
                     // Fill the drug type combo
-                    ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugType, (int)CodeTableType.OtherDrugType, false, true);
+                    ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctOtherMedicationDrugTypes, false, true);
 
                     // Set the 1st item in combo as selected
                     

@@ -365,7 +365,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colModifiedBy].columnDeleteIndex = 2;
                 // As a DATABASE_USER column this value is filled from the signed-in user given in
                 // columnDefaultValue, not typed in by staff.
-                columnInfo[(int)gridColumns.colModifiedBy].columnSpecialType = Tortara.Framework.WebAPI.Core.Shared.Structures.ColumnSpecialType.DATABASE_USER;
+                columnInfo[(int)gridColumns.colModifiedBy].columnSpecialType = Tortara.Framework.Forms.ColumnSpecialTypes.ParameterDefault;
                 // The user id is read once, when the form is initialised, and stays the default
                 // until InitForm runs again.
                 columnInfo[(int)gridColumns.colModifiedBy].columnDefaultValue = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID.ToString();

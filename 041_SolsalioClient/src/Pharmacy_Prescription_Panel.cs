@@ -127,7 +127,7 @@ namespace Solsalio.Client
                 // call was not told to skip it by the second argument, and the patient record has
                 // DrFirstPatient set. The patient lookup blocks the UI thread through .Result
                 // until it returns.
-                if ((PatientID > 0) && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference(Config.Preferences.UseSystmOne.ToString()) && !bypassSystemOneForDosingCheckedMode && Task.Run(() => PatientInfoServiceWrapper.GetPatient(MainSDIForm.Server, PatientID)).Result.DrFirstPatient)
+                if ((PatientID > 0) && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne") && !bypassSystemOneForDosingCheckedMode && Task.Run(() => PatientInfoServiceWrapper.GetPatient(MainSDIForm.Server, PatientID)).Result.DrFirstPatient)
                 {
                     this.InitSystmOne();
                     if (inactiveOrInvalid && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission(1, SecurityObjectID))
@@ -1084,7 +1084,7 @@ namespace Solsalio.Client
                     }
                         // With SystmOne on, the prescription number comes from the sync, so it
                         // cannot be edited.
-                        if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference(Config.Preferences.UseSystmOne.ToString()))
+                        if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne"))
                     {
                         this.prescriptionDetailsPanel.txtRxNum.ReadOnly = true;
 
@@ -1311,7 +1311,7 @@ namespace Solsalio.Client
                 // a SystmOne patient while the SystmOne preference is on, because those scripts
                 // come from the sync.
                 PatientInfo patientInfo = Task.Run(() => PatientInfoServiceWrapper.GetPatient(MainSDIForm.Server, PatientID)).Result;
-                if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference(Config.Preferences.UseSystmOne.ToString()) && patientInfo.DrFirstPatient)
+                if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne") && patientInfo.DrFirstPatient)
                 {
                     btnNew.Enabled = false;
                 }
@@ -1362,7 +1362,7 @@ namespace Solsalio.Client
                                 // patient. So with SystmOne off, or for a non-SystmOne patient,
                                 // Edit stays enabled even for suspended, expired or cancelled
                                 // scripts.
-                                if (!(currentMode == FormModes.Update) && suspandConditionMet || !((App)MainSDIForm.appObject).Preferences.GetBoolPreference(Config.Preferences.UseSystmOne.ToString()) || !bIsSystemOnePatient)
+                                if (!(currentMode == FormModes.Update) && suspandConditionMet || !((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne") || !bIsSystemOnePatient)
                                 {
                                     this.btnEdit.Enabled = true;
                                 }
@@ -2322,7 +2322,7 @@ namespace Solsalio.Client
                     {
                         this.Close(this.Tag.ToString());
                     }
-                    else if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference(Config.Preferences.UseSystmOne.ToString()) && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference(Config.Preferences.UseCheckedPrescriptionDosing.ToString()))
+                    else if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne") && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseCheckedPrescriptionDosing"))
                     {
                         // Closing warns when any script, including a cancelled one, is neither
                         // suspended nor checked. This check only happens when both SystmOne and

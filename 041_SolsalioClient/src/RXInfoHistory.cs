@@ -348,7 +348,7 @@ namespace Solsalio.Client
                 string ID = ((DataRow)grdHistory.SelectedRows[0]).Cells["id"].Value.ToString();
                 // The prescription id is passed as text in the final argument, and the patient
                 // comes from MainSDIForm rather than from this form's PatientID.
-                MainSDIForm.ShowDialogDoc("Solsalio.Client.RxInfo", "Prescription Information", (int)BaseSDIForm.EnumDocumentTypes.RXINFO, false, 0, 0, MainSDIForm.CurrentPatientID, (System.Object)ID);
+                MainSDIForm.ShowDialogDoc("Solsalio.Client.RxInfo", "Prescription Information", 18, false, 0, 0, MainSDIForm.CurrentPatientID, (System.Object)ID);
             }
             catch (TortaraException ex)
             {

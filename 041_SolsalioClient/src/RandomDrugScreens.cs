@@ -1079,7 +1079,7 @@ namespace Solsalio.Client
             {
                 LabelPrinter printerPreferences = new LabelPrinter(this.Server);
                 LabelPreparation labelPrep = new LabelPreparation(this.MainSdiForm);
-                printerPreferences.Retrieve(MethEnumerators.LabelOptions.DrugScreenLabel, printerPreferences);
+                printerPreferences.Retrieve(MethEnumerators.LabelOptions.enuUALabels, printerPreferences);
                 // If nothing was scheduled, whether there is no table or no rows, nothing prints
                 // and no error is raised.
                 if (this.dsPatientDates.Tables.Count > 0)
@@ -1093,8 +1093,8 @@ namespace Solsalio.Client
                             // fixed.
                             labelPrep.PrintLabels(printerPreferences,
                                 1,
-                                MethEnumerators.LabelOptions.DrugScreenLabel,
-                                MethEnumerators.LabelSelection.Selected,
+                                MethEnumerators.LabelOptions.enuUALabels,
+                                MethEnumerators.LabelSelection.enuIndividual,
                                 this.MainSdiForm.appObject.UserID,
                                 Tortara.Framework.Common.Forms.CommonMethods.GetUserSiteID(this.MainSdiForm.appObject),
                                 this.MainSdiForm.appObject.MachineName,

@@ -378,7 +378,7 @@ namespace Solsalio.Client
         Int32  iDoseTypeId    = 0; //doseinfo retrieve
         string sDispenseDate  = grdDetails.DataRows[iRowPosition].Cells["start_date"].Value.ToString();
         string sTakeOnDate    = grdDetails.DataRows[iRowPosition].Cells["start_date"].Value.ToString();
-        MethEnumerators.LabelOptions peLabelOptions = MethEnumerators.LabelOptions.DYMO320PacketRx;
+        MethEnumerators.LabelOptions peLabelOptions = MethEnumerators.LabelOptions.enuRXLabels;
         Int32 iSiteId       = MainSDIForm.appObject.SiteID;
         Int32 iUserId       = MainSDIForm.appObject.UserID;
         string sWorkStationdId = MainSDIForm.appObject.MachineName;
@@ -428,7 +428,7 @@ namespace Solsalio.Client
           Int32  iDoseTypeId    = 0; //doseinfo retrieve
           string sDispenseDate  = grdDetails.DataRows[iRowPosition].Cells["start_date"].Value.ToString();
           string sTakeOnDate    = grdDetails.DataRows[iRowPosition].Cells["start_date"].Value.ToString();
-          MethEnumerators.LabelOptions peLabelOptions = MethEnumerators.LabelOptions.DYMO320PacketRx;
+          MethEnumerators.LabelOptions peLabelOptions = MethEnumerators.LabelOptions.enuRXLabels;
           Int32 iSiteId       = MainSDIForm.appObject.SiteID;
           Int32 iUserId       = MainSDIForm.appObject.UserID;
           string sWorkStationdId = MainSDIForm.appObject.MachineName;
@@ -897,23 +897,23 @@ namespace Solsalio.Client
 
         // Preview is turned on only for the DYMO packet label option. Both print handlers always
         // pass that option.
-        if (peLabelOptions == MethEnumerators.LabelOptions.DYMO320PacketRx)
+        if (peLabelOptions == MethEnumerators.LabelOptions.enuRXLabels)
         {
           bLabelPreview = true;
         }
 
-        objPrinter = objPrinter.Retrieve(MethEnumerators.LabelOptions.DYMO320PacketRx, objPrinter);
+        objPrinter = objPrinter.Retrieve(MethEnumerators.LabelOptions.enuRXLabels, objPrinter);
         objPrinter.ServerName = MainSDIForm.Server;
 
         // Labels are printed directly only when the printer layout is one row by one column. Any
         // other layout with the DYMO option falls through to the message in the last branch.
         if ((objPrinter.Rows == 1) && (objPrinter.Columns == 1))
         {
-          objPrinter = objPrinter.Retrieve(MethEnumerators.LabelOptions.DYMO320PacketRx, objPrinter);
+          objPrinter = objPrinter.Retrieve(MethEnumerators.LabelOptions.enuRXLabels, objPrinter);
 
           // Print labels
-          oLabelPrep.PrintLabels(objPrinter, 1, MethEnumerators.LabelOptions.DYMO320PacketRx, 
-            MethEnumerators.LabelSelection.Single, piUserId, 
+          oLabelPrep.PrintLabels(objPrinter, 1, MethEnumerators.LabelOptions.enuRXLabels, 
+            MethEnumerators.LabelSelection.enuIndividual, piUserId, 
             Tortara.Framework.Common.Forms.CommonMethods.GetUserSiteID(MainSDIForm.appObject), psWorkStationdId, psProgramArea,
             psDispenseDate, psTakeOnDate, 
             false, // Verbal calls

@@ -10,6 +10,8 @@ namespace Solsalio.Integration.SystmOne.Classes.Enumerators
         enuOnlyExistingScripts,
         enuScriptOverlap,
         enuHasUncheckedScripts,
-        enuError
+        enuError,
+        // the prescription panel's names: a sync left waiting on SystmOne, and no sync
+        WaitForSystmOne, None
     }
 }

@@ -191,4 +191,13 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	{
 		ReconcileInventory = 1
 	}
+
+	/// <summary>
+	/// Window messages the screens send their controls: WM_SETREDRAW (0x000B) turns a control's
+	/// redrawing off and on around a long update.
+	/// </summary>
+	public enum TortaraMessages
+	{
+		WM_SETREDRAW = 0x000B
+	}
 }
