@@ -406,5 +406,172 @@ namespace Solsalio.Client
         }
         #endregion
 
+        #region Screening buttons and grid
+
+        /// <summary>
+        /// Fills the result combos: HIV, hepatitis C, pregnancy, TB and RPR from the health screen
+        /// test results list, the COVID vaccine combo from the vaccine statuses.
+        /// </summary>
+        private void LoadListsAndCombos()
+        {
+            const string METHOD_NAME = "LoadListsAndCombos";
+            try
+            {
+                int resultsType = (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHealthScreenTestResultsTypes;
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboHIV, resultsType);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboHepC, resultsType);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboPregnancy, resultsType);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboTB, resultsType);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboRPR, resultsType);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCovidVaccine, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHealthScreenVaccineStatus);
+            }
+            catch (TortaraException netEx)
+            {
+                netEx.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw netEx;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+            }
+        }
+
+        /// <summary>
+        /// Starts a new screening: the detail fields are emptied and unlocked, and the grid is
+        /// held until Save or Cancel.
+        /// </summary>
+        private void btnNew_Click(object sender, System.EventArgs e)
+        {
+            const string METHOD_NAME = "btnNew_Click";
+            try
+            {
+                currentMode = HealthScreen.modes.newMode;
+                ClearDetails();
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, false);
+                grdDetails.Enabled = false;
+                SetButtonState();
+            }
+            catch (TortaraException netEx)
+            {
+                netEx.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(netEx);
+            }
+            catch (Exception ex)
+            {
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
+        /// Edits the selected screening (also on a double click in the grid): its fields are
+        /// unlocked and the grid is held until Save or Cancel. Nothing happens without a selected
+        /// screening or without edit permission.
+        /// </summary>
+        private void btnEdit_Click(object sender, System.EventArgs e)
+        {
+            const string METHOD_NAME = "btnEdit_Click";
+            try
+            {
+                if (grdDetails.DataRows.Count == 0 || currentRowNumber < 0 || !mbHasEditPermission || this.IsChartMode)
+                    return;
+
+                currentMode = HealthScreen.modes.editMode;
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, false);
+                grdDetails.Enabled = false;
+                SetButtonState();
+            }
+            catch (TortaraException netEx)
+            {
+                netEx.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(netEx);
+            }
+            catch (Exception ex)
+            {
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
+        /// Saves the new or edited screening. A required field left empty marks its label and
+        /// shows the required note instead; the screen then stays in its mode.
+        /// </summary>
+        private void btnSave_Click(object sender, System.EventArgs e)
+        {
+            const string METHOD_NAME = "btnSave_Click";
+            try
+            {
+                Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(pnlDetails, System.Drawing.Color.Empty);
+                lblRequired.Visible = Tortara.Framework.Common.Forms.CommonMethods.ResetLabel(pnlDetails, System.Drawing.Color.Firebrick);
+                if (lblRequired.Visible)
+                    return;
+
+                SaveData(currentMode, currentRowNumber);
+
+                Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, true);
+                currentMode = HealthScreen.modes.noneMode;
+                grdDetails.Enabled = true;
+                SetButtonState();
+            }
+            catch (TortaraException netEx)
+            {
+                netEx.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(netEx);
+            }
+            catch (Exception ex)
+            {
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
+        /// Shows the screening selected in the grid: the bound fields follow the table's position,
+        /// and height (stored in inches) and weight are written out as Cancel does.
+        /// </summary>
+        private void grdDetails_SelectedRowsChanged(object sender, System.EventArgs e)
+        {
+            const string METHOD_NAME = "grdDetails_SelectedRowsChanged";
+            try
+            {
+                if (isLoading || currentMode != HealthScreen.modes.noneMode || grdDetails.SelectedRows.Count == 0)
+                    return;
+
+                currentRowNumber = grdDetails.DataRows.IndexOf(grdDetails.SelectedRows[0]);
+                if (currentRowNumber > -1 && currentRowNumber < dsTestResults.Tables[0].Rows.Count)
+                {
+                    ((CurrencyManager)this.BindingContext[dsTestResults.Tables[0]]).Position = currentRowNumber;
+
+                    string heightField = dsTestResults.Tables[0].Rows[currentRowNumber]["height"].ToString();
+                    string weightField = dsTestResults.Tables[0].Rows[currentRowNumber]["weight"].ToString();
+                    txtHeightFt.Text = heightField.Length > 0 ? Math.Floor(Convert.ToInt32(heightField) / 12.0).ToString() : "";
+                    txtHeightIn.Text = heightField.Length > 0 ? (Convert.ToInt32(heightField) % 12).ToString() : "";
+                    txtWeight.Text = weightField.Length > 0 ? Convert.ToInt32(weightField).ToString() : "";
+                    BMI_Leave(sender, e);
+                }
+                SetButtonState();
+            }
+            catch (TortaraException netEx)
+            {
+                netEx.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(netEx);
+            }
+            catch (Exception ex)
+            {
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
+        }
+
+        /// <summary>
+        /// Keeps the other results grid's selection on the row at the binding's position.
+        /// </summary>
+        private void cmOther_PositionChanged(object sender, System.EventArgs e)
+        {
+            if (cmOther.Position > -1 && cmOther.Position < grdOtherResults.DataRows.Count)
+            {
+                grdOtherResults.SelectedRows.Clear();
+                grdOtherResults.SelectedRows.Add(grdOtherResults.DataRows[cmOther.Position]);
+            }
+        }
+        #endregion
+
     }
 }
