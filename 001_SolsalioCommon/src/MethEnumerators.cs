@@ -519,6 +519,24 @@ namespace Solsalio.Common
             enuTakeouts = 3
         }
 
+        /// <summary>
+        /// Report ids: OrdEndorsements is the order form report (30), printed for one order with
+        /// the order id as its fifth dynamic parameter, as the Orders screen prints it.
+        /// </summary>
+        public enum Reports
+        {
+            OrdEndorsements = 30
+        }
+
+        /// <summary>
+        /// The printer type a report is printed under: enuPDF is the report printers' type (3),
+        /// the one the screens pass to PrintReportSelector.
+        /// </summary>
+        public enum ReportFormats
+        {
+            enuPDF = 3
+        }
+
         public enum OrderScreenTypes
         {
             enuApproval,

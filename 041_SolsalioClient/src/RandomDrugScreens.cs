@@ -112,7 +112,7 @@ namespace Solsalio.Client
 
                 // The Randomize button works only for users who have add permission on navigator
                 // item 95. The help button reads its link from the same menu item.
-                this.btnOK.Enabled = parent.appObject.SecurityAccessCollection.HasAddPermission((short)ModuleItems.Navigator, 95);
+                this.btnOK.Enabled = parent.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 95);
 
                 return base.Display("Random Drug Screens", parent, patientSelection, selectedSelection);
             }
