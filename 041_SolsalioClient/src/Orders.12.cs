@@ -62,7 +62,7 @@ namespace Solsalio.Client
 
                 // Custom type and renewal fields are set only for Custom orders. For every other
                 // order type they keep the defaults of a new Order.
-                if (Convert.ToInt32(cboOrder.SelectedValue) == Convert.ToInt32(OrderTypes.Custom))
+                if (Convert.ToInt32(cboOrder.SelectedValue) == (int)Solsalio.Common.MethEnumerators.OrderType.Custom)
                 {
                     order.CustomOrderType = (int)cboCustomOrderType.SelectedValue;
                     if ((int)cboCustomOrderType.SelectedValue == (int)CustomOrderType.Renewal)
