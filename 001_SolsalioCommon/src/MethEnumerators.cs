@@ -485,19 +485,19 @@ namespace Solsalio.Common
         }
 
         /// <summary>
-        /// The entries of the order screen's order combo. Several order types share one entry
-        /// (the titrate/detox types, the phase and schedule types), and each entry's value is the
-        /// type id of the first type it stands for: 1 special take-outs, 2 dose change, 3 titrate,
-        /// 4 phase/schedule, 6 drug/dose type, 10 custom.
+        /// The entries of the order screen's order combo (the order methods), one per tab of the
+        /// screen: several order types share one entry (the titrate/detox types, the phase and
+        /// schedule types). The values are those the screen's save maps key on: 1 custom, 2
+        /// titrate/detox, 3 dose change, 4 drug/dose type, 5 schedule/phase, 6 special take-outs.
         /// </summary>
         public enum OrderType
         {
-            STO_Takeouts = 1, enuSpecialTakeouts = STO_Takeouts, SpecialTakeout = STO_Takeouts,
-            Change_Dose = 2, DoseChg = Change_Dose, enuDoseChange = Change_Dose, DoseChange = Change_Dose,
-            Change_Qty = 3, UpDown = Change_Qty,
-            Change_Schedule = 4, Schedule = Change_Schedule, PhaseChange = Change_Schedule,
-            New = 6, DrugType = New,
-            Stop = 10, Custom = Stop
+            Stop = 1, Custom = Stop,
+            Change_Qty = 2, UpDown = Change_Qty,
+            Change_Dose = 3, DoseChg = Change_Dose, enuDoseChange = Change_Dose, DoseChange = Change_Dose,
+            New = 4, DrugType = New,
+            Change_Schedule = 5, Schedule = Change_Schedule, PhaseChange = Change_Schedule,
+            STO_Takeouts = 6, enuSpecialTakeouts = STO_Takeouts, SpecialTakeout = STO_Takeouts
         }
 
         /// <summary>
@@ -542,6 +542,24 @@ namespace Solsalio.Common
         public enum DoseTypeCode
         {
             enuTakeouts = 3
+        }
+
+        /// <summary>
+        /// Report ids: OrdEndorsements is the order form report (30), printed for one order with
+        /// the order id as its fifth dynamic parameter, as the Orders screen prints it.
+        /// </summary>
+        public enum Reports
+        {
+            OrdEndorsements = 30
+        }
+
+        /// <summary>
+        /// The printer type a report is printed under: enuPDF is the report printers' type (3),
+        /// the one the screens pass to PrintReportSelector.
+        /// </summary>
+        public enum ReportFormats
+        {
+            enuPDF = 3
         }
 
         public enum OrderScreenTypes
@@ -639,7 +657,9 @@ namespace Solsalio.Common
             BulkBarcodeLabel = enuBulkBarcodeLabels, ReceiptLabel = enuReceipts, BagTag = enuBagLabels,
             // the label preparation screen's names for them
             NormalDosingLabels = enuPatientDosingLabels, UALabels = enuUALabels, RxLabels = enuRXLabels,
-            InventoryLabels = enuInventoryLabels, BagLabels = enuBagLabels, DrugScreenLabels = enuDrugScreenLabels
+            InventoryLabels = enuInventoryLabels, BagLabels = enuBagLabels, DrugScreenLabels = enuDrugScreenLabels,
+            // labels made through the Label Preparation dialog instead of printed straight away
+            Standard
         }
 
         public enum LabelSelection

@@ -19,6 +19,6 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
         Error,
         // an order taken verbally (the intake screen's automatic custom order)
         Verbal,
-        Pending = enuPending, Processing = enuInProgress, Completed = enuProcessed
+        Pending = enuPending, Staging = enuPending, Processing = enuInProgress, Completed = enuProcessed
     }
 }

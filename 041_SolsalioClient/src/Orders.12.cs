@@ -47,7 +47,7 @@ namespace Solsalio.Client
                 order.sNextProcessingDate = txtOrderDate.Text;
                 // New orders always start in Staging, with a change counter of zero. Whether they
                 // count as approved is decided separately by preApproveOrders.
-                order.eOrderStatusID = Convert.ToInt32(OrderStatus.Staging);
+                order.eOrderStatusID = Convert.ToInt32(OrderStatuses.Staging);
                 order.bApproved = preApproveOrders;
                 order.iPatientID = patientID;
                 order.sReason = txtReason.Text;
@@ -62,7 +62,7 @@ namespace Solsalio.Client
 
                 // Custom type and renewal fields are set only for Custom orders. For every other
                 // order type they keep the defaults of a new Order.
-                if (Convert.ToInt32(cboOrder.SelectedValue) == Convert.ToInt32(OrderTypes.Custom))
+                if (Convert.ToInt32(cboOrder.SelectedValue) == (int)Solsalio.Common.MethEnumerators.OrderType.Custom)
                 {
                     order.CustomOrderType = (int)cboCustomOrderType.SelectedValue;
                     if ((int)cboCustomOrderType.SelectedValue == (int)CustomOrderType.Renewal)
@@ -481,7 +481,7 @@ namespace Solsalio.Client
                 if (dteCustomExpiryDate.BindableValue != DBNull.Value)
                 {
                     // Only the date parts of the expiry and processing dates are compared.
-                    if (!Tortara.Framework.Common.CommonMethods.IsDateInFuture(dteCustomExpiryDate.Value.ToShortDateString(), dteCustomProcessDate.Value.ToShortDateString()))
+                    if (!Tortara.Framework.Common.CommonMethods.IsDateInFuture(dteCustomExpiryDate.Value.ToShortDateString(), dteCustomProcessDate.Value.ToShortDateString(), true))
                     {
                         ShowExpirationDateBeforeProcessOnDateMessage();
                         orderResults.AddRange(orders.Select(order => new OrderResult(order, true)));

@@ -112,7 +112,7 @@ namespace Solsalio.Client
 
                 // The Randomize button works only for users who have add permission on navigator
                 // item 95. The help button reads its link from the same menu item.
-                this.btnOK.Enabled = parent.appObject.SecurityAccessCollection.HasAddPermission((short)ModuleItems.Navigator, 95);
+                this.btnOK.Enabled = parent.appObject.SecurityAccessCollection.HasAddPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 95);
 
                 return base.Display("Random Drug Screens", parent, patientSelection, selectedSelection);
             }
@@ -1079,7 +1079,7 @@ namespace Solsalio.Client
             {
                 LabelPrinter printerPreferences = new LabelPrinter(this.Server);
                 LabelPreparation labelPrep = new LabelPreparation(this.MainSdiForm);
-                printerPreferences.Retrieve(MethEnumerators.LabelOptions.DrugScreenLabel, printerPreferences);
+                printerPreferences.Retrieve(MethEnumerators.LabelOptions.enuUALabels, printerPreferences);
                 // If nothing was scheduled, whether there is no table or no rows, nothing prints
                 // and no error is raised.
                 if (this.dsPatientDates.Tables.Count > 0)
@@ -1093,8 +1093,8 @@ namespace Solsalio.Client
                             // fixed.
                             labelPrep.PrintLabels(printerPreferences,
                                 1,
-                                MethEnumerators.LabelOptions.DrugScreenLabel,
-                                MethEnumerators.LabelSelection.Selected,
+                                MethEnumerators.LabelOptions.enuUALabels,
+                                MethEnumerators.LabelSelection.enuIndividual,
                                 this.MainSdiForm.appObject.UserID,
                                 Tortara.Framework.Common.Forms.CommonMethods.GetUserSiteID(this.MainSdiForm.appObject),
                                 this.MainSdiForm.appObject.MachineName,

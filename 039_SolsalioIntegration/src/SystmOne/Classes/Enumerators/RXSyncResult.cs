@@ -15,6 +15,8 @@ namespace Solsalio.Integration.SystmOne.Classes.Enumerators
         // longer active, the patient has an allergy recorded
         IntegrationNotUsed,
         HasNolongerActiveRx,
-        HasAllergy
+        HasAllergy,
+        // the prescription panel's names: a sync left waiting on SystmOne, and no sync
+        WaitForSystmOne, None
     }
 }

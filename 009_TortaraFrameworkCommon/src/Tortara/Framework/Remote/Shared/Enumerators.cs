@@ -237,4 +237,13 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	{
 		public const int NET_CTL_00038 = 38;
 	}
+
+	/// <summary>
+	/// Window messages the screens send their controls: WM_SETREDRAW (0x000B) turns a control's
+	/// redrawing off and on around a long update.
+	/// </summary>
+	public enum TortaraMessages
+	{
+		WM_SETREDRAW = 0x000B
+	}
 }
