@@ -53,6 +53,16 @@ namespace Tortara.Framework.WebAPI.Core.Shared
         /// <summary>
         /// Async Job types
         /// </summary>
+        /// <summary>
+        /// Security types by what they guard: FUNCTION a screen's functions (its SecurityObjectID),
+        /// NOTE_TYPE the case note types (as SecurityType.CaseNotes).
+        /// </summary>
+        public enum AccessObjectType
+        {
+            FUNCTION = 1,
+            NOTE_TYPE = 5
+        }
+
         public enum AsyncJobTypes
         {
             /// <summary>

@@ -431,7 +431,7 @@ namespace Solsalio.Client
                         int objectSubtypeId = Convert.ToInt32(queryParams[4]);
                         var param = new SignableEntity()
                         {
-                            SignatureObjectType = SignatureObjectTypes.ASSESSMENT,
+                            SignatureObjectType = SignatureObjectTypes.Assessment,
                             ObjectSubtypeId = objectSubtypeId,
                             KeyId = keyId
                         };

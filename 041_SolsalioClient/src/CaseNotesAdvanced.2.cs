@@ -671,9 +671,9 @@ namespace Solsalio.Client
 
         // The true arguments on the filter combos are passed the same way for note type and
         // entered-by. The note type filter is then set to its first entry.
-        CommonMethods.FillBoundCombo(cboNoteTypeFilter, MainSDIForm.Server, "common_retrieve_user_note_types_for_combos_p", "description", "id", true, false, true);
+        CommonMethods.FillBoundCombo(cboNoteTypeFilter, MainSDIForm.Server, "common_retrieve_user_note_types_for_combos_p", "description", "id", true, false, true, new object[] { });
         
-        CommonMethods.FillBoundCombo(cboEnteredByFilter, MainSDIForm.Server, "common_retrieve_user_full_names_for_combos_p", "full_name", "id", true, false, true);
+        CommonMethods.FillBoundCombo(cboEnteredByFilter, MainSDIForm.Server, "common_retrieve_user_full_names_for_combos_p", "full_name", "id", true, false, true, new object[] { });
         
         // show all providers, not only active ones, so rendering info on older notes is shown
         LoadRenderingProviderCombo(false);

@@ -29,6 +29,7 @@ namespace Solsalio.Client
     using Janus.Windows.Schedule;
     using Solsalio.Common.Forms;
     using App = Tortara.Framework.Common.Forms.App;
+    using CommonEnumerators = Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators;
 
     #endregion
 
@@ -234,7 +235,7 @@ namespace Solsalio.Client
 			{
 				Tortara.Framework.WebAPI.Core.Shared.Security.UserGroupSecurityAccess usa = this.SdiParent.appObject.SecurityAccessCollection[(short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.AccessObjectType.NOTE_TYPE,
                     this._currentTemplate.TemplateTypeID, this.SdiParent.appObject.UserID,
-                    Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.USER];  
+                    Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser];  
 				Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(this.pnlDetails, Color.Empty);
 				lblRequired.Visible = false;
 				bool blnValid = false;

@@ -184,7 +184,7 @@ namespace Solsalio.Client
 				// The note type and header identify which note the signatures belong to.
 				pParams[0] = new SignableEntity
 				{
-					SignatureObjectType = SignatureObjectTypes.Note, 
+					SignatureObjectType = SignatureObjectTypes.CaseNote, 
 					ObjectSubtypeId = note.NoteTypeID,
 					KeyId = note.NoteHeaderID
 				};

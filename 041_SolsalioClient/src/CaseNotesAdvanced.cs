@@ -49,6 +49,21 @@ namespace Solsalio.Client
         protected DataSet reportDefinition;
         protected DataSet reportDataSet;
         private int formLoadMode;
+
+        /// <summary>
+        /// The load mode a caller passes after the patient id: 0 opens the case notes, 1 a given
+        /// note (the note id follows), 2 and 3 a new note of a chosen or the default type.
+        /// </summary>
+        private enum FormLoadModes
+        {
+            CaseNotes = 0,
+            LoadSpecificNote = 1,
+            OpenNewNoteType = 2,
+            OpenDefaultNoteType = 3,
+            LoadMedNote,
+            NursingNotes,
+            PhysicianNotes
+        }
         private bool bVoidSignatures=false;
         private bool _promptForTXAssociate;
         private DataSet _dsReportSignatureParams;

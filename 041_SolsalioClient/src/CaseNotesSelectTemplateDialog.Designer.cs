@@ -81,7 +81,7 @@ namespace Solsalio.Client
 			{
 				AdvancedCaseNoteTemplateCollection data = Task.Run(() => CaseNotesServiceWrapper.GetAdvancedCaseNoteTemplateCollection(MainSDIForm.Server)).Result;
 				List<int> secList = null;
-				secList = ((App)MainSDIForm.appObject).SecurityAccessCollection.Where(s => s.SecurityTypeId == 5 && s.UserOrGroupId == ((App)MainSDIForm.appObject).UserID && s.GroupLevelTypeId == Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.User &&( s.Access == Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.Permission.SetHighSecurity || s.Access == Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.Permission.Access)).Select(l => l.ObjectId).ToList();
+				secList = ((App)MainSDIForm.appObject).SecurityAccessCollection.Where(s => s.SecurityTypeId == 5 && s.UserOrGroupId == ((App)MainSDIForm.appObject).UserID && s.GroupLevelTypeId == Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser &&( s.Access == Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.Permission.enuUser || s.Access == Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.Permission.enuGroup)).Select(l => l.ObjectId).ToList();
 				List<AdvancedCaseNoteTemplate> dataView = data.Where(t => secList.Contains(t.TemplateTypeID) && t.Active == true).ToList();
 				cboTemplate.DisplayMember = "Description";
 				cboTemplate.ValueMember = "TemplateTypeID";

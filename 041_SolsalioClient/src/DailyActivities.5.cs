@@ -16,6 +16,7 @@ using System.Resources;
 using Xceed.Grid;
 using Tortara.Framework.Common.Forms;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {

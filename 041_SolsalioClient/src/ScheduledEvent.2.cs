@@ -269,33 +269,33 @@ namespace Solsalio.Client
                 }
                 else if (eventMode == MethEnumerators.ScheduledEventModes.ViewEventCollection)
                 {
-                    ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboScheduledEvent, (long)CodeTableEnumerators.CodeTableEnum.NamedEvent);
+                    ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboScheduledEvent, (int)MethEnumerators.CodeTableTypes.ctSchedulerEvents);
                     // In view mode the first staff argument is 3 instead of the user id.
                     myArguments[0] = 3;
                     CommonMethods.FillBoundCombo(cboResponsibleStaff, popupForm.SdiParent.Server, "meth_responsible_staff_retreive_p", "name", "id", false, myArguments);
                 }
                 else
                 {
-                    ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboScheduledEvent, (long)CodeTableEnumerators.CodeTableEnum.NamedEvent);
+                    ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboScheduledEvent, (int)MethEnumerators.CodeTableTypes.ctSchedulerEvents);
                     CommonMethods.FillBoundCombo(cboResponsibleStaff, popupForm.SdiParent.Server, "meth_responsible_staff_retreive_p", "name", "id", false, myArguments);
                 }
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboEventScope, (long)CodeTableEnumerators.CodeTableEnum.SchedulerEventScope);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlySpecificDayOfTheWeek, (long)CodeTableEnumerators.CodeTableEnum.SchedulerRecurranceSpecificDay);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboEventScope, (int)MethEnumerators.CodeTableTypes.ctSchedulerEventScope);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlySpecificDayOfTheWeek, (int)MethEnumerators.CodeTableTypes.ctSchedulerSpecificDayofWeek);
                 // After each bind the index is set to -1 so nothing is preselected. The Clear
                 // methods return the combos to this same state.
                 cboMonthlySpecificDayOfTheWeek.SelectedIndex = -1;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlyDayOfTheWeek, (long)CodeTableEnumerators.CodeTableEnum.DayOfTheWeekShort);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlyDayOfTheWeek, (int)MethEnumerators.CodeTableTypes.ctSchedulerWeeks);
                 cboMonthlyDayOfTheWeek.SelectedIndex = -1;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth1, (long)CodeTableEnumerators.CodeTableEnum.MonthShort);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth1, (int)MethEnumerators.CodeTableTypes.ctMonthsOfYear);
                 cboYearlyMonth1.SelectedIndex = -1;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlySpecificDayOfTheWeek, (long)CodeTableEnumerators.CodeTableEnum.SchedulerRecurranceSpecificDay);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlySpecificDayOfTheWeek, (int)MethEnumerators.CodeTableTypes.ctSchedulerSpecificDayofWeek);
                 cboYearlySpecificDayOfTheWeek.SelectedIndex = -1;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyDayOfTheWeek, (long)CodeTableEnumerators.CodeTableEnum.DayOfTheWeekShort);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyDayOfTheWeek, (int)MethEnumerators.CodeTableTypes.ctSchedulerWeeks);
                 cboYearlyDayOfTheWeek.SelectedIndex = -1;
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth2, (long)CodeTableEnumerators.CodeTableEnum.MonthShort);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth2, (int)MethEnumerators.CodeTableTypes.ctMonthsOfYear);
                 cboYearlyMonth2.SelectedIndex = -1;
-                ctCodeTables.BindListControl(new DataView(), clstReminderTypes, (long)CodeTableEnumerators.CodeTableEnum.SchedulerReminderType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPatientReminderSeverity, (long)CodeTableEnumerators.CodeTableEnum.ReminderSeverity);
+                ctCodeTables.BindListControl(new DataView(), clstReminderTypes, (int)MethEnumerators.CodeTableTypes.ctFlagTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPatientReminderSeverity, (int)MethEnumerators.CodeTableTypes.ctSeverityTypes);
                 cboPatientReminderSeverity.SelectedIndex = -1;
             }
             catch (TortaraException TortaraEx)

@@ -21,6 +21,7 @@ using Tortara.Framework.Report.Rendering;
 using Solsalio.Common;
 using ScheduledEventModes = Solsalio.Common.MethEnumerators.ScheduledEventModes;
 using SchedEventEditType = Solsalio.Common.MethEnumerators.SchedEventEditType;
+using ImageViewer = Tortara.Framework.Common.Forms.Grid.ImageViewer;
 
 namespace Solsalio.Client
 {
@@ -1806,7 +1807,7 @@ namespace Solsalio.Client
 
 					// The cancel procedure runs only if AllowChange approves a change to this
 					// event item queue id.
-					if (MainSDIForm.AllowChange(0, eventItem.EventItemQueueId, 0, 0, 0, 0, DateTime.Now, 1, true))
+					if (MainSDIForm.AllowChange(0, eventItem.EventItemQueueId, 0, 0, 0, 0, DateTime.Now, 1, true, false))
 					{
 						Tortara.Framework.WebAPI.Core.Shared.NetSqlParameterCollection parameters = System.Threading.Tasks.Task.Run(()=>RemoteDataAccessServiceWrapper.GetOutputParameterValues("sched_cancel_completed_event_p", eventItem.EventItemQueueId)).Result;
 					}

@@ -34,7 +34,8 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 		EDIT,
 		EditMode,
 		Editing,
-		Update
+		Update,
+		InitialMode
 	}
 
 	/// <summary>
@@ -190,5 +191,35 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	public enum InventoryTransactionTypes
 	{
 		ReconcileInventory = 1
+	}
+
+	/// <summary>
+	/// States of a patient flag; the daily activities screen asks for the pending and active
+	/// ones.
+	/// </summary>
+	public enum FlagStatus
+	{
+		Pending = 1,
+		Active = 2
+	}
+
+	/// <summary>
+	/// Where a flag is raised; a flag built on the client for the patient profile carries
+	/// PatientProfile as its flag type.
+	/// </summary>
+	public enum FlagCheckpoint
+	{
+		PatientProfile = 1
+	}
+
+	/// <summary>
+	/// Clinical notes security: ClinicalNotes is the security type (7, administrative functions)
+	/// and the other members are function ids under it.
+	/// </summary>
+	public enum BusinessFunctions
+	{
+		ClinicalNotes = 7,
+		ClinicalNotesEditBillableUnits,
+		ClinicalNotesEditSignature
 	}
 }

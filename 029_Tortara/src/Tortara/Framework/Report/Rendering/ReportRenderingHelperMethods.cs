@@ -59,6 +59,13 @@ namespace Tortara.Framework.Report.Rendering
             }
         }
         /// <summary>
+        /// The same fetch with no report criteria.
+        /// </summary>
+        public static List<ReportParameterInfo> GetGlobalReportParameters(string server, int siteID, int reportID)
+        {
+            return GetGlobalReportParameters(server, siteID, reportID, "");
+        }
+        /// <summary>
         /// Same fetch as the overload above, with siteID after reportCriteria and overrideAuthToken
         /// required; reportCriteria is also unused here.
         /// </summary>
