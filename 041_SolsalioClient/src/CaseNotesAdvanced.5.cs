@@ -12,6 +12,10 @@ using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
 using Microsoft.Data.SqlClient;
+using System.Threading.Tasks;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling;
+using App = Tortara.Framework.Common.Forms.App;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 
 namespace Solsalio.Client
@@ -333,6 +337,540 @@ namespace Solsalio.Client
 			catch (Exception ex)
 			{
 				throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+			}
+		}
+
+		#endregion
+
+		#region Buttons and details
+
+		private void btnNew_Click(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "btnNew_Click";
+			try
+			{
+				NewRow();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		private void btnEdit_Click(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "btnEdit_Click";
+			try
+			{
+				EditRow();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		private void btnDelete_Click(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "btnDelete_Click";
+			try
+			{
+				DeleteRow();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		/// <summary>
+		/// In the initial mode the button reads Close and closes the screen; while adding or
+		/// editing it discards the change.
+		/// </summary>
+		private void btnCancel_Click(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "btnCancel_Click";
+			try
+			{
+				if (currentMode == Enumerators.FormModes.InitialMode)
+				{
+					this.Close(Tag.ToString());
+				}
+				else
+				{
+					CancelAddorEdit();
+					SetButtonState();
+				}
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		private void btnSave_Click(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "btnSave_Click";
+			try
+			{
+				saveData();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		/// <summary>
+		/// Prints the selected note through the case note report: the site's global parameters
+		/// of the report, then the note's id.
+		/// </summary>
+		private void btnPrint_Click(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "btnPrint_Click";
+			try
+			{
+				if (bs.Current != null)
+				{
+					Cursor = Cursors.WaitCursor;
+					System.Collections.Generic.List<ReportParameterInfo> parameters = Tortara.Framework.Report.Rendering.ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((App)MainSDIForm.appObject).SiteID, reportID);
+					parameters.Add(new ReportParameterInfo("dynamicParam1", ((AdvancedCaseNote)bs.Current).NoteHeaderID, parameters.Count + 1));
+					using (var report = new Tortara.Framework.Report.PrintReportSelector(MainSDIForm, ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"), reportID, 3, parameters))
+					{
+						report.Print();
+					}
+				}
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+			finally
+			{
+				Cursor = Cursors.Default;
+			}
+		}
+
+		private void cmdAssociate_Click(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "cmdAssociate_Click";
+			try
+			{
+				AssociateGoals();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		private void cboNoteTypeFilter_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			FilterNotes();
+		}
+
+		private void cboEnteredByFilter_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			FilterNotes();
+		}
+
+		private void timeStart_LostFocus(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "timeStart_LostFocus";
+			try
+			{
+				calcBillableUnits();
+				calcEndTime();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		private void timeEnd_LostFocus(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "timeEnd_LostFocus";
+			try
+			{
+				calcBillableUnits();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		/// <summary>
+		/// The detail controls write into the current note only while it is being added or edited.
+		/// </summary>
+		private bool IsEditingNote
+		{
+			get { return !bsChanging && bs.Current != null && (currentMode == Enumerators.FormModes.AddMode || currentMode == Enumerators.FormModes.EditMode); }
+		}
+
+		private void ntxtBillableUnits_TextChanged(object sender, EventArgs e)
+		{
+			if (IsEditingNote)
+			{
+				isDirty = true;
+			}
+		}
+
+		private void chkCountAsSession_CheckedChanged(object sender, EventArgs e)
+		{
+			if (IsEditingNote)
+			{
+				((AdvancedCaseNote)bs.Current).CountAsSession = chkCountAsSession.Checked;
+				isDirty = true;
+			}
+		}
+
+		private void cboGroupName_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (IsEditingNote)
+			{
+				((AdvancedCaseNote)bs.Current).GroupID = SelectedId(cboGroupName);
+				isDirty = true;
+			}
+		}
+
+		private void tabNoteText_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (tabNoteText.SelectedTab is CaseNoteAdvancedTabItem && IsEditingNote)
+			{
+				((CaseNoteAdvancedTabItem)tabNoteText.SelectedTab).txtNote1.Focus();
+			}
+		}
+
+		/// <summary>
+		/// The id a combo has selected, 0 for its blank row.
+		/// </summary>
+		private static int SelectedId(NStandardCombo combo)
+		{
+			return (combo.SelectedValue == null || combo.SelectedValue == DBNull.Value) ? 0 : Convert.ToInt32(combo.SelectedValue);
+		}
+
+		private void bs_CurrentChanged(object sender, EventArgs e)
+		{
+			string METHOD_NAME = "bs_CurrentChanged";
+			try
+			{
+				BSCurrentChanged();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
+		/// <summary>
+		/// Shows the current note in the details section: its template, date, times, units,
+		/// session and group, provider and text tabs. A row being added is left to NewRow.
+		/// </summary>
+		private void BSCurrentChanged()
+		{
+			string METHOD_NAME = "BSCurrentChanged";
+			try
+			{
+				if (bs.Current != null && !bBindingOnNew)
+				{
+					AdvancedCaseNote note = (AdvancedCaseNote)bs.Current;
+					bsChanging = true;
+					foreach (AdvancedCaseNoteTemplate template in templateCollection)
+					{
+						if (template.TemplateTypeID == note.NoteTypeID)
+						{
+							_currentTemplate = template;
+						}
+					}
+					lblTemplateDesc.Text = note.CaseNoteTypeDescription;
+					dteNoteDate.BindableValue = note.NoteDate;
+					timeStart.Time = note.StartTime;
+					timeEnd.Time = note.EndTime;
+					ntxtBillableUnits.Text = note.BillableUnits.ToString();
+					chkCountAsSession.Checked = note.CountAsSession;
+					chkAttended.Checked = note.Attended;
+					cboGroupName.SelectedValue = note.GroupID;
+					cboServiceProvidedBy.SelectedValue = note.ServiceProvidedBy;
+					bsChanging = false;
+					addTabs();
+				}
+				SetButtonState();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				throw ex;
+			}
+			catch (Exception ex)
+			{
+				throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+			}
+			finally
+			{
+				bsChanging = false;
+			}
+		}
+
+		/// <summary>
+		/// Double-clicking a note row opens it for editing when editing is allowed.
+		/// </summary>
+		private void CaptureGridEvents()
+		{
+			foreach (Xceed.Grid.DataCell cell in ((Xceed.Grid.DataRow)this.grdDetails.DataRowTemplate).Cells)
+			{
+				cell.DoubleClick -= new EventHandler(GridCell_DoubleClick);
+				cell.DoubleClick += new EventHandler(GridCell_DoubleClick);
+			}
+		}
+
+		private void GridCell_DoubleClick(object sender, EventArgs e)
+		{
+			if (btnEdit.Enabled)
+			{
+				btnEdit_Click(sender, e);
+			}
+		}
+
+		/// <summary>
+		/// Delete follows the same rule as Edit (SetEditButton) for the selected note; a deleted
+		/// note cannot be deleted again.
+		/// </summary>
+		private void SetDeleteButton()
+		{
+			SetEditButton();
+			btnDelete.Enabled = btnEdit.Enabled && bs.Current != null && !((AdvancedCaseNote)bs.Current).Deleted;
+		}
+
+		private void SetFocus()
+		{
+			if (dteNoteDate.Enabled)
+			{
+				dteNoteDate.Focus();
+			}
+		}
+
+		/// <summary>
+		/// Gives the current note the chosen template's type, its text sections and default
+		/// units, and whether units and end time may be changed; then builds the text tabs.
+		/// </summary>
+		private void ChangeTemplateType()
+		{
+			string METHOD_NAME = "ChangeTemplateType";
+			try
+			{
+				AdvancedCaseNote note = (AdvancedCaseNote)bs.Current;
+				note.NoteTypeID = _currentTemplate.TemplateTypeID;
+				note.CaseNoteTypeDescription = _currentTemplate.Description;
+				note.Billable = _currentTemplate.Billable;
+				note.NoteDetailCollection = new CaseNoteDetailItemCollection();
+				foreach (CaseNoteTemplateDetailItem item in _currentTemplate.TemplateNoteDetailCollection)
+				{
+					CaseNoteDetailItem detail = new CaseNoteDetailItem();
+					detail.Sequence = item.SequenceID;
+					detail.DetailTypeName = item.Name;
+					detail.Required = item.Required;
+					detail.NoteText = item.TemplateText;
+					note.NoteDetailCollection.Add(detail);
+				}
+				AllowChangeDefaultUnits = _currentTemplate.EditableUnits;
+				AllowEndTimeEdit = _currentTemplate.EditableEndTime;
+				note.BillableUnits = _currentTemplate.BillableUnits;
+				ntxtBillableUnits.Text = _currentTemplate.BillableUnits.ToString();
+				setFormState();
+				addTabs();
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				throw ex;
+			}
+			catch (Exception ex)
+			{
+				throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+			}
+		}
+
+		/// <summary>
+		/// The session times are required when the note's template says so.
+		/// </summary>
+		private void checkTimesRequired()
+		{
+			bool required = _currentTemplate != null && _currentTemplate.RequireTimes;
+			timeStart.Required = required;
+			timeEnd.Required = required;
+		}
+
+		/// <summary>
+		/// Given both times, the session must end after it starts.
+		/// </summary>
+		private bool checkTimes()
+		{
+			if (timeStart.BindableValue != DBNull.Value && timeEnd.BindableValue != DBNull.Value
+				&& Convert.ToDateTime(timeEnd.BindableValue).TimeOfDay <= Convert.ToDateTime(timeStart.BindableValue).TimeOfDay)
+			{
+				MessageBox.Show("The session end time must be after its start time.", "Invalid Times");
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// With both times given, the units are the session minutes over the template's minutes
+		/// per unit, whole units unless the template allows decimals.
+		/// </summary>
+		private void calcBillableUnits()
+		{
+			if (_currentTemplate == null || _currentTemplate.MinutesPerUnit <= 0
+				|| timeStart.BindableValue == DBNull.Value || timeEnd.BindableValue == DBNull.Value)
+			{
+				return;
+			}
+			double minutes = (Convert.ToDateTime(timeEnd.BindableValue).TimeOfDay - Convert.ToDateTime(timeStart.BindableValue).TimeOfDay).TotalMinutes;
+			if (minutes > 0)
+			{
+				decimal units = (decimal)minutes / _currentTemplate.MinutesPerUnit;
+				ntxtBillableUnits.Text = (_currentTemplate.AllowDecimal ? Math.Round(units, 2) : Math.Floor(units)).ToString();
+			}
+		}
+
+		/// <summary>
+		/// Where the end time may not be edited, it follows from the start time and the units.
+		/// </summary>
+		private void calcEndTime()
+		{
+			if (AllowEndTimeEdit || _currentTemplate == null || _currentTemplate.MinutesPerUnit <= 0
+				|| timeStart.BindableValue == DBNull.Value || string.IsNullOrWhiteSpace(ntxtBillableUnits.Text))
+			{
+				return;
+			}
+			double minutes = (double)Convert.ToDecimal(ntxtBillableUnits.Text) * _currentTemplate.MinutesPerUnit;
+			timeEnd.Time = Convert.ToDateTime(timeStart.BindableValue).AddMinutes(minutes).ToString();
+		}
+
+		/// <summary>
+		/// Validates the details, copies them into the current note and saves it; on success the
+		/// list is reloaded on the saved note. Returns whether the note was saved.
+		/// </summary>
+		private bool saveData()
+		{
+			string METHOD_NAME = "saveData";
+			try
+			{
+				if (!ValidateDetails())
+				{
+					return false;
+				}
+				AdvancedCaseNote note = (AdvancedCaseNote)bs.Current;
+				note.NoteDate = Convert.ToDateTime(dteNoteDate.BindableValue);
+				note.StartTime = timeStart.Time;
+				note.EndTime = timeEnd.Time;
+				note.BillableUnits = string.IsNullOrWhiteSpace(ntxtBillableUnits.Text) ? 0 : Convert.ToDecimal(ntxtBillableUnits.Text);
+				note.CountAsSession = chkCountAsSession.Checked;
+				note.Attended = chkAttended.Checked;
+				note.GroupID = SelectedId(cboGroupName);
+				note.ServiceProvidedBy = SelectedId(cboServiceProvidedBy);
+				note.ModifiedBy = ((App)MainSDIForm.appObject).UserID;
+				bs.EndEdit();
+
+				AdvancedCaseNote saved = Task.Run(() => CaseNotesServiceWrapper.SaveAdvancedCaseNote(MainSDIForm.Server, note)).Result;
+				isDirty = false;
+				currentMode = Enumerators.FormModes.InitialMode;
+				UnlockForm();
+				setFormState();
+				RefreshScreen();
+				if (saved != null)
+				{
+					SelectSpecificNote(saved.NoteHeaderID, false);
+				}
+				return true;
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				throw ex;
+			}
+			catch (Exception ex)
+			{
+				throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+			}
+		}
+
+		/// <summary>
+		/// Rebinds the provider combo to the current note after its list was refilled.
+		/// </summary>
+		private void RefreshRenderingComboBinding()
+		{
+			if (bs != null && bs.Current != null)
+			{
+				cboServiceProvidedBy.SelectedValue = ((AdvancedCaseNote)bs.Current).ServiceProvidedBy;
+			}
+		}
+
+		/// <summary>
+		/// While adding or editing, the SmartNote button needs a template with a SmartNote type;
+		/// otherwise a note that has a SmartNote to view.
+		/// </summary>
+		private void SetSmartNoteButton()
+		{
+			if (currentMode == Enumerators.FormModes.AddMode || currentMode == Enumerators.FormModes.EditMode)
+			{
+				btnSmartNote.Enabled = _currentTemplate != null && _currentTemplate.AssessID > 0;
+			}
+			else
+			{
+				btnSmartNote.Enabled = bs.Current != null && ((AdvancedCaseNote)bs.Current).AssessInstanceID != 0;
 			}
 		}
 
