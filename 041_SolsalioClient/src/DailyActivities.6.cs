@@ -771,5 +771,293 @@ namespace Solsalio.Client
             }
         }
 
+            #region Tabs, paging and security
+
+        /// <summary>
+        /// Loads the grid of the named detail tab when its refresh flag is raised.
+        /// </summary>
+        private void SwitchTabs(string tabName)
+        {
+            if (tabName == tabPatientInfo.Name && mbRefreshPatientInfo)
+                InitPatientsGrid();
+            else if (tabName == tabPendingOrders.Name)
+                InitPendingOrdersGrid();
+            else if (tabName == tabScheduledEvents.Name && mbRefreshScheduledEvents)
+                InitScheduledEventsGrid();
+            else if (tabName == tabTxPlanGoals.Name && mbRefreshTxPlanGoals)
+                InitTxPlanGoalsGrid();
+            else if (tabName == tabDosingHistory.Name && mbRefreshDosingHistory)
+                InitDosingHistoryGrid();
+            else if (tabName == tabDrugScreenResults.Name && mbRefreshDrugScreenResults)
+                InitDrugScreenResultsGrid();
+            else if (tabName == tabCurrentFlags.Name && mbRefreshCurrentFlags)
+                InitCurrentFlagsGrid();
+        }
+
+        private void tabDetails_Click(object sender, System.EventArgs e)
+        {
+            string METHOD_NAME = "tabDetails_Click";
+            try
+            {
+                SwitchTabs(this.tabDetails.SelectedTab.Name);
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
+            {
+                exc.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(exc);
+            }
+            catch (Exception exc)
+            {
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, exc));
+            }
+        }
+
+        private void linkNext_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+        {
+            string METHOD_NAME = "linkNext_LinkClicked";
+            try
+            {
+                // The link is only shown while rows remain after this page.
+                this.currentPage += 1;
+                mbRefreshDosingHistory = true;
+                InitDosingHistoryGrid();
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
+            {
+                exc.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(exc);
+            }
+            catch (Exception exc)
+            {
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, exc));
+            }
+        }
+
+        private void chkIncludeInactive_CheckedChanged(object sender, System.EventArgs e)
+        {
+            string METHOD_NAME = "chkIncludeInactive_CheckedChanged";
+            try
+            {
+                if (!this.mbLoading)
+                {
+                    InitPatientsGrid();
+                }
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
+            {
+                exc.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(exc);
+            }
+            catch (Exception exc)
+            {
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, exc));
+            }
+        }
+
+        private void btnClose_Click(object sender, System.EventArgs e)
+        {
+            this.Close(Tag.ToString());
+        }
+
+        /// <summary>
+        /// Shows a bit column as a check, or as Yes/No where text is bound.
+        /// </summary>
+        private void FormatHandler(object sender, ConvertEventArgs e)
+        {
+            bool value = e.Value != null && e.Value != DBNull.Value && Convert.ToBoolean(e.Value);
+            e.Value = e.DesiredType == typeof(string) ? (object)(value ? "Yes" : "No") : value;
+        }
+
+        /// <summary>
+        /// Security has the last word on the add, edit and delete buttons: each stays enabled only
+        /// with the matching permission on this screen.
+        /// </summary>
+        private void ApplySecurity()
+        {
+            var security = MainSDIForm.appObject.SecurityAccessCollection;
+            if (!security.HasAddPermission(1, this.SecurityObjectID))
+            {
+                btnAddDrugScreen.Enabled = false;
+                btnAddEvent.Enabled = false;
+                btnAddFlag.Enabled = false;
+                btnAddOrder.Enabled = false;
+            }
+            if (!security.HasEditPermission(1, this.SecurityObjectID))
+            {
+                btnEditDrugScreen.Enabled = false;
+                btnEditEvent.Enabled = false;
+                btnEditFlag.Enabled = false;
+                btnEditOrder.Enabled = false;
+                btnEditTxPlan.Enabled = false;
+            }
+            if (!security.HasDeletePermission(1, this.SecurityObjectID))
+            {
+                btnDeleteDrugScreen.Enabled = false;
+                btnDeleteEvent.Enabled = false;
+                btnDeleteFlag.Enabled = false;
+                btnDeletOrder.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Opens the event dialog on a new event of the given event type for the given times,
+        /// assigned to and by the current user.
+        /// </summary>
+        private void CreateNewEvent(DateTime startDateTime, DateTime endDateTime, int schedEventObjectId)
+        {
+            SchedEventItemInfo eventItemInfo = new SchedEventItemInfo();
+            eventItemInfo.ScheduledEventObjectId = schedEventObjectId;
+            eventItemInfo.StartDueDateTime = startDateTime;
+            eventItemInfo.EndDueDateTime = endDateTime;
+            eventItemInfo.TimeSelectionOption = true;
+            eventItemInfo.FirstEventItemStartDueDate = startDateTime;
+            eventItemInfo.FirstEventItemEndDueDate = endDateTime;
+            eventItemInfo.EndOfRecurrence = System.DateTime.Now;
+            eventItemInfo.ResponsibleUserId = SdiParent.appObject.UserID;
+            eventItemInfo.AssignedById = SdiParent.appObject.UserID;
+
+            this.Cursor = Cursors.WaitCursor;
+            try
+            {
+                if (SdiParent.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "ScheduledEvent", this.SecurityObjectID,
+                        false, 0, 0, new Object[] { ScheduledEventModes.newMode, eventItemInfo }) == DialogResult.OK)
+                {
+                    mbRefreshScheduledEvents = true;
+                }
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
+        }
+
+        #endregion
+            #region Opening other screens
+
+        private void btnProfile_Click(object sender, System.EventArgs e)
+        {
+            // Same as double-clicking the patient row.
+            grdPatients_MouseDoubleClick(sender, null);
+        }
+
+        private void btnCaseNotes_Click(object sender, System.EventArgs e)
+        {
+            string METHOD_NAME = "btnCaseNotes_Click";
+            try
+            {
+                if (mlPatientId > 0)
+                {
+                    MainSDIForm.ShowDoc("Solsalio.Client.CaseNotesAdvanced", "Case Notes", null, "155", false, mlPatientId.ToString(), (int)CaseNoteLoadMode.enuCaseNotes);
+                }
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
+            {
+                exc.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(exc);
+            }
+            catch (Exception exc)
+            {
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, exc));
+            }
+        }
+
+        private void btnEditTxPlan_Click(object sender, System.EventArgs e)
+        {
+            string METHOD_NAME = "btnEditTxPlan_Click";
+            try
+            {
+                if (mlPatientId > 0)
+                {
+                    MainSDIForm.ShowDoc("Solsalio.Client.TxPlans2", "Treatment Plans", null, "155", false, MethEnumerators.TxPlanTypes.enuPatient, mlPatientId.ToString());
+                    mbRefreshTxPlanGoals = true;
+                }
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
+            {
+                exc.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(exc);
+            }
+            catch (Exception exc)
+            {
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, exc));
+            }
+        }
+
+        /// <summary>
+        /// Opens the orders dialog for the patient: a new order, or the selected pending order in
+        /// the given mode. The pending orders reload afterwards.
+        /// </summary>
+        private void OpenOrder(MethEnumerators.OrderMode mode)
+        {
+            object orderId = null;
+            object orderType = null;
+            if (mode != MethEnumerators.OrderMode.enuAddMode)
+            {
+                if (grdPendingOrders.CurrentRow == null)
+                {
+                    return;
+                }
+                Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)grdPendingOrders.CurrentRow;
+                orderId = row.Cells[(int)gridColumnsForPendingOrders.colOrderId].Value.ToString();
+                orderType = row.Cells[(int)gridColumnsForPendingOrders.colOrderTypeId].Value.ToString();
+            }
+            MainSDIForm.ShowDialogDoc("Solsalio.Client.Orders", "Orders", 25, false, 0, 0, new object[] { mlPatientId.ToString(), orderId, mode, orderType });
+            mbRefreshPendingOrders = true;
+            InitPendingOrdersGrid();
+        }
+
+        private void btnAddOrder_Click(object sender, System.EventArgs e)
+        {
+            OpenOrderShowingErrors(MethEnumerators.OrderMode.enuAddMode, "btnAddOrder_Click");
+        }
+
+        private void btnEditOrder_Click(object sender, System.EventArgs e)
+        {
+            OpenOrderShowingErrors(MethEnumerators.OrderMode.enuEditMode, "btnEditOrder_Click");
+        }
+
+        private void btnViewOrder_Click(object sender, System.EventArgs e)
+        {
+            OpenOrderShowingErrors(MethEnumerators.OrderMode.enuViewMode, "btnViewOrder_Click");
+        }
+
+        private void OpenOrderShowingErrors(MethEnumerators.OrderMode mode, string METHOD_NAME)
+        {
+            try
+            {
+                OpenOrder(mode);
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
+            {
+                exc.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(exc);
+            }
+            catch (Exception exc)
+            {
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, exc));
+            }
+        }
+
+        #endregion
+            /// <summary>
+        /// Deletes the flag selected in the current flags grid once the user confirms; true when
+        /// it was deleted.
+        /// </summary>
+        private bool DeleteFlag()
+        {
+            if (grdCurrentFlags.CurrentRow == null)
+            {
+                return false;
+            }
+            if (MessageBox.Show("Are you sure you want to delete this Flag?", "Confirm Delete!", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            {
+                return false;
+            }
+            Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)grdCurrentFlags.CurrentRow;
+            int flagId = Convert.ToInt32(row.Cells[(int)gridCurrentFlagsColumns.colID].Value);
+            int changeCtr = Convert.ToInt32(row.Cells[(int)gridCurrentFlagsColumns.colChangeCtr].Value);
+            int result = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags.FlagsServiceWrapper.Delete(flagId, MainSDIForm.appObject.UserID, changeCtr)).Result;
+            return result > 0;
+        }
     }
 }
