@@ -31,6 +31,7 @@ using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Shared;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 
 namespace Solsalio.Client
 {

@@ -478,7 +478,7 @@ namespace Solsalio.Client
 				cboPayer.SelectedIndex = 0;
 
 				// Adjustment Reason.
-				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboAdjustmentReason, Enumerators.CodeTableTypes.BILLING_PAYMENT_ADJUSTMENT_REASON, !((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireBatchPaymentUndoReason"), false);
+				ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboAdjustmentReason, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctAdjustmentReasonsUndoPayments, !((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireBatchPaymentUndoReason"), false);
 
 				// Starts with no reason selected, so a required reason cannot pass validation by
 				// accident.

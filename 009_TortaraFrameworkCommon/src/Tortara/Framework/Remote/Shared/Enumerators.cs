@@ -213,6 +213,14 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	}
 
 	/// <summary>
+	/// Screen security object ids; the orders screen is 25, as its callers open it.
+	/// </summary>
+	public enum ACCESS_APP_OBJECTS
+	{
+		ORDER_ENTRY = 25
+	}
+
+	/// <summary>
 	/// Clinical notes security: ClinicalNotes is the security type (7, administrative functions)
 	/// and the other members are function ids under it.
 	/// </summary>
