@@ -37,7 +37,7 @@ public partial class DailyActivities: MethCenteredSDIChildDoc, ISolsalioForm
 				// Frm/Str".
 				bool bIsAustralianVersion = base.SdiParent.appObject.Preferences.GetIntPreference("RegionVersion") == 2;
 				RetrieveDosingHistoryData();
-				FillDoseChangeDirection();
+				InitCellImageViewer();
 				// Every ColumnInfo starts at its default values, so columns not set here are
 				// hidden, untitled and at display index 0. Index 17 (direction) is shown first.
 				// Indexes 15 and 16 are displayed before 13 and 14, so the array index does not
@@ -168,7 +168,7 @@ public partial class DailyActivities: MethCenteredSDIChildDoc, ISolsalioForm
 				// in the culture-sensitive format for [dd/MM/yyyy HH:mm]	
 				grdDosingHistory.Columns[2].FormatSpecifier = "g";
 
-				// FillDoseChangeDirection has to run before this point because
+				// InitCellImageViewer has to run before this point because
 				// this.cellDoseChangeDirection is used as the cell viewer for the direction
 				// column.
 				grdDosingHistory.Columns["dose_change_direction"].CellViewer = this.cellDoseChangeDirection;
