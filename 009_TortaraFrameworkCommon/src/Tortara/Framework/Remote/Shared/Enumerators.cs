@@ -35,7 +35,8 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 		EditMode,
 		Editing,
 		Update,
-		Select
+		Select,
+		InitialMode
 	}
 
 	/// <summary>
@@ -245,5 +246,43 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	public enum TortaraMessages
 	{
 		WM_SETREDRAW = 0x000B
+	}
+
+	/// <summary>
+	/// States of a patient flag; the daily activities screen asks for the pending and active
+	/// ones.
+	/// </summary>
+	public enum FlagStatus
+	{
+		Pending = 1,
+		Active = 2
+	}
+
+	/// <summary>
+	/// Where a flag is raised; a flag built on the client for the patient profile carries
+	/// PatientProfile as its flag type.
+	/// </summary>
+	public enum FlagCheckpoint
+	{
+		PatientProfile = 1
+	}
+
+	/// <summary>
+	/// Screen security object ids; the orders screen is 25, as its callers open it.
+	/// </summary>
+	public enum ACCESS_APP_OBJECTS
+	{
+		ORDER_ENTRY = 25
+	}
+
+	/// <summary>
+	/// Clinical notes security: ClinicalNotes is the security type (7, administrative functions)
+	/// and the other members are function ids under it.
+	/// </summary>
+	public enum BusinessFunctions
+	{
+		ClinicalNotes = 7,
+		ClinicalNotesEditBillableUnits,
+		ClinicalNotesEditSignature
 	}
 }
