@@ -80,6 +80,57 @@ namespace Solsalio.Common
             Refusal
         }
 
+        /// <summary>
+        /// Who signs (signed_by_user_patient): 1 the patient, 2 the user, 3 a third party.
+        /// </summary>
+        public enum DigitalSigningSignees
+        {
+            Patient = 1,
+            User = 2,
+            ThirdParty = 3
+        }
+
+        /// <summary>
+        /// Who entered a row (entered_by_type): 1 a patient, 2 a user.
+        /// </summary>
+        public enum PatientUserTypes
+        {
+            Patient = 1,
+            User = 2
+        }
+
+        /// <summary>
+        /// signature_sequence_type_id: 1 signatures taken in sequence (voiding one voids the
+        /// sequence), 2 signatures taken in any order.
+        /// </summary>
+        public enum SignatureSequenceTypes
+        {
+            Sequential = 1,
+            NonSequential = 2
+        }
+
+        /// <summary>
+        /// The signature id passed to the void procedure: 0 names no single signature, so every
+        /// signature of the object is voided (as the screens pass it).
+        /// </summary>
+        public enum DigitalSigningSignedTypes
+        {
+            NonSequential = 0
+        }
+
+        /// <summary>
+        /// Signed object types of the document family (the 010 SignatureObjectTypes ids): forms,
+        /// saved documents, prescriptions and linked documents. Documents are finalized again
+        /// after signing.
+        /// </summary>
+        public enum DigitalSigningObjectTypes
+        {
+            QSDocument = 7,
+            Document = 8,
+            Prescription = 9,
+            NonChemicalSigning = 10
+        }
+
         public enum CounselingFrequencyTypes
         {
             enuWeek = 1,
@@ -534,6 +585,14 @@ namespace Solsalio.Common
             enuBilling,
             enuClinicCustomForms,
             enuPatientCustomForms
+        }
+
+        /// <summary>
+        /// Where a document's bytes are kept (storage_type_id): 2 in the document database.
+        /// </summary>
+        public enum DocumentStorageTypes
+        {
+            Database = 2
         }
 
         public enum FileImportOptions

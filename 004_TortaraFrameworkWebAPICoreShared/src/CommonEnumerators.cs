@@ -48,6 +48,31 @@ namespace Tortara.Framework.WebAPI.Core.Shared
             /// enum for user
             /// </summary>
             enuUser = 2,
+
+            /// <summary>
+            /// The level the code table screen looks a user's own rights up at (with the user's id):
+            /// the user level.
+            /// </summary>
+            Model = enuUser,
+        }
+
+        /// <summary>
+        /// Security type ids of the base security object categories: CommonModel, the code
+        /// tables (SecurityType.CodeTable).
+        /// </summary>
+        public enum BaseSecurityObjectsCatagory
+        {
+            CommonModel = (int)SecurityType.CodeTable
+        }
+
+        /// <summary>
+        /// Values of Structures.ColumnInfo.columnSpecialType the code table screen gives its
+        /// check-box columns: ctBoolean (1), a column that takes its columnDefaultValue on a new
+        /// row.
+        /// </summary>
+        public static class ColumnType
+        {
+            public const int ctBoolean = 1;
         }
 
         /// <summary>

@@ -150,9 +150,9 @@ namespace Solsalio.Controls
                         // neither required nor offering "(All)", so a required field cannot be set
                         // back to empty.
                         if (Property.BoundSourceTypeId == 1 || Property.BoundSourceTypeId == 2)
-                            CommonMethods.FillBoundCombo(MainSdiForm.Server, Property.ValueColumn, Property.DisplayColumn, Property.BoundSource, (NStandardCombo)control, Property.SearchCriteria, Property.IncludeAll, !(Property.IsRequired) && !(Property.IncludeAll));
+                            Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSdiForm.Server, Property.ValueColumn, Property.DisplayColumn, Property.BoundSource, (NStandardCombo)control, Property.SearchCriteria, Property.IncludeAll, !(Property.IsRequired) && !(Property.IncludeAll));
                         else if (Property.BoundSourceTypeId == 3)
-                            CommonMethods.FillBoundCombo((NStandardCombo)control, MainSdiForm.Server, Property.BoundSource, Property.DisplayColumn, Property.ValueColumn, Property.IncludeAll, !(Property.IsRequired) && !(Property.IncludeAll), true, SourceParams);
+                            Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo((NStandardCombo)control, MainSdiForm.Server, Property.BoundSource, Property.DisplayColumn, Property.ValueColumn, Property.IncludeAll, !(Property.IsRequired) && !(Property.IncludeAll), true, SourceParams);
                         else if (Property.BoundSourceTypeId == 4)
                         {
                             //only for dropdown static options
@@ -214,7 +214,7 @@ namespace Solsalio.Controls
                                 ((NStandardCombo)control).DisplayMember = Property.DisplayColumn;
                                 ((NStandardCombo)control).ValueMember = Property.ValueColumn;
                                 ((NStandardCombo)control).DataSource = benchElementsDataSet.Tables[0];
-                                ((NStandardCombo)control).DropDownWidth = CommonMethods.GetDropDownWidth((NStandardCombo)control);
+                                ((NStandardCombo)control).DropDownWidth = Tortara.Framework.Common.Forms.CommonMethods.GetDropDownWidth((NStandardCombo)control);
                             }
                       
                           
@@ -317,9 +317,9 @@ namespace Solsalio.Controls
                         ((NListBox)control).AssociatedLabel = label;
                         ((NListBox)control).Required = Property.IsRequired;
                         if (Property.BoundSourceTypeId == 1 || Property.BoundSourceTypeId == 2)
-                            CommonMethods.FillBoundListControl(MainSdiForm.Server, Property.ValueColumn, Property.DisplayColumn, Property.BoundSource, (NListBox)control, Property.SearchCriteria);
+                            Tortara.Framework.Common.Forms.CommonMethods.FillBoundListControl(MainSdiForm.Server, Property.ValueColumn, Property.DisplayColumn, Property.BoundSource, (NListBox)control, Property.SearchCriteria);
                         else if (Property.BoundSourceTypeId == 3)
-                            CommonMethods.FillBoundListControl((NListBox)control, MainSdiForm.Server, Property.BoundSource, Property.DisplayColumn, Property.ValueColumn, SourceParams);
+                            Tortara.Framework.Common.Forms.CommonMethods.FillBoundListControl((NListBox)control, MainSdiForm.Server, Property.BoundSource, Property.DisplayColumn, Property.ValueColumn, SourceParams);
                         control.DataBindings.Add("SelectedValue", this, "Value", true);
                         ((NListBox)control).SelectedValueChanged += new EventHandler(ListBox_SelectedValueChanged);
                         break;
@@ -333,9 +333,9 @@ namespace Solsalio.Controls
                         ((NCheckedListBox)control).AssociatedLabel = label;
                         ((NCheckedListBox)control).Required = Property.IsRequired;
                         if (Property.BoundSourceTypeId == 1 || Property.BoundSourceTypeId == 2)
-                            CommonMethods.FillBoundListControl(MainSdiForm.Server, Property.ValueColumn, Property.DisplayColumn, Property.BoundSource, (NCheckedListBox)control, Property.SearchCriteria);
+                            Tortara.Framework.Common.Forms.CommonMethods.FillBoundListControl(MainSdiForm.Server, Property.ValueColumn, Property.DisplayColumn, Property.BoundSource, (NCheckedListBox)control, Property.SearchCriteria);
                         else if (Property.BoundSourceTypeId == 3)
-                            CommonMethods.FillBoundListControl((NCheckedListBox)control, MainSdiForm.Server, Property.BoundSource, Property.DisplayColumn, Property.ValueColumn, SourceParams);
+                            Tortara.Framework.Common.Forms.CommonMethods.FillBoundListControl((NCheckedListBox)control, MainSdiForm.Server, Property.BoundSource, Property.DisplayColumn, Property.ValueColumn, SourceParams);
                         // The checked list stores its selection as a single value
                         // (SelectedIndicesList); the change handler compares it as a string.
                         control.DataBindings.Add("SelectedIndicesList", this, "Value", true);

@@ -974,9 +974,9 @@ namespace Solsalio.Controls
                 // select.
                 bLoading = true;
                 //prefill the dose type combos first
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "dose_types_t", cboPrimaryDoseType, null, false, false);
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "dose_types_t", cboSecondaryDoseType, null, false, false);
-                CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "dose_types_t", cboThirdDoseType, null, false, false);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "dose_types_t", cboPrimaryDoseType, null, false, false);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "dose_types_t", cboSecondaryDoseType, null, false, false);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "dose_types_t", cboThirdDoseType, null, false, false);
                 bLoading = false;
             }
             catch (TortaraException oExcep)

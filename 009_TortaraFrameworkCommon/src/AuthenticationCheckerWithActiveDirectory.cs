@@ -32,7 +32,7 @@ namespace Tortara.Framework.Common
 		/// Checks if the the server is available.
 		/// This function can be used to check whether to check the user credentials against LDAP or the local Solsalio DB.
 		/// </summary>
-		public static bool IsActiveDirectoryOnline(Preferences prefs)
+		public static bool IsActiveDirectoryOnline(Tortara.Framework.WebAPI.Core.Shared.Preferences.Preferences prefs)
 		{
 			try
 			{
@@ -73,7 +73,7 @@ namespace Tortara.Framework.Common
 		/// <param name="userName">User name supplied at login</param>
 		/// <param name="password">Password supplied at login</param>
 		/// <returns>bool</returns>
-		public static bool CheckUserCredentials(string userName, string password, string server, Preferences prefs)
+		public static bool CheckUserCredentials(string userName, string password, string server, Tortara.Framework.WebAPI.Core.Shared.Preferences.Preferences prefs)
 		{
 			string methodName = "CheckUserCredentials";
 			

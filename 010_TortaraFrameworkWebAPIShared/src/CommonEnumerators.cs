@@ -76,7 +76,9 @@ namespace Tortara.Framework.WebAPI.Shared
             Verified = 1,
             NoMatch = 2,
             NoFingerOnFile = 3,
-            Cancel = 4
+            Cancel = 4,
+            Skipped = 5,
+            Exception = 6
         }
         public enum BiometricFingers
         {
@@ -102,7 +104,8 @@ namespace Tortara.Framework.WebAPI.Shared
             enuIris = 2,
             enuMicrosoft = 3,
             enuDigitalPersona = 4,
-            enuNitgen = 5
+            enuNitgen = 5,
+            Iemlogic = 6
         }
         public enum SecurityGroupLevelType
         {

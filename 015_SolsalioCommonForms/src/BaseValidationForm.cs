@@ -34,7 +34,7 @@ namespace Solsalio.Common.Forms
 		private int _currentUserID;
 		private string _currentDisplayID;
 		private int _otherSecurityID;
-		private App _appObject;
+		private Tortara.Framework.Common.Forms.App _appObject;
 		private string _displayNote = "";
 		private bool _canClose;
 		private bool _useDomainAuthentication;
@@ -51,7 +51,7 @@ namespace Solsalio.Common.Forms
         private long _itemKeyID;
 
 		public BaseValidationForm(string formTitle, bool RequireCurrentUserID, int CurrentUserID, 
-			string CurrentDisplayID,int OtherSecurityID, string DisplayNote, string server, Tortara.Framework.Common.Forms.App app, int auditProgramAreaID, long itemKeyID)
+			string CurrentDisplayID,int OtherSecurityID, string DisplayNote, string server, Tortara.Framework.Common.Forms.App app, int auditProgramAreaID, long itemKeyID = 0)
 		{
 			InitializeComponent();
 			initForm(formTitle, RequireCurrentUserID, CurrentUserID, CurrentDisplayID, OtherSecurityID, DisplayNote, server, app, auditProgramAreaID, itemKeyID);
@@ -63,7 +63,7 @@ namespace Solsalio.Common.Forms
 		/// last so the other fields are already in place. SecurityAccessCollection is read from
 		/// app, so app must not be null.
 		/// </summary>
-		private void initForm(string formTitle, bool RequireCurrentUserID, int CurrentUserID, string CurrentDisplayID, int OtherSecurityID, string DisplayNote, string server, Tortara.Framework.Common.Forms.App app, int auditProgramAreaID, long itemKeyID)
+		private void initForm(string formTitle, bool RequireCurrentUserID, int CurrentUserID, string CurrentDisplayID, int OtherSecurityID, string DisplayNote, string server, Tortara.Framework.Common.Forms.App app, int auditProgramAreaID, long itemKeyID = 0)
 		{
 			const String METHOD_NAME = "initForm";
 
@@ -189,7 +189,7 @@ namespace Solsalio.Common.Forms
 
 			try
 			{
-				CommonMethods.RestoreLabels(this, Color.Empty);
+				Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(this, Color.Empty);
                 //clear any existing error messages                              
 
 				int userId = Task.Run(() => DigitalPersonaBiometricsServiceWrapper.Identify(_server, e.FingerArray, 2)).Result; 
@@ -318,12 +318,12 @@ namespace Solsalio.Common.Forms
 			try
 			{
 				//restore the labels before we begin the validation process.
-				CommonMethods.RestoreLabels(this, Color.Empty);
+				Tortara.Framework.Common.Forms.CommonMethods.RestoreLabels(this, Color.Empty);
 
 				bool canSave = true;
 
 				// Check that the controls have been filled in
-				if ((CommonMethods.ResetLabel(this, System.Drawing.Color.Firebrick)) == false)
+				if ((Tortara.Framework.Common.Forms.CommonMethods.ResetLabel(this, System.Drawing.Color.Firebrick)) == false)
 				{
 					canSave = true;
 				}
@@ -385,8 +385,8 @@ namespace Solsalio.Common.Forms
 				// The result of this comparison is passed as the last argument of the security
 				// lookup.
 				bool system = (ValidatedUserID == 3);
-				secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)MethEnumerators.RemoteClientType.WindowsClient,
-					this.ValidatedUserID, (Int16)MethEnumerators.ModuleType.Security, system)).Result;
+				secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser,
+					this.ValidatedUserID, (Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, system)).Result;
 				bool par;
 
 				// With domain authentication the entered ID may be either the network name or the
@@ -471,7 +471,7 @@ namespace Solsalio.Common.Forms
 			// An _otherSecurityID of 0 means no specific permission is required, so any user with
 			// a valid password passes. secCol was loaded by ValidateUser for the entered user, so
 			// ValidateUser must run before this method.
-			if (passwordIsValid && (secCol.HasAccessPermission((short)MethEnumerators.ModuleType.Security, _otherSecurityID) || (_otherSecurityID == 0)))
+			if (passwordIsValid && (secCol.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, _otherSecurityID) || (_otherSecurityID == 0)))
 			{
 				this.validationResult = Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Verified;
 
@@ -527,12 +527,12 @@ namespace Solsalio.Common.Forms
 			{
 				if (identifiedUserID == tUserId)
 				{
-					secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)MethEnumerators.RemoteClientType.WindowsClient,
-						identifiedUserID, (Int16)MethEnumerators.ModuleType.Security, system)).Result;
+					secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser,
+						identifiedUserID, (Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, system)).Result;
 
 					// Permissions are loaded for the user identified by the fingerprint, not for
 					// the text in the box. The two were just checked to be equal.
-					if (secCol.HasAccessPermission((short)MethEnumerators.ModuleType.Security, _otherSecurityID) || (_otherSecurityID == 0))
+					if (secCol.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, _otherSecurityID) || (_otherSecurityID == 0))
 					{
 						this.validationResult = Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Verified;
 						this.ValidatedUserID = identifiedUserID;

@@ -370,7 +370,7 @@ namespace Solsalio.Common.Forms
                 telemetryParameters.Add("ReportParameters", JsonConvert.SerializeObject(reportInfo.reportParameters));
 
                 // A null title is sent as an empty event name.
-                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.ReportRan, reportInfo.reportTitle ?? "", telemetryParameters);
+                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.Event, reportInfo.reportTitle ?? "", telemetryParameters);
 
                 if (reportInfo.remoteReport)
                 {
@@ -533,7 +533,7 @@ namespace Solsalio.Common.Forms
 
                 // Every report run sends one ReportRan event. A null title is sent as an empty
                 // name.
-                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.ReportRan, reportInfo.reportTitle ?? "", telemetryParameters);
+                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.Event, reportInfo.reportTitle ?? "", telemetryParameters);
 
 
                 return reportInfo;
@@ -882,7 +882,7 @@ namespace Solsalio.Common.Forms
                         // Display fingerprint match for
                         if (VerifyByFingerprintVerification(mainSDIForm, piUserID, piPatientID, piSigneeTypeID))
                         {
-                            int retVal = DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, piUserID, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID);
+                            int retVal = Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, piUserID, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID);
                             // A return of 0 is reported as success and 1 as no signature on file
                             // for the user. Any other value is not reported.
                             if (retVal == 0)
@@ -901,7 +901,7 @@ namespace Solsalio.Common.Forms
                         {
                             // This PIN is always checked against the logged-in user passed in as
                             // piUserID, even when a patient is the signer.
-                            frmPin = new PinValidationForm(mainSDIForm, (int)SignaturePadTypes.Password, piUserID);
+                            frmPin = new PinValidationForm(mainSDIForm, (int)SignatureTypes.PreCapturedPin, piUserID);
                             // If the user has no PIN defined, nothing is signed here.
                             if (!frmPin.NoPinDefined)
                             {
@@ -909,7 +909,7 @@ namespace Solsalio.Common.Forms
                                 {
                                     if (frmPin.PinIsValid)
                                     {
-                                        int retVal = DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, piUserID, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID);
+                                        int retVal = Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, piUserID, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID);
                                         if (retVal == 0)
                                         {
                                             MessageBox.Show("Object was signed successfully.");
@@ -976,7 +976,7 @@ namespace Solsalio.Common.Forms
                             // Closing the pad without drawing leaves the object unsigned.
                             if (frmSignCap.Signature != null && frmSignCap.Signature.Length > 0)
                             {
-                                int retVal = DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, iToBeSignedBy, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, frmSignCap.SignatureImage, signatureID, tpName);
+                                int retVal = Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, iToBeSignedBy, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, frmSignCap.SignatureImage, signatureID, tpName);
                                 if (retVal == 0)
                                 {
                                     MessageBox.Show("Object was signed successfully.");
@@ -1014,7 +1014,7 @@ namespace Solsalio.Common.Forms
                                 {
                                     if (frmPin.PinIsValid)
                                     {
-                                        if (DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, iToBeSignedBy, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID) == 0)
+                                        if (Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, iToBeSignedBy, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID) == 0)
                                         {
                                             MessageBox.Show("Object was signed successfully.");
                                         }
@@ -1060,7 +1060,7 @@ namespace Solsalio.Common.Forms
                         // password-mismatch message, including a plain cancel.
                         if (dlgResult == DialogResult.OK && validationResult == Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Validated)
                         {
-                            int retVal = DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, iToBeSignedBy, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID);
+                            int retVal = Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, piSignatureObjectDetailID, piObjectID, piSignatureTypeID, piSigneeTypeID, iToBeSignedBy, dteDueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, signatureID);
                             if (retVal == 0)
                             {
                                 MessageBox.Show("Object was signed successfully.");
@@ -1113,15 +1113,15 @@ namespace Solsalio.Common.Forms
                         {
                             switch (digitalPersonaFingerprintBox.VerifyResultDTO.bioverifyResult)
                             {
-                                case CommonEnumerators.BioverifyResult.Verified:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.Verified:
                                     return true;
-                                case CommonEnumerators.BioverifyResult.NoMatch:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.NoMatch:
                                     MessageBox.Show("Signing Canceled. The fingerprint provided did not match the requested patient");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.NoFingerOnFile:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.NoFingerOnFile:
                                     MessageBox.Show("Signing Canceled. The Patient has no fingerprints on file.");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.Cancel:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.Cancel:
                                     MessageBox.Show("Signing Canceled.");
                                     return false;
                                 // Any result not listed is treated as a cancellation, so a new
@@ -1148,15 +1148,15 @@ namespace Solsalio.Common.Forms
                         {
                             switch (digitalPersonaFingerprintBox.VerifyResultDTO.bioverifyResult)
                             {
-                                case CommonEnumerators.BioverifyResult.Verified:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.Verified:
                                     return true;
-                                case CommonEnumerators.BioverifyResult.NoMatch:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.NoMatch:
                                     MessageBox.Show("Signing Canceled. The fingerprint provided did not match the requested user");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.NoFingerOnFile:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.NoFingerOnFile:
                                     MessageBox.Show("Signing Canceled. The user has no fingerprints on file.");
                                     return false;
-                                case CommonEnumerators.BioverifyResult.Cancel:
+                                case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BioverifyResult.Cancel:
                                     MessageBox.Show("Signing Canceled.");
                                     return false;
                                 default:
@@ -1311,22 +1311,22 @@ namespace Solsalio.Common.Forms
                     {
                         // Each of these enum values has its own group. The pre-captured PIN and
                         // password groups are handled together below.
-                        case (int)SignaturePadTypes.DigitalPersona:
+                        case (int)SignatureTypes.Biometric:
                             SignatureBiometrics.Add(invSign);
                             break;
-                        case (int)SignaturePadTypes.PasswordNoPrompt:
+                        case (int)SignatureTypes.PreCapturedPin:
                             SignaturePreCapturedPINs.Add(invSign);
                             break;
-                        case (int)SignaturePadTypes.Signature:
+                        case (int)SignatureTypes.RealTime:
                             SignatureSignatures.Add(invSign);
                             break;
-                        case (int)SignaturePadTypes.SignaturePin:
+                        case (int)SignatureTypes.PinValidationUser:
                             SignaturePins.Add(invSign);
                             break;
-                        case (int)SignaturePadTypes.FasterPassword:
+                        case (int)SignatureTypes.PasswordValidation:
                             SignaturePasswords.Add(invSign);
                             break;
-                        case (int)SignaturePadTypes.FasterPasswordNoPrompt:
+                        case (int)SignatureTypes.PreCapturedPassword:
                             SignaturePreCapturedPasswords.Add(invSign);
                             break;
                     }
@@ -1342,7 +1342,7 @@ namespace Solsalio.Common.Forms
                 if (preCapturedSigCountPW > 0)
                 {
                     // check if password exists
-                    var passwordNeeded = DigitalSigning.GetEmployeePreCapturedSignatureID(mainSDIForm.Server, mainSDIForm.appObject.UserID);
+                    var passwordNeeded = Tortara.Framework.Common.DigitalSigning.GetEmployeePreCapturedSignatureID(mainSDIForm.Server, mainSDIForm.appObject.UserID);
 
                     // A returned ID of 0 means the current user has no pre-captured signature on
                     // file. Both pre-captured groups are skipped, and the other signing groups
@@ -1418,7 +1418,7 @@ namespace Solsalio.Common.Forms
                     {
                         // The SignObject return value is not checked, so the success message below
                         // counts every item whether or not SignObject reported success.
-                        DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, signerID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
+                        Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, signerID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
 
                         // Documents, QS documents and non-chemical signings are saved again
                         // through FinalizeDocument after signing.
@@ -1473,7 +1473,7 @@ namespace Solsalio.Common.Forms
             {
                 if (signedObjects.Count == 0) return;
 
-                PinValidationForm frmPin = new PinValidationForm(mainSDIForm, (int)SignaturePadTypes.Password, mainSDIForm.appObject.UserID);
+                PinValidationForm frmPin = new PinValidationForm(mainSDIForm, (int)SignatureTypes.PreCapturedPin, mainSDIForm.appObject.UserID);
 
                 // If the user has no PIN, the method returns without a message and nothing in the
                 // batch is signed.
@@ -1491,7 +1491,7 @@ namespace Solsalio.Common.Forms
                         {
                             // Every item is signed as the logged-in user, whatever signer the item
                             // names.
-                            DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, mainSDIForm.appObject.UserID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
+                            Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, mainSDIForm.appObject.UserID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
 
                             if ((item.ObjectTypeID) == (int)DigitalSigningObjectTypes.QSDocument
                                 || (item.ObjectTypeID) == (int)DigitalSigningObjectTypes.Document
@@ -1572,7 +1572,7 @@ namespace Solsalio.Common.Forms
 
                 foreach (DigitalSigningBatchItem item in signedObjects)
                 {
-                    DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, signedByID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
+                    Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, signedByID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
 
                     if ((item.ObjectTypeID) == (int)DigitalSigningObjectTypes.QSDocument
                         || (item.ObjectTypeID) == (int)DigitalSigningObjectTypes.Document
@@ -1672,7 +1672,7 @@ namespace Solsalio.Common.Forms
                     {
                         // The validated user becomes the signer for every item, and that can
                         // differ from the logged-in user.
-                        DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, fasterPasswordVal.ValidatedUserID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
+                        Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, fasterPasswordVal.ValidatedUserID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
 
                         if ((item.ObjectTypeID) == (int)DigitalSigningObjectTypes.QSDocument
                             || (item.ObjectTypeID) == (int)DigitalSigningObjectTypes.Document
@@ -1769,7 +1769,7 @@ namespace Solsalio.Common.Forms
 
                     foreach (DigitalSigningBatchItem item in signedObjects)
                     {
-                        DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, fasterPasswordVal.ValidatedUserID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
+                        Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, fasterPasswordVal.ValidatedUserID, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, null, item.SignatureID);
 
                         if ((item.ObjectTypeID) == (int)DigitalSigningObjectTypes.QSDocument
                             || (item.ObjectTypeID) == (int)DigitalSigningObjectTypes.Document
@@ -1872,7 +1872,7 @@ namespace Solsalio.Common.Forms
                     foreach (DigitalSigningBatchItem item in signedObjects)
                     {
                         // The same signature image and signer are written for every item.
-                        DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, toBeSignedBy, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, sigPad.SignatureImage, item.SignatureID, tpName);
+                        Tortara.Framework.Common.DigitalSigning.SignObject(mainSDIForm.Server, item.SignatureObjectDetailID, item.ObjectKeyID, item.SignatureTypeID, item.SigneeTypeID, toBeSignedBy, item.DueDate, Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, sigPad.SignatureImage, item.SignatureID, tpName);
 
                         if ((item.ObjectTypeID) == (int)DigitalSigningObjectTypes.QSDocument
                             || (item.ObjectTypeID) == (int)DigitalSigningObjectTypes.Document
@@ -1930,9 +1930,9 @@ namespace Solsalio.Common.Forms
                     ArrayList arrayParameters = new ArrayList();
                     // The logged-in user is recorded as cancelled_by, and the item's comment as
                     // the reason, up to 8000 varchar characters.
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@signature_id", SqlDbType.Int, 5, ParameterDirection.Input, item.SignatureID));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@cancelled_by", SqlDbType.Int, 5, ParameterDirection.Input, mainSDIForm.appObject.UserID));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@cancelled_reason", SqlDbType.VarChar, 8000, ParameterDirection.Input, item.Comment));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@signature_id", SqlDbType.Int, 5, ParameterDirection.Input, item.SignatureID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@cancelled_by", SqlDbType.Int, 5, ParameterDirection.Input, mainSDIForm.appObject.UserID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@cancelled_reason", SqlDbType.VarChar, 8000, ParameterDirection.Input, item.Comment));
 
 
                     // The result set is not read. The using block only disposes it.
@@ -1972,9 +1972,9 @@ namespace Solsalio.Common.Forms
                 foreach (DigitalSigningBatchItem item in cancelledObjects)
                 {
                     ArrayList arrayParameters = new ArrayList();
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@signature_id", SqlDbType.Int, 5, ParameterDirection.Input, item.SignatureID));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@cancelled_by", SqlDbType.Int, 5, ParameterDirection.Input, mainSDIForm.appObject.UserID));
-                    arrayParameters.Add(CommonMethods.CreateParamObject("@cancelled_reason", SqlDbType.VarChar, 8000, ParameterDirection.Input, item.Comment));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@signature_id", SqlDbType.Int, 5, ParameterDirection.Input, item.SignatureID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@cancelled_by", SqlDbType.Int, 5, ParameterDirection.Input, mainSDIForm.appObject.UserID));
+                    arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@cancelled_reason", SqlDbType.VarChar, 8000, ParameterDirection.Input, item.Comment));
 
 
                     // The returned set is discarded, and the using block only disposes it.
@@ -2027,10 +2027,10 @@ namespace Solsalio.Common.Forms
                     }
                     // The item's comment type is overwritten to Refused, and the caller's object
                     // keeps that change.
-                    item.CommentTypeID = DigitalSigningCommentTypes.Refused;
+                    item.CommentTypeID = DigitalSigningCommentTypes.Refusal;
                     AddCommentToSignature(mainSDIForm, item);
 
-                    DigitalSigning.VoidSignatures(mainSDIForm.Server, SignatureMatchIdentifier, item.ObjectTypeID, 0, item.ObjectKeyID, mainSDIForm.appObject.UserID, false);
+                    Tortara.Framework.Common.DigitalSigning.VoidSignatures(mainSDIForm.Server, SignatureMatchIdentifier, item.ObjectTypeID, 0, item.ObjectKeyID, mainSDIForm.appObject.UserID, false);
 
                     // For prescriptions, UnsignPDF then runs, which prompts again through
                     // SignObject and saves the document.
@@ -2108,13 +2108,13 @@ namespace Solsalio.Common.Forms
             try
             {
                 ArrayList arrayParameters = new ArrayList();
-                arrayParameters.Add(CommonMethods.CreateParamObject("@signature_object_id", SqlDbType.Int, 5, ParameterDirection.Input, item.SignatureObjectID));
-                arrayParameters.Add(CommonMethods.CreateParamObject("@object_key_id", SqlDbType.Int, 5, ParameterDirection.Input, item.ObjectKeyID));
-                arrayParameters.Add(CommonMethods.CreateParamObject("@object_type_id", SqlDbType.Int, 5, ParameterDirection.Input, item.ObjectTypeID));
-                arrayParameters.Add(CommonMethods.CreateParamObject("@comment", SqlDbType.VarChar, 6000, ParameterDirection.Input, item.Comment));
-                arrayParameters.Add(CommonMethods.CreateParamObject("@comment_type_id", SqlDbType.Int, 5, ParameterDirection.Input, (int)item.CommentTypeID));
-                arrayParameters.Add(CommonMethods.CreateParamObject("@entered_by", SqlDbType.Int, 5, ParameterDirection.Input, mainSDIForm.appObject.UserID));
-                arrayParameters.Add(CommonMethods.CreateParamObject("@entered_by_type", SqlDbType.Int, 4, ParameterDirection.Input, (int)DigitalSigningCommentEntryTypes.User));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@signature_object_id", SqlDbType.Int, 5, ParameterDirection.Input, item.SignatureObjectID));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@object_key_id", SqlDbType.Int, 5, ParameterDirection.Input, item.ObjectKeyID));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@object_type_id", SqlDbType.Int, 5, ParameterDirection.Input, item.ObjectTypeID));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@comment", SqlDbType.VarChar, 6000, ParameterDirection.Input, item.Comment));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@comment_type_id", SqlDbType.Int, 5, ParameterDirection.Input, (int)item.CommentTypeID));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@entered_by", SqlDbType.Int, 5, ParameterDirection.Input, mainSDIForm.appObject.UserID));
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@entered_by_type", SqlDbType.Int, 4, ParameterDirection.Input, (int)PatientUserTypes.User));
 
                 // The result is not used, and the using block only disposes the returned set.
                 using (DataSet rSet = Task.Run(() => { return RemoteDataAccessServiceWrapper.GetData("common_signature_comment_add_p", false, arrayParameters); }).Result) {

@@ -14,6 +14,7 @@
     using Tortara.Framework.App.Resource;
     using Tortara.Framework.Common;
     using static Tortara.Framework.Common.Forms.Grid;
+    using static Solsalio.Common.MethEnumerators;
     using Tortara.Framework.Cryptography;
     using Tortara.Framework.ExceptionManagement;
     using Tortara.Framework.Forms;
@@ -1053,20 +1054,20 @@ namespace Solsalio.Common.Forms
                 // listed here leaves serverFilePath empty.
                 switch (Convert.ToInt32(dsDocument.Tables[0].Rows[0]["document_association_type_id"]))
                 {
-                    case (int)DocumentAssociationtype.PatientDocument:
+                    case (int)DocumentAssociationTypes.enuPatient:
                         serverFilePath = preference + "PT_" + Convert.ToInt32(dsDocument.Tables[0].Rows[0]["patient_id"]);
                         retValue.patientID = Convert.ToInt32(dsDocument.Tables[0].Rows[0]["patient_id"]);
                         break;
-                    case (int)DocumentAssociationtype.ClinicDocument:
+                    case (int)DocumentAssociationTypes.enuClinic:
                         serverFilePath = preference + "CLINIC";
                         break;
-                    case (int)DocumentAssociationtype.BillingDocument:
+                    case (int)DocumentAssociationTypes.enuBilling:
                         serverFilePath = preference + "BILLING";
                         break;
-                    case (int)DocumentAssociationtype.Template:
+                    case (int)DocumentAssociationTypes.enuClinicCustomForms:
                         serverFilePath = preference + "TEMPLATES";
                         break;
-                    case (int)DocumentAssociationtype.LinkedDocument:
+                    case (int)DocumentAssociationTypes.enuPatientCustomForms:
                         serverFilePath = preference + "PT_" + Convert.ToInt32(dsDocument.Tables[0].Rows[0]["patient_id"]);
                         retValue.patientID = Convert.ToInt32(dsDocument.Tables[0].Rows[0]["patient_id"]);
                         break;
@@ -1546,7 +1547,7 @@ namespace Solsalio.Common.Forms
                 currentDocumentDBName = appObject.Preferences.GetPreference("CurrentDocumentDBName");
                 double sizeLimit = appObject.Preferences.GetDoublePreference("LinkDocumentDatabaseSizeLimit");
 
-                int associationTypeId = (int)DocumentAssociationtype.PatientDocument;
+                int associationTypeId = (int)DocumentAssociationTypes.enuPatient;
                 int documentId = 0;
 
                 bool saveRelationships = true;
@@ -1564,7 +1565,7 @@ namespace Solsalio.Common.Forms
                 // level instead of to a patient.
                 if (!docInfo.patientDocument)
                 {
-                    associationTypeId = (int)DocumentAssociationtype.ClinicDocument;
+                    associationTypeId = (int)DocumentAssociationTypes.enuClinic;
                 }
 
                 // The whole merged file is read into memory and sent as RawData, with storage type
@@ -1606,10 +1607,10 @@ namespace Solsalio.Common.Forms
                     UpdateDocumentRelationships(sdiForm, docInfo);
 
                     // letting the signature be universal along with harvest and issue.
-                    Tortara.Framework.Common.DigitalSigning.GenerateSignatures(sdiForm.Server, (int)SignatureSheetType.SignatureTypeDocument, docInfo.documentSubtypeId, docInfo.originalDocumentId);
+                    Tortara.Framework.Common.DigitalSigning.GenerateSignatures(sdiForm.Server, (int)DigitalSigningObjectTypes.Document, docInfo.documentSubtypeId, docInfo.originalDocumentId);
                     // Signatures are generated twice: once keyed on the original document id and
                     // once on the new finalized id.
-                    Tortara.Framework.Common.DigitalSigning.GenerateSignatures(sdiForm.Server, (int)SignatureSheetType.SignatureTypeDocument, docInfo.documentSubtypeId, docInfo.finalizedDocumentId);
+                    Tortara.Framework.Common.DigitalSigning.GenerateSignatures(sdiForm.Server, (int)DigitalSigningObjectTypes.Document, docInfo.documentSubtypeId, docInfo.finalizedDocumentId);
                 }
             }
             catch (TortaraException ex)

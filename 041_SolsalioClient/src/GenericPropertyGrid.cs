@@ -117,12 +117,12 @@ namespace Solsalio.Client
                 {
                     if (currentMode == GenericPropertyGrid.Modes.noneMode)
                     {
-                        currentGeneralPanel.CurrentMode = GenericPropertyPanel.Modes.noneMode;
+                        currentGeneralPanel.CurrentMode = GenericPropertyPanel.Modes.View;
                         this.IsLocked = false;
                     }
                     else
                     {
-                        currentGeneralPanel.CurrentMode = GenericPropertyPanel.Modes.editMode;
+                        currentGeneralPanel.CurrentMode = GenericPropertyPanel.Modes.Edit;
                         // Patient-aware screens are locked while a record is being added or
                         // edited. RefreshScreen skips a locked form, so a patient change cannot
                         // reload the grid under unsaved edits.
@@ -738,11 +738,11 @@ namespace Solsalio.Client
                 }
                 if (currentMode == GenericPropertyGrid.Modes.noneMode)
                 {
-                    currentGeneralPanel.CurrentMode = Solsalio.Controls.GenericPropertyPanel.Modes.noneMode;
+                    currentGeneralPanel.CurrentMode = Solsalio.Controls.GenericPropertyPanel.Modes.View;
                 }
                 else
                 {
-                    currentGeneralPanel.CurrentMode = Solsalio.Controls.GenericPropertyPanel.Modes.editMode;
+                    currentGeneralPanel.CurrentMode = Solsalio.Controls.GenericPropertyPanel.Modes.Edit;
                 }
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException exp)

@@ -215,7 +215,7 @@ namespace Solsalio.Client
                     case SearchOptions.enuPatientID:
                         this.toolSearchBy.Text = "Patient ID";
                         this.mnuSearchByLastName.Image = null;
-                        this.mnuSearchByPatientID.Image = images.GetImage(Toolbar16.UserItem);
+                        this.mnuSearchByPatientID.Image = images.GetImage(Toolbar16.Select);
                         // Switching the search mode always clears the selected patient. Setting
                         // the ID to zero forces the full reset in its setter.
                         this.CurrentPatientID = 0;
@@ -224,7 +224,7 @@ namespace Solsalio.Client
                         break;
                     case SearchOptions.enuLastName:
                         this.toolSearchBy.Text = "Last Name";
-                        this.mnuSearchByLastName.Image = images.GetImage(Toolbar16.UserItem);
+                        this.mnuSearchByLastName.Image = images.GetImage(Toolbar16.Select);
                         this.mnuSearchByPatientID.Image = null;
                         this.CurrentPatientID = 0;
                         this.CurrentPatientDisplayName = "";

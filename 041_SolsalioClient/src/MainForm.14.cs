@@ -174,8 +174,8 @@ namespace Solsalio.Client
             
 					switch(biometricType)
 					{
-						case BiometricTypes.rvIris:
-						case BiometricTypes.rvFinger:
+						case BiometricTypes.enuIris:
+						case BiometricTypes.enuNEC:
 							result = Tortara.Framework.Common.Forms.CommonMethods.BioIdentifyClient(
 								biometricType,
 								appObject.Server,
@@ -198,7 +198,7 @@ namespace Solsalio.Client
 								return -1;
 							}
 
-						case BiometricTypes.DigitalPersona:
+						case BiometricTypes.enuDigitalPersona:
                             // Patient search mode with patient ID 0 searches across all patients.
                             // BioVerifyPatient uses Verify mode with the current patient instead.
                             using(Tortara.Framework.Biometrics.DigitalPersonaFingerIdentify dpfi = new  Tortara.Framework.Biometrics.DigitalPersonaFingerIdentify(this.Server, 1, Tortara.Framework.Biometrics.FingerprintSearchMode.Patient, 0))
@@ -257,12 +257,12 @@ namespace Solsalio.Client
 					BiometricTypes biometricType = (BiometricTypes)Convert.ToInt32(appObject.Preferences.GetPreference("TypeofBiometricBeingUsedonDosing"));
                     switch (biometricType)
 					{
-						case BiometricTypes.rvIris:
-						case BiometricTypes.rvFinger:
+						case BiometricTypes.enuIris:
+						case BiometricTypes.enuNEC:
 							MessageBox.Show("BioVerify is not currently implemented for NEC/Iris biometrics." + Environment.NewLine + "Please switch to digital persona OR turn off biometric verification on dosing to " + Environment.NewLine + "go back to biometric identification mode");
 							return new BiometricDTO(){ bioverifyResult = BioverifyResult.Exception};
 
-						case BiometricTypes.DigitalPersona:
+						case BiometricTypes.enuDigitalPersona:
                             using(Tortara.Framework.Biometrics.DigitalPersonaFingerIdentify dpfi = new  Tortara.Framework.Biometrics.DigitalPersonaFingerIdentify(this.Server, 1, Tortara.Framework.Biometrics.FingerprintSearchMode.Verify, this.CurrentPatientID))
                             {
                                 Tortara.Framework.WebAPI.Shared.Biometrics.DTOs.BiometricDTO result;
@@ -272,7 +272,7 @@ namespace Solsalio.Client
                                 // Success, Failure and NoneFound return the dialog's own DTO. Any
                                 // other result falls through to the Exception DTO after the using
                                 // block.
-                                if (dpfi.VerifyResultDTO.bioverifyResult == BioverifyResult.Success)
+                                if (dpfi.VerifyResultDTO.bioverifyResult == BioverifyResult.Verified)
                                 {
                                     resultMsg = "Patient Verified";
                                     captionMsg = "Verified";
@@ -285,7 +285,7 @@ namespace Solsalio.Client
                                     result = dpfi.VerifyResultDTO;
                                     return result;
                                 }
-                                else if (dpfi.VerifyResultDTO.bioverifyResult == BioverifyResult.Failure)
+                                else if (dpfi.VerifyResultDTO.bioverifyResult == BioverifyResult.NoMatch)
                                 {
                                     resultMsg = "The Patient loaded does not match the fingerprint provided.";
                                     captionMsg = "Verification Failed";
@@ -296,7 +296,7 @@ namespace Solsalio.Client
                                     result = dpfi.VerifyResultDTO;
                                     return result;
                                 }
-                                else if (dpfi.VerifyResultDTO.bioverifyResult == BioverifyResult.NoneFound)
+                                else if (dpfi.VerifyResultDTO.bioverifyResult == BioverifyResult.NoFingerOnFile)
                                 {
                                     resultMsg = "The Patient loaded does not have any fingerprints registered.";
                                     captionMsg = "Verification Failed";

@@ -127,8 +127,8 @@ namespace Solsalio.Client
 
 				
 				
-				toolPatientSearch.Image = images.GetImage(Tortara.Framework.Resource.Toolbar16.find2);
-				toolRefreshList.Image = images.GetImage(Tortara.Framework.Resource.Toolbar16.refresh); 
+				toolPatientSearch.Image = images.GetImage(Tortara.Framework.Resource.Toolbar16.Search);
+				toolRefreshList.Image = images.GetImage(Tortara.Framework.Resource.Toolbar16.Refresh); 
                 toolIdentify.Image = ResourceManagment.GetImage("fingerprint2");
 
                 SetIdentify();

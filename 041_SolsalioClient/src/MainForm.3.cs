@@ -392,7 +392,7 @@ namespace Solsalio.Client
                     // ToList takes a copy first, so removing items from subscribedNotifications
                     // does not break the enumeration. Without the admin role, every Mandatory item
                     // is dropped before the checks below run.
-                    foreach (var mandatoryRemoveNotification in subscribedNotifications.Where(n => n.Priority == SubscriptionNotificationPriority.Mandatory).ToList())
+                    foreach (var mandatoryRemoveNotification in subscribedNotifications.Where(n => n.Priority == SubscriptionNotificationPriority.enuTortaraAdminOnly).ToList())
                     {
                         subscribedNotifications.Remove(mandatoryRemoveNotification);
                     }
@@ -404,7 +404,7 @@ namespace Solsalio.Client
                         switch (item.CheckType)
                         {
                             //Stored Procedure Check
-                            case SubscriptionNotificationCheckType.StoredProcedure:
+                            case SubscriptionNotificationCheckType.StoredProc:
                                 // Convert.ToBoolean turns a null output value into false but
                                 // throws InvalidCastException on DBNull, so the procedure is
                                 // expected to always set @hasNotifications.
@@ -422,7 +422,7 @@ namespace Solsalio.Client
                                 break;
 
                             //Azure Function Check
-                            case SubscriptionNotificationCheckType.AzureFunction:
+                            case SubscriptionNotificationCheckType.AzureFunctionUrl:
                                 key = item.URLCheckKey;
                                 // The client ID is URL-encoded but the check key is inserted as it
                                 // stands, so a key holding characters such as & or = changes the
@@ -450,7 +450,7 @@ namespace Solsalio.Client
                                 break;
 
                             //Mandatory Only
-                            case SubscriptionNotificationCheckType.MandatoryOnly:
+                            case SubscriptionNotificationCheckType.AlwaysDisplayUrl:
                                 // These need no check and are always added once they survive the
                                 // admin filter.
                                 notificationsWithActionNeeded.Add(item);

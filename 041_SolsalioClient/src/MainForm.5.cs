@@ -111,7 +111,7 @@ namespace Solsalio.Client
                             if (job.JobStatusID == 4)
                             {
                                 coll.MessageTypeDesc = job.JobDisplayDesc;
-                                msg = new BaseTortaraMessage(MessageActionType.ScreenOnly, "*" + Solsalio.Common.Common.GetClientDisplayId(Server, job.ClientID) + ": " + job.SubmittedOn.ToString().Replace("AM", "").Replace("PM", ""), System.Guid.NewGuid(), Tortara.Framework.WebAPI.Shared.CommonEnumerators.ChartJobStatuses.Error.ToString(), job.JobErrorList)
+                                msg = new BaseTortaraMessage(MessageActionType.ScreenOnly, "*" + Solsalio.Common.Common.GetClientDisplayId(Server, job.ClientID) + ": " + job.SubmittedOn.ToString().Replace("AM", "").Replace("PM", ""), System.Guid.NewGuid(), Tortara.Framework.WebAPI.Shared.CommonEnumerators.ChartJobStatuses.enuCriticalFailure.ToString(), job.JobErrorList)
                                 {
                                     IsAsyncItemError = true,
                                     AsyncJobID = Convert.ToInt32(job.AsyncNotificationJobID),

@@ -52,7 +52,7 @@ namespace Solsalio.Client
 
                                 // If the user lacks Activate permission on the ID, the button is
                                 // removed outright and no upsell styling is applied.
-                                if (!appObject.SecurityAccessCollection.HasAccessPermission((Int16)Tortara.Framework.WebAPI.Shared.Globals.RecordAccessType.Activate, Convert.ToInt32(activateTag[2])))
+                                if (!appObject.SecurityAccessCollection.HasAccessPermission((Int16)SecurityAccess.enuMainMenu, Convert.ToInt32(activateTag[2])))
                                 {
                                     tbToolStip.Items.RemoveAt(i);
                                     // RemoveAt shifts the next item into slot i, so i steps back
@@ -89,7 +89,7 @@ namespace Solsalio.Client
                             {
                                 string[] activateTag = tbToolStip.Items[i].Tag.ToString().Split(';');
 
-                                if (!appObject.SecurityAccessCollection.HasAccessPermission((Int16)Tortara.Framework.WebAPI.Shared.Globals.RecordAccessType.Activate, Convert.ToInt32(activateTag[2])))
+                                if (!appObject.SecurityAccessCollection.HasAccessPermission((Int16)SecurityAccess.enuMainMenu, Convert.ToInt32(activateTag[2])))
                                 {
                                     tbToolStip.Items.RemoveAt(i);
                                     i--;
@@ -119,7 +119,7 @@ namespace Solsalio.Client
                                     {
                                         string[] activateTag = toolStrip.DropDownItems[j].Tag.ToString().Split(';');
 
-                                        if (!appObject.SecurityAccessCollection.HasAccessPermission((Int16)Tortara.Framework.WebAPI.Shared.Globals.RecordAccessType.Activate, Convert.ToInt32(activateTag[2])))
+                                        if (!appObject.SecurityAccessCollection.HasAccessPermission((Int16)SecurityAccess.enuMainMenu, Convert.ToInt32(activateTag[2])))
                                         {
                                             // Removed children shift down in the same way as
                                             // toolbar items, so j steps back one.
@@ -142,16 +142,16 @@ namespace Solsalio.Client
                             // The parent's upsell status is read only after its children are
                             // processed, so a parent removed here takes its already-filtered
                             // children with it.
-                            UpsellItem parentTagItem = appObject.UpsellItems[UpsellItemTypes.EntityMenuItem, Convert.ToInt32(parentActiavateTag[2])];
+                            UpsellItem parentTagItem = appObject.UpsellItems[UpsellItemTypes.enuMenu, Convert.ToInt32(parentActiavateTag[2])];
 
                             // The switch has no default case, so any other status leaves the split
                             // button unchanged.
                             switch (parentTagItem.Status)
                             {
-                                case UpsellItemStatus.Grandfathered:
+                                case UpsellItemStatus.enuEnabled:
                                     //regular...nothing to do
                                     break;
-                                case UpsellItemStatus.UpsellPiece: //show
+                                case UpsellItemStatus.enuDisabled: //show
                                     // The grey back colour and light-blue text mark an item the
                                     // user can see but is not licensed to use.
                                     toolStrip.BackColor = Color.LightSlateGray;
@@ -176,7 +176,7 @@ namespace Solsalio.Client
                                     tmpString = tmpStringParts[0] + ";" + tmpStringParts[1] + ";" + tmpStringParts[2] + ";" + tmpStringParts[3];
                                     toolStrip.Tag = tmpString;
                                     break;
-                                case UpsellItemStatus.NoLongerAccessible: //hide
+                                case UpsellItemStatus.enuHidden: //hide
                                     tbToolStip.Items.RemoveAt(i);
                                     // Steps back one for the same reason as the other removals.
                                     i--;
@@ -250,14 +250,14 @@ namespace Solsalio.Client
                 int returnValue = 0;
 
                 //Get the upsell item
-                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.EntityMenuItem, menuSecurityId];
+                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.enuMenu, menuSecurityId];
 
                 switch (tmpUpsellItem.Status)
                 {
-                    case UpsellItemStatus.Grandfathered:
+                    case UpsellItemStatus.enuEnabled:
                         //regular...nothing to do
                         break;
-                    case UpsellItemStatus.UpsellPiece: //show
+                    case UpsellItemStatus.enuDisabled: //show
                         // The child is looked up again by Name on each line, so its Name must
                         // match an entry in the parent's DropDownItems.
                         menuParentItem.DropDownItems[menuChildItem.Name].BackColor = Color.LightSlateGray;
@@ -273,7 +273,7 @@ namespace Solsalio.Client
                         tmpString = tmpStringParts[0] + ";" + tmpStringParts[1] + ";" + tmpStringParts[2] + ";" + tmpStringParts[3];
                         menuParentItem.DropDownItems[menuChildItem.Name].Tag = tmpString;
                         break;
-                    case UpsellItemStatus.NoLongerAccessible: //hide
+                    case UpsellItemStatus.enuHidden: //hide
                         // The child is removed by reference, not by index. Returning 1 still tells
                         // an index-based caller to step back one.
                         menuParentItem.DropDownItems.Remove(menuChildItem);
@@ -312,14 +312,14 @@ namespace Solsalio.Client
                 int returnValue = 0;
 
                 //Get the upsell item
-                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.EntityMenuItem, menuSecurityId];
+                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.enuMenu, menuSecurityId];
 
                 switch (tmpUpsellItem.Status)
                 {
-                    case UpsellItemStatus.Grandfathered:
+                    case UpsellItemStatus.enuEnabled:
                         //regular...nothing to do
                         break;
-                    case UpsellItemStatus.UpsellPiece: //show
+                    case UpsellItemStatus.enuDisabled: //show
                         topMenuItem.DropDownItems[menuSubIndex].BackColor = Color.LightSlateGray;
                         topMenuItem.DropDownItems[menuSubIndex].ForeColor = Color.LightBlue;
 
@@ -333,7 +333,7 @@ namespace Solsalio.Client
                         tmpString = tmpStringParts[0] + ";" + tmpStringParts[1] + ";" + tmpStringParts[2] + ";" + tmpStringParts[3];
                         topMenuItem.DropDownItems[menuSubIndex].Tag = tmpString;
                         break;
-                    case UpsellItemStatus.NoLongerAccessible: //hide
+                    case UpsellItemStatus.enuHidden: //hide
                         // Removing by index shifts the later children down one, which is why the
                         // method returns 1.
                         topMenuItem.DropDownItems.RemoveAt(menuSubIndex);
@@ -372,14 +372,14 @@ namespace Solsalio.Client
                 int returnValue = 0;
 
                 //Get the upsell item
-                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.EntityMenuItem, menuSecurityId];
+                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.enuMenu, menuSecurityId];
 
                 switch (tmpUpsellItem.Status)
                 {
-                    case UpsellItemStatus.Grandfathered:
+                    case UpsellItemStatus.enuEnabled:
                         //regular...nothing to do
                         break;
-                    case UpsellItemStatus.UpsellPiece: //show
+                    case UpsellItemStatus.enuDisabled: //show
                         toolItem.Items[menuSubIndex].BackColor = Color.LightSlateGray;
                         toolItem.Items[menuSubIndex].ForeColor = Color.LightBlue;
 
@@ -393,7 +393,7 @@ namespace Solsalio.Client
                         tmpString = tmpStringParts[0] + ";" + tmpStringParts[1] + ";" + tmpStringParts[2] + ";" + tmpStringParts[3];
                         toolItem.Items[menuSubIndex].Tag = tmpString;
                         break;
-                    case UpsellItemStatus.NoLongerAccessible: //hide
+                    case UpsellItemStatus.enuHidden: //hide
                         // The item leaves the toolbar entirely. The caller then subtracts the
                         // returned 1 from its index.
                         toolItem.Items.RemoveAt(menuSubIndex);
@@ -427,14 +427,14 @@ namespace Solsalio.Client
                 int returnValue = 0;
 
                 //Get the upsell item
-                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.EntityMenuItem, menuSecurityId];
+                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.enuMenu, menuSecurityId];
 
                 switch (tmpUpsellItem.Status)
                 {
-                    case UpsellItemStatus.Grandfathered:
+                    case UpsellItemStatus.enuEnabled:
                         //regular...nothing to do
                         break;
-                    case UpsellItemStatus.UpsellPiece: //show
+                    case UpsellItemStatus.enuDisabled: //show
                         toolItem.BackColor = Color.LightSlateGray;
                         toolItem.ForeColor = Color.LightBlue;
 
@@ -448,7 +448,7 @@ namespace Solsalio.Client
                         tmpString = tmpStringParts[0] + ";" + tmpStringParts[1] + ";" + tmpStringParts[2] + ";" + tmpStringParts[3];
                         toolItem.Tag = tmpString;
                         break;
-                    case UpsellItemStatus.NoLongerAccessible: //hide
+                    case UpsellItemStatus.enuHidden: //hide
                         // Here the button is only hidden, so it stays in its collection and the
                         // item count does not change, yet the method still returns 1 like the
                         // overloads that remove.
@@ -488,14 +488,14 @@ namespace Solsalio.Client
                 int returnValue = 0;
 
                 //Get the upsell item
-                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.EntityMenuItem, menuSecurityId];
+                UpsellItem tmpUpsellItem = appObject.UpsellItems[UpsellItemTypes.enuMenu, menuSecurityId];
 
                 switch (tmpUpsellItem.Status)
                 {
-                    case UpsellItemStatus.Grandfathered:
+                    case UpsellItemStatus.enuEnabled:
                         //regular...nothing to do
                         break;
-                    case UpsellItemStatus.UpsellPiece: //show
+                    case UpsellItemStatus.enuDisabled: //show
                         toolItem.DropDownItems[menuSubIndex].BackColor = Color.LightSlateGray;
                         toolItem.DropDownItems[menuSubIndex].ForeColor = Color.LightBlue;
 
@@ -509,7 +509,7 @@ namespace Solsalio.Client
                         tmpString = tmpStringParts[0] + ";" + tmpStringParts[1] + ";" + tmpStringParts[2] + ";" + tmpStringParts[3];
                         toolItem.DropDownItems[menuSubIndex].Tag = tmpString;
                         break;
-                    case UpsellItemStatus.NoLongerAccessible: //hide
+                    case UpsellItemStatus.enuHidden: //hide
                         // The children shift down after removal, which is why 1 is returned.
                         toolItem.DropDownItems.RemoveAt(menuSubIndex);
                         //SET TO ONE TO TELL THE ITERATOR TO BACK UP ONE
@@ -546,13 +546,13 @@ namespace Solsalio.Client
                 //This is for the Images on the toolbar
                 if (appObject != null)
                 {
-                    toolBack.Image = images.GetImage(Toolbar24.ArrowLeft);
+                    toolBack.Image = images.GetImage(Toolbar24.Back);
                     // Setting Text to null leaves only the image and the tooltip visible on the
                     // button.
                     toolBack.Text = null;
                     toolBack.ToolTipText = "Back";
 
-                    toolForward.Image = images.GetImage(Toolbar24.ArrowRight);
+                    toolForward.Image = images.GetImage(Toolbar24.Forward);
                     toolForward.Text = null;
                     toolForward.ToolTipText = "Forward";
 

@@ -242,7 +242,7 @@ namespace Solsalio.Client
 							// ToolStrip senders.
 							var methodPayLoad = strMenuKey ?? "";
 							AzureTelemetryTracker.TrackTelemetryEvent
-							(TelemetryTrackingEventType.Method, methodPayLoad, properties);
+							(TelemetryTrackingEventType.Event, methodPayLoad, properties);
 
 							//page profiles use commonMenuItems for menu persistence
 							if (menu.CommonpropertyRootID > 0)
@@ -254,7 +254,7 @@ namespace Solsalio.Client
 
 								//call AzureTelemetryTracker one more time to track information about whether menu item was CommonproperyRootID
 								AzureTelemetryTracker.TrackTelemetryEvent
-								(TelemetryTrackingEventType.Method, methodPayLoad, properties);
+								(TelemetryTrackingEventType.Event, methodPayLoad, properties);
 
 
 								//launch menu item using classic method
@@ -306,7 +306,7 @@ namespace Solsalio.Client
 										break;
 
 									case "mnuBalanceJournal":
-										activeDoc = ShowDoc(strArgs[0], "Balance Journal", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), CurrentPatientID, BalanceTypes.Patient);
+										activeDoc = ShowDoc(strArgs[0], "Balance Journal", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), CurrentPatientID, BalanceTypes.enuPatient);
 										break;
 
 									case "mnuPatientProfile":
@@ -586,7 +586,7 @@ namespace Solsalio.Client
 										// because the switch has no default.
 										switch ((PDMPProviders)Convert.ToInt32(((App)appObject).Preferences.GetPreference("PDMP_CHECK")))
 										{
-											case PDMPProviders.NoProviderSelected:
+											case PDMPProviders.None:
 												MessageBox.Show("The PDMP Provider is not selected. Select your PDMP provider from Main Preferences\\EHR Integration\\General", "PDMP Provider Not Selected", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 												break;
 
@@ -616,7 +616,7 @@ namespace Solsalio.Client
 												}
 												break;
 
-											case PDMPProviders.DrFirstPDMP:
+											case PDMPProviders.DrFirst:
 												// Both a patient ID and a display ID are required.
 												// The display ID also appears in the tab caption.
 												if (CurrentPatientID > 0 && !String.IsNullOrWhiteSpace(CurrentDisplayID))
@@ -686,7 +686,7 @@ namespace Solsalio.Client
 												}
 												break;
 
-											case PDMPProviders.GeneralPDMP:
+											case PDMPProviders.NonIntegrated:
 												// The general provider only opens the URI if it is
 												// an http(s) address that is not localhost. Any
 												// other address is treated as unconfigured.
@@ -1024,15 +1024,15 @@ namespace Solsalio.Client
 									//------------------------------------------
 
 									case "mnuTXPlans":
-										activeDoc = ShowDoc("Solsalio.Client.TxPlans2", "Treatment Plans", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), TxPlanTypes.Initial, CurrentPatientID.ToString());
+										activeDoc = ShowDoc("Solsalio.Client.TxPlans2", "Treatment Plans", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), TxPlanTypes.enuPatient, CurrentPatientID.ToString());
 										break;
 
 									case "mnuTxPlan2":
-										activeDoc = ShowDoc("Solsalio.Client.TxPlans2", "Treatment Plans", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), TxPlanTypes.Initial, CurrentPatientID.ToString());
+										activeDoc = ShowDoc("Solsalio.Client.TxPlans2", "Treatment Plans", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), TxPlanTypes.enuPatient, CurrentPatientID.ToString());
 										break;
 
 									case "mnuTXPlanTemplates":
-										activeDoc = ShowDoc("Solsalio.Client.TxPlans2", "Treatment Plan Templates", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), TxPlanTypes.Template);
+										activeDoc = ShowDoc("Solsalio.Client.TxPlans2", "Treatment Plan Templates", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), TxPlanTypes.enuTemplate);
 										break;
 
 									//------------------------------------------

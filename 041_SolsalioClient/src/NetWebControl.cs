@@ -774,7 +774,7 @@ namespace Solsalio.Client
                         object[] argumentSig = new object[1];
                         argumentSig[0] = new Tortara.Framework.WebAPI.Shared.SignableEntity
                         {
-                            SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.AssessmentFormVersion,
+                            SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.Assessment,
                             ObjectSubtypeId = clientFormID,
                             KeyId = formID
                         };

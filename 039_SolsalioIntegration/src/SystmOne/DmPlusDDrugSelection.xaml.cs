@@ -38,7 +38,7 @@ namespace Solsalio.Integration.SystmOne
             try
             {
                 DialogResult = System.Windows.Forms.DialogResult.Cancel;
-                OnControlClosed(new Forms.FormClosingEventArgs(Forms.CloseReason.UserClosing, false));
+                OnControlClosed(new System.Windows.Forms.FormClosingEventArgs(System.Windows.Forms.CloseReason.UserClosing, false));
             }
             catch (Exception)
             {
@@ -50,7 +50,7 @@ namespace Solsalio.Integration.SystmOne
         {
             try
             {
-                var dialog = new Forms.OpenFileDialog();
+                var dialog = new System.Windows.Forms.OpenFileDialog();
                 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     txtFilePath.Text = dialog.FileName;
@@ -231,7 +231,7 @@ namespace Solsalio.Integration.SystmOne
                     // handlers of that event can read them.
                     SelectedItem = (DmPlusDDrugItem)lstDrugItems.SelectedItem;
                     DialogResult = System.Windows.Forms.DialogResult.OK;
-                    OnControlClosed(new Forms.FormClosingEventArgs(Forms.CloseReason.UserClosing, false));
+                    OnControlClosed(new System.Windows.Forms.FormClosingEventArgs(System.Windows.Forms.CloseReason.UserClosing, false));
                 }
                 else
                 {

@@ -1089,9 +1089,9 @@ namespace Solsalio.Integration.SystmOne {
 					}
 				} else {
 					if(newRxMappingDictionary.Count > 0)
-						returnVal = returnVal == Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuScriptOverlap ? returnVal : Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuHasNewMappings;
+						returnVal = returnVal == Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuScriptOverlap ? returnVal : Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuHasNewScripts;
 					else if(existingRXMap.Count > 0) 
-						returnVal = returnVal == Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuScriptOverlap ? returnVal : Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuHasValidScripts;
+						returnVal = returnVal == Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuScriptOverlap ? returnVal : Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuOnlyExistingScripts;
 					else 
 						returnVal = Integration.SystmOne.Classes.Enumerators.RXSyncResult.enuNOScripts;
 				}

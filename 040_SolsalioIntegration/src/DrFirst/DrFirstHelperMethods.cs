@@ -88,7 +88,7 @@ namespace Solsalio.Integration.DrFirst
                                 sDoctor = doc.Value,
                                 iModBy = 3,
                                 iId = scriptID,
-                                iPatientID = (int)item.Patient.ExternalID,
+                                iPatientID = Convert.ToInt32(item.Patient.ExternalID),
                                 iRxDrugTypeId = drugDoseTypes.SolsalioDrugTypeID,
                                 sComment = item.Sig.Comments,
                                 sEndDate = endDt,

@@ -44,7 +44,7 @@ namespace Solsalio.Client.UtilClasses.Pump
 
                 //Check preferences to see if we should be doing this.
                 string checkPrefName = "";
-                if (checkType == Client.Pump.PumpCalibrationCheckType.PDP)
+                if (checkType == Client.Pump.PumpCalibrationCheckType.enuDailyPour)
                 {
                     checkPrefName = "requirepumpcalibrationdailypdp";
                 }
