@@ -445,8 +445,8 @@ namespace Solsalio.Controls
         private void IDChangedHandler(object sender, GenericControlIDChangedEventArgs eventArgs)
         {
             // make "eventArgs" not mandatory for all of this to run
-            long NewID = eventArgs.NewID;
-            long OldID = eventArgs.OldID;
+            string NewID = eventArgs.NewID;
+            string OldID = eventArgs.OldID;
             this.IDChangedWorker(sender);
         }
 
@@ -1133,6 +1133,37 @@ namespace Solsalio.Controls
         {
             View = 0,
             Edit = 1,
+        }
+
+        /// <summary>
+        /// GenericProperty.ControlTypeId values, as GenericControl builds them: 1-3 drop-downs
+        /// (NStandardCombo), 4-6 text boxes (NSimpleTextBox), 7 the numeric box, 8 the check box,
+        /// 12 the calendar. The text area, the yes/no drop-down and the linked block are made by no
+        /// control here; they take the ids after the ones GenericControl makes.
+        /// </summary>
+        public enum ControlTypes : int
+        {
+            ComboBox = 1,
+            ListBox = 2,
+            GridLookup = 3,
+            TextBox = 4,
+            IntegerTextBox = 5,
+            MoneyTextBox = 6,
+            NumericTextBox = 7,
+            BooleanTextBox = 8,
+            DateBox = 12,
+            TextArea = 13,
+            BooleanComboBox = 14,
+            LinkedBlockControl = 15
+        }
+
+        /// <summary>
+        /// GenericProperty.BoundSourceTypeId values: 3, a stored procedure called with the
+        /// property's parameters (as GenericControl fills it).
+        /// </summary>
+        public enum SourceTypes : int
+        {
+            StoredProcedure = 3
         }
         #endregion
     }

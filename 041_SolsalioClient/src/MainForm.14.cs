@@ -504,7 +504,7 @@ namespace Solsalio.Client
 		/// user pick OK to act on the unclaimed part only. Without warnOnly the change is refused.
 		/// The claim check blocks the UI thread until the server answers.
 		/// </summary>
-		public bool AllowChange(int caseNoteId, int schedEventId, int drugScreenId, int doseDtlId, int documentId, int chargeNaturalId, DateTime chargeDate, decimal units, bool isDelete, bool warnOnly)
+		public bool AllowChange(int caseNoteId, int schedEventId, int drugScreenId, int doseDtlId, int documentId, int chargeNaturalId, DateTime chargeDate, decimal units, bool isDelete, bool warnOnly = false)
 		{
 			BillingClaimAffectedDTO dto = new BillingClaimAffectedDTO();
 			dto.CaseNoteId = caseNoteId;
