@@ -13,6 +13,7 @@
 
     using Tortara.Framework.App.Resource;
     using Tortara.Framework.Common;
+    using Tortara.Framework.Common.Printing;
     using static Tortara.Framework.Common.Forms.Grid;
     using static Solsalio.Common.MethEnumerators;
     using Tortara.Framework.Cryptography;
