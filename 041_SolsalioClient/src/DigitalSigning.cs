@@ -29,7 +29,7 @@ using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {
-    public class DigitalSigning : MethCenteredSDIChildDoc, ISolsalioForm
+    public partial class DigitalSigning : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region Constants
 
