@@ -105,7 +105,14 @@ namespace Tortara.Framework.WebAPI.Shared
             enuMicrosoft = 3,
             enuDigitalPersona = 4,
             enuNitgen = 5,
-            Iemlogic = 6
+            // further readers the patient profile screens accept
+            CrossMatchSCanFingerPrint = 6,
+            GreenBit = 7,
+            BioAPI = 8,
+            BioSmart = 9,
+            BioSmartPC1300D = 10,
+            HIDEomniKey = 11,
+            Iemlogic = 12
         }
         public enum SecurityGroupLevelType
         {
@@ -198,6 +205,8 @@ namespace Tortara.Framework.WebAPI.Shared
             nodeCaseNoteText = 8,
             nodeReviewText = 9,
             nodeDummyHeader = 10,
+            TreatmentPlanDSPlaceholder = 11,
+            TreatmentPlanDSType = 12,
         }
         /// <summary>
         /// Named providers use negative values, which keeps them apart from positive identifiers.

@@ -56,11 +56,11 @@ namespace Solsalio.Client {
 
 				// Any other biometric type leaves the picture empty.
 				switch (biometricType) {
-					case CommonEnumerators.BiometricTypes.FingerPrint:
+					case CommonEnumerators.BiometricTypes.enuNEC:
 						pic_image.Image = ResourceManagment.GetImage("Fingerprint");
 						break;
 
-					case CommonEnumerators.BiometricTypes.IrisRecognition:
+					case CommonEnumerators.BiometricTypes.enuIris:
 						pic_image.Image = ResourceManagment.GetImage("iris_recognition");
 						break;
 				}

@@ -209,12 +209,12 @@ namespace Solsalio.Client
             {
                 switch (this.biometricType)
                 {
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.Fingerprint:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.enuNEC:
 
                         this.pic_image.Image = Tortara.Framework.App.Resource.ResourceManagment.GetImage("Fingerprint");
 
                         break;
-                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.Iris:
+                    case Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes.enuIris:
 
                         this.pic_image.Image = Tortara.Framework.App.Resource.ResourceManagment.GetImage("iris_recognition");
 

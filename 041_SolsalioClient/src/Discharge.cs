@@ -26,6 +26,7 @@ using Tortara.Framework.WebAPI.Shared.Counseling;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Solsalio.Common.Forms;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
+using MasterProblemList = Tortara.Framework.WebAPI.Shared.Counseling.MasterProblemList;
 
 namespace Solsalio.Client
 {
@@ -307,7 +308,7 @@ namespace Solsalio.Client
 				// opens only for rows that have been saved.
 				if((int)grdDetails.CurrentRow.Cells["signed"].Value != -1)
                 {
-                    this.SdiParent.ShowDialogDoc("Solsalio.Client.SignatureManager", "Signature Manager", 0, false, 0, 0, new SignableEntity { SignatureObjectType = SignatureObjectTypes.DischargeOrTransfer, ObjectSubtypeId = 0, KeyId = Convert.ToInt32(this.grdDetails.CurrentRow.Cells["id"].Value) });
+                    this.SdiParent.ShowDialogDoc("Solsalio.Client.SignatureManager", "Signature Manager", 0, false, 0, 0, new SignableEntity { SignatureObjectType = SignatureObjectTypes.DischargeTransfer, ObjectSubtypeId = 0, KeyId = Convert.ToInt32(this.grdDetails.CurrentRow.Cells["id"].Value) });
 					// The signature manager can change the signed status, so the screen is
 					// reloaded once it closes.
 					this.NeedsPatientRefresh = true;
@@ -333,7 +334,7 @@ namespace Solsalio.Client
 			string METHOD_NAME = "CaptureGridEvents";
 			try
 			{
-				foreach (DataCell cell in (grdDetails.DataRowTemplate as DataRowTemplate).Cells)
+				foreach (DataCell cell in (grdDetails.DataRowTemplate as Xceed.Grid.DataRow).Cells)
 				{
 					// The click is wired only when the user has the signing permission, matching
 					// the editable viewer chosen in InitCellImageViewer.
@@ -1719,7 +1720,7 @@ namespace Solsalio.Client
 			try
 			{
 				ctCodeTables.BindComboBoxWithSecurityAndActiveStatus(new Tortara.Framework.Common.CodeTableItemCollection(), cboReason, 
-					(int)Tortara.Framework.Common.Forms.CodeTableExtensions.CodeTableLookupTableIndexes.CLINIC_DISCHARGE_REASON, null);
+					(int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDischargeReasons, null, 0);
 				// Clinics are listed by site name with the clinic id as the value saved to
 				// transfer_clinic_id.
 				CommonMethods.FillBoundCombo(cboTransferClinic, MainSDIForm.Server, "clinic_information_retrieve_p", "site_name", "id");
@@ -1983,7 +1984,7 @@ namespace Solsalio.Client
                 // are voided by id afterwards.
                 int Id = (int)grdDetails.CurrentRow.Cells["id"].Value;
                 base.btnDelete_Click(sender, e);
-                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeOrTransfer, 0, Id, this.UserID); 
+                DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeTransfer, 0, Id, this.UserID); 
 			}
 			catch(TortaraException NE)
 			{
@@ -2403,7 +2404,7 @@ namespace Solsalio.Client
                         // Signatures are voided only after the row is stored, so a failed save
                         // leaves them intact. The flag is reset so a later save does not void them
                         // again.
-                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeOrTransfer, 0, (int)grdDetails.CurrentRow.Cells["id"].Value, MainSDIForm.appObject.UserID);
+                        DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeTransfer, 0, (int)grdDetails.CurrentRow.Cells["id"].Value, MainSDIForm.appObject.UserID);
                         bVoidSignatures = false;
                     }
 

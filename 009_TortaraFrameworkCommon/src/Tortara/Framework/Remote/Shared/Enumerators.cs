@@ -34,7 +34,8 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 		EDIT,
 		EditMode,
 		Editing,
-		Update
+		Update,
+		Select
 	}
 
 	/// <summary>
@@ -190,5 +191,23 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 	public enum InventoryTransactionTypes
 	{
 		ReconcileInventory = 1
+	}
+
+	/// <summary>
+	/// Trigger type ids passed to ProcessSolsalioTrigger (a patient created without and with
+	/// guest dosing).
+	/// </summary>
+	public enum TriggerIDs
+	{
+		PatientProfileCreatePatientNO = 1,
+		PatientProfileCreatePatientYES = 17
+	}
+
+	/// <summary>
+	/// Security object ids of entities opened in their own dialogs.
+	/// </summary>
+	public enum Entities
+	{
+		PatientAddress = 26
 	}
 }
