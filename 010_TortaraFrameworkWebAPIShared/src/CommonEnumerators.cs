@@ -76,7 +76,9 @@ namespace Tortara.Framework.WebAPI.Shared
             Verified = 1,
             NoMatch = 2,
             NoFingerOnFile = 3,
-            Cancel = 4
+            Cancel = 4,
+            Skipped = 5,
+            Exception = 6
         }
         public enum BiometricFingers
         {
@@ -109,7 +111,8 @@ namespace Tortara.Framework.WebAPI.Shared
             BioAPI = 8,
             BioSmart = 9,
             BioSmartPC1300D = 10,
-            HIDEomniKey = 11
+            HIDEomniKey = 11,
+            Iemlogic = 12
         }
         public enum SecurityGroupLevelType
         {

@@ -30,7 +30,7 @@ using CommonMethods = Tortara.Framework.Common.CommonMethods;
 
 namespace Solsalio.Client
 {
-    public class DigitalSigning : MethCenteredSDIChildDoc, ISolsalioForm
+    public partial class DigitalSigning : MethCenteredSDIChildDoc, ISolsalioForm
     {
         #region Constants
 
