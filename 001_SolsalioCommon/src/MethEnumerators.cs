@@ -639,7 +639,11 @@ namespace Solsalio.Common
             BulkBarcodeLabel = enuBulkBarcodeLabels, ReceiptLabel = enuReceipts, BagTag = enuBagLabels,
             // the label preparation screen's names for them
             NormalDosingLabels = enuPatientDosingLabels, UALabels = enuUALabels, RxLabels = enuRXLabels,
-            InventoryLabels = enuInventoryLabels, BagLabels = enuBagLabels, DrugScreenLabels = enuDrugScreenLabels
+            InventoryLabels = enuInventoryLabels, BagLabels = enuBagLabels, DrugScreenLabels = enuDrugScreenLabels,
+            // the inventory screens' options (inventory totals: new dose, multi-dose, repackage; daily
+            // pour: ALL, SV, TO, PP, and Batch for the pour override); the code does not give their
+            // values, so each stands apart from the others
+            NewDose = 9, Multidose, Repackage, ALL, SV, TO, PP, Batch
         }
 
         public enum LabelSelection
@@ -647,7 +651,10 @@ namespace Solsalio.Common
             enuAll,
             enuIndividual,
             // the label preparation screen's names for them
-            AllPatients = enuAll, IndividualPatients = enuIndividual, enuPatientSpecific = enuIndividual
+            AllPatients = enuAll, IndividualPatients = enuIndividual, enuPatientSpecific = enuIndividual,
+            // the inventory totals screen prints one label for a new dose this way; the code does not
+            // give the value
+            Standard = 2
         }
 
         /// <summary>

@@ -146,7 +146,9 @@ namespace Tortara.Framework.WebAPI.Shared
             enuCounselor = 4,
             enuDailyPour = 5,
             enuCheckIn = 6,
-            enuKiosk = 7
+            enuKiosk = 7,
+            // the daily pour screen asks for these flags with its own; the code does not give the value
+            enuPrepPreparation = 8
         }
         public enum ScheduledTaskOutputEmailTypes
         {

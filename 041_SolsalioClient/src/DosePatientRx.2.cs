@@ -446,7 +446,7 @@ namespace Solsalio.Client
                 // Preference 268 holds the access level needed for the quick-note button. It is
                 // checked against the DOSING access area.
                 int nQuickNoteAccessLevel = MainSDIForm.appObject.Preferences.GetIntPreference(268);
-                TSBtnQuickNote.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)AccessLevel.DOSING, nQuickNoteAccessLevel);
+                TSBtnQuickNote.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission(SecurityModules.MEDICATION_DISPENSING, nQuickNoteAccessLevel);
             }
             catch (TortaraException pEx)
             {

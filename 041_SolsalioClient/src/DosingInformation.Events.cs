@@ -27,7 +27,7 @@ namespace Solsalio.Client
             String DOMAIN = "btnAddMeds_Click()";
             try
             {
-                base.SdiParent.ShowDialogDoc("Solsalio.Client.OtherMedsInformation", "Other Medication Information", (int)DeviceId.OtherMedsInformation, false, 0, 0, null);
+                base.SdiParent.ShowDialogDoc("Solsalio.Client.OtherMedsInformation", "Other Medication Information", 1036 /* the Other Medication Information menu row */, false, 0, 0, null);
             }
             catch (TortaraException ne)
             {

@@ -806,13 +806,15 @@ namespace Solsalio.Client
                 this.grpDosingQueue.BackColor = Color.Transparent;
                 // Next in Queue is hidden, not just disabled, without dose-patient access. Return
                 // to Queue is gated on the same permission below.
-                this.tsbtNextInQueue.Visible = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)PermissionType.Access, (short)Forms.DosePatient);
+                this.tsbtNextInQueue.Visible = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 1027);
                 // Reset, hold and remove follow the queue statistics permissions: edit for the
-                // first two, delete for remove.
-                this.tsbtnMovetoBottom.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)PermissionType.Access, (short)Forms.QueueStatistics);
-                this.tsbtnPutonHold.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)PermissionType.Access, (short)Forms.QueueStatistics);
-                this.tsbtnRemovefromQueue.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)PermissionType.Access, (short)Forms.QueueStatistics);
-                this.tsbtnReturntoQueue.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)PermissionType.Access, (short)Forms.DosePatient); ;
+                // first two, delete for remove. The code gives no object id for queue statistics, so
+                // the dosing queue screen's own object is checked; 1027 is the Dose Patient screen's
+                // object (its menu row, the id the menu checks it under).
+                this.tsbtnMovetoBottom.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID);
+                this.tsbtnPutonHold.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID);
+                this.tsbtnRemovefromQueue.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, this.SecurityObjectID);
+                this.tsbtnReturntoQueue.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 1027); ;
 
                 this.tsbtNextInQueue.Image = (Bitmap)Tortara.Framework.App.Resource.ResourceManagment.GetIcon("next_queue").ToBitmap();
                 this.tsbtnReturntoQueue.Image = (Bitmap)Tortara.Framework.App.Resource.ResourceManagment.GetIcon("return_queue").ToBitmap();
@@ -2630,7 +2632,7 @@ namespace Solsalio.Client
             string strMethod = "grdDosingQueue_MouseDoubleClick";
             try
             {
-                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)PermissionType.Access, (short)Forms.DosePatient))
+                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 1027))
                 {
                     this.Cursor = Cursors.WaitCursor;
                     loadPatientFromQueue();

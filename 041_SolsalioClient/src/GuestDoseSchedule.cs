@@ -464,7 +464,7 @@ namespace Solsalio.Client
 
                 // The permission has to be read before InitCellImageViewer, because it decides
                 // which cell viewer is built.
-                this._hasEditSigningPermission = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)FeatureNameAccessPointNameEnum.Patient, (int)SecurityAccessPointEnum.EDIT_SIGNING);
+                this._hasEditSigningPermission = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission(7, 52);
 
                 // This placeholder viewer is replaced right away by InitCellImageViewer, once the
                 // signing permission is known.
@@ -1539,7 +1539,7 @@ namespace Solsalio.Client
                 parameters.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 1), Solsalio.Common.Common.GetClientDisplayId(MainSDIForm.Server, PatientID), parameters.Count + 1));
                 parameters.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 2), this.currentRowView["guest_dose_start"], parameters.Count + 1));
                 parameters.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 3), this.currentRowView["guest_dose_end"], parameters.Count + 1));
-                using (PrintReportSelector printReportSelector = new PrintReportSelector(this.MainSDIForm, this.MainSDIForm.appObject.Preferences.GetBoolPreference("UsePDFPrintForReports"), this.reportID, (int)ReportNameEnum.Consults, parameters))
+                using (PrintReportSelector printReportSelector = new PrintReportSelector(this.MainSDIForm, this.MainSDIForm.appObject.Preferences.GetBoolPreference("UsePDFPrintForReports"), this.reportID, 3 /* the printer type the report selector's callers pass */, parameters))
                 {
                     printReportSelector.Print();
                 }

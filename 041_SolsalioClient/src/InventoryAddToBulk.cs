@@ -2695,7 +2695,7 @@ namespace Solsalio.Client
                 // at position Count + 1.
                 arrParam.Add(new Tortara.Framework.WebAPI.Shared.ReportParameterInfo(String.Format("dynamicParam{0}", 1), BottleID, arrParam.Count + 1));
 
-                using (PrintReportSelector prs = new PrintReportSelector(this.MainSDIForm, ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"), this.moLabelPrinter.ReportId, (int)Tortara.Framework.WebAPI.Shared.Enumerators.RenderTypes.NoPreview, arrParam))
+                using (PrintReportSelector prs = new PrintReportSelector(this.MainSDIForm, ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"), this.moLabelPrinter.ReportId, 3 /* the printer type the report selector's callers pass */, arrParam))
                 {
                     prs.Print();
                 }

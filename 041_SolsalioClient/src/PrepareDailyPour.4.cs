@@ -282,7 +282,7 @@ namespace Solsalio.Client
 							int iPatientId = System.Convert.ToInt32((((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[0].Value.ToString()));
 							// Both flag types are sent as one comma-separated list of their
 							// integer values.
-							this.FlagsCollection = Task.Run<FlagCollection>(() => FlagsServiceWrapper.GetFlags(iPatientId, false, ((int)PharmacyFlag.Type.DAILYPOUR).ToString() + "," + ((int)PharmacyFlag.Type.PREP_PREPARATION).ToString(), MainSDIForm.CurrentDate)).Result;
+							this.FlagsCollection = Task.Run<FlagCollection>(() => FlagsServiceWrapper.GetFlags(iPatientId, false, ((int)CommonEnumerators.FlagTypes.enuDailyPour).ToString() + "," + ((int)CommonEnumerators.FlagTypes.enuPrepPreparation).ToString(), MainSDIForm.CurrentDate)).Result;
 							this.SchedEventItemInfoCollections = Task.Run<SchedEventItemInfoCollection>(() => SchedEventItemInfoServiceWrapper.GetFlags(iPatientId, MainSDIForm.CurrentDate, (int)SchedEventItemInfo.ReturnType.FORMULARY_ALERT)).Result; ;
 
 							List<Tortara.Framework.WebAPI.Core.Shared.SQLParameters> arrayParameters = new List<Tortara.Framework.WebAPI.Core.Shared.SQLParameters>();
@@ -425,7 +425,7 @@ namespace Solsalio.Client
 				SchedEventItemInfoCollections.Clear();
 				int iPatientId = System.Convert.ToInt32((((Xceed.Grid.CellRow)this.grdDailyPour.DataRows[cm.Position]).Cells[0].Value.ToString()));
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-				this.FlagsCollection = Task.Run<FlagCollection>(() => FlagsServiceWrapper.GetFlags(iPatientId, false, ((int)PharmacyFlag.Type.DAILYPOUR).ToString() + "," + ((int)PharmacyFlag.Type.PREP_PREPARATION).ToString(), MainSDIForm.CurrentDate)).Result;
+				this.FlagsCollection = Task.Run<FlagCollection>(() => FlagsServiceWrapper.GetFlags(iPatientId, false, ((int)CommonEnumerators.FlagTypes.enuDailyPour).ToString() + "," + ((int)CommonEnumerators.FlagTypes.enuPrepPreparation).ToString(), MainSDIForm.CurrentDate)).Result;
 				this.SchedEventItemInfoCollections = Task.Run<SchedEventItemInfoCollection>(() => SchedEventItemInfoServiceWrapper.GetFlags(iPatientId, MainSDIForm.CurrentDate, (int)SchedEventItemInfo.ReturnType.FORMULARY_ALERT)).Result;
 
 				List<Tortara.Framework.WebAPI.Core.Shared.SQLParameters> arrayParameters = new List<Tortara.Framework.WebAPI.Core.Shared.SQLParameters>();

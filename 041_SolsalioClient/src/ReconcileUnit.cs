@@ -560,7 +560,7 @@ namespace Solsalio.Client
 				if(MainSDIForm.appObject.Preferences.GetBoolPreference("RequireValidationOnInventoryReconcile") == true)
 				{
 					// validate user
-					using (Solsalio.Common.Forms.BaseValidationForm userValidation = new  Solsalio.Common.Forms.BaseValidationForm("Please Validate Unit Inventory Reconcile", false, MainSDIForm.appObject.UserID, MainSDIForm.appObject.UserDisplayID, NetSqlModuleTypes.NETSQLMODULE_INVENTORY, "", MainSDIForm.Server, MainSDIForm.appObject, (int)MethEnumerators.ValidationProgramAreas.InventoryUnitReconcile, -1))
+					using (Solsalio.Common.Forms.BaseValidationForm userValidation = new  Solsalio.Common.Forms.BaseValidationForm("Please Validate Unit Inventory Reconcile", false, MainSDIForm.appObject.UserID, MainSDIForm.appObject.UserDisplayID, 5 /* the inventory module, as the bulk reconcile passes it */, "", MainSDIForm.Server, MainSDIForm.appObject, (int)MethEnumerators.ValidationProgramAreas.InventoryUnitReconcile, -1))
 					{
 						DialogResult result = userValidation.ShowDialog();
 						Enumerators.ValidationResults validationResult = userValidation.validationResult;

@@ -80,6 +80,14 @@ namespace Solsalio.Client
             enuTitrateDown = 2,
             enuCustom = 3
         }
+        /// <summary>
+        /// The titrate type row offered alone in reverse financial detox mode (an id of the titrate
+        /// type list, as TitrateDetoxTypes' are). The code does not give its value: 4 follows them.
+        /// </summary>
+        private enum TemplateTypes : int
+        {
+            TaperWithdrawalTemplateOnly = 4
+        }
         public enum ValidateFixedScheduleReason : int
         {
             enuGenerate = 1,

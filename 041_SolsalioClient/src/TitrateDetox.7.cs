@@ -659,7 +659,7 @@ namespace Solsalio.Client
                             MainSDIForm,
                             ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"),
                             ReportID,
-                            (int)Tortara.Framework.WebAPI.Shared.OutputType.PDF,
+                            3 /* the printer type the report selector's callers pass */,
                             parameterInfoCollection))
                 {
                     // Disposing the selector after Print releases its resources, even when Print

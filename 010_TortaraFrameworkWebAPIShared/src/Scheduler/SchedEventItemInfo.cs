@@ -9,6 +9,14 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 	[Serializable]
 	public class SchedEventItemInfo : ICloneable
 	{		
+		/// <summary>
+		/// The kind of scheduled item GetFlags returns (its FlagType argument). The daily pour screen
+		/// asks for formulary alerts; the code does not give the value.
+		/// </summary>
+		public enum ReturnType
+		{
+			FORMULARY_ALERT = 9
+		}
 		#region Data - Member Variables
 		/// <summary>
 		/// The class name is kept as a string field; nothing in this class reads it.
