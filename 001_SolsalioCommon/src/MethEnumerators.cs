@@ -646,6 +646,57 @@ namespace Solsalio.Common
             NewDose = 9, Multidose, Repackage, ALL, SV, TO, PP, Batch
         }
 
+        /// <summary>
+        /// Preference ids read by number (the inventory screens read the enterprise name). The code
+        /// does not give the value.
+        /// </summary>
+        public enum Preferences
+        {
+            Enterprise = 1
+        }
+
+        /// <summary>
+        /// Inventory transfer kinds, passed as the validation's other security id when units are
+        /// added from a bulk bottle. The code does not give the value.
+        /// </summary>
+        public enum InvTransferType : short
+        {
+            Add = 1
+        }
+
+        /// <summary>
+        /// The applications settings belong to, passed as the validation's program area by the
+        /// add-units-from-bulk screen. The code does not give the value.
+        /// </summary>
+        public enum SettingsApps : short
+        {
+            CLIENT = 1
+        }
+
+        /// <summary>
+        /// The sections the digital signing screen checks its rights under (the security type of
+        /// the Has...Permission checks). Signing rights are checked elsewhere under type 7; the code
+        /// does not give these values.
+        /// </summary>
+        public enum WorkplaceSections : short
+        {
+            Patient = 1,
+            Home = 7
+        }
+
+        /// <summary>
+        /// The signing rights the digital signing screen checks. ObjectsBeingSigned is the add/edit
+        /// signing right checked elsewhere as 52; the code does not give the other values.
+        /// </summary>
+        public enum SecurityAssignments : short
+        {
+            ObjectsBeingSigned = 52,
+            ViewSigningTaskForOtherUsers = 101,
+            UnsignSignedObjects,
+            UnsignObjectsSignedByOtherUsersAndPatients,
+            BatchSignDigitalObjects
+        }
+
         public enum LabelSelection
         {
             enuAll,
@@ -710,7 +761,9 @@ namespace Solsalio.Common
         public enum TxPlanTypes
         {
             enuPatient = 1,
-            enuTemplate
+            enuTemplate,
+            // the plan type the chart's document viewer shows; the code does not give the value
+            Stable
         }
 
         /// <summary>

@@ -1258,7 +1258,7 @@ namespace Solsalio.Client
             {
                 FillProperties();
                 AddSigningCommentToObject(_signatureObjectID, _objectID, _objectTypeID,
-                    DigitalSigningCommentTypes.General, MainSDIForm.appObject.UserID, (int) PatientUserTypes.User,
+                    DigitalSigningCommentTypes.General, MainSDIForm.appObject.UserID, 2 /* signed by a user (1 is a patient), as Common reads it */,
                     "Comment:", "Please Enter Your Signature Comment");
             }
             catch (TortaraException ne)

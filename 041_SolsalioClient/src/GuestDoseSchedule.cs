@@ -832,7 +832,7 @@ namespace Solsalio.Client
             string methodName = "cmdClinic_Click";
             try
             {
-                this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ClinicInformation", "Enter Site Information", 55, false);
+                this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ClinicInformation", "Enter Site Information", 55, false, 0, 0);
                 this.LoadClinics();
                 // The selection is reset after the reload, because the site list may have changed
                 // in the dialog.

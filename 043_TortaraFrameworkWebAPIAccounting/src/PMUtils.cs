@@ -22,6 +22,8 @@ namespace Tortara.Framework.WebAPI.Accounting.Shared
         enuPatient = 1,
         enu3rdParty = 2,
         enuDeposit = 3,
-        enuDeductible = 4
+        enuDeductible = 4,
+        // the balance type the chart's document viewer shows; the code does not give the value
+        ChartType = 5
     }
 }
