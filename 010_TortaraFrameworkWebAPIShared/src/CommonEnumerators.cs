@@ -132,6 +132,22 @@ namespace Tortara.Framework.WebAPI.Shared
         {
             Object = 1
         }
+        /// <summary>
+        /// Feature areas (security types) whose rights are checked one by one. Value not given
+        /// by the code; 7 is the type of the other feature (override) rights.
+        /// </summary>
+        public enum FeatureAreasEnum
+        {
+            CounselingTabs = 7
+        }
+        /// <summary>
+        /// Rights under FeatureAreasEnum.CounselingTabs: ReviewDate lets the user set a goal's
+        /// next review date on the treatment plan. Value not given by the code.
+        /// </summary>
+        public enum SecurityGroupCounselingPermissions
+        {
+            ReviewDate = 63
+        }
         public enum UpsellItemTypes
         {
             enuMenu = 1,

@@ -658,7 +658,7 @@ namespace Solsalio.Client
 					// The discharge trigger fires only when the record is not a transfer.
 					if(!chkTransfer.Checked)
 					{
-						Solsalio.Common.Common.ProcessSolsalioTrigger(TriggerType.DISCHARGE, patientID, MainSDIForm.appObject.UserID, MainSDIForm.Server);
+						Solsalio.Common.Common.ProcessSolsalioTrigger((int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SolsalioTriggerTypes.enuDischarge, patientID, MainSDIForm.appObject.UserID, MainSDIForm.Server);
 					}
 
 				}

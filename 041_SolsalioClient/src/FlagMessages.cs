@@ -837,8 +837,8 @@ namespace Solsalio.Client
                                 this.toolReschedule.Enabled = false;
                                 this.toolUpdateStatus.Enabled = false;
                                 // Plain flags can only be deleted, and only with delete permission
-                                // on the clinical scheduler security object.
-                                this.toolDelete.Enabled = (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(1, (short)SecurityObjectIDList.ClinicalScheduler));
+                                // on the scheduled events security object (73).
+                                this.toolDelete.Enabled = (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(1, 73));
                                 this.toolDelete.Text = "Delete";
                             }
                             else
@@ -908,9 +908,9 @@ namespace Solsalio.Client
             string PROCEDURE_NAME = "Complete()";
             try
             {
-                // This depends on the numeric order of SchedulerStatus: every value greater than
-                // InProgress counts as finished.
-                if (eventItem.StatusId > (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SchedulerStatus.InProgress)
+                // This depends on the numeric order of EventStatus: every value greater than
+                // rescheduled counts as finished.
+                if (eventItem.StatusId > (int)MethEnumerators.EventStatus.rescheduled)
                 {
                     return false;
                 }
@@ -947,7 +947,7 @@ namespace Solsalio.Client
 
                 int result2 = System.Threading.Tasks.Task.Run(() =>
                 {
-                    return Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler.SchedEventItemInfoServiceWrapper.Complete(eventItem.EventItemQueueId, (short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SchedulerStatus.Complete, this.MainSDIForm.appObject.UserID, eventItem.FollowupScheduleEventObjectId);
+                    return Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Scheduler.SchedEventItemInfoServiceWrapper.Complete(eventItem.EventItemQueueId, (short)MethEnumerators.EventStatus.complete, this.MainSDIForm.appObject.UserID, eventItem.FollowupScheduleEventObjectId);
 
                 }).Result;
 
@@ -1075,7 +1075,7 @@ namespace Solsalio.Client
             string PROCEDURE_NAME = "UpdateStatus()";
             try
             {
-                if (eventItem.StatusId > (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SchedulerStatus.InProgress)
+                if (eventItem.StatusId > (int)MethEnumerators.EventStatus.rescheduled)
                 {
                     return false;
                 }
@@ -1106,7 +1106,7 @@ namespace Solsalio.Client
             {
                 // Finished events, and private events owned by another user, are refused without a
                 // prompt.
-                if (eventItem.StatusId > (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SchedulerStatus.InProgress ||
+                if (eventItem.StatusId > (int)MethEnumerators.EventStatus.rescheduled ||
                     (eventItem.EventScopeId == (int)Solsalio.Common.MethEnumerators.EventScope.privateEvent && 
                               eventItem.ResponsibleUserId != this.SdiParent.appObject.UserID))
                 {
@@ -1191,7 +1191,7 @@ namespace Solsalio.Client
 
                 // The status and ownership guard runs after the attendee rebuild, so a refused
                 // call still leaves the item with the new attendee list.
-                if (eventItem.StatusId > (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SchedulerStatus.InProgress ||
+                if (eventItem.StatusId > (int)MethEnumerators.EventStatus.rescheduled ||
                    (eventItem.EventScopeId == (int)Solsalio.Common.MethEnumerators.EventScope.privateEvent &&
                              eventItem.ResponsibleUserId != this.SdiParent.appObject.UserID))
                 {
@@ -1211,12 +1211,12 @@ namespace Solsalio.Client
                                 {
                                     case 1: //Edit this instance only
                                         this.Cursor = Cursors.WaitCursor;
-                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.UpdateCurrentOccurrence);
+                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Edit Scheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.enuFirstEventItem);
                                         this.Cursor = Cursors.Default;
                                         break;
                                     case 2: //Edit the whole series
                                         this.Cursor = Cursors.WaitCursor;
-                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.UpdateSeries);
+                                        result = this.MainSDIForm.ShowDialogDoc("Solsalio.Client.ScheduledEvent", "Rescheduled Event", 0, false, 0, 0, Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode, eventItem, Solsalio.Common.MethEnumerators.SchedEventEditType.enuRecurranceItem);
                                         this.Cursor = Cursors.Default;
                                         break;
                                 }
@@ -1354,7 +1354,7 @@ namespace Solsalio.Client
                 {
                     // Delete permission is checked again here, besides the enable check in
                     // SetIconState.
-                    if (this.MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)1, (short)SecurityObjectIDList.ClinicalScheduler) == true)
+                    if (this.MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)1, 73) == true)
                     {
                         Tortara.Framework.WebAPI.Shared.Flag flag = null;
                         // A flag is found by both its SchedulerFlagKey and its key.

@@ -1875,7 +1875,7 @@ namespace Solsalio.Client
 
                 base.btnSave_Click(sender, e);
 
-                Solsalio.Common.Common.ProcessSolsalioTrigger(TriggerPoint.MakeReferral, PatientID, 
+                Solsalio.Common.Common.ProcessSolsalioTrigger((int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SolsalioTriggerTypes.enuMakeReferral, PatientID, 
                     ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
             }
             catch (TortaraException e1)

@@ -492,7 +492,7 @@ namespace Solsalio.Client
                 // permission, because there is no patient record to schedule against.
                 if (patientInfo.PatientID == 0)
                     btnGDSchedule.Enabled = false;
-                else if(MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)PermissionsModule.Guestdoser, (int)PermissionsFunction.GuestdoserSchedule))
+                else if(MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission(1, 19))
                 {
                     btnGDSchedule.Enabled = true;
                 }
@@ -863,7 +863,7 @@ namespace Solsalio.Client
                 }
                 // Visibility comes from the inactive state, while enabling depends only on the
                 // activate/inactivate edit permission.
-                if (MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)PermissionsModule.Patient, (int)PermissionsFunction.ActivateInactivatePatient)) //Security
+                if (MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission(SecurityModules.Client, this.SecurityObjectID)) //Security
                 {
                     btnActivate.Enabled = true;
                 }

@@ -80,16 +80,16 @@ namespace Solsalio.Client
 				}
 
 				//SSN Validation mode
-				if (_RegionMode == (int)CommonEnumerators.ActiveRegion.CORE_Illinois)
+				if (_RegionMode == (int)Solsalio.Common.CommonApp.RegionVersion.EUROPEAN)
 				{
-					// Illinois takes an uppercase alphanumeric identifier with no mask in the SSN
-					// field. Kansas uses the simple type with no mask. Every other region keeps
-					// the mask set at design time.
+					// The European version takes an uppercase alphanumeric identifier with no mask
+					// in the SSN field. The Australian one uses the simple type with no mask. Every
+					// other region keeps the mask set at design time.
 					this.txtSSN.Type = NMaskedTextBox.MaskType.AlphaNumeric;
 					this.txtSSN.MaskString = "";
 					this.txtSSN.CharacterCasing = CharacterCasing.Upper;
 				}
-				else if (_RegionMode == (int)CommonEnumerators.ActiveRegion.CORE_Kansas)
+				else if (_RegionMode == (int)Solsalio.Common.CommonApp.RegionVersion.AUSTRALIAN)
 				{
 					this.txtSSN.Type = NMaskedTextBox.MaskType.Simple;
 					this.txtSSN.MaskString = "";
@@ -553,8 +553,8 @@ namespace Solsalio.Client
 							this.btnMore.Enabled = false;
 						}
 
-						this.btnBioEnroll.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)DefApplicationForms.PatientProfileSecuritySensitive, (short)DefSecurityItems.BiometricProtocolconfigure) && useBiometrics;
-						this.btnClearBiometrics.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)DefApplicationForms.PatientProfileSecuritySensitive, (short)DefSecurityItems.BiometricProtocolDelete) && useBiometrics;
+						this.btnBioEnroll.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)SecurableEntities.PeopleBiometrics, (short)PeopleBiometricsOptions.BioEnroll) && useBiometrics;
+						this.btnClearBiometrics.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)SecurableEntities.PeopleBiometrics, (short)PeopleBiometricsOptions.ClearBiometrics) && useBiometrics;
 					}
 					else
 					{

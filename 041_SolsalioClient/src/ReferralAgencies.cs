@@ -535,12 +535,13 @@ namespace Solsalio.Client
 
             try
             {
-                // The main panel and MDI children are hidden while the form initializes and loads
-                // data. The finally block makes them visible again even if any step throws.
+                // The main panel and the MDI children of the form the screen is shown in are
+                // hidden while the form initializes and loads data. The finally block makes them
+                // visible again even if any step throws.
                 pnlMain.Visible = false;
-                for (int i = 0; i < this.MdiChildren.Length; i++)
+                for (int i = 0; i < this.ParentForm.MdiChildren.Length; i++)
                 {
-                    this.MdiChildren[i].Visible = false;
+                    this.ParentForm.MdiChildren[i].Visible = false;
                 }
                 // The form is shown before InitForm runs, so the setup work happens on a visible
                 // form.
@@ -572,7 +573,7 @@ namespace Solsalio.Client
             finally
             {
                 pnlMain.Visible = true;
-                foreach (TortaraBaseForm frmChildForm in this.MdiChildren)
+                foreach (Form frmChildForm in this.ParentForm.MdiChildren)
                 {
                     frmChildForm.Visible = true;
                 }

@@ -240,7 +240,7 @@ namespace Solsalio.Client
 
 				// The permission test decides between refusing and asking. Only the branch with
 				// access can return true for a signed plan.
-				if(!((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Solsalio.Common.Security.ObjectTypes.WebApi, (int)Solsalio.Common.Security.AccessTypes.TxPlanning))
+				if(!((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)7, 23))
 				{
 					if(plan.IsSigned != 0 && plan.IsSigned != (int)DigitalSigning.SignatureStates.NotSigned
 						&& plan.IsSigned != (int)DigitalSigning.SignatureStates.SignatureNotSupported

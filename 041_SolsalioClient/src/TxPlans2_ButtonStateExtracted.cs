@@ -69,9 +69,9 @@ namespace Solsalio.Client
                                         btnQuickIndividualize.Enabled = false;
 
                                         // Three conditions must all hold: the plan is signed, the
-                                        // user holds the signatures permission on the current-plan
-                                        // folder, and a tree node is selected.
-                                        if ((_currentPlan.IsSigned != (int)DigitalSigning.SignatureStates.NotSigned) && (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SECURITY_FOLDER.TxPlansCurrentPlan, COUNSELORS_PERMISSION.Signatures)) && trvTxPlanItems.SelectedNode != null)
+                                        // user holds the edit-signing permission (7, 52, as the
+                                        // document manager checks it), and a tree node is selected.
+                                        if ((_currentPlan.IsSigned != (int)DigitalSigning.SignatureStates.NotSigned) && (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(7, 52)) && trvTxPlanItems.SelectedNode != null)
                                         {
                                             btnEditSignatures.Enabled = true;
                                         }

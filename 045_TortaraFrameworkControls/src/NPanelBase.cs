@@ -26,6 +26,12 @@ namespace Tortara.Framework.Controls
     private bool _canGrowVertically;
     private bool _canGrowHorizontally;
 
+    /// <summary>
+    /// The panel's third colour set, as the designer sets it.
+    /// </summary>
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+    public PanelColorSet Teritary { get; } = new PanelColorSet();
+
     public double WidthFactor
     {
       get 

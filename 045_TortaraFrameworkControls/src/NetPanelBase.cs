@@ -61,6 +61,17 @@ namespace Tortara.Framework.Controls
     }
     #endregion IResizeBase
 
+    /// <summary>
+    /// The panel's third colour set, as the designer sets it.
+    /// </summary>
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+    public PanelColorSet Teritary { get; } = new PanelColorSet();
+
+    /// <summary>
+    /// The colour the designer gives the panel's border.
+    /// </summary>
+    public Color BorderColor { get; set; }
+
     public string ID
     {
       get { return this._id; }
