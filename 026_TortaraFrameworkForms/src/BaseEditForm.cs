@@ -2608,5 +2608,6 @@ public class BaseEditForm : CenteredSdiChildDoc
         noneMode = 0,
         newMode = 1,
         editMode = 2,
+        Copy = 3,
     }
 }

@@ -2215,7 +2215,7 @@ namespace Solsalio.Client
                 paramList.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 9), MainSDIForm.appObject.SiteList.UserActiveSites.ToString(), paramList.Count + 1));
 
 				using (Tortara.Framework.Report.PrintReportSelector reportRender = new Tortara.Framework.Report.PrintReportSelector(MainSDIForm, MainSDIForm.appObject.Preferences.GetBoolPreference("UsePDFPrintForReports"), reportID, 
-					(int)Tortara.Framework.Common.Forms.CodeTableExtensions.ReportTypeCategories.CLINIC_CLINIC, paramList))
+					(int)Solsalio.Common.MethEnumerators.ReportFormats.enuPDF, paramList))
 				{
 					reportRender.Print();
 				}
@@ -2357,7 +2357,7 @@ namespace Solsalio.Client
                 paramList.Add(new ReportParameterInfo(String.Format("dynamicParam{0}", 7), MainSDIForm.appObject.SiteList.UserActiveSites.ToString(), paramList.Count + 1));
 
                 using (Tortara.Framework.Report.PrintReportSelector reportRender = new Tortara.Framework.Report.PrintReportSelector(MainSDIForm, MainSDIForm.appObject.Preferences.GetBoolPreference("UsePDFPrintForReports"), reportID,
-                    (int)Tortara.Framework.Common.Forms.CodeTableExtensions.ReportTypeCategories.CLINIC_CLINIC, paramList))
+                    (int)Solsalio.Common.MethEnumerators.ReportFormats.enuPDF, paramList))
 				{
 					reportRender.Print();
 				}

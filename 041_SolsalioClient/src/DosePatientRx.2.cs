@@ -436,7 +436,7 @@ namespace Solsalio.Client
                 {
                     cboCollectedBy.Required = true;
                 }
-                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Configuration.Access.AppObject, (short)Enumerators.ACCESS_APP_OBJECTS.ORDER_ENTRY) == true)
+                if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)Enumerators.SecurityObject.Pages, (short)Enumerators.ACCESS_APP_OBJECTS.ORDER_ENTRY) == true)
                 {
                     btnOrders.Enabled = true;
                 }

@@ -293,7 +293,7 @@ namespace Solsalio.Client
                 // Existing bindings are removed before the list is reloaded, so that each call
                 // leaves only one binding on the combo.
                 cboSecondaryDoseType.DataBindings.Clear();
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSecondaryDoseType, (int) CodeTables.TablesList.DoseTypes, true, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSecondaryDoseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes, true, false);
 
                 if (ResetIndex)
                 {

@@ -546,16 +546,16 @@ namespace Solsalio.Client
             {
                 if (ctCodeTables != null)
                 {
-                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboScheduleType, (int)CodeTables.DosingScheduleType);
+                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboScheduleType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDosingScheduleTypes);
                     cboScheduleType.SelectedIndex = -1;
 
-                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboDrugType, (int)CodeTables.DrugType);
+                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
                     cboDrugType.SelectedIndex = -1;
 
-                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboDosageType, (int)CodeTables.DoseType);
+                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboDosageType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
                     cboDosageType.SelectedIndex = -1;
 
-                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboPhaseType, (int)CodeTables.DosingPhase);
+                    CodeTableExtensions.BindComboBox(ctCodeTables, new CodeTableItemCollection(), cboPhaseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPhaseTypes);
                     cboPhaseType.SelectedIndex = -1;
 
                     cboRxDoctor.ValueMember = "iDrId";

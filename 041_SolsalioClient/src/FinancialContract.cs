@@ -1424,7 +1424,7 @@ public partial class FinancialContract : MethCenteredSDIChildDoc, ISolsalioForm
                     reportParams.Count + 1));
 
                 using(Tortara.Framework.Report.PrintReportSelector prs = new Tortara.Framework.Report.PrintReportSelector(this.MainSDIForm, MainSDIForm.appObject.Preferences.GetBoolPreference("UsePDFPrintForReports"),
-                          clientInfoReportTypeID, (int)Tortara.Framework.WebAPI.Shared.Report.ReportInfo.ReportType.client, reportParams))
+                          clientInfoReportTypeID, (int)Solsalio.Common.MethEnumerators.ReportFormats.enuPDF, reportParams))
                     prs.Print();
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException nex)

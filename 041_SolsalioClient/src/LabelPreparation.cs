@@ -1591,16 +1591,16 @@ namespace Solsalio.Client
 			string psMethodName = "LoadCombos";
 			try
 			{
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)CodeTables.DoseType);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
 				cboDoseType.SelectedIndex = -1;
 				
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)CodeTables.DrugType);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
 				cboDrugType.SelectedIndex = -1;
 				
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugTypeInv, (int)CodeTables.DrugType);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDrugTypeInv, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
 				cboDrugTypeInv.SelectedIndex = -1;
 
-				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseTypeInv, (int)CodeTables.DoseType);
+				ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboDoseTypeInv, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
 				cboDoseTypeInv.SelectedIndex = -1;
 
 				methCommonForms.FillBoundCombo(cboCounselor, MainSDIForm.Server, "user_info_retrieve_p", "description", "id");

@@ -1679,7 +1679,7 @@ namespace Solsalio.Client
             string METHOD_NAME = "grdReferralAgency_SelectedRowsChanged";
             try
             {
-                if (currentMode == modes.Browse || currentMode == modes.Copy)
+                if (currentMode == modes.noneMode || currentMode == modes.Copy)
                 {
                     if (grdReferralAgency.SelectedRows.Count > 0)
                     {
@@ -1966,7 +1966,7 @@ namespace Solsalio.Client
                 using (var printReportSelector = new PrintReportSelector(
                                         MainSDIForm, 
                                         ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"),
-                                        reportID, Tortara.Framework.Report.ReportOutputFormat.PRINT_REPORT, 
+                                        reportID, (int)Solsalio.Common.MethEnumerators.ReportFormats.enuPDF, 
                                         globalParameters))
                 {
                     printReportSelector.Print();
@@ -2016,7 +2016,7 @@ namespace Solsalio.Client
                 globalParameters.Add(new ReportParameterInfo(string.Format("dynamicParam{0}", 6), Convert.ToInt32(grdDetails.CurrentRow.Cells["id"].Value.ToString()), globalParameters.Count + 1));
                 using (var printReportSelector = new PrintReportSelector(MainSDIForm, 
                         ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"),
-                        reportID, Tortara.Framework.Report.ReportOutputFormat.PRINT_REPORT, 
+                        reportID, (int)Solsalio.Common.MethEnumerators.ReportFormats.enuPDF, 
                         globalParameters))
                 {
                     printReportSelector.Print();

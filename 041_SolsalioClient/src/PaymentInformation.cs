@@ -787,7 +787,7 @@ namespace Solsalio.Client
 				// pnlMain avoids showing partially bound controls, and the finally block always
 				// shows it again.
 				isLoading = true;
-				SecurityObjectID = (int)MainSDIForm.SecurityFrm.SecurityForms.Payment_Information;
+				SecurityObjectID = (int)Solsalio.Common.MethEnumerators.MethAccessKeys.EditPatientBalance;
 				this.pnlMain.Visible = false;
                 // arguments[0] must be a patient id parseable as Int32. An optional arguments[1]
                 // must parse as a bool and marks the form as opened from billing, which lifts the
@@ -848,7 +848,7 @@ namespace Solsalio.Client
 			try
 			{
 				isLoading = true;
-				SecurityObjectID = (int)MainSDIForm.SecurityFrm.SecurityForms.Payment_Information;
+				SecurityObjectID = (int)Solsalio.Common.MethEnumerators.MethAccessKeys.EditPatientBalance;
 				this.pnlMain.Visible = false;
                 this.PatientID = Convert.ToInt32(arguments[0]);
                 ChargeMode = ((App)MainSDIForm.appObject).Preferences.GetBoolPreference(396);
@@ -1022,12 +1022,12 @@ namespace Solsalio.Client
 				// It needs a valid patient, an active patient and Client save permission.
 				this.btnSave.Enabled = btnSave.Enabled && (this.PatientID != 0) && !MainSDIForm.isInactive &&
 					((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(
-					(int)MainSDIForm.SecurityFrm.SecurityTypes.Client, SecurityObjectID);
+					SecurityModules.Client, SecurityObjectID);
 
                 // The permission result replaces whatever RetrieveData and retrieveRefreshData
                 // decided from the charge option ids. Because this runs after them in Display and
                 // RefreshScreen, only Reconcile_Balances access decides the final state.
-                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((int)MainSDIForm.SecurityFrm.SecurityTypes.Client, (int)MainSDIForm.SecurityFrm.SecurityForms.Reconcile_Balances))
+                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, (int)Solsalio.Common.MethEnumerators.MethAccessKeys.ReconcileBalances))
                 {
                     btnReconcileBalance.Enabled = true;
                 }
@@ -1395,8 +1395,8 @@ namespace Solsalio.Client
                 // reads from a different view with a different display column.
                 LoadPayerCombo();
 
-				this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPaymentOption, (int)CodeTables.PaymentOption.NETCODE);				
-                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPaymentType, (int)CodeTables.PaymentType.NETCODE);
+				this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPaymentOption, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPaymentOptionTypes);				
+                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPaymentType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPaymentTypes);
 
 			}
 			catch (TortaraException netEx)
@@ -1681,7 +1681,7 @@ namespace Solsalio.Client
             try
             {
                 
-                MainSDIForm.ShowDialogDoc("Solsalio.Client.ReconcileBalance", "Reconcile Balances", (int)MainSDIForm.SecurityFrm.SecurityForms.Reconcile_Balances, false, 0, 0, this.PatientID);
+                MainSDIForm.ShowDialogDoc("Solsalio.Client.ReconcileBalance", "Reconcile Balances", (int)Solsalio.Common.MethEnumerators.MethAccessKeys.ReconcileBalances, false, 0, 0, this.PatientID);
                 
             }
             catch (TortaraException netEx)
@@ -1860,7 +1860,7 @@ namespace Solsalio.Client
                     // A user without save permission is never asked and loses unsaved edits on
                     // close.
                     if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(
-                    (int)MainSDIForm.SecurityFrm.SecurityTypes.Client, base.SecurityObjectID))
+                    SecurityModules.Client, base.SecurityObjectID))
                     {
                         DialogResult result = MessageBox.Show("Changes have been made. Do you wish to save these changes?", "Payment Information",
                         MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -2013,7 +2013,7 @@ namespace Solsalio.Client
 				if (isDirty)
 				{
                     if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(
-                    (int)MainSDIForm.SecurityFrm.SecurityTypes.Client, base.SecurityObjectID))
+                    SecurityModules.Client, base.SecurityObjectID))
                     {
                         DialogResult result = MessageBox.Show("Changes have been made. Do you wish to save these changes?", "Payment Information",
                         MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);

@@ -83,11 +83,11 @@ namespace Solsalio.Client
 
                 CommonMethods.FillSiteCombo(cboSiteFilter, ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID, ((App)MainSDIForm.appObject).SiteList, ((App)MainSDIForm.appObject).SiteID);
 
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboBulkType, CodeTables.SpecificationType, false, false);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDoseType, CodeTables.DoseType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugType, CodeTables.DrugType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboUnitDoseType, CodeTables.DoseType);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPhaseType, CodeTables.PhaseType, false, true);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboBulkType, (int)MethEnumerators.CodeTableTypes.ctBulkInventoryUnitTypes, false, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDoseType, (int)MethEnumerators.CodeTableTypes.ctDoseTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugType, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboUnitDoseType, (int)MethEnumerators.CodeTableTypes.ctDoseTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboPhaseType, (int)MethEnumerators.CodeTableTypes.ctPhaseTypes, false, true);
 
                 // The unit dose type starts with no selection, so RefreshScreen does not calculate
                 // a split until a row has been chosen.

@@ -347,8 +347,8 @@ namespace Solsalio.Client
 					requiredFieldIsNull = true;
 					return contents;
 				}
-				// The duplicate-date check runs only in selfEdit mode. Other modes skip it.
-				if (this.currentMode == modes.selfEdit)
+				// The duplicate-date check runs only in editMode. Other modes skip it.
+				if (this.currentMode == modes.editMode)
 				{
 					// Walks every grid row except the one bound to the editor (cm.Position), so a
 					// row is never counted as a duplicate of itself.

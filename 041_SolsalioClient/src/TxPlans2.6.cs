@@ -502,7 +502,7 @@ namespace Solsalio.Client
                         if (MessageBox.Show("This will deactivate this Treatment Plan for this Patient. Would you like to do this now?", "Deactivate?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
                             _currentPlan.Status_Id = (int)TxPlanStatusCodes.Inactive;
-                            _currentPlan.Status_Description = ctCodeTables.GetCodeDescFromID(_currentPlan.Status_Id, (int)CodeTables.TreatmentPlanStatus);
+                            _currentPlan.Status_Description = ctCodeTables.GetCodeDescFromID(_currentPlan.Status_Id, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanStatuses);
                             bCurrentTxPlanIsActive = false;
                         }
                         else
@@ -522,12 +522,12 @@ namespace Solsalio.Client
                                 if (txp.Status_Id == (int)TxPlanStatusCodes.Active)
                                 {
                                     txp.Status_Id = (int)TxPlanStatusCodes.Inactive;
-                                    txp.Status_Description = ctCodeTables.GetCodeDescFromID(txp.Status_Id, (int)CodeTables.TreatmentPlanStatus);
+                                    txp.Status_Description = ctCodeTables.GetCodeDescFromID(txp.Status_Id, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanStatuses);
                                 }
                             }
 
                             _currentPlan.Status_Id = (int)TxPlanStatusCodes.Active;
-                            _currentPlan.Status_Description = ctCodeTables.GetCodeDescFromID(_currentPlan.Status_Id, (int)CodeTables.TreatmentPlanStatus);
+                            _currentPlan.Status_Description = ctCodeTables.GetCodeDescFromID(_currentPlan.Status_Id, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanStatuses);
 
                             _currentPlan.Modified_By = ((App)MainSDIForm.appObject).UserID;
                             _currentPlan.Modified_Date = DateTime.Now;
