@@ -890,6 +890,7 @@ namespace Solsalio.Common
             EditPatientBalance = 1011,
             CloseCharges = 1013,
             ReconcileBalances = 1015,
+            BillingProviders = 1021,
             PatientComments = 1077
         }
 

@@ -1527,8 +1527,8 @@ namespace Solsalio.Client
 
             try
             {
-                return ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((int)MainSDIForm.SecurityFrm.SecurityTypes.Accounting,
-                    (int)MainSDIForm.SecurityFrm.SecurityForms.Override_Locked_Patient_Balance);
+                return ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((int)Solsalio.Common.MethEnumerators.AccessKeyType.AccessLevel,
+                    this.SecurityObjectID);
             }
             catch (TortaraException netEx)
             {
@@ -1706,7 +1706,7 @@ namespace Solsalio.Client
             {
                 // The dialog is modal, so the list reloads only after the provider form closes.
                 base.SdiParent.ShowDialogDoc("Solsalio.Client.BillingProviders", "Add Billing Providers", 
-				(int)MainSDIForm.SecurityFrm.SecurityForms.Billing_Providers, false, 0, 0, new string[] { "" });				
+				(int)Solsalio.Common.MethEnumerators.MethAccessKeys.BillingProviders, false, 0, 0, new string[] { "" });				
 
 				cboBillingPayer.SelectedIndexChanged -= new System.EventHandler(cboBillingProvider_SelectedIndexChanged);
 
