@@ -24,6 +24,15 @@ namespace Tortara.Framework.WebAPI.Core.Shared
         }
 
         /// <summary>
+        /// Search and report parameter types (parameter_type_id) a text box is shown as: 12 is the
+        /// date/time box (ReportForm). The code does not give the read-only type's value.
+        /// </summary>
+        public enum ParameterTypeCode
+        {
+            ReadOnly = 13
+        }
+
+        /// <summary>
         /// Column metadata used both to lay out a grid and to map a column onto save and delete
         /// procedure parameters. As a struct it is copied on assignment, so changes to a copy do
         /// not reach the original.

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Threading.Tasks;
 using Tortara.Framework.ExceptionManagement;
@@ -20,6 +21,12 @@ namespace Tortara.Framework.Common.Forms
 
         public MemoryStream MemoryStream { get; private set; }
 
+        public string MimeType { get; private set; }
+
+        public string DocumentName { get; private set; }
+
+        public int DocumentSubtypeId { get; private set; }
+
         public DocumentTemplate(string server, int id, string sqlInstanceName)
         {
             this._server = server;
@@ -33,6 +40,12 @@ namespace Tortara.Framework.Common.Forms
             {
                 byte[] data = Task.Run(() => DocumentManagementServiceWrapper.DownloadDocumentFromDB(_server, Id)).Result;
                 this.MemoryStream = new MemoryStream(data);
+
+                // The template's own metadata, read as Document.LoadDocumentMetadata reads a document's.
+                DataSet templateInformation = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("document_information_retrieve_p", false, Id)).Result;
+                this.MimeType = templateInformation.Tables[0].Rows[0]["doc_mime_type"].ToString();
+                this.DocumentName = templateInformation.Tables[0].Rows[0]["doc_name"].ToString();
+                this.DocumentSubtypeId = Convert.ToInt32(templateInformation.Tables[0].Rows[0]["document_subtype_id"]);
             }
             catch (TortaraException TortaraException)
             {
@@ -43,6 +56,14 @@ namespace Tortara.Framework.Common.Forms
             {
                 throw new TortaraException(string.Empty, CLASS_NAME, methodName, Exception);
             }
+        }
+
+        /// <summary>
+        /// The values that prefill the template's fields for a patient (document_field_name, lookup_value).
+        /// </summary>
+        public DataSet RetrieveLookupFields(int patientId)
+        {
+            return Task.Run(() => RemoteDataAccessServiceWrapper.GetData("document_lookup_field_mappings_retrieve_p", false, patientId.ToString())).Result;
         }
 
         /// <summary>

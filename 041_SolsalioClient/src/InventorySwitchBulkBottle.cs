@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Tortara.Framework.Common;
 using Tortara.Framework.Common.Forms;
+using Enumerators = Tortara.Framework.Remote.Shared.Enumerators;
 using Tortara.Framework.Controls;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
@@ -231,11 +232,11 @@ namespace Solsalio.Client
 
                 Tortara.Framework.Common.Forms.CommonMethods.FillSiteCombo(cboSiteFilter, ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID, ((App)MainSDIForm.appObject).SiteList, ((App)MainSDIForm.appObject).SiteID);
 
-                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboBulkType, (int)Enumerators.CodeTableNames.InvUnitType);
+                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboBulkType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctBulkInventoryUnitTypes);
 
-                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugType, (int)Enumerators.CodeTableNames.DrugType);
+                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
 
-                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDoseType, (int)Enumerators.CodeTableNames.DoseType);
+                this.ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDoseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
 
                 bLoading = false;
             }
@@ -1227,12 +1228,12 @@ namespace Solsalio.Client
                 if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireValidationOnSwitchBulkInventory")) 
                 {
                     using (Solsalio.Common.Forms.BaseValidationForm validationForm = new Solsalio.Common.Forms.BaseValidationForm("Please Validate Unit Inventory Addition", false,
-                    ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).UserDisplayID, Enumerators.ValidationRequestTypes.ControlledDrugAddition, "", MainSDIForm.Server, (App)MainSDIForm.appObject,
-                    (int)Enumerators.Forms.InventoryAddBulkBottle))
+                    ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).UserDisplayID, (int)Enumerators.ValidationRequestTypes.ControlledDrugAddition, "", MainSDIForm.Server, (App)MainSDIForm.appObject,
+                    (int)Enumerators.Forms.InventoryAddBulkBottle, -1))
                     {
                         DialogResult result = validationForm.ShowDialog();
                         Enumerators.ValidationResults validateResult = validationForm.validationResult;
-                        if (result == System.Windows.Forms.DialogResult.OK && validateResult == Enumerators.ValidationResults.Accepted)
+                        if (result == System.Windows.Forms.DialogResult.OK && validateResult == Enumerators.ValidationResults.Verified)
                         {
                             return true;
                         }

@@ -82,6 +82,7 @@ namespace Solsalio.Client
         private ColumnInfo[] detailColumnInfo;
         protected CodeTable ctCodeTables;
         protected CurrencyManager cm;
+        private IDisposable bby; // disposed on close; nothing here sets it
 
         private int gridColumnsForOrdersCount;
         protected bool bLoading;

@@ -1302,5 +1302,13 @@ namespace Solsalio.Client
                 EnableControlsinPanel(false);
             }
         }
+
+        /// <summary>
+        /// Locks the screen when it is shown read-only inside the chart.
+        /// </summary>
+        public void LockForChartMode()
+        {
+            DisableControlsForChartOrBatchSigning(true);
+        }
     }
 }

@@ -20,6 +20,14 @@ namespace Solsalio.Client.Properties
             get { return ResourceManagment.GetImage("SolsalioRegistrationBackground"); }
         }
 
+        // PDFViewer's toolbar art, by resource name (a blank 16x16 image where none is held).
+        internal static Image _1col { get { return ResourceManagment.GetImage("_1col"); } }
+        internal static Image _2col { get { return ResourceManagment.GetImage("_2col"); } }
+        internal static Image actualSize { get { return ResourceManagment.GetImage("actualSize"); } }
+        internal static Image fittowidth { get { return ResourceManagment.GetImage("fittowidth"); } }
+        internal static Image highlighter { get { return ResourceManagment.GetImage("highlighter"); } }
+        internal static Image Print_Label { get { return ResourceManagment.GetImage("Print_Label"); } }
+
         /// <summary>
         /// Handlebars template MainForm renders a DrFirst PDMP response with (ConvertJsonToHtml):
         /// it binds to the response's JSON names (status, queryDateRange, pdmpRecordList,

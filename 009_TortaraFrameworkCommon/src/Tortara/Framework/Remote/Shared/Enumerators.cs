@@ -285,4 +285,43 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 		ClinicalNotesEditBillableUnits,
 		ClinicalNotesEditSignature
 	}
+
+	/// <summary>
+	/// Screen security ids: adding to a bulk bottle is 87, as InventoryAddToBulk checks it. The code
+	/// does not give the switch screen's id.
+	/// </summary>
+	public enum Forms
+	{
+		InventoryAddBulkBottle = 87,
+		InventorySwitchBulkBottle = 89
+	}
+
+	/// <summary>
+	/// Preference ids read by number (the switch screen reads its largest switch amount). The code
+	/// does not give the value.
+	/// </summary>
+	public enum PreferenceNames
+	{
+		MAX_SWITCH_AMOUNT
+	}
+
+	/// <summary>
+	/// Why a second user validates a switch of bulk bottles. The code does not give the values.
+	/// </summary>
+	public enum ValidationRequestTypes
+	{
+		ControlledDrugAddition = 1,
+		StudyAdjustment
+	}
+
+	/// <summary>
+	/// How a bulk bottle's measured volume differs from its computed one. The code does not give
+	/// the values.
+	/// </summary>
+	public enum BulkBottleReconciliationType
+	{
+		Loss = 1,
+		Gain,
+		NoThresholdExceeded
+	}
 }
