@@ -896,6 +896,15 @@ namespace Solsalio.Common
         /// <summary>
         /// Group of a scheduled event attendee (Attendee.GroupDetailID).
         /// </summary>
+        /// <summary>
+        /// Access rights the order approval screen checks under the medication dispensing
+        /// security type. The code does not give the value.
+        /// </summary>
+        public enum AccessRightsTypes
+        {
+            ADMIN_CHARTING = 0
+        }
+
         public enum DataEntryGroupType
         {
             Patients = 1

@@ -126,7 +126,7 @@ namespace Solsalio.Client
                 int hdrID = 0;
                 // This permission is read before InitCellImageViewer and InitGrid, which both
                 // depend on it.
-                _hasEditSigningPermission = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)SecurityArea.wasBasicSigning, (int)BasicSigningTask.wastCOWSEdit);
+                _hasEditSigningPermission = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(7, 52);
                 InitCellImageViewer();
                 InitGrid();
                 // The template must be loaded before LoadListsAndCombos, because ApplyTemplate
@@ -1153,7 +1153,7 @@ namespace Solsalio.Client
 
                     // A signed row cannot be deleted without the signed-object delete permission.
                     // Unsigned rows only need the confirmation.
-                    if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)SecurityArea.wasBasicSigning, (int)BasicSigningTask.wastSignedObjectDelete) && (sign > 0 && sign < 5))
+                    if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(7, 23) && (sign > 0 && sign < 5))
                     {
                         MessageBox.Show("This COWS Assessment is signed and you do not currently have permission to delete signed objects.", "Cannot Delete Signed Objects", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -1230,7 +1230,7 @@ namespace Solsalio.Client
                 bVoidSignatures = false;
                 // Editing a signed row is checked against the wastSignedObjectDelete permission.
                 // Without it the edit is refused before any prompt is shown.
-                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)SecurityArea.wasBasicSigning, (int)BasicSigningTask.wastSignedObjectDelete) && (sign > 0 && sign < 5))
+                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(7, 23) && (sign > 0 && sign < 5))
                 {
                     MessageBox.Show("This COWS Assessment is signed and you do not currently have permission to edit signed objects.", "Cannot Edit Signed Objects", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;

@@ -874,6 +874,51 @@ namespace Solsalio.Client
 			}
 		}
 
+		private void btnSmartNote_Click(object sender, EventArgs e)
+		{
+			// While adding or editing, the SmartNote is filled in from the template's SmartNote
+			// type; otherwise the note's SmartNote is only viewed.
+			OpenSmartNote(currentMode != Enumerators.FormModes.AddMode && currentMode != Enumerators.FormModes.EditMode, "btnSmartNote_Click");
+		}
+
+		private void btnViewNote_Click(object sender, EventArgs e)
+		{
+			OpenSmartNote(true, "btnViewNote_Click");
+		}
+
+		/// <summary>
+		/// Opens the SmartNote of the current note in the assessment web host, as the other case
+		/// note screens build the assessment URL (entity type 3).
+		/// </summary>
+		private void OpenSmartNote(bool viewMode, string METHOD_NAME)
+		{
+			try
+			{
+				AdvancedCaseNote note = (AdvancedCaseNote)bs.Current;
+				int assessID = viewMode || _currentTemplate == null ? (note == null ? 0 : note.AssessID) : _currentTemplate.AssessID;
+				string url = ((App)MainSDIForm.appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd('/')
+					+ "/assessment?instance=" + (note == null ? 0 : note.AssessInstanceID)
+					+ "&assessment=" + assessID
+					+ "&entityid =" + base.PatientID
+					+ "&entitytype=3"
+					+ "&userID=" + ((App)MainSDIForm.appObject).UserID
+					+ "&actionType=2"
+					+ "&token=" + Tortara.Framework.WebAPI.Authentication.Shared.MasterAuthTokenSingleton.Instance.GetUrlEncodedAuthToken()
+					+ "&viewMode=" + viewMode.ToString().ToLower();
+				MainSDIForm.ShowDoc("Solsalio.Client.AssessmentWebHost", "SmartNote", base.PatientID.ToString(), base.SecurityObjectID.ToString(), false,
+					url, null, null, ((int)AssessmentWebHostFormMode.enuSmartNote).ToString());
+			}
+			catch (TortaraException ex)
+			{
+				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+				Error.Show(ex);
+			}
+			catch (Exception ex)
+			{
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+			}
+		}
+
 		#endregion
 	}
 }

@@ -1059,5 +1059,115 @@ namespace Solsalio.Client
             int result = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags.FlagsServiceWrapper.Delete(flagId, MainSDIForm.appObject.UserID, changeCtr)).Result;
             return result > 0;
         }
+
+        /// <summary>
+        /// Deletes the order selected in the pending orders grid once the user confirms; true when
+        /// it was deleted.
+        /// </summary>
+        private bool DeleteOrder()
+        {
+            if (grdPendingOrders.CurrentRow == null)
+            {
+                return false;
+            }
+            if (MessageBox.Show("Are you sure you want to delete this Order?", "Confirm Delete!", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            {
+                return false;
+            }
+            int orderId = Convert.ToInt32(((Xceed.Grid.DataRow)grdPendingOrders.CurrentRow).Cells[(int)gridColumnsForPendingOrders.colOrderId].Value);
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("ord_delete_order_p", false, orderId, MainSDIForm.appObject.UserID)).Wait();
+            return true;
+        }
+
+        /// <summary>
+        /// Deletes the result selected in the drug screen results grid once the user confirms;
+        /// true when it was deleted. drug_screen_delete_p takes the row id, then the user.
+        /// </summary>
+        private bool DeleteDrugScreenResult()
+        {
+            if (grdDrugScreenResults.CurrentRow == null)
+            {
+                return false;
+            }
+            if (MessageBox.Show("Are you sure you want to delete this Drug Screen Result?", "Confirm Delete!", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            {
+                return false;
+            }
+            int resultId = Convert.ToInt32(((Xceed.Grid.DataRow)grdDrugScreenResults.CurrentRow).Cells[(int)gridDrugScreenResultsColumns.colID].Value);
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("drug_screen_delete_p", resultId, MainSDIForm.appObject.UserID)).Wait();
+            return true;
+        }
+
+        /// <summary>
+        /// Loads the patient's rows into a detail grid when its refresh flag is raised, showing the
+        /// given columns (index and label) and hiding the rest.
+        /// </summary>
+        private bool LoadDetailGrid(Tortara.Framework.Controls.NGrid grid, bool refresh, string procedure, int columnCount, params object[] shownColumns)
+        {
+            if (!refresh)
+            {
+                return false;
+            }
+            arrayParameters.Clear();
+            arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@patient_id", SqlDbType.Int, 4, ParameterDirection.Input, mlPatientId));
+            this.Cursor = Cursors.WaitCursor;
+            try
+            {
+                DataSet ds = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData(procedure, true, arrayParameters)).Result;
+                columnInfo = new Tortara.Framework.WebAPI.Core.Shared.Structures.ColumnInfo[columnCount];
+                for (int i = 0; i < shownColumns.Length; i += 2)
+                {
+                    int col = (int)shownColumns[i];
+                    columnInfo[col].columnVisible = true;
+                    columnInfo[col].columnLabel = (string)shownColumns[i + 1];
+                    columnInfo[col].columnDisplayIndex = i / 2;
+                }
+                grid.BeginInit();
+                grid.DataBindings.Clear();
+                grid.AllowCellNavigation = false;
+                grid.DataSource = ds.Tables[0];
+                for (int i = 0; i < columnInfo.Length; i++)
+                {
+                    grid.Columns[i].Visible = columnInfo[i].columnVisible;
+                    grid.Columns[i].Title = columnInfo[i].columnLabel;
+                    grid.Columns[i].VisibleIndex = columnInfo[i].columnDisplayIndex;
+                }
+                grid.EndInit();
+                Tortara.Framework.Common.Forms.Grid.ResizeGridColumns(columnInfo, grid);
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
+            return true;
+        }
+
+        // The code names no procedure for the goals of the patient's treatment plans; this one
+        // follows the screen's daily_activities_retrieve_..._p naming.
+        private void InitTxPlanGoalsGrid()
+        {
+            if (LoadDetailGrid(grdTxPlanGoals, mbRefreshTxPlanGoals, "daily_activities_retrieve_tx_plan_goals_p", gridTxPlanGoalsColumnsCount,
+                (int)gridTxPlanGoalsColumns.colPlanTypeDescription, "Plan Type", (int)gridTxPlanGoalsColumns.colPlanDescription, "Plan",
+                (int)gridTxPlanGoalsColumns.colGoalDescription, "Goal", (int)gridTxPlanGoalsColumns.colNextReviewDate, "Next Review"))
+                mbRefreshTxPlanGoals = false;
+        }
+
+        private void InitDrugScreenResultsGrid()
+        {
+            if (LoadDetailGrid(grdDrugScreenResults, mbRefreshDrugScreenResults, "drug_screen_retrieve_p", gridDrugScreenResultsColumnsCount,
+                (int)gridDrugScreenResultsColumns.colTestDate, "Test Date", (int)gridDrugScreenResultsColumns.colDrugTestTypeDesc, "Test Type",
+                (int)gridDrugScreenResultsColumns.colDrugTypesList, "Drugs", (int)gridDrugScreenResultsColumns.colOther, "Other"))
+                mbRefreshDrugScreenResults = false;
+        }
+
+        // The code names no procedure for the patient's current flags (the columns differ from
+        // flag_patients_retrieve_p); this one follows the screen's naming.
+        private void InitCurrentFlagsGrid()
+        {
+            if (LoadDetailGrid(grdCurrentFlags, mbRefreshCurrentFlags, "daily_activities_retrieve_flags_p", gridCurrentFlagsColumnsCount,
+                (int)gridCurrentFlagsColumns.colSeverityDescription, "Severity", (int)gridCurrentFlagsColumns.colFlagDate, "Flag Date",
+                (int)gridCurrentFlagsColumns.colFlagDueDate, "Due Date", (int)gridCurrentFlagsColumns.colFlagNotes, "Notes"))
+                mbRefreshCurrentFlags = false;
+        }
     }
 }

@@ -432,12 +432,13 @@ namespace Solsalio.Client
             try
             {
                 this.Icon = Tortara.Framework.App.Resource.ResourceManagment.GetIcon("app_icon");
-                this.btnDelete.Enabled = ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)SecurityModules.PHARMACY_MODULE, (int)MethodInterceptors.OAD_CARD);
+                // 1045: this screen's menu row (mnuOrderMesgApproval), its security object id.
+                this.btnDelete.Enabled = ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)SecurityModules.PHARMACY_MODULE, 1045);
                 btnPrint.Image = Tortara.Framework.App.Resource.ResourceManagment.GetIcon("Print_Order").ToBitmap();
 
                 this.btnPrintApproved.Image = Tortara.Framework.App.Resource.ResourceManagment.GetIcon("Print_All_Orders").ToBitmap();
-                this.btnPrintApproved.Enabled = ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission((short)SecurityModules.PHARMACY_MODULE, (int)MethodInterceptors.OAD_CARD);
-                this.btnPrint.Enabled = ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission((short)SecurityModules.PHARMACY_MODULE, (int)MethodInterceptors.OAD_CARD);
+                this.btnPrintApproved.Enabled = ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission((short)SecurityModules.PHARMACY_MODULE, 1045);
+                this.btnPrint.Enabled = ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission((short)SecurityModules.PHARMACY_MODULE, 1045);
 
                 CommonMethods.LockControls(this.txtReason, true);
                 CommonMethods.LockControls(this.txtRecommendations, true);

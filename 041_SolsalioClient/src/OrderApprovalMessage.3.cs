@@ -491,9 +491,9 @@ namespace Solsalio.Client
                             tsbtn2.Text = "&Approve";
                         }
 
-                        tsbtn2.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)SecurityGroups.MEDICATIONS, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
+                        tsbtn2.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.MEDICATION_DISPENSING, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
 
-                        tsbtn1.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)SecurityGroups.MEDICATIONS, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
+                        tsbtn1.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.MEDICATION_DISPENSING, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
 
                         // Status 3 turns off approve/unapprove in prescriptions mode even when the
                         // user has permission, and this check runs after the permission check.
@@ -530,7 +530,7 @@ namespace Solsalio.Client
                         }
                         else
                         {
-                            tsbtnCancel.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)SecurityGroups.MEDICATIONS, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
+                            tsbtnCancel.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.MEDICATION_DISPENSING, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
                         }
                     }
 
@@ -542,7 +542,7 @@ namespace Solsalio.Client
                         )
                         )
                     {
-                        tsbtnEdit.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)SecurityGroups.MEDICATIONS, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
+                        tsbtnEdit.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.MEDICATION_DISPENSING, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
                     }
                     else
                     {
@@ -556,7 +556,7 @@ namespace Solsalio.Client
                         || mlOrderStatusId == 8
                         || mlOrderStatusId == 2)
                     {
-                        tsbtnDelete.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)SecurityGroups.MEDICATIONS, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
+                        tsbtnDelete.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(SecurityModules.MEDICATION_DISPENSING, (int)Solsalio.Common.MethEnumerators.AccessRightsTypes.ADMIN_CHARTING);
                     }
                     else
                     {

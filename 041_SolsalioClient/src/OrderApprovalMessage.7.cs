@@ -274,7 +274,7 @@ namespace Solsalio.Client
                     // The argument order (patient, order id, mode, order type) is what the Orders
                     // document expects, and the dialog is modal, so the reload below runs only
                     // after it closes.
-                    MainSDIForm.ShowDialogDoc("Solsalio.Client.Orders", "Orders", (int)DocumentType.enuPatientScheduling, false, 0, 0, new object[] 
+                    MainSDIForm.ShowDialogDoc("Solsalio.Client.Orders", "Orders", 25, false, 0, 0, new object[] 
                     { piPatientID, mlOrderId, MethEnumerators.OrderMode.enuEdit, (int)miOrderType});
                     
                     RetrieveAllOrders();
@@ -399,7 +399,7 @@ namespace Solsalio.Client
 				this.Cursor = Cursors.WaitCursor;
 
 				// Without delete permission the click does nothing and shows no message.
-				if (((App) MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((Int16)SecurityAccessModring.SecurityAccessType.enuOrderViewing, (int)MenuFeatures.enuDeleteOrder))
+				if (((App) MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, (short)76))
 				{
 					if (currentRowView != null)
 					{
@@ -772,7 +772,8 @@ namespace Solsalio.Client
                     int piPatientID = Convert.ToInt32(((Xceed.Grid.CellRow)grdDetails.CurrentRow).Cells["patient_id"].Value);
                     // The patient id is passed as a string array, while the Orders editor receives
                     // an object array.
-                    MainSDIForm.ShowDialogDoc("Solsalio.Client.DosingHistory", "Dosing History", (int)DocumentType.enuDosingHistory, false, 0, 0, new string[] { piPatientID.ToString()});
+                    // 1033: the Dosing History menu row (the screen's security object id); 76 below: Order History's own rights id.
+                    MainSDIForm.ShowDialogDoc("Solsalio.Client.DosingHistory", "Dosing History", 1033, false, 0, 0, new string[] { piPatientID.ToString()});
                 }
             }
             catch (TortaraException ne)
@@ -799,7 +800,7 @@ namespace Solsalio.Client
                 if (grdDetails.CurrentRow != null)
                 {
                     int piPatientID = Convert.ToInt32(((Xceed.Grid.CellRow)grdDetails.CurrentRow).Cells["patient_id"].Value);
-                    MainSDIForm.ShowDialogDoc("Solsalio.Client.OrderHistory", "Order History", (int)DocumentType.enuOrderHistory, false, 0, 0, new string[] { piPatientID.ToString()});
+                    MainSDIForm.ShowDialogDoc("Solsalio.Client.OrderHistory", "Order History", 76, false, 0, 0, new string[] { piPatientID.ToString()});
                 }
             }
             catch (TortaraException ne)
