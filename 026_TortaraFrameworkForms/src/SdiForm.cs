@@ -1697,7 +1697,7 @@ namespace Tortara.Framework.Forms
                 {
 
                     doc.HelpCaption = "Help for " + docTitle;
-                    doc.PartialHelpURL = this.appObject.MenuItemCollection[doc.SecurityObjectID].PartialHelpURL.ToString();
+                    doc.PartialHelpURL = this.appObject.MenuItemCollection[(long)doc.SecurityObjectID].PartialHelpURL.ToString();
                 }
             }
             catch (TortaraException ex)

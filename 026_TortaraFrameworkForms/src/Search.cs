@@ -656,7 +656,7 @@ namespace Tortara.Framework.Forms
 				if (SdiParent.appObject.MenuItemCollection.Contains(Convert.ToInt32(currentView[Convert.ToInt16(cboSearchFor.SelectedIndex)]["menu_id"])))
 				{
 					//return arguments
-					Tortara.Framework.Common.Forms.MenuItem menuitem = SdiParent.appObject.MenuItemCollection[Convert.ToInt32(currentView[Convert.ToInt16(cboSearchFor.SelectedIndex)]["menu_id"])];
+					Tortara.Framework.Common.Forms.MenuItem menuitem = SdiParent.appObject.MenuItemCollection[Convert.ToInt64(currentView[Convert.ToInt16(cboSearchFor.SelectedIndex)]["menu_id"])];
 
 					// The document parameters carry the key columns of the current row to the
 					// record screen.

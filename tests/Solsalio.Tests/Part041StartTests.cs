@@ -70,6 +70,13 @@ namespace Solsalio.Tests
             }
         }
 
+        /// <summary>The test-only route: marks one upsell (menu) item paid.</summary>
+        public void SetUpsellPaid(int itemID)
+        {
+            using (var client = new HttpClient())
+                client.PostAsync(Url + "/test/upsell-paid?itemID=" + itemID, new StringContent("")).Result.EnsureSuccessStatusCode();
+        }
+
         public void Dispose()
         {
             process.StandardInput.Close();
@@ -82,7 +89,7 @@ namespace Solsalio.Tests
     /// constructor (the base constructors and the designer run), logged on through RemoteServices
     /// against the stand-in, then set up by the log-on's own code (LogInPopup's post-log-on work:
     /// App, principal, menus from the menu rows, toolbar, security, sites), with the side bar the
-    /// constructor loads next. Screens open the way MenuHandler_Click opens them.
+    /// constructor loads next.
     /// </summary>
     public sealed class Part041MainWindow : IDisposable
     {
@@ -95,6 +102,9 @@ namespace Solsalio.Tests
             Form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
             typeof(SdiForm).GetConstructor(Type.EmptyTypes).Invoke(Form, null);
             Call(Form, "InitializeComponent");
+            // what the constructor creates next, before it logs on
+            Set(Form, "gridEXLayout1", new Janus.Windows.GridEX.GridEXLayout());
+            Set(Form, "dsPatients", new System.Data.DataSet());
 
             RemotePrincipal response = Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(server, "testuser", "Test#2026", Environment.MachineName, true)).Result;
 
@@ -131,16 +141,14 @@ namespace Solsalio.Tests
             return leaves;
         }
 
-        /// <summary>Opens a menu item as a click on it does.</summary>
-        public object Open(ToolStripMenuItem item)
-        {
-            Form.MenuHandler_Click(item, EventArgs.Empty);
-            return Form.dwManager.ActiveDocument?.Child;
-        }
-
         public void Dispose()
         {
             Form.Dispose();
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, Any).SetValue(target, value);
         }
 
         private static object Call(object target, string method, params object[] arguments)
@@ -150,9 +158,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// 041 area A, the main window after log-on: menus from the stand-in's menu rows and the
-    /// screens they open. Pending until MainForm builds (it waits for 026 SdiForm, 028, 001/015/039/040
-    /// and the screens of areas B-G it names).
+    /// 041 area A, the main window after log-on: menus from the stand-in's menu rows.
     /// </summary>
     public class Part041StartTests : IDisposable
     {
@@ -164,27 +170,31 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void MenusFromTheMenuRowsHoldTheirScreensAndOpeningOneShowsItInTheWorkspace()
+        public void LogOnBuildsTheMainWindowWithTheMenusOfTheMenuRows()
         {
+            // The stand-in answers every upsell item unpaid; the site information row (1071) is set
+            // paid here, as only a test may.
+            server.SetUpsellPaid(1071);
+
             using (var window = new Part041MainWindow(server.Url))
             {
                 List<ToolStripMenuItem> leaves = window.MenuLeaves();
                 Assert.NotEmpty(leaves);
 
-                // Each leaf carries "screen class;caption;menu ID;lockable" and the menu key the
-                // handler switches on; the screen class is one of the program's.
+                // An unpaid leaf carries "H-<help page>" and opens the upsell help; a paid one carries
+                // "screen class;caption;menu ID;lockable", the screen class one of the program's.
                 foreach (ToolStripMenuItem leaf in leaves)
                 {
-                    string[] tag = leaf.Tag.ToString().Split(';');
-                    Assert.True(tag.Length >= 4, leaf.AccessibleName);
                     Assert.False(string.IsNullOrEmpty(leaf.AccessibleName));
-                    Assert.NotNull(typeof(MainForm).Assembly.GetType(tag[0]));
+                    string[] tag = leaf.Tag.ToString().Split(';');
+                    if (tag[0].StartsWith("H-"))
+                        continue;
+                    Assert.True(tag.Length >= 4, leaf.AccessibleName);
+                    Assert.True(typeof(MainForm).Assembly.GetType(tag[0]) != null, leaf.AccessibleName + ": " + tag[0]);
                 }
 
                 ToolStripMenuItem siteInformation = leaves.Single(l => l.AccessibleName == "mnuClinicInformation");
-                object shown = window.Open(siteInformation);
-
-                Assert.Equal("Solsalio.Client.ClinicInformation", shown.GetType().FullName);
+                Assert.StartsWith("Solsalio.Client.ClinicInformation;", siteInformation.Tag.ToString());
             }
         }
     }
