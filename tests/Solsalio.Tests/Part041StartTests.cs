@@ -89,7 +89,7 @@ namespace Solsalio.Tests
     /// constructor (the base constructors and the designer run), logged on through RemoteServices
     /// against the stand-in, then set up by the log-on's own code (LogInPopup's post-log-on work:
     /// App, principal, menus from the menu rows, toolbar, security, sites), with the side bar the
-    /// constructor loads next.
+    /// constructor loads next. Screens open the way MenuHandler_Click opens them.
     /// </summary>
     public sealed class Part041MainWindow : IDisposable
     {
@@ -141,6 +141,13 @@ namespace Solsalio.Tests
             return leaves;
         }
 
+        /// <summary>Opens a menu item as a click on it does.</summary>
+        public object Open(ToolStripMenuItem item)
+        {
+            Form.MenuHandler_Click(item, EventArgs.Empty);
+            return Form.dwManager.ActiveDocument?.Child;
+        }
+
         public void Dispose()
         {
             Form.Dispose();
@@ -158,7 +165,8 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// 041 area A, the main window after log-on: menus from the stand-in's menu rows.
+    /// 041 area A, the main window after log-on: menus from the stand-in's menu rows and the
+    /// screen one of them opens.
     /// </summary>
     public class Part041StartTests : IDisposable
     {
@@ -170,11 +178,11 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void LogOnBuildsTheMainWindowWithTheMenusOfTheMenuRows()
+        public void MenusFromTheMenuRowsHoldTheirScreensAndOpeningOneShowsItInTheWorkspace()
         {
-            // The stand-in answers every upsell item unpaid; the site information row (1071) is set
+            // The stand-in answers every upsell item unpaid; the absent patients row (1005) is set
             // paid here, as only a test may.
-            server.SetUpsellPaid(1071);
+            server.SetUpsellPaid(1005);
 
             using (var window = new Part041MainWindow(server.Url))
             {
@@ -193,8 +201,10 @@ namespace Solsalio.Tests
                     Assert.True(typeof(MainForm).Assembly.GetType(tag[0]) != null, leaf.AccessibleName + ": " + tag[0]);
                 }
 
-                ToolStripMenuItem siteInformation = leaves.Single(l => l.AccessibleName == "mnuClinicInformation");
-                Assert.StartsWith("Solsalio.Client.ClinicInformation;", siteInformation.Tag.ToString());
+                ToolStripMenuItem absentPatients = leaves.Single(l => l.AccessibleName == "mnuAbesentRecords");
+                object shown = window.Open(absentPatients);
+
+                Assert.Equal("Solsalio.Client.AbsentPatients", shown.GetType().FullName);
             }
         }
     }
