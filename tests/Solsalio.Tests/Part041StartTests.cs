@@ -41,8 +41,13 @@ namespace Solsalio.Tests
             while (!Directory.Exists(Path.Combine(root, "stubs", "Server")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
 
+            // Built first, then run without building: a first build inside "dotnet run" left the
+            // log-on's first calls cut off.
+            string project = Path.Combine(root, "stubs", "Server");
+            using (var build = Process.Start(new ProcessStartInfo("dotnet", "build " + project + " -nologo -v q") { UseShellExecute = false }))
+                build.WaitForExit();
             process = Process.Start(new ProcessStartInfo("dotnet",
-                "run --project " + Path.Combine(root, "stubs", "Server") + " -- --urls " + Url + " --stop-with-stdin")
+                "run --no-build --project " + project + " -- --urls " + Url + " --stop-with-stdin")
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
@@ -51,7 +56,7 @@ namespace Solsalio.Tests
             process.OutputDataReceived += (s, e) => { };
             process.BeginOutputReadLine();
 
-            // The first run builds the stand-in: wait up to two minutes for it to answer.
+            // Wait up to two minutes for it to answer.
             using (var client = new HttpClient())
             {
                 DateTime until = DateTime.Now.AddMinutes(2);
