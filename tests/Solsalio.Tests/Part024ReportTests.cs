@@ -22,16 +22,18 @@ namespace Solsalio.Tests
     /// common_parameter_retrieve_p, answered here by an in-process end on 127.0.0.1 that plays
     /// the data service.
     /// </summary>
-    public class Part024ReportTests
+    public class Part024ReportTests : IClassFixture<Part024ReportTests.DataEnd>
     {
-        /// <summary>Answers api/RemoteDataAccess/GetData with the rows set for the procedure asked for.</summary>
-        private sealed class DataEnd
+        /// <summary>
+        /// Answers api/RemoteDataAccess/GetData with the rows set for the procedure asked for, while
+        /// this class's tests run (the start test's server takes the same address after it).
+        /// </summary>
+        public sealed class DataEnd : IDisposable
         {
-            public static readonly DataEnd Instance = new DataEnd();
             public readonly Dictionary<string, DataTable> Rows = new Dictionary<string, DataTable>();
             private readonly HttpListener listener = new HttpListener();
 
-            private DataEnd()
+            public DataEnd()
             {
                 var probe = new TcpListener(IPAddress.Loopback, 0);
                 probe.Start();
@@ -50,7 +52,16 @@ namespace Solsalio.Tests
             {
                 while (listener.IsListening)
                 {
-                    HttpListenerContext context = listener.GetContext();
+                    HttpListenerContext context;
+                    try
+                    {
+                        context = listener.GetContext();
+                    }
+                    catch (HttpListenerException)
+                    {
+                        // closed
+                        return;
+                    }
                     Stream body = context.Request.InputStream;
                     if ((context.Request.Headers["Content-Encoding"] ?? "").Contains("gzip"))
                         body = CompressionService.DeCompress(body);
@@ -66,6 +77,18 @@ namespace Solsalio.Tests
                     context.Response.Close();
                 }
             }
+
+            public void Dispose()
+            {
+                listener.Close();
+            }
+        }
+
+        private readonly DataEnd end;
+
+        public Part024ReportTests(DataEnd end)
+        {
+            this.end = end;
         }
 
         private static readonly string[] Columns = { "fill_control", "width", "height", "control_type", "param_sequence", "location", "data_type",
@@ -82,10 +105,10 @@ namespace Solsalio.Tests
             return table;
         }
 
-        private static ReportParameters Load(int reportId, DataTable rows)
+        private ReportParameters Load(int reportId, DataTable rows)
         {
-            lock (DataEnd.Instance.Rows)
-                DataEnd.Instance.Rows["common_parameter_retrieve_p"] = rows;
+            lock (end.Rows)
+                end.Rows["common_parameter_retrieve_p"] = rows;
             return new ReportParameters("server", reportId);
         }
 

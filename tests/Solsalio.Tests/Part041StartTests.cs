@@ -15,6 +15,7 @@ using Solsalio.Client;
 using Tortara.Framework.Forms;
 using Tortara.Framework.Remote.Client;
 using Tortara.Framework.WebAPI.Authentication.Shared;
+using Tortara.Framework.WebAPI.Client.UtilClasses;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -35,7 +36,8 @@ namespace Solsalio.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Url = "http://127.0.0.1:" + port;
+            // The XML client is one per process and keeps the first base address it was given.
+            Url = HttpClientHelper.GetHttpClientXml("http://127.0.0.1:" + port).BaseAddress.ToString().TrimEnd('/');
 
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "stubs", "Server")))
