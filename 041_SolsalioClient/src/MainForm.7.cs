@@ -626,6 +626,10 @@ namespace Solsalio.Client
 			string opName = "Main";
 			try
 			{
+				// No default principal before the log-on: Mono fixes the AppDomain's default on the
+				// first read of Thread.CurrentPrincipal, and SetThreadPrincipal after the log-on
+				// would then refuse.
+				AppDomain.CurrentDomain.SetPrincipalPolicy(System.Security.Principal.PrincipalPolicy.NoPrincipal);
 				Xceed.SmartUI.Licenser.LicenseKey = "YOUR-SMARTUI-LICENSE-KEY";
 				Xceed.Grid.Licenser.LicenseKey = "YOUR-GRID-LICENSE-KEY";
 				AppDomain.CurrentDomain.AssemblyResolve += AssemblyResolver.NewtonsoftJsonResolveEventHandler;
