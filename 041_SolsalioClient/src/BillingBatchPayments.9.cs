@@ -108,10 +108,12 @@ namespace Solsalio.Client
 			decimal discounts = 0.0m;
 			decimal transfers = 0.0m;
 
+			// Payments and discounts are kept with their sign flipped (as the 835 path and
+			// ApplyPayment build them), transfers as entered; the totals show what was applied.
 			foreach (BatchPayment payment in appliedPayments)
 			{
-				payments += payment.Payment;
-				discounts += payment.Discount;
+				payments -= payment.Payment;
+				discounts -= payment.Discount;
 				transfers += payment.Transfer;
 			}
 
