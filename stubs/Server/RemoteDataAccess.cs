@@ -51,10 +51,11 @@ namespace Solsalio.ServerStandIn
                 procedure = Child(dto, "StoredProcedure")?.Value;
                 foreach (var v in Child(dto, "ParameterValues")?.Elements() ?? Enumerable.Empty<XElement>())
                     positional.Add(IsNil(v) ? null : Value(v.Value));
+                // SQLParameters is [Serializable]: the data contract names its auto-property backing fields
                 foreach (var p in Child(dto, "ArraySQLParameters")?.Elements() ?? Enumerable.Empty<XElement>())
-                    named.Add((Child(p, "parameterName")?.Value, Child(p, "columnName")?.Value,
-                        IsNil(Child(p, "paramValue")) ? null : Value(Child(p, "paramValue")?.Value),
-                        Child(p, "parameterDirection")?.Value is string d && d != "Input" && d != "1"));
+                    named.Add((Field(p, "parameterName")?.Value, Field(p, "columnName")?.Value,
+                        IsNil(Field(p, "paramValue")) ? null : Value(Field(p, "paramValue")?.Value),
+                        Field(p, "parameterDirection")?.Value is string d && d != "Input" && d != "1"));
                 foreach (var p in Child(dto, "SqlParameters")?.Elements() ?? Enumerable.Empty<XElement>())
                     named.Add((Child(p, "ParameterName")?.Value, Child(p, "SourceColumn")?.Value,
                         IsNil(Child(p, "Value")) ? null : Value(Child(p, "Value")?.Value),
@@ -163,6 +164,8 @@ namespace Solsalio.ServerStandIn
         }
 
         static XElement Child(XElement parent, string name) => parent?.Elements().FirstOrDefault(e => e.Name.LocalName == name);
+
+        static XElement Field(XElement parent, string name) => Child(parent, name) ?? Child(parent, "_x003C_" + name + "_x003E_k__BackingField");
 
         static bool IsNil(XElement e) => e == null || e.Attributes().Any(a => a.Name.LocalName == "nil" && a.Value == "true");
 
