@@ -120,6 +120,13 @@ namespace Solsalio.ServerStandIn
                 // the shared combo procedure selects the value and display columns it is given from the table it is given
                 reply = store.Select(Convert.ToString(values.GetValueOrDefault("table_name")),
                     Convert.ToString(values.GetValueOrDefault("value_column")), Convert.ToString(values.GetValueOrDefault("display_column")));
+            else if (procedure.Equals("retrive_system_date", StringComparison.OrdinalIgnoreCase))
+            {
+                // the server's date: this machine's clock
+                reply = store.Retrieve(procedure, values);
+                reply.Tables[0].Rows.Add(DateTime.Now);
+                reply.AcceptChanges();
+            }
             else if (Store.IsRetrieve(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
                 reply = store.Retrieve(procedure, values);
             else
