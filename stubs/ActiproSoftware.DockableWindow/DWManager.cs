@@ -132,6 +132,9 @@ namespace ActiproSoftware.DockableWindow
             documentArea.Visible = true;
             documentArea.BringToFront();
             documentTabs.TabPages.Add(window.page);
+            // on the form first, so the screen's own layout finds the main window
+            if (child != null)
+                window.page.Controls.Add(child);
             if (documents.Count == 1)
                 documentTabs.SelectedTab = window.page;
             SyncActiveDocument(false);

@@ -59,7 +59,9 @@ namespace ActiproSoftware.DockableWindow
             if (child != null)
             {
                 child.Dock = DockStyle.Fill;
-                page.Controls.Add(child);
+                // a document's child joins its tab once the tab is on the form (CreateDocumentWindow)
+                if (!(this is DWDocumentWindow))
+                    page.Controls.Add(child);
             }
         }
 
