@@ -807,7 +807,7 @@ namespace Solsalio.Client
                 string method = "inventoryDispenseCollection_get";
                 try
                 {
-                    if (_inventoryDispenseCollection.Count == 0)
+                    if (_inventoryDispenseCollection == null || _inventoryDispenseCollection.Count == 0)
                     {
                         this._inventoryDispenseCollection = LoadInventoryDispenseCollection();
                     }

@@ -1208,7 +1208,7 @@ namespace Solsalio.Client
 										break;
 
 									case "mnuAddresses":
-										activeDoc = ShowDoc("Tortara.Framework.Forms.BaseAddress", "Address", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), null, 49, null, CurrentPatientID.ToString());
+										activeDoc = ShowDoc("Tortara.Framework.Forms.BaseAddress", "Address", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), null, 49, null, CurrentPatientID.ToString(), this);
 										break;
 
 									case "mnuComments":
