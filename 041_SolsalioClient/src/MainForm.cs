@@ -178,17 +178,18 @@ namespace Solsalio.Client
         Tortara.Framework.Common.Forms.MenuItem TempMenuItem;
         Tortara.Framework.Common.Forms.MenuItem TempMenuBarItem;
 
-        private OpenBottleCollection _openBottleCollection;
+        // The cached lists start empty: their getters load them on first use (Count == 0).
+        private OpenBottleCollection _openBottleCollection = new OpenBottleCollection();
 
-        private DoseTypeCollection _doseTypeCollection;
-        private InventoryUnitTypeCollection _inventoryUnitTypeCollection;
-        private DrugTypeCollection _drugTypeCollection;
+        private DoseTypeCollection _doseTypeCollection = new DoseTypeCollection();
+        private InventoryUnitTypeCollection _inventoryUnitTypeCollection = new InventoryUnitTypeCollection();
+        private DrugTypeCollection _drugTypeCollection = new DrugTypeCollection();
 
-        private ScheduleTypeCollection _scheduleTypeCollection;
+        private ScheduleTypeCollection _scheduleTypeCollection = new ScheduleTypeCollection();
 
-        private HolidayCollection _holidayCollection;
+        private HolidayCollection _holidayCollection = new HolidayCollection();
 
-        private InventoryDispenseCollection _inventoryDispenseCollection;
+        private InventoryDispenseCollection _inventoryDispenseCollection = new InventoryDispenseCollection();
 
         public TortaraCloudIntegrationHelper NetCloudhelper;
 
