@@ -551,7 +551,7 @@ namespace Solsalio.Client
 		/// </summary>
 		private bool IsEditingNote
 		{
-			get { return !bsChanging && bs.Current != null && (currentMode == Enumerators.FormModes.AddMode || currentMode == Enumerators.FormModes.EditMode); }
+			get { return !bsChanging && bs != null && bs.Current != null && (currentMode == Enumerators.FormModes.AddMode || currentMode == Enumerators.FormModes.EditMode); }
 		}
 
 		private void ntxtBillableUnits_TextChanged(object sender, EventArgs e)

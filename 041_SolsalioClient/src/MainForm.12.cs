@@ -645,7 +645,7 @@ namespace Solsalio.Client
                 string method = "inventoryUnitTypeCollection_get";
                 try
                 {
-                    if (_inventoryUnitTypeCollection.Count == 0)
+                    if (_inventoryUnitTypeCollection == null || _inventoryUnitTypeCollection.Count == 0)
                     {
                         this._inventoryUnitTypeCollection = LoadInventoryUnitTypeCollection();
                     }
@@ -699,7 +699,7 @@ namespace Solsalio.Client
                 string method = "doseTypeCollection_get";
                 try
                 {
-                    if (_doseTypeCollection.Count == 0)
+                    if (_doseTypeCollection == null || _doseTypeCollection.Count == 0)
                     {
                         this._doseTypeCollection = LoadDoseTypeCollection();
                     }
@@ -753,7 +753,7 @@ namespace Solsalio.Client
                 string method = "drugTypeCollection_get";
                 try
                 {
-                    if (_drugTypeCollection.Count == 0)
+                    if (_drugTypeCollection == null || _drugTypeCollection.Count == 0)
                     {
                         this._drugTypeCollection = LoadDrugTypeCollection();
                     }
