@@ -621,7 +621,9 @@ namespace Solsalio.Common
             OT_ORDER_FROM_EHR, APPROVED_ORDERS, PRESCRIPTIONS, ProcessPendingOrders, OrderDetailsScreen, OrderSummaryScreen,
             AllOrders = enuApproval,
             // the orders shown when a patient is dosed
-            PatientDosing
+            PatientDosing,
+            // the order messages/approval menu's view
+            JustATitrateOrder
         }
 
         /// <summary>

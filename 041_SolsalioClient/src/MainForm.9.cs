@@ -433,7 +433,7 @@ namespace Solsalio.Client
 										// The array is passed in positional order (0, order type,
 										// owner form), which OrderApprovalMessage.Display relies
 										// on.
-										objOrderApprovalMessages.Display(new object[]{0,OrderScreenTypes.enuApproval,this
+										objOrderApprovalMessages.Display(new object[]{0,OrderScreenTypes.JustATitrateOrder,this
 											});
 										break;
 
