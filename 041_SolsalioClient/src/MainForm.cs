@@ -84,10 +84,10 @@ namespace Solsalio.Client
 
         // image list member variables
         public NPictureBox navPicPhoto;
-        public NPictureBox favPicPhoto;
-        public NPictureBox webLinksPicPhoto;
-        public NPictureBox messPicPhoto;
-        public NPictureBox favOEMImage;
+        public NPictureBox favPicPhoto = new NPictureBox();
+        public NPictureBox webLinksPicPhoto = new NPictureBox();
+        public NPictureBox messPicPhoto = new NPictureBox();
+        public NPictureBox favOEMImage = new NPictureBox();
 
         // icon member variables
         public Icon icon;

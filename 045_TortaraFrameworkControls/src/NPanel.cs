@@ -9,7 +9,7 @@ namespace Tortara.Framework.Controls
 	/// required and has no label.
 	/// </summary>
 	[ToolboxBitmap(typeof (Panel))]
-	public class NPanel : NetPanelBase, ITortaraControlBase
+	public class NPanel : NetPanelBase, ITortaraControlBase, System.ComponentModel.ISupportInitialize
 	{
     #region embedded controls
     private System.ComponentModel.Container components = null;
@@ -73,6 +73,19 @@ namespace Tortara.Framework.Controls
       }
     }
     #endregion Constructor
+
+    #region ISupportInitialize
+    // designers wrap the panel's set-up in BeginInit/EndInit; its layout waits until then
+    public void BeginInit()
+    {
+      this.SuspendLayout();
+    }
+
+    public void EndInit()
+    {
+      this.ResumeLayout();
+    }
+    #endregion ISupportInitialize
 
     #region interface ITortaraControlBase
 

@@ -131,12 +131,21 @@ namespace ActiproSoftware.DockableWindow
             documents.Add(window);
             documentArea.Visible = true;
             documentArea.BringToFront();
-            documentTabs.TabPages.Add(window.page);
-            // on the form first, so the screen's own layout finds the main window
-            if (child != null)
-                window.page.Controls.Add(child);
-            if (documents.Count == 1)
-                documentTabs.SelectedTab = window.page;
+            // the page on the form first, so the screen's own layout finds the main window; the
+            // screen is activated once it is in its tab (Mono selects the first page on Add)
+            syncing = true;
+            try
+            {
+                documentTabs.TabPages.Add(window.page);
+                if (child != null)
+                    window.page.Controls.Add(child);
+                if (documents.Count == 1)
+                    documentTabs.SelectedTab = window.page;
+            }
+            finally
+            {
+                syncing = false;
+            }
             SyncActiveDocument(false);
             return window;
         }

@@ -9,8 +9,13 @@ using System.Windows.Forms;
 
 namespace Janus.Windows.Schedule
 {
-    public class Calendar : Control
+    public class Calendar : Control, System.ComponentModel.ISupportInitialize
     {
+        // the designer wraps the control's set-up in BeginInit/EndInit; its layout waits until then
+        public void BeginInit() => SuspendLayout();
+
+        public void EndInit() => ResumeLayout();
+
         private static readonly DateTime LowestDate = new DateTime(1753, 1, 1);
 
         private readonly MonthCalendar monthCalendar;

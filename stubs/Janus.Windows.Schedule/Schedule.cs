@@ -14,8 +14,13 @@ using System.Windows.Forms;
 
 namespace Janus.Windows.Schedule
 {
-    public class Schedule : Control
+    public class Schedule : Control, System.ComponentModel.ISupportInitialize
     {
+        // the designer wraps the control's set-up in BeginInit/EndInit; its layout waits until then
+        public void BeginInit() => SuspendLayout();
+
+        public void EndInit() => ResumeLayout();
+
         private const int TimeGutterWidth = 50;
         private const int DayHeaderHeight = 20;
         private const int RowHeight = 20;

@@ -82,10 +82,12 @@ namespace Solsalio.ServerStandIn
                 case "getoutputparametervalues":
                     {
                         // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
-                        // ones filled from the first row kept for the procedure's table when it has their column
-                        DataTable row = store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0];
+                        // ones filled from the row a change procedure kept (its new key among them), or from the first
+                        // row kept for a retrieve procedure's table, when it has their column
                         var sent = named.Count > 0 ? named : positional.Select((v, i) =>
                             (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
+                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0]
+                            : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();
                         foreach (var p in sent)
                         {
@@ -154,6 +156,32 @@ namespace Solsalio.ServerStandIn
                     "mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
                 await Write(ctx, xml.Replace("encoding=\"utf-16\"", "encoding=\"utf-8\""), "application/xml");
             }
+        }
+
+        /// <summary>A change procedure called for its output parameters: one row of the values sent (under the column
+        /// each names), changed as the procedure's rows; the row as kept, its key (the output parameter's) written in.</summary>
+        static DataTable Kept(Store store, string procedure, List<(string Name, string Column, object Value, bool Output)> sent)
+        {
+            var one = new DataTable("Table");
+            foreach (var p in sent)
+            {
+                string column = (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
+                if (!one.Columns.Contains(column))
+                    one.Columns.Add(column, p.Value?.GetType() ?? (p.Output ? typeof(long) : typeof(string)));
+            }
+            one.Rows.Add(sent.GroupBy(p => (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@')).Select(g => g.First().Value ?? DBNull.Value).ToArray());
+            var output = sent.FirstOrDefault(p => p.Output);
+            string key = output.Name == null ? null : (output.Column ?? "") != "" ? output.Column : output.Name.TrimStart('@');
+            if (key != null && one.Columns[key].DataType == typeof(string) && (one.Rows[0][key] is DBNull || long.TryParse((string)one.Rows[0][key], out _)))
+            {
+                // an output key sent as text (the XML carries no type): a number, so a new row gets the next one
+                object value = one.Rows[0][key];
+                one.Columns.Remove(key);
+                one.Columns.Add(key, typeof(long));
+                one.Rows[0][key] = value is DBNull ? (object)DBNull.Value : long.Parse((string)value);
+            }
+            store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : "save", key);
+            return one;
         }
 
         static DataSet ReadDataSet(XElement set)

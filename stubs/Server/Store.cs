@@ -24,25 +24,48 @@ namespace Solsalio.ServerStandIn
         readonly Dictionary<string, JObject> procedures = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
         readonly List<Route> routes = new List<Route>();
         readonly Dictionary<string, JObject> refreshTokens = new Dictionary<string, JObject>();
+        // seed/joins*.json: the procedures that read and change the same records as a JSON type, by their table key
+        readonly Dictionary<string, Join> joins = new Dictionary<string, Join>(StringComparer.OrdinalIgnoreCase);
 
         public Store(string seedFolder)
         {
             users = JArray.Parse(File.ReadAllText(Path.Combine(seedFolder, "users.json")));
             config = JObject.Parse(File.ReadAllText(Path.Combine(seedFolder, "config.json")));
-            foreach (var type in JObject.Parse(File.ReadAllText(Path.Combine(seedFolder, "objects.json"))).Properties())
-                objects[type.Name] = type.Value.Children<JObject>().ToList();
-            foreach (var proc in JObject.Parse(File.ReadAllText(Path.Combine(seedFolder, "tables.json"))).Properties())
+            // each kind of seed may stand in several files (objects.json, objects.patients.json, ...): objects add up,
+            // a procedure's entry or a route of a later file takes the place of an earlier one
+            foreach (string file in SeedFiles(seedFolder, "objects", "json"))
+                foreach (var type in JObject.Parse(File.ReadAllText(file)).Properties())
+                    objects[type.Name] = objects.GetValueOrDefault(type.Name, new List<JObject>()).Concat(type.Value.Children<JObject>()).ToList();
+            foreach (string file in SeedFiles(seedFolder, "tables", "json"))
+                foreach (var proc in JObject.Parse(File.ReadAllText(file)).Properties())
+                    procedures[proc.Name] = (JObject)proc.Value;
+            foreach (string file in SeedFiles(seedFolder, "joins", "json"))
+                foreach (var join in JObject.Parse(File.ReadAllText(file)).Properties())
+                {
+                    var entry = new Join(join.Name, (JObject)join.Value);
+                    foreach (string key in entry.Procedures.Select(TableKey).Append(join.Name))
+                        joins[key] = entry;
+                }
+            foreach (var proc in procedures.Where(p => p.Value["rows"] != null))
             {
-                procedures[proc.Name] = (JObject)proc.Value;
-                if (proc.Value["rows"] != null)
-                    tables[TableKey(proc.Name)] = Shape(proc.Name);
+                if (joins.TryGetValue(TableKey(proc.Key), out Join join))
+                    foreach (DataRow row in Shape(proc.Key).Tables[0].Rows)
+                        Keep(join.Type, join.ToObject(row));
+                else
+                    tables[TableKey(proc.Key)] = Shape(proc.Key);
             }
-            foreach (string line in File.ReadAllLines(Path.Combine(seedFolder, "routes.tsv")).Where(l => !l.StartsWith("#")))
-            {
-                string[] f = line.Split('\t');
-                routes.Add(new Route { Method = f[0], Controller = f[1], Action = f[2], RequestType = f[3], Kind = f[4], AnswerType = f[5] });
-            }
+            foreach (string file in SeedFiles(seedFolder, "routes", "tsv").Reverse())
+                foreach (string line in File.ReadAllLines(file).Where(l => !l.StartsWith("#") && l.Trim() != ""))
+                {
+                    string[] f = line.Split('\t');
+                    routes.Add(new Route { Method = f[0], Controller = f[1], Action = f[2], RequestType = f[3], Kind = f[4], AnswerType = f[5] });
+                }
         }
+
+        /// <summary>name.ext first, then name.*.ext in name order.</summary>
+        static IEnumerable<string> SeedFiles(string folder, string name, string extension) =>
+            new[] { Path.Combine(folder, name + "." + extension) }.Where(File.Exists)
+                .Concat(Directory.GetFiles(folder, name + ".*." + extension).OrderBy(f => f, StringComparer.Ordinal));
 
         #region sign-in
         public JObject FindUser(string logInName) => FindUserBy("LogInName", logInName);
@@ -97,18 +120,29 @@ namespace Solsalio.ServerStandIn
             routes.FirstOrDefault(r => r.Method.Equals(method, StringComparison.OrdinalIgnoreCase)
                 && r.Controller.Equals(controller, StringComparison.OrdinalIgnoreCase) && r.Action.Equals(action, StringComparison.OrdinalIgnoreCase));
 
-        /// <summary>Keeps a posted object under its type name; an id of 0 or less gets the next free one.</summary>
+        /// <summary>Keeps a posted object under its type name; an id of 0 or less gets the next free one. An object of a
+        /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id, so the
+        /// columns a procedure kept and the properties a route kept stay together.</summary>
         public JObject Keep(string type, JObject item)
         {
             lock (gate)
             {
                 if (!objects.TryGetValue(type, out var kept))
                     objects[type] = kept = new List<JObject>();
+                Join join = JoinOfType(type);
                 JProperty id = IdProperty(type, item);
+                if (id == null && join?.Id != null)
+                    item.Add(id = new JProperty(join.Id, 0));
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
                     id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
-                if (id != null && id.Value.ToString() != "")
-                    kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                if (before != null)
+                    kept.Remove(before);
+                if (before != null && join != null)
+                {
+                    before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+                    item = before;
+                }
                 kept.Add(item);
                 return item;
             }
@@ -144,7 +178,7 @@ namespace Solsalio.ServerStandIn
 
         /// <summary>Only the ids a query names select: "...id" parameters against the property of that name
         /// ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
-        static bool Matches(string type, JObject item, IDictionary<string, string> query)
+        bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
             foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)))
             {
@@ -159,8 +193,11 @@ namespace Solsalio.ServerStandIn
             return true;
         }
 
-        static JProperty IdProperty(string type, JObject item) =>
-            item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
+        JProperty IdProperty(string type, JObject item) =>
+            (JoinOfType(type)?.Id is string id ? item.Property(id, StringComparison.OrdinalIgnoreCase) : null)
+            ?? item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
+
+        Join JoinOfType(string type) => joins.Values.FirstOrDefault(j => j.Type.Equals(type, StringComparison.OrdinalIgnoreCase));
 
         /// <summary>Drops the "$type" and "$values" wrappers of TypeNameHandling.All.</summary>
         public static JToken DropTypeNames(JToken token)
@@ -213,7 +250,9 @@ namespace Solsalio.ServerStandIn
             lock (gate)
             {
                 DataSet answer;
-                if (tables.TryGetValue(TableKey(procedure), out var kept))
+                if (joins.TryGetValue(TableKey(procedure), out Join join))
+                    answer = Joined(join, procedure, parameters);
+                else if (tables.TryGetValue(TableKey(procedure), out var kept))
                 {
                     answer = kept.Clone();
                     var first = kept.Tables[0];
@@ -240,7 +279,8 @@ namespace Solsalio.ServerStandIn
         {
             lock (gate)
             {
-                tables.TryGetValue(TableKey(tableName ?? ""), out var kept);
+                if (!tables.TryGetValue(TableKey(tableName ?? ""), out var kept) && joins.TryGetValue(TableKey(tableName ?? ""), out Join join))
+                    kept = Joined(join, "", new Dictionary<string, object>());
                 var set = new DataSet("NewDataSet");
                 var table = set.Tables.Add("Table");
                 foreach (string column in columns.Where(c => !string.IsNullOrEmpty(c)).Distinct())
@@ -260,6 +300,11 @@ namespace Solsalio.ServerStandIn
             lock (gate)
             {
                 string key = TableKey(procedure);
+                if (joins.TryGetValue(key, out Join join))
+                {
+                    ChangeJoined(join, changes, mode, keyColumn);
+                    return;
+                }
                 if (!tables.TryGetValue(key, out var kept))
                 {
                     // the first rows kept for a table take the shape of its retrieve procedure, if a seed gives one
@@ -305,6 +350,107 @@ namespace Solsalio.ServerStandIn
             }
         }
 
+        /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
+        /// values), filtered by the id parameters and the join's "match" parameters.</summary>
+        DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
+        {
+            List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
+            DataSet answer = Shape(procedure);
+            DataTable table = answer.Tables[0];
+            table.Rows.Clear();
+            if (table.Columns.Count == 0)
+                foreach (var column in records.SelectMany(r => r.Properties()).Where(p => p.Value.Type != JTokenType.Object && p.Value.Type != JTokenType.Array)
+                    .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
+                    table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
+            var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value)))
+                .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
+            foreach (JObject record in records)
+            {
+                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, join.Match.ContainsValue(f.Column))))
+                    continue;
+                DataRow row = table.NewRow();
+                foreach (DataColumn column in table.Columns)
+                    row[column] = AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
+                table.Rows.Add(row);
+            }
+            return answer;
+        }
+
+        /// <summary>A kept value against a parameter: equal, or for a "match" parameter the start of the text (a date its day).</summary>
+        static bool Fits(JToken kept, string wanted, bool match)
+        {
+            if (kept == null || kept.Type == JTokenType.Null)
+                return false;
+            if (kept.Type == JTokenType.Date || match && DateTime.TryParse(wanted, out _) && DateTime.TryParse(kept.ToString(), out _))
+                return DateTime.TryParse(wanted, out DateTime day) && DateTime.Parse(kept.ToString()).Date == day.Date;
+            string text = kept.Type == JTokenType.Boolean ? kept.ToString() : kept.ToString();
+            return match ? text.StartsWith(wanted.TrimEnd('%'), StringComparison.OrdinalIgnoreCase) : text.Equals(wanted, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Rows a procedure changes, kept as the join's records: each row's columns under the properties the join
+        /// names, added to the record with its key (a new key written back into the row).</summary>
+        void ChangeJoined(Join join, DataTable changes, string mode, string keyColumn)
+        {
+            string idColumn = keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
+                : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+                : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
+            foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
+            {
+                bool deleted = change.RowState == DataRowState.Deleted || mode == "delete";
+                DataRowVersion version = change.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current;
+                object id = idColumn == null ? null : change[idColumn, version];
+                if (deleted)
+                {
+                    if (id != null && id != DBNull.Value)
+                        objects.GetValueOrDefault(join.Type, new List<JObject>()).RemoveAll(r => Convert.ToString(join.ValueOf(r, idColumn)) == id.ToString());
+                    continue;
+                }
+                JObject record = join.ToObject(change);
+                if (idColumn != null && join.Id != null)
+                {
+                    // the row's key is the record's id
+                    record.Remove(join.PropertyOf(idColumn));
+                    record[join.Id] = id == DBNull.Value ? 0 : JToken.FromObject(id);
+                }
+                record = Keep(join.Type, record);
+                if (idColumn != null && join.Id != null && IsNumeric(changes.Columns[idColumn].DataType))
+                {
+                    bool readOnly = changes.Columns[idColumn].ReadOnly;
+                    changes.Columns[idColumn].ReadOnly = false;
+                    change[idColumn] = AsColumn(record[join.Id], changes.Columns[idColumn].DataType);
+                    changes.Columns[idColumn].ReadOnly = readOnly;
+                }
+            }
+        }
+
+        static Type ValueType(JTokenType type) =>
+            type == JTokenType.Integer ? typeof(long) : type == JTokenType.Float ? typeof(decimal) : type == JTokenType.Boolean ? typeof(bool)
+            : type == JTokenType.Date ? typeof(DateTime) : typeof(string);
+
+        /// <summary>A kept value as a column's type; what doesn't convert is DBNull.</summary>
+        static object AsColumn(JToken value, Type type)
+        {
+            if (value == null || value.Type == JTokenType.Null || value.Type == JTokenType.Undefined || value.Type == JTokenType.Object || value.Type == JTokenType.Array)
+                return DBNull.Value;
+            try
+            {
+                if (type == typeof(string))
+                    return value.Type == JTokenType.Date ? ((DateTime)value).ToString("o") : value.ToString();
+                if (type == typeof(Guid))
+                    return Guid.Parse(value.ToString());
+                if (type == typeof(bool) && value.Type != JTokenType.Boolean)
+                    return value.ToString() == "1" || value.ToString().Equals("true", StringComparison.OrdinalIgnoreCase);
+                if (value.Type == JTokenType.String && value.ToString() == "")
+                    return DBNull.Value;
+                return value.ToObject(type);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException || e is JsonException)
+            {
+                return DBNull.Value;
+            }
+        }
+
         static bool IsNumeric(Type t) => t == typeof(int) || t == typeof(long) || t == typeof(short) || t == typeof(decimal);
 
         /// <summary>A DataSet of the tables a procedure's seed entry names ("tables": [{column: type}], "rows"), or one empty table.</summary>
@@ -345,6 +491,57 @@ namespace Solsalio.ServerStandIn
             }
         }
         #endregion
+    }
+
+    /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
+    /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
+    /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
+    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.</summary>
+    public class Join
+    {
+        public readonly string Name, Type, Id;
+        public readonly List<string> Procedures;
+        public readonly Dictionary<string, string> Columns, Match;
+
+        public Join(string name, JObject seed)
+        {
+            Name = name;
+            Type = (string)seed["type"] ?? name;
+            Id = (string)seed["id"];
+            Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
+            Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+        }
+
+        public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
+
+        public string ColumnOf(string property) => Columns.FirstOrDefault(c => c.Value.Equals(property, StringComparison.OrdinalIgnoreCase)).Key ?? property;
+
+        /// <summary>The value of a column in a record (names compared without case).</summary>
+        public JToken ValueOf(JObject record, string column)
+        {
+            JToken value = record;
+            foreach (string name in PropertyOf(column).Split('.'))
+                value = (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
+            return value;
+        }
+
+        /// <summary>A row as a record: each column that holds a value under its property.</summary>
+        public JObject ToObject(DataRow row)
+        {
+            var record = new JObject();
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                if (row.IsNull(column))
+                    continue;
+                JObject parent = record;
+                string[] path = PropertyOf(column.ColumnName).Split('.');
+                foreach (string name in path.Take(path.Length - 1))
+                    parent = (JObject)(parent[name] ?? (parent[name] = new JObject()));
+                parent[path.Last()] = JToken.FromObject(row[column]);
+            }
+            return record;
+        }
     }
 
     /// <summary>One JSON route of seed/routes.tsv and how it answers.</summary>

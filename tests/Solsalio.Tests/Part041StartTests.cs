@@ -107,11 +107,21 @@ namespace Solsalio.Tests
         public Part041MainWindow(string server)
         {
             Form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+            // MainForm's field initializers (MainForm.cs), which run before the base constructor
+            Set(Form, "currentSearchOption", MainForm.SearchOptions.enuLastName);
+            Set(Form, "layoutFileName", "");
+            foreach (string field in new[] { "_openBottleCollection", "_doseTypeCollection", "_inventoryUnitTypeCollection", "_drugTypeCollection",
+                "_scheduleTypeCollection", "_holidayCollection", "_inventoryDispenseCollection", "_opioStatuses" })
+                Set(Form, field, Activator.CreateInstance(typeof(MainForm).GetField(field, Any).FieldType));
+            foreach (string field in new[] { "favPicPhoto", "webLinksPicPhoto", "messPicPhoto", "favOEMImage" })
+                Set(Form, field, new Tortara.Framework.Controls.NPictureBox());
+            Set(Form, "IsIAMEnabled", System.Configuration.ConfigurationManager.AppSettings[Tortara.Framework.Common.AppSettingsKey.EnableIAM] == "1");
             typeof(SdiForm).GetConstructor(Type.EmptyTypes).Invoke(Form, null);
             Call(Form, "InitializeComponent");
             // what the constructor creates next, before it logs on
             Set(Form, "gridEXLayout1", new Janus.Windows.GridEX.GridEXLayout());
             Set(Form, "dsPatients", new System.Data.DataSet());
+            Set(Form, "presentLoginWorkDelegate", Delegate.CreateDelegate(typeof(MainForm).GetField("presentLoginWorkDelegate", Any).FieldType, Form, "PresentLogInWork"));
 
             RemotePrincipal response = Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(server, "testuser", "Test#2026", Environment.MachineName, true)).Result;
 
@@ -122,9 +132,15 @@ namespace Solsalio.Tests
             }
 
             Thread.CurrentPrincipal = Form.remotePrincipal;
+            Get<Xceed.SmartUI.Controls.StatusBar.Panel>("sbpnlCurrentUserIDVal").Text = Form.appObject.UserDisplayID;
             Form.LoadDockableWindows();
             Form.ShowNavigationBars(true);
+            // what the constructor sets after the licence check (MainForm.2.cs), that screens read
+            Set(Form, "_idleTimeLimit", Form.appObject.Preferences.GetIntPreference("SessionTimeout"));
+            Form.ActiveDocChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Form, "ActiveDocChangedListener");
+            Form.HelpServerURL = Form.appObject.Preferences.GetPreference("HelpServerURL");
             Form.CreateControl();
+            Form.SetPatient(0);
         }
 
         /// <summary>The menu items built from the menu rows (leaves: the ones MenuHandler_Click serves).</summary>
@@ -162,7 +178,12 @@ namespace Solsalio.Tests
 
         private static void Set(object target, string field, object value)
         {
-            target.GetType().GetField(field, Any).SetValue(target, value);
+            typeof(MainForm).GetField(field, Any).SetValue(target, value);
+        }
+
+        private T Get<T>(string field)
+        {
+            return (T)typeof(MainForm).GetField(field, Any).GetValue(Form);
         }
 
         private static object Call(object target, string method, params object[] arguments)
