@@ -120,7 +120,7 @@ namespace Solsalio.Client
                     // Closing the dropdown inside the handler itself could be undone by the
                     // combo's own text-change processing. Only non-empty text closes the list, so
                     // clearing the box leaves its dropdown state alone.
-                    System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(() => cboPatientSearch.DroppedDown = false));
+                    BeginInvoke(new System.Action(() => cboPatientSearch.DroppedDown = false));
                 }
             }
             catch (TortaraException nex)

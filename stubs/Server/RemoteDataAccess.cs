@@ -83,16 +83,18 @@ namespace Solsalio.ServerStandIn
                     {
                         // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
                         // ones filled from the row a change procedure kept (its new key among them), or from the first
-                        // row kept for a retrieve procedure's table, when it has their column
+                        // row a retrieve procedure selects with the values sent, when it has their column; an output
+                        // sent empty that no row fills is its column's empty value (0, false)
                         var sent = named.Count > 0 ? named : positional.Select((v, i) =>
                             (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
-                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0]
+                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, values).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();
                         foreach (var p in sent)
                         {
                             string column = (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
-                            object value = p.Output && row.Rows.Count > 0 && row.Columns.Contains(column) ? row.Rows[0][column] : p.Value;
+                            object value = !p.Output || !row.Columns.Contains(column) ? p.Value : row.Rows.Count > 0 ? row.Rows[0][column]
+                                : p.Value == null && row.Columns[column].DataType.IsValueType ? Activator.CreateInstance(row.Columns[column].DataType) : p.Value;
                             answer.Add(new JObject
                             {
                                 ["ParameterName"] = p.Name,

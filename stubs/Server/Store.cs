@@ -130,6 +130,8 @@ namespace Solsalio.ServerStandIn
                 if (!objects.TryGetValue(type, out var kept))
                     objects[type] = kept = new List<JObject>();
                 Join join = JoinOfType(type);
+                if (join?.Stamp != null)
+                    item[join.Stamp] = DateTime.Now;
                 JProperty id = IdProperty(type, item);
                 if (id == null && join?.Id != null)
                     item.Add(id = new JProperty(join.Id, 0));
@@ -363,11 +365,11 @@ namespace Solsalio.ServerStandIn
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
-                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
             foreach (JObject record in records)
             {
-                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, join.Match.ContainsValue(f.Column))))
+                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
                     continue;
                 DataRow row = table.NewRow();
                 foreach (DataColumn column in table.Columns)
@@ -495,11 +497,13 @@ namespace Solsalio.ServerStandIn
 
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
-    /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
-    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.</summary>
+    /// one) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
+    /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
+    /// the rows whose column (text: starting with the value; a date: on its day) fits. "stamp" names the property a save
+    /// sets to the time of the save (the modified date the database keeps).</summary>
     public class Join
     {
-        public readonly string Name, Type, Id;
+        public readonly string Name, Type, Id, Stamp;
         public readonly List<string> Procedures;
         public readonly Dictionary<string, string> Columns, Match;
 
@@ -508,6 +512,7 @@ namespace Solsalio.ServerStandIn
             Name = name;
             Type = (string)seed["type"] ?? name;
             Id = (string)seed["id"];
+            Stamp = (string)seed["stamp"];
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
@@ -520,8 +525,16 @@ namespace Solsalio.ServerStandIn
         /// <summary>The value of a column in a record (names compared without case).</summary>
         public JToken ValueOf(JObject record, string column)
         {
+            string property = PropertyOf(column);
+            if (property.Contains('{'))
+                return Regex.Replace(property, @"\{([\w.]+)\}", m => Convert.ToString(Value(record, m.Groups[1].Value)));
+            return Value(record, property);
+        }
+
+        static JToken Value(JObject record, string path)
+        {
             JToken value = record;
-            foreach (string name in PropertyOf(column).Split('.'))
+            foreach (string name in path.Split('.'))
                 value = (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
             return value;
         }
@@ -532,7 +545,7 @@ namespace Solsalio.ServerStandIn
             var record = new JObject();
             foreach (DataColumn column in row.Table.Columns)
             {
-                if (row.IsNull(column))
+                if (row.IsNull(column) || PropertyOf(column.ColumnName).Contains('{'))
                     continue;
                 JObject parent = record;
                 string[] path = PropertyOf(column.ColumnName).Split('.');
