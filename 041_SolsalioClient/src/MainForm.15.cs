@@ -113,8 +113,9 @@ namespace Solsalio.Client
 
             try
             {
-                // An empty search string never queues a close.
-                if (cboPatientSearch.Text.Length > 0)
+                // An empty search string never queues a close, nor does text set before the window
+                // exists (the form's BeginInvoke needs its handle; no list is dropped down then).
+                if (cboPatientSearch.Text.Length > 0 && IsHandleCreated)
                 {
                     // BeginInvoke queues the close to run after the TextChanged handler returns.
                     // Closing the dropdown inside the handler itself could be undone by the

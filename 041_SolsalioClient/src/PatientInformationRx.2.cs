@@ -579,7 +579,7 @@ namespace Solsalio.Client
                 
                 // The stored photo is loaded only in New or Load mode; in any other mode the
                 // placeholder image is shown even for an existing patient.
-                if (formMode == FormModes.New || formMode == FormModes.Load)
+                if (formMode == FormModes.NewMode || formMode == FormModes.Load)
                     picPatientPhoto.Image = CommonMethods.LoadPhoto(patientInfo.PatientID.ToString(), (ImageFormat)ImageFormat.JPG, ImageTypes.Patient, MainSDIForm.Server, MainSDIForm.appObject.Preferences.GetPreference("ClientID"), MainSDIForm.appObject.Preferences.GetPreference("InstanceID"), MainSDIForm.appObject.Preferences.GetBoolPreference("OverridePhotosFolder"));
                 else
                     picPatientPhoto.Image = Tortara.Framework.App.Resource.ResourceManagment.GetImage("NoPhoto");

@@ -333,7 +333,7 @@ namespace Solsalio.Client
 						MessageBox.Show("The Patient ID entered is invalid. Please remove the invalid special character(s) and try again.", "Invalid Patient Display ID");
 						return false;
 					}
-					if (formMode == FormModes.New)
+					if (formMode == FormModes.NewMode)
 					{
 						string text3 = checkPatientDuplicate();
 						// checkPatientDuplicate returns "Not Found" or a list of matches, where a
@@ -356,7 +356,7 @@ namespace Solsalio.Client
 					{
 						// For a new patient the extra-field result is not used here. SaveData
 						// repeats the check with forced entry once the record exists.
-						if (formMode == FormModes.New)
+						if (formMode == FormModes.NewMode)
 						{
 							ValidatePatientMoreScreen(patientInfo, true, false);
 						}
@@ -521,7 +521,7 @@ namespace Solsalio.Client
 					patientInfo = Task.Run(() => PatientInfoServiceWrapper.SavePatient(SdiParent.Server, patientInfo)).Result;
 
 					((App)MainSDIForm.appObject).currentClientID = patientInfo.PatientID;
-					if (formMode == FormModes.New)
+					if (formMode == FormModes.NewMode)
 					{
 						// This runs with forced entry, after the save, because the extra-field
 						// popup needs an existing patient ID.
@@ -535,7 +535,7 @@ namespace Solsalio.Client
 							MainSDIForm.CurrentPatientPhoto = picPatientPhoto.Image;
 						}
 						BindControls();
-						if (formMode == FormModes.New)
+						if (formMode == FormModes.NewMode)
 						{
 							BioEnrollPatient();
 						}
@@ -565,11 +565,11 @@ namespace Solsalio.Client
 					{
 						// New patients fire trigger 1, or trigger 17 if they are guest dosers.
 						// Edits fire no trigger.
-						if (formMode == FormModes.New && !chkGuestDoser.Checked)
+						if (formMode == FormModes.NewMode && !chkGuestDoser.Checked)
 						{
 							Solsalio.Common.Common.ProcessSolsalioTrigger(1, patientID, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
 						}
-						else if (formMode == FormModes.New && chkGuestDoser.Checked)
+						else if (formMode == FormModes.NewMode && chkGuestDoser.Checked)
 						{
 							Solsalio.Common.Common.ProcessSolsalioTrigger(17, patientID, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
 						}
@@ -668,7 +668,7 @@ namespace Solsalio.Client
 			try
 			{
 				bool flag = true;
-				if (formMode == FormModes.New)
+				if (formMode == FormModes.NewMode)
 				{
 					PopupDialog popupDialog = new PopupDialog();
 					popupDialog.Display("Tortara.Framework.Forms.BaseAddress", "Patient Addresses-" + MainSDIForm.CurrentPatientDisplayName, MainSDIForm, 26, false, 0, 0, new object[]

@@ -319,7 +319,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                         btnGDSchedule.Enabled = false;
                     }
                     lockForm(sender);
-                    this.formMode = FormModes.NEW;
+                    this.formMode = FormModes.NewMode;
                     NewPatient();
                 }
                 else
@@ -329,7 +329,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                     // preference is not applied here.
                     SavePrompt();
                     ClearPatient();
-                    this.formMode = FormModes.NEW;
+                    this.formMode = FormModes.NewMode;
                     NewPatient();
                     LockControls(false);
                     if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(1, 19))
@@ -363,7 +363,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                     btnGDSchedule.Enabled = false;
                 }
                 lockForm(sender);
-                this.formMode = FormModes.NEW;
+                this.formMode = FormModes.NewMode;
                 NewPatient();
             }
         }
@@ -449,13 +449,13 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             this.bioCancelFlag = true;
             switch (this.formMode)
             {
-                case FormModes.EDIT:
+                case FormModes.EditMode:
                     Cancel();
                     break;
-                case FormModes.NEW:
+                case FormModes.NewMode:
                     Cancel();
                     break;
-                case FormModes.READ:
+                case FormModes.ViewMode:
                     // Tag must be set for a form in read mode; a null Tag throws here, and the
                     // catch below reports the error instead of closing the form.
                     this.Close(this.Tag.ToString());
@@ -489,12 +489,12 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             bool cancelled = false;
             switch (this.formMode)
             {
-                case FormModes.EDIT:
+                case FormModes.EditMode:
                     cancelled = SavePrompt();
                     if (cancelled)
                     {
                         LockControls(true);
-                        this.formMode = FormModes.READ;
+                        this.formMode = FormModes.ViewMode;
                         SetButtonState();
                         resetLabelColor();
                         unlockForm();
@@ -507,13 +507,13 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                         isDirty = false;
                     }
                     break;
-                case FormModes.NEW:
+                case FormModes.NewMode:
                     cancelled = SavePrompt();
                     if (cancelled)
                     {
                         LockControls(true);
                         btnClose.Text = "Close";
-                        this.formMode = FormModes.READ;
+                        this.formMode = FormModes.ViewMode;
                         SetButtonState();
                         resetLabelColor();
                         unlockForm();
@@ -525,7 +525,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                         isDirty = false;
                     }
                     break;
-                case FormModes.READ:
+                case FormModes.ViewMode:
                     break;
             }
             return cancelled;
@@ -741,7 +741,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             if (!isLoading && !isRefreshing)
             {
                 // Pregnancy can be edited only for gender value 2, and only in edit or new mode.
-                if (Convert.ToInt32(this.cboGender.SelectedValue) == 2 && formMode == FormModes.EDIT || Convert.ToInt32(this.cboGender.SelectedValue) == 2 && formMode == FormModes.NEW)
+                if (Convert.ToInt32(this.cboGender.SelectedValue) == 2 && formMode == FormModes.EditMode || Convert.ToInt32(this.cboGender.SelectedValue) == 2 && formMode == FormModes.NewMode)
                 {
                     chkPregnant.Enabled = true;
                 }
@@ -784,7 +784,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                     txtWeight.Enabled = false;
                 }
                 lockForm(sender);
-                this.formMode = FormModes.EDIT;
+                this.formMode = FormModes.EditMode;
                 SetButtonState();
 
         }

@@ -414,7 +414,7 @@ namespace Solsalio.Client
                 {
                     // The save prompt appears only for new or change-modality entries; dirty edits
                     // in other modes close without asking.
-                    if (formMode == FormModes.NewChangeModality || formMode == FormModes.New)
+                    if (formMode == FormModes.NewChangeModality || formMode == FormModes.NewMode)
                     {
                         DialogResult saveDialogResults = MessageBox.Show("Changes have been made. Do you wish to save these changes?",
                                 "Save Changes?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -728,7 +728,7 @@ namespace Solsalio.Client
                     // duplicate fingerprint is silently ignored.
                     switch (formMode)
                     {
-                        case FormModes.New:
+                        case FormModes.NewMode:
                             // GetPatientIDFromBioID returns -1 when no patient record in this
                             // system holds the bio id, so the else branch covers a fingerprint
                             // known to the biometric database but not linked to any patient here.
@@ -768,7 +768,7 @@ namespace Solsalio.Client
                             }
                             break;
 
-                        case FormModes.Edit:
+                        case FormModes.EditMode:
                             pID = MainSDIForm.GetPatientIDFromBioID(myBioForm.bio_id);
                             if (pID != -1)
                             {

@@ -130,10 +130,10 @@ namespace Solsalio.Client
                 // View before SetButtonState, so the buttons are computed for View mode.
                 switch (formMode)
                     {
-                    case FormModes.New:
+                    case FormModes.NewMode:
                         LockControls(true);
                         btnClose.Text = "Close";
-                        formMode = FormModes.View;
+                        formMode = FormModes.ViewMode;
                         SetButtonState();
                         resetLabelColor();
                         unlockForm();
@@ -147,9 +147,9 @@ namespace Solsalio.Client
                         clearControls();
                         isDirty = false;
                         break;
-                    case FormModes.Edit:
+                    case FormModes.EditMode:
                         LockControls(true);
-                        formMode = FormModes.View;
+                        formMode = FormModes.ViewMode;
                         SetButtonState();
                         resetLabelColor();
                         unlockForm();
@@ -380,12 +380,12 @@ namespace Solsalio.Client
                     {
                         // The create path refuses unsaved new records and the case where no
                         // patient is selected. The update path above does not repeat these checks.
-                        if (formMode == FormModes.New)
+                        if (formMode == FormModes.NewMode)
                         {
                             MessageBox.Show("Please complete and save new patient record before attempting to sync with ASAM!", "ASAM Warning!");
                             return;
                         }
-                        if (formMode == FormModes.View && PatientID == 0)
+                        if (formMode == FormModes.ViewMode && PatientID == 0)
                         {
                             MessageBox.Show("Please select a patient before attempting to sync with ASAM!", "ASAM Warning!");
                             return;

@@ -178,8 +178,8 @@ namespace Solsalio.ServerStandIn
                     item["Status"] = 1;
         }
 
-        /// <summary>Only the ids a query names select: "...id" parameters against the property of that name
-        /// ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
+        /// <summary>Only the ids a query names select: "...id" parameters against the property of that name, or of
+        /// the join column of that name ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
         bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
             foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)))
@@ -187,6 +187,7 @@ namespace Solsalio.ServerStandIn
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1")
                     continue;
                 JProperty p = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)
+                    ?? item.Property(JoinOfType(type)?.PropertyOf(q.Key) ?? q.Key, StringComparison.OrdinalIgnoreCase)
                     ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item) : null);
                 string kept = p?.Value.ToString() ?? "";
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
@@ -610,7 +611,9 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
-            if (Kind == "object" && AnswerType != "")
+            // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one
+            var ids = query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).ToList();
+            if (Kind == "object" && AnswerType != "" && !(ids.Count > 0 && ids.All(v => v == "0" || v == "-1")))
             {
                 var found = store.Find(AnswerType, query);
                 return Json(found.Count > 0 ? found.Last() : new JObject());
@@ -618,14 +621,15 @@ namespace Solsalio.ServerStandIn
             return Empty(false);
         }
 
-        /// <summary>The empty answer of the type the client reads; "done" answers a successful change.</summary>
+        /// <summary>The empty answer of the type the client reads (a string route: the text its answer type gives, the client's
+        /// own word for none); "done" answers a successful change.</summary>
         Reply Empty(bool done)
         {
             switch (Kind)
             {
                 case "number": return new Reply { Text = done ? "1" : "0" };
                 case "bool": return new Reply { Text = done ? "true" : "false" };
-                case "string": return new Reply { Text = "\"\"" };
+                case "string": return new Reply { Text = JsonConvert.ToString(AnswerType) };
                 case "guid": return new Reply { Text = "\"" + Guid.Empty + "\"" };
                 case "null": return new Reply { Text = "null" };
                 case "dataset": return new Reply { Text = "{\"Table\":[]}" };
