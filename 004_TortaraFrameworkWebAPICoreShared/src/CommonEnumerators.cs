@@ -86,9 +86,6 @@ namespace Tortara.Framework.WebAPI.Core.Shared
         }
 
         /// <summary>
-        /// Async Job types
-        /// </summary>
-        /// <summary>
         /// Security types by what they guard: FUNCTION a screen's functions (its SecurityObjectID),
         /// NOTE_TYPE the case note types (as SecurityType.CaseNotes).
         /// </summary>
@@ -98,6 +95,9 @@ namespace Tortara.Framework.WebAPI.Core.Shared
             NOTE_TYPE = 5
         }
 
+        /// <summary>
+        /// Async Job types
+        /// </summary>
         public enum AsyncJobTypes
         {
             /// <summary>

@@ -2072,10 +2072,33 @@ namespace Tortara.Framework.Forms
 		}
 
 		/// <summary>
-		/// Has an empty body, so a CCD file name passed to Display currently fills nothing.
+		/// The CCD file passed to Display fills the controls in pnlDetails whose PDFMappingName
+		/// its importer maps, as ParsePdfFields does for a PDF.
 		/// </summary>
 		private void ParseCcdFields()
         {
+			string mMethodName = "ParseCcdFields";
+
+			try
+			{
+                new CCDFileImport(this._ccdFileName).ImportToFields(this.pnlDetails);
+			}
+
+			catch(rc.TortaraException exp)
+			{
+				exp.CallStack.Push(CLASS_NAME, mMethodName);
+				throw exp;
+			}
+
+			catch(SqlException mSQLException)
+			{
+				throw new rc.TortaraException("", CLASS_NAME, mMethodName, mSQLException);
+			}
+
+			catch(Exception mGenException)
+			{
+				throw new rc.TortaraException("", CLASS_NAME, mMethodName, mGenException);
+			}
         }
 
     	

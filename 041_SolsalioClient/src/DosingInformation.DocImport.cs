@@ -81,6 +81,8 @@ namespace Solsalio.Client
 
         private void LoadCcdData(string filePath)
         {
+            CCDFileImport ccdImport = new CCDFileImport(filePath);
+            ccdImport.ImportToFields(pnlMain);
         }
 
         private void LoadPdfData(string filePath)

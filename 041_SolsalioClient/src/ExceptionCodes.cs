@@ -10,9 +10,7 @@ namespace Solsalio.Client
     }
 
     /// <summary>
-    /// The order screen's message table. No code of the project gives the ExceptionCodes a text of
-    /// their own, so each reads as empty: the exception then carries the message of the failure
-    /// it wraps, as with the empty message the other screens pass (see ErrorCodes).
+    /// The order screen's message table: the text of each ExceptionCodes code, as its name says it.
     /// </summary>
     public static class ref_mod
     {
@@ -23,7 +21,13 @@ namespace Solsalio.Client
             /// <summary>The text of the given ExceptionCodes code.</summary>
             public string GetString(int code)
             {
-                return string.Empty;
+                switch ((ExceptionCodes)code)
+                {
+                    case ExceptionCodes.UNABLE_TO_SAVE:
+                        return "Unable to save.";
+                    default:
+                        return string.Empty;
+                }
             }
         }
     }

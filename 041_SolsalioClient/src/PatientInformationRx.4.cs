@@ -678,7 +678,8 @@ namespace Solsalio.Client
 						null,
 						patientInfo.PatientID,
 						MainSDIForm,
-						_pdfFilePath
+						_pdfFilePath,
+						_ccdFilePath
 					});
 					// The popup returns an array: [0] says whether all required types were
 					// entered, [1] is a Stack of the names still missing.

@@ -288,6 +288,14 @@ namespace Solsalio.Client
             pdfImporter.ImportToFields(pnlMain);
         }
         
+        private void LoadCcdData(string filePath)
+        {
+            var ccdImporter = new CCDFileImport(filePath);
+            // kept as the PDF's path is, for the address screen the new patient goes on to
+            _ccdFilePath = filePath;
+            ccdImporter.ImportToFields(pnlMain);
+        }
+
         private void LoadPdfData(string filePath)
         {
             string METHOD_NAME = "LoadPdfData";

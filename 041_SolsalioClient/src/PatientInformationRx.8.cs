@@ -318,6 +318,10 @@ namespace Solsalio.Client
                     {
                         LoadLinkedDocumentData(frm.DocumentId);
                     }
+                    else if (frm.importOption == FileImportOptions.ccdImport)
+                    {
+                        LoadCcdData(frm.FilePath);
+                    }
                     else if (frm.importOption == FileImportOptions.pdfImport)
                     {
                         LoadPdfData(frm.FilePath);

@@ -214,6 +214,7 @@ namespace Solsalio.Client {
 		private bool _linkPdfDocument;
 		private int _linkPdfDocType;
 		private int _linkPdfDocSubtype;
+		private string _ccdFilePath;
 		private NSimpleTextBox txtAge;
 		private NLabel lblAge;
         private NButton btnPronouns;

@@ -83,10 +83,10 @@ namespace Solsalio.ServerStandIn
                     {
                         // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
                         // ones filled from the row a change procedure kept (its new key among them), or from the first
-                        // row kept for a retrieve procedure's table, when it has their column
+                        // row a retrieve procedure answers (its id parameters select), when it has their column
                         var sent = named.Count > 0 ? named : positional.Select((v, i) =>
                             (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
-                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0]
+                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, values).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();
                         foreach (var p in sent)

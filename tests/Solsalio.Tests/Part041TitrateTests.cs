@@ -10,8 +10,7 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// 041 area C titrate/detox schedule rules, run on screens built without their window
-    /// (the constructor is skipped; only the fields the rule reads are set). Pending until
-    /// Orders and TitrateDetox build (they wait for 009/016, area A's base forms, 026 and 028).
+    /// (the constructor is skipped; only the fields the rule reads are set).
     /// </summary>
     public class Part041TitrateTests
     {
