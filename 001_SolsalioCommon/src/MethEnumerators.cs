@@ -912,5 +912,24 @@ namespace Solsalio.Common
         {
             Patients = 1
         }
+
+        /// <summary>
+        /// The client kind whose rights the validation form loads for a user (the group level of
+        /// the rights lookup). The code gives no number; 2 is the level App loads a user's own
+        /// rights at.
+        /// </summary>
+        public enum RemoteClientType
+        {
+            WindowsClient = 2
+        }
+
+        /// <summary>
+        /// The security type the validation form checks a validating user's rights under. The
+        /// code gives no number; 1 is the type the screens' rights are checked under.
+        /// </summary>
+        public enum ModuleType
+        {
+            Security = 1
+        }
     }
 } // namespace Solsalio.Common

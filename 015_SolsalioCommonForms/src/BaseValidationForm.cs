@@ -386,8 +386,8 @@ namespace Solsalio.Common.Forms
 				// The result of this comparison is passed as the last argument of the security
 				// lookup.
 				bool system = (ValidatedUserID == 3);
-				secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser,
-					this.ValidatedUserID, (Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, system)).Result;
+				secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)MethEnumerators.RemoteClientType.WindowsClient,
+					this.ValidatedUserID, (Int16)MethEnumerators.ModuleType.Security, system)).Result;
 				bool par;
 
 				// With domain authentication the entered ID may be either the network name or the
@@ -472,7 +472,7 @@ namespace Solsalio.Common.Forms
 			// An _otherSecurityID of 0 means no specific permission is required, so any user with
 			// a valid password passes. secCol was loaded by ValidateUser for the entered user, so
 			// ValidateUser must run before this method.
-			if (passwordIsValid && (secCol.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, _otherSecurityID) || (_otherSecurityID == 0)))
+			if (passwordIsValid && (secCol.HasAccessPermission((short)MethEnumerators.ModuleType.Security, _otherSecurityID) || (_otherSecurityID == 0)))
 			{
 				this.validationResult = Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Verified;
 
@@ -528,12 +528,12 @@ namespace Solsalio.Common.Forms
 			{
 				if (identifiedUserID == tUserId)
 				{
-					secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.GroupLevelType.enuUser,
-						identifiedUserID, (Int16)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, system)).Result;
+					secCol = Task.Run(() => UserGroupSecurityAccessCollectionServiceWrapper.GetFullUserSecurityAccessCollectionBySecurityType((Int16)MethEnumerators.RemoteClientType.WindowsClient,
+						identifiedUserID, (Int16)MethEnumerators.ModuleType.Security, system)).Result;
 
 					// Permissions are loaded for the user identified by the fingerprint, not for
 					// the text in the box. The two were just checked to be equal.
-					if (secCol.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, _otherSecurityID) || (_otherSecurityID == 0))
+					if (secCol.HasAccessPermission((short)MethEnumerators.ModuleType.Security, _otherSecurityID) || (_otherSecurityID == 0))
 					{
 						this.validationResult = Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Verified;
 						this.ValidatedUserID = identifiedUserID;

@@ -370,7 +370,7 @@ namespace Solsalio.Common.Forms
                 telemetryParameters.Add("ReportParameters", JsonConvert.SerializeObject(reportInfo.reportParameters));
 
                 // A null title is sent as an empty event name.
-                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.Event, reportInfo.reportTitle ?? "", telemetryParameters);
+                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.ReportRan, reportInfo.reportTitle ?? "", telemetryParameters);
 
                 if (reportInfo.remoteReport)
                 {
@@ -533,7 +533,7 @@ namespace Solsalio.Common.Forms
 
                 // Every report run sends one ReportRan event. A null title is sent as an empty
                 // name.
-                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.Event, reportInfo.reportTitle ?? "", telemetryParameters);
+                AzureTelemetryTracker.TrackTelemetryEvent(TelemetryTrackingEventType.ReportRan, reportInfo.reportTitle ?? "", telemetryParameters);
 
 
                 return reportInfo;

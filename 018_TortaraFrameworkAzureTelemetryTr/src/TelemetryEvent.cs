@@ -14,7 +14,11 @@ namespace Tortara.Framework.Azure.TelemetryTracking
         Request = 3,
         Trace = 4,
         Dependency = 5,
-        DialogOpened = 6
+        DialogOpened = 6,
+        // the kinds the report runs (015 Common) and the menu handler (041 MainForm) send; the code
+        // gives them no number, so they follow the others
+        ReportRan = 7,
+        Method = 8
     }
 
     /// <summary>

@@ -141,9 +141,9 @@ namespace Tortara.Framework.Forms
                     mapArguments(arguments);
                     List<KeyValuePair<string, string>> bodyContents = new List<KeyValuePair<string, string>>();
                     bodyContents.Add(new KeyValuePair<string, string>("Token", NetCloudPageInfo.CloudPageAuthHeader.ToString()));
-                    // NetCloudPageInfo is static, so it holds whatever the most recent cloud-page
-                    // open stored, across all hosts.
-                    InitFormWithWebRequest(urlType.TortaraCloudPage, NetCloudPageInfo.CombinedURL.ToString(), httpMethods.POST, bodyContents);
+                    // The page opens at the address the caller built (startingURL: the page's
+                    // address with its parameters), not at the bare page address.
+                    InitFormWithWebRequest(urlType.TortaraCloudPage, startingURL, httpMethods.POST, bodyContents);
                 }
                 else
                 {

@@ -24,9 +24,11 @@ namespace Solsalio.Client
             CheckInNotification = checkInNotification;
             InitializeComponent();
 
+            // The hub sends the entry when the patient checks in; the entry's date is when the
+            // user asked to be told, so the check-in time is the time it arrives.
             lblMessage.Text = string.Format("{0} ({1}) checked in at {2}.",
                 checkInNotification.ClientName, checkInNotification.ClientDisplayID,
-                checkInNotification.NotificationRequestDate.ToString("g"));
+                DateTime.Now.ToString("g"));
         }
 
         private void InitializeComponent()

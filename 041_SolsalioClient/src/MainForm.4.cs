@@ -372,11 +372,11 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
                         var collection = new BaseTortaraMessageCollection();
                         var msg = new BaseTortaraMessage();
                         msg.MessageDescription = "You have " + ds.Tables[0].Rows[0]["message_count"] + " new emails.";
-                        msg.screenToLaunchMenuName = appObject.MenuItemCollection[74].MenuName;
-                        msg.screenToLaunchTag = appObject.MenuItemCollection[74].Assembly + ";" +
-                                                appObject.MenuItemCollection[74].MenuCaption + ";" +
-                                                appObject.MenuItemCollection[74].ID + ";" +
-                                                appObject.MenuItemCollection[74].Lockable;
+                        msg.screenToLaunchMenuName = appObject.MenuItemCollection[74L].MenuName;
+                        msg.screenToLaunchTag = appObject.MenuItemCollection[74L].Assembly + ";" +
+                                                appObject.MenuItemCollection[74L].MenuCaption + ";" +
+                                                appObject.MenuItemCollection[74L].ID + ";" +
+                                                appObject.MenuItemCollection[74L].Lockable;
                         collection.MessageTypeDesc = "Email";
                         collection.CountForDisplay = Convert.ToInt32(ds.Tables[0].Rows[0]["message_count"]);
                         collection.Add(msg);
@@ -629,10 +629,10 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
                     // The tag packs assembly, caption, ID and lockable flag of menu item 236,
                     // joined by semicolons. The parameter passed to the screen is the priority ID
                     // as a string.
-                    lowAlert.screenToLaunchTag = appObject.MenuItemCollection[236].Assembly + ";" +
-                                                 appObject.MenuItemCollection[236].MenuCaption + ";" +
-                                                 appObject.MenuItemCollection[236].ID + ";" +
-                                                 appObject.MenuItemCollection[236].Lockable;
+                    lowAlert.screenToLaunchTag = appObject.MenuItemCollection[236L].Assembly + ";" +
+                                                 appObject.MenuItemCollection[236L].MenuCaption + ";" +
+                                                 appObject.MenuItemCollection[236L].ID + ";" +
+                                                 appObject.MenuItemCollection[236L].Lockable;
                     lowAlert.ScreenToLaunchParameters =
                         new[] { "1" };
                     msgBroadcast.Add(lowAlert);
@@ -648,10 +648,10 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
                     mediumAlert.MessageTypeID = 0;
                     mediumAlert.screenToLaunchKey = "";
                     mediumAlert.screenToLaunchMenuName = "mnuBroadcastAlerts";
-                    mediumAlert.screenToLaunchTag = appObject.MenuItemCollection[236].Assembly + ";" +
-                                                    appObject.MenuItemCollection[236].MenuCaption + ";" +
-                                                    appObject.MenuItemCollection[236].ID + ";" +
-                                                    appObject.MenuItemCollection[236].Lockable;
+                    mediumAlert.screenToLaunchTag = appObject.MenuItemCollection[236L].Assembly + ";" +
+                                                    appObject.MenuItemCollection[236L].MenuCaption + ";" +
+                                                    appObject.MenuItemCollection[236L].ID + ";" +
+                                                    appObject.MenuItemCollection[236L].Lockable;
                     mediumAlert.ScreenToLaunchParameters =
                         new[] { "2" };
                     msgBroadcast.Add(mediumAlert);
@@ -667,10 +667,10 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
                     highAlert.MessageTypeID = 0;
                     highAlert.screenToLaunchKey = "";
                     highAlert.screenToLaunchMenuName = "mnuBroadcastAlerts";
-                    highAlert.screenToLaunchTag = appObject.MenuItemCollection[236].Assembly + ";" +
-                                                  appObject.MenuItemCollection[236].MenuCaption + ";" +
-                                                  appObject.MenuItemCollection[236].ID + ";" +
-                                                  appObject.MenuItemCollection[236].Lockable;
+                    highAlert.screenToLaunchTag = appObject.MenuItemCollection[236L].Assembly + ";" +
+                                                  appObject.MenuItemCollection[236L].MenuCaption + ";" +
+                                                  appObject.MenuItemCollection[236L].ID + ";" +
+                                                  appObject.MenuItemCollection[236L].Lockable;
                     highAlert.ScreenToLaunchParameters =
                         new[] { "3" };
                     msgBroadcast.Add(highAlert);
@@ -686,10 +686,10 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
                     criticalAlert.MessageTypeID = 0;
                     criticalAlert.screenToLaunchKey = "";
                     criticalAlert.screenToLaunchMenuName = "mnuBroadcastAlerts";
-                    criticalAlert.screenToLaunchTag = appObject.MenuItemCollection[236].Assembly + ";" +
-                                                      appObject.MenuItemCollection[236].MenuCaption + ";" +
-                                                      appObject.MenuItemCollection[236].ID + ";" +
-                                                      appObject.MenuItemCollection[236].Lockable;
+                    criticalAlert.screenToLaunchTag = appObject.MenuItemCollection[236L].Assembly + ";" +
+                                                      appObject.MenuItemCollection[236L].MenuCaption + ";" +
+                                                      appObject.MenuItemCollection[236L].ID + ";" +
+                                                      appObject.MenuItemCollection[236L].Lockable;
                     criticalAlert.ScreenToLaunchParameters =
                         new[] { "4" };
                     msgBroadcast.Add(criticalAlert);
@@ -705,10 +705,10 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
                     emergencyAlert.MessageTypeID = 0;
                     emergencyAlert.screenToLaunchKey = "";
                     emergencyAlert.screenToLaunchMenuName = "mnuBroadcastAlerts";
-                    emergencyAlert.screenToLaunchTag = appObject.MenuItemCollection[236].Assembly + ";" +
-                                                       appObject.MenuItemCollection[236].MenuCaption + ";" +
-                                                       appObject.MenuItemCollection[236].ID + ";" +
-                                                       appObject.MenuItemCollection[236].Lockable;
+                    emergencyAlert.screenToLaunchTag = appObject.MenuItemCollection[236L].Assembly + ";" +
+                                                       appObject.MenuItemCollection[236L].MenuCaption + ";" +
+                                                       appObject.MenuItemCollection[236L].ID + ";" +
+                                                       appObject.MenuItemCollection[236L].Lockable;
                     emergencyAlert.ScreenToLaunchParameters =
                         new[] { "5" };
                     msgBroadcast.Add(emergencyAlert);

@@ -62,7 +62,7 @@ namespace Solsalio.Client
                 bmc.MessageTypeDesc = "Billing Eligibility Checks";
                 bmc.CountForDisplay = ecCollection.Count + ecNotifCollection.Count;
 
-                var mi = ((App)appObject).MenuItemCollection[236];
+                var mi = ((App)appObject).MenuItemCollection[236L];
 
                 // Sent
                 bmc.Add(new BaseTortaraMessage(MessageActionType.ScreenOnly, string.Format("Sent ({0})", ecCollection.Count), Guid.NewGuid(), "mnuBillingEligibility",
@@ -180,19 +180,19 @@ namespace Solsalio.Client
                     msgOverdue.MessageID = Guid.NewGuid();
                     msgOverdue.MessageTypeID = 0;
                     msgOverdue.screenToLaunchMenuName = "mnuDigitalSigning";
-                    msgOverdue.screenToLaunchTag = ((App)appObject).MenuItemCollection[212].Assembly + ";" + ((App)appObject).MenuItemCollection[212].MenuCaption + ";" + ((App)appObject).MenuItemCollection[212].ID + ";" + ((App)appObject).MenuItemCollection[212].Lockable.ToString();
+                    msgOverdue.screenToLaunchTag = ((App)appObject).MenuItemCollection[212L].Assembly + ";" + ((App)appObject).MenuItemCollection[212L].MenuCaption + ";" + ((App)appObject).MenuItemCollection[212L].ID + ";" + ((App)appObject).MenuItemCollection[212L].Lockable.ToString();
                     BaseTortaraMessage msgToday = new BaseTortaraMessage();
                     msgToday.MessageDescription = "Due Today (" + today.ToString() + ")";
                     msgToday.MessageID = Guid.NewGuid();
                     msgToday.MessageTypeID = 0;
                     msgToday.screenToLaunchMenuName = "mnuDigitalSigning";
-                    msgToday.screenToLaunchTag = ((App)appObject).MenuItemCollection[212].Assembly + ";" + ((App)appObject).MenuItemCollection[212].MenuCaption + ";" + ((App)appObject).MenuItemCollection[212].ID + ";" + ((App)appObject).MenuItemCollection[212].Lockable.ToString();
+                    msgToday.screenToLaunchTag = ((App)appObject).MenuItemCollection[212L].Assembly + ";" + ((App)appObject).MenuItemCollection[212L].MenuCaption + ";" + ((App)appObject).MenuItemCollection[212L].ID + ";" + ((App)appObject).MenuItemCollection[212L].Lockable.ToString();
                     BaseTortaraMessage msgFuture = new BaseTortaraMessage();
                     msgFuture.MessageDescription = "Due in Future (" + future.ToString() + ")";
                     msgFuture.MessageID = Guid.NewGuid();
                     msgFuture.MessageTypeID = 0;
                     msgFuture.screenToLaunchMenuName = "mnuDigitalSigning";
-                    msgFuture.screenToLaunchTag = ((App)appObject).MenuItemCollection[212].Assembly + ";" + ((App)appObject).MenuItemCollection[212].MenuCaption + ";" + ((App)appObject).MenuItemCollection[212].ID + ";" + ((App)appObject).MenuItemCollection[212].Lockable.ToString();
+                    msgFuture.screenToLaunchTag = ((App)appObject).MenuItemCollection[212L].Assembly + ";" + ((App)appObject).MenuItemCollection[212L].MenuCaption + ";" + ((App)appObject).MenuItemCollection[212L].ID + ";" + ((App)appObject).MenuItemCollection[212L].Lockable.ToString();
 
                     bmc.MessageTypeDesc = "Digital Signing";
                     bmc.MessageTypeID = 0;
@@ -281,8 +281,8 @@ namespace Solsalio.Client
                             {
                                 case "rx_need_signing":
                                     msg.MessageDescription = "Rx Needs Signing: (" + n.Number.ToString() + ")";
-                                    msg.screenToLaunchMenuName = ((App)appObject).MenuItemCollection[222].MenuName;
-                                    msg.screenToLaunchTag = ((App)appObject).MenuItemCollection[222].Assembly + ";" + ((App)appObject).MenuItemCollection[222].MenuCaption + ";" + ((App)appObject).MenuItemCollection[222].ID + ";" + ((App)appObject).MenuItemCollection[222].Lockable.ToString();
+                                    msg.screenToLaunchMenuName = ((App)appObject).MenuItemCollection[222L].MenuName;
+                                    msg.screenToLaunchTag = ((App)appObject).MenuItemCollection[222L].Assembly + ";" + ((App)appObject).MenuItemCollection[222L].MenuCaption + ";" + ((App)appObject).MenuItemCollection[222L].ID + ";" + ((App)appObject).MenuItemCollection[222L].Lockable.ToString();
                                     if (((App)appObject).SecurityAccessCollection.HasAccessPermission((short)SecurityAccess.enuMainMenu, 222))
                                     {
                                         bmc.Add(msg);
@@ -295,8 +295,8 @@ namespace Solsalio.Client
 
                                 case "refill":
                                     msg.MessageDescription = "Rx Renewals: (" + n.Number.ToString() + ")";
-                                    msg.screenToLaunchMenuName = ((App)appObject).MenuItemCollection[222].MenuName;
-                                    msg.screenToLaunchTag = ((App)appObject).MenuItemCollection[222].Assembly + ";" + ((App)appObject).MenuItemCollection[222].MenuCaption + ";" + ((App)appObject).MenuItemCollection[222].ID + ";" + ((App)appObject).MenuItemCollection[222].Lockable.ToString();
+                                    msg.screenToLaunchMenuName = ((App)appObject).MenuItemCollection[222L].MenuName;
+                                    msg.screenToLaunchTag = ((App)appObject).MenuItemCollection[222L].Assembly + ";" + ((App)appObject).MenuItemCollection[222L].MenuCaption + ";" + ((App)appObject).MenuItemCollection[222L].ID + ";" + ((App)appObject).MenuItemCollection[222L].Lockable.ToString();
                                     if (((App)appObject).SecurityAccessCollection.HasAccessPermission((short)SecurityAccess.enuMainMenu, 222))
                                     {
                                         bmc.Add(msg);
@@ -309,8 +309,8 @@ namespace Solsalio.Client
 
                                 case "rx_pending":
                                     msg.MessageDescription = "Rx Pending: (" + n.Number.ToString() + ")";
-                                    msg.screenToLaunchMenuName = ((App)appObject).MenuItemCollection[223].MenuName;
-                                    msg.screenToLaunchTag = ((App)appObject).MenuItemCollection[223].Assembly + ";" + ((App)appObject).MenuItemCollection[223].MenuCaption + ";" + ((App)appObject).MenuItemCollection[223].ID + ";" + ((App)appObject).MenuItemCollection[223].Lockable.ToString();
+                                    msg.screenToLaunchMenuName = ((App)appObject).MenuItemCollection[223L].MenuName;
+                                    msg.screenToLaunchTag = ((App)appObject).MenuItemCollection[223L].Assembly + ";" + ((App)appObject).MenuItemCollection[223L].MenuCaption + ";" + ((App)appObject).MenuItemCollection[223L].ID + ";" + ((App)appObject).MenuItemCollection[223L].Lockable.ToString();
                                     if (((App)appObject).SecurityAccessCollection.HasAccessPermission((short)SecurityAccess.enuMainMenu, 223))
                                     {
                                         bmc.Add(msg);

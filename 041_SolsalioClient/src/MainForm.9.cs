@@ -242,7 +242,7 @@ namespace Solsalio.Client
 							// ToolStrip senders.
 							var methodPayLoad = strMenuKey ?? "";
 							AzureTelemetryTracker.TrackTelemetryEvent
-							(TelemetryTrackingEventType.Event, methodPayLoad, properties);
+							(TelemetryTrackingEventType.Method, methodPayLoad, properties);
 
 							//page profiles use commonMenuItems for menu persistence
 							if (menu.CommonpropertyRootID > 0)
@@ -254,7 +254,7 @@ namespace Solsalio.Client
 
 								//call AzureTelemetryTracker one more time to track information about whether menu item was CommonproperyRootID
 								AzureTelemetryTracker.TrackTelemetryEvent
-								(TelemetryTrackingEventType.Event, methodPayLoad, properties);
+								(TelemetryTrackingEventType.Method, methodPayLoad, properties);
 
 
 								//launch menu item using classic method

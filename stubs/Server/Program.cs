@@ -101,6 +101,13 @@ namespace Solsalio.ServerStandIn
                 store.SetUpsellPaid(Convert.ToInt32(query["itemID"]));
                 return;
             }
+            if (path.Equals("test/broadcast-alert", StringComparison.OrdinalIgnoreCase))
+            {
+                // Test-only route (the program never calls it; no client sends broadcast alerts, Solsalio Support does):
+                // keeps the posted alert for the broadcast alert routes.
+                store.Keep("BroadcastMessage", JObject.Parse(body));
+                return;
+            }
             // "api/<Controller>/<Action>[/<route values>]", whatever stands before "api/" (web_api_server/, IAM prefixes).
             var segments = path.Split('/').ToList();
             int api = segments.FindIndex(s => s.Equals("api", StringComparison.OrdinalIgnoreCase));
@@ -134,7 +141,7 @@ namespace Solsalio.ServerStandIn
             JToken posted = null;
             if (body.Length > 0 && ctx.Request.ContentType != null && ctx.Request.ContentType.Contains("json"))
                 posted = Store.DropTypeNames(JToken.Parse(body));
-            await Answer(ctx, route.Reply(store, action, posted, query));
+            await Answer(ctx, Hubs.Relay(ctx, store, controller, action, posted, route.Reply(store, action, posted, query)));
         }
 
         /// <summary>The sign-in routes of the Token controller; the other Token routes go the generic way.</summary>
@@ -224,11 +231,90 @@ namespace Solsalio.ServerStandIn
         public bool IsJson = true;
     }
 
-    // The three hubs accept connections; the stand-in pushes nothing on them.
+    // The three hubs accept connections (the client's AuthToken header, not checked); what they push is relayed by
+    // Hubs.Relay from what the clients send. A check-in hub connection joins the group of the user its query names.
     public class PreferenceUpdateNotificationHub : Hub { }
-    public class CheckInNotificationHub : Hub { }
+    public class CheckInNotificationHub : Hub
+    {
+        public override async Task OnConnectedAsync()
+        {
+            await Groups.AddToGroupAsync(Context.ConnectionId, "user:" + Context.GetHttpContext().Request.Query["UserID"]);
+            await base.OnConnectedAsync();
+        }
+    }
     public class OpioNotificationHub : Hub
     {
+        // the device stand-in never lets an order expire, so there is no timeout to restart
         public Task RefreshOrderExpirationNotification(string transactionHeaderId) => Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// What the hubs push, relayed from what a client sends on the JSON routes (no server rule computed):
+    /// - a saved preference (Preferences/SavePreference) goes to every workstation on PreferenceUpdateNotificationHub;
+    /// - a check-in (DosingQueueService/InsertIntoDosingQueue) goes on CheckInNotificationHub to each user whose
+    ///   Check-In Notification setup (the CheckInNotificationDTO that user saved last) names the patient, as that entry;
+    /// - doses sent to the dispensing device (OpioIntegration/SendDoseCollection...): the device stand-in takes them as
+    ///   one transaction, answers its id and reports on OpioNotificationHub each dose dispensed, then the end; a
+    ///   cancel (SendCancelDosing) is answered and reported as cancelled.
+    /// </summary>
+    public static class Hubs
+    {
+        public static Reply Relay(HttpContext ctx, Store store, string controller, string action, JToken posted, Reply reply)
+        {
+            IServiceProvider services = ctx.RequestServices;
+            IClientProxy opio = services.GetRequiredService<IHubContext<OpioNotificationHub>>().Clients.All;
+            switch ((controller + "/" + action).ToLowerInvariant())
+            {
+                case "preferences/savepreference":
+                    if (posted is JObject preference)
+                        Send(services.GetRequiredService<IHubContext<PreferenceUpdateNotificationHub>>().Clients.All, "GetUpdatedPreferences", new JArray(new JObject
+                        {
+                            ["PreferenceID"] = preference["ID"],
+                            ["PreferenceValue"] = preference["PreferenceValue"],
+                            ["SystemOnly"] = preference["SystemOnly"] ?? false
+                        }));
+                    return reply;
+                case "dosingqueueservice/insertintodosingqueue":
+                    var checkIns = services.GetRequiredService<IHubContext<CheckInNotificationHub>>().Clients;
+                    foreach (JObject setup in store.Find("CheckInNotificationDTO", new Dictionary<string, string>()).GroupBy(d => (string)d["UserID"]).Select(g => g.Last()))
+                        foreach (JObject entry in (setup["NotificationEntries"] as JArray ?? new JArray()).Children<JObject>().Where(e => (string)e["ClientID"] == (string)posted?["PatientID"]))
+                            Send(checkIns.Group("user:" + (string)setup["UserID"]), "OnCheckInBroadcast", entry);
+                    return reply;
+                case "opiointegration/senddosecollection":
+                case "opiointegration/senddosecollectionwithoutlabels":
+                case "opiointegration/sendsingledosecollectionforpreparedailypour":
+                    {
+                        var doses = posted as JArray ?? new JArray();
+                        Guid transaction = Guid.NewGuid();
+                        // the device reports after the client has the transaction's id, a dose at a time
+                        Task.Run(async () =>
+                        {
+                            for (int dose = 1; dose <= doses.Count; dose++)
+                            {
+                                await Task.Delay(500);
+                                await opio.SendAsync("ReceiveDoseStatus", Payload(new JObject
+                                { ["TransactionHdrId"] = transaction, ["DeviceStatus"] = 2, ["DoseNumber"] = dose, ["DoseCount"] = doses.Count, ["TimeStamp"] = DateTime.Now }));
+                            }
+                            await Task.Delay(500);
+                            await opio.SendAsync("ReceiveCompleteStatus", Payload(new JObject
+                            { ["TransactionHeaderId"] = transaction, ["Type"] = "Complete", ["DoseNumber"] = doses.Count, ["DoseCount"] = doses.Count, ["TimeStamp"] = DateTime.Now, ["StatusMessage"] = "dispensed" }));
+                        });
+                        return new Reply { Text = new JObject { ["TransactionHeaderId"] = transaction, ["SingleDoses"] = doses }.ToString(Formatting.None) };
+                    }
+                case "opiointegration/sendcanceldosing":
+                    {
+                        var cancelled = new JObject { ["TransactionHdrId"] = posted?["TransactionHdrId"], ["DeviceStatus"] = 4, ["DosesCompleted"] = 0, ["TimeStamp"] = DateTime.Now, ["StatusMessage"] = "" };
+                        Send(opio, "ReceiveCancelStatus", cancelled);
+                        return new Reply { Text = cancelled.ToString(Formatting.None) };
+                    }
+                default:
+                    return reply;
+            }
+        }
+
+        static void Send(IClientProxy clients, string method, JToken message) => clients.SendAsync(method, Payload(message));
+
+        /// <summary>A message as the hubs' JSON protocol (System.Text.Json) writes it.</summary>
+        static System.Text.Json.JsonElement Payload(JToken message) => System.Text.Json.JsonDocument.Parse(message.ToString(Formatting.None)).RootElement;
     }
 }

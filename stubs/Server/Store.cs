@@ -218,7 +218,7 @@ namespace Solsalio.ServerStandIn
         #endregion
 
         #region stored procedures
-        static readonly Regex Verb = new Regex("^(retrieve|select|get|insert|update|delete|save|del|ins|upd)$", RegexOptions.IgnoreCase);
+        static readonly Regex Verb = new Regex("^(retrieve|select|get|insert|update|delete|save|del|ins|upd|remove)$", RegexOptions.IgnoreCase);
 
         /// <summary>The table a procedure works on: its name without "dbo.", "_p" and the verb ("absent_patients_save_p" -> "absent_patients").</summary>
         public static string TableKey(string procedure)
@@ -232,6 +232,9 @@ namespace Solsalio.ServerStandIn
                 rest.Clear();
             return string.Join("_", words.Take(verb).Concat(rest));
         }
+
+        /// <summary>A procedure that removes rows: its name says delete, or remove as its verb.</summary>
+        public static bool IsDelete(string procedure) => Regex.IsMatch(procedure, "delete|_remove_", RegexOptions.IgnoreCase);
 
         public static bool IsRetrieve(string procedure)
         {
@@ -351,10 +354,12 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
-        /// values), filtered by the id parameters and the join's "match" parameters.</summary>
+        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
+            // "from": the rows (of another procedure) a record points at, for the columns the record doesn't hold
+            DataTable from = join.From == null ? null : Retrieve((string)join.From["procedure"], new Dictionary<string, object>()).Tables[0];
             DataSet answer = Shape(procedure);
             DataTable table = answer.Tables[0];
             table.Rows.Clear();
@@ -370,8 +375,10 @@ namespace Solsalio.ServerStandIn
                 if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, join.Match.ContainsValue(f.Column))))
                     continue;
                 DataRow row = table.NewRow();
+                DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
                 foreach (DataColumn column in table.Columns)
-                    row[column] = AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
+                    row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(column.ColumnName)
+                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
                 table.Rows.Add(row);
             }
             return answer;
@@ -496,12 +503,15 @@ namespace Solsalio.ServerStandIn
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
-    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.</summary>
+    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.
+    /// "from" ({"procedure", "column", "by"}) names the rows a record points at: a column the record doesn't hold is read
+    /// from the row of that procedure whose "column" equals the record's "by" column (a favorite's menu row).</summary>
     public class Join
     {
         public readonly string Name, Type, Id;
         public readonly List<string> Procedures;
         public readonly Dictionary<string, string> Columns, Match;
+        public readonly JObject From;
 
         public Join(string name, JObject seed)
         {
@@ -511,6 +521,7 @@ namespace Solsalio.ServerStandIn
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            From = seed["from"] as JObject;
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -597,6 +608,8 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
+            if (Kind == "dataset" && AnswerType != "")
+                return Json(new JObject { ["Table"] = new JArray(store.Find(AnswerType, query)) });
             if (Kind == "object" && AnswerType != "")
             {
                 var found = store.Find(AnswerType, query);

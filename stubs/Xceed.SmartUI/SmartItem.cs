@@ -30,6 +30,7 @@ namespace Xceed.SmartUI
         private Image image;
         private int imageIndex = -1;
         private Color foreColor = Color.Empty;
+        private string accessibleName;
 
         public SmartItem()
         {
@@ -49,7 +50,13 @@ namespace Xceed.SmartUI
 
         public object Tag { get; set; }
 
-        public string AccessibleName { get; set; }
+        // An item not given one is named by its text (the menu handler reads the name of a task
+        // pane's task to decide how to find its menu).
+        public string AccessibleName
+        {
+            get { return accessibleName ?? text; }
+            set { accessibleName = value; }
+        }
 
         public string AccessibleDescription { get; set; }
 

@@ -84,6 +84,15 @@ namespace Solsalio.Tests
                 client.PostAsync(Url + "/test/upsell-paid?itemID=" + itemID, new StringContent("")).Result.EnsureSuccessStatusCode();
         }
 
+        /// <summary>The test-only route: an alert as Solsalio Support broadcasts it (no client sends one).</summary>
+        public void SendBroadcastAlert(int id, int priorityID, string shortDesc)
+        {
+            string alert = "{\"ID\":" + id + ",\"MessagePriorityID\":" + priorityID + ",\"MessageUserDisplayLevelID\":1,\"ShortDesc\":\"" + shortDesc
+                + "\",\"MessageText\":\"" + shortDesc + "\",\"MessageDate\":\"" + DateTime.Now.ToString("s") + "\",\"IsNotified\":false}";
+            using (var client = new HttpClient())
+                client.PostAsync(Url + "/test/broadcast-alert", new StringContent(alert)).Result.EnsureSuccessStatusCode();
+        }
+
         public void Dispose()
         {
             process.StandardInput.Close();
@@ -96,7 +105,8 @@ namespace Solsalio.Tests
     /// constructor (the base constructors and the designer run), logged on through RemoteServices
     /// against the stand-in, then set up by the log-on's own code (LogInPopup's post-log-on work:
     /// App, principal, menus from the menu rows, toolbar, security, sites), with the side bar the
-    /// constructor loads next. Screens open the way MenuHandler_Click opens them.
+    /// constructor loads next, and its idle lock (the SignalR listeners and the notification timer
+    /// are left to the tests that try them). Screens open the way MenuHandler_Click opens them.
     /// </summary>
     public sealed class Part041MainWindow : IDisposable
     {
@@ -141,7 +151,15 @@ namespace Solsalio.Tests
             Form.HelpServerURL = Form.appObject.Preferences.GetPreference("HelpServerURL");
             Form.CreateControl();
             Form.SetPatient(0);
+            // the idle lock the constructor starts: signed in, input watched from now, checked when idle
+            Set(Form, "is_logged_in", true);
+            typeof(MainForm).GetField("_lastActivityTime", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, DateTime.Now);
+            idle = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Form, "Application_Idle");
+            Application.Idle += idle;
+            Application.AddMessageFilter(Form);
         }
+
+        private readonly EventHandler idle;
 
         /// <summary>The menu items built from the menu rows (leaves: the ones MenuHandler_Click serves).</summary>
         public List<ToolStripMenuItem> MenuLeaves()
@@ -173,6 +191,8 @@ namespace Solsalio.Tests
 
         public void Dispose()
         {
+            Application.Idle -= idle;
+            Application.RemoveMessageFilter(Form);
             Form.Dispose();
         }
 

@@ -90,8 +90,11 @@ namespace Solsalio.Client
                 {
                     this.Cursor = Cursors.WaitCursor;
                     string server = cboServer.SelectedValue.ToString().Trim().TrimEnd('/');
+                    // the boxes are read here, on the UI thread, not inside the task
+                    string userName = txtUserName.Text.ToLower();
+                    string password = txtPassword.Text;
 
-                    RemotePrincipal response = Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(server, txtUserName.Text.ToLower(), txtPassword.Text, Environment.MachineName, true)).Result;
+                    RemotePrincipal response = Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(server, userName, password, Environment.MachineName, true)).Result;
                     lblError.Text = "";
 
                     SetUpMainForm(response, server);
