@@ -304,8 +304,8 @@ namespace Solsalio.Tests
         {
             using (var window = new Part041MainWindow(server.Url))
             {
-                object host = null;
-                WhileForms(f => f is ThreadExceptionDialog, f => f.Close(), () => host = window.Open(Leaf(window, "mnuTortaraCloudClinicSearch")));
+                // up to the web view host (no WebView2 runtime here): the page's address as the menu built it
+                object host = window.Open(Leaf(window, "mnuTortaraCloudClinicSearch"));
                 Assert.IsType<GenericWebView2Host>(host);
                 string address = (string)GetField(host, "startingURL");
                 Assert.StartsWith("http://127.0.0.1:5080/portal/common/clinicsearch?embed=true&tz=", address);
