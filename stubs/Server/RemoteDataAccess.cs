@@ -86,7 +86,7 @@ namespace Solsalio.ServerStandIn
                         // row kept for a retrieve procedure's table, when it has their column
                         var sent = named.Count > 0 ? named : positional.Select((v, i) =>
                             (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
-                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0]
+                        DataTable row = store.Reads(procedure) ? store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();
                         foreach (var p in sent)
@@ -129,7 +129,7 @@ namespace Solsalio.ServerStandIn
                 reply.Tables[0].Rows.Add(DateTime.Now);
                 reply.AcceptChanges();
             }
-            else if (Store.IsRetrieve(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
+            else if (store.Reads(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
                 reply = store.Retrieve(procedure, values);
             else
             {
@@ -170,8 +170,12 @@ namespace Solsalio.ServerStandIn
                     one.Columns.Add(column, p.Value?.GetType() ?? (p.Output ? typeof(long) : typeof(string)));
             }
             one.Rows.Add(sent.GroupBy(p => (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@')).Select(g => g.First().Value ?? DBNull.Value).ToArray());
-            var output = sent.FirstOrDefault(p => p.Output);
-            string key = output.Name == null ? null : (output.Column ?? "") != "" ? output.Column : output.Name.TrimStart('@');
+            // the key: the parameter of the joined records' key column, else the first output one
+            string Column((string Name, string Column, object Value, bool Output) p) => (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
+            var output = sent.FirstOrDefault(p => Column(p).Equals(store.KeyColumn(procedure) ?? "", StringComparison.OrdinalIgnoreCase));
+            if (output.Name == null)
+                output = sent.FirstOrDefault(p => p.Output);
+            string key = output.Name == null ? null : Column(output);
             if (key != null && one.Columns[key].DataType == typeof(string) && (one.Rows[0][key] is DBNull || long.TryParse((string)one.Rows[0][key], out _)))
             {
                 // an output key sent as text (the XML carries no type): a number, so a new row gets the next one

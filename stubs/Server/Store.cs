@@ -176,17 +176,20 @@ namespace Solsalio.ServerStandIn
                     item["Status"] = 1;
         }
 
-        /// <summary>Only the ids a query names select: "...id" parameters against the property of that name
-        /// ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
+        /// <summary>Only the ids a query names select: "...id" parameters (and those a join of the type names among its
+        /// columns) against the property of that name, or of the join's column ("id" against the type's own id). "", 0 and -1
+        /// ask for any; a kept property left empty or 0 fits any.</summary>
         bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
-            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)))
+            Join join = JoinOfType(type);
+            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) || join?.Columns.ContainsKey(q.Key) == true))
             {
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1")
                     continue;
-                JProperty p = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)
-                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item) : null);
-                string kept = p?.Value.ToString() ?? "";
+                JToken value = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)?.Value
+                    ?? (join?.Columns.ContainsKey(q.Key) == true ? join.ValueOf(item, q.Key) : null)
+                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item)?.Value : null);
+                string kept = value?.ToString() ?? "";
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
@@ -239,6 +242,14 @@ namespace Solsalio.ServerStandIn
             string verb = words.LastOrDefault(w => Verb.IsMatch(w));
             return verb == null || verb == "retrieve" || verb == "select" || verb == "get";
         }
+
+        /// <summary>Whether a procedure reads: by its verb, unless a join names it among the procedures that change its records.</summary>
+        public bool Reads(string procedure) =>
+            IsRetrieve(procedure) && !(joins.TryGetValue(TableKey(procedure), out Join join) && join.Changes.ContainsKey(procedure));
+
+        /// <summary>The key column of the records a joined procedure changes (the column of the join's id), if any.</summary>
+        public string KeyColumn(string procedure) =>
+            joins.TryGetValue(TableKey(procedure), out Join join) && join.Id != null ? join.ColumnOf(join.Id) : null;
 
         /// <summary>Positional parameter names a seed gives for a procedure, if any.</summary>
         public string[] ParameterNames(string procedure) =>
@@ -302,7 +313,7 @@ namespace Solsalio.ServerStandIn
                 string key = TableKey(procedure);
                 if (joins.TryGetValue(key, out Join join))
                 {
-                    ChangeJoined(join, changes, mode, keyColumn);
+                    ChangeJoined(join, procedure, changes, mode, keyColumn);
                     return;
                 }
                 if (!tables.TryGetValue(key, out var kept))
@@ -377,11 +388,12 @@ namespace Solsalio.ServerStandIn
             return answer;
         }
 
-        /// <summary>A kept value against a parameter: equal, or for a "match" parameter the start of the text (a date its day).</summary>
+        /// <summary>A kept value against a parameter: equal, or for a "match" parameter the start of the text (a date its day).
+        /// As on the JSON routes, a value left unset fits any id.</summary>
         static bool Fits(JToken kept, string wanted, bool match)
         {
-            if (kept == null || kept.Type == JTokenType.Null)
-                return false;
+            if (kept == null || kept.Type == JTokenType.Null || kept.ToString() == "")
+                return !match;
             if (kept.Type == JTokenType.Date || match && DateTime.TryParse(wanted, out _) && DateTime.TryParse(kept.ToString(), out _))
                 return DateTime.TryParse(wanted, out DateTime day) && DateTime.Parse(kept.ToString()).Date == day.Date;
             string text = kept.Type == JTokenType.Boolean ? kept.ToString() : kept.ToString();
@@ -390,7 +402,7 @@ namespace Solsalio.ServerStandIn
 
         /// <summary>Rows a procedure changes, kept as the join's records: each row's columns under the properties the join
         /// names, added to the record with its key (a new key written back into the row).</summary>
-        void ChangeJoined(Join join, DataTable changes, string mode, string keyColumn)
+        void ChangeJoined(Join join, string procedure, DataTable changes, string mode, string keyColumn)
         {
             string idColumn = keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
@@ -406,7 +418,7 @@ namespace Solsalio.ServerStandIn
                         objects.GetValueOrDefault(join.Type, new List<JObject>()).RemoveAll(r => Convert.ToString(join.ValueOf(r, idColumn)) == id.ToString());
                     continue;
                 }
-                JObject record = join.ToObject(change);
+                JObject record = join.ToObject(change, procedure);
                 if (idColumn != null && join.Id != null)
                 {
                     // the row's key is the record's id
@@ -496,19 +508,23 @@ namespace Solsalio.ServerStandIn
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
-    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.</summary>
+    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.
+    /// "changes" names the procedures, whatever their verb, that change the records, each with the columns it writes beside
+    /// those it is sent: a value, or "@name" for the parameter of that name it is sent.</summary>
     public class Join
     {
         public readonly string Name, Type, Id;
         public readonly List<string> Procedures;
         public readonly Dictionary<string, string> Columns, Match;
+        public readonly Dictionary<string, JObject> Changes;
 
         public Join(string name, JObject seed)
         {
             Name = name;
             Type = (string)seed["type"] ?? name;
             Id = (string)seed["id"];
-            Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
+            Changes = ((JObject)seed["changes"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value, StringComparer.OrdinalIgnoreCase);
+            Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
         }
@@ -526,19 +542,28 @@ namespace Solsalio.ServerStandIn
             return value;
         }
 
-        /// <summary>A row as a record: each column that holds a value under its property.</summary>
-        public JObject ToObject(DataRow row)
+        /// <summary>A row as a record: each column that holds a value under its property, and what the procedure that
+        /// changes it writes beside (its "changes").</summary>
+        public JObject ToObject(DataRow row, string procedure = null)
         {
             var record = new JObject();
-            foreach (DataColumn column in row.Table.Columns)
+            var values = row.Table.Columns.Cast<DataColumn>().Where(c => !row.IsNull(c)).Select(c => (Column: c.ColumnName, Value: JToken.FromObject(row[c])));
+            if (procedure != null && Changes.TryGetValue(procedure, out JObject written))
+                foreach (var w in written.Properties())
+                {
+                    string sent = w.Value.Type == JTokenType.String && ((string)w.Value).StartsWith("@") ? ((string)w.Value).Substring(1) : null;
+                    if (sent == null)
+                        values = values.Append((w.Name, w.Value));
+                    else if (row.Table.Columns.Contains(sent) && !row.IsNull(sent))
+                        values = values.Append((w.Name, JToken.FromObject(row[sent])));
+                }
+            foreach (var (column, value) in values.ToList())
             {
-                if (row.IsNull(column))
-                    continue;
                 JObject parent = record;
-                string[] path = PropertyOf(column.ColumnName).Split('.');
+                string[] path = PropertyOf(column).Split('.');
                 foreach (string name in path.Take(path.Length - 1))
                     parent = (JObject)(parent[name] ?? (parent[name] = new JObject()));
-                parent[path.Last()] = JToken.FromObject(row[column]);
+                parent[path.Last()] = value;
             }
             return record;
         }

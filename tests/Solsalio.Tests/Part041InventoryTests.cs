@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// The stand-in for the inventory tests, with the Inventory menu's items (1128-1143) set paid
+    /// by the tests' own call.
+    /// </summary>
+    public sealed class Part041InventoryServer : IDisposable
+    {
+        public Part041ServerStandIn Server { get; } = new Part041ServerStandIn();
+
+        public Part041InventoryServer()
+        {
+            for (int item = 1128; item <= 1143; item++)
+                Server.SetUpsellPaid(item);
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs a screen shows while a test drives it: message boxes get Yes
+    /// (or OK), error displays are closed, other dialogs go to the test's handler; what each
+    /// said is kept.
+    /// </summary>
+    public sealed class Part041Dialogs : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly Timer timer = new Timer { Interval = 100 };
+
+        public List<string> Shown { get; } = new List<string>();
+
+        public Func<Form, bool> Other { get; set; }
+
+        public Part041Dialogs()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    FieldInfo text = form.GetType().GetField("msgbox_text", Any) ?? form.GetType().GetField("fullText", Any);
+                    Shown.Add(form.GetType().Name + ": " + (text != null ? text.GetValue(form) : form.Text));
+                    if (text != null && text.Name == "msgbox_text")
+                        form.DialogResult = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Any).GetValue(form) == MessageBoxButtons.OK ? DialogResult.OK : DialogResult.Yes;
+                    else if (Other == null || !Other(form))
+                        form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// 041 area D, inventory: each screen opened from its Inventory menu item behind the licence
+    /// check, its main action taken as a user does, and what it saved read back in the screen
+    /// that lists it.
+    /// </summary>
+    public class Part041InventoryTests : IClassFixture<Part041InventoryServer>, IDisposable
+    {
+        private readonly Part041ServerStandIn server;
+        private readonly Part041MainWindow window;
+        private readonly Part041Dialogs dialogs = new Part041Dialogs();
+
+        public Part041InventoryTests(Part041InventoryServer fixture)
+        {
+            server = fixture.Server;
+            window = new Part041MainWindow(server.Url);
+            window.Form.Show();
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+            window.Dispose();
+        }
+
+        private Control Open(string menu)
+        {
+            return (Control)window.Open(window.MenuLeaves().Single(l => l.AccessibleName == menu));
+        }
+
+        private static T Find<T>(Control screen, string name) where T : Control
+        {
+            return (T)screen.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Clicks a button as a user does: focus leaves the field typed in, which writes it to its binding.</summary>
+        private static void Click(Control screen, string button)
+        {
+            Button b = Find<Button>(screen, button);
+            b.Focus();
+            b.PerformClick();
+        }
+
+        /// <summary>Types into a field as a user does: it has the focus while it changes.</summary>
+        private static void Type(Control screen, string field, string text)
+        {
+            Control c = Find<Control>(screen, field);
+            c.Focus();
+            c.Text = text;
+        }
+
+        /// <summary>Picks a combo's item as a user does, with the focus on the combo.</summary>
+        private static void Choose(Control screen, string combo, object value)
+        {
+            ComboBox c = Find<ComboBox>(screen, combo);
+            c.Focus();
+            c.SelectedValue = value;
+        }
+
+        /// <summary>Clicks the grid row whose column holds the value, as a user does.</summary>
+        private static void SelectRow(Control screen, string grid, string column, string value)
+        {
+            Xceed.Grid.GridControl g = Find<Xceed.Grid.GridControl>(screen, grid);
+            Xceed.Grid.DataRow row = g.DataRows[Column(screen, grid, column).IndexOf(value)];
+            g.CurrentRow = row;
+            g.SelectedRows.Clear();
+            g.SelectedRows.Add(row);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+        }
+
+        private static List<string> Column(Control screen, string grid, string column)
+        {
+            return Find<Xceed.Grid.GridControl>(screen, grid).DataRows.Cast<Xceed.Grid.DataRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
+        [Fact]
+        public void SupplierAddedIsListedAndOfferedWhenAddingToBulk()
+        {
+            Control suppliers = Open("mnuInventorySuppliers");
+            Click(suppliers, "btnNew");
+            // the supplier's name is required
+            Click(suppliers, "btnSave");
+            Assert.Contains(dialogs.Shown, d => d.Contains("One or more fields are required"));
+
+            Type(suppliers, "txtSupplierDesc", "Northwind Pharma");
+            Type(suppliers, "txtAbbreviation", "NWP");
+            Click(suppliers, "btnSave");
+
+            Assert.Contains("Northwind Pharma", Column(Open("mnuInventorySuppliers"), "grdDetails", "supplier_name"));
+            ComboBox offered = Find<ComboBox>(Open("mnuAddtoBulk"), "cboSupplier");
+            Assert.Contains("Northwind Pharma", offered.Items.Cast<object>().Select(offered.GetItemText));
+        }
+
+        // the seed's drug and dose types (code tables 7 and 60), bulk unit type (code table 80)
+        private const int Methadone = 4, Liquid = 33, Tablet = 34, LiquidBulkBottle = 18;
+
+        [Fact]
+        public void DispensingRuleSavedIsListedAndTheSameRuleAgainIsRefused()
+        {
+            Control rules = Open("mnuInventoryRules");
+            for (int i = 0; i < 2; i++)
+            {
+                Click(rules, "btnNew");
+                Choose(rules, "cboDrugType", Methadone);
+                Choose(rules, "cboDoseType", Tablet);
+                Choose(rules, "cboInhouse", 2);
+                Choose(rules, "cboSplits", 2);
+                Choose(rules, "cboTakeouts", 2);
+                Choose(rules, "cboPhaseType", 0);
+                Type(rules, "txtUnitMgs", "5");
+                Type(rules, "txtNewBottleMgs", "500");
+                Click(rules, "btnSave");
+            }
+
+            Assert.Contains(dialogs.Shown, d => d.Contains("This Drug Type - Dose Type - Phase Type combination already exists"));
+            Click(rules, "btnCancel");
+            Assert.Equal(1, Column(Open("mnuInventoryRules"), "grdDetails", "dose_type_description").Count(d => d == "Tablet"));
+            // the rule now lets bulk of that drug and dose be added
+            Assert.NotNull(window.Form.inventoryDispenseCollection.GetInventoryDispense(Methadone, Tablet, 0, 1));
+        }
+
+        /// <summary>Adds a bulk bottle of Methadone liquid through Add to Bulk, as a user does.</summary>
+        private Control AddBulkBottle(string lot, string bottle, string mgs)
+        {
+            Control bulk = Open("mnuAddtoBulk");
+            Choose(bulk, "cboDrugType", Methadone);
+            Choose(bulk, "cboDoseType", Liquid);
+            Choose(bulk, "cboBulkType", LiquidBulkBottle);
+            Click(bulk, "btnNew");
+            Find<CheckBox>(bulk, "chkAutoGenerate").Checked = false;
+            Type(bulk, "txtLotNumber", lot);
+            Type(bulk, "txtBottleNumber", bottle);
+            Type(bulk, "txtNumberOfBottles", "1");
+            Type(bulk, "txtMgsInEachBottle", mgs);
+            Click(bulk, "btnSave");
+            return bulk;
+        }
+
+        [Fact]
+        public void BottleAddedToBulkIsListedWithItsAmountAndAnAmountTheDoseTypeCannotHoldIsRefused()
+        {
+            Control bulk = AddBulkBottle("LOT-A", "B-1", "1000.5");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Amount value is not correct"));
+            Type(bulk, "txtMgsInEachBottle", "1000");
+            Click(bulk, "btnSave");
+
+
+            Control listed = Open("mnuAddtoBulk");
+            int row = Column(listed, "grdDetails", "lot_number").IndexOf("LOT-A");
+            Assert.Equal(1000m, Convert.ToDecimal(Column(listed, "grdDetails", "current_amt")[row]));
+            Assert.Equal("Closed", Column(listed, "grdDetails", "status_desc")[row]);
+        }
+
+        [Fact]
+        public void ReceivedBottleOpenedIsListedAsOpenASecondCannotBeOpenedBesideItAndClosedItIsClosedAgain()
+        {
+            AddBulkBottle("LOT-O", "O-1", "1000");
+            AddBulkBottle("LOT-O", "O-2", "1000");
+            Control bottles = Open("mnuOpenCloseBottles");
+
+            SelectRow(bottles, "grdDetails", "bottle_number", "O-1");
+            Click(bottles, "btnOpenClose");
+            Assert.Equal("Open", Status(bottles, "O-1"));
+            Assert.Equal(window.Form.appObject.MachineName, Column(bottles, "grdDetails", "workstation_id")[Column(bottles, "grdDetails", "bottle_number").IndexOf("O-1")]);
+
+            SelectRow(bottles, "grdDetails", "bottle_number", "O-2");
+            Click(bottles, "btnOpenClose");
+            Assert.Contains(dialogs.Shown, d => d.Contains("This workstation already has a bottle opened"));
+            Assert.Equal("Closed", Status(bottles, "O-2"));
+
+            SelectRow(bottles, "grdDetails", "bottle_number", "O-1");
+            Click(bottles, "btnOpenClose");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Are you sure you want to close this Bottle?"));
+            Assert.Equal("Closed", Status(Open("mnuOpenCloseBottles"), "O-1"));
+        }
+
+        private static string Status(Control bottles, string bottle)
+        {
+            return Column(bottles, "grdDetails", "status_desc")[Column(bottles, "grdDetails", "bottle_number").IndexOf(bottle)];
+        }
+    }
+}
