@@ -588,8 +588,8 @@ namespace Solsalio.Client
                 // New Query for order numbers
                 List<Tuple<string, int>> orderedItems = Task.Run(()=> InventoryOrderServiceWrapper.GetOrderList()).Result;
 
-                cboOrders.DisplayMember = "Key";
-                cboOrders.ValueMember = "Value";
+                cboOrders.DisplayMember = "Item1";
+                cboOrders.ValueMember = "Item2";
 
                 BindingSource bs = new System.Windows.Forms.BindingSource();
 

@@ -58,7 +58,9 @@ namespace Solsalio.ServerStandIn
                 foreach (string line in File.ReadAllLines(file).Where(l => !l.StartsWith("#") && l.Trim() != ""))
                 {
                     string[] f = line.Split('\t');
-                    routes.Add(new Route { Method = f[0], Controller = f[1], Action = f[2], RequestType = f[3], Kind = f[4], AnswerType = f[5] });
+                    // an answer type may fix query values its reads select by ("Type?Name=value&...")
+                    routes.Add(new Route { Method = f[0], Controller = f[1], Action = f[2], RequestType = f[3], Kind = f[4], AnswerType = f[5].Split('?')[0],
+                        Fixed = f[5].Split('?').Skip(1).SelectMany(q => q.Split('&')).Select(q => q.Split('=')).ToDictionary(q => q[0], q => q.ElementAtOrDefault(1) ?? "") });
                 }
         }
 
@@ -162,11 +164,20 @@ namespace Solsalio.ServerStandIn
             }
         }
 
-        /// <summary>Kept objects of a type whose properties equal the values the query names.</summary>
+        /// <summary>Kept objects of a type whose properties equal the values the query names; those of a joined type also
+        /// under the join's column names they lack (the names other readers read them by).</summary>
         public List<JObject> Find(string type, IDictionary<string, string> query)
         {
             lock (gate)
-                return objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+            {
+                Join join = JoinOfType(type);
+                var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+                foreach (JObject record in found)
+                    foreach (string column in join?.Columns.Keys ?? Enumerable.Empty<string>())
+                        if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && join.ValueOf(record, column) is JToken value)
+                            record[column] = value.DeepClone();
+                return found;
+            }
         }
 
         public void SetUpsellPaid(int itemID)
@@ -573,12 +584,16 @@ namespace Solsalio.ServerStandIn
     public class Route
     {
         public string Method, Controller, Action, RequestType, Kind, AnswerType;
+        public Dictionary<string, string> Fixed = new Dictionary<string, string>();
 
         public Reply Reply(Store store, string action, JToken posted, Dictionary<string, string> query)
         {
+            foreach (var value in Fixed.Where(f => query.GetValueOrDefault(f.Key, "") == ""))
+                query[value.Key] = value.Value;
             string verb = action.ToLowerInvariant();
             bool delete = verb.StartsWith("delete") || verb.StartsWith("remove") || verb.Contains("delete");
-            bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save"));
+            bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save")
+                || verb.StartsWith("accept") || verb.StartsWith("receive"));
             string type = RequestType != "" ? RequestType : Regex.Replace(action, "^(delete|remove|save|update|insert|add)", "", RegexOptions.IgnoreCase);
 
             if (delete)

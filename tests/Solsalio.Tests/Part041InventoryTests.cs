@@ -42,6 +42,9 @@ namespace Solsalio.Tests
 
         public Func<Form, bool> Other { get; set; }
 
+        /// <summary>Message boxes whose text holds one of these get No.</summary>
+        public List<string> AnswerNo { get; } = new List<string>();
+
         public Part041Dialogs()
         {
             timer.Tick += (s, e) =>
@@ -51,7 +54,8 @@ namespace Solsalio.Tests
                     FieldInfo text = form.GetType().GetField("msgbox_text", Any) ?? form.GetType().GetField("fullText", Any);
                     Shown.Add(form.GetType().Name + ": " + (text != null ? text.GetValue(form) : form.Text));
                     if (text != null && text.Name == "msgbox_text")
-                        form.DialogResult = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Any).GetValue(form) == MessageBoxButtons.OK ? DialogResult.OK : DialogResult.Yes;
+                        form.DialogResult = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Any).GetValue(form) == MessageBoxButtons.OK ? DialogResult.OK
+                            : AnswerNo.Any(n => ((string)text.GetValue(form)).Contains(n)) ? DialogResult.No : DialogResult.Yes;
                     else if (Other == null || !Other(form))
                         form.DialogResult = DialogResult.Cancel;
                 }
@@ -87,6 +91,8 @@ namespace Solsalio.Tests
         {
             dialogs.Dispose();
             window.Dispose();
+            // no screen of a job showed an error
+            Assert.DoesNotContain(dialogs.Shown, d => d.StartsWith("ErrorDisplay"));
         }
 
         private Control Open(string menu)
@@ -157,8 +163,9 @@ namespace Solsalio.Tests
             Assert.Contains("Northwind Pharma", offered.Items.Cast<object>().Select(offered.GetItemText));
         }
 
-        // the seed's drug and dose types (code tables 7 and 60), bulk unit type (code table 80)
-        private const int Methadone = 4, Liquid = 33, Tablet = 34, LiquidBulkBottle = 18;
+        // the seed's drug and dose types (code tables 7 and 60), bulk and unit inventory unit types (code tables 80, 81);
+        // the seed has dispensing rules for Methadone liquid and film and Buprenorphine liquid
+        private const int Methadone = 4, Buprenorphine = 5, Liquid = 33, Tablet = 34, Film = 35, LiquidBulkBottle = 1, Unit = 2;
 
         [Fact]
         public void DispensingRuleSavedIsListedAndTheSameRuleAgainIsRefused()
@@ -185,12 +192,12 @@ namespace Solsalio.Tests
             Assert.NotNull(window.Form.inventoryDispenseCollection.GetInventoryDispense(Methadone, Tablet, 0, 1));
         }
 
-        /// <summary>Adds a bulk bottle of Methadone liquid through Add to Bulk, as a user does.</summary>
-        private Control AddBulkBottle(string lot, string bottle, string mgs)
+        /// <summary>Adds a bulk bottle through Add to Bulk, as a user does.</summary>
+        private Control AddBulkBottle(string lot, string bottle, string mgs, int drug = Methadone, int dose = Liquid)
         {
             Control bulk = Open("mnuAddtoBulk");
-            Choose(bulk, "cboDrugType", Methadone);
-            Choose(bulk, "cboDoseType", Liquid);
+            Choose(bulk, "cboDrugType", drug);
+            Choose(bulk, "cboDoseType", dose);
             Choose(bulk, "cboBulkType", LiquidBulkBottle);
             Click(bulk, "btnNew");
             Find<CheckBox>(bulk, "chkAutoGenerate").Checked = false;
@@ -243,6 +250,97 @@ namespace Solsalio.Tests
         private static string Status(Control bottles, string bottle)
         {
             return Column(bottles, "grdDetails", "status_desc")[Column(bottles, "grdDetails", "bottle_number").IndexOf(bottle)];
+        }
+
+        [Fact]
+        public void OrderPlacedForTheClinicsItemsIsListedForReceivingAndWhatIsReceivedIsKeptWithIt()
+        {
+            // the order's comment, and no report
+            dialogs.Other = f => f is QuickText && (f.DialogResult = DialogResult.OK) == DialogResult.OK;
+            dialogs.AnswerNo.Add("report?");
+
+            Control ordering = Open("mnuInventoryOrdering");
+            Click(ordering, "btnNewRegular");
+            Xceed.Grid.GridControl items = Find<Xceed.Grid.GridControl>(ordering, "grdDetails");
+            Assert.Equal("Methadone Liquid", items.DataRows[0].Cells["ShortDesc"].Value);
+            items.DataRows[0].Cells["QuantityOrdered"].Value = 3;
+            Click(ordering, "btnAccept");
+            string accepted = dialogs.Shown.Single(d => d.Contains("has been accepted"));
+
+            Control receiving = Open("mnuInventoryReceiving");
+            ComboBox orders = Find<ComboBox>(receiving, "cboOrders");
+            string number = orders.Items.Cast<object>().Select(orders.GetItemText).Last();
+            Assert.Contains("Order " + number + " has been accepted", accepted);
+            orders.Focus();
+            orders.SelectedIndex = orders.Items.Count - 1;
+            Xceed.Grid.GridControl received = Find<Xceed.Grid.GridControl>(receiving, "grdDetails");
+            Assert.Equal(3, received.DataRows[0].Cells["QuantityOrdered"].Value);
+            received.DataRows[0].Cells["QuantityReceived"].Value = 2;
+            Click(receiving, "btnReceive");
+            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Error occurred receiving the order"));
+
+            receiving = Open("mnuInventoryReceiving");
+            orders = Find<ComboBox>(receiving, "cboOrders");
+            orders.SelectedIndex = orders.Items.Cast<object>().Select(orders.GetItemText).ToList().IndexOf(number);
+            Assert.Equal(2, Find<Xceed.Grid.GridControl>(receiving, "grdDetails").DataRows[0].Cells["QuantityReceived"].Value);
+        }
+
+        /// <summary>Opens a bulk bottle on this workstation through Open/Close Bottles.</summary>
+        private Control OpenBulkBottle(string bottle, int drug, int dose)
+        {
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDrugType", drug);
+            Choose(bottles, "cboDoseType", dose);
+            SelectRow(bottles, "grdDetails", "bottle_number", bottle);
+            Click(bottles, "btnOpenClose");
+            return bottles;
+        }
+
+        [Fact]
+        public void SwitchingTheOpenBulkBottleOpensTheChosenOne()
+        {
+            AddBulkBottle("LOT-S", "S-1", "1000", Buprenorphine);
+            AddBulkBottle("LOT-S", "S-2", "1000", Buprenorphine);
+            OpenBulkBottle("S-1", Buprenorphine, Liquid);
+
+            Control switching = Open("mnuSwitchBulkBottles");
+            Choose(switching, "cboDrugType", Buprenorphine);
+            Choose(switching, "cboDoseType", Liquid);
+            Assert.Equal("S-1", Find<Control>(switching, "lblBottleNumberValue").Text);
+            Type(switching, "txtBottleVolumeMeasured", "990");
+            SelectRow(switching, "grdDetails", "bottle_number", "S-2");
+            Click(switching, "btnSwitch");
+
+            Assert.Contains(dialogs.Shown, d => d.Contains("Bottles switched"));
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDrugType", Buprenorphine);
+            Assert.Equal("Open", Status(bottles, "S-2"));
+        }
+
+        [Fact]
+        public void UnitsAddedFromAnOpenBulkBottleAreShownInUnitTotalsAndAnEmptyUnitIsRefused()
+        {
+            AddBulkBottle("LOT-U", "U-1", "1000", Methadone, Film);
+            OpenBulkBottle("U-1", Methadone, Film);
+
+            Control units = Open("mnuAddtoUnitsFromBulk");
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Type(units, "txtNoOfUnits", "1");
+            Type(units, "txtTotalamount", "0");
+            Click(units, "btnAddbyHand");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Units must contain more than 0mgs"));
+            Type(units, "txtTotalamount", "40");
+            Click(units, "btnAddbyHand");
+
+            // the unit type first: the screen lists again when the drug, dose or site changes
+            Control totals = Open("mnuUnitInventoryTotals");
+            Choose(totals, "cboUnitInventoryType", Unit);
+            Choose(totals, "cboDrugType", Methadone);
+            Choose(totals, "cboDoseType", Film);
+            Assert.Equal(new[] { 40m }, Column(totals, "grdMaster", "current_amount").Select(Convert.ToDecimal));
+            Assert.Equal(new[] { "1" }, Column(totals, "grdMaster", "number_of_units"));
         }
     }
 }

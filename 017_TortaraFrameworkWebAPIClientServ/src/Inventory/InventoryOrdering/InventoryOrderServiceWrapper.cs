@@ -41,7 +41,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.InventoryOrd
             try
             {
 
-                string route = $"api/{serviceName}/GetDrugTypeCollection";
+                string route = $"api/{serviceName}/AcceptInventoryOrder";
 
                 // The HTTP status code is never checked, so the body of an error reply is handed
                 // to the JSON parser like any other. A body that is not a valid integer then lands
@@ -223,7 +223,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.InventoryOrd
             try
             {
 
-                string route = $"api/{serviceName}/GetOrderForReceipt";
+                string route = $"api/{serviceName}/GetOrderList";
 
                 using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).GetAsync(route))
                 {
