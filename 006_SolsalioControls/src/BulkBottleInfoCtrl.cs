@@ -322,6 +322,8 @@ namespace Solsalio.Controls
 				else
           if (peInventoryActionType == InventoryActionTypes.enuAdd)
 						dNewBottleVolume = pdCurrentAmount + pdAmount; 
+          else if (peInventoryActionType == InventoryActionTypes.AdjustReconcile)
+            dNewBottleVolume = pdAmount;
           else if (peInventoryActionType == default(InventoryActionTypes))
             return;
 

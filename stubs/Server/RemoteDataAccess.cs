@@ -140,7 +140,7 @@ namespace Solsalio.ServerStandIn
                     foreach (var v in values)
                         one.Columns.Add(v.Key, v.Value?.GetType() ?? typeof(string));
                     one.Rows.Add(values.Values.Select(v => v ?? DBNull.Value).ToArray());
-                    store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : mode, null);
+                    store.Change(procedure, one, store.Deletes(procedure) ? "delete" : mode, null);
                 }
                 reply = store.Retrieve("(none)", values);
             }
@@ -184,7 +184,7 @@ namespace Solsalio.ServerStandIn
                 one.Columns.Add(key, typeof(long));
                 one.Rows[0][key] = value is DBNull ? (object)DBNull.Value : long.Parse((string)value);
             }
-            store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : "save", key);
+            store.Change(procedure, one, store.Deletes(procedure) ? "delete" : "save", key);
             return one;
         }
 

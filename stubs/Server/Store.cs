@@ -258,6 +258,10 @@ namespace Solsalio.ServerStandIn
         public bool Reads(string procedure) =>
             IsRetrieve(procedure) && !(joins.TryGetValue(TableKey(procedure), out Join join) && join.Changes.ContainsKey(procedure));
 
+        /// <summary>Whether a change procedure removes the records it is sent: by its name, or as a join's "changes" name it (null).</summary>
+        public bool Deletes(string procedure) => procedure.ToLowerInvariant().Contains("delete")
+            || joins.TryGetValue(TableKey(procedure), out Join join) && join.Changes.TryGetValue(procedure, out JObject written) && written == null;
+
         /// <summary>The key column of the records a joined procedure changes (the column of the join's id), if any.</summary>
         public string KeyColumn(string procedure) =>
             joins.TryGetValue(TableKey(procedure), out Join join) && join.Id != null ? join.ColumnOf(join.Id) : null;
@@ -521,7 +525,7 @@ namespace Solsalio.ServerStandIn
     /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
     /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.
     /// "changes" names the procedures, whatever their verb, that change the records, each with the columns it writes beside
-    /// those it is sent: a value, or "@name" for the parameter of that name it is sent.</summary>
+    /// those it is sent: a value, or "@name" for the parameter of that name it is sent (null: it removes the record).</summary>
     public class Join
     {
         public readonly string Name, Type, Id;
@@ -534,7 +538,7 @@ namespace Solsalio.ServerStandIn
             Name = name;
             Type = (string)seed["type"] ?? name;
             Id = (string)seed["id"];
-            Changes = ((JObject)seed["changes"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value, StringComparer.OrdinalIgnoreCase);
+            Changes = ((JObject)seed["changes"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value as JObject, StringComparer.OrdinalIgnoreCase);
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
@@ -559,7 +563,7 @@ namespace Solsalio.ServerStandIn
         {
             var record = new JObject();
             var values = row.Table.Columns.Cast<DataColumn>().Where(c => !row.IsNull(c)).Select(c => (Column: c.ColumnName, Value: JToken.FromObject(row[c])));
-            if (procedure != null && Changes.TryGetValue(procedure, out JObject written))
+            if (procedure != null && Changes.TryGetValue(procedure, out JObject written) && written != null)
                 foreach (var w in written.Properties())
                 {
                     string sent = w.Value.Type == JTokenType.String && ((string)w.Value).StartsWith("@") ? ((string)w.Value).Substring(1) : null;

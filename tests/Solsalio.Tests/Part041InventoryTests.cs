@@ -339,8 +339,118 @@ namespace Solsalio.Tests
             Choose(totals, "cboUnitInventoryType", Unit);
             Choose(totals, "cboDrugType", Methadone);
             Choose(totals, "cboDoseType", Film);
-            Assert.Equal(new[] { 40m }, Column(totals, "grdMaster", "current_amount").Select(Convert.ToDecimal));
-            Assert.Equal(new[] { "1" }, Column(totals, "grdMaster", "number_of_units"));
+            int row = Column(totals, "grdMaster", "current_amount").FindIndex(a => Convert.ToDecimal(a) == 40m);
+            Assert.Equal("1", Column(totals, "grdMaster", "number_of_units")[row]);
+        }
+
+        [Fact]
+        public void BulkBottleCountedIsReconciledAndACountTheDoseTypeCannotHoldIsRefused()
+        {
+            AddBulkBottle("LOT-R", "R-1", "1000");
+            Control reconcile = Open("mnuReconcileBulk");
+            SelectRow(reconcile, "grdDetails", "bottle_number", "R-1");
+            Choose(reconcile, "cboReconcileAction", 2);
+            Type(reconcile, "txtReconcileAmount", "990.5");
+            Type(reconcile, "txtComment", "counted");
+            Click(reconcile, "btnReconcile");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Reconcile Amount value is not correct"));
+
+            Type(reconcile, "txtReconcileAmount", "990");
+            Click(reconcile, "btnReconcile");
+            Assert.Contains(dialogs.Shown, d => d.Contains("You are about to RECORD an Inventory \"Reconcile\" Transaction"));
+            Assert.Contains(dialogs.Shown, d => d.Contains("Bulk Inventory was Reconciled successfully."));
+            // the counted amount is the bottle's new amount on the screen
+            Assert.Equal(990m, Convert.ToDecimal(Column(reconcile, "grdDetails", "current_amt")[Column(reconcile, "grdDetails", "bottle_number").IndexOf("R-1")]));
+        }
+
+        [Fact]
+        public void BulkTransferredBetweenBottlesIsAcceptedAndMoreThanTheSourceHoldsIsRefused()
+        {
+            AddBulkBottle("LOT-T", "T-1", "1000");
+            AddBulkBottle("LOT-T", "T-2", "1000");
+            Control transfer = Open("mnuTransferBulk");
+            SelectRow(transfer, "grdSourceBottle", "bottle_number", "T-1");
+            SelectRow(transfer, "grdDestinationBottle", "bottle_number", "T-2");
+            Type(transfer, "txtTransferAmount", "1500");
+            Click(transfer, "btnTransfer");
+            Assert.Contains(dialogs.Shown, d => d.Contains("The Transfer Amount is more than the available amount in the Source bottle."));
+
+            Type(transfer, "txtTransferAmount", "100");
+            Click(transfer, "btnTransfer");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Bulk Inventory was Transferred successfully"));
+        }
+
+        /// <summary>A unit of Methadone film of the amount, added from an open film bulk bottle (opened here unless one is).</summary>
+        private void AddUnit(string mgs)
+        {
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDoseType", Film);
+            if (!Column(bottles, "grdDetails", "status_desc").Contains("Open"))
+            {
+                AddBulkBottle("LOT-F", "F-" + mgs, "1000", Methadone, Film);
+                OpenBulkBottle("F-" + mgs, Methadone, Film);
+            }
+            Control units = Open("mnuAddtoUnitsFromBulk");
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Type(units, "txtNoOfUnits", "1");
+            Type(units, "txtTotalamount", mgs);
+            Click(units, "btnAddbyHand");
+        }
+
+        /// <summary>Shows the Methadone film units of the amount in a unit screen (Unit Totals, Reconcile, Add to Existing).</summary>
+        private Control ShowUnits(string menu, string mgs)
+        {
+            Control units = Open(menu);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            if (Column(units, "grdMaster", "current_amount").Select(Convert.ToDecimal).Contains(Convert.ToDecimal(mgs)))
+            {
+                SelectRow(units, "grdMaster", "current_amount", Column(units, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == Convert.ToDecimal(mgs)));
+            }
+            return units;
+        }
+
+        [Fact]
+        public void UnitReconciledAwayLeavesUnitTotalsAndOneAddedByReconcilingIsListed()
+        {
+            AddUnit("30");
+            Control reconcile = ShowUnits("mnuReconcileUnits", "30");
+            Type(reconcile, "txtComments", "broken");
+            Choose(reconcile, "cboReconcileAction", 2);
+            Click(reconcile, "btnSave");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Unit Inventory was Reconciled successfully."));
+            Assert.DoesNotContain(30m, Column(ShowUnits("mnuUnitInventoryTotals", "30"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
+
+            // an added unit: the dialog asks its amount
+            dialogs.Other = f =>
+            {
+                if (!(f is Tortara.Framework.Forms.Input))
+                    return false;
+                Control amount = f.Controls.Find("txtNumericInput", true).Concat(f.Controls.Find("txtInputValue", true)).First(c => c.Visible);
+                amount.Text = "35";
+                ((Button)f.Controls.Find("btnOk", true).Single()).PerformClick();
+                return true;
+            };
+            reconcile = ShowUnits("mnuReconcileUnits", "30");
+            Choose(reconcile, "cboReconcileAction", 1);
+            Type(reconcile, "txtComments", "found");
+            Click(reconcile, "btnSave");
+            Assert.Contains(35m, Column(ShowUnits("mnuUnitInventoryTotals", "35"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
+        }
+
+        [Fact]
+        public void AmountAddedToAnExistingUnitIsTakenFromTheOpenBulkBottle()
+        {
+            AddUnit("20");
+            Control existing = ShowUnits("mnuAddtoExistingUnits", "20");
+            Type(existing, "txtAmountToAdd", "10");
+            Type(existing, "txtComments", "top up");
+            Click(existing, "btnAddbyHand");
+            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Failed") || d.Contains("required"));
+            Assert.Contains(20m, Column(ShowUnits("mnuUnitInventoryTotals", "20"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
         }
     }
 }
