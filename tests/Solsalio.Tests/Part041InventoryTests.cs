@@ -33,7 +33,7 @@ namespace Solsalio.Tests
     /// (or OK), error displays are closed, other dialogs go to the test's handler; what each
     /// said is kept.
     /// </summary>
-    public sealed class Part041Dialogs : IDisposable
+    public sealed class Part041InventoryDialogs : IDisposable
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly Timer timer = new Timer { Interval = 100 };
@@ -45,7 +45,7 @@ namespace Solsalio.Tests
         /// <summary>Message boxes whose text holds one of these get No.</summary>
         public List<string> AnswerNo { get; } = new List<string>();
 
-        public Part041Dialogs()
+        public Part041InventoryDialogs()
         {
             timer.Tick += (s, e) =>
             {
@@ -78,7 +78,7 @@ namespace Solsalio.Tests
     {
         private readonly Part041ServerStandIn server;
         private readonly Part041MainWindow window;
-        private readonly Part041Dialogs dialogs = new Part041Dialogs();
+        private readonly Part041InventoryDialogs dialogs = new Part041InventoryDialogs();
 
         public Part041InventoryTests(Part041InventoryServer fixture)
         {
