@@ -81,14 +81,15 @@ namespace Solsalio.Client
 		}
 
 		/// <summary>
-		/// arguments[0] is the patient id; shows the prescription current today.
+		/// arguments[0] is the patient id (from the menu none: the main window's current patient);
+		/// shows the prescription current today.
 		/// </summary>
 		public override void Display(params string[] arguments)
 		{
 			string METHOD_NAME = "Display(params string[])";
 			try
 			{
-				PatientID = Convert.ToInt32(arguments[0]);
+				PatientID = arguments.Length > 0 ? Convert.ToInt32(arguments[0]) : MainSDIForm.CurrentPatientID;
 				InitForm();
 				prescriptionInfo = RetrieveCurrentPrescription();
 				BindControls();

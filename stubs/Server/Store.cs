@@ -176,24 +176,27 @@ namespace Solsalio.ServerStandIn
                     item["Status"] = 1;
         }
 
-        /// <summary>Only the ids a query names select: "...id" parameters against the property of that name
-        /// ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
+        /// <summary>Only the ids a query names select: "...id" parameters (and those a join of the type names among its
+        /// columns) against the property of that name, or of the join's column ("id" against the type's own id). "", 0 and -1
+        /// ask for any; a kept property left empty or 0 fits any.</summary>
         bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
-            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)))
+            Join join = JoinOfType(type);
+            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) || join?.Columns.ContainsKey(q.Key) == true))
             {
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1")
                     continue;
-                JProperty p = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)
-                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item) : null);
-                string kept = p?.Value.ToString() ?? "";
+                JToken value = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)?.Value
+                    ?? (join?.Columns.ContainsKey(q.Key) == true ? join.ValueOf(item, q.Key) : null)
+                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item)?.Value : null);
+                string kept = value?.ToString() ?? "";
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
             return true;
         }
 
-        JProperty IdProperty(string type, JObject item) =>
+        public JProperty IdProperty(string type, JObject item) =>
             (JoinOfType(type)?.Id is string id ? item.Property(id, StringComparison.OrdinalIgnoreCase) : null)
             ?? item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
 
@@ -570,7 +573,7 @@ namespace Solsalio.ServerStandIn
                     return Json(new JArray(kept));
                 if (Kind == "number")
                 {
-                    var id = kept.Last().Properties().FirstOrDefault(p => p.Name.Equals(type + "ID", StringComparison.OrdinalIgnoreCase) || p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase));
+                    var id = store.IdProperty(type, kept.Last());
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
                 return Empty(true);
@@ -597,10 +600,14 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
-            if (Kind == "object" && AnswerType != "")
+            if (Kind == "bool" && AnswerType != "")
+                // whether a kept object of the answer type has the ids the query names
+                return new Reply { Text = store.Find(AnswerType, query).Count > 0 ? "true" : "false" };
+            if ((Kind == "object" || Kind == "object?") && AnswerType != "")
             {
+                // "object?": null when none is kept, where the client tests the answer for null
                 var found = store.Find(AnswerType, query);
-                return Json(found.Count > 0 ? found.Last() : new JObject());
+                return Json(found.Count > 0 ? found.Last() : Kind == "object?" ? JValue.CreateNull() : new JObject());
             }
             return Empty(false);
         }
@@ -611,6 +618,10 @@ namespace Solsalio.ServerStandIn
             switch (Kind)
             {
                 case "number": return new Reply { Text = done ? "1" : "0" };
+                // a result code: 0 when the change was made (what the scheduler's routes answer)
+                case "code": return new Reply { Text = "0" };
+                // "json": the answer type column holds the answer itself (a fixed value, e.g. counts the client shows)
+                case "json": return new Reply { Text = AnswerType };
                 case "bool": return new Reply { Text = done ? "true" : "false" };
                 case "string": return new Reply { Text = "\"\"" };
                 case "guid": return new Reply { Text = "\"" + Guid.Empty + "\"" };
