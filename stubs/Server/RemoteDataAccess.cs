@@ -81,11 +81,12 @@ namespace Solsalio.ServerStandIn
             {
                 case "getoutputparametervalues":
                     {
-                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
-                        // ones filled from the row a change procedure kept (its new key among them), or from the first
-                        // row kept for a retrieve procedure's table, when it has their column
-                        var sent = named.Count > 0 ? named : positional.Select((v, i) =>
-                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
+                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...; a name the
+                        // seed gives past those sent is an output the procedure has too), output ones filled from the row a
+                        // change procedure kept (its new key among them), or from the first row kept for a retrieve
+                        // procedure's table, when it has their column
+                        var sent = named.Count > 0 ? named : Enumerable.Range(0, Math.Max(positional.Count, names?.Length ?? 0)).Select(i =>
+                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: i < positional.Count ? positional[i] : null, Output: true)).ToList();
                         DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, new Dictionary<string, object>()).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();
