@@ -168,7 +168,13 @@ namespace Solsalio.ServerStandIn
         public List<JObject> Find(string type, IDictionary<string, string> query)
         {
             lock (gate)
+            {
+                // a composed type (a join's "compose"): one object of the kept objects of each part's type the query selects
+                if (JoinOfType(type)?.Compose.Count > 0)
+                    return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
+                        ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
                 return objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+            }
         }
 
         public void SetUpsellPaid(int itemID)
@@ -512,13 +518,16 @@ namespace Solsalio.ServerStandIn
     /// the rows whose column (text: starting with the value; a date: on its day) fits. "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
-    /// "column" equals the record's "by" column (a favorite's menu row).</summary>
+    /// "column" equals the record's "by" column (a favorite's menu row). "compose" makes the type of other kept types: each
+    /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
+    /// reads: the patient's dose information, last dose, orders).</summary>
     public class Join
     {
         public readonly string Name, Type, Id, Stamp;
         public readonly List<string> Procedures;
         public readonly Dictionary<string, string> Columns, Match;
         public readonly JObject From;
+        public readonly Dictionary<string, string> Compose;
 
         public Join(string name, JObject seed)
         {
@@ -530,6 +539,7 @@ namespace Solsalio.ServerStandIn
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = seed["from"] as JObject;
+            Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

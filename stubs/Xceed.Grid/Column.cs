@@ -325,9 +325,22 @@ namespace Xceed.Grid.Collections
             {
                 throw new ArgumentNullException(nameof(column));
             }
-            if (column.FieldName != null && this[column.FieldName] != null)
+            if (items.Contains(column))
             {
-                throw new ArgumentException("A column with the field name '" + column.FieldName + "' is already in the grid.");
+                return;
+            }
+            // A column whose field the binding already made a column for takes that column's place
+            // (a screen adds its own columns for the fields of the list it bound just before).
+            Column bound = column.FieldName == null ? null : this[column.FieldName];
+            if (bound != null)
+            {
+                items[items.IndexOf(bound)] = column;
+                displayOrder[displayOrder.IndexOf(bound)] = column;
+                owner.ColumnRemoved(bound);
+                bound.ParentGrid = null;
+                column.ParentGrid = owner;
+                owner.ColumnAdded(column);
+                return;
             }
 
             column.ParentGrid = owner;
