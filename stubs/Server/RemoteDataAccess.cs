@@ -81,12 +81,13 @@ namespace Solsalio.ServerStandIn
             {
                 case "getoutputparametervalues":
                     {
-                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
-                        // ones filled from the row a change procedure kept (its new key among them), or from the first
-                        // row a retrieve procedure selects with the values sent, when it has their column; an output
-                        // sent empty that no row fills is its column's empty value (0, false)
-                        var sent = named.Count > 0 ? named : positional.Select((v, i) =>
-                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
+                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...; a name the
+                        // seed gives past those sent is an output the procedure has too), output ones filled from the row a
+                        // change procedure kept (its new key among them), or from the first row a retrieve procedure selects
+                        // with the values sent, when it has their column; an output sent empty that no row fills is its
+                        // column's empty value (0, false)
+                        var sent = named.Count > 0 ? named : Enumerable.Range(0, Math.Max(positional.Count, names?.Length ?? 0)).Select(i =>
+                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: i < positional.Count ? positional[i] : null, Output: true)).ToList();
                         DataTable row = store.Reads(procedure) ? store.Retrieve(procedure, values).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();

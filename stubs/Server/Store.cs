@@ -172,6 +172,10 @@ namespace Solsalio.ServerStandIn
         {
             lock (gate)
             {
+                // a composed type (a join's "compose"): one object of the kept objects of each part's type the query selects
+                if (JoinOfType(type)?.Compose.Count > 0)
+                    return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
+                        ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
                 Join join = JoinOfType(type);
                 var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
                 foreach (JObject record in found)
@@ -209,7 +213,7 @@ namespace Solsalio.ServerStandIn
             return true;
         }
 
-        JProperty IdProperty(string type, JObject item) =>
+        public JProperty IdProperty(string type, JObject item) =>
             (JoinOfType(type)?.Id is string id ? item.Property(id, StringComparison.OrdinalIgnoreCase) : null)
             ?? item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
 
@@ -538,7 +542,9 @@ namespace Solsalio.ServerStandIn
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
     /// "column" equals the record's "by" column (a favorite's menu row). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
-    /// parameter of that name it is sent (null: it removes the record).</summary>
+    /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
+    /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
+    /// reads: the patient's dose information, last dose, orders).</summary>
     public class Join
     {
         public readonly string Name, Type, Id, Stamp;
@@ -546,6 +552,7 @@ namespace Solsalio.ServerStandIn
         public readonly Dictionary<string, string> Columns, Match;
         public readonly Dictionary<string, JObject> Changes;
         public readonly JObject From;
+        public readonly Dictionary<string, string> Compose;
 
         public Join(string name, JObject seed)
         {
@@ -558,6 +565,7 @@ namespace Solsalio.ServerStandIn
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = seed["from"] as JObject;
+            Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -639,7 +647,7 @@ namespace Solsalio.ServerStandIn
                     return Json(new JArray(kept));
                 if (Kind == "number")
                 {
-                    var id = kept.Last().Properties().FirstOrDefault(p => p.Name.Equals(type + "ID", StringComparison.OrdinalIgnoreCase) || p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase));
+                    var id = store.IdProperty(type, kept.Last());
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
                 return Empty(true);
@@ -668,12 +676,16 @@ namespace Solsalio.ServerStandIn
                 return Json(new JArray(store.Find(AnswerType, query)));
             if (Kind == "dataset" && AnswerType != "")
                 return Json(new JObject { ["Table"] = new JArray(store.Find(AnswerType, query)) });
+            if (Kind == "bool" && AnswerType != "")
+                // whether a kept object of the answer type has the ids the query names
+                return new Reply { Text = store.Find(AnswerType, query).Count > 0 ? "true" : "false" };
             // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one
             var ids = query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).ToList();
-            if (Kind == "object" && AnswerType != "" && !(ids.Count > 0 && ids.All(v => v == "0" || v == "-1")))
+            if ((Kind == "object" || Kind == "object?") && AnswerType != "" && !(ids.Count > 0 && ids.All(v => v == "0" || v == "-1")))
             {
+                // "object?": null when none is kept, where the client tests the answer for null
                 var found = store.Find(AnswerType, query);
-                return Json(found.Count > 0 ? found.Last() : new JObject());
+                return Json(found.Count > 0 ? found.Last() : Kind == "object?" ? JValue.CreateNull() : new JObject());
             }
             return Empty(false);
         }
@@ -685,6 +697,10 @@ namespace Solsalio.ServerStandIn
             switch (Kind)
             {
                 case "number": return new Reply { Text = done ? "1" : "0" };
+                // a result code: 0 when the change was made (what the scheduler's routes answer)
+                case "code": return new Reply { Text = "0" };
+                // "json": the answer type column holds the answer itself (a fixed value, e.g. counts the client shows)
+                case "json": return new Reply { Text = AnswerType };
                 case "bool": return new Reply { Text = done ? "true" : "false" };
                 case "string": return new Reply { Text = JsonConvert.ToString(AnswerType) };
                 case "guid": return new Reply { Text = "\"" + Guid.Empty + "\"" };
