@@ -508,8 +508,8 @@ namespace Solsalio.Client
             }
         }
         /// <summary>
-        /// Unlike the object[] overload, this one never calls RetrieveData. The grid is built
-        /// without loading rows here.
+        /// As the object[] overload, this one loads the rows with RetrieveData before building the
+        /// grid, so the list opens already filled.
         /// </summary>
         public override void Display(params string[] arguments)
         {
@@ -518,6 +518,7 @@ namespace Solsalio.Client
             {
                 this.pnlMain.Visible = false;
                 InitForm();
+                base.RetrieveData();
                 base.InitGrid();
                 base.Show();
             }

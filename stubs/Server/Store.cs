@@ -411,9 +411,9 @@ namespace Solsalio.ServerStandIn
                 JObject record = join.ToObject(change);
                 if (idColumn != null && join.Id != null)
                 {
-                    // the row's key is the record's id
+                    // the row's key is the record's id (a key sent as text, as positional values are, the number it reads)
                     record.Remove(join.PropertyOf(idColumn));
-                    record[join.Id] = id == DBNull.Value ? 0 : JToken.FromObject(id);
+                    record[join.Id] = id == DBNull.Value ? 0 : id is string text && long.TryParse(text, out long number) ? number : JToken.FromObject(id);
                 }
                 record = Keep(join.Type, record);
                 if (idColumn != null && join.Id != null && IsNumeric(changes.Columns[idColumn].DataType))

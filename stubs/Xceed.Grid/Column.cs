@@ -325,14 +325,27 @@ namespace Xceed.Grid.Collections
             {
                 throw new ArgumentNullException(nameof(column));
             }
-            if (column.FieldName != null && this[column.FieldName] != null)
+            Column existing = column.FieldName != null ? this[column.FieldName] : null;
+            if (existing != null && !(column is DataBoundColumn && existing is DataBoundColumn))
             {
                 throw new ArgumentException("A column with the field name '" + column.FieldName + "' is already in the grid.");
             }
 
             column.ParentGrid = owner;
-            items.Add(column);
-            displayOrder.Add(column);
+            if (existing != null)
+            {
+                // A data-bound column added for a field the grid already binds takes the place
+                // of the column the binding made for it.
+                items[items.IndexOf(existing)] = column;
+                displayOrder[displayOrder.IndexOf(existing)] = column;
+                owner.ColumnRemoved(existing);
+                existing.ParentGrid = null;
+            }
+            else
+            {
+                items.Add(column);
+                displayOrder.Add(column);
+            }
             if (column.PendingVisibleIndex >= 0)
             {
                 MoveTo(column, column.PendingVisibleIndex);
