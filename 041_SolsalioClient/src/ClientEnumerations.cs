@@ -11,13 +11,14 @@ namespace Solsalio.Client
 
     /// <summary>
     /// Which note list CaseNotesAdvanced opens with, from the menu that opened it (Case Notes,
-    /// Doctor Notes, Nurse Notes).
+    /// Doctor Notes, Nurse Notes): the screen's load modes (CaseNotesAdvanced.FormLoadModes
+    /// CaseNotes, PhysicianNotes, NursingNotes), which it reads from the same argument.
     /// </summary>
     public enum CaseNoteLoadMode
     {
         enuCaseNotes = 0,
-        enuDoctorsNote = 1,
-        enuNurseNote = 2
+        enuDoctorsNote = 6,
+        enuNurseNote = 5
     }
 
     /// <summary>

@@ -771,7 +771,7 @@ namespace Solsalio.Client
             }
         }
 
-            #region Tabs, paging and security
+        #region Tabs, paging and security
 
         /// <summary>
         /// Loads the grid of the named detail tab when its refresh flag is raised.
@@ -932,7 +932,8 @@ namespace Solsalio.Client
         }
 
         #endregion
-            #region Opening other screens
+
+        #region Opening other screens
 
         private void btnProfile_Click(object sender, System.EventArgs e)
         {
@@ -1039,7 +1040,8 @@ namespace Solsalio.Client
         }
 
         #endregion
-            /// <summary>
+
+        /// <summary>
         /// Deletes the flag selected in the current flags grid once the user confirms; true when
         /// it was deleted.
         /// </summary>
@@ -1062,7 +1064,7 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Deletes the order selected in the pending orders grid once the user confirms; true when
-        /// it was deleted.
+        /// it was deleted (the order service answers 0, as its other callers read it).
         /// </summary>
         private bool DeleteOrder()
         {
@@ -1075,13 +1077,14 @@ namespace Solsalio.Client
                 return false;
             }
             int orderId = Convert.ToInt32(((Xceed.Grid.DataRow)grdPendingOrders.CurrentRow).Cells[(int)gridColumnsForPendingOrders.colOrderId].Value);
-            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("ord_delete_order_p", false, orderId, MainSDIForm.appObject.UserID)).Wait();
-            return true;
+            int status = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders.OrderServiceWrapper.DeleteOrder(orderId, MainSDIForm.appObject.UserID)).Result;
+            return status == 0;
         }
 
         /// <summary>
         /// Deletes the result selected in the drug screen results grid once the user confirms;
-        /// true when it was deleted. drug_screen_delete_p takes the row id, then the user.
+        /// true when it was deleted (the answer carries no row errors, as the edit forms check a
+        /// delete). drug_screen_delete_p takes the row id, then the user.
         /// </summary>
         private bool DeleteDrugScreenResult()
         {
@@ -1094,26 +1097,24 @@ namespace Solsalio.Client
                 return false;
             }
             int resultId = Convert.ToInt32(((Xceed.Grid.DataRow)grdDrugScreenResults.CurrentRow).Cells[(int)gridDrugScreenResultsColumns.colID].Value);
-            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("drug_screen_delete_p", resultId, MainSDIForm.appObject.UserID)).Wait();
-            return true;
+            DataSet answer = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("drug_screen_delete_p", false, resultId, MainSDIForm.appObject.UserID)).Result;
+            return !answer.HasErrors;
         }
 
         /// <summary>
-        /// Loads the patient's rows into a detail grid when its refresh flag is raised, showing the
-        /// given columns (index and label) and hiding the rest.
+        /// Loads the patient's rows (in the grid's column order) into a detail grid when its
+        /// refresh flag is raised, showing the given columns (index and label) and hiding the rest.
         /// </summary>
-        private bool LoadDetailGrid(Tortara.Framework.Controls.NGrid grid, bool refresh, string procedure, int columnCount, params object[] shownColumns)
+        private bool LoadDetailGrid(Tortara.Framework.Controls.NGrid grid, bool refresh, Func<DataTable> retrieve, int columnCount, params object[] shownColumns)
         {
             if (!refresh)
             {
                 return false;
             }
-            arrayParameters.Clear();
-            arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@patient_id", SqlDbType.Int, 4, ParameterDirection.Input, mlPatientId));
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                DataSet ds = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData(procedure, true, arrayParameters)).Result;
+                DataTable rows = retrieve();
                 columnInfo = new Tortara.Framework.WebAPI.Core.Shared.Structures.ColumnInfo[columnCount];
                 for (int i = 0; i < shownColumns.Length; i += 2)
                 {
@@ -1125,7 +1126,7 @@ namespace Solsalio.Client
                 grid.BeginInit();
                 grid.DataBindings.Clear();
                 grid.AllowCellNavigation = false;
-                grid.DataSource = ds.Tables[0];
+                grid.DataSource = rows;
                 for (int i = 0; i < columnInfo.Length; i++)
                 {
                     grid.Columns[i].Visible = columnInfo[i].columnVisible;
@@ -1142,11 +1143,23 @@ namespace Solsalio.Client
             return true;
         }
 
-        // The code names no procedure for the goals of the patient's treatment plans; this one
-        // follows the screen's daily_activities_retrieve_..._p naming.
+        /// <summary>
+        /// The goals of the patient's treatment plans, read through the treatment plan services as
+        /// the Treatment Plans screen reads them: each plan's problems with their goals.
+        /// </summary>
         private void InitTxPlanGoalsGrid()
         {
-            if (LoadDetailGrid(grdTxPlanGoals, mbRefreshTxPlanGoals, "daily_activities_retrieve_tx_plan_goals_p", gridTxPlanGoalsColumnsCount,
+            Func<DataTable> goals = () =>
+            {
+                DataTable rows = NewDetailRows(typeof(gridTxPlanGoalsColumns));
+                var plans = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans.TxPlanCollectionServiceWrapper.GetTxPlanCollection(MainSDIForm.Server, mlPatientId, false, false, 0)).Result;
+                foreach (var plan in plans)
+                    foreach (var problem in Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans.TxPlanServiceWrapper.GetProblems(MainSDIForm.Server, plan.ID, true, false)).Result)
+                        foreach (var goal in problem.Goals ?? new Tortara.Framework.WebAPI.Counseling.TxPlanGoalCollection())
+                            rows.Rows.Add(plan.Patient_Id, plan.ID, plan.Created_Date, plan.Type_Id, null, plan.Plan_Description, goal.ID, goal.NextReviewDate, goal.Goal_Type_Id, goal.Goal_Description);
+                return rows;
+            };
+            if (LoadDetailGrid(grdTxPlanGoals, mbRefreshTxPlanGoals, goals, gridTxPlanGoalsColumnsCount,
                 (int)gridTxPlanGoalsColumns.colPlanTypeDescription, "Plan Type", (int)gridTxPlanGoalsColumns.colPlanDescription, "Plan",
                 (int)gridTxPlanGoalsColumns.colGoalDescription, "Goal", (int)gridTxPlanGoalsColumns.colNextReviewDate, "Next Review"))
                 mbRefreshTxPlanGoals = false;
@@ -1154,20 +1167,45 @@ namespace Solsalio.Client
 
         private void InitDrugScreenResultsGrid()
         {
-            if (LoadDetailGrid(grdDrugScreenResults, mbRefreshDrugScreenResults, "drug_screen_retrieve_p", gridDrugScreenResultsColumnsCount,
+            Func<DataTable> results = () =>
+            {
+                arrayParameters.Clear();
+                arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@patient_id", SqlDbType.Int, 4, ParameterDirection.Input, mlPatientId));
+                return Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("drug_screen_retrieve_p", true, arrayParameters)).Result.Tables[0];
+            };
+            if (LoadDetailGrid(grdDrugScreenResults, mbRefreshDrugScreenResults, results, gridDrugScreenResultsColumnsCount,
                 (int)gridDrugScreenResultsColumns.colTestDate, "Test Date", (int)gridDrugScreenResultsColumns.colDrugTestTypeDesc, "Test Type",
                 (int)gridDrugScreenResultsColumns.colDrugTypesList, "Drugs", (int)gridDrugScreenResultsColumns.colOther, "Other"))
                 mbRefreshDrugScreenResults = false;
         }
 
-        // The code names no procedure for the patient's current flags (the columns differ from
-        // flag_patients_retrieve_p); this one follows the screen's naming.
+        /// <summary>
+        /// The patient's current flags, read through the flag service as the screen's check-in
+        /// reads them.
+        /// </summary>
         private void InitCurrentFlagsGrid()
         {
-            if (LoadDetailGrid(grdCurrentFlags, mbRefreshCurrentFlags, "daily_activities_retrieve_flags_p", gridCurrentFlagsColumnsCount,
+            Func<DataTable> flags = () =>
+            {
+                DataTable rows = NewDetailRows(typeof(gridCurrentFlagsColumns));
+                foreach (var f in Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags.FlagsServiceWrapper.GetFlags(mlPatientId, false)).Result)
+                    rows.Rows.Add(f.FlagId, f.PatientId, f.SeverityType, f.SeverityDescription, f.ModifiedBy, f.CreatedDate, f.DueDate, f.ExpirationDate,
+                        f.Interval, f.FlagType, f.FlagTypeDescription, f.Notes, f.Deleted, f.System, f.ModifiedByDisplayId, f.ChangeCounter, f.FlagStartDate);
+                return rows;
+            };
+            if (LoadDetailGrid(grdCurrentFlags, mbRefreshCurrentFlags, flags, gridCurrentFlagsColumnsCount,
                 (int)gridCurrentFlagsColumns.colSeverityDescription, "Severity", (int)gridCurrentFlagsColumns.colFlagDate, "Flag Date",
                 (int)gridCurrentFlagsColumns.colFlagDueDate, "Due Date", (int)gridCurrentFlagsColumns.colFlagNotes, "Notes"))
                 mbRefreshCurrentFlags = false;
+        }
+
+        /// <summary>A table with one column per member of a grid's column enumeration, in its order.</summary>
+        private static DataTable NewDetailRows(Type columns)
+        {
+            DataTable rows = new DataTable();
+            foreach (string column in Enum.GetNames(columns))
+                rows.Columns.Add(column, typeof(object));
+            return rows;
         }
     }
 }

@@ -42,6 +42,21 @@ namespace Tortara.Framework.Controls
     }
     #endregion interface ITortaraControlBase implementation
 
+    /// <summary>
+    /// A list without selection (SelectionMode.None) takes none from its data source: .NET's list
+    /// control asks AllowSelection before it selects the data manager's position, Mono's ListBox
+    /// selects it anyway and throws.
+    /// </summary>
+    public override int SelectedIndex
+    {
+      get { return base.SelectedIndex; }
+      set
+      {
+        if (this.SelectionMode != SelectionMode.None)
+          base.SelectedIndex = value;
+      }
+    }
+
     [DefaultValue(",")]
     public string Delimiter
     {

@@ -1,6 +1,7 @@
 // Stand-in for the server the Solsalio client talks to (the ASP.NET Web API over SQL Server, the identity
 // server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
 // answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
+// It also plays ASAM's outside service, under {self}/asam/ (the ASAMUrl preference; its routes in seed/routes.schedule.tsv).
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT [--stop-with-stdin]
 //
 // Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
@@ -121,7 +122,7 @@ namespace Solsalio.ServerStandIn
             if (controller.Equals("ServerConfigurationVariables", StringComparison.OrdinalIgnoreCase))
             {
                 string value = store.ServerConfigValue(query.GetValueOrDefault("configVarName"));
-                await Json(ctx, (value ?? "").Replace("{self}", ctx.Request.Scheme + "://" + ctx.Request.Host));
+                await Json(ctx, (value ?? "").Replace("{self}", Self(ctx)));
                 return;
             }
 
@@ -213,8 +214,12 @@ namespace Solsalio.ServerStandIn
             if (reply.Text == null)
                 return Task.CompletedTask;
             ctx.Response.ContentType = reply.IsJson ? "application/json; charset=utf-8" : "text/plain; charset=utf-8";
-            return ctx.Response.WriteAsync(reply.Text);
+            return ctx.Response.WriteAsync(reply.Text.Replace("{self}", Self(ctx)));
         }
+
+        /// <summary>This stand-in's own address, which "{self}" in a seed value stands for (a server configuration
+        /// variable; a preference naming an outside service the stand-in also plays, as ASAMUrl does).</summary>
+        static string Self(HttpContext ctx) => ctx.Request.Scheme + "://" + ctx.Request.Host;
     }
 
     /// <summary>What a generic route answers: JSON text, plain text, or nothing.</summary>
