@@ -140,7 +140,7 @@ namespace Solsalio.ServerStandIn
                     kept.Remove(before);
                 if (before != null && join != null)
                 {
-                    before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+                    before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, PropertyNameComparison = StringComparison.OrdinalIgnoreCase });
                     item = before;
                 }
                 kept.Add(item);
@@ -150,6 +150,7 @@ namespace Solsalio.ServerStandIn
 
         public void Remove(string type, JObject item, IDictionary<string, string> query)
         {
+            query = Named(type, query);
             lock (gate)
             {
                 if (!objects.TryGetValue(type, out var kept))
@@ -165,8 +166,25 @@ namespace Solsalio.ServerStandIn
         /// <summary>Kept objects of a type whose properties equal the values the query names.</summary>
         public List<JObject> Find(string type, IDictionary<string, string> query)
         {
+            query = Named(type, query);
             lock (gate)
                 return objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+        }
+
+        /// <summary>A change a route sends as its query (a GET naming the record's id and the new values): kept as the
+        /// properties the parameters name, added to the joined record with that id.</summary>
+        public JObject KeepQuery(string type, IDictionary<string, string> query) =>
+            Keep(type, new JObject(Named(type, query).Select(q => new JProperty(q.Key, long.TryParse(q.Value, out long number) ? (JToken)number : q.Value))));
+
+        public bool IsJoined(string type) => JoinOfType(type) != null;
+
+        /// <summary>A route's query parameters under the properties of a joined type: a parameter is read as the join reads
+        /// a column of that name.</summary>
+        Dictionary<string, string> Named(string type, IDictionary<string, string> query)
+        {
+            Join join = JoinOfType(type);
+            return query.GroupBy(q => join?.PropertyOf(q.Key) ?? q.Key, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.First().Value, StringComparer.OrdinalIgnoreCase);
         }
 
         public void SetUpsellPaid(int itemID)
@@ -273,14 +291,15 @@ namespace Solsalio.ServerStandIn
             }
         }
 
-        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select); a column
-        /// no row holds yet is an int when it names an id, else text.</summary>
+        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select; a joined
+        /// table's records in the seed shape given under the table's name, if any); a column no row holds yet is an
+        /// int when it names an id, else text.</summary>
         public DataSet Select(string tableName, params string[] columns)
         {
             lock (gate)
             {
                 if (!tables.TryGetValue(TableKey(tableName ?? ""), out var kept) && joins.TryGetValue(TableKey(tableName ?? ""), out Join join))
-                    kept = Joined(join, "", new Dictionary<string, object>());
+                    kept = Joined(join, tableName, new Dictionary<string, object>());
                 var set = new DataSet("NewDataSet");
                 var table = set.Tables.Add("Table");
                 foreach (string column in columns.Where(c => !string.IsNullOrEmpty(c)).Distinct())
@@ -561,6 +580,12 @@ namespace Solsalio.ServerStandIn
                 store.Remove(type, posted as JObject, query);
                 return Empty(true);
             }
+            if (!delete && Method == "GET" && RequestType != "" && store.IsJoined(RequestType))
+            {
+                // a GET that names a joined request type sends a change as its query (the record's id and the new values)
+                store.KeepQuery(RequestType, query);
+                return Empty(true);
+            }
             if (save && posted is JObject || save && posted is JArray)
             {
                 var kept = (posted is JArray many ? many.Children<JObject>().ToList() : new List<JObject> { (JObject)posted }).Select(o => store.Keep(type, o)).ToList();
@@ -611,6 +636,8 @@ namespace Solsalio.ServerStandIn
             switch (Kind)
             {
                 case "number": return new Reply { Text = done ? "1" : "0" };
+                // a result code: 0 when the change was made (what the scheduler's routes answer)
+                case "code": return new Reply { Text = "0" };
                 case "bool": return new Reply { Text = done ? "true" : "false" };
                 case "string": return new Reply { Text = "\"\"" };
                 case "guid": return new Reply { Text = "\"" + Guid.Empty + "\"" };

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using Janus.Windows.Schedule;
+using Solsalio.Client;
+using Tortara.Framework.Controls;
+using Tortara.Framework.WebAPI.Shared.Scheduler;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area F, scheduling: an event made on the calendar, as the screens that list events read it back.
+    /// </summary>
+    public class Part041SchedulingTests : IClassFixture<Part041ServerStandIn>
+    {
+        private readonly Part041ServerStandIn server;
+
+        public Part041SchedulingTests(Part041ServerStandIn server)
+        {
+            this.server = server;
+            // Scheduler - Calendar View, Scheduler - Review Events, Daily Activities
+            foreach (int menu in new[] { 1073, 1074, 1051 })
+                server.SetUpsellPaid(menu);
+        }
+
+        /// <summary>The appointments the calendar lays out in its current view.</summary>
+        private static List<string> Shown(Schedule schedule)
+        {
+            var layout = (System.Collections.IEnumerable)typeof(Schedule).GetMethod("Layout", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(schedule, null);
+            return layout.Cast<KeyValuePair<Appointment, System.Drawing.Rectangle>>().Select(a => ((SchedEventItemInfo)a.Key.DataRow).CommentText).ToList();
+        }
+
+        [Fact]
+        public void AnEventAddedOnTheCalendarShowsInItsViewsAndIsReviewedWithTheStatusItWasGiven()
+        {
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                List<string> messages = AreaF.Messages();
+                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
+
+                // the calendar's Add Event: the event dialog, an event type, scope, time and comment, saved
+                var dialog = AreaF.When<ScheduledEvent>(e =>
+                {
+                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedIndex = 18;
+                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedIndex = 19;
+                    AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Intake review";
+                    AreaF.Click(e, "btnSave_Click");
+                });
+                AreaF.Click(calendar, "mnuAddEvent_Click");
+                Assert.Empty(messages);
+                dialog.Check();
+
+                var schedule = AreaF.Get<Schedule>(calendar, "scdCalendarView");
+                foreach (ScheduleView view in new[] { ScheduleView.OneDay, ScheduleView.Week, ScheduleView.Month })
+                {
+                    schedule.View = view;
+                    Assert.Contains("Intake review", Shown(schedule));
+                }
+
+                // Review Events lists it; its status is updated to Complete
+                var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
+                DataTable rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
+                Assert.Single(rows.Rows.Cast<DataRow>(), r => (string)r["comment_text"] == "Intake review");
+
+                var status = AreaF.When<SchedulerUpdateStatus>(s =>
+                {
+                    AreaF.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
+                    AreaF.Click(s, "btnSave_Click");
+                });
+                AreaF.Click(review, "btnUpdateStatus_Click");
+                Assert.Empty(messages);
+                status.Check();
+
+                rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
+                Assert.Equal(3, Convert.ToInt32(rows.Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Intake review")["status_id"]));
+            }
+        }
+    }
+}
