@@ -526,6 +526,7 @@ namespace Solsalio.Client{
                     bBindingOnNew = true;
 
                     bs.AddNew();
+                    bs.Position = bs.Count - 1; // .NET's AddNew makes the new item current, Mono's leaves the position
 
 
                     dteNoteDate.BindableValue = DateTime.Now;

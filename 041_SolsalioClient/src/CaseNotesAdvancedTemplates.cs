@@ -527,6 +527,7 @@ namespace Solsalio.Client {
                 // select the matching grid row, which relies on the grid rows being in the same
                 // order as bs.
                 bs.AddNew();
+                bs.Position = bs.Count - 1; // .NET's AddNew makes the new item current, Mono's leaves the position
                 tabNoteText.TabPages.Clear();
                 int pos = bs.Position;
                 grdDetails.SelectedRows.Clear();

@@ -1435,6 +1435,7 @@ namespace Solsalio.Client
                 // is taken to be the new item, which holds while grid order matches the
                 // BindingSource order.
                 this._bs.AddNew();
+                this._bs.Position = this._bs.Count - 1; // .NET's AddNew makes the new item current, Mono's leaves the position
                 int newRow = this._bs.Position;
 
                 this.grdMain.SelectedRows.Clear();

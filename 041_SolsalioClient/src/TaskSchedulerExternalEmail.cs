@@ -390,6 +390,7 @@ namespace Solsalio.Client
                 // AddNew appends a blank item and makes it current, which raises CurrentChanged
                 // and refills the text boxes from it. Position is then the index of the new item.
                 _bs.AddNew();
+                _bs.Position = _bs.Count - 1; // .NET's AddNew makes the new item current, Mono's leaves the position
                 int position = _bs.Position;
 
                 grdMain.SelectedRows.Clear();

@@ -211,7 +211,8 @@ namespace Solsalio.ServerStandIn
             return true;
         }
 
-        JProperty IdProperty(string type, JObject item) =>
+        /// <summary>An object's id: the property its join names, else "{type}ID", else "ID".</summary>
+        public JProperty IdProperty(string type, JObject item) =>
             (JoinOfType(type)?.Id is string id ? item.Property(id, StringComparison.OrdinalIgnoreCase) : null)
             ?? item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
 
@@ -595,7 +596,7 @@ namespace Solsalio.ServerStandIn
                     return Json(new JArray(kept));
                 if (Kind == "number")
                 {
-                    var id = kept.Last().Properties().FirstOrDefault(p => p.Name.Equals(type + "ID", StringComparison.OrdinalIgnoreCase) || p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase));
+                    var id = store.IdProperty(type, kept.Last());
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
                 return Empty(true);

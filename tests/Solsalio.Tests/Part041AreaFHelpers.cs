@@ -65,7 +65,7 @@ namespace Solsalio.Tests
 
         /// <summary>
         /// Answers the next modal dialog that holds a control (or is a form) of type T: the action runs
-        /// on it once it shows; a dialog still open after the action is cancelled. Errors of the
+        /// on it once it shows; a dialog the action left open without a result is cancelled. Errors of the
         /// action are kept and thrown by Check.
         /// </summary>
         public static Answer When<T>(Action<T> act) where T : Control
@@ -89,7 +89,7 @@ namespace Solsalio.Tests
                     {
                         answer.Error = x;
                     }
-                    if (f.Visible)
+                    if (f.Visible && f.DialogResult == DialogResult.None)
                         f.DialogResult = DialogResult.Cancel;
                     answer.Done = true;
                     return;
@@ -102,24 +102,34 @@ namespace Solsalio.Tests
 
         /// <summary>
         /// Closes every error or message box while a test runs (they are modal and would hold it)
-        /// and keeps their texts: an error's full text, a message box's caption and message.
+        /// and keeps their captions and texts, until disposed.
         /// </summary>
-        public static List<string> Messages()
+        public static MessageList Messages()
         {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 150 };
-            timer.Tick += (s, e) =>
+            var texts = new MessageList();
+            texts.Timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f.GetType().Name == "ErrorDisplay" || f.GetType().Name == "MessageBoxForm")).ToList())
                 {
-                    FieldInfo full = f.GetType().GetField("fullText", Any);
-                    texts.Add(full != null ? Convert.ToString(full.GetValue(f)) : f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    // an error's full text; a message box's caption and text (Mono's message box draws its text)
+                    FieldInfo full = f.GetType().GetField("fullText", Any) ?? f.GetType().GetField("msgbox_text", Any);
+                    texts.Add(f.Text + ": " + Convert.ToString(full?.GetValue(f)));
                     f.DialogResult = DialogResult.Cancel;
                     f.Close();
                 }
             };
-            timer.Start();
+            texts.Timer.Start();
             return texts;
+        }
+
+        public sealed class MessageList : List<string>, IDisposable
+        {
+            public readonly Timer Timer = new Timer { Interval = 150 };
+
+            public void Dispose()
+            {
+                Timer.Stop();
+            }
         }
 
         public sealed class Answer

@@ -37,9 +37,9 @@ namespace Solsalio.Tests
         public void AnEventAddedOnTheCalendarShowsInItsViewsAndIsReviewedWithTheStatusItWasGiven()
         {
             using (var window = new Part041MainWindow(server.Url))
+            using (var messages = AreaF.Messages())
             {
                 window.Form.Show();
-                List<string> messages = AreaF.Messages();
                 var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
 
                 // the calendar's Add Event: the event dialog, an event type, scope, time and comment, saved

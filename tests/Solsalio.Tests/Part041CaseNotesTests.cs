@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Tortara.Framework.Controls;
+using Tortara.Framework.Forms;
+using Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area F, case notes: a template made on Case Note Templates and a note written from it on
+    /// Case Notes, as the screens list them again.
+    /// </summary>
+    public class Part041CaseNotesTests : IClassFixture<Part041ServerStandIn>
+    {
+        private readonly Part041ServerStandIn server;
+
+        public Part041CaseNotesTests(Part041ServerStandIn server)
+        {
+            this.server = server;
+            // Case Notes, Case Note Templates, Doctor's Notes, Nurse's Notes
+            foreach (int menu in new[] { 1056, 1057, 1048, 1039 })
+                server.SetUpsellPaid(menu);
+        }
+
+        /// <summary>New template on the templates screen: its name, a detail named as given, group note or not; saved.</summary>
+        private static void NewTemplate(CaseNotesAdvancedTemplates screen, string name, string detail, bool groupNote)
+        {
+            AreaF.Click(screen, "btnNew_Click");
+            AreaF.Get<Control>(screen, "txtTemplateName").Text = name;
+            AreaF.Get<NCheckBox>(screen, "chkGroupNote").Checked = groupNote;
+            AreaF.Get<Control>(screen, "ntxtUnits").Text = "1";
+            var input = AreaF.When<BaseTextInputForm>(f =>
+            {
+                AreaF.Get<Control>(f, "txtInput").Text = detail;
+                AreaF.Click(f, "btnOk_Click");
+            });
+            AreaF.Click(screen, "btnAddDetail_Click");
+            input.Check();
+            ((CaseNoteTabItem)AreaF.Get<TabControl>(screen, "tabNoteText").TabPages[0]).chkRequired.Checked = true;
+            AreaF.Click(screen, "btnSave_Click");
+        }
+
+        /// <summary>A new note on the notes screen from the template of the given index, its text as given; saved.</summary>
+        private static void NewNote(CaseNotesAdvanced screen, int template, string text)
+        {
+            var choice = AreaF.When<CaseNotesSelectTemplateDialog>(d =>
+            {
+                AreaF.Get<NStandardCombo>(d, "cboTemplate").SelectedIndex = template;
+                AreaF.Click(d, "btnOK_Click");
+            });
+            AreaF.Click(screen, "btnNew_Click");
+            choice.Check();
+            ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(screen, "tabNoteText").TabPages[0]).txtNote1.Text = text;
+            AreaF.Click(screen, "btnSave_Click");
+        }
+
+        [Fact]
+        public void ATemplateAndItsGroupVariantAreListedAndANoteWrittenFromItIsListedAndReopened()
+        {
+            using (var window = new Part041MainWindow(server.Url))
+            using (var messages = AreaF.Messages())
+            {
+                window.Form.Show();
+
+                var templates = (CaseNotesAdvancedTemplates)window.Open(window.Leaf("mnuAdvCaseNoteTemplates"));
+                NewTemplate(templates, "Individual Session", "Progress", false);
+                NewTemplate(templates, "Group Session", "Group Progress", true);
+                Assert.Empty(messages);
+
+                templates.RefreshScreen();
+                var listed = ((BindingSource)AreaF.Get<BindingSource>(templates, "bs")).Cast<AdvancedCaseNoteTemplate>().ToList();
+                Assert.Equal(new[] { "Individual Session", "Group Session" }, listed.Select(t => t.Description));
+                Assert.Equal(new[] { false, true }, listed.Select(t => t.GroupNote));
+
+                // a note from the first template: an empty one is refused by the screen, a written one
+                // is saved, listed and reopened
+                var notes = (CaseNotesAdvanced)window.Open(window.Leaf("mnuAdvCaseNotes"));
+                Assert.Empty(messages);
+                NewNote(notes, 0, "");
+                Assert.Contains(messages, m => m.Contains("One or more detail records are required"));
+                AreaF.Click(notes, "btnCancel_Click");
+                messages.Clear();
+                NewNote(notes, 0, "Discussed coping skills.");
+                Assert.Empty(messages);
+
+                notes.RefreshScreen();
+                var saved = AreaF.Get<BindingSource>(notes, "bs").Cast<AdvancedCaseNote>().Single();
+                Assert.Equal("Individual Session", saved.CaseNoteTypeDescription);
+                Assert.Equal("Discussed coping skills.", saved.NoteDetailCollection[0].NoteText);
+            }
+        }
+
+        [Theory]
+        [InlineData("mnuNurseNote", 5)]
+        [InlineData("mnuDoctorNote", 6)]
+        public void NurseAndDoctorNotesOpenOnTheirOwnNoteListWithoutAskingForANewNote(string menu, int loadMode)
+        {
+            using (var window = new Part041MainWindow(server.Url))
+            using (var messages = AreaF.Messages())
+            {
+                var asked = AreaF.When<CaseNotesSelectTemplateDialog>(d => { });
+
+                var notes = (CaseNotesAdvanced)window.Open(window.Leaf(menu));
+
+                Assert.Empty(messages);
+                Assert.Throws<System.InvalidOperationException>(() => asked.Check());
+                // CaseNotesAdvanced.FormLoadModes: NursingNotes 5, PhysicianNotes 6
+                Assert.Equal(loadMode, AreaF.Get<int>(notes, "formLoadMode"));
+            }
+        }
+    }
+}
