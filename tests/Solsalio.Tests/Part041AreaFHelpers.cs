@@ -49,6 +49,17 @@ namespace Solsalio.Tests
             Call(target, handler, target, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Enters a value in a control as a user would: the property set, then written to the data the
+        /// control is bound to, as leaving the control does.
+        /// </summary>
+        public static void Enter(Control control, string property, object value)
+        {
+            control.GetType().GetProperty(property).SetValue(control, value);
+            foreach (Binding binding in control.DataBindings.Cast<Binding>().Where(b => b.PropertyName == property))
+                binding.WriteValue();
+        }
+
         /// <summary>The first control of a type on a form or under a control.</summary>
         public static T Find<T>(Control parent) where T : Control
         {

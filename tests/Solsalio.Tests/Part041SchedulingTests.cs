@@ -7,6 +7,7 @@ using Janus.Windows.Schedule;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
+using Tortara.Framework.WebAPI.Shared.TaskScheduler;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -21,8 +22,8 @@ namespace Solsalio.Tests
         public Part041SchedulingTests(Part041ServerStandIn server)
         {
             this.server = server;
-            // Scheduler - Calendar View, Scheduler - Review Events, Daily Activities
-            foreach (int menu in new[] { 1073, 1074, 1051 })
+            // Scheduler - Calendar View, Scheduler - Review Events, Daily Activities, Scheduler - Preferences, Approved External Emails
+            foreach (int menu in new[] { 1073, 1074, 1051, 1099, 1126 })
                 server.SetUpsellPaid(menu);
         }
 
@@ -79,6 +80,75 @@ namespace Solsalio.Tests
 
                 rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
                 Assert.Equal(3, Convert.ToInt32(rows.Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Intake review")["status_id"]));
+            }
+        }
+    
+
+        [Fact]
+        public void AnEventTypeSavedInSchedulerPreferencesIsListedThereAndOfferedByTheEventDialog()
+        {
+            using (var window = new Part041MainWindow(server.Url))
+            using (var messages = AreaF.Messages())
+            {
+                window.Form.Show();
+                var preferences = AreaF.When<SchedulerPreference>(p =>
+                {
+                    AreaF.Click(p, "btnNew_Click");
+                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtEventType"), "Text", "Counseling Session");
+                    AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventCategory"), "SelectedValue", 1);
+                    AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventScope"), "SelectedValue", 1);
+                    AreaF.Click(p, "btnSave_Click");
+                });
+                window.Open(window.Leaf("mnuSchedulerPreferences"));
+                Assert.Empty(messages);
+                preferences.Check();
+
+                var names = new List<string>();
+                var reopened = AreaF.When<SchedulerPreference>(p =>
+                    names.AddRange(AreaF.Get<DataSet>(p, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["name"]))));
+                window.Open(window.Leaf("mnuSchedulerPreferences"));
+                reopened.Check();
+                Assert.Contains("Counseling Session", names);
+
+                var offered = new List<string>();
+                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
+                var dialog = AreaF.When<ScheduledEvent>(e =>
+                {
+                    var types = AreaF.Get<NStandardCombo>(e, "cboScheduledEvent");
+                    offered.AddRange(Enumerable.Range(0, types.Items.Count).Select(i => types.GetItemText(types.Items[i])));
+                });
+                AreaF.Click(calendar, "mnuAddEvent_Click");
+                dialog.Check();
+                Assert.Contains("Counseling Session", offered);
+                Assert.Empty(messages);
+            }
+        }
+    
+
+        [Fact]
+        public void AnApprovedExternalEmailIsRefusedUntilItsAddressIsAnAddressThenSavedAndListed()
+        {
+            using (var window = new Part041MainWindow(server.Url))
+            using (var messages = AreaF.Messages())
+            {
+                var list = AreaF.When<TaskSchedulerExternalEmail>(f =>
+                {
+                    AreaF.Click(f, "btnAdd_Click");
+                    AreaF.Get<System.Windows.Forms.Control>(f, "txtOwner").Text = "Dr. Rivera";
+                    AreaF.Get<System.Windows.Forms.Control>(f, "txtEmail").Text = "rivera.clinic";
+                    AreaF.Click(f, "btnSave_Click");
+                    AreaF.Get<System.Windows.Forms.Control>(f, "txtEmail").Text = "rivera@clinic.org";
+                    AreaF.Click(f, "btnSave_Click");
+                });
+                window.Open(window.Leaf("mnuApprovedEmailList"));
+                list.Check();
+                Assert.Equal(new[] { "Tortara System Message: The Email Address You entered doesn't appear to be a correct email address.  Please check and try again." }, messages);
+
+                var listed = new List<ApprovedExternalEmail>();
+                var reopened = AreaF.When<TaskSchedulerExternalEmail>(f => listed.AddRange(AreaF.Get<System.Windows.Forms.BindingSource>(f, "_bs").Cast<ApprovedExternalEmail>()));
+                window.Open(window.Leaf("mnuApprovedEmailList"));
+                reopened.Check();
+                Assert.Contains(listed, e => e.OwnerName == "Dr. Rivera" && e.EmailAddress == "rivera@clinic.org");
             }
         }
     }
