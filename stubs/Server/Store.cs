@@ -130,6 +130,8 @@ namespace Solsalio.ServerStandIn
                 if (!objects.TryGetValue(type, out var kept))
                     objects[type] = kept = new List<JObject>();
                 Join join = JoinOfType(type);
+                if (join?.Stamp != null)
+                    item[join.Stamp] = DateTime.Now;
                 JProperty id = IdProperty(type, item);
                 if (id == null && join?.Id != null)
                     item.Add(id = new JProperty(join.Id, 0));
@@ -237,7 +239,7 @@ namespace Solsalio.ServerStandIn
         #endregion
 
         #region stored procedures
-        static readonly Regex Verb = new Regex("^(retrieve|select|get|insert|update|delete|save|del|ins|upd)$", RegexOptions.IgnoreCase);
+        static readonly Regex Verb = new Regex("^(retrieve|select|get|insert|update|delete|save|del|ins|upd|remove)$", RegexOptions.IgnoreCase);
 
         /// <summary>The table a procedure works on: its name without "dbo.", "_p" and the verb ("absent_patients_save_p" -> "absent_patients").</summary>
         public static string TableKey(string procedure)
@@ -251,6 +253,9 @@ namespace Solsalio.ServerStandIn
                 rest.Clear();
             return string.Join("_", words.Take(verb).Concat(rest));
         }
+
+        /// <summary>A procedure that removes rows: its name says delete, or remove as its verb.</summary>
+        public static bool IsDelete(string procedure) => Regex.IsMatch(procedure, "delete|_remove_", RegexOptions.IgnoreCase);
 
         public static bool IsRetrieve(string procedure)
         {
@@ -371,10 +376,12 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
-        /// values), filtered by the id parameters and the join's "match" parameters.</summary>
+        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
+            // "from": the rows (of another procedure) a record points at, for the columns the record doesn't hold
+            DataTable from = join.From == null ? null : Retrieve((string)join.From["procedure"], new Dictionary<string, object>()).Tables[0];
             DataSet answer = Shape(procedure);
             DataTable table = answer.Tables[0];
             table.Rows.Clear();
@@ -383,15 +390,17 @@ namespace Solsalio.ServerStandIn
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
-                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
             foreach (JObject record in records)
             {
-                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, join.Match.ContainsValue(f.Column))))
+                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
                     continue;
                 DataRow row = table.NewRow();
+                DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
                 foreach (DataColumn column in table.Columns)
-                    row[column] = AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
+                    row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(column.ColumnName)
+                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
                 table.Rows.Add(row);
             }
             return answer;
@@ -515,22 +524,29 @@ namespace Solsalio.ServerStandIn
 
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
-    /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
-    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.</summary>
+    /// one) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
+    /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
+    /// the rows whose column (text: starting with the value; a date: on its day) fits. "stamp" names the property a save
+    /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
+    /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
+    /// "column" equals the record's "by" column (a favorite's menu row).</summary>
     public class Join
     {
-        public readonly string Name, Type, Id;
+        public readonly string Name, Type, Id, Stamp;
         public readonly List<string> Procedures;
         public readonly Dictionary<string, string> Columns, Match;
+        public readonly JObject From;
 
         public Join(string name, JObject seed)
         {
             Name = name;
             Type = (string)seed["type"] ?? name;
             Id = (string)seed["id"];
+            Stamp = (string)seed["stamp"];
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            From = seed["from"] as JObject;
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -540,8 +556,16 @@ namespace Solsalio.ServerStandIn
         /// <summary>The value of a column in a record (names compared without case).</summary>
         public JToken ValueOf(JObject record, string column)
         {
+            string property = PropertyOf(column);
+            if (property.Contains('{'))
+                return Regex.Replace(property, @"\{([\w.]+)\}", m => Convert.ToString(Value(record, m.Groups[1].Value)));
+            return Value(record, property);
+        }
+
+        static JToken Value(JObject record, string path)
+        {
             JToken value = record;
-            foreach (string name in PropertyOf(column).Split('.'))
+            foreach (string name in path.Split('.'))
                 value = (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
             return value;
         }
@@ -552,7 +576,7 @@ namespace Solsalio.ServerStandIn
             var record = new JObject();
             foreach (DataColumn column in row.Table.Columns)
             {
-                if (row.IsNull(column))
+                if (row.IsNull(column) || PropertyOf(column.ColumnName).Contains('{'))
                     continue;
                 JObject parent = record;
                 string[] path = PropertyOf(column.ColumnName).Split('.');
@@ -623,6 +647,8 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
+            if (Kind == "dataset" && AnswerType != "")
+                return Json(new JObject { ["Table"] = new JArray(store.Find(AnswerType, query)) });
             if (Kind == "object" && AnswerType != "")
             {
                 var found = store.Find(AnswerType, query);
