@@ -1070,7 +1070,9 @@ namespace Tortara.Framework.Common
 			{
 				int index = 0;
 				int count = 0;
-				string result = null;
+				// The scheme and host: the text before the third '/' ("http://host/app" gives
+				// "http://host"); a server named without a path ("http://host:port") is its own.
+				string result = serverName;
 
 				for (index = 0; index < serverName.Length; index++)
 				{

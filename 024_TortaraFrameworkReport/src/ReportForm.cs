@@ -1624,10 +1624,10 @@ public class ReportForm : SdiChildDoc
         {
             for (int i = 0; i < parameters!.Count; i++)
             {
-                // Control types are created by name through reflection, from the controls assembly
-                // in the application's startup folder. ControlType must therefore be a full type
-                // name in that assembly.
-                Assembly a = Assembly.LoadFrom(System.Windows.Forms.Application.StartupPath + "\\Tortara.Framework.Controls.dll");
+                // Control types are created by name through reflection, from the assembly that holds
+                // the controls (the program's own: every part builds into it). ControlType must
+                // therefore be a full type name in that assembly.
+                Assembly a = typeof(NSimpleTextBox).Assembly;
                 // CreateInstance returns null when the type name is not found. The next line then
                 // throws, and the exception is wrapped as a TortaraException.
                 controlArray[parameters[i].Location] = (Control)a.CreateInstance(parameters[i].ControlType)!;

@@ -652,10 +652,10 @@ namespace Tortara.Framework.Report
                 {
                     if (parameters[i].DisplayParameter == true)
                     {
-                        // Controls are created by type name from the controls assembly next to the
-                        // executable. If CreateInstance finds no such type it returns null, and
-                        // the Width assignment below then fails and is wrapped.
-                        Assembly oAssm = Assembly.LoadFrom(System.Windows.Forms.Application.StartupPath + "\\tortara.framework.controls.dll");
+                        // Controls are created by type name from the assembly that holds the controls
+                        // (the program's own). If CreateInstance finds no such type it returns null,
+                        // and the Width assignment below then fails and is wrapped.
+                        Assembly oAssm = typeof(NSimpleTextBox).Assembly;
 
                         // Types are matched on the end of the stored name, so both full and short
                         // type names are accepted.

@@ -2754,28 +2754,80 @@ namespace Solsalio.Client
 
         private void btnSign_Click(object sender, EventArgs e)
         {
-            SignCurrent();
-            ShowCurrent();
+            string METHOD_NAME = "btnSign_Click";
+            try
+            {
+                SignCurrent();
+                ShowCurrent();
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Error.Show(ne);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
         }
 
         private void btnSkip_Click(object sender, EventArgs e)
         {
-            SignableObjects[CurrentIndex].Action = DigitalSigningBatchItem.UserAction.Ignored;
-            CurrentIndex++;
-            ShowCurrent();
+            string METHOD_NAME = "btnSkip_Click";
+            try
+            {
+                SignableObjects[CurrentIndex].Action = DigitalSigningBatchItem.UserAction.Ignored;
+                CurrentIndex++;
+                ShowCurrent();
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Error.Show(ne);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
         }
 
         private void btnSignAll_Click(object sender, EventArgs e)
         {
-            while (CurrentIndex < SignableObjects.Count)
-                SignCurrent();
-            ShowCurrent();
+            string METHOD_NAME = "btnSignAll_Click";
+            try
+            {
+                while (CurrentIndex < SignableObjects.Count)
+                    SignCurrent();
+                ShowCurrent();
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Error.Show(ne);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
         }
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
+            string METHOD_NAME = "btnClose_Click";
+            try
+            {
+                this.DialogResult = DialogResult.Cancel;
+                this.Close();
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Error.Show(ne);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
         }
 
         private void InitializeComponent()

@@ -830,7 +830,7 @@ namespace Solsalio.Client
         {
             #region Method Description
             //	Links a new document with the association, type and subtype chosen in the search
-            //	combos, then reloads the list.
+            //	combos (the file the dialog picked is stored), then reloads the list.
             #endregion
             string CALLING_METHOD = "btnLinkDoc_Click";
             try
@@ -842,6 +842,7 @@ namespace Solsalio.Client
                 {
                     if (linkDocument.Display(MainSDIForm, associationType, docType, docSubtype) == DialogResult.OK)
                     {
+                        LinkDocumentToSolsalio(linkDocument);
                         needsRefresh = true;
                         RefreshScreen();
                     }
@@ -855,6 +856,66 @@ namespace Solsalio.Client
             catch (Exception ex)
             {
                 Error.Show(new TortaraException("", CLASS_NAME, CALLING_METHOD, ex));
+            }
+        }
+
+        private void LinkDocumentToSolsalio(LinkDocument linkDocument)
+        {
+            #region Method Description
+            //	Stores the file the dialog picked (LinkDocument leaves the upload to its caller) with
+            //	the name, type, subtype and expiration chosen there, for the patient when it is a
+            //	patient document; the document is its own original, as a report saved from the
+            //	preview is related to its copy.
+            #endregion
+            string CALLING_METHOD = "LinkDocumentToSolsalio";
+            try
+            {
+                filePath = linkDocument.filePath;
+                fileName = linkDocument.fileName;
+                docName = linkDocument.docName;
+                docMIMEType = linkDocument.docMIMEType;
+                docDescription = linkDocument.docDesc;
+                isSecure = linkDocument.secureChecked;
+                docAssociationType = linkDocument.docAssociationType;
+                docType = linkDocument.docType;
+                docSubtype = linkDocument.docSubtype;
+                expirationDate = linkDocument.expirationDate;
+                linkedBy = MainSDIForm.appObject.UserID;
+                Tortara.Framework.WebAPI.Shared.DocumentManagement.Document document = new Tortara.Framework.WebAPI.Shared.DocumentManagement.Document
+                {
+                    RawData = File.ReadAllBytes(filePath),
+                    FileName = fileName,
+                    Name = docName,
+                    MimeType = docMIMEType,
+                    Description = docDescription,
+                    Secure = isSecure,
+                    AssociationTypeId = docAssociationType,
+                    PatientId = docAssociationType == 1 ? PatientID : 0,
+                    TypeId = docType,
+                    SubtypeId = docSubtype,
+                    LinkedById = linkedBy,
+                    UserId = linkedBy,
+                    CreateDate = DateTime.Now,
+                    Active = true,
+                    Deleted = false,
+                    DirectoryPath = "",
+                    StorageTypeId = 2,
+                    StorageDatabaseName = CurrentDocumentDBName,
+                    SQLInstanceName = documentSQLInstanceName
+                };
+                int documentId = Task.Run(() => DocumentManagementServiceWrapper.LinkDocumentsToSolsalioAndSaveInDB(MainSDIForm.Server, document, null)).Result;
+                UpdateDocumentRelationships(documentId, documentId);
+                if (expirationDate != null && expirationDate != DBNull.Value)
+                    UpdateDocumentExpirationDate(documentId, expirationDate);
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                throw nex;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, CALLING_METHOD, ex);
             }
         }
 

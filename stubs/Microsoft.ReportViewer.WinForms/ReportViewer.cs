@@ -1,16 +1,20 @@
 // Stand-in for the Microsoft ReportViewer WinForms control (Microsoft.Reporting.WinForms),
 // written from the project's callers (024 PrintPreview, PrintReport; 009/028 App). The report
-// server (remote processing) is a host that is not rebuilt: ServerReport is a plain stand-in
-// that reaches no server, so it offers no parameters and renders no pages (empty output), and
-// the code's own paths for that run. LocalReport reads its RDLC file's parameters and data set
-// names and keeps the data sources and parameter values it is given; the viewer does not lay
-// the report out, it shows an empty page and reports the rendering complete.
+// server (remote processing) is a host that is not rebuilt (the server stand-in answers for it):
+// ServerReport calls its execution web service (SOAP, ReportExecution2005.asmx under
+// ReportServerUrl) to learn the report's parameters and to render the report with the values
+// set; credentials are kept, not sent. LocalReport reads its RDLC file's parameters and data set
+// names and keeps the data sources and parameter values it is given. The viewer does not lay a
+// report out: for a remote report it shows the lines the server renders for it (as text, the
+// "CSV" format), for a local one an empty page, and reports the rendering complete.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
@@ -101,11 +105,37 @@ namespace Microsoft.Reporting.WinForms
             Invalidate();
         }
 
-        /// <summary>Processes the report again; the stand-in lays nothing out and reports completion.</summary>
+        /// <summary>The lines shown: those the server rendered for a remote report, or its error.</summary>
+        public IList<string> RenderedLines { get; private set; } = new string[0];
+
+        /// <summary>Processes the report again: a remote report is rendered on the server (its lines shown); a local
+        /// one is not laid out. As in the control, processing runs after the caller's own work (it is posted to the
+        /// UI thread once the viewer has a window); completion is reported with the error, if any.</summary>
         public void RefreshReport()
         {
+            if (IsHandleCreated)
+                BeginInvoke((MethodInvoker)Process);
+            else
+                Process();
+        }
+
+        private void Process()
+        {
+            Exception error = null;
+            if (ProcessingMode == ProcessingMode.Remote && serverReport.ReportServerUrl != null && !string.IsNullOrEmpty(serverReport.ReportPath))
+            {
+                try
+                {
+                    RenderedLines = Encoding.UTF8.GetString(serverReport.Render("CSV", null, out _, out _, out _, out _, out _)).Split(new[] { "\r\n" }, StringSplitOptions.None);
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                    RenderedLines = new[] { e.Message };
+                }
+            }
             Invalidate();
-            RenderingComplete?.Invoke(this, new RenderingCompleteEventArgs(null));
+            RenderingComplete?.Invoke(this, new RenderingCompleteEventArgs(error));
         }
 
         public void CancelRendering(int millisecondsTimeout)
@@ -136,6 +166,8 @@ namespace Microsoft.Reporting.WinForms
             if (DisplayMode == DisplayMode.PrintLayout)
                 width = Math.Min(width, height * 85 / 110);
             e.Graphics.FillRectangle(Brushes.White, new Rectangle(20, 20, width, height));
+            for (int i = 0; i < RenderedLines.Count; i++)
+                e.Graphics.DrawString(RenderedLines[i], i == 0 ? new Font(Font.FontFamily, 14, FontStyle.Bold) : Font, Brushes.Black, 40, 40 + i * 22);
         }
     }
 
@@ -158,9 +190,11 @@ namespace Microsoft.Reporting.WinForms
         public string Message { get; internal set; }
     }
 
-    /// <summary>A report processed on the report server (no server is reached: no parameters, no pages).</summary>
+    /// <summary>A report processed on the report server, through its execution web service.</summary>
     public class ServerReport
     {
+        private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+        private static readonly XNamespace Rs = "http://schemas.microsoft.com/sqlserver/2005/06/30/reporting/reportingservices";
         private readonly List<DataSourceCredentials> dataSourceCredentials = new List<DataSourceCredentials>();
         private readonly List<ReportParameter> parameters = new List<ReportParameter>();
 
@@ -176,10 +210,20 @@ namespace Microsoft.Reporting.WinForms
             dataSourceCredentials.AddRange(credentials);
         }
 
-        /// <summary>The report's parameters as the server defines them: none, with no server.</summary>
+        /// <summary>The report's parameters as the server defines them, with the values set here.</summary>
         public ReportParameterInfoCollection GetParameters()
         {
-            return new ReportParameterInfoCollection(new List<ReportParameterInfo>());
+            XElement info = Call("LoadReport", null, new XElement(Rs + "Report", ReportPath), new XElement(Rs + "HistoryID"));
+            List<ReportParameterInfo> result = new List<ReportParameterInfo>();
+            foreach (XElement parameter in info.Descendants(Rs + "ReportParameter"))
+            {
+                string name = (string)parameter.Element(Rs + "Name");
+                ParameterDataType type;
+                if (!Enum.TryParse((string)parameter.Element(Rs + "Type"), out type))
+                    type = ParameterDataType.String;
+                result.Add(new ReportParameterInfo(name, type, true, parameters.FirstOrDefault(p => p.Name == name)?.Values ?? new List<string>()));
+            }
+            return new ReportParameterInfoCollection(result);
         }
 
         public void SetParameters(IEnumerable<ReportParameter> values)
@@ -191,15 +235,44 @@ namespace Microsoft.Reporting.WinForms
             }
         }
 
-        /// <summary>The report rendered in the given format: no output (an empty array), with no server.</summary>
+        /// <summary>The report rendered on the server in the given format, with the parameter values set.</summary>
         public byte[] Render(string format, string deviceInfo, out string mimeType, out string encoding, out string fileNameExtension, out string[] streams, out Warning[] warnings)
         {
-            mimeType = string.Empty;
-            encoding = string.Empty;
-            fileNameExtension = string.Empty;
+            XElement loaded = Call("LoadReport", null, new XElement(Rs + "Report", ReportPath), new XElement(Rs + "HistoryID"));
+            string execution = (string)loaded.Descendants(Rs + "ExecutionID").First();
+            Call("SetExecutionParameters", execution, new XElement(Rs + "Parameters", parameters.SelectMany(p => p.Values.DefaultIfEmpty(null).Select(v =>
+                new XElement(Rs + "ParameterValue", new XElement(Rs + "Name", p.Name), v == null ? null : new XElement(Rs + "Value", v))))), new XElement(Rs + "ParameterLanguage", "en-us"));
+            XElement rendered = Call("Render", execution, new XElement(Rs + "Format", format), new XElement(Rs + "DeviceInfo", deviceInfo));
+            mimeType = (string)rendered.Descendants(Rs + "MimeType").FirstOrDefault() ?? string.Empty;
+            encoding = (string)rendered.Descendants(Rs + "Encoding").FirstOrDefault() ?? string.Empty;
+            fileNameExtension = (string)rendered.Descendants(Rs + "Extension").FirstOrDefault() ?? string.Empty;
             streams = new string[0];
             warnings = new Warning[0];
-            return new byte[0];
+            return Convert.FromBase64String((string)rendered.Descendants(Rs + "Result").First());
+        }
+
+        /// <summary>One call of the execution web service: its answer envelope, or the server's fault as an exception.</summary>
+        private XElement Call(string operation, string executionID, params XElement[] members)
+        {
+            XElement envelope = new XElement(Soap + "Envelope",
+                new XElement(Soap + "Header", executionID == null ? null : new XElement(Rs + "ExecutionHeader", new XElement(Rs + "ExecutionID", executionID))),
+                new XElement(Soap + "Body", new XElement(Rs + operation, members)));
+            using (WebClient client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                client.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
+                client.Headers["SOAPAction"] = "\"" + Rs.NamespaceName + "/" + operation + "\"";
+                try
+                {
+                    return XElement.Parse(client.UploadString(new Uri(ReportServerUrl.ToString().TrimEnd('/') + "/ReportExecution2005.asmx"), envelope.ToString()));
+                }
+                catch (WebException e) when (e.Response != null)
+                {
+                    string fault;
+                    using (StreamReader reader = new StreamReader(e.Response.GetResponseStream()))
+                        fault = reader.ReadToEnd();
+                    throw new Exception((string)XElement.Parse(fault).Descendants("faultstring").FirstOrDefault() ?? e.Message, e);
+                }
+            }
         }
     }
 

@@ -2,6 +2,7 @@
 // server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
 // answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT [--stop-with-stdin]
+// The report server's stand-in (ReportServer.cs) answers on the same port, on any path ending in ReportExecution2005.asmx.
 //
 // Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
 // must send this):
@@ -44,13 +45,14 @@ namespace Solsalio.ServerStandIn
             builder.Services.AddSignalR();
             var app = builder.Build();
             var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed"));
+            var reportServer = new ReportServer(Path.Combine(AppContext.BaseDirectory, "seed"));
 
             app.UseMiddleware<ExceptionHandlerMiddleware>();
             app.Use(WireFormat);
             app.MapHub<PreferenceUpdateNotificationHub>("/PreferenceUpdateNotificationHub");
             app.MapHub<CheckInNotificationHub>("/CheckInNotificationHub");
             app.MapHub<OpioNotificationHub>("/OpioNotificationHub");
-            app.Map("{**path}", ctx => Dispatch(ctx, store));
+            app.Map("{**path}", ctx => Dispatch(ctx, store, reportServer));
             if (stopWithStdin)
                 Task.Run(() => { Console.In.ReadToEnd(); app.StopAsync(); });
             app.Run();
@@ -82,7 +84,7 @@ namespace Solsalio.ServerStandIn
             await original.WriteAsync(zipped.ToArray());
         }
 
-        static async Task Dispatch(HttpContext ctx, Store store)
+        static async Task Dispatch(HttpContext ctx, Store store, ReportServer reportServer)
         {
             string path = ctx.Request.Path.Value.Trim('/');
             string body;
@@ -99,6 +101,12 @@ namespace Solsalio.ServerStandIn
             {
                 // Test-only route (the program never calls it): marks one upsell item paid.
                 store.SetUpsellPaid(Convert.ToInt32(query["itemID"]));
+                return;
+            }
+            if (path.EndsWith("ReportExecution2005.asmx", StringComparison.OrdinalIgnoreCase))
+            {
+                // the report server's stand-in (ReportServer.cs), where the ReportServer preference points
+                await reportServer.Answer(ctx, body);
                 return;
             }
             // "api/<Controller>/<Action>[/<route values>]", whatever stands before "api/" (web_api_server/, IAM prefixes).

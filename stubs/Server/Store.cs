@@ -177,7 +177,8 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>Only the ids a query names select: "...id" parameters against the property of that name
-        /// ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
+        /// (a joined type's column against its property; "id" against the type's own id). "", 0 and -1 ask for any;
+        /// a kept property left empty or 0 fits any.</summary>
         bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
             foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)))
@@ -185,6 +186,7 @@ namespace Solsalio.ServerStandIn
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1")
                     continue;
                 JProperty p = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)
+                    ?? (JoinOfType(type)?.Columns.GetValueOrDefault(q.Key) is string property ? item.Property(property, StringComparison.OrdinalIgnoreCase) : null)
                     ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item) : null);
                 string kept = p?.Value.ToString() ?? "";
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
@@ -351,7 +353,7 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
-        /// values), filtered by the id parameters and the join's "match" parameters.</summary>
+        /// values), filtered by the id parameters and the join's "match" and "list" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
@@ -363,11 +365,12 @@ namespace Solsalio.ServerStandIn
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
-                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
             foreach (JObject record in records)
             {
-                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, join.Match.ContainsValue(f.Column))))
+                if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
+                    : Fits(join.ValueOf(record, f.Column), f.Value, join.Match.ContainsValue(f.Column))))
                     continue;
                 DataRow row = table.NewRow();
                 foreach (DataColumn column in table.Columns)
@@ -392,8 +395,10 @@ namespace Solsalio.ServerStandIn
         /// names, added to the record with its key (a new key written back into the row).</summary>
         void ChangeJoined(Join join, DataTable changes, string mode, string keyColumn)
         {
-            string idColumn = keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
-                : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+            // the key: the join's id column when the rows carry it (a form that sends every column as an in/out parameter
+            // names no identity), else the column of the caller's key parameter, else the first id column
+            string idColumn = join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+                : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
             foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
             {
@@ -411,7 +416,8 @@ namespace Solsalio.ServerStandIn
                 {
                     // the row's key is the record's id
                     record.Remove(join.PropertyOf(idColumn));
-                    record[join.Id] = id == DBNull.Value ? 0 : JToken.FromObject(id);
+                    // a key sent as text (a positional parameter: the XML carries no type) is the number it reads as
+                    record[join.Id] = id == DBNull.Value ? 0 : id is string text && long.TryParse(text, out long number) ? number : JToken.FromObject(id);
                 }
                 record = Keep(join.Type, record);
                 if (idColumn != null && join.Id != null && IsNumeric(changes.Columns[idColumn].DataType))
@@ -496,12 +502,13 @@ namespace Solsalio.ServerStandIn
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
-    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.</summary>
+    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits; "list"
+    /// the parameters that select the rows whose column, a comma-separated list, holds the value.</summary>
     public class Join
     {
         public readonly string Name, Type, Id;
         public readonly List<string> Procedures;
-        public readonly Dictionary<string, string> Columns, Match;
+        public readonly Dictionary<string, string> Columns, Match, List;
 
         public Join(string name, JObject seed)
         {
@@ -511,6 +518,7 @@ namespace Solsalio.ServerStandIn
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -601,6 +609,13 @@ namespace Solsalio.ServerStandIn
             {
                 var found = store.Find(AnswerType, query);
                 return Json(found.Count > 0 ? found.Last() : new JObject());
+            }
+            if (Kind == "field")
+            {
+                // "Type.Property": that property of the kept object the query selects (null when none is kept)
+                string[] field = AnswerType.Split('.');
+                var found = store.Find(field[0], query);
+                return Json(found.Count > 0 ? found.Last().Property(field[1], StringComparison.OrdinalIgnoreCase)?.Value ?? JValue.CreateNull() : JValue.CreateNull());
             }
             return Empty(false);
         }

@@ -45,8 +45,11 @@ namespace ReportExecutionService
 
     public class ReportExecutionServiceSoapClient : ClientBase<ReportExecutionServiceSoap>
     {
+        private readonly ExecutionHeaderReader executionHeaderReader = new ExecutionHeaderReader();
+
         public ReportExecutionServiceSoapClient(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress)
         {
+            Endpoint.Behaviors.Add(executionHeaderReader);
         }
 
         public ServerInfoHeader ListRenderingExtensions(TrustedUserHeader TrustedUserHeader, out Extension[] Extensions)
@@ -61,7 +64,34 @@ namespace ReportExecutionService
             LoadReportResponse response = Channel.LoadReport(new LoadReportRequest { TrustedUserHeader = TrustedUserHeader, Report = Report, HistoryID = HistoryID });
             ServerInfoHeader = response.ServerInfoHeader;
             executionInfo = response.executionInfo;
-            return response.ExecutionHeader;
+            return response.ExecutionHeader ?? executionHeaderReader.Last;
+        }
+
+        /// <summary>
+        /// Reads the execution header of each reply as it comes: Mono's XmlSerializer message
+        /// formatter fills no header members of a reply.
+        /// </summary>
+        private sealed class ExecutionHeaderReader : System.ServiceModel.Dispatcher.IClientMessageInspector, System.ServiceModel.Description.IEndpointBehavior
+        {
+            public ExecutionHeader Last { get; private set; }
+
+            public void AfterReceiveReply(ref Message reply, object correlationState)
+            {
+                int index = reply.Headers.FindHeader("ExecutionHeader", ReportServiceNamespace.Value);
+                if (index >= 0)
+                    using (System.Xml.XmlDictionaryReader reader = reply.Headers.GetReaderAtHeader(index))
+                        Last = (ExecutionHeader)new XmlSerializer(typeof(ExecutionHeader)).Deserialize(reader);
+            }
+
+            public object BeforeSendRequest(ref Message request, IClientChannel channel) => null;
+
+            public void ApplyClientBehavior(System.ServiceModel.Description.ServiceEndpoint endpoint, System.ServiceModel.Dispatcher.ClientRuntime clientRuntime) => clientRuntime.MessageInspectors.Add(this);
+
+            public void AddBindingParameters(System.ServiceModel.Description.ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
+
+            public void ApplyDispatchBehavior(System.ServiceModel.Description.ServiceEndpoint endpoint, System.ServiceModel.Dispatcher.EndpointDispatcher endpointDispatcher) { }
+
+            public void Validate(System.ServiceModel.Description.ServiceEndpoint endpoint) { }
         }
 
         public ServerInfoHeader SetExecutionCredentials(ExecutionHeader ExecutionHeader, TrustedUserHeader TrustedUserHeader, DataSourceCredentials[] Credentials, out ExecutionInfo executionInfo)

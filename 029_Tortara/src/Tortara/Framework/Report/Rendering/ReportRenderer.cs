@@ -656,6 +656,10 @@ namespace Tortara.Framework.Report.Rendering {
 				EndpointAddress endpoint = new EndpointAddress(string.Format("{0}/ReportExecution2005.asmx", webServiceRoot));
 
 				ReportExecutionService.ReportExecutionServiceSoapClient _reportServerExecutionService = new ReportExecutionService.ReportExecutionServiceSoapClient(binding, endpoint);
+				// On .NET an unset Windows credential is the signed-on user's; Mono's HTTP channel has
+				// none of its own and wants a user name, so the signed-on user is named. Reporting
+				// credentials set by the callers take its place.
+				_reportServerExecutionService.ClientCredentials.UserName.UserName = Environment.UserName;
 
 				return _reportServerExecutionService;
 
