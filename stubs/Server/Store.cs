@@ -406,7 +406,7 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
-        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" parameters.</summary>
+        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" and "list" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
@@ -420,11 +420,12 @@ namespace Solsalio.ServerStandIn
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
-                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
             foreach (JObject record in records)
             {
-                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
+                if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
+                    : Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
                     continue;
                 DataRow row = table.NewRow();
                 DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
@@ -452,8 +453,10 @@ namespace Solsalio.ServerStandIn
         /// names, added to the record with its key (a new key written back into the row).</summary>
         void ChangeJoined(Join join, string procedure, DataTable changes, string mode, string keyColumn)
         {
-            string idColumn = keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
-                : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+            // the key: the join's id column when the rows carry it (a form that sends every column as an in/out parameter
+            // names no identity), else the column of the caller's key parameter, else the first id column
+            string idColumn = join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+                : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
             foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
             {
@@ -557,7 +560,8 @@ namespace Solsalio.ServerStandIn
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
-    /// the rows whose column (text: starting with the value; a date: on its day) fits. "stamp" names the property a save
+    /// the rows whose column (text: starting with the value; a date: on its day) fits; "list" the parameters that select
+    /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
     /// "column" equals the record's "by" column (a favorite's menu row). "changes" names the procedures, whatever their
@@ -569,7 +573,7 @@ namespace Solsalio.ServerStandIn
     {
         public readonly string Name, Type, Id, Stamp;
         public readonly List<string> Procedures;
-        public readonly Dictionary<string, string> Columns, Match;
+        public readonly Dictionary<string, string> Columns, Match, List;
         public readonly Dictionary<string, JObject> Changes;
         public readonly JObject From;
         public readonly Dictionary<string, string> Compose;
@@ -584,6 +588,7 @@ namespace Solsalio.ServerStandIn
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = seed["from"] as JObject;
             Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
         }
@@ -712,6 +717,13 @@ namespace Solsalio.ServerStandIn
                 // "object?": null when none is kept, where the client tests the answer for null
                 var found = store.Find(AnswerType, query);
                 return Json(found.Count > 0 ? found.Last() : Kind == "object?" ? JValue.CreateNull() : new JObject());
+            }
+            if (Kind == "field")
+            {
+                // "Type.Property": that property of the kept object the query selects (null when none is kept)
+                string[] field = AnswerType.Split('.');
+                var found = store.Find(field[0], query);
+                return Json(found.Count > 0 ? found.Last().Property(field[1], StringComparison.OrdinalIgnoreCase)?.Value ?? JValue.CreateNull() : JValue.CreateNull());
             }
             return Empty(false);
         }
