@@ -20,6 +20,7 @@ namespace Xceed.Grid
         private string dataMember = string.Empty;
         private IList list;
         private IBindingList bindingList;
+        private System.Data.DataTable editedTable;
         private int writing;
         private DataRow dataRowTemplate;
         private bool collapsed;
@@ -279,6 +280,11 @@ namespace Xceed.Grid
                 bindingList.ListChanged -= OnListChanged;
                 bindingList = null;
             }
+            if (editedTable != null)
+            {
+                editedTable.ColumnChanged -= OnColumnChanged;
+                editedTable = null;
+            }
             list = null;
 
             if (dataSource == null)
@@ -321,9 +327,32 @@ namespace Xceed.Grid
             {
                 bindingList.ListChanged += OnListChanged;
             }
+            editedTable = (list as System.Data.DataView)?.Table;
+            if (editedTable != null)
+            {
+                editedTable.ColumnChanged += OnColumnChanged;
+            }
 
             ClearRows();
             SyncRows();
+        }
+
+        // A value entered into a record whose edit has not ended (a new record, or one being
+        // edited) raises no list change; its row shows the value as it is entered all the same.
+        private void OnColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
+        {
+            if (writing > 0)
+            {
+                return;
+            }
+            foreach (DataRow row in DataRows)
+            {
+                if (row.SourceObject is System.Data.DataRowView view && view.Row == e.Row)
+                {
+                    LoadRow(row, view);
+                    break;
+                }
+            }
         }
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
