@@ -1269,7 +1269,10 @@ public class BaseEditForm : CenteredSdiChildDoc
             //Validate the data has been filled in corectly
             if (ValidateDetails())
             {
-                // Ends the current cm to clear the cm changed status
+                // Ends the current cm to clear the cm changed status. The controls' values are
+                // taken first, as .NET's CurrencyManager.EndCurrentEdit takes them (Mono's does not).
+                foreach (Binding binding in cm.Bindings)
+                    binding.WriteValue();
                 cm.EndCurrentEdit();
 
                 // Save this data to the dataset

@@ -153,7 +153,7 @@ namespace Solsalio.ServerStandIn
                     {
                         var model = JObject.Parse(body);
                         JObject user = store.FindUser((string)model["LogInName"]);
-                        if (user == null || (string)user["Response"] != (string)model["Response"])
+                        if (user == null || Store.Response(user) != (string)model["Response"])
                             throw new Exception("Invalid user name or password.");
                         await Json(ctx, store.LogIn(user));
                         return true;

@@ -1,6 +1,7 @@
 // Stand-in for the server the Solsalio client talks to: api/RemoteDataAccess, the stored-procedure gateway.
 // Wire format accepted: POST body = the DataContractSerializer XML of RemoteDataAccessDTO (what PostAsXmlAsync
-// writes; elements read by local name: StoredProcedure, ParameterValues (positional, xsi-typed), ArraySQLParameters
+// writes; elements read by local name: StoredProcedure, ParameterValues (positional, xsi-typed: numbers and flags
+// are read as such), ArraySQLParameters
 // (SQLParameters: parameterName, columnName, paramValue, parameterDirection), SqlParameters (ParameterName, Value),
 // DataSet (schema + diffgram)); GetData/GetDataJsonSerialize and GetReturnValue come as JSON. The string
 // "System.DBNull.Value" stands for DBNull. Answers: GetData, GetDataFormatGuidColumns, InsertData, UpdateData,
@@ -50,7 +51,7 @@ namespace Solsalio.ServerStandIn
                 XElement dto = XElement.Parse(body);
                 procedure = Child(dto, "StoredProcedure")?.Value;
                 foreach (var v in Child(dto, "ParameterValues")?.Elements() ?? Enumerable.Empty<XElement>())
-                    positional.Add(IsNil(v) ? null : Value(v.Value));
+                    positional.Add(IsNil(v) ? null : Typed(v));
                 // SQLParameters is [Serializable]: the data contract names its auto-property backing fields
                 foreach (var p in Child(dto, "ArraySQLParameters")?.Elements() ?? Enumerable.Empty<XElement>())
                     named.Add((Field(p, "parameterName")?.Value, Field(p, "columnName")?.Value,
@@ -205,6 +206,20 @@ namespace Solsalio.ServerStandIn
         static bool IsNil(XElement e) => e == null || e.Attributes().Any(a => a.Name.LocalName == "nil" && a.Value == "true");
 
         static object Value(string text) => text == null || text == DBNullText ? null : text;
+
+        /// <summary>A positional value as the type its xsi:type names (a number, a flag), else its text.</summary>
+        static object Typed(XElement v)
+        {
+            string type = v.Attributes().FirstOrDefault(a => a.Name.LocalName == "type")?.Value.Split(':').Last();
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            switch (type)
+            {
+                case "int": case "long": case "short": case "byte": return long.Parse(v.Value, invariant);
+                case "boolean": return bool.Parse(v.Value);
+                case "decimal": case "double": case "float": return decimal.Parse(v.Value, System.Globalization.NumberStyles.Float, invariant);
+                default: return Value(v.Value);
+            }
+        }
 
         static Task Write(HttpContext ctx, string text, string contentType)
         {

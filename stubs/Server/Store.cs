@@ -70,8 +70,22 @@ namespace Solsalio.ServerStandIn
         #region sign-in
         public JObject FindUser(string logInName) => FindUserBy("LogInName", logInName);
 
-        public JObject FindUserBy(string field, string value) =>
-            users.Children<JObject>().FirstOrDefault(u => string.Equals((string)u[field], value, StringComparison.OrdinalIgnoreCase));
+        /// <summary>A user of seed/users.json, else one the client keeps: a record of the join named "Users", whose
+        /// columns it names by users.json's properties.</summary>
+        public JObject FindUserBy(string field, string value)
+        {
+            lock (gate)
+                return users.Children<JObject>().Concat(joins.TryGetValue("Users", out Join kept) ? objects.GetValueOrDefault(kept.Type, new List<JObject>()) : new List<JObject>())
+                    .FirstOrDefault(u => string.Equals((string)u[field], value, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>The password as the log-on sends it (CryptoService.EncryptStringAES): users.json gives it; a user the
+        /// client keeps has the password it saved (CryptoService.Encrypt with the client's key), read back as the
+        /// server does.</summary>
+        public static string Response(JObject user) =>
+            (string)user["Response"] ?? (user["StoredPassword"] is JToken stored
+                ? Tortara.Framework.Cryptography.CryptoService.EncryptStringAES(Tortara.Framework.Cryptography.CryptoService.Decrypt(Tortara.Framework.Cryptography.CryptoService.GetEncryptionKey(), (string)stored))
+                : null);
 
         /// <summary>The SerializableRemotePrincipal of a classic log-on.</summary>
         public JObject LogIn(JObject user)
@@ -81,10 +95,11 @@ namespace Solsalio.ServerStandIn
                 ["UserID"] = (string)user["UserID"],
                 ["UserIDActual"] = (long)user["UserID"],
                 ["AuthenticationToken"] = Guid.NewGuid().ToString(),
-                ["SolsalioUserDisplayID"] = user["DisplayID"],
+                ["SolsalioUserDisplayID"] = user["DisplayID"] ?? user["LogInName"],
                 ["SiteName"] = user["SiteName"],
-                ["WebAPITimeout"] = user["WebAPITimeout"],
-                ["Roles"] = user["Roles"],
+                // a user the client keeps has no timeout (the client then sets none) and no roles
+                ["WebAPITimeout"] = user["WebAPITimeout"] ?? 0,
+                ["Roles"] = user["Roles"] ?? new JArray(),
                 ["AuthMode"] = 0,
                 ["Identity"] = new JObject { ["Name"] = (string)user["UserID"], ["UserID"] = (string)user["UserID"] }
             };
@@ -371,7 +386,7 @@ namespace Solsalio.ServerStandIn
                     continue;
                 DataRow row = table.NewRow();
                 foreach (DataColumn column in table.Columns)
-                    row[column] = AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
+                    row[column] = AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
                 table.Rows.Add(row);
             }
             return answer;
@@ -496,12 +511,16 @@ namespace Solsalio.ServerStandIn
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
-    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.</summary>
+    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.
+    /// "defaults" gives what a column answers for a record without a value for it. The join named "Users" holds the users
+    /// the client keeps, its columns named by users.json's properties, and the sign-in reads them too.</summary>
     public class Join
     {
         public readonly string Name, Type, Id;
         public readonly List<string> Procedures;
         public readonly Dictionary<string, string> Columns, Match;
+        // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
+        public readonly JObject Defaults;
 
         public Join(string name, JObject seed)
         {
@@ -511,6 +530,7 @@ namespace Solsalio.ServerStandIn
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            Defaults = (JObject)seed["defaults"] ?? new JObject();
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Tortara.Framework.Remote.Client;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// One server stand-in and one main window behind the licence check for the administration
+    /// tests, with the menu items they open set paid (as only a test may), and the dialogs a screen
+    /// shows answered and kept (caption and text) so a test can read its messages.
+    /// </summary>
+    public sealed class Part041AdminFixture : IDisposable
+    {
+        private static readonly int[] MenuIDs = { 1097, 107 };
+
+        public Part041ServerStandIn Server { get; private set; }
+
+        public Part041MainWindow Window { get; private set; }
+
+        public List<string> Dialogs { get; } = new List<string>();
+
+        private readonly Timer watcher = new Timer { Interval = 200 };
+
+        public Part041AdminFixture()
+        {
+            Server = new Part041ServerStandIn();
+            foreach (int id in MenuIDs)
+                Server.SetUpsellPaid(id);
+            Window = new Part041MainWindow(Server.Url);
+            Window.Form.Show();
+            watcher.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Window.Form && f.Visible && f.Modal).ToList())
+                {
+                    Dialogs.Add(form.Text + ": " + Texts(form));
+                    form.DialogResult = DialogResult.OK;
+                }
+            };
+            watcher.Start();
+        }
+
+        private static string Texts(Control control)
+        {
+            return string.Join(" ", control.Controls.Cast<Control>().Select(c => (c is Label || c is TextBoxBase ? c.Text + " " : "") + Texts(c))).Trim();
+        }
+
+        /// <summary>Opens a menu item as a click on it does; the screen shown.</summary>
+        public object Open(string menuName)
+        {
+            Dialogs.Clear();
+            return Window.Open(Window.MenuLeaves().Single(l => l.AccessibleName == menuName));
+        }
+
+        public void Dispose()
+        {
+            watcher.Dispose();
+            Window.Dispose();
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// 041 administration (area B's admin screens and 026's admin forms), opened from their menus
+    /// behind the licence check against the server stand-in.
+    /// </summary>
+    public class Part041AdminTests : IClassFixture<Part041AdminFixture>
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private readonly Part041AdminFixture fixture;
+
+        public Part041AdminTests(Part041AdminFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static T Get<T>(object screen, string field)
+        {
+            for (Type type = screen.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, Any | BindingFlags.DeclaredOnly);
+                if (info != null)
+                    return (T)info.GetValue(screen);
+            }
+            throw new MissingFieldException(screen.GetType().Name, field);
+        }
+
+        /// <summary>Clicks a button as the user does: focus moves to it (the box left is validated), then its handler runs.</summary>
+        private static void Click(object screen, string handler)
+        {
+            string button = handler.Substring(0, handler.LastIndexOf('_'));
+            try
+            {
+                Get<Control>(screen, button).Focus();
+            }
+            catch (MissingFieldException)
+            {
+            }
+            for (Type type = screen.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo method = type.GetMethod(handler, Any | BindingFlags.DeclaredOnly);
+                if (method != null)
+                {
+                    method.Invoke(screen, new object[] { screen, EventArgs.Empty });
+                    return;
+                }
+            }
+            throw new MissingMethodException(screen.GetType().Name, handler);
+        }
+
+        /// <summary>Types into a box as the user does (its binding writes the record when focus leaves it).</summary>
+        private static void Type(object screen, string box, string text)
+        {
+            Control control = Get<Control>(screen, box);
+            control.Focus();
+            control.Text = text;
+        }
+
+        /// <summary>Ticks an item of a bound checked list.</summary>
+        private static void Check(object screen, string list, string item)
+        {
+            var box = Get<CheckedListBox>(screen, list);
+            box.Focus();
+            box.SetItemChecked(Enumerable.Range(0, box.Items.Count).Single(i => box.GetItemText(box.Items[i]) == item), true);
+        }
+
+        private static IEnumerable<DataRow> Rows(object screen)
+        {
+            return Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>();
+        }
+
+        [Fact]
+        public void NewEmployeeIsListedAndLogsOnWithThePasswordGiven()
+        {
+            object profile = fixture.Open("mnuEmployeeProfile");
+            Click(profile, "btnNew_Click");
+            Type(profile, "txtEmployeeID", "nurse2");
+
+            Type(profile, "txtFirstName", "Nina");
+            Type(profile, "txtLastName", "Nurse");
+            Type(profile, "txtPassword", "Pass#2026");
+            Check(profile, "chklbSecurityGroups", "Nurses");
+            Click(profile, "btnSave_Click");
+
+            Assert.Empty(fixture.Dialogs);
+            DataRow saved = Rows(fixture.Open("mnuEmployeeProfile")).Single(r => r["display_id"].ToString() == "nurse2");
+
+            var principal = Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(fixture.Server.Url, "nurse2", "Pass#2026", Environment.MachineName, true)).Result;
+            Assert.Equal(saved["id"].ToString(), principal.UserID);
+            // what the log-on then loads for the main window (SetMainFormProperties)
+            var app = new Solsalio.Common.Forms.App(fixture.Server.Url, Convert.ToInt32(principal.UserID), null, null);
+            Assert.Equal("nurse2", app.UserDisplayID);
+            var refused = Assert.ThrowsAny<Exception>(() => Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(fixture.Server.Url, "nurse2", "wrong", Environment.MachineName, true)).Result);
+            Assert.Contains("Invalid user name or password.", refused.ToString());
+        }
+    }
+}
