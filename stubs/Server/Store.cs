@@ -136,8 +136,9 @@ namespace Solsalio.ServerStandIn
                 && r.Controller.Equals(controller, StringComparison.OrdinalIgnoreCase) && r.Action.Equals(action, StringComparison.OrdinalIgnoreCase));
 
         /// <summary>Keeps a posted object under its type name; an id of 0 or less gets the next free one. An object of a
-        /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id, so the
-        /// columns a procedure kept and the properties a route kept stay together.</summary>
+        /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id (or, for a
+        /// join with a "key", with the same values of the key's properties), so the columns a procedure kept and the
+        /// properties a route kept stay together.</summary>
         public JObject Keep(string type, JObject item)
         {
             lock (gate)
@@ -151,6 +152,8 @@ namespace Solsalio.ServerStandIn
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
                     id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
                 JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                if (before == null && join?.Key.Count > 0)
+                    before = kept.FirstOrDefault(k => join.Key.All(p => JToken.DeepEquals(k[p], item[p])));
                 if (before != null)
                     kept.Remove(before);
                 if (before != null && join != null)
@@ -288,14 +291,14 @@ namespace Solsalio.ServerStandIn
             }
         }
 
-        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select); a column
-        /// no row holds yet is an int when it names an id, else text.</summary>
+        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select; a joined table's
+        /// records in the table's seed shape); a column no row holds yet is an int when it names an id, else text.</summary>
         public DataSet Select(string tableName, params string[] columns)
         {
             lock (gate)
             {
                 if (!tables.TryGetValue(TableKey(tableName ?? ""), out var kept) && joins.TryGetValue(TableKey(tableName ?? ""), out Join join))
-                    kept = Joined(join, "", new Dictionary<string, object>());
+                    kept = Joined(join, tableName, new Dictionary<string, object>());
                 var set = new DataSet("NewDataSet");
                 var table = set.Tables.Add("Table");
                 foreach (string column in columns.Where(c => !string.IsNullOrEmpty(c)).Distinct())
@@ -512,12 +515,13 @@ namespace Solsalio.ServerStandIn
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
     /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.
-    /// "defaults" gives what a column answers for a record without a value for it. The join named "Users" holds the users
+    /// "defaults" gives what a column answers for a record without a value for it; "key" the properties that together
+    /// tell a record of a type without an id. The join named "Users" holds the users
     /// the client keeps, its columns named by users.json's properties, and the sign-in reads them too.</summary>
     public class Join
     {
         public readonly string Name, Type, Id;
-        public readonly List<string> Procedures;
+        public readonly List<string> Procedures, Key;
         public readonly Dictionary<string, string> Columns, Match;
         // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
         public readonly JObject Defaults;
@@ -531,6 +535,7 @@ namespace Solsalio.ServerStandIn
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Defaults = (JObject)seed["defaults"] ?? new JObject();
+            Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -581,6 +586,9 @@ namespace Solsalio.ServerStandIn
                 store.Remove(type, posted as JObject, query);
                 return Empty(true);
             }
+            // a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]) posts its items under _items
+            if (posted is JObject fields && fields["_items"] is JArray listed)
+                posted = new JArray(listed.Take((int?)fields["_size"] ?? listed.Count));
             if (save && posted is JObject || save && posted is JArray)
             {
                 var kept = (posted is JArray many ? many.Children<JObject>().ToList() : new List<JObject> { (JObject)posted }).Select(o => store.Keep(type, o)).ToList();

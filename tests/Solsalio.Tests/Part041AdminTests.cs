@@ -159,5 +159,25 @@ namespace Solsalio.Tests
             var refused = Assert.ThrowsAny<Exception>(() => Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(fixture.Server.Url, "nurse2", "wrong", Environment.MachineName, true)).Result);
             Assert.Contains("Invalid user name or password.", refused.ToString());
         }
+    
+        [Fact]
+        public void RightRemovedInSecurityIsRefusedFromTheNextLogOn()
+        {
+            // Security opens on the signed-in user's screen rights
+            object security = fixture.Open("mnuSecurity");
+            var grid = Get<Xceed.Grid.GridControl>(security, "grdSecurity");
+            Xceed.Grid.DataRow absentRecords = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToInt32(r.Cells["object_id"].Value) == 1005);
+            Assert.True((bool)absentRecords.Cells["access"].Value);
+
+            absentRecords.Cells["access"].Value = false;
+            Click(security, "btnSave_Click");
+
+            using (var next = new Part041MainWindow(fixture.Server.Url))
+            {
+                Assert.False(next.Form.appObject.SecurityAccessCollection.HasAccessPermission(1, 1005));
+                Assert.DoesNotContain(next.MenuLeaves(), l => l.AccessibleName == "mnuAbesentRecords");
+                Assert.True(next.Form.appObject.SecurityAccessCollection.HasAccessPermission(1, 1002));
+            }
+        }
     }
 }
