@@ -72,8 +72,22 @@ namespace Solsalio.ServerStandIn
         #region sign-in
         public JObject FindUser(string logInName) => FindUserBy("LogInName", logInName);
 
-        public JObject FindUserBy(string field, string value) =>
-            users.Children<JObject>().FirstOrDefault(u => string.Equals((string)u[field], value, StringComparison.OrdinalIgnoreCase));
+        /// <summary>A user of seed/users.json, else one the client keeps: a record of the join named "Users", whose
+        /// columns it names by users.json's properties.</summary>
+        public JObject FindUserBy(string field, string value)
+        {
+            lock (gate)
+                return users.Children<JObject>().Concat(joins.TryGetValue("Users", out Join kept) ? objects.GetValueOrDefault(kept.Type, new List<JObject>()) : new List<JObject>())
+                    .FirstOrDefault(u => string.Equals((string)u[field], value, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>The password as the log-on sends it (CryptoService.EncryptStringAES): users.json gives it; a user the
+        /// client keeps has the password it saved (CryptoService.Encrypt with the client's key), read back as the
+        /// server does.</summary>
+        public static string Response(JObject user) =>
+            (string)user["Response"] ?? (user["StoredPassword"] is JToken stored
+                ? Tortara.Framework.Cryptography.CryptoService.EncryptStringAES(Tortara.Framework.Cryptography.CryptoService.Decrypt(Tortara.Framework.Cryptography.CryptoService.GetEncryptionKey(), (string)stored))
+                : null);
 
         /// <summary>The SerializableRemotePrincipal of a classic log-on.</summary>
         public JObject LogIn(JObject user)
@@ -83,10 +97,11 @@ namespace Solsalio.ServerStandIn
                 ["UserID"] = (string)user["UserID"],
                 ["UserIDActual"] = (long)user["UserID"],
                 ["AuthenticationToken"] = Guid.NewGuid().ToString(),
-                ["SolsalioUserDisplayID"] = user["DisplayID"],
+                ["SolsalioUserDisplayID"] = user["DisplayID"] ?? user["LogInName"],
                 ["SiteName"] = user["SiteName"],
-                ["WebAPITimeout"] = user["WebAPITimeout"],
-                ["Roles"] = user["Roles"],
+                // a user the client keeps has no timeout (the client then sets none) and no roles
+                ["WebAPITimeout"] = user["WebAPITimeout"] ?? 0,
+                ["Roles"] = user["Roles"] ?? new JArray(),
                 ["AuthMode"] = 0,
                 ["Identity"] = new JObject { ["Name"] = (string)user["UserID"], ["UserID"] = (string)user["UserID"] }
             };
@@ -123,8 +138,9 @@ namespace Solsalio.ServerStandIn
                 && r.Controller.Equals(controller, StringComparison.OrdinalIgnoreCase) && r.Action.Equals(action, StringComparison.OrdinalIgnoreCase));
 
         /// <summary>Keeps a posted object under its type name; an id of 0 or less gets the next free one. An object of a
-        /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id, so the
-        /// columns a procedure kept and the properties a route kept stay together.</summary>
+        /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id (or, for a
+        /// join with a "key", with the same values of the key's properties), so the columns a procedure kept and the
+        /// properties a route kept stay together.</summary>
         public JObject Keep(string type, JObject item)
         {
             lock (gate)
@@ -140,6 +156,8 @@ namespace Solsalio.ServerStandIn
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
                     id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
                 JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                if (before == null && join?.Key.Count > 0)
+                    before = kept.FirstOrDefault(k => join.Key.All(p => JToken.DeepEquals(k[p], item[p])));
                 if (before != null)
                     kept.Remove(before);
                 if (before != null && join != null)
@@ -431,7 +449,7 @@ namespace Solsalio.ServerStandIn
                 DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
                 foreach (DataColumn column in table.Columns)
                     row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(column.ColumnName)
-                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
+                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
                 table.Rows.Add(row);
             }
             return answer;
@@ -568,15 +586,20 @@ namespace Solsalio.ServerStandIn
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
     /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
-    /// reads: the patient's dose information, last dose, orders).</summary>
+    /// reads: the patient's dose information, last dose, orders). "defaults" gives what a column answers for a record
+    /// without a value for it; "key" the properties that together tell a record of a type without an id. The join named
+    /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them
+    /// too.</summary>
     public class Join
     {
         public readonly string Name, Type, Id, Stamp;
-        public readonly List<string> Procedures;
+        public readonly List<string> Procedures, Key;
         public readonly Dictionary<string, string> Columns, Match, List;
         public readonly Dictionary<string, JObject> Changes;
         public readonly JObject From;
         public readonly Dictionary<string, string> Compose;
+        // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
+        public readonly JObject Defaults;
 
         public Join(string name, JObject seed)
         {
@@ -591,6 +614,8 @@ namespace Solsalio.ServerStandIn
             List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = seed["from"] as JObject;
             Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
+            Defaults = (JObject)seed["defaults"] ?? new JObject();
+            Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -669,6 +694,9 @@ namespace Solsalio.ServerStandIn
                 store.KeepQuery(RequestType, query);
                 return Empty(true);
             }
+            // a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]) posts its items under _items
+            if (posted is JObject fields && fields["_items"] is JArray listed)
+                posted = new JArray(listed.Take((int?)fields["_size"] ?? listed.Count));
             if (save && posted is JObject || save && posted is JArray)
             {
                 var kept = (posted is JArray many ? many.Children<JObject>().ToList() : new List<JObject> { (JObject)posted }).Select(o => store.Keep(type, o)).ToList();
