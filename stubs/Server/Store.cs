@@ -31,11 +31,12 @@ namespace Solsalio.ServerStandIn
         {
             users = JArray.Parse(File.ReadAllText(Path.Combine(seedFolder, "users.json")));
             config = JObject.Parse(File.ReadAllText(Path.Combine(seedFolder, "config.json")));
-            // each kind of seed may stand in several files (objects.json, objects.patients.json, ...): objects add up,
-            // a procedure's entry or a route of a later file takes the place of an earlier one
+            // each kind of seed may stand in several files (objects.json, objects.patients.json, ...): objects add up (one
+            // that stands twice the same is kept once), a procedure's entry or a route of a later file takes the place of
+            // an earlier one
             foreach (string file in SeedFiles(seedFolder, "objects", "json"))
                 foreach (var type in JObject.Parse(File.ReadAllText(file)).Properties())
-                    objects[type.Name] = objects.GetValueOrDefault(type.Name, new List<JObject>()).Concat(type.Value.Children<JObject>()).ToList();
+                    objects[type.Name] = objects.GetValueOrDefault(type.Name, new List<JObject>()).Concat(type.Value.Children<JObject>()).Distinct(new JTokenEqualityComparer()).Cast<JObject>().ToList();
             foreach (string file in SeedFiles(seedFolder, "tables", "json"))
                 foreach (var proc in JObject.Parse(File.ReadAllText(file)).Properties())
                     procedures[proc.Name] = (JObject)proc.Value;

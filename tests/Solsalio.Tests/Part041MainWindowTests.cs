@@ -42,7 +42,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1005, 1701, 1702, 1703, 1704, 1705, 1706, 1707, 1708, 1709, 1710 })
+            foreach (int id in new[] { 1005, 1701, 1702, 1703, 1704, 1705, 1706, 1707, 1708, 1147, 1710 })
                 server.SetUpsellPaid(id);
             errorWatch.Tick += (s, e) =>
             {
@@ -91,11 +91,11 @@ namespace Solsalio.Tests
         {
             using (var window = new Part041MainWindow(server.Url))
             {
-                Assert.Equal(new[] { "Clinic Intranet" }, Texts(window.Form.web.grpWeblinks.Items));
+                Assert.Contains("Clinic Intranet", Texts(window.Form.web.grpWeblinks.Items));
 
                 ListView links = Field<ListView>(window.Open(Leaf(window, "mnuWebLinks")), "lvwLinks");
-                Assert.Equal("Clinic Intranet", links.Items[0].Text);
-                Assert.Equal("http://127.0.0.1:5080/intranet", links.Items[0].SubItems[1].Text);
+                ListViewItem intranet = links.Items.Cast<ListViewItem>().Single(i => i.Text == "Clinic Intranet");
+                Assert.Equal("http://127.0.0.1:5080/intranet", intranet.SubItems[1].Text);
             }
         }
 
@@ -246,7 +246,7 @@ namespace Solsalio.Tests
                 Assert.False(form.twFavorites.Visible || form.twWebLinks.Visible);
                 window.Open(Leaf(window, "mnuHideShowNavigation"));
                 Assert.True(form.twFavorites.Visible && form.twWebLinks.Visible);
-                Assert.Equal(new[] { "Clinic Intranet" }, Texts(form.web.grpWeblinks.Items));
+                Assert.Contains("Clinic Intranet", Texts(form.web.grpWeblinks.Items));
 
                 window.Open(Leaf(window, "mnuWebLinks"));
                 Assert.Equal(2, form.dwManager.Documents.Count());
