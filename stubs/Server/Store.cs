@@ -447,7 +447,8 @@ namespace Solsalio.ServerStandIn
                 {
                     // the row's key is the record's id
                     record.Remove(join.PropertyOf(idColumn));
-                    record[join.Id] = id == DBNull.Value ? 0 : JToken.FromObject(id);
+                    // (a key sent as text, as positional values come, is the number it holds)
+                    record[join.Id] = id == DBNull.Value ? 0 : id is string text && long.TryParse(text, out long number) ? number : JToken.FromObject(id);
                 }
                 record = Keep(join.Type, record);
                 if (idColumn != null && join.Id != null && IsNumeric(changes.Columns[idColumn].DataType))

@@ -70,17 +70,17 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// 041 area D, inventory: each screen opened from its Inventory menu item behind the licence
-    /// check, its main action taken as a user does, and what it saved read back in the screen
-    /// that lists it.
+    /// The inventory screens as a user drives them: the main window behind the licence check on
+    /// the area's stand-in, each screen opened from its Inventory menu item, fields typed, combos
+    /// and grid rows picked, buttons clicked; the dialogs each shows answered and kept.
     /// </summary>
-    public class Part041InventoryTests : IClassFixture<Part041InventoryServer>, IDisposable
+    public abstract class Part041InventoryScreens : IDisposable
     {
-        private readonly Part041ServerStandIn server;
-        private readonly Part041MainWindow window;
-        private readonly Part041InventoryDialogs dialogs = new Part041InventoryDialogs();
+        protected readonly Part041ServerStandIn server;
+        protected readonly Part041MainWindow window;
+        protected readonly Part041InventoryDialogs dialogs = new Part041InventoryDialogs();
 
-        public Part041InventoryTests(Part041InventoryServer fixture)
+        protected Part041InventoryScreens(Part041InventoryServer fixture)
         {
             server = fixture.Server;
             window = new Part041MainWindow(server.Url);
@@ -89,24 +89,31 @@ namespace Solsalio.Tests
 
         public void Dispose()
         {
-            dialogs.Dispose();
-            window.Dispose();
-            // no screen of a job showed an error
-            Assert.DoesNotContain(dialogs.Shown, d => d.StartsWith("ErrorDisplay"));
+            try
+            {
+                // no screen of a job showed an error
+                Assert.DoesNotContain(dialogs.Shown, d => d.StartsWith("ErrorDisplay"));
+            }
+            finally
+            {
+                // what closing the main window shows is answered too (the patient bar's text change queues work on it)
+                window.Dispose();
+                dialogs.Dispose();
+            }
         }
 
-        private Control Open(string menu)
+        protected Control Open(string menu)
         {
             return (Control)window.Open(window.MenuLeaves().Single(l => l.AccessibleName == menu));
         }
 
-        private static T Find<T>(Control screen, string name) where T : Control
+        protected static T Find<T>(Control screen, string name) where T : Control
         {
             return (T)screen.Controls.Find(name, true).Single();
         }
 
         /// <summary>Clicks a button as a user does: focus leaves the field typed in, which writes it to its binding.</summary>
-        private static void Click(Control screen, string button)
+        protected static void Click(Control screen, string button)
         {
             Button b = Find<Button>(screen, button);
             b.Focus();
@@ -114,7 +121,7 @@ namespace Solsalio.Tests
         }
 
         /// <summary>Types into a field as a user does: it has the focus while it changes.</summary>
-        private static void Type(Control screen, string field, string text)
+        protected static void Type(Control screen, string field, string text)
         {
             Control c = Find<Control>(screen, field);
             c.Focus();
@@ -122,7 +129,7 @@ namespace Solsalio.Tests
         }
 
         /// <summary>Picks a combo's item as a user does, with the focus on the combo.</summary>
-        private static void Choose(Control screen, string combo, object value)
+        protected static void Choose(Control screen, string combo, object value)
         {
             ComboBox c = Find<ComboBox>(screen, combo);
             c.Focus();
@@ -130,7 +137,7 @@ namespace Solsalio.Tests
         }
 
         /// <summary>Clicks the grid row whose column holds the value, as a user does.</summary>
-        private static void SelectRow(Control screen, string grid, string column, string value)
+        protected static void SelectRow(Control screen, string grid, string column, string value)
         {
             Xceed.Grid.GridControl g = Find<Xceed.Grid.GridControl>(screen, grid);
             Xceed.Grid.DataRow row = g.DataRows[Column(screen, grid, column).IndexOf(value)];
@@ -140,9 +147,91 @@ namespace Solsalio.Tests
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
         }
 
-        private static List<string> Column(Control screen, string grid, string column)
+        protected static List<string> Column(Control screen, string grid, string column)
         {
             return Find<Xceed.Grid.GridControl>(screen, grid).DataRows.Cast<Xceed.Grid.DataRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
+        // the seed's drug and dose types (code tables 7 and 60), bulk and unit inventory unit types (code tables 80, 81);
+        // the seed has dispensing rules for Methadone liquid and film and Buprenorphine liquid
+        protected const int Methadone = 4, Buprenorphine = 5, Liquid = 33, Tablet = 34, Film = 35, LiquidBulkBottle = 1, Unit = 2;
+
+        /// <summary>Adds a bulk bottle through Add to Bulk, as a user does.</summary>
+        protected Control AddBulkBottle(string lot, string bottle, string mgs, int drug = Methadone, int dose = Liquid)
+        {
+            Control bulk = Open("mnuAddtoBulk");
+            Choose(bulk, "cboDrugType", drug);
+            Choose(bulk, "cboDoseType", dose);
+            Choose(bulk, "cboBulkType", LiquidBulkBottle);
+            Click(bulk, "btnNew");
+            Find<CheckBox>(bulk, "chkAutoGenerate").Checked = false;
+            Type(bulk, "txtLotNumber", lot);
+            Type(bulk, "txtBottleNumber", bottle);
+            Type(bulk, "txtNumberOfBottles", "1");
+            Type(bulk, "txtMgsInEachBottle", mgs);
+            Click(bulk, "btnSave");
+            return bulk;
+        }
+
+        protected static string Status(Control bottles, string bottle)
+        {
+            return Column(bottles, "grdDetails", "status_desc")[Column(bottles, "grdDetails", "bottle_number").IndexOf(bottle)];
+        }
+
+        /// <summary>Opens a bulk bottle on this workstation through Open/Close Bottles.</summary>
+        protected Control OpenBulkBottle(string bottle, int drug, int dose)
+        {
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDrugType", drug);
+            Choose(bottles, "cboDoseType", dose);
+            SelectRow(bottles, "grdDetails", "bottle_number", bottle);
+            Click(bottles, "btnOpenClose");
+            return bottles;
+        }
+
+        /// <summary>A unit of Methadone film of the amount, added from an open film bulk bottle (opened here unless one is).</summary>
+        protected void AddUnit(string mgs)
+        {
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDoseType", Film);
+            if (!Column(bottles, "grdDetails", "status_desc").Contains("Open"))
+            {
+                AddBulkBottle("LOT-F", "F-" + mgs, "1000", Methadone, Film);
+                OpenBulkBottle("F-" + mgs, Methadone, Film);
+            }
+            Control units = Open("mnuAddtoUnitsFromBulk");
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Type(units, "txtNoOfUnits", "1");
+            Type(units, "txtTotalamount", mgs);
+            Click(units, "btnAddbyHand");
+        }
+
+        /// <summary>Shows the Methadone film units of the amount in a unit screen (Unit Totals, Reconcile, Add to Existing).</summary>
+        protected Control ShowUnits(string menu, string mgs)
+        {
+            Control units = Open(menu);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            if (Column(units, "grdMaster", "current_amount").Select(Convert.ToDecimal).Contains(Convert.ToDecimal(mgs)))
+            {
+                SelectRow(units, "grdMaster", "current_amount", Column(units, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == Convert.ToDecimal(mgs)));
+            }
+            return units;
+        }
+    }
+
+    /// <summary>
+    /// 041 area D, inventory: each screen opened from its Inventory menu item behind the licence
+    /// check, its main action taken as a user does, and what it saved read back in the screen
+    /// that lists it.
+    /// </summary>
+    public class Part041InventoryTests : Part041InventoryScreens, IClassFixture<Part041InventoryServer>
+    {
+        public Part041InventoryTests(Part041InventoryServer fixture) : base(fixture)
+        {
         }
 
         [Fact]
@@ -162,10 +251,6 @@ namespace Solsalio.Tests
             ComboBox offered = Find<ComboBox>(Open("mnuAddtoBulk"), "cboSupplier");
             Assert.Contains("Northwind Pharma", offered.Items.Cast<object>().Select(offered.GetItemText));
         }
-
-        // the seed's drug and dose types (code tables 7 and 60), bulk and unit inventory unit types (code tables 80, 81);
-        // the seed has dispensing rules for Methadone liquid and film and Buprenorphine liquid
-        private const int Methadone = 4, Buprenorphine = 5, Liquid = 33, Tablet = 34, Film = 35, LiquidBulkBottle = 1, Unit = 2;
 
         [Fact]
         public void DispensingRuleSavedIsListedAndTheSameRuleAgainIsRefused()
@@ -190,23 +275,6 @@ namespace Solsalio.Tests
             Assert.Equal(1, Column(Open("mnuInventoryRules"), "grdDetails", "dose_type_description").Count(d => d == "Tablet"));
             // the rule now lets bulk of that drug and dose be added
             Assert.NotNull(window.Form.inventoryDispenseCollection.GetInventoryDispense(Methadone, Tablet, 0, 1));
-        }
-
-        /// <summary>Adds a bulk bottle through Add to Bulk, as a user does.</summary>
-        private Control AddBulkBottle(string lot, string bottle, string mgs, int drug = Methadone, int dose = Liquid)
-        {
-            Control bulk = Open("mnuAddtoBulk");
-            Choose(bulk, "cboDrugType", drug);
-            Choose(bulk, "cboDoseType", dose);
-            Choose(bulk, "cboBulkType", LiquidBulkBottle);
-            Click(bulk, "btnNew");
-            Find<CheckBox>(bulk, "chkAutoGenerate").Checked = false;
-            Type(bulk, "txtLotNumber", lot);
-            Type(bulk, "txtBottleNumber", bottle);
-            Type(bulk, "txtNumberOfBottles", "1");
-            Type(bulk, "txtMgsInEachBottle", mgs);
-            Click(bulk, "btnSave");
-            return bulk;
         }
 
         [Fact]
@@ -247,11 +315,6 @@ namespace Solsalio.Tests
             Assert.Equal("Closed", Status(Open("mnuOpenCloseBottles"), "O-1"));
         }
 
-        private static string Status(Control bottles, string bottle)
-        {
-            return Column(bottles, "grdDetails", "status_desc")[Column(bottles, "grdDetails", "bottle_number").IndexOf(bottle)];
-        }
-
         [Fact]
         public void OrderPlacedForTheClinicsItemsIsListedForReceivingAndWhatIsReceivedIsKeptWithIt()
         {
@@ -283,17 +346,6 @@ namespace Solsalio.Tests
             orders = Find<ComboBox>(receiving, "cboOrders");
             orders.SelectedIndex = orders.Items.Cast<object>().Select(orders.GetItemText).ToList().IndexOf(number);
             Assert.Equal(2, Find<Xceed.Grid.GridControl>(receiving, "grdDetails").DataRows[0].Cells["QuantityReceived"].Value);
-        }
-
-        /// <summary>Opens a bulk bottle on this workstation through Open/Close Bottles.</summary>
-        private Control OpenBulkBottle(string bottle, int drug, int dose)
-        {
-            Control bottles = Open("mnuOpenCloseBottles");
-            Choose(bottles, "cboDrugType", drug);
-            Choose(bottles, "cboDoseType", dose);
-            SelectRow(bottles, "grdDetails", "bottle_number", bottle);
-            Click(bottles, "btnOpenClose");
-            return bottles;
         }
 
         [Fact]
@@ -380,39 +432,6 @@ namespace Solsalio.Tests
             Assert.Contains(dialogs.Shown, d => d.Contains("Bulk Inventory was Transferred successfully"));
         }
 
-        /// <summary>A unit of Methadone film of the amount, added from an open film bulk bottle (opened here unless one is).</summary>
-        private void AddUnit(string mgs)
-        {
-            Control bottles = Open("mnuOpenCloseBottles");
-            Choose(bottles, "cboDoseType", Film);
-            if (!Column(bottles, "grdDetails", "status_desc").Contains("Open"))
-            {
-                AddBulkBottle("LOT-F", "F-" + mgs, "1000", Methadone, Film);
-                OpenBulkBottle("F-" + mgs, Methadone, Film);
-            }
-            Control units = Open("mnuAddtoUnitsFromBulk");
-            Choose(units, "cboDrugType", Methadone);
-            Choose(units, "cboDoseType", Film);
-            Choose(units, "cboUnitInventoryType", Unit);
-            Type(units, "txtNoOfUnits", "1");
-            Type(units, "txtTotalamount", mgs);
-            Click(units, "btnAddbyHand");
-        }
-
-        /// <summary>Shows the Methadone film units of the amount in a unit screen (Unit Totals, Reconcile, Add to Existing).</summary>
-        private Control ShowUnits(string menu, string mgs)
-        {
-            Control units = Open(menu);
-            Choose(units, "cboUnitInventoryType", Unit);
-            Choose(units, "cboDrugType", Methadone);
-            Choose(units, "cboDoseType", Film);
-            if (Column(units, "grdMaster", "current_amount").Select(Convert.ToDecimal).Contains(Convert.ToDecimal(mgs)))
-            {
-                SelectRow(units, "grdMaster", "current_amount", Column(units, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == Convert.ToDecimal(mgs)));
-            }
-            return units;
-        }
-
         [Fact]
         public void UnitReconciledAwayLeavesUnitTotalsAndOneAddedByReconcilingIsListed()
         {
@@ -451,6 +470,48 @@ namespace Solsalio.Tests
             Click(existing, "btnAddbyHand");
             Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Failed") || d.Contains("required"));
             Assert.Contains(20m, Column(ShowUnits("mnuUnitInventoryTotals", "20"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
+        }
+
+        [Fact]
+        public void PumpDosesListsTheBulkBottlesAndLocksItsDosesOnAWorkstationWithoutAPump()
+        {
+            AddBulkBottle("LOT-P", "P-1", "1000");
+            Control pump = Open("mnuPumpDoses");
+
+            Assert.Contains("P-1", Column(pump, "grdDetails", "bottle_number"));
+            Assert.Equal("Pump is not configured for use", Find<Control>(pump, "lblPumpInfo").Text);
+            Assert.False(Find<Control>(pump, "txtDoseAmount").Enabled);
+            Assert.False(Find<Button>(pump, "btnPumpDoses").Enabled);
+        }
+    }
+
+    /// <summary>
+    /// 041 area D, the unit screen that takes a patient, on a stand-in of its own: once a patient
+    /// is kept, the main window the other tests build shows its patient bar's text before it has
+    /// a window handle (the bar's queued work then fails).
+    /// </summary>
+    public class Part041InventoryPatientTests : Part041InventoryScreens, IClassFixture<Part041InventoryServer>
+    {
+        public Part041InventoryPatientTests(Part041InventoryServer fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public void UnitReassignedToAPatientIsListedWithThePatientAndAnUnknownPatientIsRefused()
+        {
+            var saved = new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo { FirstName = "Una", LastName = "Unit", DisplayID = "P-2201", Active = true, SiteID = 1, HomeClinicID = 1 };
+            int patient = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(server.Url, saved)).Result.PatientID;
+            AddUnit("24");
+
+            Control reassign = ShowUnits("mnuReassignUnits", "24");
+            Type(reassign, "txtPatientId", "P-9999");
+            Click(reassign, "btnReassign");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Please Enter a valid PatientID and try again"));
+
+            Type(reassign, "txtPatientId", "P-2201");
+            Click(reassign, "btnReassign");
+            Control totals = ShowUnits("mnuUnitInventoryTotals", "24");
+            Assert.Contains(patient.ToString(), Column(totals, "grdDetail", "patient_id"));
         }
     }
 }
