@@ -72,8 +72,22 @@ namespace Solsalio.ServerStandIn
         #region sign-in
         public JObject FindUser(string logInName) => FindUserBy("LogInName", logInName);
 
-        public JObject FindUserBy(string field, string value) =>
-            users.Children<JObject>().FirstOrDefault(u => string.Equals((string)u[field], value, StringComparison.OrdinalIgnoreCase));
+        /// <summary>A user of seed/users.json, else one the client keeps: a record of the join named "Users", whose
+        /// columns it names by users.json's properties.</summary>
+        public JObject FindUserBy(string field, string value)
+        {
+            lock (gate)
+                return users.Children<JObject>().Concat(joins.TryGetValue("Users", out Join kept) ? objects.GetValueOrDefault(kept.Type, new List<JObject>()) : new List<JObject>())
+                    .FirstOrDefault(u => string.Equals((string)u[field], value, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>The password as the log-on sends it (CryptoService.EncryptStringAES): users.json gives it; a user the
+        /// client keeps has the password it saved (CryptoService.Encrypt with the client's key), read back as the
+        /// server does.</summary>
+        public static string Response(JObject user) =>
+            (string)user["Response"] ?? (user["StoredPassword"] is JToken stored
+                ? Tortara.Framework.Cryptography.CryptoService.EncryptStringAES(Tortara.Framework.Cryptography.CryptoService.Decrypt(Tortara.Framework.Cryptography.CryptoService.GetEncryptionKey(), (string)stored))
+                : null);
 
         /// <summary>The SerializableRemotePrincipal of a classic log-on.</summary>
         public JObject LogIn(JObject user)
@@ -83,10 +97,11 @@ namespace Solsalio.ServerStandIn
                 ["UserID"] = (string)user["UserID"],
                 ["UserIDActual"] = (long)user["UserID"],
                 ["AuthenticationToken"] = Guid.NewGuid().ToString(),
-                ["SolsalioUserDisplayID"] = user["DisplayID"],
+                ["SolsalioUserDisplayID"] = user["DisplayID"] ?? user["LogInName"],
                 ["SiteName"] = user["SiteName"],
-                ["WebAPITimeout"] = user["WebAPITimeout"],
-                ["Roles"] = user["Roles"],
+                // a user the client keeps has no timeout (the client then sets none) and no roles
+                ["WebAPITimeout"] = user["WebAPITimeout"] ?? 0,
+                ["Roles"] = user["Roles"] ?? new JArray(),
                 ["AuthMode"] = 0,
                 ["Identity"] = new JObject { ["Name"] = (string)user["UserID"], ["UserID"] = (string)user["UserID"] }
             };
@@ -123,8 +138,9 @@ namespace Solsalio.ServerStandIn
                 && r.Controller.Equals(controller, StringComparison.OrdinalIgnoreCase) && r.Action.Equals(action, StringComparison.OrdinalIgnoreCase));
 
         /// <summary>Keeps a posted object under its type name; an id of 0 or less gets the next free one. An object of a
-        /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id, so the
-        /// columns a procedure kept and the properties a route kept stay together.</summary>
+        /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id (or, for a
+        /// join with a "key", with the same values of the key's properties), so the columns a procedure kept and the
+        /// properties a route kept stay together.</summary>
         public JObject Keep(string type, JObject item)
         {
             lock (gate)
@@ -140,11 +156,13 @@ namespace Solsalio.ServerStandIn
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
                     id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
                 JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                if (before == null && join?.Key.Count > 0)
+                    before = kept.FirstOrDefault(k => join.Key.All(p => JToken.DeepEquals(k[p], item[p])));
                 if (before != null)
                     kept.Remove(before);
                 if (before != null && join != null)
                 {
-                    before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+                    before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, PropertyNameComparison = StringComparison.OrdinalIgnoreCase });
                     item = before;
                 }
                 kept.Add(item);
@@ -154,6 +172,7 @@ namespace Solsalio.ServerStandIn
 
         public void Remove(string type, JObject item, IDictionary<string, string> query)
         {
+            query = Named(type, query);
             lock (gate)
             {
                 if (!objects.TryGetValue(type, out var kept))
@@ -170,8 +189,13 @@ namespace Solsalio.ServerStandIn
         /// under the join's column names they lack (the names other readers read them by).</summary>
         public List<JObject> Find(string type, IDictionary<string, string> query)
         {
+            query = Named(type, query);
             lock (gate)
             {
+                // a composed type (a join's "compose"): one object of the kept objects of each part's type the query selects
+                if (JoinOfType(type)?.Compose.Count > 0)
+                    return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
+                        ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
                 Join join = JoinOfType(type);
                 var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
                 foreach (JObject record in found)
@@ -180,6 +204,22 @@ namespace Solsalio.ServerStandIn
                             record[column] = value.DeepClone();
                 return found;
             }
+        }
+
+        /// <summary>A change a route sends as its query (a GET naming the record's id and the new values): kept as the
+        /// properties the parameters name, added to the joined record with that id.</summary>
+        public JObject KeepQuery(string type, IDictionary<string, string> query) =>
+            Keep(type, new JObject(Named(type, query).Select(q => new JProperty(q.Key, long.TryParse(q.Value, out long number) ? (JToken)number : q.Value))));
+
+        public bool IsJoined(string type) => JoinOfType(type) != null;
+
+        /// <summary>A route's query parameters under the properties of a joined type: a parameter is read as the join reads
+        /// a column of that name.</summary>
+        Dictionary<string, string> Named(string type, IDictionary<string, string> query)
+        {
+            Join join = JoinOfType(type);
+            return query.GroupBy(q => join?.PropertyOf(q.Key) ?? q.Key, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.First().Value, StringComparer.OrdinalIgnoreCase);
         }
 
         public void SetUpsellPaid(int itemID)
@@ -209,7 +249,8 @@ namespace Solsalio.ServerStandIn
             return true;
         }
 
-        JProperty IdProperty(string type, JObject item) =>
+        /// <summary>An object's id: the property its join names, else "{type}ID", else "ID".</summary>
+        public JProperty IdProperty(string type, JObject item) =>
             (JoinOfType(type)?.Id is string id ? item.Property(id, StringComparison.OrdinalIgnoreCase) : null)
             ?? item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
 
@@ -304,14 +345,15 @@ namespace Solsalio.ServerStandIn
             }
         }
 
-        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select); a column
-        /// no row holds yet is an int when it names an id, else text.</summary>
+        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select; a joined
+        /// table's records in the seed shape given under the table's name, if any); a column no row holds yet is an
+        /// int when it names an id, else text.</summary>
         public DataSet Select(string tableName, params string[] columns)
         {
             lock (gate)
             {
                 if (!tables.TryGetValue(TableKey(tableName ?? ""), out var kept) && joins.TryGetValue(TableKey(tableName ?? ""), out Join join))
-                    kept = Joined(join, "", new Dictionary<string, object>());
+                    kept = Joined(join, tableName, new Dictionary<string, object>());
                 var set = new DataSet("NewDataSet");
                 var table = set.Tables.Add("Table");
                 foreach (string column in columns.Where(c => !string.IsNullOrEmpty(c)).Distinct())
@@ -382,7 +424,7 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
-        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" parameters.</summary>
+        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" and "list" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
@@ -396,17 +438,18 @@ namespace Solsalio.ServerStandIn
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
-                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
             foreach (JObject record in records)
             {
-                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
+                if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
+                    : Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
                     continue;
                 DataRow row = table.NewRow();
                 DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
                 foreach (DataColumn column in table.Columns)
                     row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(column.ColumnName)
-                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName), column.DataType);
+                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
                 table.Rows.Add(row);
             }
             return answer;
@@ -428,8 +471,10 @@ namespace Solsalio.ServerStandIn
         /// names, added to the record with its key (a new key written back into the row).</summary>
         void ChangeJoined(Join join, string procedure, DataTable changes, string mode, string keyColumn)
         {
-            string idColumn = keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
-                : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+            // the key: the join's id column when the rows carry it (a form that sends every column as an in/out parameter
+            // names no identity), else the column of the caller's key parameter, else the first id column
+            string idColumn = join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+                : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
             foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
             {
@@ -445,9 +490,8 @@ namespace Solsalio.ServerStandIn
                 JObject record = join.ToObject(change, procedure);
                 if (idColumn != null && join.Id != null)
                 {
-                    // the row's key is the record's id
+                    // the row's key is the record's id (a key sent as text, as positional values are, the number it reads)
                     record.Remove(join.PropertyOf(idColumn));
-                    // (a key sent as text, as positional values come, is the number it holds)
                     record[join.Id] = id == DBNull.Value ? 0 : id is string text && long.TryParse(text, out long number) ? number : JToken.FromObject(id);
                 }
                 record = Keep(join.Type, record);
@@ -534,19 +578,28 @@ namespace Solsalio.ServerStandIn
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
-    /// the rows whose column (text: starting with the value; a date: on its day) fits. "stamp" names the property a save
+    /// the rows whose column (text: starting with the value; a date: on its day) fits; "list" the parameters that select
+    /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
     /// "column" equals the record's "by" column (a favorite's menu row). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
-    /// parameter of that name it is sent (null: it removes the record).</summary>
+    /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
+    /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
+    /// reads: the patient's dose information, last dose, orders). "defaults" gives what a column answers for a record
+    /// without a value for it; "key" the properties that together tell a record of a type without an id. The join named
+    /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them
+    /// too.</summary>
     public class Join
     {
         public readonly string Name, Type, Id, Stamp;
-        public readonly List<string> Procedures;
-        public readonly Dictionary<string, string> Columns, Match;
+        public readonly List<string> Procedures, Key;
+        public readonly Dictionary<string, string> Columns, Match, List;
         public readonly Dictionary<string, JObject> Changes;
         public readonly JObject From;
+        public readonly Dictionary<string, string> Compose;
+        // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
+        public readonly JObject Defaults;
 
         public Join(string name, JObject seed)
         {
@@ -558,7 +611,11 @@ namespace Solsalio.ServerStandIn
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = seed["from"] as JObject;
+            Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
+            Defaults = (JObject)seed["defaults"] ?? new JObject();
+            Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -631,6 +688,15 @@ namespace Solsalio.ServerStandIn
                 store.Remove(type, posted as JObject, query);
                 return Empty(true);
             }
+            if (!delete && Method == "GET" && RequestType != "" && store.IsJoined(RequestType))
+            {
+                // a GET that names a joined request type sends a change as its query (the record's id and the new values)
+                store.KeepQuery(RequestType, query);
+                return Empty(true);
+            }
+            // a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]) posts its items under _items
+            if (posted is JObject fields && fields["_items"] is JArray listed)
+                posted = new JArray(listed.Take((int?)fields["_size"] ?? listed.Count));
             if (save && posted is JObject || save && posted is JArray)
             {
                 var kept = (posted is JArray many ? many.Children<JObject>().ToList() : new List<JObject> { (JObject)posted }).Select(o => store.Keep(type, o)).ToList();
@@ -640,7 +706,7 @@ namespace Solsalio.ServerStandIn
                     return Json(new JArray(kept));
                 if (Kind == "number")
                 {
-                    var id = kept.Last().Properties().FirstOrDefault(p => p.Name.Equals(type + "ID", StringComparison.OrdinalIgnoreCase) || p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase));
+                    var id = store.IdProperty(type, kept.Last());
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
                 return Empty(true);
@@ -669,22 +735,40 @@ namespace Solsalio.ServerStandIn
                 return Json(new JArray(store.Find(AnswerType, query)));
             if (Kind == "dataset" && AnswerType != "")
                 return Json(new JObject { ["Table"] = new JArray(store.Find(AnswerType, query)) });
-            if (Kind == "object" && AnswerType != "")
+            if (Kind == "bool" && AnswerType != "")
+                // whether a kept object of the answer type has the ids the query names
+                return new Reply { Text = store.Find(AnswerType, query).Count > 0 ? "true" : "false" };
+            // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one
+            var ids = query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).ToList();
+            if ((Kind == "object" || Kind == "object?") && AnswerType != "" && !(ids.Count > 0 && ids.All(v => v == "0" || v == "-1")))
             {
+                // "object?": null when none is kept, where the client tests the answer for null
                 var found = store.Find(AnswerType, query);
-                return Json(found.Count > 0 ? found.Last() : new JObject());
+                return Json(found.Count > 0 ? found.Last() : Kind == "object?" ? JValue.CreateNull() : new JObject());
+            }
+            if (Kind == "field")
+            {
+                // "Type.Property": that property of the kept object the query selects (null when none is kept)
+                string[] field = AnswerType.Split('.');
+                var found = store.Find(field[0], query);
+                return Json(found.Count > 0 ? found.Last().Property(field[1], StringComparison.OrdinalIgnoreCase)?.Value ?? JValue.CreateNull() : JValue.CreateNull());
             }
             return Empty(false);
         }
 
-        /// <summary>The empty answer of the type the client reads; "done" answers a successful change.</summary>
+        /// <summary>The empty answer of the type the client reads (a string route: the text its answer type gives, the client's
+        /// own word for none); "done" answers a successful change.</summary>
         Reply Empty(bool done)
         {
             switch (Kind)
             {
                 case "number": return new Reply { Text = done ? "1" : "0" };
+                // a result code: 0 when the change was made (what the scheduler's routes answer)
+                case "code": return new Reply { Text = "0" };
+                // "json": the answer type column holds the answer itself (a fixed value, e.g. counts the client shows)
+                case "json": return new Reply { Text = AnswerType };
                 case "bool": return new Reply { Text = done ? "true" : "false" };
-                case "string": return new Reply { Text = "\"\"" };
+                case "string": return new Reply { Text = JsonConvert.ToString(AnswerType) };
                 case "guid": return new Reply { Text = "\"" + Guid.Empty + "\"" };
                 case "null": return new Reply { Text = "null" };
                 case "dataset": return new Reply { Text = "{\"Table\":[]}" };
