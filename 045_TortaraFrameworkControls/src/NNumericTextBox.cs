@@ -26,9 +26,8 @@ namespace Tortara.Framework.Controls
       Decimal = Real, DecimalNumber = Real, enuDecimal = Real, Double = Real, Float = Real,
       REAL = Real, real = Real, RealNumber = Real, NumberDouble = Real, PositiveDoubleType = Real,
       MixedNumber = Real, Number = Real, Numeric = Real, Standard = Real, Positive = Real,
-      NonJustified = Real,
-      CURR = Currency, CURRENCY = Currency, Money = Currency, MONEY = Currency,
-      AsAmount = Currency
+      NonJustified = Real, AsAmount = Real,
+      CURR = Currency, CURRENCY = Currency, Money = Currency, MONEY = Currency
     }
 
     /// <summary>

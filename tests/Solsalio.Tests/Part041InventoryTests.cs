@@ -189,16 +189,22 @@ namespace Solsalio.Tests
             return bottles;
         }
 
-        /// <summary>A unit of Methadone film of the amount, added from an open film bulk bottle (opened here unless one is).</summary>
-        protected void AddUnit(string mgs)
+        /// <summary>A Methadone film bulk bottle open on this workstation (added and opened here unless one is).</summary>
+        protected void OpenFilmBottle()
         {
             Control bottles = Open("mnuOpenCloseBottles");
             Choose(bottles, "cboDoseType", Film);
             if (!Column(bottles, "grdDetails", "status_desc").Contains("Open"))
             {
-                AddBulkBottle("LOT-F", "F-" + mgs, "1000", Methadone, Film);
-                OpenBulkBottle("F-" + mgs, Methadone, Film);
+                AddBulkBottle("LOT-F", "F-1", "1000", Methadone, Film);
+                OpenBulkBottle("F-1", Methadone, Film);
             }
+        }
+
+        /// <summary>A unit of Methadone film of the amount, added from the open film bulk bottle.</summary>
+        protected void AddUnit(string mgs)
+        {
+            OpenFilmBottle();
             Control units = Open("mnuAddtoUnitsFromBulk");
             Choose(units, "cboDrugType", Methadone);
             Choose(units, "cboDoseType", Film);
@@ -372,9 +378,7 @@ namespace Solsalio.Tests
         [Fact]
         public void UnitsAddedFromAnOpenBulkBottleAreShownInUnitTotalsAndAnEmptyUnitIsRefused()
         {
-            AddBulkBottle("LOT-U", "U-1", "1000", Methadone, Film);
-            OpenBulkBottle("U-1", Methadone, Film);
-
+            OpenFilmBottle();
             Control units = Open("mnuAddtoUnitsFromBulk");
             Choose(units, "cboDrugType", Methadone);
             Choose(units, "cboDoseType", Film);
@@ -465,10 +469,11 @@ namespace Solsalio.Tests
         {
             AddUnit("20");
             Control existing = ShowUnits("mnuAddtoExistingUnits", "20");
+            SelectRow(existing, "grdDetail", "current_amount", Column(existing, "grdDetail", "current_amount")[0]);
             Type(existing, "txtAmountToAdd", "10");
             Type(existing, "txtComments", "top up");
             Click(existing, "btnAddbyHand");
-            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Failed") || d.Contains("required"));
+            Assert.Empty(dialogs.Shown);
             Assert.Contains(20m, Column(ShowUnits("mnuUnitInventoryTotals", "20"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
         }
 
