@@ -449,8 +449,12 @@ namespace Solsalio.ServerStandIn
                 DataRow row = table.NewRow();
                 DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
                 foreach (DataColumn column in table.Columns)
-                    row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(column.ColumnName)
-                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
+                {
+                    // the pointed-at row's column of the same name, else of the name the join's columns give it
+                    string fromColumn = from != null && !from.Columns.Contains(column.ColumnName) ? join.PropertyOf(column.ColumnName) : column.ColumnName;
+                    row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(fromColumn)
+                        ? source[fromColumn] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
+                }
                 table.Rows.Add(row);
             }
             return answer;
@@ -583,7 +587,8 @@ namespace Solsalio.ServerStandIn
     /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
-    /// "column" equals the record's "by" column (a favorite's menu row). "changes" names the procedures, whatever their
+    /// "column" equals the record's "by" column (a favorite's menu row), under the column's own name or, where that row has
+    /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
     /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen

@@ -491,9 +491,9 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// 041 area D, the unit screen that takes a patient, on a stand-in of its own: once a patient
-    /// is kept, the main window the other tests build shows its patient bar's text before it has
-    /// a window handle (the bar's queued work then fails).
+    /// 041 area D, the screens that take a patient (Reassign Units, Prepare Daily Pour), on a
+    /// stand-in of their own: once a patient is kept, the main window the other tests build shows
+    /// its patient bar's text before it has a window handle (the bar's queued work then fails).
     /// </summary>
     public class Part041InventoryPatientTests : Part041InventoryScreens, IClassFixture<Part041InventoryServer>
     {
@@ -516,6 +516,37 @@ namespace Solsalio.Tests
             Type(reassign, "txtPatientId", "P-2201");
             Click(reassign, "btnReassign");
             Control totals = ShowUnits("mnuUnitInventoryTotals", "24");
+            Assert.Contains(patient.ToString(), Column(totals, "grdDetail", "patient_id"));
+        }
+
+        [Fact]
+        public void PrepareDailyPourListsTheDoseOfAPatientWithDoseInformation()
+        {
+            var saved = new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo { FirstName = "Dora", LastName = "Dose", DisplayID = "P-3301", Active = true, SiteID = 1, HomeClinicID = 1 };
+            int patient = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(server.Url, saved)).Result.PatientID;
+            // the patient's dose, as Dosing Information saves it
+            var dose = new Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation.DoseInfo { iPatientID = patient, dblCurrentDosage = 60, iDrugType = Methadone, iDoseType = Liquid };
+            System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.DoseInfoServiceWrapper.SaveDoseInfo(dose)).Wait();
+
+            Control pour = Open("mnuPrepareDailyPour");
+            Click(pour, "btnRefresh");
+
+            int row = Column(pour, "grdDailyPour", "display_id").IndexOf("P-3301");
+            Assert.Equal("Dose, Dora", Column(pour, "grdDailyPour", "patient_name")[row]);
+            Assert.Equal(60m, Convert.ToDecimal(Column(pour, "grdDailyPour", "dose_amount")[row]));
+
+            // prepared by hand from the open bulk bottle, the dose is a unit of the patient
+            AddBulkBottle("LOT-D", "D-1", "1000");
+            OpenBulkBottle("D-1", Methadone, Liquid);
+            pour = Open("mnuPrepareDailyPour");
+            Click(pour, "btnRefresh");
+            SelectRow(pour, "grdDailyPour", "display_id", "P-3301");
+            Click(pour, "btnPreparebyHand");
+            Control totals = Open("mnuUnitInventoryTotals");
+            Choose(totals, "cboUnitInventoryType", Unit);
+            Choose(totals, "cboDoseType", Film);
+            Choose(totals, "cboDoseType", Liquid);
+            SelectRow(totals, "grdMaster", "current_amount", Column(totals, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == 60m));
             Assert.Contains(patient.ToString(), Column(totals, "grdDetail", "patient_id"));
         }
     }
