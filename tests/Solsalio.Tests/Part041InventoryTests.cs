@@ -547,7 +547,7 @@ namespace Solsalio.Tests
             Choose(totals, "cboDoseType", Film);
             Choose(totals, "cboDoseType", Liquid);
             SelectRow(totals, "grdMaster", "current_amount", Column(totals, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == 60m));
-            Assert.Contains(patient.ToString(), Column(totals, "grdDetail", "patient_id"));
+            Assert.Contains("P-3301", Column(totals, "grdDetail", "display_id"));
         }
     }
 }
