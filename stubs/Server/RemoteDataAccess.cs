@@ -71,12 +71,17 @@ namespace Solsalio.ServerStandIn
             var values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             foreach (var p in named.Where(p => p.Name != null))
                 values[p.Name.TrimStart('@')] = p.Value;
+            // a seed name may mark its parameter "output" ("@comment_id output"); when one does, the others are inputs
             string[] names = store.ParameterNames(procedure);
+            bool[] outputs = names?.Select(n => n.EndsWith(" output", StringComparison.OrdinalIgnoreCase)).ToArray();
+            names = names?.Select(n => n.Split(' ')[0]).ToArray();
             for (int i = 0; names != null && i < positional.Count && i < names.Length; i++)
                 values[names[i].TrimStart('@')] = positional[i];
 
-            // the key of changed rows: the column of an output parameter (the identity), else of the first parameter
-            var key = named.FirstOrDefault(p => p.Output && p.Column != null).Column ?? named.FirstOrDefault(p => p.Column != null).Column;
+            // the key of changed rows: the column of an output parameter (the identity; an id column before another output,
+            // such as a change counter), else of the first parameter
+            var key = named.Where(p => p.Output && p.Column != null).OrderBy(p => p.Column.Equals("id", StringComparison.OrdinalIgnoreCase)
+                || p.Column.EndsWith("_id", StringComparison.OrdinalIgnoreCase) ? 0 : 1).FirstOrDefault().Column ?? named.FirstOrDefault(p => p.Column != null).Column;
 
             switch (mode)
             {
@@ -88,7 +93,8 @@ namespace Solsalio.ServerStandIn
                         // with the values sent, when it has their column; an output sent empty that no row fills is its
                         // column's empty value (0, false)
                         var sent = named.Count > 0 ? named : Enumerable.Range(0, Math.Max(positional.Count, names?.Length ?? 0)).Select(i =>
-                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: i < positional.Count ? positional[i] : null, Output: true)).ToList();
+                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: i < positional.Count ? positional[i] : null,
+                             Output: outputs == null || !outputs.Contains(true) || i < outputs.Length && outputs[i])).ToList();
                         DataTable row = store.Reads(procedure) ? store.Retrieve(procedure, values).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();

@@ -683,6 +683,12 @@ namespace Solsalio.ServerStandIn
             bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save")
                 || verb.StartsWith("accept") || verb.StartsWith("receive"));
             string type = RequestType != "" ? RequestType : Regex.Replace(action, "^(delete|remove|save|update|insert|add)", "", RegexOptions.IgnoreCase);
+            // "Type.member": the member of the posted object that is kept (a DTO that carries the record and the user)
+            if (type.Contains('.'))
+            {
+                posted = (posted as JObject)?.Property(type.Substring(type.IndexOf('.') + 1), StringComparison.OrdinalIgnoreCase)?.Value ?? posted;
+                type = type.Substring(0, type.IndexOf('.'));
+            }
 
             if (delete)
             {
@@ -701,7 +707,7 @@ namespace Solsalio.ServerStandIn
             if (save && posted is JObject || save && posted is JArray)
             {
                 var kept = (posted is JArray many ? many.Children<JObject>().ToList() : new List<JObject> { (JObject)posted }).Select(o => store.Keep(type, o)).ToList();
-                if (Kind == "object" && AnswerType == RequestType)
+                if (Kind == "object" && AnswerType == (RequestType.Contains('.') ? type : RequestType))
                     return Json(kept.Last());
                 if (Kind == "list")
                     return Json(new JArray(kept));

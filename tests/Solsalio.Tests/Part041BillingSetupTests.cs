@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Linq;
 using Solsalio.Client;
@@ -8,7 +9,8 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// 041 area E, billing setup: a billing provider added on Billing Providers is listed again
-    /// and offered by Billable Services, whose service saved for it is listed again.
+    /// and offered by Billable Services, whose service saved for it is listed again; a payment
+    /// rate change and a patient's billing authorization are saved and listed again.
     /// </summary>
     public class Part041BillingSetupTests : IClassFixture<Part041BillingWindow>
     {
@@ -48,6 +50,43 @@ namespace Solsalio.Tests
                 Assert.Equal("Main Billing", service["billing_provider_desc"]);
                 Assert.Equal("H0020", service["procedure_code"]);
                 Assert.Equal(12.5m, service["rate"]);
+            });
+            Assert.Empty(shown);
+        }
+
+        [Fact]
+        public void A_payment_rate_change_and_a_billing_authorization_are_saved_and_listed()
+        {
+            var shown = Dialogs(() =>
+            {
+                PaymentRateChange rates = billing.Open<PaymentRateChange>("mnuPaymentRateChange");
+                Assert.True(Click(rates, "btnNew"));
+                Get<Janus.Windows.CalendarCombo.CalendarCombo>(rates, "dteProcessDate").Value = DateTime.Today.AddDays(7);
+                Pick(rates, "cboFromChargeOption", "Per Dose");
+                Type(rates, "txtFromChargeAmount", "10.00");
+                Pick(rates, "cboToChargeOption", "Per Dose");
+                Type(rates, "txtToChargeAmount", "12.00");
+                Assert.True(Click(rates, "btnSave"));
+
+                DataRow change = Get<DataSet>(billing.Open<PaymentRateChange>("mnuPaymentRateChange"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+                Assert.Equal(DateTime.Today.AddDays(7), (DateTime)change["process_date"]);
+                Assert.Equal(12m, (decimal)change["to_amount"]);
+
+                int patient = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Abe", "Authorized", "P-3001");
+                var authorizations = billing.Open<Tortara.Framework.Forms.SdiChildDoc>("mnuBillingAuthorizations");
+                Assert.True(Click(authorizations, "btnNew"));
+                Pick(authorizations, "cboAuthorizationType", "Dosing");
+                Pick(authorizations, "cboJournalType", "Take-home Bottle");
+                Get<Janus.Windows.CalendarCombo.CalendarCombo>(authorizations, "dteStartDate").Value = DateTime.Today;
+                Get<Janus.Windows.CalendarCombo.CalendarCombo>(authorizations, "dteEndDate").Value = DateTime.Today.AddDays(30);
+                Type(authorizations, "txtNoofUnits", "30");
+                Type(authorizations, "txtAuthorizationNo", "A-77");
+                Assert.True(Click(authorizations, "btnSave"));
+
+                DataRow authorization = Get<DataSet>(billing.Open<Tortara.Framework.Forms.SdiChildDoc>("mnuBillingAuthorizations"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+                Assert.Equal(patient, (int)authorization["patient_id"]);
+                Assert.Equal("A-77", authorization["authorization_number"]);
+                Assert.Equal(30, (int)authorization["number_of_units"]);
             });
             Assert.Empty(shown);
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,7 +11,8 @@ namespace Solsalio.Tests
     /// <summary>
     /// 041 area E, payments: a payment taken on the Payments screen for the selected patient is
     /// listed by the Balance Journal and the Patient Transaction History, and Undo Payment undoes
-    /// it with a reason.
+    /// it with a reason; the patient's payment information is saved and shown again, and Reconcile
+    /// Balances adjusts its balance in the journal; a financial contract is saved with its items.
     /// </summary>
     public class Part041PaymentsTests : IClassFixture<Part041BillingWindow>
     {
@@ -65,7 +67,58 @@ namespace Solsalio.Tests
             Assert.Contains(shown, s => s.StartsWith("Undo Payment/Charge: Payment/Charge has been removed"));
 
             DataTable undone = Get<DataSet>(billing.Open<BalanceJournal>("mnuBalanceJournal"), "dataSet").Tables[0];
-            Assert.Equal("25", undone.Rows.Cast<DataRow>().Single(r => (decimal)r["amount"] == 25m)["void"]);
+            Assert.Equal("True", undone.Rows.Cast<DataRow>().Single(r => (decimal)r["amount"] == 25m)["void"]);
+        }
+
+        [Fact]
+        public void Payment_information_is_shown_again_and_a_reconciled_balance_is_listed_in_the_journal()
+        {
+            Dialogs(() =>
+            {
+                int patient = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Ruth", "Reckon", "P-2002");
+                PaymentInformation information = billing.Open<PaymentInformation>("mnuPaymentInformation");
+                Pick(information, "cboPaymentType", "Self Pay");
+                Pick(information, "cboPaymentOption", "Daily");
+                Assert.True(Click(information, "btnSave"));
+
+                information = billing.Open<PaymentInformation>("mnuPaymentInformation");
+                Assert.Equal("Self Pay", Get<ComboBox>(information, "cboPaymentType").Text);
+                Assert.Equal("Daily", Get<ComboBox>(information, "cboPaymentOption").Text);
+            });
+
+            // Reconcile Balances opens as a dialog on the patient's balances: the patient balance set to 10.00.
+            Dialogs(() => billing.Open<object>("mnuReconcileBalances"), DialogResult.OK, screen =>
+            {
+                Type(screen, "txtNewPatientBalance", "10.00");
+                Pick(screen, "cboAdjustmentReason", "Entered in error");
+                Assert.True(Click(screen, "btnReconcile"));
+            });
+
+            DataTable journal = Get<DataSet>(billing.Open<BalanceJournal>("mnuBalanceJournal"), "dataSet").Tables[0];
+            Assert.Equal(10m, (decimal)journal.Rows.Cast<DataRow>().Single()["amount"]);
+        }
+
+        [Fact]
+        public void A_financial_contract_is_refused_without_a_consequence_and_saved_with_one()
+        {
+            var shown = Dialogs(() =>
+            {
+                Part041Patients.AddAndSelect(billing.Window, billing.Server, "Carl", "Contract", "P-2003");
+                FinancialContract contract = billing.Open<FinancialContract>("mnuFinancialContract");
+                Get<Janus.Windows.CalendarCombo.CalendarCombo>(contract, "dtePaymentDate").Value = DateTime.Today.AddDays(7);
+                Type(contract, "txtPayment", "50.00");
+                Assert.True(Click(contract, "btnAdd"));
+                Assert.Equal(1, Get<Xceed.Grid.GridControl>(contract, "grdContractItems").DataRows.Count);
+
+                Assert.True(Click(contract, "btnSave"));
+                Assert.True(Get<Control>(contract, "lblError").Visible);
+                Assert.True(Get<Control>(contract, "btnSave").Enabled);
+
+                Pick(contract, "cboConsequences", "Dosing suspended");
+                Assert.True(Click(contract, "btnSave"));
+                Assert.False(Get<Control>(contract, "btnSave").Enabled);
+            }, DialogResult.No);
+            Assert.Equal(new[] { "Print Contract?: Would you like to print the contract at this time?" }, shown);
         }
     }
 }
