@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using Solsalio.Client;
 using Xunit;
 using static Solsalio.Tests.Part041BillingWindow;
@@ -10,7 +11,8 @@ namespace Solsalio.Tests
     /// <summary>
     /// 041 area E, billing setup: a billing provider added on Billing Providers is listed again
     /// and offered by Billable Services, whose service saved for it is listed again; a payment
-    /// rate change and a patient's billing authorization are saved and listed again.
+    /// rate change and a patient's billing authorization are saved and listed again; a service
+    /// rate changed is listed with its new rate.
     /// </summary>
     public class Part041BillingSetupTests : IClassFixture<Part041BillingWindow>
     {
@@ -87,6 +89,24 @@ namespace Solsalio.Tests
                 Assert.Equal(patient, (int)authorization["patient_id"]);
                 Assert.Equal("A-77", authorization["authorization_number"]);
                 Assert.Equal(30, (int)authorization["number_of_units"]);
+            });
+            Assert.Empty(shown);
+        }
+
+        [Fact]
+        public void A_service_rate_changed_is_listed_with_its_new_rate()
+        {
+            var shown = Dialogs(() =>
+            {
+                BillingServiceFunctionCodeRates rates = billing.Open<BillingServiceFunctionCodeRates>("mnuBillingServiceRates");
+                Assert.False(Get<Control>(rates, "btnNew").Enabled);
+                Assert.True(Click(rates, "btnEdit"));
+                Type(rates, "txtUOSRates", "15.00");
+                Assert.True(Click(rates, "btnSave"));
+
+                DataRow rate = Get<DataSet>(billing.Open<BillingServiceFunctionCodeRates>("mnuBillingServiceRates"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+                Assert.Equal("Methadone Dosing", rate["service_function_code_desc"]);
+                Assert.Equal(15m, (decimal)rate["uos_rate"]);
             });
             Assert.Empty(shown);
         }
