@@ -98,7 +98,7 @@ namespace Solsalio.Client
         private NRadioButton rbtnPayer;
         private NRadioButton rbtnCategory;
         private NButton btnChargeStatus;
-        private FormModes currentMode;
+        private FormModes currentMode = FormModes.View;
         private Xceed.Grid.DataRow dataRowTemplate1;
         private Xceed.Grid.ColumnManagerRow columnManagerRow1;
         private Xceed.Grid.GroupByRow groupByRow1;

@@ -1,0 +1,65 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using Solsalio.Client;
+using Tortara.Framework.Controls;
+using Xunit;
+using static Solsalio.Tests.Part041BillingWindow;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area E, charges: Charge Manager lists the charges the server keeps for a payer's
+    /// services in a date range (the seed's dosing charge), and a charge's patient
+    /// responsibility changed in it is listed again with its new amount.
+    /// </summary>
+    public class Part041ChargesTests : IClassFixture<Part041BillingWindow>, IDisposable
+    {
+        private readonly Part041BillingWindow billing;
+        private readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+
+        public Part041ChargesTests(Part041BillingWindow billing)
+        {
+            this.billing = billing;
+            // the screen shows and reads its amounts as US currency ("$12.50"), the culture of the clinics it serves
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+        }
+
+        /// <summary>Charge Manager opened on the payer's dosing charges of January 2026 (View Existing).</summary>
+        private BillingChargeMgmt ViewExisting()
+        {
+            BillingChargeMgmt charges = billing.Open<BillingChargeMgmt>("mnuChargeManager");
+            Get<NJanusCalendar>(charges, "dteFromDate").Value = new DateTime(2026, 1, 1);
+            Get<NJanusCalendar>(charges, "dteToDate").Value = new DateTime(2026, 1, 31);
+            Pick(charges, "cboPayer", "MC - Medi-Cal");
+            Get<NCheckedListBox>(charges, "clbServices").SelectedIndicesList = "1,";
+            Assert.True(Click(charges, "btnViewExisting"));
+            return charges;
+        }
+
+        [Fact]
+        public void A_charge_is_listed_and_its_patient_responsibility_changed_is_listed_again()
+        {
+            var shown = Dialogs(() =>
+            {
+                BillingChargeMgmt charges = ViewExisting();
+                var grid = Get<Xceed.Grid.GridControl>(charges, "grdMain");
+                Assert.Equal("P-1001", grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells["DisplayId"].Value);
+
+                Assert.True(Click(charges, "btnEdit"));
+                Type(charges, "ntxtPatientResponsibility", "$12.50");
+                Assert.True(Click(charges, "btnSave"));
+
+                grid = Get<Xceed.Grid.GridControl>(ViewExisting(), "grdMain");
+                Assert.Equal(12.50m, grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells["PatientResponsibility"].Value);
+            });
+            Assert.Empty(shown);
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+}
