@@ -78,6 +78,7 @@ namespace Solsalio.Client
 
         public BillingPayers()
         {
+            InitializeComponent();
         }
 
         private void InitForm()
