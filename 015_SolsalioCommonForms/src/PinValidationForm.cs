@@ -38,6 +38,8 @@ namespace Solsalio.Common.Forms
 			{
 				InitializeComponent();
 				_signerID = signerID;
+				// The code names no procedure that reads a PIN back; these are named after the ones
+				// PinEntryForm saves it with (update_client_pin_number_p, update_user_pin_number_p).
 				_procedureName = signeeType == 1 ? "validate_client_pin_number_p" : "validate_user_pin_number_p";
 
 				// Asked without a PIN, the procedure only tells whether one is on file.
