@@ -1,0 +1,252 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Tortara.Framework.Controls;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area C, dosing, orders and clinical screens: each opened from its menu behind the licence
+    /// check on a patient saved and selected, its main action, and the screens that list the same
+    /// records read back; a harmless mistake refused with the screen's own message.
+    /// </summary>
+    public class Part041DosingTests : IClassFixture<Part041ServerStandIn>, IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly Part041ServerStandIn server;
+        private readonly Part041MainWindow window;
+        // the message boxes the screens show ("caption: text"), closed as they open; errors fail the test
+        private readonly List<string> messages = new List<string>();
+        private readonly List<string> errors = new List<string>();
+        private readonly Timer closer = new Timer { Interval = 200 };
+
+        public Part041DosingTests(Part041ServerStandIn server)
+        {
+            this.server = server;
+            // the leaves these tests open, set paid as only a test may
+            foreach (int id in new[] { 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144 })
+                server.SetUpsellPaid(id);
+            window = new Part041MainWindow(server.Url);
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != window.Form).ToList())
+                {
+                    if (form is Tortara.Framework.ExceptionManagement.Forms.ErrorDisplay)
+                        errors.Add((string)Get(form, "fullText"));
+                    else if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
+                        messages.Add(form.Text + ": " + Get(form, "msgbox_text"));
+                    else
+                        continue;
+                    form.Close();
+                }
+            };
+            closer.Start();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            window.Dispose();
+            Assert.True(errors.Count == 0, string.Join(Environment.NewLine, errors));
+        }
+
+        [Fact]
+        public void DoseInformationSavedIsShownAgainAndTheOrdersScreenReadsTheCurrentDose()
+        {
+            Part041Patients.AddAndSelect(window, server, "Dora", "Dosing", "C-1001");
+
+            EnterDoseInformation(45);
+
+            Control screen = Open("mnuDosingInformation");
+            Assert.Equal("45", Get<Control>(screen, "txtDose1").Text);
+            Assert.Equal("40", Get<Control>(screen, "txtIntakeDosage").Text);
+            Assert.Equal("Methadone", Get<ComboBox>(screen, "cboDrugType").Text);
+            Assert.Equal("RX-45", Get<Control>(screen, "txtRxNum").Text);
+
+            screen = Open("mnuOrders");
+            Assert.Equal("45 mgs.", Get<Control>(screen, "txtCurrentDose").Text);
+        }
+
+        [Fact]
+        public void APatientWithoutDoseInformationIsRefusedOrders()
+        {
+            Part041Patients.AddAndSelect(window, server, "Nora", "Nodose", "C-1002");
+
+            Open("mnuOrders");
+
+            Assert.Contains(messages, m => m.StartsWith("No Dosing Info:"));
+        }
+
+        [Fact]
+        public void APrescriptionEnteredOnRxInformationIsListedInItsHistoryAndOneWithoutNumberIsRefused()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Rita", "Rx", "C-1003");
+            Control screen = Open("mnuRxInfo");
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            SetDate(screen, "dteStartDate", DateTime.Today);
+            SetDate(screen, "dteEndDate", DateTime.Today.AddDays(30));
+            Get<Control>(screen, "txtRxName").Text = "Methadone 10 mg/ml";
+
+            Click(screen, "btnSave");
+            Assert.Contains(messages, m => m.StartsWith("Invalid Prescription:"));
+
+            Get<Control>(screen, "txtRxNumber").Text = "RX-9";
+            Click(screen, "btnSave");
+
+            var history = new RXInfoHistory();
+            window.Form.Controls.Add(history);
+            history.MainSDIForm = window.Form;
+            history.Display(new[] { patient.ToString() });
+            DataRow row = Get<DataSet>(history, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("RX-9", row["prescription_number"]);
+            Assert.Equal("Methadone 10 mg/ml", row["rx_name"]);
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(row["start_date"]));
+        }
+
+        [Fact]
+        public void ADoseChangeOrderSavedIsListedInOrderHistoryAndASecondOnTheSameDateIsRefused()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Otto", "Order", "C-1004");
+            EnterDoseInformation(45);
+            EnterDoseChange(50);
+            Assert.Contains(messages, m => m.Contains("Order saved successfully."));
+
+            Control screen = Open("mnuOrderHistory");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(row["process_date"]));
+            Assert.Equal("Cravings", row["reason"]);
+            Order order = Task.Run(() => OrderServiceWrapper.GetOrder(Convert.ToInt32(row["id"]))).Result;
+            Assert.Equal(50, order.oOrderDoseChangeDtlCollection.Single().dblDose1Amount);
+            Assert.Equal(patient, order.iPatientID);
+
+            messages.Clear();
+            EnterDoseChange(55);
+            Assert.Contains(messages, m => m.StartsWith("Existing Order:"));
+            Assert.DoesNotContain(messages, m => m.Contains("Order saved successfully."));
+        }
+
+        /// <summary>A dose change order for today on Orders, as a user enters it.</summary>
+        private void EnterDoseChange(int dose)
+        {
+            Control screen = Open("mnuOrders");
+            Pick(screen, "cboOrder", "Dose Change");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            SetDate(screen, "dteDC1ProcessDate", DateTime.Today);
+            Get<Control>(screen, "txtDC1NewDose1").Text = dose.ToString();
+            Get<Control>(screen, "txtReason").Text = "Cravings";
+            Click(screen, "btnSave");
+        }
+
+        [Fact]
+        public void ABloodAlcoholTestAddedIsListedAndOneWithoutResultIsRefused()
+        {
+            Part041Patients.AddAndSelect(window, server, "Bea", "Breath", "C-1005");
+            Control screen = Open("mnuBloodAlcoholHistory");
+            Click(screen, "btnAdd");
+            SetDate(screen, "dteTestDate", DateTime.Today);
+            Get<ComboBox>(screen, "cboTestType").SelectedValue = 2;
+            Get<Control>(screen, "nTxtResult").Text = "";
+
+            Click(screen, "btnSave");
+            Assert.Contains(messages, m => m.StartsWith("Required Fields:"));
+
+            Get<Control>(screen, "nTxtResult").Text = "0.020";
+            Get<Control>(screen, "txtComment").Text = "Morning test";
+            Click(screen, "btnSave");
+
+            screen = Open("mnuBloodAlcoholHistory");
+            var result = Get<IEnumerable>(screen, "_results").Cast<Tortara.Framework.WebAPI.Shared.DrugScreen.BloodAlcoholHistory.BloodAlcoholTestResult>().Single();
+            Assert.Equal(0.020m, result.ResultValue);
+            Assert.Equal("Breathalyzer", result.TestTypeIDDesc);
+            Assert.Equal("Morning test", result.Comment);
+        }
+
+        /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40.</summary>
+        private void EnterDoseInformation(int dose)
+        {
+            Control screen = Open("mnuDosingInformation");
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDosageType", "Liquid");
+            Pick(screen, "cboPhaseType", "Phase 1");
+            Pick(screen, "cboScheduleType", "Daily");
+            foreach (char day in "SMTWRFA")
+                Get<CheckBox>(screen, "chkDays" + day).Checked = true;
+            SetDate(screen, "dteIntakeDate", DateTime.Today);
+            SetDate(screen, "dteSetReturnDate", DateTime.Today);
+            Get<Control>(screen, "txtIntakeDosage").Text = "40";
+            Get<Control>(screen, "txtDose1").Text = dose.ToString();
+            Pick(screen, "cboRxDoctor", "Dr. Ada Seed");
+            Get<Control>(screen, "txtRxNum").Text = "RX-" + dose;
+            Click(screen, "btnSave");
+            Assert.Contains(messages, m => m.Contains("Dose Information Saved Successfully"));
+            CloseScreens();
+        }
+
+        private Control Open(string menu)
+        {
+            CloseScreens();
+            var screen = (Control)window.Open(window.MenuLeaves().Single(l => l.AccessibleName == menu));
+            Pump(500);
+            return screen;
+        }
+
+        private void CloseScreens()
+        {
+            foreach (var document in window.Form.dwManager.Documents.ToList())
+                document.Hide();
+        }
+
+        private static void Click(Control screen, string button)
+        {
+            Get<Button>(screen, button).PerformClick();
+            Pump(300);
+        }
+
+        private static void Pick(Control screen, string combo, string text)
+        {
+            ComboBox box = Get<ComboBox>(screen, combo);
+            box.SelectedIndex = Enumerable.Range(0, box.Items.Count).Single(i => box.GetItemText(box.Items[i]) == text);
+        }
+
+        private static void SetDate(Control screen, string field, DateTime date)
+        {
+            Get<NJanusCalendar>(screen, field).BindableValue = date;
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        private static T Get<T>(object target, string name)
+        {
+            return (T)Get(target, name);
+        }
+
+        private static object Get(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+    }
+}
