@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Xunit;
@@ -24,7 +25,7 @@ namespace Solsalio.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly Part041ServerStandIn server;
         private readonly Part041MainWindow window;
-        // the message boxes the screens show ("caption: text"), closed as they open; errors fail the test
+        // the message boxes the screens show ("caption: text") and other dialogs (their type), closed as they open; errors fail the test
         private readonly List<string> messages = new List<string>();
         private readonly List<string> errors = new List<string>();
         private readonly Timer closer = new Timer { Interval = 200 };
@@ -33,7 +34,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -44,6 +45,8 @@ namespace Solsalio.Tests
                         errors.Add((string)Get(form, "fullText"));
                     else if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
                         messages.Add(form.Text + ": " + Get(form, "msgbox_text"));
+                    else if (form.Modal)
+                        messages.Add(form.GetType().Name);
                     else
                         continue;
                     form.Close();
@@ -171,6 +174,32 @@ namespace Solsalio.Tests
             Assert.Equal("Morning test", result.Comment);
         }
 
+        [Fact]
+        public void APatientCheckedInIsListedInTheDosingQueueAndOpenedFromItOnDosePatient()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Quinn", "Queue", "C-1006");
+            // Check-In and Dose Patient show the patient's gender, modality and height, as Patient Profile saves them
+            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
+            info.GenderID = 2;
+            info.ModalityID = 1;
+            info.Height = "";
+            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            EnterDoseInformation(45);
+            Control screen = Open("mnuCheckInScreen");
+            Get<ToolStripButton>(screen, "tsbtnCheckIn").PerformClick();
+            Pump(300);
+
+            screen = Open("mnuDosingQueue");
+            var entry = Get<IEnumerable>(screen, "currentQueueList").Cast<Tortara.Framework.WebAPI.Shared.Queuing.DosingQueueEntry>().Single();
+            Assert.Equal(patient, entry.PatientID);
+            Assert.Equal("C-1006", entry.DisplayID);
+
+            screen.GetType().GetMethod("loadPatientFromQueue", Any).Invoke(screen, null);
+            Pump(500);
+            Assert.Equal(patient, window.Form.CurrentPatientID);
+            Assert.Contains(window.Form.dwManager.Documents.Cast<object>(), d => ((ActiproSoftware.DockableWindow.DWDocumentWindow)d).Child is DosePatientRx);
+        }
+
         /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40.</summary>
         private void EnterDoseInformation(int dose)
         {
@@ -182,7 +211,7 @@ namespace Solsalio.Tests
             foreach (char day in "SMTWRFA")
                 Get<CheckBox>(screen, "chkDays" + day).Checked = true;
             SetDate(screen, "dteIntakeDate", DateTime.Today);
-            SetDate(screen, "dteSetReturnDate", DateTime.Today);
+            SetDate(screen, "dteSetReturnDate", DateTime.Today.AddDays(1));
             Get<Control>(screen, "txtIntakeDosage").Text = "40";
             Get<Control>(screen, "txtDose1").Text = dose.ToString();
             Pick(screen, "cboRxDoctor", "Dr. Ada Seed");
