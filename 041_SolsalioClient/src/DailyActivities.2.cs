@@ -1648,6 +1648,7 @@ namespace Solsalio.Client
             this.grdPatients.TabIndex = 0;
             this.grdPatients.UIStyle = Xceed.UI.UIStyle.Office2003;
             this.grdPatients.CurrentRowChanged += new System.EventHandler(this.grdPatients_CurrentRowChanged);
+            this.grdPatients.SelectedRowsChanged += new System.EventHandler(this.grdPatients_SelectedRowsChanged);
             this.grdPatients.MouseClick += new System.Windows.Forms.MouseEventHandler(this.grdPatients_MouseClick);
             this.grdPatients.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.grdPatients_MouseDoubleClick);
             // 

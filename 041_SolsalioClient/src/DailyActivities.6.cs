@@ -771,6 +771,40 @@ namespace Solsalio.Client
             }
         }
 
+        #region Opening
+
+        /// <summary>
+        /// Opens the screen on the current patient: the counselor filter (every counselor, as the
+        /// other counselor combos list them), the patient list it filters, then the patient refresh
+        /// selects the current patient's row, which loads the shown detail tab.
+        /// </summary>
+        public override void Display(params string[] arguments)
+        {
+            string METHOD_NAME = "Display";
+            try
+            {
+                base.Display(arguments);
+                IsPatientAware = true;
+                form_loading = true;
+                MainSDIForm.appObject.CodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboCounselorSelect, (int)MethEnumerators.CodeTableTypes.ctCounselors, true);
+                form_loading = false;
+                InitPatientsGrid();
+                NeedsPatientRefresh = true;
+                RefreshScreen();
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
+            {
+                exc.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw exc;
+            }
+            catch (Exception exc)
+            {
+                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, METHOD_NAME, exc);
+            }
+        }
+
+        #endregion
+
         #region Tabs, paging and security
 
         /// <summary>

@@ -112,7 +112,8 @@ namespace Solsalio.Tests
         }
 
         /// <summary>
-        /// Closes every error or message box while a test runs (they are modal and would hold it)
+        /// Closes every error or message box while a test runs (they are modal and would hold it; made
+        /// before the main window, it closes those its setup shows)
         /// and keeps their captions and texts, until disposed.
         /// </summary>
         public static MessageList Messages()
@@ -136,6 +137,12 @@ namespace Solsalio.Tests
         public sealed class MessageList : List<string>, IDisposable
         {
             public readonly Timer Timer = new Timer { Interval = 150 };
+
+            /// <summary>Fails with the texts shown, if any.</summary>
+            public void None()
+            {
+                Xunit.Assert.True(Count == 0, string.Join("\n", this));
+            }
 
             public void Dispose()
             {

@@ -60,15 +60,16 @@ namespace Solsalio.Tests
         [Fact]
         public void ATemplateAndItsGroupVariantAreListedAndANoteWrittenFromItIsListedAndReopened()
         {
-            using (var window = new Part041MainWindow(server.Url))
             using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
 
                 var templates = (CaseNotesAdvancedTemplates)window.Open(window.Leaf("mnuAdvCaseNoteTemplates"));
                 NewTemplate(templates, "Individual Session", "Progress", false);
                 NewTemplate(templates, "Group Session", "Group Progress", true);
-                Assert.Empty(messages);
+                messages.None();
 
                 templates.RefreshScreen();
                 var listed = ((BindingSource)AreaF.Get<BindingSource>(templates, "bs")).Cast<AdvancedCaseNoteTemplate>().ToList();
@@ -78,13 +79,13 @@ namespace Solsalio.Tests
                 // a note from the first template: an empty one is refused by the screen, a written one
                 // is saved, listed and reopened
                 var notes = (CaseNotesAdvanced)window.Open(window.Leaf("mnuAdvCaseNotes"));
-                Assert.Empty(messages);
+                messages.None();
                 NewNote(notes, 0, "");
                 Assert.Contains(messages, m => m.Contains("One or more detail records are required"));
                 AreaF.Click(notes, "btnCancel_Click");
                 messages.Clear();
                 NewNote(notes, 0, "Discussed coping skills.");
-                Assert.Empty(messages);
+                messages.None();
 
                 notes.RefreshScreen();
                 var saved = AreaF.Get<BindingSource>(notes, "bs").Cast<AdvancedCaseNote>().Single();
@@ -98,14 +99,16 @@ namespace Solsalio.Tests
         [InlineData("mnuDoctorNote", 6)]
         public void NurseAndDoctorNotesOpenOnTheirOwnNoteListWithoutAskingForANewNote(string menu, int loadMode)
         {
-            using (var window = new Part041MainWindow(server.Url))
             using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
             {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
                 var asked = AreaF.When<CaseNotesSelectTemplateDialog>(d => { });
 
                 var notes = (CaseNotesAdvanced)window.Open(window.Leaf(menu));
 
-                Assert.Empty(messages);
+                messages.None();
                 Assert.Throws<System.InvalidOperationException>(() => asked.Check());
                 // CaseNotesAdvanced.FormLoadModes: NursingNotes 5, PhysicianNotes 6
                 Assert.Equal(loadMode, AreaF.Get<int>(notes, "formLoadMode"));

@@ -35,12 +35,14 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void AnEventAddedOnTheCalendarShowsInItsViewsAndIsReviewedWithTheStatusItWasGiven()
+        public void AnEventAddedOnTheCalendarShowsInItsViewsIsReviewedWithTheStatusItWasGivenAndListedInDailyActivities()
         {
-            using (var window = new Part041MainWindow(server.Url))
             using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                int patient = Part041Patients.AddAndSelect(window, server, "Casey", "Calendar", "S-2001");
                 var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
 
                 // the calendar's Add Event: the event dialog, an event type, scope, time and comment, saved
@@ -54,7 +56,7 @@ namespace Solsalio.Tests
                     AreaF.Click(e, "btnSave_Click");
                 });
                 AreaF.Click(calendar, "mnuAddEvent_Click");
-                Assert.Empty(messages);
+                messages.None();
                 dialog.Check();
 
                 var schedule = AreaF.Get<Schedule>(calendar, "scdCalendarView");
@@ -75,11 +77,23 @@ namespace Solsalio.Tests
                     AreaF.Click(s, "btnSave_Click");
                 });
                 AreaF.Click(review, "btnUpdateStatus_Click");
-                Assert.Empty(messages);
+                messages.None();
                 status.Check();
 
                 rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
                 Assert.Equal(3, Convert.ToInt32(rows.Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Intake review")["status_id"]));
+
+                // Daily Activities, on the patient, lists it among the scheduled events
+                var daily = (DailyActivities)window.Open(window.Leaf("mnuDailyActivities"));
+                var tabs = AreaF.Get<System.Windows.Forms.TabControl>(daily, "tabDetails");
+                tabs.SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(daily, "tabScheduledEvents");
+
+                AreaF.Click(daily, "tabDetails_Click");
+                Assert.Equal(patient, AreaF.Get<int>(daily, "mlPatientId"));
+                messages.None();
+                var events = (DataTable)AreaF.Get<Xceed.Grid.GridControl>(daily, "grdScheduledEvents").DataSource;
+                Assert.Contains(events.Rows.Cast<DataRow>(), r => (string)r["comment_text"] == "Intake review");
+                messages.None();
             }
         }
     
@@ -87,10 +101,11 @@ namespace Solsalio.Tests
         [Fact]
         public void AnEventTypeSavedInSchedulerPreferencesIsListedThereAndOfferedByTheEventDialog()
         {
-            using (var window = new Part041MainWindow(server.Url))
             using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
                 var preferences = AreaF.When<SchedulerPreference>(p =>
                 {
                     AreaF.Click(p, "btnNew_Click");
@@ -100,7 +115,7 @@ namespace Solsalio.Tests
                     AreaF.Click(p, "btnSave_Click");
                 });
                 window.Open(window.Leaf("mnuSchedulerPreferences"));
-                Assert.Empty(messages);
+                messages.None();
                 preferences.Check();
 
                 var names = new List<string>();
@@ -120,7 +135,7 @@ namespace Solsalio.Tests
                 AreaF.Click(calendar, "mnuAddEvent_Click");
                 dialog.Check();
                 Assert.Contains("Counseling Session", offered);
-                Assert.Empty(messages);
+                messages.None();
             }
         }
     
@@ -128,9 +143,11 @@ namespace Solsalio.Tests
         [Fact]
         public void AnApprovedExternalEmailIsRefusedUntilItsAddressIsAnAddressThenSavedAndListed()
         {
-            using (var window = new Part041MainWindow(server.Url))
             using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
             {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
                 var list = AreaF.When<TaskSchedulerExternalEmail>(f =>
                 {
                     AreaF.Click(f, "btnAdd_Click");
