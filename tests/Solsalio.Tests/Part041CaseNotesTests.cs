@@ -91,6 +91,7 @@ namespace Solsalio.Tests
                 var saved = AreaF.Get<BindingSource>(notes, "bs").Cast<AdvancedCaseNote>().Single();
                 Assert.Equal("Individual Session", saved.CaseNoteTypeDescription);
                 Assert.Equal("Discussed coping skills.", saved.NoteDetailCollection[0].NoteText);
+                Assert.Equal(System.DateTime.Today, saved.NoteDate.Date);
             }
         }
 
