@@ -7,7 +7,7 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// 041 area F, treatment planning: a SNAP note (strengths, needs, abilities, preferences) saved for
-    /// the patient, as the screen lists it again.
+    /// the patient, and a preselected plan item, as their screens list them again.
     /// </summary>
     public class Part041TreatmentPlanTests : IClassFixture<Part041ServerStandIn>
     {
@@ -18,6 +18,8 @@ namespace Solsalio.Tests
             this.server = server;
             // SNAP
             server.SetUpsellPaid(1054);
+            // Treatment Plan Preselected Items
+            server.SetUpsellPaid(1093);
         }
 
         [Fact]
@@ -43,6 +45,30 @@ namespace Solsalio.Tests
                 snap = (SNAPNotes)window.Open(window.Leaf("mnuSNAPNotes"));
                 DataTable listed = AreaF.Get<DataSet>(snap, "dataSet").Tables[0];
                 Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["strengths"].Equals("Strengths noted") && r["patient_id"].Equals(patient));
+                messages.None();
+            }
+        }
+
+        [Fact]
+        public void APreselectedProblemSavedIsListedWhenTheScreenOpensAgain()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
+                messages.None();
+                AreaF.Click(items, "btnNew_Click");
+                AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(items, "txtItemText"), "Text", "Opioid use disorder");
+                AreaF.Click(items, "btnSave_Click");
+                messages.None();
+
+                window.Form.dwManager.ActiveDocument.Hide();
+                items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
+                DataTable listed = AreaF.Get<DataSet>(items, "dataSet").Tables[0];
+                // a problem: item type 0 (the screen's first type)
+                Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["item_text"].Equals("Opioid use disorder") && r["item_type_id"].Equals(0));
                 messages.None();
             }
         }
