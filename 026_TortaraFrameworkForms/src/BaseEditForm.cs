@@ -1269,10 +1269,12 @@ public class BaseEditForm : CenteredSdiChildDoc
             //Validate the data has been filled in corectly
             if (ValidateDetails())
             {
-                // Ends the current cm to clear the cm changed status. The controls' values are
-                // taken first, as .NET's CurrencyManager.EndCurrentEdit takes them (Mono's does not).
+                // Ends the current cm to clear the cm changed status. The values of the controls changed
+                // since the row was shown are taken first, as .NET's CurrencyManager.EndCurrentEdit takes them
+                // (Mono's takes none).
                 foreach (Binding binding in cm.Bindings)
-                    binding.WriteValue();
+                    if (changedControls.Contains(binding.Control))
+                        binding.WriteValue();
                 cm.EndCurrentEdit();
 
                 // Save this data to the dataset
@@ -1466,6 +1468,20 @@ public class BaseEditForm : CenteredSdiChildDoc
         }
     }
 
+    // The bound controls changed since the row was last shown in them (.NET's bindings keep this, and its
+    // EndCurrentEdit takes the values of these only).
+    private readonly HashSet<object> changedControls = new HashSet<object>();
+
+    private void BoundControlChanged(object sender, EventArgs e)
+    {
+        changedControls.Add(sender);
+    }
+
+    private void RowShown(object sender, EventArgs e)
+    {
+        changedControls.Clear();
+    }
+
     public virtual void UnbindControls()
     {
         string methodName = "UnbindControls()";
@@ -1561,9 +1577,18 @@ public class BaseEditForm : CenteredSdiChildDoc
                             //Add regular binding through the loop
                             ((Control)columnInfo[x].bindableControl).DataBindings.Add(columnInfo[x].bindableProperty, dataSet.Tables[0], columnInfo[x].columnDBName);
                         }
+                        PropertyDescriptor bound = TypeDescriptor.GetProperties(columnInfo[x].bindableControl)[columnInfo[x].bindableProperty];
+                        bound.RemoveValueChanged(columnInfo[x].bindableControl, BoundControlChanged);
+                        bound.AddValueChanged(columnInfo[x].bindableControl, BoundControlChanged);
                     }
                 }
             }
+
+            BindingManagerBase rows = BindingContext[dataSet.Tables[0]];
+            rows.CurrentChanged -= RowShown;
+            rows.CurrentChanged += RowShown;
+            rows.CurrentItemChanged -= RowShown;
+            rows.CurrentItemChanged += RowShown;
 
             // CaptureGridEvents removes each handler before adding it back, so rebinding does not
             // stack double-click handlers.

@@ -67,8 +67,8 @@ namespace Solsalio.Tests
                 window.Form.dwManager.ActiveDocument.Hide();
                 items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
                 DataTable listed = AreaF.Get<DataSet>(items, "dataSet").Tables[0];
-                // a problem: item type 0 (the screen's first type)
-                Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["item_text"].Equals("Opioid use disorder") && r["item_type_id"].Equals(0));
+                // a problem: item type 0, level 2 (the screen's first type)
+                Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["item_text"].Equals("Opioid use disorder") && r["item_type_id"].Equals(0) && r["level"].Equals(2));
                 messages.None();
             }
         }
