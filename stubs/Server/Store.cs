@@ -750,8 +750,16 @@ namespace Solsalio.ServerStandIn
             if (Kind == "bool" && AnswerType != "")
                 // whether a kept object of the answer type has the ids the query names
                 return new Reply { Text = store.Find(AnswerType, query).Count > 0 ? "true" : "false" };
-            // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one
+            // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one, or one
+            // kept without those ids (a seed's answer for none chosen)
             var ids = query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).ToList();
+            if ((Kind == "object" || Kind == "object?") && AnswerType != "" && ids.Count > 0 && ids.All(v => v == "0" || v == "-1"))
+            {
+                var none = store.Find(AnswerType, query).LastOrDefault(o => query.Keys.Where(k => k.EndsWith("id", StringComparison.OrdinalIgnoreCase))
+                    .All(k => new[] { null, "", "0" }.Contains(o.Property(k, StringComparison.OrdinalIgnoreCase)?.Value.ToString())));
+                if (none != null)
+                    return Json(none);
+            }
             if ((Kind == "object" || Kind == "object?") && AnswerType != "" && !(ids.Count > 0 && ids.All(v => v == "0" || v == "-1")))
             {
                 // "object?": null when none is kept, where the client tests the answer for null
