@@ -208,9 +208,9 @@ namespace Solsalio.Client
                 bisLoading = true;
                 bPatientSearchLoad = true;
 
-                this.cboPatientSearch.SelectedIndex = -1;
+                this.cboPatientSearch.ComboBox.SelectedIndex = -1;
 
-                this.cboPatientSearch.SelectedIndex = -1;
+                this.cboPatientSearch.ComboBox.SelectedIndex = -1;
                 cboPatientSearch.Text = "";
 
                 LoadPatientInfo(false);

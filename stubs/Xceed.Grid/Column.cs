@@ -277,6 +277,9 @@ namespace Xceed.Grid
         }
 
         internal System.ComponentModel.PropertyDescriptor Property { get; set; }
+
+        // made by the grid for a field of its data source, not added by the caller
+        internal bool MadeByBinding { get; set; }
     }
 }
 
@@ -325,9 +328,18 @@ namespace Xceed.Grid.Collections
             {
                 throw new ArgumentNullException(nameof(column));
             }
-            if (column.FieldName != null && this[column.FieldName] != null)
+            Column made = column.FieldName == null ? null : this[column.FieldName];
+            if (made != null && !(made is DataBoundColumn bound && bound.MadeByBinding && column is DataBoundColumn))
             {
                 throw new ArgumentException("A column with the field name '" + column.FieldName + "' is already in the grid.");
+            }
+            if (made != null)
+            {
+                // the caller's own column for a field the binding made a column for takes its place
+                items.Remove(made);
+                displayOrder.Remove(made);
+                owner.ColumnRemoved(made);
+                made.ParentGrid = null;
             }
 
             column.ParentGrid = owner;

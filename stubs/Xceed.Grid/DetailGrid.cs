@@ -306,7 +306,7 @@ namespace Xceed.Grid
                     && typeof(IEnumerable).IsAssignableFrom(property.PropertyType);
                 if (existing == null && !isList)
                 {
-                    var column = new DataBoundColumn(property.Name) { Property = property, DataType = property.PropertyType };
+                    var column = new DataBoundColumn(property.Name) { Property = property, DataType = property.PropertyType, MadeByBinding = true };
                     Columns.Add(column);
                 }
                 else if (existing is DataBoundColumn bound)

@@ -17,9 +17,9 @@ namespace Solsalio.Tests
     /// </summary>
     public static class Part041Patients
     {
-        public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId)
+        public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId, string birthDate = "1/2/1980")
         {
-            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "1/2/1980" };
+            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate };
             patient = Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, patient)).Result;
             // the patient bar queues work on the main window, as the program shows it
             window.Form.Show();
@@ -41,12 +41,22 @@ namespace Solsalio.Tests
 
         public DialogResult Answer { get; set; } = DialogResult.OK;
 
+        /// <summary>A dialog the test works itself: given each new dialog once, true when it takes it.</summary>
+        public Func<Form, bool> Use { get; set; }
+
+        private readonly HashSet<Form> used = new HashSet<Form>();
+
         public Part041Dialogs()
         {
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !used.Contains(f)).ToList())
                 {
+                    if (Use != null && Use(box))
+                    {
+                        used.Add(box);
+                        continue;
+                    }
                     var text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         ?? box.GetType().GetField("fullText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                     Shown.Add(box.Text + ": " + text?.GetValue(box));
@@ -102,6 +112,51 @@ namespace Solsalio.Tests
                 Assert.Equal(bob, choose("BAR2 (Bar, Bob)"));
                 Assert.Equal("BAR2", window.Form.CurrentDisplayID);
                 Assert.Equal(bob, comments.PatientID);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Find_a_patient_finds_by_last_name_by_id_and_by_birth_date_and_the_one_chosen_is_selected()
+        {
+            server.SetUpsellPaid(1002);
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int cal = Part041Patients.AddAndSelect(window, server, "Cal", "Seeker", "FS1", "1/2/1980");
+                int dee = Part041Patients.AddAndSelect(window, server, "Dee", "Seeker", "FS2", "6/30/1975");
+                window.Form.SetPatient(0);
+                var found = new List<string>();
+                dialogs.Use = search =>
+                {
+                    if (!(search is PatientSearch))
+                        return false;
+                    Func<string> find = () =>
+                    {
+                        Click(search, "btnFindNow");
+                        var rows = Find<Xceed.Grid.GridControl>(search, "grdResults").DataRows.Cast<Xceed.Grid.CellRow>();
+                        return string.Join(",", rows.Select(r => r.Cells[1].Value).OrderBy(v => v));
+                    };
+                    // worked once the timer's turn is over, so the dialogs it opens are closed in turn
+                    search.BeginInvoke(new Action(() =>
+                    {
+                        Find<Control>(search, "txtLastName").Text = "Seek";
+                        found.Add(find());
+                        Click(search, "btnNewSearch");
+                        Find<Control>(search, "txtPatientID").Text = "FS1";
+                        found.Add(find());
+                        Click(search, "btnNewSearch");
+                        Find<Tortara.Framework.Controls.NJanusCalendar>(search, "dteBirthdate").BindableValue = new DateTime(1975, 6, 30);
+                        found.Add(find());
+                        Click(search, "btnSelect");
+                    }));
+                    return true;
+                };
+                OpenMenu(window, "mnuPatientSearch");
+
+                Assert.Equal(new[] { "FS1,FS2", "FS1", "FS2" }, found);
+                Assert.Equal(dee, window.Form.CurrentPatientID);
+                Assert.Equal("Seeker, Dee", window.Form.CurrentPatientDisplayName);
                 Assert.Empty(dialogs.Shown);
             }
         }
