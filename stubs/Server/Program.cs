@@ -1,7 +1,9 @@
 // Stand-in for the server the Solsalio client talks to (the ASP.NET Web API over SQL Server, the identity
 // server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
 // answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
+// It also plays ASAM's outside service, under {self}/asam/ (the ASAMUrl preference; its routes in seed/routes.schedule.tsv).
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT [--stop-with-stdin]
+// The report server's stand-in (ReportServer.cs) answers on the same port, on any path ending in ReportExecution2005.asmx.
 //
 // Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
 // must send this):
@@ -44,13 +46,14 @@ namespace Solsalio.ServerStandIn
             builder.Services.AddSignalR();
             var app = builder.Build();
             var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed"));
+            var reportServer = new ReportServer(Path.Combine(AppContext.BaseDirectory, "seed"));
 
             app.UseMiddleware<ExceptionHandlerMiddleware>();
             app.Use(WireFormat);
             app.MapHub<PreferenceUpdateNotificationHub>("/PreferenceUpdateNotificationHub");
             app.MapHub<CheckInNotificationHub>("/CheckInNotificationHub");
             app.MapHub<OpioNotificationHub>("/OpioNotificationHub");
-            app.Map("{**path}", ctx => Dispatch(ctx, store));
+            app.Map("{**path}", ctx => Dispatch(ctx, store, reportServer));
             if (stopWithStdin)
                 Task.Run(() => { Console.In.ReadToEnd(); app.StopAsync(); });
             app.Run();
@@ -82,7 +85,7 @@ namespace Solsalio.ServerStandIn
             await original.WriteAsync(zipped.ToArray());
         }
 
-        static async Task Dispatch(HttpContext ctx, Store store)
+        static async Task Dispatch(HttpContext ctx, Store store, ReportServer reportServer)
         {
             string path = ctx.Request.Path.Value.Trim('/');
             string body;
@@ -108,6 +111,12 @@ namespace Solsalio.ServerStandIn
                 store.Keep("BroadcastMessage", JObject.Parse(body));
                 return;
             }
+            if (path.EndsWith("ReportExecution2005.asmx", StringComparison.OrdinalIgnoreCase))
+            {
+                // the report server's stand-in (ReportServer.cs), where the ReportServer preference points
+                await reportServer.Answer(ctx, body);
+                return;
+            }
             // "api/<Controller>/<Action>[/<route values>]", whatever stands before "api/" (web_api_server/, IAM prefixes).
             var segments = path.Split('/').ToList();
             int api = segments.FindIndex(s => s.Equals("api", StringComparison.OrdinalIgnoreCase));
@@ -128,7 +137,7 @@ namespace Solsalio.ServerStandIn
             if (controller.Equals("ServerConfigurationVariables", StringComparison.OrdinalIgnoreCase))
             {
                 string value = store.ServerConfigValue(query.GetValueOrDefault("configVarName"));
-                await Json(ctx, (value ?? "").Replace("{self}", ctx.Request.Scheme + "://" + ctx.Request.Host));
+                await Json(ctx, (value ?? "").Replace("{self}", Self(ctx)));
                 return;
             }
 
@@ -160,7 +169,7 @@ namespace Solsalio.ServerStandIn
                     {
                         var model = JObject.Parse(body);
                         JObject user = store.FindUser((string)model["LogInName"]);
-                        if (user == null || (string)user["Response"] != (string)model["Response"])
+                        if (user == null || Store.Response(user) != (string)model["Response"])
                             throw new Exception("Invalid user name or password.");
                         await Json(ctx, store.LogIn(user));
                         return true;
@@ -220,8 +229,12 @@ namespace Solsalio.ServerStandIn
             if (reply.Text == null)
                 return Task.CompletedTask;
             ctx.Response.ContentType = reply.IsJson ? "application/json; charset=utf-8" : "text/plain; charset=utf-8";
-            return ctx.Response.WriteAsync(reply.Text);
+            return ctx.Response.WriteAsync(reply.Text.Replace("{self}", Self(ctx)));
         }
+
+        /// <summary>This stand-in's own address, which "{self}" in a seed value stands for (a server configuration
+        /// variable; a preference naming an outside service the stand-in also plays, as ASAMUrl does).</summary>
+        static string Self(HttpContext ctx) => ctx.Request.Scheme + "://" + ctx.Request.Host;
     }
 
     /// <summary>What a generic route answers: JSON text, plain text, or nothing.</summary>

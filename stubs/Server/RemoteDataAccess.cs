@@ -1,6 +1,7 @@
 // Stand-in for the server the Solsalio client talks to: api/RemoteDataAccess, the stored-procedure gateway.
 // Wire format accepted: POST body = the DataContractSerializer XML of RemoteDataAccessDTO (what PostAsXmlAsync
-// writes; elements read by local name: StoredProcedure, ParameterValues (positional, xsi-typed), ArraySQLParameters
+// writes; elements read by local name: StoredProcedure, ParameterValues (positional, xsi-typed: numbers and flags
+// are read as such), ArraySQLParameters
 // (SQLParameters: parameterName, columnName, paramValue, parameterDirection), SqlParameters (ParameterName, Value),
 // DataSet (schema + diffgram)); GetData/GetDataJsonSerialize and GetReturnValue come as JSON. The string
 // "System.DBNull.Value" stands for DBNull. Answers: GetData, GetDataFormatGuidColumns, InsertData, UpdateData,
@@ -50,7 +51,7 @@ namespace Solsalio.ServerStandIn
                 XElement dto = XElement.Parse(body);
                 procedure = Child(dto, "StoredProcedure")?.Value;
                 foreach (var v in Child(dto, "ParameterValues")?.Elements() ?? Enumerable.Empty<XElement>())
-                    positional.Add(IsNil(v) ? null : Value(v.Value));
+                    positional.Add(IsNil(v) ? null : Typed(v));
                 // SQLParameters is [Serializable]: the data contract names its auto-property backing fields
                 foreach (var p in Child(dto, "ArraySQLParameters")?.Elements() ?? Enumerable.Empty<XElement>())
                     named.Add((Field(p, "parameterName")?.Value, Field(p, "columnName")?.Value,
@@ -81,13 +82,14 @@ namespace Solsalio.ServerStandIn
             {
                 case "getoutputparametervalues":
                     {
-                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
-                        // ones filled from the row a change procedure kept (its new key among them), or from the first
-                        // row a retrieve procedure selects with the values sent, when it has their column; an output
-                        // sent empty that no row fills is its column's empty value (0, false)
-                        var sent = named.Count > 0 ? named : positional.Select((v, i) =>
-                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
-                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, values).Tables[0]
+                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...; a name the
+                        // seed gives past those sent is an output the procedure has too), output ones filled from the row a
+                        // change procedure kept (its new key among them), or from the first row a retrieve procedure selects
+                        // with the values sent, when it has their column; an output sent empty that no row fills is its
+                        // column's empty value (0, false)
+                        var sent = named.Count > 0 ? named : Enumerable.Range(0, Math.Max(positional.Count, names?.Length ?? 0)).Select(i =>
+                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: i < positional.Count ? positional[i] : null, Output: true)).ToList();
+                        DataTable row = store.Reads(procedure) ? store.Retrieve(procedure, values).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();
                         foreach (var p in sent)
@@ -131,7 +133,7 @@ namespace Solsalio.ServerStandIn
                 reply.Tables[0].Rows.Add(DateTime.Now);
                 reply.AcceptChanges();
             }
-            else if (Store.IsRetrieve(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
+            else if (store.Reads(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
                 reply = store.Retrieve(procedure, values);
             else
             {
@@ -142,7 +144,7 @@ namespace Solsalio.ServerStandIn
                     foreach (var v in values)
                         one.Columns.Add(v.Key, v.Value?.GetType() ?? typeof(string));
                     one.Rows.Add(values.Values.Select(v => v ?? DBNull.Value).ToArray());
-                    store.Change(procedure, one, Store.IsDelete(procedure) ? "delete" : mode, null);
+                    store.Change(procedure, one, store.Deletes(procedure) ? "delete" : mode, null);
                 }
                 reply = store.Retrieve("(none)", values);
             }
@@ -172,8 +174,12 @@ namespace Solsalio.ServerStandIn
                     one.Columns.Add(column, p.Value?.GetType() ?? (p.Output ? typeof(long) : typeof(string)));
             }
             one.Rows.Add(sent.GroupBy(p => (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@')).Select(g => g.First().Value ?? DBNull.Value).ToArray());
-            var output = sent.FirstOrDefault(p => p.Output);
-            string key = output.Name == null ? null : (output.Column ?? "") != "" ? output.Column : output.Name.TrimStart('@');
+            // the key: the parameter of the joined records' key column, else the first output one
+            string Column((string Name, string Column, object Value, bool Output) p) => (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
+            var output = sent.FirstOrDefault(p => Column(p).Equals(store.KeyColumn(procedure) ?? "", StringComparison.OrdinalIgnoreCase));
+            if (output.Name == null)
+                output = sent.FirstOrDefault(p => p.Output);
+            string key = output.Name == null ? null : Column(output);
             if (key != null && one.Columns[key].DataType == typeof(string) && (one.Rows[0][key] is DBNull || long.TryParse((string)one.Rows[0][key], out _)))
             {
                 // an output key sent as text (the XML carries no type): a number, so a new row gets the next one
@@ -182,7 +188,7 @@ namespace Solsalio.ServerStandIn
                 one.Columns.Add(key, typeof(long));
                 one.Rows[0][key] = value is DBNull ? (object)DBNull.Value : long.Parse((string)value);
             }
-            store.Change(procedure, one, Store.IsDelete(procedure) ? "delete" : "save", key);
+            store.Change(procedure, one, store.Deletes(procedure) ? "delete" : "save", key);
             return one;
         }
 
@@ -207,6 +213,20 @@ namespace Solsalio.ServerStandIn
         static bool IsNil(XElement e) => e == null || e.Attributes().Any(a => a.Name.LocalName == "nil" && a.Value == "true");
 
         static object Value(string text) => text == null || text == DBNullText ? null : text;
+
+        /// <summary>A positional value as the type its xsi:type names (a number, a flag), else its text.</summary>
+        static object Typed(XElement v)
+        {
+            string type = v.Attributes().FirstOrDefault(a => a.Name.LocalName == "type")?.Value.Split(':').Last();
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            switch (type)
+            {
+                case "int": case "long": case "short": case "byte": return long.Parse(v.Value, invariant);
+                case "boolean": return bool.Parse(v.Value);
+                case "decimal": case "double": case "float": return decimal.Parse(v.Value, System.Globalization.NumberStyles.Float, invariant);
+                default: return Value(v.Value);
+            }
+        }
 
         static Task Write(HttpContext ctx, string text, string contentType)
         {

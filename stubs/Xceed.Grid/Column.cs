@@ -277,9 +277,6 @@ namespace Xceed.Grid
         }
 
         internal System.ComponentModel.PropertyDescriptor Property { get; set; }
-
-        // made by the grid for a field of its data source, not added by the caller
-        internal bool MadeByBinding { get; set; }
     }
 }
 
@@ -328,18 +325,22 @@ namespace Xceed.Grid.Collections
             {
                 throw new ArgumentNullException(nameof(column));
             }
-            Column made = column.FieldName == null ? null : this[column.FieldName];
-            if (made != null && !(made is DataBoundColumn bound && bound.MadeByBinding && column is DataBoundColumn))
+            if (items.Contains(column))
             {
-                throw new ArgumentException("A column with the field name '" + column.FieldName + "' is already in the grid.");
+                return;
             }
-            if (made != null)
+            // A column whose field the binding already made a column for takes that column's place
+            // (a screen adds its own columns for the fields of the list it bound just before).
+            Column bound = column.FieldName == null ? null : this[column.FieldName];
+            if (bound != null)
             {
-                // the caller's own column for a field the binding made a column for takes its place
-                items.Remove(made);
-                displayOrder.Remove(made);
-                owner.ColumnRemoved(made);
-                made.ParentGrid = null;
+                items[items.IndexOf(bound)] = column;
+                displayOrder[displayOrder.IndexOf(bound)] = column;
+                owner.ColumnRemoved(bound);
+                bound.ParentGrid = null;
+                column.ParentGrid = owner;
+                owner.ColumnAdded(column);
+                return;
             }
 
             column.ParentGrid = owner;
