@@ -2031,6 +2031,10 @@ public class BaseEditForm : CenteredSdiChildDoc
                     ((NStandardCombo)columnInfo[x].bindableControl).SelectedIndex = -1;
                 }
             }
+            // The controls show the defaults, as .NET's currency manager pushes a changed row to
+            // them (Mono's does not), so the values taken from them on save keep the defaults.
+            foreach (Binding binding in cm.Bindings)
+                binding.ReadValue();
 
             // The hidden ID boxes are set again. Any binding to them then carries the current
             // user, site and company into the new row.

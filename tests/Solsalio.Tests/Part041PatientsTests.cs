@@ -80,15 +80,19 @@ namespace Solsalio.Tests
     {
         private readonly Part041ServerStandIn server;
 
+        // the patient screens' menu rows, set paid as only a test may
+        private static readonly int[] Menus = { 26, 156, 1002, 1003, 1004, 1005, 1006, 1007, 1010, 1061, 1062, 1063, 1070, 1076, 1077, 1095, 1115, 1116, 1117 };
+
         public Part041PatientsTests(Part041ServerStandIn server)
         {
             this.server = server;
+            foreach (int menu in Menus)
+                server.SetUpsellPaid(menu);
         }
 
         [Fact]
         public void The_patient_bar_lists_patients_by_last_name_and_by_id_and_the_one_chosen_is_selected_on_the_open_screen()
         {
-            server.SetUpsellPaid(1077);
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
@@ -119,7 +123,6 @@ namespace Solsalio.Tests
         [Fact]
         public void Find_a_patient_finds_by_last_name_by_id_and_by_birth_date_and_the_one_chosen_is_selected()
         {
-            server.SetUpsellPaid(1002);
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
@@ -157,6 +160,78 @@ namespace Solsalio.Tests
                 Assert.Equal(new[] { "FS1,FS2", "FS1", "FS2" }, found);
                 Assert.Equal(dee, window.Form.CurrentPatientID);
                 Assert.Equal("Seeker, Dee", window.Form.CurrentPatientDisplayName);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Comments_added_for_the_patient_are_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Cy", "Comment", "CM1");
+                var listed = AddAndReopen(window, "mnuComments", screen =>
+                {
+                    Pick(screen, "cboCommentType", "Clinical");
+                    Type(screen, "txtComment", "Asked about take-homes");
+                }, "comment");
+
+                Assert.Equal(new[] { "Asked about take-homes" }, listed);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Collecting_parties_treatment_episodes_absences_and_reviews_added_for_the_patient_are_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Col", "Lector", "CP1");
+                Assert.Equal(new[] { "Parker" }, AddAndReopen(window, "mnuCollectingParties", screen =>
+                {
+                    Pick(screen, "cboCollectorType", "Family Member");
+                    Type(screen, "txtFirstName", "Pat");
+                    Type(screen, "txtLastName", "Parker");
+                    Type(screen, "txtDescription", "Sister");
+                }, "last_name"));
+                Assert.Equal(new[] { "Maintenance" }, AddAndReopen(window, "mnuTreatmentEpisodes", screen =>
+                {
+                    Pick(screen, "cboModality", "Maintenance");
+                    Date(screen, "dteStartDate", new DateTime(2026, 1, 5));
+                }, "modality_desc"));
+                Assert.Equal(new[] { "Hospital stay" }, AddAndReopen(window, "mnuAbesentRecords", screen =>
+                {
+                    Date(screen, "dteAbsentDate", new DateTime(2026, 2, 3));
+                    Type(screen, "txtReason", "Hospital stay");
+                }, "reason"));
+                Assert.Equal(new[] { "True" }, AddAndReopen(window, "mnuReviewTracking", screen =>
+                {
+                    Date(screen, "dteReviewDate", new DateTime(2026, 3, 4));
+                    Tick(screen, "chkTxPlanReviewed");
+                }, "tx_plan_reviewed"));
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void A_home_address_added_on_the_addresses_screen_is_listed_and_is_the_profiles_address()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ada", "Dress", "AD1");
+                Assert.Equal(new[] { "5 Elm St" }, AddAndReopen(window, "mnuAddresses", screen =>
+                {
+                    Pick(screen, "cboAddressType", "Home");
+                    Type(screen, "txtStreetAddress1", "5 Elm St");
+                    Type(screen, "txtCity", "Springfield");
+                    Type(screen, "txtZip", "12345");
+                }, "street_address1"));
+                CloseScreens(window);
+
+                Assert.Equal("5 Elm St", Find<Control>(OpenMenu(window, "mnuPatientProfile"), "txtFirstLinePatientAddress").Text);
                 Assert.Empty(dialogs.Shown);
             }
         }
@@ -208,6 +283,55 @@ namespace Solsalio.Tests
                 Choose(screen, combo);
         }
 
+        /// <summary>Picks the item a user sees under this text.</summary>
+        private static void Pick(Control screen, string combo, string text)
+        {
+            var box = Find<ComboBox>(screen, combo);
+            box.SelectedIndex = Enumerable.Range(0, box.Items.Count).Single(i => box.GetItemText(box.Items[i]) == text);
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
+        }
+
+        private static void Tick(Control screen, string checkBox)
+        {
+            var box = Find<CheckBox>(screen, checkBox);
+            box.Checked = true;
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
+        }
+
+        private static void Date(Control screen, string calendar, DateTime day)
+        {
+            var box = Find<Tortara.Framework.Controls.NJanusCalendar>(screen, calendar);
+            box.BindableValue = day;
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
+        }
+
+        private static void CloseScreens(Part041MainWindow window)
+        {
+            foreach (var document in window.Form.dwManager.Documents.ToList())
+                document.Hide();
+        }
+
+        /// <summary>The values of a column in the list of a screen's records.</summary>
+        private static List<string> Listed(Control screen, string column, string grid = "grdDetails")
+        {
+            return Find<Xceed.Grid.GridControl>(screen, grid).DataRows.Cast<Xceed.Grid.CellRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
+        /// <summary>A record added on a screen opened from its menu (New, the fields, Save) and the screen opened
+        /// again: the values of the column its list shows.</summary>
+        private static List<string> AddAndReopen(Part041MainWindow window, string menu, Action<Control> enter, string column)
+        {
+            Control screen = OpenMenu(window, menu);
+            Click(screen, "btnNew");
+            enter(screen);
+            Click(screen, "btnSave");
+            CloseScreens(window);
+            return Listed(OpenMenu(window, menu), column);
+        }
+
         private static Control OpenMenu(Part041MainWindow window, string menu)
         {
             return (Control)window.Open(window.MenuLeaves().Single(l => l.AccessibleName == menu));
@@ -216,7 +340,6 @@ namespace Solsalio.Tests
         [Fact]
         public void Patient_profile_saves_new_patients_refuses_a_missing_field_and_a_used_id_and_shows_each_again()
         {
-            server.SetUpsellPaid(26);
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
