@@ -19,7 +19,7 @@ namespace Solsalio.Tests
     {
         public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId, string birthDate = "1/2/1980")
         {
-            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate };
+            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate, GenderID = 1 };
             patient = Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, patient)).Result;
             // the patient bar queues work on the main window, as the program shows it
             window.Form.Show();
@@ -81,7 +81,7 @@ namespace Solsalio.Tests
         private readonly Part041ServerStandIn server;
 
         // the patient screens' menu rows, set paid as only a test may
-        private static readonly int[] Menus = { 26, 156, 1002, 1003, 1004, 1005, 1006, 1007, 1010, 1061, 1062, 1063, 1070, 1076, 1077, 1095, 1115, 1116, 1117 };
+        private static readonly int[] Menus = { 26, 156, 1002, 1003, 1004, 1005, 1006, 1007, 1010, 1028, 1061, 1062, 1063, 1070, 1076, 1077, 1095, 1115, 1116, 1117 };
 
         public Part041PatientsTests(Part041ServerStandIn server)
         {
@@ -127,7 +127,7 @@ namespace Solsalio.Tests
             using (var window = new Part041MainWindow(server.Url))
             {
                 int cal = Part041Patients.AddAndSelect(window, server, "Cal", "Seeker", "FS1", "1/2/1980");
-                int dee = Part041Patients.AddAndSelect(window, server, "Dee", "Seeker", "FS2", "6/30/1975");
+                int dee = Part041Patients.AddAndSelect(window, server, "Dee", "Seeker", "FS2", "7/14/1973");
                 window.Form.SetPatient(0);
                 var found = new List<string>();
                 dialogs.Use = search =>
@@ -149,7 +149,7 @@ namespace Solsalio.Tests
                         Find<Control>(search, "txtPatientID").Text = "FS1";
                         found.Add(find());
                         Click(search, "btnNewSearch");
-                        Find<Tortara.Framework.Controls.NJanusCalendar>(search, "dteBirthdate").BindableValue = new DateTime(1975, 6, 30);
+                        Find<Tortara.Framework.Controls.NJanusCalendar>(search, "dteBirthdate").BindableValue = new DateTime(1973, 7, 14);
                         found.Add(find());
                         Click(search, "btnSelect");
                     }));
@@ -236,6 +236,26 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void A_flag_added_for_the_patient_is_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Fay", "Flagg", "FL1");
+                Assert.Equal(new[] { "See counselor before dosing" }, AddAndReopen(window, "mnuFlagPatient", screen =>
+                {
+                    Pick(screen, "cboFlag", "See Counselor");
+                    Type(screen, "txtFlagNotes", "See counselor before dosing");
+                    Pick(screen, "cboSeverity", "Informational");
+                    var types = Find<CheckedListBox>(screen, "clstFlagTypes");
+                    types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Check-In"), true);
+                    Date(screen, "dteStartDate", DateTime.Today);
+                }, "notes"));
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
         private static T Find<T>(Control screen, string name) where T : Control
         {
             return (T)screen.Controls.Find(name, true).Single();
@@ -312,6 +332,7 @@ namespace Solsalio.Tests
         {
             foreach (var document in window.Form.dwManager.Documents.ToList())
                 document.Hide();
+            Application.DoEvents();
         }
 
         /// <summary>The values of a column in the list of a screen's records.</summary>
