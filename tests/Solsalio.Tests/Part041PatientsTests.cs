@@ -19,7 +19,7 @@ namespace Solsalio.Tests
     {
         public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId, string birthDate = "1/2/1980")
         {
-            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate, GenderID = 1 };
+            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate, GenderID = 1, Height = "", Weight = "" };
             patient = Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, patient)).Result;
             // the patient bar queues work on the main window, as the program shows it
             window.Form.Show();
@@ -253,6 +253,42 @@ namespace Solsalio.Tests
                     Date(screen, "dteStartDate", DateTime.Today);
                 }, "notes"));
                 Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void A_patient_checked_in_is_shown_its_check_in_flags_and_is_in_the_dosing_queue()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Chet", "Checkin", "CI1");
+                AddAndReopen(window, "mnuFlagPatient", screen =>
+                {
+                    Pick(screen, "cboFlag", "See Counselor");
+                    Type(screen, "txtFlagNotes", "Bring ID");
+                    Pick(screen, "cboSeverity", "Informational");
+                    var types = Find<CheckedListBox>(screen, "clstFlagTypes");
+                    types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Check-In"), true);
+                    Date(screen, "dteStartDate", DateTime.Today);
+                }, "notes");
+                CloseScreens(window);
+
+                var shown = new List<string>();
+                dialogs.Use = box =>
+                {
+                    if (box.Controls.Find("grdFlags", true).Length == 0)
+                        return false;
+                    shown.AddRange(Listed(box, "FlagNotes", "grdFlags"));
+                    box.BeginInvoke(new Action(box.Close));
+                    return true;
+                };
+                Control checkIn = OpenMenu(window, "mnuCheckInScreen");
+                Assert.Contains("Bring ID", shown);
+
+                Click(checkIn, "btnCheckIn");
+                Assert.Empty(dialogs.Shown);
+                Assert.Contains("CI1", Listed(OpenMenu(window, "mnuDosingQueue"), "DisplayID", "grdDosingQueue"));
             }
         }
 
