@@ -292,6 +292,35 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void A_discharge_of_the_patient_and_a_caller_on_the_waiting_list_are_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Dot", "Discharge", "DC1");
+                Assert.Equal(new[] { "Moved away" }, AddAndReopen(window, "mnuDischargeTransfer", screen =>
+                {
+                    Pick(screen, "cboReason", "Completed Treatment");
+                    foreach (string calendar in new[] { "dteLastContact", "dteDischargeDate", "dteAdmissionDate" })
+                        Date(screen, calendar, new DateTime(2026, 4, 1));
+                    foreach (string box in new[] { "txtCurrentCondition", "txtAdmissionCondition", "txtTreatmentResults" })
+                        Type(screen, box, "Stable");
+                    Type(screen, "txtFollowupPlans", "Moved away");
+                }, "followup_plans"));
+                Assert.Equal(new[] { "Print Discharge?: This patient has been discharged.\n Do you want to print the discharge report at this time?" }, dialogs.Shown);
+
+                Assert.Equal(new[] { "Wes Waiting" }, AddAndReopen(window, "mnuWaitingList", screen =>
+                {
+                    Pick(screen, "cboStatus", "Admitted");
+                    Date(screen, "dteCallDate", new DateTime(2026, 4, 2));
+                    Type(screen, "txtPhone", "5551234567");
+                    Type(screen, "txtName", "Wes Waiting");
+                }, "name"));
+                Assert.Single(dialogs.Shown);
+            }
+        }
+
         private static T Find<T>(Control screen, string name) where T : Control
         {
             return (T)screen.Controls.Find(name, true).Single();
