@@ -321,6 +321,29 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void Client_id_administration_lists_the_patient_and_changes_its_display_id()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ida", "Ident", "OLD1");
+                Control screen = OpenMenu(window, "mnuClientIDAdministration");
+                var grid = Find<Xceed.Grid.GridControl>(screen, "grdDetails");
+                grid.CurrentRow = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["DisplayID"].Value) == "OLD1");
+                Assert.Equal("Ident, Ida", Convert.ToString(((Xceed.Grid.CellRow)grid.CurrentRow).Cells["PatientName"].Value));
+                Click(screen, "btnEdit");
+                Type(screen, "txtNewId", "NEW1");
+                Click(screen, "btnSave");
+                Assert.Equal(new[] { ": Patient ID Changed." }, dialogs.Shown);
+                CloseScreens(window);
+
+                var listed = Listed(OpenMenu(window, "mnuClientIDAdministration"), "DisplayID");
+                Assert.Contains("NEW1", listed);
+                Assert.DoesNotContain("OLD1", listed);
+            }
+        }
+
         private static T Find<T>(Control screen, string name) where T : Control
         {
             return (T)screen.Controls.Find(name, true).Single();
