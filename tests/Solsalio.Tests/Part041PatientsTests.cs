@@ -344,6 +344,45 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void Intake_info_saved_for_the_patient_is_shown_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ira", "Intake", "IN1");
+                var shown = new List<string>();
+                // the first time the intake is entered and saved, the second it is only read
+                Action<Form> enter = box =>
+                {
+                    Date(box, "dteIntakeDate", new DateTime(2026, 5, 4));
+                    Date(box, "dteTimeInTreatmentDate", new DateTime(2026, 5, 4));
+                    Click(box, "btnSave");
+                    Click(box, "btnClose");
+                };
+                dialogs.Use = box =>
+                {
+                    if (!(box is IntakePopup))
+                        return false;
+                    box.BeginInvoke(new Action(() =>
+                    {
+                        shown.Add(Find<Control>(box, "dteIntakeDate").Text);
+                        if (enter != null)
+                            enter(box);
+                        else
+                            Click(box, "btnClose");
+                    }));
+                    return true;
+                };
+                OpenMenu(window, "mnuIntakeInfo");
+                enter = null;
+                OpenMenu(window, "mnuIntakeInfo");
+
+                Assert.Equal(new[] { "", "05/04/2026" }, shown);
+                Assert.Equal(new[] { "Intake Information: Intake Information Saved Successfully" }, dialogs.Shown);
+            }
+        }
+
         private static T Find<T>(Control screen, string name) where T : Control
         {
             return (T)screen.Controls.Find(name, true).Single();
