@@ -667,11 +667,13 @@ namespace Xceed.Grid
 
         internal void ClearRows()
         {
-            foreach (var row in DataRows.ToArray())
+            // the rows are gone from DataRows before the current row's change is told
+            var rows = DataRows.ToArray();
+            DataRows.ClearRows();
+            foreach (var row in rows)
             {
                 Detach(row);
             }
-            DataRows.ClearRows();
             RefreshGrouping();
             GridControl?.OnDataRowsChanged();
         }

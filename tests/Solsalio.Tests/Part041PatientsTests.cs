@@ -383,6 +383,27 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void A_problem_added_to_the_patients_master_problem_list_is_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Pru", "Problem", "MP1");
+                Control screen = OpenMenu(window, "mnuMasterPatientProblems");
+                Click(screen, "btnAdd");
+                Pick(screen, "cboProblem", "Opioid dependence");
+                Pick(screen, "cboStatus", "Active");
+                Date(screen, "dteDateIdentified", new DateTime(2026, 6, 1));
+                Type(screen, "txtComment", "Since 2020");
+                Click(screen, "btnSave");
+                CloseScreens(window);
+
+                Assert.Equal(new[] { "Since 2020" }, Listed(OpenMenu(window, "mnuMasterPatientProblems"), "Comment"));
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
         private static T Find<T>(Control screen, string name) where T : Control
         {
             return (T)screen.Controls.Find(name, true).Single();
