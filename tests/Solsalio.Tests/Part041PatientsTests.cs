@@ -17,9 +17,9 @@ namespace Solsalio.Tests
     /// </summary>
     public static class Part041Patients
     {
-        public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId)
+        public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId, string birthDate = "1/2/1980")
         {
-            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "1/2/1980" };
+            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate, GenderID = 1, Height = "", Weight = "" };
             patient = Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, patient)).Result;
             // the patient bar queues work on the main window, as the program shows it
             window.Form.Show();
@@ -41,12 +41,22 @@ namespace Solsalio.Tests
 
         public DialogResult Answer { get; set; } = DialogResult.OK;
 
+        /// <summary>A dialog the test works itself: given each new dialog once, true when it takes it.</summary>
+        public Func<Form, bool> Use { get; set; }
+
+        private readonly HashSet<Form> used = new HashSet<Form>();
+
         public Part041Dialogs()
         {
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !used.Contains(f)).ToList())
                 {
+                    if (Use != null && Use(box))
+                    {
+                        used.Add(box);
+                        continue;
+                    }
                     var text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         ?? box.GetType().GetField("fullText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                     Shown.Add(box.Text + ": " + text?.GetValue(box));
@@ -70,15 +80,19 @@ namespace Solsalio.Tests
     {
         private readonly Part041ServerStandIn server;
 
+        // the patient screens' menu rows, set paid as only a test may
+        private static readonly int[] Menus = { 26, 156, 1002, 1003, 1004, 1005, 1006, 1007, 1010, 1028, 1061, 1062, 1063, 1070, 1076, 1077, 1095, 1115, 1116, 1117 };
+
         public Part041PatientsTests(Part041ServerStandIn server)
         {
             this.server = server;
+            foreach (int menu in Menus)
+                server.SetUpsellPaid(menu);
         }
 
         [Fact]
         public void The_patient_bar_lists_patients_by_last_name_and_by_id_and_the_one_chosen_is_selected_on_the_open_screen()
         {
-            server.SetUpsellPaid(1077);
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
@@ -102,6 +116,290 @@ namespace Solsalio.Tests
                 Assert.Equal(bob, choose("BAR2 (Bar, Bob)"));
                 Assert.Equal("BAR2", window.Form.CurrentDisplayID);
                 Assert.Equal(bob, comments.PatientID);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Find_a_patient_finds_by_last_name_by_id_and_by_birth_date_and_the_one_chosen_is_selected()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int cal = Part041Patients.AddAndSelect(window, server, "Cal", "Seeker", "FS1", "1/2/1980");
+                int dee = Part041Patients.AddAndSelect(window, server, "Dee", "Seeker", "FS2", "7/14/1973");
+                window.Form.SetPatient(0);
+                var found = new List<string>();
+                dialogs.Use = search =>
+                {
+                    if (!(search is PatientSearch))
+                        return false;
+                    Func<string> find = () =>
+                    {
+                        Click(search, "btnFindNow");
+                        var rows = Find<Xceed.Grid.GridControl>(search, "grdResults").DataRows.Cast<Xceed.Grid.CellRow>();
+                        return string.Join(",", rows.Select(r => r.Cells[1].Value).OrderBy(v => v));
+                    };
+                    // worked once the timer's turn is over, so the dialogs it opens are closed in turn
+                    search.BeginInvoke(new Action(() =>
+                    {
+                        Find<Control>(search, "txtLastName").Text = "Seek";
+                        found.Add(find());
+                        Click(search, "btnNewSearch");
+                        Find<Control>(search, "txtPatientID").Text = "FS1";
+                        found.Add(find());
+                        Click(search, "btnNewSearch");
+                        Find<Tortara.Framework.Controls.NJanusCalendar>(search, "dteBirthdate").BindableValue = new DateTime(1973, 7, 14);
+                        found.Add(find());
+                        Click(search, "btnSelect");
+                    }));
+                    return true;
+                };
+                OpenMenu(window, "mnuPatientSearch");
+
+                Assert.Equal(new[] { "FS1,FS2", "FS1", "FS2" }, found);
+                Assert.Equal(dee, window.Form.CurrentPatientID);
+                Assert.Equal("Seeker, Dee", window.Form.CurrentPatientDisplayName);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Comments_added_for_the_patient_are_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Cy", "Comment", "CM1");
+                var listed = AddAndReopen(window, "mnuComments", screen =>
+                {
+                    Pick(screen, "cboCommentType", "Clinical");
+                    Type(screen, "txtComment", "Asked about take-homes");
+                }, "comment");
+
+                Assert.Equal(new[] { "Asked about take-homes" }, listed);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Collecting_parties_treatment_episodes_absences_and_reviews_added_for_the_patient_are_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Col", "Lector", "CP1");
+                Assert.Equal(new[] { "Parker" }, AddAndReopen(window, "mnuCollectingParties", screen =>
+                {
+                    Pick(screen, "cboCollectorType", "Family Member");
+                    Type(screen, "txtFirstName", "Pat");
+                    Type(screen, "txtLastName", "Parker");
+                    Type(screen, "txtDescription", "Sister");
+                }, "last_name"));
+                Assert.Equal(new[] { "Maintenance" }, AddAndReopen(window, "mnuTreatmentEpisodes", screen =>
+                {
+                    Pick(screen, "cboModality", "Maintenance");
+                    Date(screen, "dteStartDate", new DateTime(2026, 1, 5));
+                }, "modality_desc"));
+                Assert.Equal(new[] { "Hospital stay" }, AddAndReopen(window, "mnuAbesentRecords", screen =>
+                {
+                    Date(screen, "dteAbsentDate", new DateTime(2026, 2, 3));
+                    Type(screen, "txtReason", "Hospital stay");
+                }, "reason"));
+                Assert.Equal(new[] { "True" }, AddAndReopen(window, "mnuReviewTracking", screen =>
+                {
+                    Date(screen, "dteReviewDate", new DateTime(2026, 3, 4));
+                    Tick(screen, "chkTxPlanReviewed");
+                }, "tx_plan_reviewed"));
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void A_home_address_added_on_the_addresses_screen_is_listed_and_is_the_profiles_address()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ada", "Dress", "AD1");
+                Assert.Equal(new[] { "5 Elm St" }, AddAndReopen(window, "mnuAddresses", screen =>
+                {
+                    Pick(screen, "cboAddressType", "Home");
+                    Type(screen, "txtStreetAddress1", "5 Elm St");
+                    Type(screen, "txtCity", "Springfield");
+                    Type(screen, "txtZip", "12345");
+                }, "street_address1"));
+                CloseScreens(window);
+
+                Assert.Equal("5 Elm St", Find<Control>(OpenMenu(window, "mnuPatientProfile"), "txtFirstLinePatientAddress").Text);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void A_flag_added_for_the_patient_is_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Fay", "Flagg", "FL1");
+                Assert.Equal(new[] { "See counselor before dosing" }, AddAndReopen(window, "mnuFlagPatient", screen =>
+                {
+                    Pick(screen, "cboFlag", "See Counselor");
+                    Type(screen, "txtFlagNotes", "See counselor before dosing");
+                    Pick(screen, "cboSeverity", "Informational");
+                    var types = Find<CheckedListBox>(screen, "clstFlagTypes");
+                    types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Check-In"), true);
+                    Date(screen, "dteStartDate", DateTime.Today);
+                }, "notes"));
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void A_patient_checked_in_is_shown_its_check_in_flags_and_is_in_the_dosing_queue()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Chet", "Checkin", "CI1");
+                AddAndReopen(window, "mnuFlagPatient", screen =>
+                {
+                    Pick(screen, "cboFlag", "See Counselor");
+                    Type(screen, "txtFlagNotes", "Bring ID");
+                    Pick(screen, "cboSeverity", "Informational");
+                    var types = Find<CheckedListBox>(screen, "clstFlagTypes");
+                    types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Check-In"), true);
+                    Date(screen, "dteStartDate", DateTime.Today);
+                }, "notes");
+                CloseScreens(window);
+
+                var shown = new List<string>();
+                dialogs.Use = box =>
+                {
+                    if (box.Controls.Find("grdFlags", true).Length == 0)
+                        return false;
+                    shown.AddRange(Listed(box, "FlagNotes", "grdFlags"));
+                    box.BeginInvoke(new Action(box.Close));
+                    return true;
+                };
+                Control checkIn = OpenMenu(window, "mnuCheckInScreen");
+                Assert.Contains("Bring ID", shown);
+
+                Click(checkIn, "btnCheckIn");
+                Assert.Empty(dialogs.Shown);
+                Assert.Contains("CI1", Listed(OpenMenu(window, "mnuDosingQueue"), "DisplayID", "grdDosingQueue"));
+            }
+        }
+
+        [Fact]
+        public void A_discharge_of_the_patient_and_a_caller_on_the_waiting_list_are_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Dot", "Discharge", "DC1");
+                Assert.Equal(new[] { "Moved away" }, AddAndReopen(window, "mnuDischargeTransfer", screen =>
+                {
+                    Pick(screen, "cboReason", "Completed Treatment");
+                    foreach (string calendar in new[] { "dteLastContact", "dteDischargeDate", "dteAdmissionDate" })
+                        Date(screen, calendar, new DateTime(2026, 4, 1));
+                    foreach (string box in new[] { "txtCurrentCondition", "txtAdmissionCondition", "txtTreatmentResults" })
+                        Type(screen, box, "Stable");
+                    Type(screen, "txtFollowupPlans", "Moved away");
+                }, "followup_plans"));
+                Assert.Equal(new[] { "Print Discharge?: This patient has been discharged.\n Do you want to print the discharge report at this time?" }, dialogs.Shown);
+
+                Assert.Equal(new[] { "Wes Waiting" }, AddAndReopen(window, "mnuWaitingList", screen =>
+                {
+                    Pick(screen, "cboStatus", "Admitted");
+                    Date(screen, "dteCallDate", new DateTime(2026, 4, 2));
+                    Type(screen, "txtPhone", "5551234567");
+                    Type(screen, "txtName", "Wes Waiting");
+                }, "name"));
+                Assert.Single(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Client_id_administration_lists_the_patient_and_changes_its_display_id()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ida", "Ident", "OLD1");
+                Control screen = OpenMenu(window, "mnuClientIDAdministration");
+                var grid = Find<Xceed.Grid.GridControl>(screen, "grdDetails");
+                grid.CurrentRow = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["DisplayID"].Value) == "OLD1");
+                Assert.Equal("Ident, Ida", Convert.ToString(((Xceed.Grid.CellRow)grid.CurrentRow).Cells["PatientName"].Value));
+                Click(screen, "btnEdit");
+                Type(screen, "txtNewId", "NEW1");
+                Click(screen, "btnSave");
+                Assert.Equal(new[] { ": Patient ID Changed." }, dialogs.Shown);
+                CloseScreens(window);
+
+                var listed = Listed(OpenMenu(window, "mnuClientIDAdministration"), "DisplayID");
+                Assert.Contains("NEW1", listed);
+                Assert.DoesNotContain("OLD1", listed);
+            }
+        }
+
+        [Fact]
+        public void Intake_info_saved_for_the_patient_is_shown_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ira", "Intake", "IN1");
+                var shown = new List<string>();
+                // the first time the intake is entered and saved, the second it is only read
+                Action<Form> enter = box =>
+                {
+                    Date(box, "dteIntakeDate", new DateTime(2026, 5, 4));
+                    Date(box, "dteTimeInTreatmentDate", new DateTime(2026, 5, 4));
+                    Click(box, "btnSave");
+                    Click(box, "btnClose");
+                };
+                dialogs.Use = box =>
+                {
+                    if (!(box is IntakePopup))
+                        return false;
+                    box.BeginInvoke(new Action(() =>
+                    {
+                        shown.Add(Find<Control>(box, "dteIntakeDate").Text);
+                        if (enter != null)
+                            enter(box);
+                        else
+                            Click(box, "btnClose");
+                    }));
+                    return true;
+                };
+                OpenMenu(window, "mnuIntakeInfo");
+                enter = null;
+                OpenMenu(window, "mnuIntakeInfo");
+
+                Assert.Equal(new[] { "", "05/04/2026" }, shown);
+                Assert.Equal(new[] { "Intake Information: Intake Information Saved Successfully" }, dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void A_problem_added_to_the_patients_master_problem_list_is_listed_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Pru", "Problem", "MP1");
+                Control screen = OpenMenu(window, "mnuMasterPatientProblems");
+                Click(screen, "btnAdd");
+                Pick(screen, "cboProblem", "Opioid dependence");
+                Pick(screen, "cboStatus", "Active");
+                Date(screen, "dteDateIdentified", new DateTime(2026, 6, 1));
+                Type(screen, "txtComment", "Since 2020");
+                Click(screen, "btnSave");
+                CloseScreens(window);
+
+                Assert.Equal(new[] { "Since 2020" }, Listed(OpenMenu(window, "mnuMasterPatientProblems"), "Comment"));
                 Assert.Empty(dialogs.Shown);
             }
         }
@@ -153,6 +451,56 @@ namespace Solsalio.Tests
                 Choose(screen, combo);
         }
 
+        /// <summary>Picks the item a user sees under this text.</summary>
+        private static void Pick(Control screen, string combo, string text)
+        {
+            var box = Find<ComboBox>(screen, combo);
+            box.SelectedIndex = Enumerable.Range(0, box.Items.Count).Single(i => box.GetItemText(box.Items[i]) == text);
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
+        }
+
+        private static void Tick(Control screen, string checkBox)
+        {
+            var box = Find<CheckBox>(screen, checkBox);
+            box.Checked = true;
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
+        }
+
+        private static void Date(Control screen, string calendar, DateTime day)
+        {
+            var box = Find<Tortara.Framework.Controls.NJanusCalendar>(screen, calendar);
+            box.BindableValue = day;
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
+        }
+
+        private static void CloseScreens(Part041MainWindow window)
+        {
+            foreach (var document in window.Form.dwManager.Documents.ToList())
+                document.Hide();
+            Application.DoEvents();
+        }
+
+        /// <summary>The values of a column in the list of a screen's records.</summary>
+        private static List<string> Listed(Control screen, string column, string grid = "grdDetails")
+        {
+            return Find<Xceed.Grid.GridControl>(screen, grid).DataRows.Cast<Xceed.Grid.CellRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
+        /// <summary>A record added on a screen opened from its menu (New, the fields, Save) and the screen opened
+        /// again: the values of the column its list shows.</summary>
+        private static List<string> AddAndReopen(Part041MainWindow window, string menu, Action<Control> enter, string column)
+        {
+            Control screen = OpenMenu(window, menu);
+            Click(screen, "btnNew");
+            enter(screen);
+            Click(screen, "btnSave");
+            CloseScreens(window);
+            return Listed(OpenMenu(window, menu), column);
+        }
+
         private static Control OpenMenu(Part041MainWindow window, string menu)
         {
             return (Control)window.Open(window.MenuLeaves().Single(l => l.AccessibleName == menu));
@@ -161,7 +509,6 @@ namespace Solsalio.Tests
         [Fact]
         public void Patient_profile_saves_new_patients_refuses_a_missing_field_and_a_used_id_and_shows_each_again()
         {
-            server.SetUpsellPaid(26);
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
