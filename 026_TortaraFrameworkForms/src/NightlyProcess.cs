@@ -138,9 +138,9 @@ namespace Tortara.Framework.Forms
                 }
 
                 // Only the exact argument "Check" switches to check mode, which lists just the
-                // failed processes. Any other first argument gives the standard schedule. At least
-                // one argument is required, because arguments[0] is read without a length check.
-                if (arguments[0] != "Check")
+                // failed processes. Any other first argument, or none (the menu passes none), gives
+                // the standard schedule.
+                if (arguments.Length == 0 || arguments[0] != "Check")
                 {
                     currentMode = NPModes.enuStandard;
                 }

@@ -119,10 +119,10 @@ namespace Solsalio.ServerStandIn
                 dataSet.AcceptChanges();
                 reply = dataSet;
             }
-            else if (procedure.Equals("common_combo_retrieve_p", StringComparison.OrdinalIgnoreCase))
-                // the shared combo procedure selects the value and display columns it is given from the table it is given
+            else if (procedure.Equals("common_combo_retrieve_p", StringComparison.OrdinalIgnoreCase) || procedure.Equals("common_combo_retrieve_with_filter_p", StringComparison.OrdinalIgnoreCase))
+                // the shared combo procedures select the value, display (and filter) columns they are given from the table given
                 reply = store.Select(Convert.ToString(values.GetValueOrDefault("table_name")),
-                    Convert.ToString(values.GetValueOrDefault("value_column")), Convert.ToString(values.GetValueOrDefault("display_column")));
+                    Convert.ToString(values.GetValueOrDefault("value_column")), Convert.ToString(values.GetValueOrDefault("display_column")), Convert.ToString(values.GetValueOrDefault("filter_column")));
             else if (procedure.Equals("retrive_system_date", StringComparison.OrdinalIgnoreCase))
             {
                 // the server's date: this machine's clock

@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// </summary>
     public sealed class Part041AdminFixture : IDisposable
     {
-        private static readonly int[] MenuIDs = { 1097, 107 };
+        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081 };
 
         public Part041ServerStandIn Server { get; private set; }
 
@@ -38,7 +38,9 @@ namespace Solsalio.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Window.Form && f.Visible && f.Modal).ToList())
                 {
-                    Dialogs.Add(form.Text + ": " + Texts(form));
+                    // a message box draws its text itself (Mono keeps it in msgbox_text)
+                    object message = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form);
+                    Dialogs.Add(form.Text + ": " + (message ?? Texts(form)));
                     form.DialogResult = DialogResult.OK;
                 }
             };
@@ -130,6 +132,26 @@ namespace Solsalio.Tests
             box.SetItemChecked(Enumerable.Range(0, box.Items.Count).Single(i => box.GetItemText(box.Items[i]) == item), true);
         }
 
+        /// <summary>Enters "control=value" as the user does: a box typed into, a date or list item picked, a box ticked.</summary>
+        private static void Fill(object screen, string entry)
+        {
+            string name = entry.Substring(0, entry.IndexOf('=')), value = entry.Substring(entry.IndexOf('=') + 1);
+            Control control = Get<Control>(screen, name);
+            control.Focus();
+            if (control is Tortara.Framework.Controls.NJanusCalendar calendar)
+                calendar.BindableValue = DateTime.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+            else if (control is CheckedListBox list)
+                list.SetItemChecked(Enumerable.Range(0, list.Items.Count).Single(i => list.GetItemText(list.Items[i]) == value), true);
+            else if (control is ComboBox combo)
+                combo.SelectedIndex = Enumerable.Range(0, combo.Items.Count).Single(i => combo.GetItemText(combo.Items[i]) == value);
+            else if (control is NumericUpDown number)
+                number.Value = decimal.Parse(value);
+            else if (control is CheckBox box)
+                box.Checked = bool.Parse(value);
+            else
+                control.Text = value;
+        }
+
         private static IEnumerable<DataRow> Rows(object screen)
         {
             return Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>();
@@ -178,6 +200,30 @@ namespace Solsalio.Tests
                 Assert.DoesNotContain(next.MenuLeaves(), l => l.AccessibleName == "mnuAbesentRecords");
                 Assert.True(next.Form.appObject.SecurityAccessCollection.HasAccessPermission(1, 1002));
             }
+        }
+    
+        [Theory]
+        [InlineData("mnuDrugTypes", "description", "Methadone HCl", "txtDescription=Methadone HCl")]
+        [InlineData("mnuDoseTypes", "description", "Wafer", "txtDescription=Wafer", "txtAbbreviation=WF", "txtSmallestDose=1")]
+        [InlineData("mnuOtherMedsDrugTypes", "description", "Ibuprofen", "txtDescription=Ibuprofen", "cboDrugType=Analgesic")]
+        [InlineData("mnuOtherMedsDoseTypes", "description", "Capsule", "txtDescription=Capsule", "txtAbbreviation=CP", "txtSmallestDose=1")]
+        [InlineData("mnuHolidays", "description", "Christmas", "dteCloseDate=2026-12-25", "txtDescription=Christmas")]
+        [InlineData("mnuKioskIDRules", "identification_type_id", "2", "cboIdentificationMethod=Photo", "cboValidationMethod=Date of Birth")]
+        [InlineData("mnuUserTracking", "comments", "Annual leave", "cboType=Vacation", "cboUser=Test User", "dteStartDate=2026-07-01", "dteEndDate=2026-07-14", "txtComments=Annual leave")]
+        [InlineData("mnuClinicInformation", "site_name", "North Clinic", "txtClinicName=North Clinic", "txtDoctorName=Dr. Reyes", "txtStreetAddress1=1 Main St", "txtCity=Albany", "cboCountry=United States", "cboState=New York")]
+        [InlineData("mnuClinicDoctors", "name", "Dr. Reyes", "txtName=Dr. Reyes", "txtPrescriberNum=PR-77", "cboWaiver=30")]
+        [InlineData("mnuSolsalioTriggers", "trigger_name", "Intake review", "txtTriggerName=Intake review", "txtTriggerDesc=Review after intake", "cboTriggeringEvent=Patient Admitted", "cboEventToTrigger=Appointment", "nudNumDays=3", "cboResponsibleStaff=Counselor")]
+        [InlineData("mnuReferralAgencies", "name", "Harbor House", "txtName=Harbor House", "txtPhone=5551234567", "clstTypeOfReferral=Counseling")]
+        public void AdminScreenSavesAnEntryAndListsItAgain(string menu, string column, string expected, params string[] entries)
+        {
+            object screen = fixture.Open(menu);
+            Click(screen, "btnNew_Click");
+            foreach (string entry in entries)
+                Fill(screen, entry);
+            Click(screen, "btnSave_Click");
+
+            Assert.Empty(fixture.Dialogs);
+            Assert.Contains(Rows(fixture.Open(menu)), r => r[column].ToString() == expected);
         }
     }
 }
