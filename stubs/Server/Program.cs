@@ -1,7 +1,9 @@
 // Stand-in for the server the Solsalio client talks to (the ASP.NET Web API over SQL Server, the identity
 // server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
 // answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
+// It also plays ASAM's outside service, under {self}/asam/ (the ASAMUrl preference; its routes in seed/routes.schedule.tsv).
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT [--stop-with-stdin]
+// The report server's stand-in (ReportServer.cs) answers on the same port, on any path ending in ReportExecution2005.asmx.
 //
 // Wire format accepted (the client's NetHttpTokenHeaderHandler, ClientEncryptionHandler, ClientCompressionHandler
 // must send this):
@@ -44,13 +46,14 @@ namespace Solsalio.ServerStandIn
             builder.Services.AddSignalR();
             var app = builder.Build();
             var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed"));
+            var reportServer = new ReportServer(Path.Combine(AppContext.BaseDirectory, "seed"));
 
             app.UseMiddleware<ExceptionHandlerMiddleware>();
             app.Use(WireFormat);
             app.MapHub<PreferenceUpdateNotificationHub>("/PreferenceUpdateNotificationHub");
             app.MapHub<CheckInNotificationHub>("/CheckInNotificationHub");
             app.MapHub<OpioNotificationHub>("/OpioNotificationHub");
-            app.Map("{**path}", ctx => Dispatch(ctx, store));
+            app.Map("{**path}", ctx => Dispatch(ctx, store, reportServer));
             if (stopWithStdin)
                 Task.Run(() => { Console.In.ReadToEnd(); app.StopAsync(); });
             app.Run();
@@ -82,7 +85,7 @@ namespace Solsalio.ServerStandIn
             await original.WriteAsync(zipped.ToArray());
         }
 
-        static async Task Dispatch(HttpContext ctx, Store store)
+        static async Task Dispatch(HttpContext ctx, Store store, ReportServer reportServer)
         {
             string path = ctx.Request.Path.Value.Trim('/');
             string body;
@@ -99,6 +102,19 @@ namespace Solsalio.ServerStandIn
             {
                 // Test-only route (the program never calls it): marks one upsell item paid.
                 store.SetUpsellPaid(Convert.ToInt32(query["itemID"]));
+                return;
+            }
+            if (path.Equals("test/broadcast-alert", StringComparison.OrdinalIgnoreCase))
+            {
+                // Test-only route (the program never calls it; no client sends broadcast alerts, Solsalio Support does):
+                // keeps the posted alert for the broadcast alert routes.
+                store.Keep("BroadcastMessage", JObject.Parse(body));
+                return;
+            }
+            if (path.EndsWith("ReportExecution2005.asmx", StringComparison.OrdinalIgnoreCase))
+            {
+                // the report server's stand-in (ReportServer.cs), where the ReportServer preference points
+                await reportServer.Answer(ctx, body);
                 return;
             }
             // "api/<Controller>/<Action>[/<route values>]", whatever stands before "api/" (web_api_server/, IAM prefixes).
@@ -121,7 +137,7 @@ namespace Solsalio.ServerStandIn
             if (controller.Equals("ServerConfigurationVariables", StringComparison.OrdinalIgnoreCase))
             {
                 string value = store.ServerConfigValue(query.GetValueOrDefault("configVarName"));
-                await Json(ctx, (value ?? "").Replace("{self}", ctx.Request.Scheme + "://" + ctx.Request.Host));
+                await Json(ctx, (value ?? "").Replace("{self}", Self(ctx)));
                 return;
             }
 
@@ -134,7 +150,7 @@ namespace Solsalio.ServerStandIn
             JToken posted = null;
             if (body.Length > 0 && ctx.Request.ContentType != null && ctx.Request.ContentType.Contains("json"))
                 posted = Store.DropTypeNames(JToken.Parse(body));
-            await Answer(ctx, route.Reply(store, action, posted, query));
+            await Answer(ctx, Hubs.Relay(ctx, store, controller, action, posted, route.Reply(store, action, posted, query)));
         }
 
         /// <summary>The sign-in routes of the Token controller; the other Token routes go the generic way.</summary>
@@ -213,8 +229,12 @@ namespace Solsalio.ServerStandIn
             if (reply.Text == null)
                 return Task.CompletedTask;
             ctx.Response.ContentType = reply.IsJson ? "application/json; charset=utf-8" : "text/plain; charset=utf-8";
-            return ctx.Response.WriteAsync(reply.Text);
+            return ctx.Response.WriteAsync(reply.Text.Replace("{self}", Self(ctx)));
         }
+
+        /// <summary>This stand-in's own address, which "{self}" in a seed value stands for (a server configuration
+        /// variable; a preference naming an outside service the stand-in also plays, as ASAMUrl does).</summary>
+        static string Self(HttpContext ctx) => ctx.Request.Scheme + "://" + ctx.Request.Host;
     }
 
     /// <summary>What a generic route answers: JSON text, plain text, or nothing.</summary>
@@ -224,11 +244,90 @@ namespace Solsalio.ServerStandIn
         public bool IsJson = true;
     }
 
-    // The three hubs accept connections; the stand-in pushes nothing on them.
+    // The three hubs accept connections (the client's AuthToken header, not checked); what they push is relayed by
+    // Hubs.Relay from what the clients send. A check-in hub connection joins the group of the user its query names.
     public class PreferenceUpdateNotificationHub : Hub { }
-    public class CheckInNotificationHub : Hub { }
+    public class CheckInNotificationHub : Hub
+    {
+        public override async Task OnConnectedAsync()
+        {
+            await Groups.AddToGroupAsync(Context.ConnectionId, "user:" + Context.GetHttpContext().Request.Query["UserID"]);
+            await base.OnConnectedAsync();
+        }
+    }
     public class OpioNotificationHub : Hub
     {
+        // the device stand-in never lets an order expire, so there is no timeout to restart
         public Task RefreshOrderExpirationNotification(string transactionHeaderId) => Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// What the hubs push, relayed from what a client sends on the JSON routes (no server rule computed):
+    /// - a saved preference (Preferences/SavePreference) goes to every workstation on PreferenceUpdateNotificationHub;
+    /// - a check-in (DosingQueueService/InsertIntoDosingQueue) goes on CheckInNotificationHub to each user whose
+    ///   Check-In Notification setup (the CheckInNotificationDTO that user saved last) names the patient, as that entry;
+    /// - doses sent to the dispensing device (OpioIntegration/SendDoseCollection...): the device stand-in takes them as
+    ///   one transaction, answers its id and reports on OpioNotificationHub each dose dispensed, then the end; a
+    ///   cancel (SendCancelDosing) is answered and reported as cancelled.
+    /// </summary>
+    public static class Hubs
+    {
+        public static Reply Relay(HttpContext ctx, Store store, string controller, string action, JToken posted, Reply reply)
+        {
+            IServiceProvider services = ctx.RequestServices;
+            IClientProxy opio = services.GetRequiredService<IHubContext<OpioNotificationHub>>().Clients.All;
+            switch ((controller + "/" + action).ToLowerInvariant())
+            {
+                case "preferences/savepreference":
+                    if (posted is JObject preference)
+                        Send(services.GetRequiredService<IHubContext<PreferenceUpdateNotificationHub>>().Clients.All, "GetUpdatedPreferences", new JArray(new JObject
+                        {
+                            ["PreferenceID"] = preference["ID"],
+                            ["PreferenceValue"] = preference["PreferenceValue"],
+                            ["SystemOnly"] = preference["SystemOnly"] ?? false
+                        }));
+                    return reply;
+                case "dosingqueueservice/insertintodosingqueue":
+                    var checkIns = services.GetRequiredService<IHubContext<CheckInNotificationHub>>().Clients;
+                    foreach (JObject setup in store.Find("CheckInNotificationDTO", new Dictionary<string, string>()).GroupBy(d => (string)d["UserID"]).Select(g => g.Last()))
+                        foreach (JObject entry in (setup["NotificationEntries"] as JArray ?? new JArray()).Children<JObject>().Where(e => (string)e["ClientID"] == (string)posted?["PatientID"]))
+                            Send(checkIns.Group("user:" + (string)setup["UserID"]), "OnCheckInBroadcast", entry);
+                    return reply;
+                case "opiointegration/senddosecollection":
+                case "opiointegration/senddosecollectionwithoutlabels":
+                case "opiointegration/sendsingledosecollectionforpreparedailypour":
+                    {
+                        var doses = posted as JArray ?? new JArray();
+                        Guid transaction = Guid.NewGuid();
+                        // the device reports after the client has the transaction's id, a dose at a time
+                        Task.Run(async () =>
+                        {
+                            for (int dose = 1; dose <= doses.Count; dose++)
+                            {
+                                await Task.Delay(500);
+                                await opio.SendAsync("ReceiveDoseStatus", Payload(new JObject
+                                { ["TransactionHdrId"] = transaction, ["DeviceStatus"] = 2, ["DoseNumber"] = dose, ["DoseCount"] = doses.Count, ["TimeStamp"] = DateTime.Now }));
+                            }
+                            await Task.Delay(500);
+                            await opio.SendAsync("ReceiveCompleteStatus", Payload(new JObject
+                            { ["TransactionHeaderId"] = transaction, ["Type"] = "Complete", ["DoseNumber"] = doses.Count, ["DoseCount"] = doses.Count, ["TimeStamp"] = DateTime.Now, ["StatusMessage"] = "dispensed" }));
+                        });
+                        return new Reply { Text = new JObject { ["TransactionHeaderId"] = transaction, ["SingleDoses"] = doses }.ToString(Formatting.None) };
+                    }
+                case "opiointegration/sendcanceldosing":
+                    {
+                        var cancelled = new JObject { ["TransactionHdrId"] = posted?["TransactionHdrId"], ["DeviceStatus"] = 4, ["DosesCompleted"] = 0, ["TimeStamp"] = DateTime.Now, ["StatusMessage"] = "" };
+                        Send(opio, "ReceiveCancelStatus", cancelled);
+                        return new Reply { Text = cancelled.ToString(Formatting.None) };
+                    }
+                default:
+                    return reply;
+            }
+        }
+
+        static void Send(IClientProxy clients, string method, JToken message) => clients.SendAsync(method, Payload(message));
+
+        /// <summary>A message as the hubs' JSON protocol (System.Text.Json) writes it.</summary>
+        static System.Text.Json.JsonElement Payload(JToken message) => System.Text.Json.JsonDocument.Parse(message.ToString(Formatting.None)).RootElement;
     }
 }

@@ -82,18 +82,21 @@ namespace Solsalio.ServerStandIn
             {
                 case "getoutputparametervalues":
                     {
-                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...), output
-                        // ones filled from the row a change procedure kept (its new key among them), or from the first
-                        // row a retrieve procedure answers (its id parameters select), when it has their column
-                        var sent = named.Count > 0 ? named : positional.Select((v, i) =>
-                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: v, Output: true)).ToList();
-                        DataTable row = Store.IsRetrieve(procedure) ? store.Retrieve(procedure, values).Tables[0]
+                        // the parameters as sent (positional ones under the seed's names, else @p1, @p2, ...; a name the
+                        // seed gives past those sent is an output the procedure has too), output ones filled from the row a
+                        // change procedure kept (its new key among them), or from the first row a retrieve procedure selects
+                        // with the values sent, when it has their column; an output sent empty that no row fills is its
+                        // column's empty value (0, false)
+                        var sent = named.Count > 0 ? named : Enumerable.Range(0, Math.Max(positional.Count, names?.Length ?? 0)).Select(i =>
+                            (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: i < positional.Count ? positional[i] : null, Output: true)).ToList();
+                        DataTable row = store.Reads(procedure) ? store.Retrieve(procedure, values).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
                         var answer = new JArray();
                         foreach (var p in sent)
                         {
                             string column = (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
-                            object value = p.Output && row.Rows.Count > 0 && row.Columns.Contains(column) ? row.Rows[0][column] : p.Value;
+                            object value = !p.Output || !row.Columns.Contains(column) ? p.Value : row.Rows.Count > 0 ? row.Rows[0][column]
+                                : p.Value == null && row.Columns[column].DataType.IsValueType ? Activator.CreateInstance(row.Columns[column].DataType) : p.Value;
                             answer.Add(new JObject
                             {
                                 ["ParameterName"] = p.Name,
@@ -130,7 +133,7 @@ namespace Solsalio.ServerStandIn
                 reply.Tables[0].Rows.Add(DateTime.Now);
                 reply.AcceptChanges();
             }
-            else if (Store.IsRetrieve(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
+            else if (store.Reads(procedure) && mode != "insertdata" && mode != "updatedata" && mode != "deletedata")
                 reply = store.Retrieve(procedure, values);
             else
             {
@@ -141,7 +144,7 @@ namespace Solsalio.ServerStandIn
                     foreach (var v in values)
                         one.Columns.Add(v.Key, v.Value?.GetType() ?? typeof(string));
                     one.Rows.Add(values.Values.Select(v => v ?? DBNull.Value).ToArray());
-                    store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : mode, null);
+                    store.Change(procedure, one, store.Deletes(procedure) ? "delete" : mode, null);
                 }
                 reply = store.Retrieve("(none)", values);
             }
@@ -171,8 +174,12 @@ namespace Solsalio.ServerStandIn
                     one.Columns.Add(column, p.Value?.GetType() ?? (p.Output ? typeof(long) : typeof(string)));
             }
             one.Rows.Add(sent.GroupBy(p => (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@')).Select(g => g.First().Value ?? DBNull.Value).ToArray());
-            var output = sent.FirstOrDefault(p => p.Output);
-            string key = output.Name == null ? null : (output.Column ?? "") != "" ? output.Column : output.Name.TrimStart('@');
+            // the key: the parameter of the joined records' key column, else the first output one
+            string Column((string Name, string Column, object Value, bool Output) p) => (p.Column ?? "") != "" ? p.Column : p.Name.TrimStart('@');
+            var output = sent.FirstOrDefault(p => Column(p).Equals(store.KeyColumn(procedure) ?? "", StringComparison.OrdinalIgnoreCase));
+            if (output.Name == null)
+                output = sent.FirstOrDefault(p => p.Output);
+            string key = output.Name == null ? null : Column(output);
             if (key != null && one.Columns[key].DataType == typeof(string) && (one.Rows[0][key] is DBNull || long.TryParse((string)one.Rows[0][key], out _)))
             {
                 // an output key sent as text (the XML carries no type): a number, so a new row gets the next one
@@ -181,7 +188,7 @@ namespace Solsalio.ServerStandIn
                 one.Columns.Add(key, typeof(long));
                 one.Rows[0][key] = value is DBNull ? (object)DBNull.Value : long.Parse((string)value);
             }
-            store.Change(procedure, one, procedure.ToLowerInvariant().Contains("delete") ? "delete" : "save", key);
+            store.Change(procedure, one, store.Deletes(procedure) ? "delete" : "save", key);
             return one;
         }
 

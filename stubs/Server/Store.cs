@@ -58,7 +58,9 @@ namespace Solsalio.ServerStandIn
                 foreach (string line in File.ReadAllLines(file).Where(l => !l.StartsWith("#") && l.Trim() != ""))
                 {
                     string[] f = line.Split('\t');
-                    routes.Add(new Route { Method = f[0], Controller = f[1], Action = f[2], RequestType = f[3], Kind = f[4], AnswerType = f[5] });
+                    // an answer type may fix query values its reads select by ("Type?Name=value&...")
+                    routes.Add(new Route { Method = f[0], Controller = f[1], Action = f[2], RequestType = f[3], Kind = f[4], AnswerType = f[5].Split('?')[0],
+                        Fixed = f[5].Split('?').Skip(1).SelectMany(q => q.Split('&')).Select(q => q.Split('=')).ToDictionary(q => q[0], q => q.ElementAtOrDefault(1) ?? "") });
                 }
         }
 
@@ -146,6 +148,8 @@ namespace Solsalio.ServerStandIn
                 if (!objects.TryGetValue(type, out var kept))
                     objects[type] = kept = new List<JObject>();
                 Join join = JoinOfType(type);
+                if (join?.Stamp != null)
+                    item[join.Stamp] = DateTime.Now;
                 JProperty id = IdProperty(type, item);
                 if (id == null && join?.Id != null)
                     item.Add(id = new JProperty(join.Id, 0));
@@ -158,7 +162,7 @@ namespace Solsalio.ServerStandIn
                     kept.Remove(before);
                 if (before != null && join != null)
                 {
-                    before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+                    before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, PropertyNameComparison = StringComparison.OrdinalIgnoreCase });
                     item = before;
                 }
                 kept.Add(item);
@@ -168,6 +172,7 @@ namespace Solsalio.ServerStandIn
 
         public void Remove(string type, JObject item, IDictionary<string, string> query)
         {
+            query = Named(type, query);
             lock (gate)
             {
                 if (!objects.TryGetValue(type, out var kept))
@@ -180,11 +185,41 @@ namespace Solsalio.ServerStandIn
             }
         }
 
-        /// <summary>Kept objects of a type whose properties equal the values the query names.</summary>
+        /// <summary>Kept objects of a type whose properties equal the values the query names; those of a joined type also
+        /// under the join's column names they lack (the names other readers read them by).</summary>
         public List<JObject> Find(string type, IDictionary<string, string> query)
         {
+            query = Named(type, query);
             lock (gate)
-                return objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+            {
+                // a composed type (a join's "compose"): one object of the kept objects of each part's type the query selects
+                if (JoinOfType(type)?.Compose.Count > 0)
+                    return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
+                        ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
+                Join join = JoinOfType(type);
+                var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+                foreach (JObject record in found)
+                    foreach (string column in join?.Columns.Keys ?? Enumerable.Empty<string>())
+                        if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && join.ValueOf(record, column) is JToken value)
+                            record[column] = value.DeepClone();
+                return found;
+            }
+        }
+
+        /// <summary>A change a route sends as its query (a GET naming the record's id and the new values): kept as the
+        /// properties the parameters name, added to the joined record with that id.</summary>
+        public JObject KeepQuery(string type, IDictionary<string, string> query) =>
+            Keep(type, new JObject(Named(type, query).Select(q => new JProperty(q.Key, long.TryParse(q.Value, out long number) ? (JToken)number : q.Value))));
+
+        public bool IsJoined(string type) => JoinOfType(type) != null;
+
+        /// <summary>A route's query parameters under the properties of a joined type: a parameter is read as the join reads
+        /// a column of that name.</summary>
+        Dictionary<string, string> Named(string type, IDictionary<string, string> query)
+        {
+            Join join = JoinOfType(type);
+            return query.GroupBy(q => join?.PropertyOf(q.Key) ?? q.Key, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.First().Value, StringComparer.OrdinalIgnoreCase);
         }
 
         public void SetUpsellPaid(int itemID)
@@ -194,24 +229,28 @@ namespace Solsalio.ServerStandIn
                     item["Status"] = 1;
         }
 
-        /// <summary>Only the ids a query names select: "...id" parameters against the property of that name
-        /// ("id" against the type's own id). "", 0 and -1 ask for any; a kept property left empty or 0 fits any.</summary>
+        /// <summary>Only the ids a query names select: "...id" parameters (and those a join of the type names among its
+        /// columns) against the property of that name, or of the join's column ("id" against the type's own id). "", 0 and -1
+        /// ask for any; a kept property left empty or 0 fits any.</summary>
         bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
-            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)))
+            Join join = JoinOfType(type);
+            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) || join?.Columns.ContainsKey(q.Key) == true))
             {
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1")
                     continue;
-                JProperty p = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)
-                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item) : null);
-                string kept = p?.Value.ToString() ?? "";
+                JToken value = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)?.Value
+                    ?? (join?.Columns.ContainsKey(q.Key) == true ? join.ValueOf(item, q.Key) : null)
+                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item)?.Value : null);
+                string kept = value?.ToString() ?? "";
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
             return true;
         }
 
-        JProperty IdProperty(string type, JObject item) =>
+        /// <summary>An object's id: the property its join names, else "{type}ID", else "ID".</summary>
+        public JProperty IdProperty(string type, JObject item) =>
             (JoinOfType(type)?.Id is string id ? item.Property(id, StringComparison.OrdinalIgnoreCase) : null)
             ?? item.Property(type + "ID", StringComparison.OrdinalIgnoreCase) ?? item.Property("ID", StringComparison.OrdinalIgnoreCase);
 
@@ -236,7 +275,7 @@ namespace Solsalio.ServerStandIn
         #endregion
 
         #region stored procedures
-        static readonly Regex Verb = new Regex("^(retrieve|select|get|insert|update|delete|save|del|ins|upd)$", RegexOptions.IgnoreCase);
+        static readonly Regex Verb = new Regex("^(retrieve|select|get|insert|update|delete|save|del|ins|upd|remove)$", RegexOptions.IgnoreCase);
 
         /// <summary>The table a procedure works on: its name without "dbo.", "_p" and the verb ("absent_patients_save_p" -> "absent_patients").</summary>
         public static string TableKey(string procedure)
@@ -251,12 +290,27 @@ namespace Solsalio.ServerStandIn
             return string.Join("_", words.Take(verb).Concat(rest));
         }
 
+        /// <summary>A procedure that removes rows: its name says delete, or remove as its verb.</summary>
+        public static bool IsDelete(string procedure) => Regex.IsMatch(procedure, "delete|_remove_", RegexOptions.IgnoreCase);
+
         public static bool IsRetrieve(string procedure)
         {
             var words = procedure.ToLowerInvariant().Split('_', '.');
             string verb = words.LastOrDefault(w => Verb.IsMatch(w));
             return verb == null || verb == "retrieve" || verb == "select" || verb == "get";
         }
+
+        /// <summary>Whether a procedure reads: by its verb, unless a join names it among the procedures that change its records.</summary>
+        public bool Reads(string procedure) =>
+            IsRetrieve(procedure) && !(joins.TryGetValue(TableKey(procedure), out Join join) && join.Changes.ContainsKey(procedure));
+
+        /// <summary>Whether a change procedure removes the records it is sent: by its name (IsDelete), or as a join's "changes" name it (null).</summary>
+        public bool Deletes(string procedure) => IsDelete(procedure)
+            || joins.TryGetValue(TableKey(procedure), out Join join) && join.Changes.TryGetValue(procedure, out JObject written) && written == null;
+
+        /// <summary>The key column of the records a joined procedure changes (the column of the join's id), if any.</summary>
+        public string KeyColumn(string procedure) =>
+            joins.TryGetValue(TableKey(procedure), out Join join) && join.Id != null ? join.ColumnOf(join.Id) : null;
 
         /// <summary>Positional parameter names a seed gives for a procedure, if any.</summary>
         public string[] ParameterNames(string procedure) =>
@@ -291,8 +345,9 @@ namespace Solsalio.ServerStandIn
             }
         }
 
-        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select; a joined table's
-        /// records in the table's seed shape); a column no row holds yet is an int when it names an id, else text.</summary>
+        /// <summary>The given columns of the rows kept for a table (the shared combo procedure's select; a joined
+        /// table's records in the seed shape given under the table's name, if any); a column no row holds yet is an
+        /// int when it names an id, else text.</summary>
         public DataSet Select(string tableName, params string[] columns)
         {
             lock (gate)
@@ -320,7 +375,7 @@ namespace Solsalio.ServerStandIn
                 string key = TableKey(procedure);
                 if (joins.TryGetValue(key, out Join join))
                 {
-                    ChangeJoined(join, changes, mode, keyColumn);
+                    ChangeJoined(join, procedure, changes, mode, keyColumn);
                     return;
                 }
                 if (!tables.TryGetValue(key, out var kept))
@@ -369,10 +424,12 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
-        /// values), filtered by the id parameters and the join's "match" parameters.</summary>
+        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" and "list" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
+            // "from": the rows (of another procedure) a record points at, for the columns the record doesn't hold
+            DataTable from = join.From == null ? null : Retrieve((string)join.From["procedure"], new Dictionary<string, object>()).Tables[0];
             DataSet answer = Shape(procedure);
             DataTable table = answer.Tables[0];
             table.Rows.Clear();
@@ -381,25 +438,29 @@ namespace Solsalio.ServerStandIn
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
-                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
             foreach (JObject record in records)
             {
-                if (!filters.All(f => Fits(join.ValueOf(record, f.Column), f.Value, join.Match.ContainsValue(f.Column))))
+                if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
+                    : Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
                     continue;
                 DataRow row = table.NewRow();
+                DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
                 foreach (DataColumn column in table.Columns)
-                    row[column] = AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
+                    row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(column.ColumnName)
+                        ? source[column.ColumnName] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
                 table.Rows.Add(row);
             }
             return answer;
         }
 
-        /// <summary>A kept value against a parameter: equal, or for a "match" parameter the start of the text (a date its day).</summary>
+        /// <summary>A kept value against a parameter: equal, or for a "match" parameter the start of the text (a date its day).
+        /// As on the JSON routes, a value left unset fits any id.</summary>
         static bool Fits(JToken kept, string wanted, bool match)
         {
-            if (kept == null || kept.Type == JTokenType.Null)
-                return false;
+            if (kept == null || kept.Type == JTokenType.Null || kept.ToString() == "")
+                return !match;
             if (kept.Type == JTokenType.Date || match && DateTime.TryParse(wanted, out _) && DateTime.TryParse(kept.ToString(), out _))
                 return DateTime.TryParse(wanted, out DateTime day) && DateTime.Parse(kept.ToString()).Date == day.Date;
             string text = kept.Type == JTokenType.Boolean ? kept.ToString() : kept.ToString();
@@ -408,10 +469,12 @@ namespace Solsalio.ServerStandIn
 
         /// <summary>Rows a procedure changes, kept as the join's records: each row's columns under the properties the join
         /// names, added to the record with its key (a new key written back into the row).</summary>
-        void ChangeJoined(Join join, DataTable changes, string mode, string keyColumn)
+        void ChangeJoined(Join join, string procedure, DataTable changes, string mode, string keyColumn)
         {
-            string idColumn = keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
-                : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+            // the key: the join's id column when the rows carry it (a form that sends every column as an in/out parameter
+            // names no identity), else the column of the caller's key parameter, else the first id column
+            string idColumn = join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+                : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
             foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
             {
@@ -424,12 +487,12 @@ namespace Solsalio.ServerStandIn
                         objects.GetValueOrDefault(join.Type, new List<JObject>()).RemoveAll(r => Convert.ToString(join.ValueOf(r, idColumn)) == id.ToString());
                     continue;
                 }
-                JObject record = join.ToObject(change);
+                JObject record = join.ToObject(change, procedure);
                 if (idColumn != null && join.Id != null)
                 {
-                    // the row's key is the record's id
+                    // the row's key is the record's id (a key sent as text, as positional values are, the number it reads)
                     record.Remove(join.PropertyOf(idColumn));
-                    record[join.Id] = id == DBNull.Value ? 0 : JToken.FromObject(id);
+                    record[join.Id] = id == DBNull.Value ? 0 : id is string text && long.TryParse(text, out long number) ? number : JToken.FromObject(id);
                 }
                 record = Keep(join.Type, record);
                 if (idColumn != null && join.Id != null && IsNumeric(changes.Columns[idColumn].DataType))
@@ -513,16 +576,28 @@ namespace Solsalio.ServerStandIn
 
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
-    /// one) of a column; a column it doesn't name is the property of the same name. "match" names the parameters, beside
-    /// the "..id" ones, that select the rows whose column (text: starting with the value; a date: on its day) fits.
-    /// "defaults" gives what a column answers for a record without a value for it; "key" the properties that together
-    /// tell a record of a type without an id. The join named "Users" holds the users
-    /// the client keeps, its columns named by users.json's properties, and the sign-in reads them too.</summary>
+    /// one) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
+    /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
+    /// the rows whose column (text: starting with the value; a date: on its day) fits; "list" the parameters that select
+    /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
+    /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
+    /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
+    /// "column" equals the record's "by" column (a favorite's menu row). "changes" names the procedures, whatever their
+    /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
+    /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
+    /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
+    /// reads: the patient's dose information, last dose, orders). "defaults" gives what a column answers for a record
+    /// without a value for it; "key" the properties that together tell a record of a type without an id. The join named
+    /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them
+    /// too.</summary>
     public class Join
     {
-        public readonly string Name, Type, Id;
+        public readonly string Name, Type, Id, Stamp;
         public readonly List<string> Procedures, Key;
-        public readonly Dictionary<string, string> Columns, Match;
+        public readonly Dictionary<string, string> Columns, Match, List;
+        public readonly Dictionary<string, JObject> Changes;
+        public readonly JObject From;
+        public readonly Dictionary<string, string> Compose;
         // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
         public readonly JObject Defaults;
 
@@ -531,9 +606,14 @@ namespace Solsalio.ServerStandIn
             Name = name;
             Type = (string)seed["type"] ?? name;
             Id = (string)seed["id"];
-            Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
+            Stamp = (string)seed["stamp"];
+            Changes = ((JObject)seed["changes"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value as JObject, StringComparer.OrdinalIgnoreCase);
+            Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            From = seed["from"] as JObject;
+            Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Defaults = (JObject)seed["defaults"] ?? new JObject();
             Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
         }
@@ -545,25 +625,43 @@ namespace Solsalio.ServerStandIn
         /// <summary>The value of a column in a record (names compared without case).</summary>
         public JToken ValueOf(JObject record, string column)
         {
+            string property = PropertyOf(column);
+            if (property.Contains('{'))
+                return Regex.Replace(property, @"\{([\w.]+)\}", m => Convert.ToString(Value(record, m.Groups[1].Value)));
+            return Value(record, property);
+        }
+
+        static JToken Value(JObject record, string path)
+        {
             JToken value = record;
-            foreach (string name in PropertyOf(column).Split('.'))
+            foreach (string name in path.Split('.'))
                 value = (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
             return value;
         }
 
-        /// <summary>A row as a record: each column that holds a value under its property.</summary>
-        public JObject ToObject(DataRow row)
+        /// <summary>A row as a record: each column that holds a value under its property, and what the procedure that
+        /// changes it writes beside (its "changes").</summary>
+        public JObject ToObject(DataRow row, string procedure = null)
         {
             var record = new JObject();
-            foreach (DataColumn column in row.Table.Columns)
+            var values = row.Table.Columns.Cast<DataColumn>().Where(c => !row.IsNull(c) && !PropertyOf(c.ColumnName).Contains('{'))
+                .Select(c => (Column: c.ColumnName, Value: JToken.FromObject(row[c])));
+            if (procedure != null && Changes.TryGetValue(procedure, out JObject written) && written != null)
+                foreach (var w in written.Properties())
+                {
+                    string sent = w.Value.Type == JTokenType.String && ((string)w.Value).StartsWith("@") ? ((string)w.Value).Substring(1) : null;
+                    if (sent == null)
+                        values = values.Append((w.Name, w.Value));
+                    else if (row.Table.Columns.Contains(sent) && !row.IsNull(sent))
+                        values = values.Append((w.Name, JToken.FromObject(row[sent])));
+                }
+            foreach (var (column, value) in values.ToList())
             {
-                if (row.IsNull(column))
-                    continue;
                 JObject parent = record;
-                string[] path = PropertyOf(column.ColumnName).Split('.');
+                string[] path = PropertyOf(column).Split('.');
                 foreach (string name in path.Take(path.Length - 1))
                     parent = (JObject)(parent[name] ?? (parent[name] = new JObject()));
-                parent[path.Last()] = JToken.FromObject(row[column]);
+                parent[path.Last()] = value;
             }
             return record;
         }
@@ -573,17 +671,27 @@ namespace Solsalio.ServerStandIn
     public class Route
     {
         public string Method, Controller, Action, RequestType, Kind, AnswerType;
+        public Dictionary<string, string> Fixed = new Dictionary<string, string>();
 
         public Reply Reply(Store store, string action, JToken posted, Dictionary<string, string> query)
         {
+            foreach (var value in Fixed.Where(f => query.GetValueOrDefault(f.Key, "") == ""))
+                query[value.Key] = value.Value;
             string verb = action.ToLowerInvariant();
             bool delete = verb.StartsWith("delete") || verb.StartsWith("remove") || verb.Contains("delete");
-            bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save"));
+            bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save")
+                || verb.StartsWith("accept") || verb.StartsWith("receive"));
             string type = RequestType != "" ? RequestType : Regex.Replace(action, "^(delete|remove|save|update|insert|add)", "", RegexOptions.IgnoreCase);
 
             if (delete)
             {
                 store.Remove(type, posted as JObject, query);
+                return Empty(true);
+            }
+            if (!delete && Method == "GET" && RequestType != "" && store.IsJoined(RequestType))
+            {
+                // a GET that names a joined request type sends a change as its query (the record's id and the new values)
+                store.KeepQuery(RequestType, query);
                 return Empty(true);
             }
             // a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]) posts its items under _items
@@ -598,7 +706,7 @@ namespace Solsalio.ServerStandIn
                     return Json(new JArray(kept));
                 if (Kind == "number")
                 {
-                    var id = kept.Last().Properties().FirstOrDefault(p => p.Name.Equals(type + "ID", StringComparison.OrdinalIgnoreCase) || p.Name.Equals("ID", StringComparison.OrdinalIgnoreCase));
+                    var id = store.IdProperty(type, kept.Last());
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
                 return Empty(true);
@@ -625,22 +733,42 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
-            if (Kind == "object" && AnswerType != "")
+            if (Kind == "dataset" && AnswerType != "")
+                return Json(new JObject { ["Table"] = new JArray(store.Find(AnswerType, query)) });
+            if (Kind == "bool" && AnswerType != "")
+                // whether a kept object of the answer type has the ids the query names
+                return new Reply { Text = store.Find(AnswerType, query).Count > 0 ? "true" : "false" };
+            // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one
+            var ids = query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).ToList();
+            if ((Kind == "object" || Kind == "object?") && AnswerType != "" && !(ids.Count > 0 && ids.All(v => v == "0" || v == "-1")))
             {
+                // "object?": null when none is kept, where the client tests the answer for null
                 var found = store.Find(AnswerType, query);
-                return Json(found.Count > 0 ? found.Last() : new JObject());
+                return Json(found.Count > 0 ? found.Last() : Kind == "object?" ? JValue.CreateNull() : new JObject());
+            }
+            if (Kind == "field")
+            {
+                // "Type.Property": that property of the kept object the query selects (null when none is kept)
+                string[] field = AnswerType.Split('.');
+                var found = store.Find(field[0], query);
+                return Json(found.Count > 0 ? found.Last().Property(field[1], StringComparison.OrdinalIgnoreCase)?.Value ?? JValue.CreateNull() : JValue.CreateNull());
             }
             return Empty(false);
         }
 
-        /// <summary>The empty answer of the type the client reads; "done" answers a successful change.</summary>
+        /// <summary>The empty answer of the type the client reads (a string route: the text its answer type gives, the client's
+        /// own word for none); "done" answers a successful change.</summary>
         Reply Empty(bool done)
         {
             switch (Kind)
             {
                 case "number": return new Reply { Text = done ? "1" : "0" };
+                // a result code: 0 when the change was made (what the scheduler's routes answer)
+                case "code": return new Reply { Text = "0" };
+                // "json": the answer type column holds the answer itself (a fixed value, e.g. counts the client shows)
+                case "json": return new Reply { Text = AnswerType };
                 case "bool": return new Reply { Text = done ? "true" : "false" };
-                case "string": return new Reply { Text = "\"\"" };
+                case "string": return new Reply { Text = JsonConvert.ToString(AnswerType) };
                 case "guid": return new Reply { Text = "\"" + Guid.Empty + "\"" };
                 case "null": return new Reply { Text = "null" };
                 case "dataset": return new Reply { Text = "{\"Table\":[]}" };

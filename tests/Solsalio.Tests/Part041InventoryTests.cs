@@ -1,0 +1,456 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// The stand-in for the inventory tests, with the Inventory menu's items (1128-1143) set paid
+    /// by the tests' own call.
+    /// </summary>
+    public sealed class Part041InventoryServer : IDisposable
+    {
+        public Part041ServerStandIn Server { get; } = new Part041ServerStandIn();
+
+        public Part041InventoryServer()
+        {
+            for (int item = 1128; item <= 1143; item++)
+                Server.SetUpsellPaid(item);
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs a screen shows while a test drives it: message boxes get Yes
+    /// (or OK), error displays are closed, other dialogs go to the test's handler; what each
+    /// said is kept.
+    /// </summary>
+    public sealed class Part041InventoryDialogs : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly Timer timer = new Timer { Interval = 100 };
+
+        public List<string> Shown { get; } = new List<string>();
+
+        public Func<Form, bool> Other { get; set; }
+
+        /// <summary>Message boxes whose text holds one of these get No.</summary>
+        public List<string> AnswerNo { get; } = new List<string>();
+
+        public Part041InventoryDialogs()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    FieldInfo text = form.GetType().GetField("msgbox_text", Any) ?? form.GetType().GetField("fullText", Any);
+                    Shown.Add(form.GetType().Name + ": " + (text != null ? text.GetValue(form) : form.Text));
+                    if (text != null && text.Name == "msgbox_text")
+                        form.DialogResult = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Any).GetValue(form) == MessageBoxButtons.OK ? DialogResult.OK
+                            : AnswerNo.Any(n => ((string)text.GetValue(form)).Contains(n)) ? DialogResult.No : DialogResult.Yes;
+                    else if (Other == null || !Other(form))
+                        form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// 041 area D, inventory: each screen opened from its Inventory menu item behind the licence
+    /// check, its main action taken as a user does, and what it saved read back in the screen
+    /// that lists it.
+    /// </summary>
+    public class Part041InventoryTests : IClassFixture<Part041InventoryServer>, IDisposable
+    {
+        private readonly Part041ServerStandIn server;
+        private readonly Part041MainWindow window;
+        private readonly Part041InventoryDialogs dialogs = new Part041InventoryDialogs();
+
+        public Part041InventoryTests(Part041InventoryServer fixture)
+        {
+            server = fixture.Server;
+            window = new Part041MainWindow(server.Url);
+            window.Form.Show();
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+            window.Dispose();
+            // no screen of a job showed an error
+            Assert.DoesNotContain(dialogs.Shown, d => d.StartsWith("ErrorDisplay"));
+        }
+
+        private Control Open(string menu)
+        {
+            return (Control)window.Open(window.MenuLeaves().Single(l => l.AccessibleName == menu));
+        }
+
+        private static T Find<T>(Control screen, string name) where T : Control
+        {
+            return (T)screen.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Clicks a button as a user does: focus leaves the field typed in, which writes it to its binding.</summary>
+        private static void Click(Control screen, string button)
+        {
+            Button b = Find<Button>(screen, button);
+            b.Focus();
+            b.PerformClick();
+        }
+
+        /// <summary>Types into a field as a user does: it has the focus while it changes.</summary>
+        private static void Type(Control screen, string field, string text)
+        {
+            Control c = Find<Control>(screen, field);
+            c.Focus();
+            c.Text = text;
+        }
+
+        /// <summary>Picks a combo's item as a user does, with the focus on the combo.</summary>
+        private static void Choose(Control screen, string combo, object value)
+        {
+            ComboBox c = Find<ComboBox>(screen, combo);
+            c.Focus();
+            c.SelectedValue = value;
+        }
+
+        /// <summary>Clicks the grid row whose column holds the value, as a user does.</summary>
+        private static void SelectRow(Control screen, string grid, string column, string value)
+        {
+            Xceed.Grid.GridControl g = Find<Xceed.Grid.GridControl>(screen, grid);
+            Xceed.Grid.DataRow row = g.DataRows[Column(screen, grid, column).IndexOf(value)];
+            g.CurrentRow = row;
+            g.SelectedRows.Clear();
+            g.SelectedRows.Add(row);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+        }
+
+        private static List<string> Column(Control screen, string grid, string column)
+        {
+            return Find<Xceed.Grid.GridControl>(screen, grid).DataRows.Cast<Xceed.Grid.DataRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
+        [Fact]
+        public void SupplierAddedIsListedAndOfferedWhenAddingToBulk()
+        {
+            Control suppliers = Open("mnuInventorySuppliers");
+            Click(suppliers, "btnNew");
+            // the supplier's name is required
+            Click(suppliers, "btnSave");
+            Assert.Contains(dialogs.Shown, d => d.Contains("One or more fields are required"));
+
+            Type(suppliers, "txtSupplierDesc", "Northwind Pharma");
+            Type(suppliers, "txtAbbreviation", "NWP");
+            Click(suppliers, "btnSave");
+
+            Assert.Contains("Northwind Pharma", Column(Open("mnuInventorySuppliers"), "grdDetails", "supplier_name"));
+            ComboBox offered = Find<ComboBox>(Open("mnuAddtoBulk"), "cboSupplier");
+            Assert.Contains("Northwind Pharma", offered.Items.Cast<object>().Select(offered.GetItemText));
+        }
+
+        // the seed's drug and dose types (code tables 7 and 60), bulk and unit inventory unit types (code tables 80, 81);
+        // the seed has dispensing rules for Methadone liquid and film and Buprenorphine liquid
+        private const int Methadone = 4, Buprenorphine = 5, Liquid = 33, Tablet = 34, Film = 35, LiquidBulkBottle = 1, Unit = 2;
+
+        [Fact]
+        public void DispensingRuleSavedIsListedAndTheSameRuleAgainIsRefused()
+        {
+            Control rules = Open("mnuInventoryRules");
+            for (int i = 0; i < 2; i++)
+            {
+                Click(rules, "btnNew");
+                Choose(rules, "cboDrugType", Methadone);
+                Choose(rules, "cboDoseType", Tablet);
+                Choose(rules, "cboInhouse", 2);
+                Choose(rules, "cboSplits", 2);
+                Choose(rules, "cboTakeouts", 2);
+                Choose(rules, "cboPhaseType", 0);
+                Type(rules, "txtUnitMgs", "5");
+                Type(rules, "txtNewBottleMgs", "500");
+                Click(rules, "btnSave");
+            }
+
+            Assert.Contains(dialogs.Shown, d => d.Contains("This Drug Type - Dose Type - Phase Type combination already exists"));
+            Click(rules, "btnCancel");
+            Assert.Equal(1, Column(Open("mnuInventoryRules"), "grdDetails", "dose_type_description").Count(d => d == "Tablet"));
+            // the rule now lets bulk of that drug and dose be added
+            Assert.NotNull(window.Form.inventoryDispenseCollection.GetInventoryDispense(Methadone, Tablet, 0, 1));
+        }
+
+        /// <summary>Adds a bulk bottle through Add to Bulk, as a user does.</summary>
+        private Control AddBulkBottle(string lot, string bottle, string mgs, int drug = Methadone, int dose = Liquid)
+        {
+            Control bulk = Open("mnuAddtoBulk");
+            Choose(bulk, "cboDrugType", drug);
+            Choose(bulk, "cboDoseType", dose);
+            Choose(bulk, "cboBulkType", LiquidBulkBottle);
+            Click(bulk, "btnNew");
+            Find<CheckBox>(bulk, "chkAutoGenerate").Checked = false;
+            Type(bulk, "txtLotNumber", lot);
+            Type(bulk, "txtBottleNumber", bottle);
+            Type(bulk, "txtNumberOfBottles", "1");
+            Type(bulk, "txtMgsInEachBottle", mgs);
+            Click(bulk, "btnSave");
+            return bulk;
+        }
+
+        [Fact]
+        public void BottleAddedToBulkIsListedWithItsAmountAndAnAmountTheDoseTypeCannotHoldIsRefused()
+        {
+            Control bulk = AddBulkBottle("LOT-A", "B-1", "1000.5");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Amount value is not correct"));
+            Type(bulk, "txtMgsInEachBottle", "1000");
+            Click(bulk, "btnSave");
+
+
+            Control listed = Open("mnuAddtoBulk");
+            int row = Column(listed, "grdDetails", "lot_number").IndexOf("LOT-A");
+            Assert.Equal(1000m, Convert.ToDecimal(Column(listed, "grdDetails", "current_amt")[row]));
+            Assert.Equal("Closed", Column(listed, "grdDetails", "status_desc")[row]);
+        }
+
+        [Fact]
+        public void ReceivedBottleOpenedIsListedAsOpenASecondCannotBeOpenedBesideItAndClosedItIsClosedAgain()
+        {
+            AddBulkBottle("LOT-O", "O-1", "1000");
+            AddBulkBottle("LOT-O", "O-2", "1000");
+            Control bottles = Open("mnuOpenCloseBottles");
+
+            SelectRow(bottles, "grdDetails", "bottle_number", "O-1");
+            Click(bottles, "btnOpenClose");
+            Assert.Equal("Open", Status(bottles, "O-1"));
+            Assert.Equal(window.Form.appObject.MachineName, Column(bottles, "grdDetails", "workstation_id")[Column(bottles, "grdDetails", "bottle_number").IndexOf("O-1")]);
+
+            SelectRow(bottles, "grdDetails", "bottle_number", "O-2");
+            Click(bottles, "btnOpenClose");
+            Assert.Contains(dialogs.Shown, d => d.Contains("This workstation already has a bottle opened"));
+            Assert.Equal("Closed", Status(bottles, "O-2"));
+
+            SelectRow(bottles, "grdDetails", "bottle_number", "O-1");
+            Click(bottles, "btnOpenClose");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Are you sure you want to close this Bottle?"));
+            Assert.Equal("Closed", Status(Open("mnuOpenCloseBottles"), "O-1"));
+        }
+
+        private static string Status(Control bottles, string bottle)
+        {
+            return Column(bottles, "grdDetails", "status_desc")[Column(bottles, "grdDetails", "bottle_number").IndexOf(bottle)];
+        }
+
+        [Fact]
+        public void OrderPlacedForTheClinicsItemsIsListedForReceivingAndWhatIsReceivedIsKeptWithIt()
+        {
+            // the order's comment, and no report
+            dialogs.Other = f => f is QuickText && (f.DialogResult = DialogResult.OK) == DialogResult.OK;
+            dialogs.AnswerNo.Add("report?");
+
+            Control ordering = Open("mnuInventoryOrdering");
+            Click(ordering, "btnNewRegular");
+            Xceed.Grid.GridControl items = Find<Xceed.Grid.GridControl>(ordering, "grdDetails");
+            Assert.Equal("Methadone Liquid", items.DataRows[0].Cells["ShortDesc"].Value);
+            items.DataRows[0].Cells["QuantityOrdered"].Value = 3;
+            Click(ordering, "btnAccept");
+            string accepted = dialogs.Shown.Single(d => d.Contains("has been accepted"));
+
+            Control receiving = Open("mnuInventoryReceiving");
+            ComboBox orders = Find<ComboBox>(receiving, "cboOrders");
+            string number = orders.Items.Cast<object>().Select(orders.GetItemText).Last();
+            Assert.Contains("Order " + number + " has been accepted", accepted);
+            orders.Focus();
+            orders.SelectedIndex = orders.Items.Count - 1;
+            Xceed.Grid.GridControl received = Find<Xceed.Grid.GridControl>(receiving, "grdDetails");
+            Assert.Equal(3, received.DataRows[0].Cells["QuantityOrdered"].Value);
+            received.DataRows[0].Cells["QuantityReceived"].Value = 2;
+            Click(receiving, "btnReceive");
+            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Error occurred receiving the order"));
+
+            receiving = Open("mnuInventoryReceiving");
+            orders = Find<ComboBox>(receiving, "cboOrders");
+            orders.SelectedIndex = orders.Items.Cast<object>().Select(orders.GetItemText).ToList().IndexOf(number);
+            Assert.Equal(2, Find<Xceed.Grid.GridControl>(receiving, "grdDetails").DataRows[0].Cells["QuantityReceived"].Value);
+        }
+
+        /// <summary>Opens a bulk bottle on this workstation through Open/Close Bottles.</summary>
+        private Control OpenBulkBottle(string bottle, int drug, int dose)
+        {
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDrugType", drug);
+            Choose(bottles, "cboDoseType", dose);
+            SelectRow(bottles, "grdDetails", "bottle_number", bottle);
+            Click(bottles, "btnOpenClose");
+            return bottles;
+        }
+
+        [Fact]
+        public void SwitchingTheOpenBulkBottleOpensTheChosenOne()
+        {
+            AddBulkBottle("LOT-S", "S-1", "1000", Buprenorphine);
+            AddBulkBottle("LOT-S", "S-2", "1000", Buprenorphine);
+            OpenBulkBottle("S-1", Buprenorphine, Liquid);
+
+            Control switching = Open("mnuSwitchBulkBottles");
+            Choose(switching, "cboDrugType", Buprenorphine);
+            Choose(switching, "cboDoseType", Liquid);
+            Assert.Equal("S-1", Find<Control>(switching, "lblBottleNumberValue").Text);
+            Type(switching, "txtBottleVolumeMeasured", "990");
+            SelectRow(switching, "grdDetails", "bottle_number", "S-2");
+            Click(switching, "btnSwitch");
+
+            Assert.Contains(dialogs.Shown, d => d.Contains("Bottles switched"));
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDrugType", Buprenorphine);
+            Assert.Equal("Open", Status(bottles, "S-2"));
+        }
+
+        [Fact]
+        public void UnitsAddedFromAnOpenBulkBottleAreShownInUnitTotalsAndAnEmptyUnitIsRefused()
+        {
+            AddBulkBottle("LOT-U", "U-1", "1000", Methadone, Film);
+            OpenBulkBottle("U-1", Methadone, Film);
+
+            Control units = Open("mnuAddtoUnitsFromBulk");
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Type(units, "txtNoOfUnits", "1");
+            Type(units, "txtTotalamount", "0");
+            Click(units, "btnAddbyHand");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Units must contain more than 0mgs"));
+            Type(units, "txtTotalamount", "40");
+            Click(units, "btnAddbyHand");
+
+            // the unit type first: the screen lists again when the drug, dose or site changes
+            Control totals = Open("mnuUnitInventoryTotals");
+            Choose(totals, "cboUnitInventoryType", Unit);
+            Choose(totals, "cboDrugType", Methadone);
+            Choose(totals, "cboDoseType", Film);
+            int row = Column(totals, "grdMaster", "current_amount").FindIndex(a => Convert.ToDecimal(a) == 40m);
+            Assert.Equal("1", Column(totals, "grdMaster", "number_of_units")[row]);
+        }
+
+        [Fact]
+        public void BulkBottleCountedIsReconciledAndACountTheDoseTypeCannotHoldIsRefused()
+        {
+            AddBulkBottle("LOT-R", "R-1", "1000");
+            Control reconcile = Open("mnuReconcileBulk");
+            SelectRow(reconcile, "grdDetails", "bottle_number", "R-1");
+            Choose(reconcile, "cboReconcileAction", 2);
+            Type(reconcile, "txtReconcileAmount", "990.5");
+            Type(reconcile, "txtComment", "counted");
+            Click(reconcile, "btnReconcile");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Reconcile Amount value is not correct"));
+
+            Type(reconcile, "txtReconcileAmount", "990");
+            Click(reconcile, "btnReconcile");
+            Assert.Contains(dialogs.Shown, d => d.Contains("You are about to RECORD an Inventory \"Reconcile\" Transaction"));
+            Assert.Contains(dialogs.Shown, d => d.Contains("Bulk Inventory was Reconciled successfully."));
+            // the counted amount is the bottle's new amount on the screen
+            Assert.Equal(990m, Convert.ToDecimal(Column(reconcile, "grdDetails", "current_amt")[Column(reconcile, "grdDetails", "bottle_number").IndexOf("R-1")]));
+        }
+
+        [Fact]
+        public void BulkTransferredBetweenBottlesIsAcceptedAndMoreThanTheSourceHoldsIsRefused()
+        {
+            AddBulkBottle("LOT-T", "T-1", "1000");
+            AddBulkBottle("LOT-T", "T-2", "1000");
+            Control transfer = Open("mnuTransferBulk");
+            SelectRow(transfer, "grdSourceBottle", "bottle_number", "T-1");
+            SelectRow(transfer, "grdDestinationBottle", "bottle_number", "T-2");
+            Type(transfer, "txtTransferAmount", "1500");
+            Click(transfer, "btnTransfer");
+            Assert.Contains(dialogs.Shown, d => d.Contains("The Transfer Amount is more than the available amount in the Source bottle."));
+
+            Type(transfer, "txtTransferAmount", "100");
+            Click(transfer, "btnTransfer");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Bulk Inventory was Transferred successfully"));
+        }
+
+        /// <summary>A unit of Methadone film of the amount, added from an open film bulk bottle (opened here unless one is).</summary>
+        private void AddUnit(string mgs)
+        {
+            Control bottles = Open("mnuOpenCloseBottles");
+            Choose(bottles, "cboDoseType", Film);
+            if (!Column(bottles, "grdDetails", "status_desc").Contains("Open"))
+            {
+                AddBulkBottle("LOT-F", "F-" + mgs, "1000", Methadone, Film);
+                OpenBulkBottle("F-" + mgs, Methadone, Film);
+            }
+            Control units = Open("mnuAddtoUnitsFromBulk");
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Type(units, "txtNoOfUnits", "1");
+            Type(units, "txtTotalamount", mgs);
+            Click(units, "btnAddbyHand");
+        }
+
+        /// <summary>Shows the Methadone film units of the amount in a unit screen (Unit Totals, Reconcile, Add to Existing).</summary>
+        private Control ShowUnits(string menu, string mgs)
+        {
+            Control units = Open(menu);
+            Choose(units, "cboUnitInventoryType", Unit);
+            Choose(units, "cboDrugType", Methadone);
+            Choose(units, "cboDoseType", Film);
+            if (Column(units, "grdMaster", "current_amount").Select(Convert.ToDecimal).Contains(Convert.ToDecimal(mgs)))
+            {
+                SelectRow(units, "grdMaster", "current_amount", Column(units, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == Convert.ToDecimal(mgs)));
+            }
+            return units;
+        }
+
+        [Fact]
+        public void UnitReconciledAwayLeavesUnitTotalsAndOneAddedByReconcilingIsListed()
+        {
+            AddUnit("30");
+            Control reconcile = ShowUnits("mnuReconcileUnits", "30");
+            Type(reconcile, "txtComments", "broken");
+            Choose(reconcile, "cboReconcileAction", 2);
+            Click(reconcile, "btnSave");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Unit Inventory was Reconciled successfully."));
+            Assert.DoesNotContain(30m, Column(ShowUnits("mnuUnitInventoryTotals", "30"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
+
+            // an added unit: the dialog asks its amount
+            dialogs.Other = f =>
+            {
+                if (!(f is Tortara.Framework.Forms.Input))
+                    return false;
+                Control amount = f.Controls.Find("txtNumericInput", true).Concat(f.Controls.Find("txtInputValue", true)).First(c => c.Visible);
+                amount.Text = "35";
+                ((Button)f.Controls.Find("btnOk", true).Single()).PerformClick();
+                return true;
+            };
+            reconcile = ShowUnits("mnuReconcileUnits", "30");
+            Choose(reconcile, "cboReconcileAction", 1);
+            Type(reconcile, "txtComments", "found");
+            Click(reconcile, "btnSave");
+            Assert.Contains(35m, Column(ShowUnits("mnuUnitInventoryTotals", "35"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
+        }
+
+        [Fact]
+        public void AmountAddedToAnExistingUnitIsTakenFromTheOpenBulkBottle()
+        {
+            AddUnit("20");
+            Control existing = ShowUnits("mnuAddtoExistingUnits", "20");
+            Type(existing, "txtAmountToAdd", "10");
+            Type(existing, "txtComments", "top up");
+            Click(existing, "btnAddbyHand");
+            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Failed") || d.Contains("required"));
+            Assert.Contains(20m, Column(ShowUnits("mnuUnitInventoryTotals", "20"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
+        }
+    }
+}
