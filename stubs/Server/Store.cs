@@ -47,11 +47,6 @@ namespace Solsalio.ServerStandIn
                     foreach (string key in entry.Procedures.Select(TableKey).Append(join.Name))
                         joins[key] = entry;
                 }
-            // the seed objects of a joined type are kept by their id, as the type's changes are: two area files that seed
-            // the same record (the same id) give it once, the later file's
-            foreach (Join join in joins.Values.Distinct().Where(j => j.Id != null && objects.ContainsKey(j.Type)))
-                objects[join.Type] = objects[join.Type].GroupBy(o => o.Property(join.Id, StringComparison.OrdinalIgnoreCase)?.Value.ToString() ?? Guid.NewGuid().ToString())
-                    .Select(g => g.Last()).ToList();
             foreach (var proc in procedures.Where(p => p.Value["rows"] != null))
             {
                 if (joins.TryGetValue(TableKey(proc.Key), out Join join))
