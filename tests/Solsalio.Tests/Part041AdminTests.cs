@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// </summary>
     public sealed class Part041AdminFixture : IDisposable
     {
-        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081 };
+        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084 };
 
         public Part041ServerStandIn Server { get; private set; }
 
@@ -36,8 +36,29 @@ namespace Solsalio.Tests
             Window.Form.Show();
             watcher.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Window.Form && f.Visible && f.Modal).ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Window.Form && f.Visible && f.Modal && !busy.Contains(f)).ToList())
                 {
+                    // a dialog the test works in: its work runs while the dialog is shown (outside this tick, so that the
+                    // messages it raises are seen), then it closes
+                    if (work != null && work.Item1(form))
+                    {
+                        Action<Form> act = work.Item2;
+                        work = null;
+                        busy.Add(form);
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            try
+                            {
+                                act(form);
+                            }
+                            catch (Exception failed)
+                            {
+                                Dialogs.Add("test: " + failed);
+                            }
+                            busy.Remove(form);
+                        }));
+                        continue;
+                    }
                     // a message box draws its text itself (Mono keeps it in msgbox_text)
                     object message = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form);
                     Dialogs.Add(form.Text + ": " + (message ?? Texts(form)));
@@ -52,11 +73,22 @@ namespace Solsalio.Tests
             return string.Join(" ", control.Controls.Cast<Control>().Select(c => (c is Label || c is TextBoxBase ? c.Text + " " : "") + Texts(c))).Trim();
         }
 
+        private Tuple<Func<Form, bool>, Action<Form>> work;
+        private readonly HashSet<Form> busy = new HashSet<Form>();
+
         /// <summary>Opens a menu item as a click on it does; the screen shown.</summary>
         public object Open(string menuName)
         {
             Dialogs.Clear();
             return Window.Open(Window.MenuLeaves().Single(l => l.AccessibleName == menuName));
+        }
+
+        /// <summary>Opens a menu item whose screen is a dialog, and works in the dialog while it is shown.</summary>
+        public void OpenDialog(string menuName, Func<Form, bool> dialog, Action<Form> act)
+        {
+            work = Tuple.Create(dialog, act);
+            Open(menuName);
+            Assert.Null(work);
         }
 
         public void Dispose()
@@ -152,6 +184,11 @@ namespace Solsalio.Tests
                 control.Text = value;
         }
 
+        private static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
         private static IEnumerable<DataRow> Rows(object screen)
         {
             return Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>();
@@ -224,6 +261,57 @@ namespace Solsalio.Tests
 
             Assert.Empty(fixture.Dialogs);
             Assert.Contains(Rows(fixture.Open(menu)), r => r[column].ToString() == expected);
+        }
+    
+        [Fact]
+        public void PreferenceChangedAndSavedIsWhatTheNextReadSees()
+        {
+            fixture.OpenDialog("mnuPreferences", f => f is Tortara.Framework.Forms.PopupDialog, dialog =>
+            {
+                var preferences = All(dialog).OfType<Tortara.Framework.Forms.Preferences>().Single();
+                Fill(preferences, "cboPreferenceType=General");
+                Fill(preferences, "cboPreferenceCategory=Messaging");
+                Control minutes = Get<Control[]>(preferences, "controlArray").Single();
+                minutes.Focus();
+                minutes.Text = "7";
+                Click(preferences, "btnSave_Click");
+            });
+
+            Assert.Contains("Preferences Saved: Preferences Saved Successfully.", fixture.Dialogs);
+            var read = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PreferenceServiceWrapper.GetPreferences(fixture.Server.Url, null)).Result;
+            Assert.Equal("7", read.Single(p => p.PreferenceName == "MailCheckTime").PreferenceValue);
+        }
+
+        [Fact]
+        public void EmailSetupSavedIsShownAgain()
+        {
+            fixture.OpenDialog("mnuEmailSetup", f => f is Tortara.Framework.Forms.EmailSetupForm, setup =>
+            {
+                foreach (string entry in new[] { "nstbSMTPServer=smtp.example.org", "nstbUserName=testuser", "nstbPassword=Mail#26", "nstbAddress=testuser@example.org" })
+                    Fill(setup, entry);
+                Click(setup, "nbtnSave_Click");
+            });
+            Assert.Empty(fixture.Dialogs);
+
+            string[] shown = null;
+            fixture.OpenDialog("mnuEmailSetup", f => f is Tortara.Framework.Forms.EmailSetupForm, setup =>
+                shown = new[] { "nstbSMTPServer", "nstbUserName", "nstbPassword", "nstbAddress" }.Select(box => Get<Control>(setup, box).Text).ToArray());
+            Assert.Equal(new[] { "smtp.example.org", "testuser", "Mail#26", "testuser@example.org" }, shown);
+        }
+
+        [Fact]
+        public void TimeWorkedIsSavedAndListedAgain()
+        {
+            object tracker = fixture.Open("mnuTimeTracking");
+            Click(tracker, "btnNew_Click");
+            foreach (string entry in new[] { "dteWorkDate=" + DateTime.Today.ToString("yyyy-MM-dd"), "ntxtHours=7", "ntxtMinutes=30", "cboSite=Test Clinic", "txtComment=Front desk cover" })
+                Fill(tracker, entry);
+            Click(tracker, "btnSave_Click");
+            Assert.Empty(fixture.Dialogs);
+
+            Click(tracker, "btnRefresh_Click");
+            var listed = Get<System.Collections.IEnumerable>(tracker, "timeCol").Cast<Tortara.Framework.WebAPI.Shared.TimeSheetItem>().Single(t => t.Comment == "Front desk cover");
+            Assert.Equal(new[] { 7, 30 }, new[] { listed.Hours, listed.Minutes });
         }
     }
 }
