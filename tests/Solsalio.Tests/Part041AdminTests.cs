@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// </summary>
     public sealed class Part041AdminFixture : IDisposable
     {
-        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084 };
+        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114 };
 
         public Part041ServerStandIn Server { get; private set; }
 
@@ -312,6 +312,18 @@ namespace Solsalio.Tests
             Click(tracker, "btnRefresh_Click");
             var listed = Get<System.Collections.IEnumerable>(tracker, "timeCol").Cast<Tortara.Framework.WebAPI.Shared.TimeSheetItem>().Single(t => t.Comment == "Front desk cover");
             Assert.Equal(new[] { 7, 30 }, new[] { listed.Hours, listed.Minutes });
+        }
+
+        [Fact]
+        public void AboutUsShowsTheServerUserAndDatabase()
+        {
+            string[] shown = null;
+            fixture.OpenDialog("mnuAboutUs", f => f is Tortara.Framework.Forms.PopupDialog, dialog =>
+            {
+                var about = All(dialog).OfType<Solsalio.Client.AboutUs>().Single();
+                shown = new[] { "lblServerText", "lblUserIDText", "lblDatabaseText" }.Select(label => Get<Control>(about, label).Text).ToArray();
+            });
+            Assert.Equal(new[] { fixture.Server.Url, "testuser", "Solsalio" }, shown);
         }
     }
 }
