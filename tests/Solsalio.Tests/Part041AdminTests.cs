@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// </summary>
     public sealed class Part041AdminFixture : IDisposable
     {
-        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114 };
+        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114, 1112 };
 
         public Part041ServerStandIn Server { get; private set; }
 
@@ -250,6 +250,7 @@ namespace Solsalio.Tests
         [InlineData("mnuClinicInformation", "site_name", "North Clinic", "txtClinicName=North Clinic", "txtDoctorName=Dr. Reyes", "txtStreetAddress1=1 Main St", "txtCity=Albany", "cboCountry=United States", "cboState=New York")]
         [InlineData("mnuClinicDoctors", "name", "Dr. Reyes", "txtName=Dr. Reyes", "txtPrescriberNum=PR-77", "cboWaiver=30")]
         [InlineData("mnuSolsalioTriggers", "trigger_name", "Intake review", "txtTriggerName=Intake review", "txtTriggerDesc=Review after intake", "cboTriggeringEvent=Patient Admitted", "cboEventToTrigger=Appointment", "nudNumDays=3", "cboResponsibleStaff=Counselor")]
+        [InlineData("mnuCreateHotkeys", "text", "Patient counselled.", "cboHotkey=F2", "txtText=Patient counselled.")]
         [InlineData("mnuReferralAgencies", "name", "Harbor House", "txtName=Harbor House", "txtPhone=5551234567", "clstTypeOfReferral=Counseling")]
         public void AdminScreenSavesAnEntryAndListsItAgain(string menu, string column, string expected, params string[] entries)
         {
