@@ -652,6 +652,45 @@ namespace Solsalio.Client
 
         #region Written from their callers
 
+        public override void Display(params string[] arguments)
+        {
+            #region Method Description
+            //	Opens the screen (the menu hands it the current patient): the rights of the menu row
+            //	it was opened by (ShowDoc sets SecurityObjectID; the buttons read securityObjectID),
+            //	the combos, grid and preferences (InitForm), the date range of the Document
+            //	Manager's preference (as ASAMAssessmentManager reads it), then the current
+            //	patient's documents.
+            #endregion
+            string CALLING_METHOD = "Display";
+            try
+            {
+                securityObjectID = SecurityObjectID;
+                InitForm();
+                dteFromDate.Value = DateTime.Today.AddDays(-MainSDIForm.appObject.Preferences.GetIntPreference("DefaultDateRangeForDocumentManager"));
+                dteToDate.Value = DateTime.Today.AddDays(1);
+                needsRefresh = true;
+                RefreshDocList();
+            }
+            catch (TortaraException nex)
+            {
+                nex.CallStack.Push(CLASS_NAME, CALLING_METHOD);
+                throw nex;
+            }
+            catch (Exception ex)
+            {
+                throw new TortaraException("", CLASS_NAME, CALLING_METHOD, ex);
+            }
+        }
+
+        public override void RefreshScreen()
+        {
+            #region Method Description
+            //	The menu again, a changed patient, a linked document or a new expiration date: the
+            //	list is reloaded when one of them marked it stale (RefreshDocList's check).
+            #endregion
+            RefreshDocList();
+        }
+
         private void LoadListAndCombos()
         {
             #region Method Description
@@ -696,17 +735,16 @@ namespace Solsalio.Client
         private void BindGrid()
         {
             #region Method Description
-            //	Shows the documents RetrieveData read (its first table) in the grid.
+            //	Shows the documents RetrieveData read (its first table) in the grid; the row the grid
+            //	makes current is handled as any row change (its details and buttons).
             #endregion
             string CALLING_METHOD = "BindGrid";
             try
             {
-                isLoading = true;
                 if (dsMain != null && dsMain.Tables.Count > 0)
                     grdDocuments.DataSource = dsMain.Tables[0];
                 else
                     grdDocuments.DataSource = null;
-                isLoading = false;
             }
             catch (TortaraException nex)
             {

@@ -5,7 +5,8 @@
 // and Render answers a document built from those values: the report's name and one "Name: value" line per parameter
 // that has a value, as a one-page PDF for "PDF", as plain text for any other format. An unknown report path is
 // answered with the SOAP fault the service gives for it. Calls are SOAP 1.1 envelopes (what the client's
-// BasicHttpBinding sends); headers and body elements are read by local name.
+// BasicHttpBinding sends); headers and body elements are read by local name. Replies close their connection: Mono's
+// HTTP client, reusing a kept-alive connection for the next call, at times never sent it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -89,6 +90,7 @@ namespace Solsalio.ServerStandIn
                     }
             }
             ctx.Response.ContentType = "text/xml; charset=utf-8";
+            ctx.Response.Headers["Connection"] = "close";
             await ctx.Response.WriteAsync(answer.ToString(SaveOptions.DisableFormatting));
         }
 

@@ -714,6 +714,10 @@ namespace Solsalio.ServerStandIn
             }
             if (save)
                 return Empty(true);
+            // a read posted with an object (a search by example): its values select as a query's do
+            if (posted is JObject example)
+                foreach (var p in example.Properties().Where(p => p.Value is JValue && !query.ContainsKey(p.Name)))
+                    query[p.Name] = p.Value.ToString();
             if (Kind == "fieldslist")
             {
                 // UserGroupSecurityAccessCollection, a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]):

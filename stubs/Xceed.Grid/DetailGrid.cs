@@ -667,11 +667,14 @@ namespace Xceed.Grid
 
         internal void ClearRows()
         {
-            foreach (var row in DataRows.ToArray())
+            // as when one row is removed: the rows are gone from DataRows before the grid hears of
+            // each (a current row taken away leaves no rows behind it)
+            var rows = DataRows.ToArray();
+            DataRows.ClearRows();
+            foreach (var row in rows)
             {
                 Detach(row);
             }
-            DataRows.ClearRows();
             RefreshGrouping();
             GridControl?.OnDataRowsChanged();
         }

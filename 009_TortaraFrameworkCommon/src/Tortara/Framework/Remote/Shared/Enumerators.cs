@@ -70,9 +70,11 @@ namespace Tortara.Framework.Remote.Shared.Enumerators
 		Validated,
 		ValidationSuccessful,
 		Success,
-		Verified,
 		Approved,
-		NEW_ROW_SAVE_VALIDATED
+		NEW_ROW_SAVE_VALIDATED,
+		// The validation dialog answers Verified; the signing paths that open it read the same
+		// outcome as Validated: one result under two names.
+		Verified = Validated
 	}
 
 	/// <summary>

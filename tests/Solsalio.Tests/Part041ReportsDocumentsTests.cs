@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Tortara.Framework.Controls;
+using Tortara.Framework.Report;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>Reaching into the screens as a user's clicks do: their controls and the modal dialogs they open.</summary>
+    internal static class Part041Screens
+    {
+        public static T Field<T>(object screen, string name)
+        {
+            for (Type type = screen.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return (T)field.GetValue(screen);
+            }
+            throw new MissingFieldException(screen.GetType().Name, name);
+        }
+
+        /// <summary>Opens a menu leaf in the shown main window (a screen's fields count as a user sees them).</summary>
+        public static object Open(Part041MainWindow window, string menu)
+        {
+            window.Form.Show();
+            return window.Open(window.MenuLeaves().Single(l => l.AccessibleName == menu));
+        }
+
+        /// <summary>Runs the messages until the condition holds (or ten seconds pass).</summary>
+        public static void Until(Func<bool> condition)
+        {
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Selects the row of the currency manager whose column holds the value.</summary>
+        public static void Select(CurrencyManager rows, string column, object value)
+        {
+            rows.Position = Enumerable.Range(0, rows.Count).Single(i => Equals(((DataRowView)rows.List[i])[column], value));
+            Application.DoEvents();
+        }
+    }
+
+    /// <summary>
+    /// Does in each modal dialog, as it shows, what the test asks for its type (once), and closes the others,
+    /// keeping their captions.
+    /// </summary>
+    public sealed class Part041DialogActions : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 50 };
+        private readonly Dictionary<Type, Action<Form>> actions = new Dictionary<Type, Action<Form>>();
+
+        public List<string> Others { get; } = new List<string>();
+
+        public Part041DialogActions()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (actions.TryGetValue(dialog.GetType(), out Action<Form> act))
+                    {
+                        actions.Remove(dialog.GetType());
+                        act(dialog);
+                        continue;
+                    }
+                    FieldInfo text = dialog.GetType().GetField("fullText", BindingFlags.Instance | BindingFlags.NonPublic)
+                        ?? dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Others.Add(dialog.GetType().Name + ": " + dialog.Text + " " + text?.GetValue(dialog));
+                    dialog.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+        }
+
+        public void On<T>(Action<T> act) where T : Form
+        {
+            actions[typeof(T)] = dialog => act((T)dialog);
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// 041 area G, reports (024 ReportForm and ReportPreferences): a report run from Run Reports is handed
+    /// to the report server's stand-in with its criteria and comes back as the document shown, as PDF or in
+    /// the report viewer; Report Preferences' changes are what Run Reports lists.
+    /// </summary>
+    public class Part041ReportsTests : IClassFixture<Part041ServerStandIn>
+    {
+        private readonly Part041ServerStandIn server;
+
+        public Part041ReportsTests(Part041ServerStandIn server)
+        {
+            this.server = server;
+            // Run Reports and Report Preferences (menu rows 1087, 1090), paid as only a test may set them
+            server.SetUpsellPaid(1087);
+            server.SetUpsellPaid(1090);
+        }
+
+        private static ReportForm RunReports(Part041MainWindow window, string report, string criterion)
+        {
+            var form = (ReportForm)Part041Screens.Open(window, "mnuRunReports");
+            Part041Screens.Select(Part041Screens.Field<CurrencyManager>(form, "cm"), "report_title", report);
+            Part041Screens.Field<Control[]>(form, "controlArray")[0].Text = criterion;
+            return form;
+        }
+
+        [Fact]
+        public void A_report_run_with_its_criteria_comes_back_from_the_report_server_as_PDF_and_in_the_viewer()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                Part041Screens.Field<ToolStripMenuItem>(form, "viewPDFToolStripMenuItem").PerformClick();
+
+                var pdf = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
+                byte[] document = Part041Screens.Field<MemoryStream>(pdf, "documentStream").ToArray();
+                Assert.StartsWith("%PDF", Encoding.ASCII.GetString(document));
+                Assert.Contains("(DocumentName: Intake consent)", Encoding.ASCII.GetString(document));
+                Assert.Equal(1, Part041Screens.Field<O2S.Components.PDFView4NET.PDFDocument>(pdf, "pdfDocument").Pages.Count);
+
+                form = RunReports(window, "Signed Documents", "Release form");
+                Part041Screens.Field<ToolStripMenuItem>(form, "viewReportToolStripMenuItem").PerformClick();
+
+                var preview = (PrintPreview)window.Form.dwManager.ActiveDocument.Child;
+                var viewer = Part041Screens.Field<Microsoft.Reporting.WinForms.ReportViewer>(preview, "ReportViewer1");
+                Part041Screens.Until(() => viewer.RenderedLines.Count > 0);
+                Assert.Equal("Signed Documents", viewer.RenderedLines[0]);
+                Assert.Contains("DocumentName: Release form", viewer.RenderedLines);
+                // the report's waiting box may be among the dialogs; no error is
+                Assert.DoesNotContain(dialogs.Shown, shown => shown.Contains("Exception"));
+            }
+        }
+
+        [Fact]
+        public void A_report_whose_required_criterion_is_empty_is_not_run()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                ReportForm form = RunReports(window, "Signed Documents", "");
+                Part041Screens.Field<ToolStripMenuItem>(form, "viewPDFToolStripMenuItem").PerformClick();
+
+                Assert.Same(form, window.Form.dwManager.ActiveDocument.Child);
+                Assert.True(Part041Screens.Field<NLabel>(form, "lblRequired").Visible);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Report_preferences_saved_are_what_run_reports_lists_under_each_category()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var preferences = (ReportPreferences)Part041Screens.Open(window, "mnuReportPreferences");
+                Part041Screens.Select(Part041Screens.Field<CurrencyManager>(preferences, "cm"), "report_title", "Daily Census");
+                Part041Screens.Field<NButton>(preferences, "btnEdit").PerformClick();
+                var title = Part041Screens.Field<NSimpleTextBox>(preferences, "nSTBReportTitle");
+                var categories = Part041Screens.Field<NCheckedListBox>(preferences, "nCLBReportCategory");
+                title.Text = "Daily Census by Site";
+                categories.SetItemChecked(categories.FindStringExact("Documents"), true);
+                // what leaving the fields does: their values go to the row
+                foreach (Control field in new Control[] { title, categories })
+                    foreach (Binding binding in field.DataBindings)
+                        binding.WriteValue();
+                Part041Screens.Field<NButton>(preferences, "btnSave").PerformClick();
+
+                var form = (ReportForm)Part041Screens.Open(window, "mnuRunReports");
+                var category = Part041Screens.Field<ToolStripComboBox>(form, "nStandardCombo_ReportCategory");
+                var listed = new Dictionary<string, string[]>();
+                foreach (string name in new[] { "Clinical", "Documents" })
+                {
+                    category.ComboBox.SelectedIndex = category.ComboBox.FindStringExact(name);
+                    CurrencyManager reports = Part041Screens.Field<CurrencyManager>(form, "cm");
+                    listed[name] = reports.List.Cast<DataRowView>().Select(r => (string)r["report_title"]).OrderBy(t => t).ToArray();
+                }
+
+                Assert.Equal(new[] { "Daily Census by Site" }, listed["Clinical"]);
+                Assert.Equal(new[] { "Daily Census by Site", "Signed Documents" }, listed["Documents"]);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 041 area G, documents: a PDF linked for the patient in Document Manager with its document type is
+    /// listed, keeps the expiration date set on it and opens in the PDF viewer showing its page; Digital
+    /// Signing lists the seed's document that waits for the user's signature, and Signature Manager, opened
+    /// for that document as the signing screens open it, lists its signature.
+    /// </summary>
+    public class Part041DocumentsTests : IClassFixture<Part041ServerStandIn>
+    {
+        private readonly Part041ServerStandIn server;
+
+        public Part041DocumentsTests(Part041ServerStandIn server)
+        {
+            this.server = server;
+            // Document Manager and Digital Signing (menu rows 1082, 212), paid as only a test may set them
+            server.SetUpsellPaid(1082);
+            server.SetUpsellPaid(212);
+        }
+
+        [Fact]
+        public void A_PDF_linked_for_the_patient_is_listed_keeps_its_expiration_date_and_shows_its_page()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "consent-" + Guid.NewGuid().ToString("N") + ".pdf");
+            using (var pdf = new PdfSharp.Pdf.PdfDocument())
+            {
+                pdf.AddPage();
+                pdf.Save(file);
+            }
+            using (var dialogs = new Part041DialogActions())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int patient = Part041Patients.AddAndSelect(window, server, "Dora", "Docs", "D-2001");
+                var manager = (DocumentManager)Part041Screens.Open(window, "mnuDocumentManager");
+
+                // the file picked in the dialog's browser, as its FileOk handler reads it
+                dialogs.On<LinkDocument>(link =>
+                {
+                    link.filePath = file;
+                    link.fileName = Path.GetFileName(file);
+                    link.docName = "Treatment consent";
+                    link.docMIMEType = ".pdf";
+                    link.docDesc = "Signed at intake";
+                    Part041Screens.Field<NButton>(link, "btnAttach").PerformClick();
+                });
+                Part041Screens.Field<NButton>(manager, "btnLinkDoc").PerformClick();
+
+                var grid = Part041Screens.Field<NGrid>(manager, "grdDocuments");
+                Assert.Equal(1, grid.DataRows.Count);
+                var row = (Xceed.Grid.DataRow)grid.CurrentRow;
+                Assert.Equal("Treatment consent", row.Cells["doc_name"].Value);
+                Assert.Equal(patient, row.Cells["patient_id"].Value);
+                Assert.Equal(1, row.Cells["document_type_id"].Value);
+
+                dialogs.On<ExpirationDateDialog>(expiration =>
+                {
+                    Part041Screens.Field<NCheckBox>(expiration, "chkHasExpirationDate").Checked = true;
+                    Part041Screens.Field<NJanusCalendar>(expiration, "dteExpirationDate").Value = new DateTime(2027, 3, 31);
+                    Part041Screens.Field<NButton>(expiration, "btnSave").PerformClick();
+                });
+                Part041Screens.Field<NButton>(manager, "btnExpirationDate").PerformClick();
+
+                row = (Xceed.Grid.DataRow)grid.CurrentRow;
+                Assert.Equal(new DateTime(2027, 3, 31), Convert.ToDateTime(row.Cells["expiration_date"].Value).Date);
+
+                Part041Screens.Field<NButton>(manager, "btnViewDoc").PerformClick();
+                var viewer = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
+                Assert.Equal(1, Part041Screens.Field<O2S.Components.PDFView4NET.PDFDocument>(viewer, "pdfDocument").Pages.Count);
+                Assert.Empty(dialogs.Others);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void A_document_waiting_for_a_signature_is_listed_in_Digital_Signing_and_in_its_Signature_Manager()
+        {
+            using (var dialogs = new Part041DialogActions())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var signing = (DigitalSigning)Part041Screens.Open(window, "mnuDigitalSigning");
+                Xceed.Grid.DataRow row = Signature(signing, "Linked Document - Clinic policy");
+                Assert.Equal(1, row.Cells["object_key_id"].Value);
+                Assert.Equal(DBNull.Value, row.Cells["signed_date"].Value);
+
+                int listed = -1;
+                dialogs.On<Tortara.Framework.Forms.PopupDialog>(popup =>
+                {
+                    var manager = (SignatureManager)Part041Screens.Field<Tortara.Framework.Forms.SdiChildDoc>(popup, "popupDoc");
+                    listed = Part041Screens.Field<List<Tortara.Framework.WebAPI.Shared.DigitalSignature>>(manager, "_signatures").Count(s => s.KeyId == 1 && s.ObjectTypeId == 10);
+                    popup.DialogResult = DialogResult.Cancel;
+                });
+                window.Form.ShowDialogDoc("Solsalio.Client.SignatureManager", "Signature Manager", 0, false, 0, 0,
+                    new Tortara.Framework.WebAPI.Shared.SignableEntity { SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.LinkedDocuments, KeyId = 1 });
+
+                Assert.Equal(1, listed);
+                Assert.Empty(dialogs.Others);
+            }
+        }
+
+        private static Xceed.Grid.DataRow Signature(DigitalSigning signing, string description)
+        {
+            return Part041Screens.Field<NGrid>(signing, "grdSigningObjects").DataRows.Cast<Xceed.Grid.DataRow>()
+                .Single(r => (string)r.Cells["object_combined_description"].Value == description);
+        }
+    }
+}
