@@ -251,6 +251,9 @@ namespace Solsalio.Common.Forms
 						digitalPersonaFingerprintUserControl1.EndCapture();                        
 					}
 
+					// The button's OK, set as the click began, was dropped by the closing veto on
+					// Mono, as no check had passed yet; it is set again now that one has.
+					this.DialogResult = DialogResult.OK;
 					this.Close();
 				}
                

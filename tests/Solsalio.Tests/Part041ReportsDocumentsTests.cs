@@ -297,6 +297,38 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void A_case_note_signed_with_the_users_password_in_Digital_Signing_is_listed_as_signed_by_the_user()
+        {
+            using (var dialogs = new Part041DialogActions())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var signing = (DigitalSigning)Part041Screens.Open(window, "mnuDigitalSigning");
+                var grid = Part041Screens.Field<NGrid>(signing, "grdSigningObjects");
+                grid.CurrentRow = Signature(signing, "Case Note - Intake note");
+                dialogs.On<Solsalio.Common.Forms.BaseValidationForm>(validation =>
+                {
+                    Part041Screens.Field<NSimpleTextBox>(validation, "txtUserID").Text = "testuser";
+                    Part041Screens.Field<NSimpleTextBox>(validation, "txtPassword").Text = "Test#2026";
+                    // clicked after this tick, so the dialogs the click shows are seen; a refused password leaves
+                    // the dialog open, and it is cancelled
+                    validation.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        Part041Screens.Field<NButton>(validation, "btnOK").PerformClick();
+                        if (validation.validationResult != Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Verified)
+                            Part041Screens.Field<NButton>(validation, "btnCancel").PerformClick();
+                    }));
+                });
+                // a double-click on the row signs it
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
+
+                Assert.Equal(new[] { "MessageBoxForm:  Object was signed successfully." }, dialogs.Others);
+                Xceed.Grid.DataRow row = Signature(signing, "Case Note - Intake note");
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(row.Cells["signed_date"].Value).Date);
+                Assert.Equal(1, row.Cells["signed_by_id"].Value);
+            }
+        }
+
         private static Xceed.Grid.DataRow Signature(DigitalSigning signing, string description)
         {
             return Part041Screens.Field<NGrid>(signing, "grdSigningObjects").DataRows.Cast<Xceed.Grid.DataRow>()
