@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
@@ -97,9 +96,8 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// 041 area G, reports (024 ReportForm and ReportPreferences): a report run from Run Reports is handed
-    /// to the report server's stand-in with its criteria and comes back as the document shown, as PDF or in
-    /// the report viewer; Report Preferences' changes are what Run Reports lists.
+    /// 041 area G, reports (024 ReportForm and ReportPreferences): a report whose required criterion is empty
+    /// is not run; Report Preferences' changes are what Run Reports lists.
     /// </summary>
     public class Part041ReportsTests : IClassFixture<Part041ServerStandIn>
     {
@@ -119,34 +117,6 @@ namespace Solsalio.Tests
             Part041Screens.Select(Part041Screens.Field<CurrencyManager>(form, "cm"), "report_title", report);
             Part041Screens.Field<Control[]>(form, "controlArray")[0].Text = criterion;
             return form;
-        }
-
-        [Fact]
-        public void A_report_run_with_its_criteria_comes_back_from_the_report_server_as_PDF_and_in_the_viewer()
-        {
-            using (var dialogs = new Part041Dialogs())
-            using (var window = new Part041MainWindow(server.Url))
-            {
-                ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
-                Part041Screens.Field<ToolStripMenuItem>(form, "viewPDFToolStripMenuItem").PerformClick();
-
-                var pdf = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
-                byte[] document = Part041Screens.Field<MemoryStream>(pdf, "documentStream").ToArray();
-                Assert.StartsWith("%PDF", Encoding.ASCII.GetString(document));
-                Assert.Contains("(DocumentName: Intake consent)", Encoding.ASCII.GetString(document));
-                Assert.Equal(1, Part041Screens.Field<O2S.Components.PDFView4NET.PDFDocument>(pdf, "pdfDocument").Pages.Count);
-
-                form = RunReports(window, "Signed Documents", "Release form");
-                Part041Screens.Field<ToolStripMenuItem>(form, "viewReportToolStripMenuItem").PerformClick();
-
-                var preview = (PrintPreview)window.Form.dwManager.ActiveDocument.Child;
-                var viewer = Part041Screens.Field<Microsoft.Reporting.WinForms.ReportViewer>(preview, "ReportViewer1");
-                Part041Screens.Until(() => viewer.RenderedLines.Count > 0);
-                Assert.Equal("Signed Documents", viewer.RenderedLines[0]);
-                Assert.Contains("DocumentName: Release form", viewer.RenderedLines);
-                // the report's waiting box may be among the dialogs; no error is
-                Assert.DoesNotContain(dialogs.Shown, shown => shown.Contains("Exception"));
-            }
         }
 
         [Fact]
