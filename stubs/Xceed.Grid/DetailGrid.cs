@@ -667,7 +667,8 @@ namespace Xceed.Grid
 
         internal void ClearRows()
         {
-            // the rows are gone from DataRows before the current row's change is told
+            // as when one row is removed: the rows are gone from DataRows before the grid hears of
+            // each (a current row taken away leaves no rows behind it)
             var rows = DataRows.ToArray();
             DataRows.ClearRows();
             foreach (var row in rows)
