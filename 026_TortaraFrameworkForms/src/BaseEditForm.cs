@@ -1577,7 +1577,7 @@ public class BaseEditForm : CenteredSdiChildDoc
                             //Add regular binding through the loop
                             ((Control)columnInfo[x].bindableControl).DataBindings.Add(columnInfo[x].bindableProperty, dataSet.Tables[0], columnInfo[x].columnDBName);
                         }
-                        PropertyDescriptor bound = TypeDescriptor.GetProperties(columnInfo[x].bindableControl)[columnInfo[x].bindableProperty];
+                        PropertyDescriptor bound = TypeDescriptor.GetProperties(columnInfo[x].bindableControl).Find(columnInfo[x].bindableProperty, true);
                         bound.RemoveValueChanged(columnInfo[x].bindableControl, BoundControlChanged);
                         bound.AddValueChanged(columnInfo[x].bindableControl, BoundControlChanged);
                     }
