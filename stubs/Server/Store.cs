@@ -1,7 +1,9 @@
 // Stand-in for the server the Solsalio client talks to: what it keeps. Seed data comes from seed/*.json
 // (users.json, objects.json, tables.json, config.json) and seed/routes.tsv (the JSON routes the client calls,
 // taken from the notes' endpoints.tsv: what each answers). Objects the client posts are kept by their type
-// name; rows of stored procedures are kept per table (the procedure name without its verb).
+// name; rows of stored procedures are kept per table (the procedure name without its verb). A join (seed/joins*.json) may
+// name, as its "read", the type a list reads records of its type as (a list of what another route sends): such a list answers
+// the kept records of the join's type under its columns and defaults, and a route that sends that type keeps it, whatever its verb.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -187,7 +189,8 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>Kept objects of a type whose properties equal the values the query names; those of a joined type also
-        /// under the join's column names they lack (the names other readers read them by).</summary>
+        /// under the join's column names they lack (the names other readers read them by), or their defaults. A type a join
+        /// names as its "read" is answered with the records of the join's type.</summary>
         public List<JObject> Find(string type, IDictionary<string, string> query)
         {
             query = Named(type, query);
@@ -197,11 +200,13 @@ namespace Solsalio.ServerStandIn
                 if (JoinOfType(type)?.Compose.Count > 0)
                     return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
                         ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
-                Join join = JoinOfType(type);
+                // a type read as another's records (a join's "read"): the kept records of the join's type, under its columns
+                Join join = joins.Values.FirstOrDefault(j => type.Equals(j.Read, StringComparison.OrdinalIgnoreCase)) ?? JoinOfType(type);
+                type = join?.Type ?? type;
                 var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
                 foreach (JObject record in found)
-                    foreach (string column in join?.Columns.Keys ?? Enumerable.Empty<string>())
-                        if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && join.ValueOf(record, column) is JToken value)
+                    foreach (string column in join?.Columns.Keys.Concat(join.Defaults.Properties().Select(d => d.Name)) ?? Enumerable.Empty<string>())
+                        if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && (join.ValueOf(record, column) ?? join.Defaults[column]) is JToken value)
                             record[column] = value.DeepClone();
                 return found;
             }
@@ -213,6 +218,9 @@ namespace Solsalio.ServerStandIn
             Keep(type, new JObject(Named(type, query).Select(q => new JProperty(q.Key, long.TryParse(q.Value, out long number) ? (JToken)number : q.Value))));
 
         public bool IsJoined(string type) => JoinOfType(type) != null;
+
+        /// <summary>Whether a join keeps this type to be read as another ("read"): a route that sends it keeps it, whatever its verb.</summary>
+        public bool IsReadAsAnother(string type) => JoinOfType(type)?.Read != null;
 
         /// <summary>A route's query parameters under the properties of a joined type: a parameter is read as the join reads
         /// a column of that name.</summary>
@@ -598,7 +606,8 @@ namespace Solsalio.ServerStandIn
     /// too.</summary>
     public class Join
     {
-        public readonly string Name, Type, Id, Stamp;
+        // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends)
+        public readonly string Name, Type, Id, Stamp, Read;
         public readonly List<string> Procedures, Key;
         public readonly Dictionary<string, string> Columns, Match, List;
         public readonly Dictionary<string, JObject> Changes;
@@ -613,6 +622,7 @@ namespace Solsalio.ServerStandIn
             Type = (string)seed["type"] ?? name;
             Id = (string)seed["id"];
             Stamp = (string)seed["stamp"];
+            Read = (string)seed["read"];
             Changes = ((JObject)seed["changes"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value as JObject, StringComparer.OrdinalIgnoreCase);
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
@@ -709,6 +719,7 @@ namespace Solsalio.ServerStandIn
             // a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]) posts its items under _items
             if (posted is JObject fields && fields["_items"] is JArray listed)
                 posted = new JArray(listed.Take((int?)fields["_size"] ?? listed.Count));
+            save = save || posted != null && store.IsReadAsAnother(type);
             if (save && posted is JObject || save && posted is JArray)
             {
                 var kept = (posted is JArray many ? many.Children<JObject>().ToList() : new List<JObject> { (JObject)posted }).Select(o => store.Keep(type, o)).ToList();
