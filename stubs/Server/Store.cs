@@ -1,7 +1,9 @@
 // Stand-in for the server the Solsalio client talks to: what it keeps. Seed data comes from seed/*.json
 // (users.json, objects.json, tables.json, config.json) and seed/routes.tsv (the JSON routes the client calls,
 // taken from the notes' endpoints.tsv: what each answers). Objects the client posts are kept by their type
-// name; rows of stored procedures are kept per table (the procedure name without its verb).
+// name; rows of stored procedures are kept per table (the procedure name without its verb). A route of kind "page" answers
+// one page of the kept objects its query selects and their number; a join's "cases" let a parameter choose the properties
+// the others select by (Join).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -247,6 +249,11 @@ namespace Solsalio.ServerStandIn
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
+            // a join's "cases": the value of one parameter names the properties others select by (a list: one of its items)
+            foreach (var c in join?.Cases.Where(c => query.ContainsKey(c.Key)) ?? Enumerable.Empty<KeyValuePair<string, JObject>>())
+                if (c.Value[query[c.Key]] is not JObject chosen || chosen.Properties().Any(p => !(item.Property((string)p.Value, StringComparison.OrdinalIgnoreCase)?.Value.ToString() ?? "")
+                    .Split(',').Contains(query.TryGetValue(p.Name, out string wanted) ? wanted : "")))
+                    return false;
             return true;
         }
 
@@ -592,7 +599,10 @@ namespace Solsalio.ServerStandIn
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
     /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
-    /// reads: the patient's dose information, last dose, orders). "defaults" gives what a column answers for a record
+    /// reads: the patient's dose information, last dose, orders). "cases" lets a route's parameter choose what the others
+    /// select by: {parameter: {value: {other parameter: property}}}, the records whose property (or one item of it, a
+    /// comma-separated list) is the other parameter's value; a value it doesn't name selects none (a mailbox's folder: the
+    /// sent items by their sender, the inbox by the list of recipients). "defaults" gives what a column answers for a record
     /// without a value for it; "key" the properties that together tell a record of a type without an id. The join named
     /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them
     /// too.</summary>
@@ -606,6 +616,8 @@ namespace Solsalio.ServerStandIn
         public readonly Dictionary<string, string> Compose;
         // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
         public readonly JObject Defaults;
+        // "cases": {parameter: {value: {other parameter: property}}}, the properties a route's parameters select by
+        public readonly Dictionary<string, JObject> Cases;
 
         public Join(string name, JObject seed)
         {
@@ -622,6 +634,7 @@ namespace Solsalio.ServerStandIn
             Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Defaults = (JObject)seed["defaults"] ?? new JObject();
             Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
+            Cases = ((JObject)seed["cases"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value, StringComparer.OrdinalIgnoreCase);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -745,6 +758,15 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
+            if (Kind == "page")
+            {
+                // "Type>Items,Count": one page of the kept objects the query selects (pageNumber from 1, a pageSize of 0: all)
+                // under Items, the number of them all under Count
+                string[] paged = AnswerType.Split('>', ',');
+                var found = store.Find(paged[0], query);
+                int size = int.TryParse(query.GetValueOrDefault("pageSize"), out int s) ? s : 0, number = int.TryParse(query.GetValueOrDefault("pageNumber"), out int n) ? n : 1;
+                return Json(new JObject { [paged[1]] = new JArray(size > 0 ? found.Skip((number - 1) * size).Take(size) : found), [paged[2]] = found.Count });
+            }
             if (Kind == "dataset" && AnswerType != "")
                 return Json(new JObject { ["Table"] = new JArray(store.Find(AnswerType, query)) });
             if (Kind == "bool" && AnswerType != "")

@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// </summary>
     public sealed class Part041AdminFixture : IDisposable
     {
-        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114, 1112 };
+        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114, 1112, 74, 1069 };
 
         public Part041ServerStandIn Server { get; private set; }
 
@@ -131,7 +131,7 @@ namespace Solsalio.Tests
             string button = handler.Substring(0, handler.LastIndexOf('_'));
             try
             {
-                Get<Control>(screen, button).Focus();
+                (Get<object>(screen, button) as Control)?.Focus();
             }
             catch (MissingFieldException)
             {
@@ -313,6 +313,34 @@ namespace Solsalio.Tests
             Click(tracker, "btnRefresh_Click");
             var listed = Get<System.Collections.IEnumerable>(tracker, "timeCol").Cast<Tortara.Framework.WebAPI.Shared.TimeSheetItem>().Single(t => t.Comment == "Front desk cover");
             Assert.Equal(new[] { 7, 30 }, new[] { listed.Hours, listed.Minutes });
+        }
+
+        [Fact]
+        public void MessageWrittenToAnotherUserIsInTheirInboxAndTheSenderSentItems()
+        {
+            object mailbox = fixture.Open("mnuCheckMailBox");
+            Click(mailbox, "tsBtnNew_Click");
+            Form write = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "BaseNewEmailForm");
+            Fill(write, "nstbSubject=Cover at the front desk");
+            Click(write, "btnSend_Click");
+            Assert.Contains("Required field: To...: Required field: To...", fixture.Dialogs);
+
+            // the recipient as the To button's user selection leaves it
+            Fill(write, "nstbTo=frontdesk");
+            Get<Tortara.Framework.WebAPI.Shared.EmailMessageObject>(write, "messageObject").toUserIDs = "2";
+            Fill(write, "nstbSubject=Cover at the front desk");
+            Click(write, "btnSend_Click");
+            for (DateTime end = DateTime.Now.AddSeconds(20); !write.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            Assert.True(write.IsDisposed);
+
+            var inbox = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.EmailServiceWrapper.GetEmailMessageObjectHeaders(fixture.Server.Url, 2, 2, "", 1, 20)).Result;
+            Assert.Equal("Cover at the front desk", inbox.MessageObjectInfoCollection.Single().MessageSubject);
+            var tree = Get<TreeView>(mailbox, "treeMessageFolders");
+            tree.SelectedNode = tree.Nodes[0];
+            Assert.Empty(Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages"));
+            tree.SelectedNode = tree.Nodes[1];
+            Assert.Equal("Cover at the front desk", Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages").Single().MessageSubject);
         }
 
         [Fact]
