@@ -95,7 +95,7 @@ namespace Solsalio.Tests
                     return window.Form.CurrentPatientID;
                 };
                 Assert.Equal(ann, choose("Bar, Ann (BAR1)"));
-                Assert.Equal("Bar, Ann", window.Form.CurrentPatientDisplayName);
+                Assert.Equal("BAR1-Bar, Ann", window.Form.CurrentPatientDisplayName);
                 Assert.Equal(ann, comments.PatientID);
 
                 MenuItem(window.Form, "mnuSearchByPatientID").PerformClick();
@@ -194,7 +194,7 @@ namespace Solsalio.Tests
                 Click(screen, "btnSave");
                 int bob = window.Form.CurrentPatientID;
                 Assert.NotEqual(ann, bob);
-                Assert.Equal("Baker, Bob", window.Form.CurrentPatientDisplayName);
+                Assert.Equal("PR200-Baker, Bob", window.Form.CurrentPatientDisplayName);
 
                 // each shows again what was saved
                 foreach (var (id, first, last, displayId, birth, street) in new[] { (ann, "Ann", "Able", "PR100", "01/02/1980", "1 Main St"), (bob, "Bob", "Baker", "PR200", "06/30/1975", "2 Oak Ave") })

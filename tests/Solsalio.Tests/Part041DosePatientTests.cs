@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Solsalio.Client.UtilClasses.ClientLogging.DosingDailyLog;
+using Tortara.Framework.Controls;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using Xunit;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area C, Dose Patient: a patient's current dose, from the dose information saved on
+    /// Dosing Information, dosed from a bulk bottle open on this workstation (added and opened
+    /// on the inventory screens), and the dose read back in Dosing History and the Daily Dosing Log.
+    /// </summary>
+    public class Part041DosePatientTests : Part041InventoryScreens, IClassFixture<Part041InventoryServer>
+    {
+        private List<DailyDosingLogEntry> logEntries;
+
+        public Part041DosePatientTests(Part041InventoryServer fixture) : base(Paid(fixture))
+        {
+            // the Daily Dosing Log is a dialog: what it lists is kept before it is closed
+            dialogs.Other = form =>
+            {
+                if (!(form is DailyDosingLogPopup))
+                    return false;
+                logEntries = (List<DailyDosingLogEntry>)typeof(DailyDosingLogPopup).GetField("_logEntries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                form.Close();
+                return true;
+            };
+        }
+
+        /// <summary>The dosing leaves the test opens, set paid as only a test may.</summary>
+        private static Part041InventoryServer Paid(Part041InventoryServer fixture)
+        {
+            foreach (int id in new[] { 1027, 1029, 1033, 1121 })
+                fixture.Server.SetUpsellPaid(id);
+            return fixture;
+        }
+
+        [Fact]
+        public void APatientDosedFromAnOpenBottleIsListedInDosingHistoryAndTheDailyDosingLog()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Dan", "Dosed", "D2001");
+            // Dose Patient shows the patient's gender, modality and height, as Patient Profile saves them
+            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
+            info.GenderID = 2;
+            info.ModalityID = 1;
+            info.Height = "";
+            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            AddBulkBottle("LOT-D", "D-1", "1000");
+            OpenBulkBottle("D-1", Methadone, Liquid);
+            Control screen = Open("mnuDosingInformation");
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDosageType", "Liquid");
+            Pick(screen, "cboPhaseType", "Phase 1");
+            Pick(screen, "cboScheduleType", "Daily");
+            foreach (char day in "SMTWRFA")
+                Find<CheckBox>(screen, "chkDays" + day).Checked = true;
+            Find<NJanusCalendar>(screen, "dteIntakeDate").BindableValue = DateTime.Today;
+            Find<NJanusCalendar>(screen, "dteSetReturnDate").BindableValue = DateTime.Today.AddDays(1);
+            Type(screen, "txtIntakeDosage", "40");
+            Type(screen, "txtDose1", "45");
+            Pick(screen, "cboRxDoctor", "Dr. Ada Seed");
+            Type(screen, "txtRxNum", "RX-45");
+            Click(screen, "btnSave");
+
+            screen = Open("mnuDosePatient");
+            Assert.Equal("45", Find<Control>(screen, "txtDose1").Text);
+            Click(screen, "btnDose");
+            Assert.Contains("DoseSuccess: Patient Dose Completed Successfully", dialogs.Shown);
+
+            screen = Open("mnuDosingHistory");
+            DataRow row = ((DataSet)screen.GetType().GetField("dataSet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(row["dosed_date"]).Date);
+            Assert.Equal(45, Convert.ToDouble(row["dose_amount"]));
+
+            Open("mnuDailyDosingLog");
+            DailyDosingLogEntry entry = logEntries.Single(e => e.PatientID == patient);
+            Assert.Equal(45, entry.DoseAmt);
+            Assert.Equal(window.Form.LoadOpenBottleCollection().Single(b => b.BottleNumber == "D-1").Id, entry.Inventory.Single().PrimaryBottleID);
+            Assert.Equal(45, entry.Inventory.Single().SubtractedAmountPrimaryBottle);
+        }
+
+        private static void Pick(Control screen, string combo, string text)
+        {
+            ComboBox box = Find<ComboBox>(screen, combo);
+            box.Focus();
+            box.SelectedIndex = Enumerable.Range(0, box.Items.Count).Single(i => box.GetItemText(box.Items[i]) == text);
+        }
+    }
+}
