@@ -34,7 +34,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144, 1036 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -198,6 +198,27 @@ namespace Solsalio.Tests
             Pump(500);
             Assert.Equal(patient, window.Form.CurrentPatientID);
             Assert.Contains(window.Form.dwManager.Documents.Cast<object>(), d => ((ActiproSoftware.DockableWindow.DWDocumentWindow)d).Child is DosePatientRx);
+        }
+
+        [Fact]
+        public void AnOtherMedicationAddedIsShownAgainOnOtherMedicationInformation()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Olga", "Other", "C-1008");
+            Control screen = Open("mnuOtherMedicationInformation");
+            Click(screen, "btnNew");
+            Pick(screen, "cboDrugType", "Clonidine");
+            Pick(screen, "cboDoseType", "Tablet");
+            Get<Control>(screen, "txtUnits").Text = "2";
+            Get<Control>(screen, "txtFrequency").Text = "12";
+            Get<Control>(screen, "txtDirections").Text = "With food";
+            Click(screen, "btnSave");
+
+            screen = Open("mnuOtherMedicationInformation");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
+            Assert.Equal("Clonidine", row["drug_type_description"]);
+            Assert.Equal("2", Convert.ToString(row["units"]));
+            Assert.Equal("With food", row["directions"]);
         }
 
         /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40.</summary>
