@@ -34,7 +34,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144, 1036 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144, 1036, 1030 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -219,6 +219,24 @@ namespace Solsalio.Tests
             Assert.Equal("Clonidine", row["drug_type_description"]);
             Assert.Equal("2", Convert.ToString(row["units"]));
             Assert.Equal("With food", row["directions"]);
+        }
+
+        [Fact]
+        public void AGuestDoseScheduleSavedIsListedAgainForThePatient()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Gus", "Guest", "C-1009");
+            Control screen = Open("mnuGuestDoseSchedule");
+            Click(screen, "btnNew");
+            SetDate(screen, "dteGuestDoseStart", DateTime.Today);
+            SetDate(screen, "dteGuestDoseEnd", DateTime.Today.AddDays(7));
+            Pick(screen, "cboClinic", "Guest Clinic");
+            Click(screen, "btnSave");
+
+            screen = Open("mnuGuestDoseSchedule");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
+            Assert.Equal(2, Convert.ToInt32(row["clinic_id"]));
+            Assert.Equal(DateTime.Today.AddDays(7), Convert.ToDateTime(row["guest_dose_end"]).Date);
         }
 
         /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40.</summary>
