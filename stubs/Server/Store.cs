@@ -686,7 +686,7 @@ namespace Solsalio.ServerStandIn
             string verb = action.ToLowerInvariant();
             bool delete = verb.StartsWith("delete") || verb.StartsWith("remove") || verb.Contains("delete");
             bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save")
-                || verb.StartsWith("accept") || verb.StartsWith("receive") || verb.StartsWith("dose"));
+                || verb.StartsWith("accept") || verb.StartsWith("receive") || verb.StartsWith("change") || verb.StartsWith("dose"));
             string type = RequestType != "" ? RequestType : Regex.Replace(action, "^(delete|remove|save|update|insert|add)", "", RegexOptions.IgnoreCase);
             // "Type.member": the member of the posted object that is kept (a DTO that carries the record and the user)
             if (type.Contains('.'))
@@ -725,6 +725,10 @@ namespace Solsalio.ServerStandIn
             }
             if (save)
                 return Empty(true);
+            // a read posted with an object (a search by example): its values select as a query's do
+            if (posted is JObject example)
+                foreach (var p in example.Properties().Where(p => p.Value is JValue && !query.ContainsKey(p.Name)))
+                    query[p.Name] = p.Value.ToString();
             if (Kind == "fieldslist")
             {
                 // UserGroupSecurityAccessCollection, a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]):
@@ -750,8 +754,16 @@ namespace Solsalio.ServerStandIn
             if (Kind == "bool" && AnswerType != "")
                 // whether a kept object of the answer type has the ids the query names
                 return new Reply { Text = store.Find(AnswerType, query).Count > 0 ? "true" : "false" };
-            // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one
+            // one object asked for by ids that are all 0 or -1 (none chosen, e.g. a patient ID of 0) is the empty one, or one
+            // kept without those ids (a seed's answer for none chosen)
             var ids = query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).ToList();
+            if ((Kind == "object" || Kind == "object?") && AnswerType != "" && ids.Count > 0 && ids.All(v => v == "0" || v == "-1"))
+            {
+                var none = store.Find(AnswerType, query).LastOrDefault(o => query.Keys.Where(k => k.EndsWith("id", StringComparison.OrdinalIgnoreCase))
+                    .All(k => new[] { null, "", "0" }.Contains(o.Property(k, StringComparison.OrdinalIgnoreCase)?.Value.ToString())));
+                if (none != null)
+                    return Json(none);
+            }
             if ((Kind == "object" || Kind == "object?") && AnswerType != "" && !(ids.Count > 0 && ids.All(v => v == "0" || v == "-1")))
             {
                 // "object?": null when none is kept, where the client tests the answer for null
