@@ -81,7 +81,8 @@ namespace Solsalio.Tests
             Assert.Equal(45, Convert.ToDouble(row["dose_amount"]));
 
             Open("mnuDailyDosingLog");
-            DailyDosingLogEntry entry = logEntries.Single(e => e.PatientID == patient);
+            // the log is a file of the day beside the program: this run's dose is its last entry for the patient
+            DailyDosingLogEntry entry = logEntries.Last(e => e.PatientID == patient);
             Assert.Equal(45, entry.DoseAmt);
             Assert.Equal(window.Form.LoadOpenBottleCollection().Single(b => b.BottleNumber == "D-1").Id, entry.Inventory.Single().PrimaryBottleID);
             Assert.Equal(45, entry.Inventory.Single().SubtractedAmountPrimaryBottle);
