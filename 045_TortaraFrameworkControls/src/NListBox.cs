@@ -57,6 +57,46 @@ namespace Tortara.Framework.Controls
       }
     }
 
+    /// <summary>
+    /// A list whose DisplayMember goes through a relation ("GroupName.patient_name") shows the related rows of the
+    /// source's current row, as .NET's list control does (its data manager is BindingContext[DataSource, "GroupName"]);
+    /// Mono's lists the source's own rows. The list is the current row's child view, made again as that row changes.
+    /// </summary>
+    [AttributeProvider(typeof(IListSource))]
+    public new object DataSource
+    {
+      get { return this._source ?? base.DataSource; }
+      set
+      {
+        if (this._parent != null)
+          this._parent.CurrentChanged -= this.ShowRelated;
+        this._source = null;
+        this._parent = null;
+        int dot = (this.DisplayMember ?? "").IndexOf('.');
+        if (value == null || dot < 0)
+        {
+          base.DataSource = value;
+          return;
+        }
+        this._source = value;
+        this._relation = this.DisplayMember.Substring(0, dot);
+        base.DisplayMember = this.DisplayMember.Substring(dot + 1);
+        base.ValueMember = this.ValueMember.Substring(this.ValueMember.IndexOf('.') + 1);
+        this._parent = (CurrencyManager)this.BindingContext[value];
+        this._parent.CurrentChanged += this.ShowRelated;
+        this.ShowRelated(this, EventArgs.Empty);
+      }
+    }
+
+    private object _source;
+    private string _relation;
+    private CurrencyManager _parent;
+
+    private void ShowRelated(object sender, EventArgs e)
+    {
+      base.DataSource = this._parent.Position >= 0 && this._parent.Current is System.Data.DataRowView row ? row.CreateChildView(this._relation) : null;
+    }
+
     [DefaultValue(",")]
     public string Delimiter
     {

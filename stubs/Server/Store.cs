@@ -426,13 +426,13 @@ namespace Solsalio.ServerStandIn
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
         /// values, or from the row a record points at), filtered by the id parameters and the join's "match" and "list" parameters.</summary>
-        DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters)
+        DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters, int index = 0)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
             // "from": the rows (of another procedure) a record points at, for the columns the record doesn't hold
             DataTable from = join.From == null ? null : Retrieve((string)join.From["procedure"], new Dictionary<string, object>()).Tables[0];
             DataSet answer = Shape(procedure);
-            DataTable table = answer.Tables[0];
+            DataTable table = answer.Tables[index];
             table.Rows.Clear();
             if (table.Columns.Count == 0)
                 foreach (var column in records.SelectMany(r => r.Properties()).Where(p => p.Value.Type != JTokenType.Object && p.Value.Type != JTokenType.Array)
@@ -457,6 +457,10 @@ namespace Solsalio.ServerStandIn
                 }
                 table.Rows.Add(row);
             }
+            // "detail": the joins whose records answer the procedure's later tables (a group's patients)
+            for (int t = 1; index == 0 && t <= join.Detail.Count && t < answer.Tables.Count; t++)
+                foreach (DataRow row in Joined(joins[join.Detail[t - 1]], procedure, parameters, t).Tables[t].Rows)
+                    answer.Tables[t].ImportRow(row);
             return answer;
         }
 
@@ -476,6 +480,19 @@ namespace Solsalio.ServerStandIn
         /// names, added to the record with its key (a new key written back into the row).</summary>
         void ChangeJoined(Join join, string procedure, DataTable changes, string mode, string keyColumn)
         {
+            // "ids": a parameter that names several records by a list of their ids ("12+40+"): the row changes each of them
+            foreach (var ids in join.Ids.Where(i => changes.Columns.Contains(i.Key)).ToList())
+            {
+                var each = new DataTable(changes.TableName);
+                foreach (DataColumn column in changes.Columns.Cast<DataColumn>().Where(c => c.ColumnName != ids.Key && c.ColumnName != ids.Value))
+                    each.Columns.Add(column.ColumnName, column.DataType);
+                each.Columns.Add(ids.Value, typeof(long));
+                foreach (DataRow row in changes.Rows)
+                    foreach (string id in Regex.Split(Convert.ToString(row[ids.Key]), @"\D+").Where(i => i != ""))
+                        each.Rows.Add(each.Columns.Cast<DataColumn>().Select(c => c.ColumnName == ids.Value ? long.Parse(id) : row[c.ColumnName]).ToArray());
+                ChangeJoined(join, procedure, each, mode, ids.Value);
+                return;
+            }
             // the key: the join's id column when the rows carry it (a form that sends every column as an in/out parameter
             // names no identity), else the column of the caller's key parameter, else the first id column
             string idColumn = join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
@@ -488,7 +505,11 @@ namespace Solsalio.ServerStandIn
                 object id = idColumn == null ? null : change[idColumn, version];
                 if (deleted)
                 {
-                    if (id != null && id != DBNull.Value)
+                    // a join with a "key" tells its records by the key's properties (a group's patient: the group and the patient)
+                    if (join.Key.Count > 0)
+                        objects.GetValueOrDefault(join.Type, new List<JObject>()).RemoveAll(r => join.Key.All(p => Convert.ToString(r.Property(p, StringComparison.OrdinalIgnoreCase)?.Value)
+                            == Convert.ToString(change[join.ColumnOf(p), version])));
+                    else if (id != null && id != DBNull.Value)
                         objects.GetValueOrDefault(join.Type, new List<JObject>()).RemoveAll(r => Convert.ToString(join.ValueOf(r, idColumn)) == id.ToString());
                     continue;
                 }
@@ -593,14 +614,18 @@ namespace Solsalio.ServerStandIn
     /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
     /// reads: the patient's dose information, last dose, orders). "defaults" gives what a column answers for a record
-    /// without a value for it; "key" the properties that together tell a record of a type without an id. The join named
+    /// without a value for it; "key" the properties that together tell a record of a type without an id (its saves and
+    /// deletes); "detail" the joins whose records answer a procedure's second and later tables (a group's patients, read
+    /// with the groups), selected by the same parameters; "ids" the parameters that name several records by a list of
+    /// their ids, whatever separates them ("12+40+"), each with the column of the id: a change sent with one changes each
+    /// of those records (a case load transfer's patients). The join named
     /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them
     /// too.</summary>
     public class Join
     {
         public readonly string Name, Type, Id, Stamp;
-        public readonly List<string> Procedures, Key;
-        public readonly Dictionary<string, string> Columns, Match, List;
+        public readonly List<string> Procedures, Key, Detail;
+        public readonly Dictionary<string, string> Columns, Match, List, Ids;
         public readonly Dictionary<string, JObject> Changes;
         public readonly JObject From;
         public readonly Dictionary<string, string> Compose;
@@ -618,10 +643,12 @@ namespace Solsalio.ServerStandIn
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            Ids = new Dictionary<string, string>(((JObject)seed["ids"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = seed["from"] as JObject;
             Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Defaults = (JObject)seed["defaults"] ?? new JObject();
             Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
+            Detail = (seed["detail"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

@@ -302,6 +302,8 @@ namespace Xceed.Grid
             }
 
             list = DataSources.GetList(dataSource, dataMember);
+            // the rows of the list bound before go first: a column the new list adds reads no value of their records
+            ClearRows();
             PropertyDescriptorCollection properties = DataSources.GetItemProperties(list);
             foreach (PropertyDescriptor property in properties)
             {

@@ -2,6 +2,7 @@ using System.Data;
 using System.Linq;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
+using Tortara.Framework.WebAPI.Core.Shared;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -41,6 +42,43 @@ namespace Solsalio.Tests
                 groups = (GroupDefinition)window.Open(window.Leaf("mnuGroupDefinition"));
                 DataTable listed = AreaF.Get<DataSet>(groups, "dsGroupDefinition").Tables[0];
                 Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["description"].Equals("Tuesday Relapse Prevention") && r["site_id"].Equals(1));
+                messages.None();
+            }
+        }
+
+        [Fact]
+        public void APatientChosenForANewGroupIsListedAsItsMemberWhenTheScreenOpensAgain()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int patient = Part041Patients.AddAndSelect(window, server, "Rosa", "Delgado", "G-100");
+                messages.Clear();
+                var groups = (GroupDefinition)window.Open(window.Leaf("mnuGroupDefinition"));
+                AreaF.Click(groups, "btnNew_Click");
+                AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(groups, "txtName"), "Text", "Thursday Family Group");
+                AreaF.Enter(AreaF.Get<NStandardCombo>(groups, "cboSite"), "SelectedValue", 1);
+
+                var chosen = AreaF.When<Solsalio.Client.PatientSelection>(d =>
+                {
+                    Assert.Contains(AreaF.Get<SelectionFormCollection>(d, "AvailableCollection"), i => i.Key == patient.ToString() && i.Description == "Delgado, Rosa");
+                    AreaF.Get<System.Windows.Forms.Button>(d, "btnAddAll").PerformClick();
+                    AreaF.Get<System.Windows.Forms.Button>(d, "btnOK").PerformClick();
+                });
+                AreaF.Click(groups, "btnPatients_Click");
+                chosen.Check();
+                AreaF.Click(groups, "btnSave_Click");
+                messages.None();
+
+                window.Form.dwManager.ActiveDocument.Hide();
+                groups = (GroupDefinition)window.Open(window.Leaf("mnuGroupDefinition"));
+                DataSet listed = AreaF.Get<DataSet>(groups, "dsGroupDefinition");
+                DataRow group = listed.Tables[0].Rows.Cast<DataRow>().Single(r => r["description"].Equals("Thursday Family Group"));
+                Assert.Contains(group.GetChildRows("GroupName"), r => r["patient_id"].Equals(patient) && r["display_id"].Equals("G-100") && r["patient_name"].Equals("Delgado, Rosa"));
+                // the screen's patient list shows the members of the group chosen
+                AreaF.Get<System.Windows.Forms.CurrencyManager>(groups, "cm").Position = listed.Tables[0].Rows.IndexOf(group);
+                var members = AreaF.Get<NListBox>(groups, "lstPatients");
+                Assert.Equal(new[] { "Delgado, Rosa" }, members.Items.Cast<object>().Select(members.GetItemText));
                 messages.None();
             }
         }
