@@ -505,8 +505,9 @@ namespace Solsalio.ServerStandIn
                 object id = idColumn == null ? null : change[idColumn, version];
                 if (deleted)
                 {
-                    // a join with a "key" tells its records by the key's properties (a group's patient: the group and the patient)
-                    if (join.Key.Count > 0)
+                    // a join with a "key" tells its records by the key's properties, when the row carries them (a group's patient:
+                    // the group and the patient)
+                    if (join.Key.Count > 0 && join.Key.All(p => changes.Columns.Contains(join.ColumnOf(p))))
                         objects.GetValueOrDefault(join.Type, new List<JObject>()).RemoveAll(r => join.Key.All(p => Convert.ToString(r.Property(p, StringComparison.OrdinalIgnoreCase)?.Value)
                             == Convert.ToString(change[join.ColumnOf(p), version])));
                     else if (id != null && id != DBNull.Value)
