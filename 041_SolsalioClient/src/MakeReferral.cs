@@ -1670,16 +1670,15 @@ namespace Solsalio.Client
         #region grdReferralAgency_SelectedRowsChanged
 
         /// <summary>
-        /// In Browse or Copy mode, the agency id is taken from the currency manager's current row,
-        /// which SetReferralAgencyRow leaves on the matched row. The type descriptions are rebuilt
-        /// in every mode.
+        /// In New, Edit or Copy mode, the agency id is taken from the currency manager's current row,
+        /// which follows the agency row chosen. The type descriptions are rebuilt in every mode.
         /// </summary>
         private void grdReferralAgency_SelectedRowsChanged(object sender, EventArgs e)
         {
             string METHOD_NAME = "grdReferralAgency_SelectedRowsChanged";
             try
             {
-                if (currentMode == modes.noneMode || currentMode == modes.Copy)
+                if (currentMode != modes.noneMode || currentMode == modes.Copy)
                 {
                     if (grdReferralAgency.SelectedRows.Count > 0)
                     {

@@ -151,7 +151,9 @@ namespace Solsalio.ServerStandIn
                 Join join = JoinOfType(type);
                 if (join?.Stamp != null)
                     item[join.Stamp] = DateTime.Now;
-                JProperty id = IdProperty(type, item);
+                // posted without its id property, a joined record may name its id under a column of it (another reader's name)
+                JProperty id = IdProperty(type, item) ?? join?.Columns.Where(c => c.Value.Equals(join.Id, StringComparison.OrdinalIgnoreCase))
+                    .Select(c => item.Property(c.Key, StringComparison.OrdinalIgnoreCase)).FirstOrDefault(p => p != null);
                 if (id == null && join?.Id != null)
                     item.Add(id = new JProperty(join.Id, 0));
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
@@ -203,6 +205,10 @@ namespace Solsalio.ServerStandIn
                     foreach (string column in join?.Columns.Keys ?? Enumerable.Empty<string>())
                         if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && join.ValueOf(record, column) is JToken value)
                             record[column] = value.DeepClone();
+                foreach (JObject record in found)
+                    foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
+                        if (record.Property(value.Name, StringComparison.OrdinalIgnoreCase) == null)
+                            record[value.Name] = value.Value.DeepClone();
                 return found;
             }
         }

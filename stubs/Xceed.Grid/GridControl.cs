@@ -305,16 +305,8 @@ namespace Xceed.Grid
 
             currentRow = row;
             currentCell = null;
-            if (row != null && select && CanSelect && SelectionMode != SelectionMode.None)
-            {
-                BeginSelectionUpdate();
-                SelectedRows.Clear();
-                SelectedRows.Add(row);
-                EndSelectionUpdate();
-            }
-
             // A bound grid's binding manager follows the current row, so controls bound to the same
-            // source show its record.
+            // source show its record (before the selection is told: its handlers read the manager's current record).
             if (row is DataRow dataRow && dataRow.ParentGrid == master && dataRow.SourceObject != null && master.List != null)
             {
                 try
@@ -330,6 +322,14 @@ namespace Xceed.Grid
                 {
                     // A source the binding context cannot manage has no position to follow.
                 }
+            }
+
+            if (row != null && select && CanSelect && SelectionMode != SelectionMode.None)
+            {
+                BeginSelectionUpdate();
+                SelectedRows.Clear();
+                SelectedRows.Add(row);
+                EndSelectionUpdate();
             }
 
             if (row != null)

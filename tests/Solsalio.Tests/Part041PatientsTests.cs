@@ -404,6 +404,73 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void A_referral_to_the_agency_chosen_is_listed_again_with_that_agency()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Rex", "Referral", "RF1");
+                Control screen = OpenMenu(window, "mnuMakeReferral");
+                Click(screen, "btnNew");
+                var types = Find<CheckedListBox>(screen, "clstTypeOfReferral");
+                types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Psychiatric"), true);
+                var agencies = Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency");
+                agencies.CurrentRow = agencies.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["name"].Value) == "Riverside Counseling");
+                Find<RadioButton>(screen, "optIntake").Checked = true;
+                Click(screen, "btnSave");
+                CloseScreens(window);
+
+                screen = OpenMenu(window, "mnuMakeReferral");
+                Assert.Equal(new[] { "2" }, Listed(screen, "referral_agency_id"));
+                // the referral's agency is the one chosen in the agency list
+                Assert.Equal(new[] { "Riverside Counseling" }, Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency").SelectedRows
+                    .Cast<Xceed.Grid.CellRow>().Select(r => Convert.ToString(r.Cells["name"].Value)));
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void A_grace_period_saved_on_the_patients_payment_information_is_shown_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int patient = Part041Patients.AddAndSelect(window, server, "Gus", "Grace", "GR1");
+                var information = new Tortara.Framework.WebAPI.Accounting.Shared.SavePaymentInfoDTO { paymentInfo = new Tortara.Framework.WebAPI.Accounting.Shared.PaymentInfo { patient_id = patient }, UserID = 1 };
+                Task.Run(() => PaymentInfoServiceWrapper.SavePaymentInfo(server.Url, information)).Wait();
+                var shown = new List<string>();
+                // the first time the grace period is entered and saved, the second it is only read
+                Action<Form> enter = box =>
+                {
+                    Click(box, "btnEdit");
+                    Type(box, "ntbGracePeriodDays", "3");
+                    Type(box, "ntbAmountToStart", "100");
+                    Type(box, "ntbAmountToReverse", "50");
+                    Date(box, "dteGracePeriodUntil", new DateTime(2026, 6, 1));
+                    Click(box, "btnSave");
+                };
+                dialogs.Use = box =>
+                {
+                    if (box.Controls.Find("ntbGracePeriodDays", true).Length == 0)
+                        return false;
+                    box.BeginInvoke(new Action(() =>
+                    {
+                        shown.Add(Find<Control>(box, "ntbGracePeriodDays").Text + (Find<Control>(box, "lblNoInfo").Visible ? " no payment info" : ""));
+                        enter?.Invoke(box);
+                        Click(box, "btnClose");
+                    }));
+                    return true;
+                };
+                OpenMenu(window, "mnuPatientGracePeriod");
+                enter = null;
+                OpenMenu(window, "mnuPatientGracePeriod");
+
+                Assert.Equal(new[] { "0", "3" }, shown);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
         private static T Find<T>(Control screen, string name) where T : Control
         {
             return (T)screen.Controls.Find(name, true).Single();
