@@ -610,7 +610,8 @@ namespace Solsalio.ServerStandIn
         public readonly Dictionary<string, JObject> Changes;
         public readonly JObject From;
         public readonly Dictionary<string, string> Compose;
-        // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
+        // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write), and
+        // the property of that name a route's read answers
         public readonly JObject Defaults;
 
         public Join(string name, JObject seed)
