@@ -156,7 +156,9 @@ namespace Solsalio.ServerStandIn
                 Join join = JoinOfType(type);
                 if (join?.Stamp != null)
                     item[join.Stamp] = DateTime.Now;
-                JProperty id = IdProperty(type, item);
+                // posted without its id property, a joined record may name its id under a column of it (another reader's name)
+                JProperty id = IdProperty(type, item) ?? join?.Columns.Where(c => c.Value.Equals(join.Id, StringComparison.OrdinalIgnoreCase))
+                    .Select(c => item.Property(c.Key, StringComparison.OrdinalIgnoreCase)).FirstOrDefault(p => p != null);
                 if (id == null && join?.Id != null)
                     item.Add(id = new JProperty(join.Id, 0));
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
@@ -211,6 +213,10 @@ namespace Solsalio.ServerStandIn
                     foreach (string column in join?.Columns.Keys.Concat(join.Defaults.Properties().Select(d => d.Name)) ?? Enumerable.Empty<string>())
                         if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && (join.ValueOf(record, column) ?? join.Defaults[column]) is JToken value)
                             record[column] = value.DeepClone();
+                foreach (JObject record in found)
+                    foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
+                        if (record.Property(value.Name, StringComparison.OrdinalIgnoreCase) == null)
+                            record[value.Name] = value.Value.DeepClone();
                 return found;
             }
         }
@@ -650,7 +656,8 @@ namespace Solsalio.ServerStandIn
         public readonly Dictionary<string, JObject> Changes;
         public readonly JObject From;
         public readonly Dictionary<string, string> Compose;
-        // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write)
+        // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write), and
+        // the property of that name a route's read answers
         public readonly JObject Defaults;
         // "cases": {parameter: {value: {other parameter: property}}}, the properties a route's parameters select by
         public readonly Dictionary<string, JObject> Cases;
