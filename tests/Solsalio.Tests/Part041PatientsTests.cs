@@ -81,7 +81,7 @@ namespace Solsalio.Tests
         private readonly Part041ServerStandIn server;
 
         // the patient screens' menu rows, set paid as only a test may
-        private static readonly int[] Menus = { 26, 156, 1002, 1003, 1004, 1005, 1006, 1007, 1010, 1028, 1061, 1062, 1063, 1070, 1076, 1077, 1095, 1115, 1116, 1117 };
+        private static readonly int[] Menus = { 26, 156, 1002, 1003, 1004, 1005, 1006, 1007, 1010, 1028, 1061, 1062, 1063, 1070, 1076, 1077, 1095, 1115, 1116, 1117, 1082 };
 
         public Part041PatientsTests(Part041ServerStandIn server)
         {
@@ -415,6 +415,8 @@ namespace Solsalio.Tests
                 Click(screen, "btnNew");
                 var types = Find<CheckedListBox>(screen, "clstTypeOfReferral");
                 types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Psychiatric"), true);
+                // each referral type is offered once
+                Assert.Equal(types.Items.Count, types.Items.Cast<object>().Select(types.GetItemText).Distinct().Count());
                 var agencies = Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency");
                 agencies.CurrentRow = agencies.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["name"].Value) == "Riverside Counseling");
                 Find<RadioButton>(screen, "optIntake").Checked = true;
@@ -468,6 +470,51 @@ namespace Solsalio.Tests
 
                 Assert.Equal(new[] { "0", "3" }, shown);
                 Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void An_id_card_scanned_for_the_patient_is_kept_under_the_document_type_its_id_type_maps_to()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int patient = Part041Patients.AddAndSelect(window, server, "Sid", "Scan", "SC1");
+                dialogs.Use = box =>
+                {
+                    if (box is IDTypeToDocumentTypeSubtypeMappingForm)
+                        box.BeginInvoke(new Action(() =>
+                        {
+                            Pick(box, "cboIDType", "Driver's License");
+                            Pick(box, "cboDocumentType", "Identification");
+                            Click(box, "btnSave");
+                            Click(box, "btnClose");
+                        }));
+                    else if (box is ScanIDCards)
+                        box.BeginInvoke(new Action(() =>
+                        {
+                            // the card as the scanner hands it over (the device is not on this machine)
+                            typeof(ScanIDCards).GetField("_currentImageBytes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(box, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+                            Find<Button>(box, "btnSave").Enabled = true;
+                            Pick(box, "cboIDType", "Driver's License");
+                            Type(box, "txtDescription", "Front of license");
+                            Click(box, "btnSave");
+                            Click(box, "btnDisplayMappings");
+                            Click(box, "btnSave");
+                            Click(box, "btnClose");
+                        }));
+                    else
+                        return false;
+                    return true;
+                };
+                OpenMenu(window, "mnuScanIDCard");
+
+                Assert.Equal(new[] { "No Mapping Found: No Mapping exists for the currently selected ID type. Please add one using the ... button below",
+                    "Mapping Saved: Mapping has been saved successfully.", "Success: Card Scanned Successfully." }, dialogs.Shown);
+                var documents = Find<Xceed.Grid.GridControl>(OpenMenu(window, "mnuDocumentManager"), "grdDocuments").DataRows.Cast<Xceed.Grid.CellRow>();
+                var card = documents.Single(r => Convert.ToString(r.Cells["doc_name"].Value) == "SC1-Driver's License.jpg");
+                Assert.Equal(4, card.Cells["document_type_id"].Value);
+                Assert.Equal(patient, card.Cells["patient_id"].Value);
             }
         }
 
