@@ -25,7 +25,7 @@ namespace Solsalio.Tests
         {
             Server = new Part041ServerStandIn();
             // the Accounting menus, and the rates and payment rate change under Administration
-            foreach (int menuID in Enumerable.Range(1006, 20).Concat(new[] { 1107, 1108, 1122, 1123, 1124 }))
+            foreach (int menuID in Enumerable.Range(1006, 20).Concat(new[] { 1107, 1108, 1122, 1123, 1124, 1160 }))
                 Server.SetUpsellPaid(menuID);
             Window = new Part041MainWindow(Server.Url);
             // shown, as the screens' bindings take what is typed into controls that are on screen
@@ -88,9 +88,9 @@ namespace Solsalio.Tests
         }
 
         /// <summary>Runs an action while every modal dialog that shows is recorded ("caption: text")
-        /// and answered; a dialog screen (PopupDialog) is first handed to onScreen, then closed if
-        /// it is still open.</summary>
-        public static List<string> Dialogs(Action action, DialogResult answer = DialogResult.OK, Action<SdiChildDoc> onScreen = null)
+        /// and answered; a dialog screen (PopupDialog) is first handed to onScreen, another dialog
+        /// that is no message box to onForm, then closed if it is still open.</summary>
+        public static List<string> Dialogs(Action action, DialogResult answer = DialogResult.OK, Action<SdiChildDoc> onScreen = null, Action<Form> onForm = null)
         {
             var shown = new List<string>();
             var handled = new HashSet<Form>();
@@ -103,14 +103,17 @@ namespace Solsalio.Tests
                         handled.Add(f);
                         var text = f.GetType().GetField("msgbox_text", Any) ?? f.GetType().GetField("fullText", Any);
                         shown.Add(f.Text + ": " + text?.GetValue(f));
-                        if (f is PopupDialog && onScreen != null)
+                        if (f is PopupDialog && onScreen != null || text == null && onForm != null)
                         {
                             // acted on from the dialog's own loop, so that the timer answers the
                             // message boxes the screen shows meanwhile
                             Form popup = f;
                             popup.BeginInvoke((Action)(() =>
                             {
-                                onScreen(Get<SdiChildDoc>(popup, "popupDoc"));
+                                if (popup is PopupDialog && onScreen != null)
+                                    onScreen(Get<SdiChildDoc>(popup, "popupDoc"));
+                                else
+                                    onForm(popup);
                                 if (popup.Visible)
                                     popup.DialogResult = DialogResult.Cancel;
                             }));

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Tortara.Framework.WebAPI.Billing.Shared;
+using Tortara.Framework.WebAPI.Billing.Shared.BatchPayments;
+using Xunit;
+using static Solsalio.Tests.Part041BillingWindow;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area E, lists of what another screen sends: a batch eligibility check sent for a
+    /// patient's payer is listed by Billing Eligibility as sent, and a batch of payments saved on
+    /// Batch Payments is listed by Undo Batch Payments.
+    /// </summary>
+    public class Part041BillingListsTests : IClassFixture<Part041BillingWindow>
+    {
+        private readonly Part041BillingWindow billing;
+
+        public Part041BillingListsTests(Part041BillingWindow billing)
+        {
+            this.billing = billing;
+        }
+
+        [Fact]
+        public void A_batch_eligibility_check_sent_for_a_patients_payer_is_listed_as_sent()
+        {
+            billing.Window.Form.appObject.Preferences.SetBoolPreference("CanClinicPerformIntegratedEligibilityCheck", true);
+            BillingEligibility eligibility = billing.Open<BillingEligibility>("mnuBillingEligibility");
+
+            var shown = Dialogs(() => Assert.True(Click(eligibility, "btnBatch")), onForm: selection =>
+            {
+                Assert.True(Click(selection, "btnAddAll"));
+                Assert.True(Click(selection, "btnOK"));
+            });
+
+            Assert.Contains("Batch Check Submitted: Batch eligibility check has been submitted for processing.", shown);
+            EligibilityCheck check = ((IEnumerable<EligibilityCheck>)Get<BindingSource>(eligibility, "_bindingSource").DataSource).Single();
+            Assert.Equal(new object[] { 901, "E-901", 1, "Medi-Cal", "Sent" }, new object[] { check.PatientId, check.PatientDisplayId, check.PayerNaturalId, check.PayerName, check.EligibilityStatus });
+        }
+
+        [Fact]
+        public void A_batch_of_payments_saved_on_batch_payments_is_listed_by_undo_batch_payments()
+        {
+            BillingBatchPayments batch = billing.Open<BillingBatchPayments>("mnuBillingBatchPayments");
+            var shown = Dialogs(() =>
+            {
+                Pick(batch, "cboPaymentMode", "Claims");
+                Assert.True(Click(batch, "btnSearch"));
+                Type(batch, "txtBatchPayment", "B-77");
+                Type(batch, "txtCheckPayment", "CHK-5");
+                Type(batch, "ntxtCheckAmountPayment", "40.00");
+                Type(batch, "ntxtPayment", "40.00");
+                Assert.True(Click(batch, "btnApplyPayment"));
+                // Clear asks whether to save the applied payments: yes
+                Assert.True(Click(batch, "btnClear"));
+            }, DialogResult.Yes);
+            Assert.Contains("Batch Payments: Applied payments have been saved as Batch ID: 1", shown);
+
+            UndoBatchPayments undo = billing.Open<UndoBatchPayments>("mnuUndoBatchPayments");
+            Dialogs(() => Assert.True(Click(undo, "btnSearch")));
+
+            UndoBatchPaymentRow listed = Get<UndoBatchPaymentRowCollection>(undo, "undoBatchPaymentRowCollection").Cast<UndoBatchPaymentRow>().Single();
+            Assert.Equal(new object[] { 1, "B-77", "CHK-5", 40m }, new object[] { listed.BatchId, listed.BatchNumber, listed.CheckNumber, listed.CheckAmount });
+        }
+    }
+}
