@@ -9,7 +9,9 @@ namespace Tortara.Framework.WebAPI.Shared
     /// List of GenericProperty kept in order by InsertSorted; the indexer, Remove and Contains look
     /// items up by PropertyId rather than by position.
     /// </summary>
-    [JsonObject(memberSerialization: MemberSerialization.OptIn)]
+    // The items go over the wire as a JSON array: as an opt-in object with no member opted in, a
+    // property tree's nodes were sent and read as none.
+    [JsonArray]
     public class GenericPropertyCollection : List<GenericProperty>
     {
         /// <summary>

@@ -625,7 +625,7 @@ namespace Solsalio.ServerStandIn
 
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
-    /// one) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
+    /// one, a number in it the item of a list) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
     /// the rows whose column (text: starting with the value; a date: on its day) fits; "list" the parameters that select
     /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
@@ -700,7 +700,8 @@ namespace Solsalio.ServerStandIn
         {
             JToken value = record;
             foreach (string name in path.Split('.'))
-                value = (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
+                value = value is JArray items && int.TryParse(name, out int index) ? items.ElementAtOrDefault(index)
+                    : (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
             return value;
         }
 
@@ -781,6 +782,9 @@ namespace Solsalio.ServerStandIn
                     var id = store.IdProperty(type, kept.Last());
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
+                // "json": the answer given, "{id}" in it the id of the record kept (a save's output parameters)
+                if (Kind == "json")
+                    return new Reply { Text = AnswerType.Replace("{id}", Convert.ToString(store.IdProperty(type, kept.Last())?.Value)) };
                 return Empty(true);
             }
             if (save)

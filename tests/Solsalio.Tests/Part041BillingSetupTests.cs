@@ -12,7 +12,8 @@ namespace Solsalio.Tests
     /// 041 area E, billing setup: a billing provider added on Billing Providers is listed again
     /// and offered by Billable Services, whose service saved for it is listed again; a payment
     /// rate change and a patient's billing authorization are saved and listed again; a service
-    /// rate changed is listed with its new rate.
+    /// rate changed is listed with its new rate; a rendering provider is refused without its
+    /// required fields, and added is listed again.
     /// </summary>
     public class Part041BillingSetupTests : IClassFixture<Part041BillingWindow>
     {
@@ -54,6 +55,32 @@ namespace Solsalio.Tests
                 Assert.Equal(12.5m, service["rate"]);
             });
             Assert.Empty(shown);
+        }
+
+        [Fact]
+        public void A_rendering_provider_is_refused_without_its_required_fields_and_added_is_listed_again()
+        {
+            var shown = Dialogs(() =>
+            {
+                GenericPropertyGrid providers = billing.Open<GenericPropertyGrid>("mnuBillingRenderingProviders");
+                Assert.True(Click(providers, "btnNew"));
+                Assert.True(Click(providers, "btnSave"));
+
+                // the property panel's controls, by property id: provider, NPI, taxonomy code
+                var controls = Get<Solsalio.Controls.GenericControlCollection>(Get<Solsalio.Controls.GenericPropertyPanel>(providers, "currentGeneralPanel"), "controls");
+                foreach (var entered in new[] { ("2", "Dr. Rendering"), ("3", "1234567893"), ("4", "261QM0801X") })
+                {
+                    Control box = controls[entered.Item1].Control;
+                    box.Text = entered.Item2;
+                    foreach (Binding binding in box.DataBindings)
+                        binding.WriteValue();
+                }
+                Assert.True(Click(providers, "btnSave"));
+
+                DataRow provider = Get<DataSet>(billing.Open<GenericPropertyGrid>("mnuBillingRenderingProviders"), "gridData").Tables[0].Rows.Cast<DataRow>().Single();
+                Assert.Equal(new object[] { "Dr. Rendering", "1234567893", "261QM0801X", true }, new[] { provider["Provider"], provider["NPI"], provider["Taxonomy Code"], provider["Active"] });
+            });
+            Assert.Equal(new[] { "Rendering Providers: One or more required fields are missing or invalid.  Update the highlighted fields and try again." }, shown);
         }
 
         [Fact]
