@@ -640,6 +640,42 @@ namespace Solsalio.Client
         }
         #endregion
 
+        #region Display
+
+        /// <summary>
+        /// Opens the screen as its menu asks (MainForm passes the plan kind, then the patient's id for a
+        /// patient's plans): the plan types (code table 44, as NewTreatmentPlan lists them) and the
+        /// plans, loaded as RefreshScreen reloads them.
+        /// </summary>
+        public override void Display(params object[] arguments)
+        {
+            string METHOD_NAME = "Display";
+
+            try
+            {
+                PlanType = (Solsalio.Common.MethEnumerators.TxPlanTypes)arguments[0] == Solsalio.Common.MethEnumerators.TxPlanTypes.enuTemplate ? TxPlanTypes.TxPlanTemplates : TxPlanTypes.PatientTxPlan;
+                mlPatientId = PlanType == TxPlanTypes.PatientTxPlan ? MainSDIForm.CurrentPatientID : 0;
+                PatientID = (int)mlPatientId;
+                ctCodeTables = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).CodeTables;
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboType, 44);
+                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodePlan;
+                ChangeLabels();
+                RetrieveData();
+                bIsLoading = false;
+                base.Display(arguments);
+            }
+            catch (TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ne;
+            }
+            catch (Exception e)
+            {
+                throw new TortaraException("", CLASS_NAME, METHOD_NAME, e);
+            }
+        }
+        #endregion
+
         #region RetrieveData / BindTree
 
         /// <summary>

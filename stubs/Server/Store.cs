@@ -516,8 +516,10 @@ namespace Solsalio.ServerStandIn
                 return;
             }
             // the key: the join's id column when the rows carry it (a form that sends every column as an in/out parameter
-            // names no identity), else the column of the caller's key parameter, else the first id column
-            string idColumn = join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+            // names no identity), else the column of the caller's key parameter, else the first id column; none for a
+            // procedure whose "changes" write the record's id (a copy: each call makes a new record)
+            bool copy = join.Id != null && join.Changes.GetValueOrDefault(procedure)?.Property(join.ColumnOf(join.Id), StringComparison.OrdinalIgnoreCase) != null;
+            string idColumn = copy ? null : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
                 : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
             foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
@@ -634,7 +636,8 @@ namespace Solsalio.ServerStandIn
     /// "column" equals the record's "by" column (a favorite's menu row), under the column's own name or, where that row has
     /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
-    /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
+    /// parameter of that name it is sent (null: it removes the record); one that writes the id's column makes a new record each
+    /// call (a copy, a treatment plan made from a template). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
     /// reads: the patient's dose information, last dose, orders). "cases" lets a route's parameter choose what the others
     /// select by: {parameter: {value: {other parameter: property}}}, the records whose property (or one item of it, a

@@ -1,13 +1,16 @@
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using Solsalio.Client;
+using Tortara.Framework.WebAPI.Counseling;
 using Xunit;
 
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area F, treatment planning: a SNAP note (strengths, needs, abilities, preferences) saved for
-    /// the patient, and a preselected plan item, as their screens list them again.
+    /// 041 area F, treatment planning: a plan template and a patient's plan (added, renamed) as Treatment Plan
+    /// Templates and Treatment Plans list them again, a SNAP note (strengths, needs, abilities, preferences) saved
+    /// for the patient, and a preselected plan item, as their screens list them again.
     /// </summary>
     public class Part041TreatmentPlanTests : IClassFixture<Part041ServerStandIn>
     {
@@ -20,6 +23,78 @@ namespace Solsalio.Tests
             server.SetUpsellPaid(1054);
             // Treatment Plan Preselected Items
             server.SetUpsellPaid(1093);
+            // Treatment Plans, Treatment Plan Templates
+            server.SetUpsellPaid(1052);
+            server.SetUpsellPaid(1053);
+        }
+
+        /// <summary>Adds a plan as Add Plan does: the New Treatment Plan dialog, named and created.</summary>
+        private static void AddPlan(TxPlans2 plans, string name)
+        {
+            var created = AreaF.When<NewTreatmentPlan>(dialog =>
+            {
+                AreaF.Get<Control>(dialog, "txtName").Text = name;
+                AreaF.Click(dialog, "btnCreate_Click");
+            });
+            AreaF.Click(plans, "btnAddHighlighted_Click");
+            created.Check();
+        }
+
+        private static TxPlanCollection Listed(TxPlans2 plans)
+        {
+            return AreaF.Get<TxPlanCollection>(plans, "txPlanCol");
+        }
+
+        [Fact]
+        public void ATemplateAddedIsListedWhenTheScreenOpensAgain()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlanTemplates"));
+                messages.None();
+                AddPlan(plans, "Opioid use template");
+                messages.None();
+
+                window.Form.dwManager.ActiveDocument.Hide();
+                plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlanTemplates"));
+                Assert.Contains(Listed(plans), p => p.Plan_Description == "Opioid use template" && p.Template && p.Patient_Id == 0);
+                Assert.Contains(AreaF.Get<TreeView>(plans, "trvTxPlanItems").Nodes.Cast<TreeNode>(), n => n.Text == "Treatment Plan (Opioid use template)");
+                messages.None();
+            }
+        }
+
+        [Fact]
+        public void APatientsPlanAddedAndRenamedIsListedForThePatientWhenTheScreenOpensAgain()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                int patient = Part041Patients.AddAndSelect(window, server, "Tara", "Plan", "T-4001");
+                var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
+                messages.None();
+                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1; // Initial
+                AddPlan(plans, "Initial plan");
+                messages.None();
+
+                // the plan edited: its name saved by the screen itself
+                var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                tree.SelectedNode = tree.Nodes[0];
+                AreaF.Click(plans, "btnEditHighlighted_Click");
+                AreaF.Enter(AreaF.Get<Control>(plans, "txtPlanName"), "Text", "Initial plan, revised");
+                AreaF.Click(plans, "btnEnter_Click");
+                messages.None();
+
+                window.Form.dwManager.ActiveDocument.Hide();
+                plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
+                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                Assert.Contains(Listed(plans), p => p.Plan_Description == "Initial plan, revised" && !p.Template && p.Patient_Id == patient && p.Type_Id == 1);
+                messages.None();
+            }
         }
 
         [Fact]
