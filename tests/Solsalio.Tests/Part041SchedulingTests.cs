@@ -22,8 +22,9 @@ namespace Solsalio.Tests
         public Part041SchedulingTests(Part041ServerStandIn server)
         {
             this.server = server;
-            // Scheduler - Calendar View, Scheduler - Review Events, Daily Activities, Scheduler - Preferences, Approved External Emails
-            foreach (int menu in new[] { 1073, 1074, 1051, 1099, 1126 })
+            // Scheduler - Calendar View, Scheduler - Review Events, Daily Activities, Scheduler - Preferences, Approved External Emails,
+            // Random Scheduled Events
+            foreach (int menu in new[] { 1073, 1074, 1051, 1099, 1126, 1125 })
                 server.SetUpsellPaid(menu);
         }
 
@@ -166,6 +167,29 @@ namespace Solsalio.Tests
                 window.Open(window.Leaf("mnuApprovedEmailList"));
                 reopened.Check();
                 Assert.Contains(listed, e => e.OwnerName == "Dr. Rivera" && e.EmailAddress == "rivera@clinic.org");
+            }
+        }
+
+        [Fact]
+        public void RandomScheduledEventsOffersAPatientSavedAsAvailable()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                int patient = Part041Patients.AddAndSelect(window, server, "Rand", "Dom", "R-5001");
+                Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection available = null;
+                var shown = AreaF.When<RandomizeScheduledEvent>(dialog =>
+                {
+                    // the filters' change lists the available patients again
+                    AreaF.Call(dialog, "LoadAvailableGrid");
+                    available = AreaF.Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(dialog, "AvailableCollection");
+                });
+                window.Open(window.Leaf("mnuRandomScheduledEvents"));
+                shown.Check();
+                Assert.Contains(available.Cast<Tortara.Framework.WebAPI.Core.Shared.SelectionFormItem>(), i => i.Key == patient.ToString());
+                messages.None();
             }
         }
     }
