@@ -644,8 +644,8 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Opens the screen as its menu asks (MainForm passes the plan kind, then the patient's id for a
-        /// patient's plans): the plan types (code table 44, as NewTreatmentPlan lists them) and the
-        /// plans, loaded as RefreshScreen reloads them.
+        /// patient's plans): the plan types (code table 44, as NewTreatmentPlan lists them), then the
+        /// plans of the first, as RefreshScreen reloads them.
         /// </summary>
         public override void Display(params object[] arguments)
         {
@@ -658,10 +658,10 @@ namespace Solsalio.Client
                 PatientID = (int)mlPatientId;
                 ctCodeTables = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).CodeTables;
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboType, 44);
-                _currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodePlan;
                 ChangeLabels();
-                RetrieveData();
                 bIsLoading = false;
+                // the first plan type loads its plans as a user's choice does (the plans, the Add Plan button)
+                cboType_SelectedIndexChanged(cboType, EventArgs.Empty);
                 base.Display(arguments);
             }
             catch (TortaraException ne)
