@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// </summary>
     public sealed class Part041AdminFixture : IDisposable
     {
-        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114, 1112, 74, 1069 };
+        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114, 1112, 74, 1069, 1092, 236, 1110, 1120, 1098, 1101, 1147 };
 
         public Part041ServerStandIn Server { get; private set; }
 
@@ -341,6 +341,21 @@ namespace Solsalio.Tests
             Assert.Empty(Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages"));
             tree.SelectedNode = tree.Nodes[1];
             Assert.Equal("Cover at the front desk", Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages").Single().MessageSubject);
+        }
+
+        [Fact]
+        public void CodeTableItemAddedIsOfferedByTheCombosThatReadItsTable()
+        {
+            object codeTables = fixture.Open("mnuCodeTables");
+            Fill(codeTables, "cboCodeTableType=Referral Types");
+            Click(codeTables, "btnNew_Click");
+            Type(codeTables, "txtCodeTableDesc", "Family Support");
+            Click(codeTables, "btnSave_Click");
+
+            Assert.Empty(fixture.Dialogs);
+            Assert.Contains(Rows(codeTables), r => r["description"].ToString() == "Family Support");
+            var referralTypes = Get<CheckedListBox>(fixture.Open("mnuReferralAgencies"), "clstTypeOfReferral");
+            Assert.Contains("Family Support", referralTypes.Items.Cast<object>().Select(referralTypes.GetItemText));
         }
 
         [Fact]
