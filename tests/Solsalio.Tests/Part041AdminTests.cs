@@ -252,6 +252,7 @@ namespace Solsalio.Tests
         [InlineData("mnuSolsalioTriggers", "trigger_name", "Intake review", "txtTriggerName=Intake review", "txtTriggerDesc=Review after intake", "cboTriggeringEvent=Patient Admitted", "cboEventToTrigger=Appointment", "nudNumDays=3", "cboResponsibleStaff=Counselor")]
         [InlineData("mnuCreateHotkeys", "text", "Patient counselled.", "cboHotkey=F2", "txtText=Patient counselled.")]
         [InlineData("mnuReferralAgencies", "name", "Harbor House", "txtName=Harbor House", "txtPhone=5551234567", "clstTypeOfReferral=Counseling")]
+        [InlineData("mnuApplicationSync", "application_user_id", "rx-testuser", "cboApplications=DrFirst", "cboCommonUser=Test User", "txtApplicationUserID=rx-testuser", "txtApplicationPassword=Rx#2026")]
         public void AdminScreenSavesAnEntryAndListsItAgain(string menu, string column, string expected, params string[] entries)
         {
             object screen = fixture.Open(menu);
@@ -354,8 +355,47 @@ namespace Solsalio.Tests
 
             Assert.Empty(fixture.Dialogs);
             Assert.Contains(Rows(codeTables), r => r["description"].ToString() == "Family Support");
+            // a Referral Agencies screen opened before reads its list again when opened anew
+            fixture.Open("mnuReferralAgencies");
+            fixture.Window.Form.dwManager.ActiveDocument.Hide();
             var referralTypes = Get<CheckedListBox>(fixture.Open("mnuReferralAgencies"), "clstTypeOfReferral");
-            Assert.Contains("Family Support", referralTypes.Items.Cast<object>().Select(referralTypes.GetItemText));
+            Assert.Single(referralTypes.Items.Cast<object>(), i => referralTypes.GetItemText(i) == "Family Support");
+        }
+
+        [Fact]
+        public void BroadcastAlertsKeptAreListedFromTheMenu()
+        {
+            fixture.Server.SendBroadcastAlert(7, 2, "Clinic closes early Friday");
+            string shown = null;
+            fixture.OpenDialog("mnuBroadcastAlerts", f => f is Solsalio.Client.BroadcastAlertViewer, viewer => shown = string.Join(" | ", All(viewer).Select(c => c.Text)));
+            Assert.Contains("Clinic closes early Friday", shown);
+            Assert.Contains("The server will be updated tonight", shown);
+        }
+
+        [Fact]
+        public void NightlyProcessesOpensOnTheScheduleAndRunsAProcess()
+        {
+            object nightly = fixture.Open("mnuNightlyProcesses");
+            DataRow process = Get<DataSet>(nightly, "dsNPSchedule").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("Dosing Balances", process["process_name"]);
+            // running it is handed to the server (the stand-in keeps the request)
+            Click(nightly, "btnRunProcess_Click");
+            Assert.Empty(fixture.Dialogs);
+        }
+
+        [Fact]
+        public void MiscellaneousSearchFindsAPatientByLastName()
+        {
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(fixture.Server.Url, new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo
+                { FirstName = "Ana", LastName = "Quill", DisplayID = "Q-300", Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "1/2/1980" })).Wait();
+            object search = fixture.Open("mnuSearch");
+            Fill(search, "cboSearchFor=Patients");
+            Get<Control[]>(Get<object>(search, "ctrlSearchCriteria"), "controlArray")[0].Text = "Qui";
+            Click(search, "btnFindNow_Click");
+
+            Assert.Empty(fixture.Dialogs);
+            DataRowView found = Get<DataView>(search, "currentResults").Cast<DataRowView>().Single();
+            Assert.Equal(new[] { "Q-300", "Quill, Ana" }, new[] { found["col1"], found["col2"] });
         }
 
         [Fact]
