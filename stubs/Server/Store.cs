@@ -841,10 +841,12 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "field")
             {
-                // "Type.Property": that property of the kept object the query selects (null when none is kept)
+                // "Type.Property": that property of the kept object the query selects (null when none is kept; "Type.Property[]",
+                // a list: empty)
                 string[] field = AnswerType.Split('.');
+                JToken none = field[1].EndsWith("[]") ? new JArray() : JValue.CreateNull();
                 var found = store.Find(field[0], query);
-                return Json(found.Count > 0 ? found.Last().Property(field[1], StringComparison.OrdinalIgnoreCase)?.Value ?? JValue.CreateNull() : JValue.CreateNull());
+                return Json(found.Count > 0 ? found.Last().Property(field[1].TrimEnd('[', ']'), StringComparison.OrdinalIgnoreCase)?.Value ?? none : none);
             }
             return Empty(false);
         }

@@ -399,6 +399,28 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void CheckInNotificationSetupSavesThePatientsChosenAndShowsThemAgain()
+        {
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(fixture.Server.Url, new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo
+                { FirstName = "Cal", LastName = "Dorsey", DisplayID = "D-400", Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "3/4/1975" })).Wait();
+            fixture.OpenDialog("mnuCheckInNotification", f => f.GetType().Name == "ClientCheckInNotificationSetup", setup =>
+            {
+                Click(setup, "btnTransferAll_Click");
+                Click(setup, "btnSave_Click");
+                setup.Close();
+            });
+            Assert.Contains("Notification Request Saved.", string.Join(" | ", fixture.Dialogs));
+
+            List<Tortara.Framework.WebAPI.Shared.PatientSelectionEntry> shown = null;
+            fixture.OpenDialog("mnuCheckInNotification", f => f.GetType().Name == "ClientCheckInNotificationSetup", setup =>
+            {
+                shown = Get<List<Tortara.Framework.WebAPI.Shared.PatientSelectionEntry>>(setup, "selectedCollection");
+                setup.Close();
+            });
+            Assert.Contains(shown, p => p.DisplayID == "D-400" && p.FullName == "Dorsey, Cal");
+        }
+
+        [Fact]
         public void AboutUsShowsTheServerUserAndDatabase()
         {
             string[] shown = null;
