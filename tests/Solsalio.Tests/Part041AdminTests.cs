@@ -396,6 +396,11 @@ namespace Solsalio.Tests
             Assert.Empty(fixture.Dialogs);
             DataRowView found = Get<DataView>(search, "currentResults").Cast<DataRowView>().Single();
             Assert.Equal(new[] { "Q-300", "Quill, Ana" }, new[] { found["col1"], found["col2"] });
+            // Select opens the search type's screen on the patient found
+            Click(search, "btnSelect_Click");
+            Assert.Empty(fixture.Dialogs);
+            Assert.Equal("Solsalio.Client.Discharge", fixture.Window.Form.dwManager.ActiveDocument.Child.GetType().FullName);
+            Assert.Equal(Convert.ToInt32(found["key1"]), fixture.Window.Form.CurrentPatientID);
         }
 
         [Fact]
