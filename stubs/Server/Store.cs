@@ -516,8 +516,10 @@ namespace Solsalio.ServerStandIn
                 return;
             }
             // the key: the join's id column when the rows carry it (a form that sends every column as an in/out parameter
-            // names no identity), else the column of the caller's key parameter, else the first id column
-            string idColumn = join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
+            // names no identity), else the column of the caller's key parameter, else the first id column; none for a
+            // procedure whose "changes" write the record's id (a copy: each call makes a new record)
+            bool copy = join.Id != null && join.Changes.GetValueOrDefault(procedure)?.Property(join.ColumnOf(join.Id), StringComparison.OrdinalIgnoreCase) != null;
+            string idColumn = copy ? null : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
                 : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
             foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
@@ -625,7 +627,7 @@ namespace Solsalio.ServerStandIn
 
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
-    /// one) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
+    /// one, a number in it the item of a list) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
     /// the rows whose column (text: starting with the value; a date: on its day) fits; "list" the parameters that select
     /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
@@ -634,7 +636,8 @@ namespace Solsalio.ServerStandIn
     /// "column" equals the record's "by" column (a favorite's menu row), under the column's own name or, where that row has
     /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
-    /// parameter of that name it is sent (null: it removes the record). "compose" makes the type of other kept types: each
+    /// parameter of that name it is sent (null: it removes the record); one that writes the id's column makes a new record each
+    /// call (a copy, a treatment plan made from a template). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
     /// reads: the patient's dose information, last dose, orders). "cases" lets a route's parameter choose what the others
     /// select by: {parameter: {value: {other parameter: property}}}, the records whose property (or one item of it, a
@@ -700,7 +703,8 @@ namespace Solsalio.ServerStandIn
         {
             JToken value = record;
             foreach (string name in path.Split('.'))
-                value = (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
+                value = value is JArray items && int.TryParse(name, out int index) ? items.ElementAtOrDefault(index)
+                    : (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
             return value;
         }
 
@@ -781,6 +785,9 @@ namespace Solsalio.ServerStandIn
                     var id = store.IdProperty(type, kept.Last());
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
+                // "json": the answer given, "{id}" in it the id of the record kept (a save's output parameters)
+                if (Kind == "json")
+                    return new Reply { Text = AnswerType.Replace("{id}", Convert.ToString(store.IdProperty(type, kept.Last())?.Value)) };
                 return Empty(true);
             }
             if (save)
@@ -841,10 +848,12 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "field")
             {
-                // "Type.Property": that property of the kept object the query selects (null when none is kept)
+                // "Type.Property": that property of the kept object the query selects (null when none is kept; "Type.Property[]",
+                // a list: empty)
                 string[] field = AnswerType.Split('.');
+                JToken none = field[1].EndsWith("[]") ? new JArray() : JValue.CreateNull();
                 var found = store.Find(field[0], query);
-                return Json(found.Count > 0 ? found.Last().Property(field[1], StringComparison.OrdinalIgnoreCase)?.Value ?? JValue.CreateNull() : JValue.CreateNull());
+                return Json(found.Count > 0 ? found.Last().Property(field[1].TrimEnd('[', ']'), StringComparison.OrdinalIgnoreCase)?.Value ?? none : none);
             }
             return Empty(false);
         }
