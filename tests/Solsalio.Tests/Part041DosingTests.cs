@@ -29,12 +29,14 @@ namespace Solsalio.Tests
         private readonly List<string> messages = new List<string>();
         private readonly List<string> errors = new List<string>();
         private readonly Timer closer = new Timer { Interval = 200 };
+        // what a test does in a dialog of a type (Order Approvals), before the dialog is closed
+        private readonly Dictionary<string, Action<Form>> inDialog = new Dictionary<string, Action<Form>>();
 
         public Part041DosingTests(Part041ServerStandIn server)
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144, 1036, 1030 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1046, 1119, 1144, 1036, 1030 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -46,7 +48,11 @@ namespace Solsalio.Tests
                     else if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
                         messages.Add(form.Text + ": " + Get(form, "msgbox_text"));
                     else if (form.Modal)
+                    {
                         messages.Add(form.GetType().Name);
+                        if (inDialog.TryGetValue(form.GetType().Name, out Action<Form> act) && inDialog.Remove(form.GetType().Name))
+                            act(form);
+                    }
                     else
                         continue;
                     form.Close();
@@ -136,6 +142,46 @@ namespace Solsalio.Tests
             EnterDoseChange(55);
             Assert.Contains(messages, m => m.StartsWith("Existing Order:"));
             Assert.DoesNotContain(messages, m => m.Contains("Order saved successfully."));
+        }
+
+        [Fact]
+        public void ASpecialTakeOutOrderSavedUnapprovedIsApprovedOnOrderApprovalsAndListedOnPrintOrders()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Ada", "Approve", "C-1010");
+            EnterDoseInformation(45);
+            Control screen = Open("mnuOrders");
+            Pick(screen, "cboOrder", "Special Take-Outs");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            SetDate(screen, "dteProcessDate", DateTime.Today);
+            Get<Control>(screen, "txtTotalTakeouts").Text = "2";
+            Get<Control>(screen, "txtSpecialTakeouts").Text = "1";
+            Get<Control>(screen, "txtReason").Text = "Holiday";
+            Click(screen, "btnSave");
+            Assert.Contains(messages, m => m.Contains("Order saved successfully."));
+
+            // Order Approvals (a dialog): the order, unapproved as the PreApproveOrders preference leaves it, is approved
+            DataRow listed = null;
+            inDialog["OrderApprovalMessage"] = dialog =>
+            {
+                DataTable orders = Get<DataSet>(dialog, "dsAllOrders").Tables[0];
+                listed = orders.Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["patient_id"]) == patient);
+                Assert.False(Convert.ToBoolean(listed["approved"]));
+                Get<CurrencyManager>(dialog, "cm").Position = orders.Rows.IndexOf(listed);
+                Get<ToolStripButton>(dialog, "tsbtn2").PerformClick();
+            };
+            CloseScreens();
+            window.Open(window.MenuLeaves().Single(l => l.AccessibleName == "mnuOrderMesgApproval"));
+            Assert.NotNull(listed);
+
+            Order order = Task.Run(() => OrderServiceWrapper.GetOrder(Convert.ToInt32(listed["id"]))).Result;
+            Assert.True(order.bApproved);
+
+            screen = Open("mnuPrintOrders");
+            Click(screen, "btnSearch");
+            DataRow row = Get<DataSet>(screen, "_dsOrders").Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["patient_id"]) == patient);
+            Assert.Equal("C-1010", row["display_id"]);
+            Assert.Equal("Holiday", row["reason"]);
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(row["process_date"]));
         }
 
         /// <summary>A dose change order for today on Orders, as a user enters it.</summary>
