@@ -36,7 +36,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1046, 1119, 1144, 1036, 1030 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1119, 1144, 1036, 1030 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -182,6 +182,44 @@ namespace Solsalio.Tests
             Assert.Equal("C-1010", row["display_id"]);
             Assert.Equal("Holiday", row["reason"]);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(row["process_date"]));
+        }
+
+        [Fact]
+        public void ATitrateDetoxTemplateSavedIsListedAndOfferedForAPatientAtItsStartingDose()
+        {
+            Part041Patients.AddAndSelect(window, server, "Tia", "Taper", "C-1011");
+            Control screen = Open("mnuTitrateDetoxTemplates");
+            inDialog["TitrateDetoxTemplateCreation"] = dialog =>
+            {
+                Get<Control>(dialog, "txtTemplateName").Text = "Slow taper";
+                Pick(dialog, "cboDoseType", "Liquid");
+                Get<Button>(dialog, "btnOK").PerformClick();
+            };
+            Click(screen, "btnAddEditTemplate");
+            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
+            Get<RadioButton>(screen, "radFixedAmount").Checked = true;
+            Get<Control>(screen, "txtStartingDose1").Text = "60";
+            Get<Control>(screen, "txtFChangeBy1").Text = "5";
+            Get<Control>(screen, "txtStop1").Text = "40";
+            Get<Control>(screen, "txtApplyChanges").Text = "3";
+            inDialog["SelectOption"] = dialog =>
+            {
+                Get<RadioButton>(dialog, "optOption3").Checked = true;  // finished
+                Get<Button>(dialog, "btnOK").PerformClick();
+            };
+            Click(screen, "btnGenerate");
+            Click(screen, "btnSaveSchedule");
+            Assert.Contains(messages, m => m.StartsWith("Template Saved:"));
+
+            screen = Open("mnuTitrateDetoxTemplates");
+            ComboBox templates = Get<ComboBox>(screen, "cboTitrateDetoxTemplate");
+            Assert.Contains("Slow taper", Enumerable.Range(0, templates.Items.Count).Select(i => templates.GetItemText(templates.Items[i])));
+
+            // a patient whose dose is the template's starting dose is offered it on Titrate/Detox Order
+            EnterDoseInformation(60);
+            screen = Open("mnuTitrateDetox");
+            templates = Get<ComboBox>(screen, "cboTitrateDetoxTemplate");
+            Assert.Equal("Slow taper", templates.GetItemText(templates.Items.Cast<object>().Single()));
         }
 
         /// <summary>A dose change order for today on Orders, as a user enters it.</summary>
