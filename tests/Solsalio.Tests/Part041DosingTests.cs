@@ -36,7 +36,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1119, 1144, 1036, 1030 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -220,6 +220,43 @@ namespace Solsalio.Tests
             screen = Open("mnuTitrateDetox");
             templates = Get<ComboBox>(screen, "cboTitrateDetoxTemplate");
             Assert.Equal("Slow taper", templates.GetItemText(templates.Items.Cast<object>().Single()));
+        }
+
+        [Fact]
+        public void AnEmergencyDoseSavedIsListedAndASecondForTheSameDayIsOnlySavedInItsPlace()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Emil", "Emergency", "C-1012");
+            EnterDoseInformation(45);
+            Control screen = Open("mnuEmergencyDosingRecord");
+            Assert.Contains(messages, m => m.StartsWith("WARNING!:"));
+            EnterEmergencyDose(screen, 45);
+
+            var records = Get<IEnumerable>(screen, "AllRecordsForDosedDate").Cast<Tortara.Framework.WebAPI.Pharmacy.Shared.EmergencyDosing.EmergencyDosingRecord>();
+            var record = records.Single();
+            Assert.Equal(patient, record.PatientID);
+            Assert.Equal(45, record.DoseAmount);
+            Assert.Equal(DateTime.Today, record.TakeOnDate.Date);
+
+            // the same patient and day again: the screen asks to replace the dose (the question closed unanswered keeps it)
+            EnterEmergencyDose(screen, 50);
+            Assert.Contains(messages, m => m.StartsWith("Replace Dose(s)?:"));
+            records = Get<IEnumerable>(screen, "AllRecordsForDosedDate").Cast<Tortara.Framework.WebAPI.Pharmacy.Shared.EmergencyDosing.EmergencyDosingRecord>();
+            Assert.Equal(45, records.Single().DoseAmount);
+        }
+
+        /// <summary>An emergency dose for today on Emergency Dosing Record, as a user enters it.</summary>
+        private void EnterEmergencyDose(Control screen, int dose)
+        {
+            Get<Control>(screen, "txtPatientID").Text = "C-1012";
+            screen.GetType().GetMethod("txtPatientID_Leave", Any).Invoke(screen, new object[] { null, EventArgs.Empty });
+            SetDate(screen, "dteDoseDate", DateTime.Today);
+            SetDate(screen, "dteTakeOn", DateTime.Today);
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDoseType", "Liquid");
+            Get<ComboBox>(screen, "cboInvUnitTypeWindow").SelectedIndex = 0;
+            Get<ComboBox>(screen, "cboDosedBy").SelectedIndex = 0;
+            Get<Control>(screen, "txtDose1").Text = dose.ToString();
+            Click(screen, "btnSave");
         }
 
         /// <summary>A dose change order for today on Orders, as a user enters it.</summary>
