@@ -29,12 +29,14 @@ namespace Solsalio.Tests
         private readonly List<string> messages = new List<string>();
         private readonly List<string> errors = new List<string>();
         private readonly Timer closer = new Timer { Interval = 200 };
+        // what a test does in a dialog of a type (Order Approvals), before the dialog is closed
+        private readonly Dictionary<string, Action<Form>> inDialog = new Dictionary<string, Action<Form>>();
 
         public Part041DosingTests(Part041ServerStandIn server)
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1044, 1045, 1119, 1144, 1036, 1030 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -46,7 +48,11 @@ namespace Solsalio.Tests
                     else if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
                         messages.Add(form.Text + ": " + Get(form, "msgbox_text"));
                     else if (form.Modal)
+                    {
                         messages.Add(form.GetType().Name);
+                        if (inDialog.TryGetValue(form.GetType().Name, out Action<Form> act) && inDialog.Remove(form.GetType().Name))
+                            act(form);
+                    }
                     else
                         continue;
                     form.Close();
@@ -136,6 +142,121 @@ namespace Solsalio.Tests
             EnterDoseChange(55);
             Assert.Contains(messages, m => m.StartsWith("Existing Order:"));
             Assert.DoesNotContain(messages, m => m.Contains("Order saved successfully."));
+        }
+
+        [Fact]
+        public void ASpecialTakeOutOrderSavedUnapprovedIsApprovedOnOrderApprovalsAndListedOnPrintOrders()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Ada", "Approve", "C-1010");
+            EnterDoseInformation(45);
+            Control screen = Open("mnuOrders");
+            Pick(screen, "cboOrder", "Special Take-Outs");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            SetDate(screen, "dteProcessDate", DateTime.Today);
+            Get<Control>(screen, "txtTotalTakeouts").Text = "2";
+            Get<Control>(screen, "txtSpecialTakeouts").Text = "1";
+            Get<Control>(screen, "txtReason").Text = "Holiday";
+            Click(screen, "btnSave");
+            Assert.Contains(messages, m => m.Contains("Order saved successfully."));
+
+            // Order Approvals (a dialog): the order, unapproved as the PreApproveOrders preference leaves it, is approved
+            DataRow listed = null;
+            inDialog["OrderApprovalMessage"] = dialog =>
+            {
+                DataTable orders = Get<DataSet>(dialog, "dsAllOrders").Tables[0];
+                listed = orders.Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["patient_id"]) == patient);
+                Assert.False(Convert.ToBoolean(listed["approved"]));
+                Get<CurrencyManager>(dialog, "cm").Position = orders.Rows.IndexOf(listed);
+                Get<ToolStripButton>(dialog, "tsbtn2").PerformClick();
+            };
+            CloseScreens();
+            window.Open(window.MenuLeaves().Single(l => l.AccessibleName == "mnuOrderMesgApproval"));
+            Assert.NotNull(listed);
+
+            Order order = Task.Run(() => OrderServiceWrapper.GetOrder(Convert.ToInt32(listed["id"]))).Result;
+            Assert.True(order.bApproved);
+
+            screen = Open("mnuPrintOrders");
+            Click(screen, "btnSearch");
+            DataRow row = Get<DataSet>(screen, "_dsOrders").Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["patient_id"]) == patient);
+            Assert.Equal("C-1010", row["display_id"]);
+            Assert.Equal("Holiday", row["reason"]);
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(row["process_date"]));
+        }
+
+        [Fact]
+        public void ATitrateDetoxTemplateSavedIsListedAndOfferedForAPatientAtItsStartingDose()
+        {
+            Part041Patients.AddAndSelect(window, server, "Tia", "Taper", "C-1011");
+            Control screen = Open("mnuTitrateDetoxTemplates");
+            inDialog["TitrateDetoxTemplateCreation"] = dialog =>
+            {
+                Get<Control>(dialog, "txtTemplateName").Text = "Slow taper";
+                Pick(dialog, "cboDoseType", "Liquid");
+                Get<Button>(dialog, "btnOK").PerformClick();
+            };
+            Click(screen, "btnAddEditTemplate");
+            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
+            Get<RadioButton>(screen, "radFixedAmount").Checked = true;
+            Get<Control>(screen, "txtStartingDose1").Text = "60";
+            Get<Control>(screen, "txtFChangeBy1").Text = "5";
+            Get<Control>(screen, "txtStop1").Text = "40";
+            Get<Control>(screen, "txtApplyChanges").Text = "3";
+            inDialog["SelectOption"] = dialog =>
+            {
+                Get<RadioButton>(dialog, "optOption3").Checked = true;  // finished
+                Get<Button>(dialog, "btnOK").PerformClick();
+            };
+            Click(screen, "btnGenerate");
+            Click(screen, "btnSaveSchedule");
+            Assert.Contains(messages, m => m.StartsWith("Template Saved:"));
+
+            screen = Open("mnuTitrateDetoxTemplates");
+            ComboBox templates = Get<ComboBox>(screen, "cboTitrateDetoxTemplate");
+            Assert.Contains("Slow taper", Enumerable.Range(0, templates.Items.Count).Select(i => templates.GetItemText(templates.Items[i])));
+
+            // a patient whose dose is the template's starting dose is offered it on Titrate/Detox Order
+            EnterDoseInformation(60);
+            screen = Open("mnuTitrateDetox");
+            templates = Get<ComboBox>(screen, "cboTitrateDetoxTemplate");
+            Assert.Equal("Slow taper", templates.GetItemText(templates.Items.Cast<object>().Single()));
+        }
+
+        [Fact]
+        public void AnEmergencyDoseSavedIsListedAndASecondForTheSameDayIsOnlySavedInItsPlace()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Emil", "Emergency", "C-1012");
+            EnterDoseInformation(45);
+            Control screen = Open("mnuEmergencyDosingRecord");
+            Assert.Contains(messages, m => m.StartsWith("WARNING!:"));
+            EnterEmergencyDose(screen, 45);
+
+            var records = Get<IEnumerable>(screen, "AllRecordsForDosedDate").Cast<Tortara.Framework.WebAPI.Pharmacy.Shared.EmergencyDosing.EmergencyDosingRecord>();
+            var record = records.Single();
+            Assert.Equal(patient, record.PatientID);
+            Assert.Equal(45, record.DoseAmount);
+            Assert.Equal(DateTime.Today, record.TakeOnDate.Date);
+
+            // the same patient and day again: the screen asks to replace the dose (the question closed unanswered keeps it)
+            EnterEmergencyDose(screen, 50);
+            Assert.Contains(messages, m => m.StartsWith("Replace Dose(s)?:"));
+            records = Get<IEnumerable>(screen, "AllRecordsForDosedDate").Cast<Tortara.Framework.WebAPI.Pharmacy.Shared.EmergencyDosing.EmergencyDosingRecord>();
+            Assert.Equal(45, records.Single().DoseAmount);
+        }
+
+        /// <summary>An emergency dose for today on Emergency Dosing Record, as a user enters it.</summary>
+        private void EnterEmergencyDose(Control screen, int dose)
+        {
+            Get<Control>(screen, "txtPatientID").Text = "C-1012";
+            screen.GetType().GetMethod("txtPatientID_Leave", Any).Invoke(screen, new object[] { null, EventArgs.Empty });
+            SetDate(screen, "dteDoseDate", DateTime.Today);
+            SetDate(screen, "dteTakeOn", DateTime.Today);
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDoseType", "Liquid");
+            Get<ComboBox>(screen, "cboInvUnitTypeWindow").SelectedIndex = 0;
+            Get<ComboBox>(screen, "cboDosedBy").SelectedIndex = 0;
+            Get<Control>(screen, "txtDose1").Text = dose.ToString();
+            Click(screen, "btnSave");
         }
 
         /// <summary>A dose change order for today on Orders, as a user enters it.</summary>
