@@ -35,6 +35,9 @@ namespace Tortara.Framework.Forms
         /// it point to the corresponding method
         /// </summary>
         private DelegateCloseWaitForm m_delegateClose;
+
+        // Set on the window's own thread once it is shown, so ShowForm returns only when CloseForm can reach it.
+        private readonly ManualResetEvent m_shown = new ManualResetEvent(false);
         
         /// <summary>
         /// Constructor.
@@ -46,6 +49,7 @@ namespace Tortara.Framework.Forms
             // Created once here so CloseForm can hand the close over to the thread that owns the
             // window.
             m_delegateClose = new DelegateCloseWaitForm(InternalCloseWaitForm);
+            Shown += (sender, e) => m_shown.Set();
         }
 
         private void initForm(string labelText)
@@ -153,7 +157,7 @@ namespace Tortara.Framework.Forms
         /// <summary>
         /// show a window that acts like a modal window.
         /// the method returns once the window has been
-        /// created, not after it closes. This means that
+        /// shown, not after it closes. This means that
         /// the thread calling this method continues in the
         /// same relative order (which doesn't mean actually
         /// parallel) with the thread in which this window
@@ -170,8 +174,10 @@ namespace Tortara.Framework.Forms
                 // foreground thread, so the process stays alive until the window closes.
                 System.Threading.Thread SFThread =
                     new System.Threading.Thread(new ThreadStart(StartForm));
-                // Start returns at once, so the caller continues before the window may be visible.
                 SFThread.Start();
+                // The window's handle is created on its own thread; until it is shown a close would run on the
+                // caller's thread (InvokeRequired is false before the handle exists) or be dropped.
+                m_shown.WaitOne();
             }
             catch (TortaraException e)
             {

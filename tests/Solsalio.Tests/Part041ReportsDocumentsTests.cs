@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
@@ -96,8 +97,9 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// 041 area G, reports (024 ReportForm and ReportPreferences): a report whose required criterion is empty
-    /// is not run; Report Preferences' changes are what Run Reports lists.
+    /// 041 area G, reports (024 ReportForm and ReportPreferences): a report run from Run Reports is handed to the
+    /// report server's stand-in with its criterion and comes back as the PDF shown (its waiting box closed); a
+    /// report whose required criterion is empty is not run; Report Preferences' changes are what Run Reports lists.
     /// </summary>
     public class Part041ReportsTests : IClassFixture<Part041ServerStandIn>
     {
@@ -117,6 +119,24 @@ namespace Solsalio.Tests
             Part041Screens.Select(Part041Screens.Field<CurrencyManager>(form, "cm"), "report_title", report);
             Part041Screens.Field<Control[]>(form, "controlArray")[0].Text = criterion;
             return form;
+        }
+
+        [Fact]
+        public void A_report_run_with_its_criterion_comes_back_from_the_report_server_as_the_PDF_shown()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                Part041Screens.Field<ToolStripMenuItem>(form, "viewPDFToolStripMenuItem").PerformClick();
+
+                var pdf = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
+                string document = Encoding.ASCII.GetString(Part041Screens.Field<MemoryStream>(pdf, "documentStream").ToArray());
+                Assert.StartsWith("%PDF", document);
+                Assert.Contains("(DocumentName: Intake consent)", document);
+                Assert.True(Part041Screens.Field<Tortara.Framework.Forms.BaseWaitingForm>(form, "wait").IsDisposed);
+                Assert.Empty(dialogs.Shown);
+            }
         }
 
         [Fact]

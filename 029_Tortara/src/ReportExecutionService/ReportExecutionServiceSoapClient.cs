@@ -54,17 +54,36 @@ namespace ReportExecutionService
 
         public ServerInfoHeader ListRenderingExtensions(TrustedUserHeader TrustedUserHeader, out Extension[] Extensions)
         {
-            ListRenderingExtensionsResponse response = Channel.ListRenderingExtensions(new ListRenderingExtensionsRequest { TrustedUserHeader = TrustedUserHeader });
+            ListRenderingExtensionsResponse response = Call(() => Channel.ListRenderingExtensions(new ListRenderingExtensionsRequest { TrustedUserHeader = TrustedUserHeader }));
             Extensions = response.Extensions;
             return response.ServerInfoHeader;
         }
 
         public ExecutionHeader LoadReport(TrustedUserHeader TrustedUserHeader, string Report, string HistoryID, out ServerInfoHeader ServerInfoHeader, out ExecutionInfo executionInfo)
         {
-            LoadReportResponse response = Channel.LoadReport(new LoadReportRequest { TrustedUserHeader = TrustedUserHeader, Report = Report, HistoryID = HistoryID });
+            LoadReportResponse response = Call(() => Channel.LoadReport(new LoadReportRequest { TrustedUserHeader = TrustedUserHeader, Report = Report, HistoryID = HistoryID }));
             ServerInfoHeader = response.ServerInfoHeader;
             executionInfo = response.executionInfo;
             return response.ExecutionHeader ?? executionHeaderReader.Last;
+        }
+
+        /// <summary>
+        /// Makes a call with no synchronization context: Mono's HTTP channel at times posts the end of a call to
+        /// the caller's context, which a window's thread, waiting on the call, never runs (the call then waits
+        /// out its timeout).
+        /// </summary>
+        private static T Call<T>(System.Func<T> call)
+        {
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
 
         /// <summary>
@@ -96,21 +115,21 @@ namespace ReportExecutionService
 
         public ServerInfoHeader SetExecutionCredentials(ExecutionHeader ExecutionHeader, TrustedUserHeader TrustedUserHeader, DataSourceCredentials[] Credentials, out ExecutionInfo executionInfo)
         {
-            SetExecutionCredentialsResponse response = Channel.SetExecutionCredentials(new SetExecutionCredentialsRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Credentials = Credentials });
+            SetExecutionCredentialsResponse response = Call(() => Channel.SetExecutionCredentials(new SetExecutionCredentialsRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Credentials = Credentials }));
             executionInfo = response.executionInfo;
             return response.ServerInfoHeader;
         }
 
         public ServerInfoHeader SetExecutionParameters(ExecutionHeader ExecutionHeader, TrustedUserHeader TrustedUserHeader, ParameterValue[] Parameters, string ParameterLanguage, out ExecutionInfo executionInfo)
         {
-            SetExecutionParametersResponse response = Channel.SetExecutionParameters(new SetExecutionParametersRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Parameters = Parameters, ParameterLanguage = ParameterLanguage });
+            SetExecutionParametersResponse response = Call(() => Channel.SetExecutionParameters(new SetExecutionParametersRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Parameters = Parameters, ParameterLanguage = ParameterLanguage }));
             executionInfo = response.executionInfo;
             return response.ServerInfoHeader;
         }
 
         public ServerInfoHeader Render(ExecutionHeader ExecutionHeader, TrustedUserHeader TrustedUserHeader, string Format, string DeviceInfo, out byte[] Result, out string Extension, out string MimeType, out string Encoding, out Warning[] Warnings, out string[] StreamIds)
         {
-            RenderResponse response = Channel.Render(new RenderRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Format = Format, DeviceInfo = DeviceInfo });
+            RenderResponse response = Call(() => Channel.Render(new RenderRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Format = Format, DeviceInfo = DeviceInfo }));
             Result = response.Result;
             Extension = response.Extension;
             MimeType = response.MimeType;
@@ -122,7 +141,7 @@ namespace ReportExecutionService
 
         public ServerInfoHeader RenderStream(ExecutionHeader ExecutionHeader, TrustedUserHeader TrustedUserHeader, string Format, string StreamID, string DeviceInfo, out byte[] Result, out string Encoding, out string MimeType)
         {
-            RenderStreamResponse response = Channel.RenderStream(new RenderStreamRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Format = Format, StreamID = StreamID, DeviceInfo = DeviceInfo });
+            RenderStreamResponse response = Call(() => Channel.RenderStream(new RenderStreamRequest { ExecutionHeader = ExecutionHeader, TrustedUserHeader = TrustedUserHeader, Format = Format, StreamID = StreamID, DeviceInfo = DeviceInfo }));
             Result = response.Result;
             Encoding = response.Encoding;
             MimeType = response.MimeType;
