@@ -192,7 +192,8 @@ namespace Solsalio.Tests
 
     /// <summary>
     /// 041 area G, documents: a PDF linked for the patient in Document Manager with its document type is
-    /// listed, keeps the expiration date set on it and opens in the PDF viewer showing its page; Digital
+    /// listed, keeps the expiration date set on it and opens in the PDF viewer showing its page; a form filled
+    /// from its template (Fill Form) and saved is listed and opens for editing with its field filled; Digital
     /// Signing lists the seed's document that waits for the user's signature, and Signature Manager, opened
     /// for that document as the signing screens open it, lists its signature.
     /// </summary>
@@ -259,6 +260,35 @@ namespace Solsalio.Tests
                 Assert.Empty(dialogs.Others);
             }
             File.Delete(file);
+        }
+
+        [Fact]
+        public void A_form_filled_from_its_template_and_saved_is_listed_and_opens_again_with_its_field_filled()
+        {
+            using (var dialogs = new Part041DialogActions())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Fern", "Forms", "F-3001");
+                var manager = (DocumentManager)Part041Screens.Open(window, "mnuDocumentManager");
+                dialogs.On<FillFormDialog>(fill => Part041Screens.Field<NButton>(fill, "btnBegin").PerformClick());
+                Part041Screens.Field<NButton>(manager, "btnFillForm").PerformClick();
+
+                var form = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
+                // what typing in the page's field does
+                Part041Screens.Field<O2S.Components.PDFView4NET.PDFDocument>(form, "pdfDocument").Form.Fields["FirstName"].Value = "Fern";
+                Part041Screens.Field<NButton>(form, "btnSaveAndClose").PerformClick();
+
+                // back in Document Manager's tab, its Refresh
+                Part041Screens.Field<NButton>(manager, "btnRefresh").PerformClick();
+                var grid = Part041Screens.Field<NGrid>(manager, "grdDocuments");
+                grid.CurrentRow = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToInt32(r.Cells["document_type_id"].Value) == 10005);
+                Part041Screens.Field<NButton>(manager, "btnEdit").PerformClick();
+
+                var edited = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
+                Assert.NotSame(form, edited);
+                Assert.Equal("Fern", Part041Screens.Field<O2S.Components.PDFView4NET.PDFDocument>(edited, "pdfDocument").Form.Fields["FirstName"].Value);
+                Assert.Empty(dialogs.Others);
+            }
         }
 
         [Fact]

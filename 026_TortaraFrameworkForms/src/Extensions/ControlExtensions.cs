@@ -16,8 +16,9 @@ namespace Tortara.Framework.Forms.Extensions
             if (control == null)
                 throw new ArgumentNullException("control");
 
-            // get the Click event field
-            FieldInfo eventClick = typeof(Control).GetField("EventClick", BindingFlags.NonPublic | BindingFlags.Static);
+            // get the Click event field (.NET's name, else Mono's)
+            FieldInfo eventClick = typeof(Control).GetField("EventClick", BindingFlags.NonPublic | BindingFlags.Static)
+                ?? typeof(Control).GetField("ClickEvent", BindingFlags.NonPublic | BindingFlags.Static);
 
             // get the event list
             EventHandlerList ev_ls = (EventHandlerList)typeof(T).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control, null);
