@@ -28,7 +28,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         {
             try
             {
-                var route = server + "api/DrugScreens/CreateDrugScreenSample";
+                var route = server + "/api/DrugScreens/CreateDrugScreenSample";
                 using (var httpResponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(sample), Encoding.UTF8, "application/json")))
                     return JsonConvert.DeserializeObject<Int32>(httpResponse.Content.ReadAsStringAsync().Result);
 
@@ -46,7 +46,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         {
             try
             {
-                var route = server + "api/DrugScreens/SetDrugScreenAcceptableStatus";
+                var route = server + "/api/DrugScreens/SetDrugScreenAcceptableStatus";
                 using (var httpResponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(drugScreenAcceptableStatus), Encoding.UTF8, "application/json")))
                     return JsonConvert.DeserializeObject<bool>(httpResponse.Content.ReadAsStringAsync().Result);
 

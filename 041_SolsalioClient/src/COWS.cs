@@ -1069,6 +1069,8 @@ namespace Solsalio.Client
                     ((PatientCOWSAssessment)bs.Current).ScoreTotal = patient_hdr.ScoreTotal;
                     ((PatientCOWSAssessment)bs.Current).WithdrawalSeverity = patient_hdr.WithdrawalSeverity;
                     ((PatientCOWSAssessment)bs.Current).WithrdawalSeverityHexValue = patient_hdr.WithrdawalSeverityHexValue;
+                    // the grid shows the values the server answered (the severity's color is read from its row)
+                    bs.ResetCurrentItem();
 
                     success = true;
                     // Signatures are voided only after a successful update, not after an add.

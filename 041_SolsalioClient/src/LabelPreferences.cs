@@ -652,9 +652,8 @@ namespace Solsalio.Client
                 // An eleventh row throws IndexOutOfRangeException, which is wrapped and rethrown.
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    // The controls assembly is loaded from the application's startup folder on
-                    // every row, not resolved through normal references.
-                    System.Reflection.Assembly loadAssembly = Assembly.LoadFrom(Application.StartupPath + "\\tortara.framework.controls.dll");
+                    // The controls are built into this program's one assembly, the one that holds NCheckBox.
+                    System.Reflection.Assembly loadAssembly = typeof(NCheckBox).Assembly;
                     // Only rows whose control_type is exactly this type name get a control. Any
                     // other row leaves slot i empty and its panel blank, and contCount does not
                     // count it.

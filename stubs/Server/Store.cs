@@ -173,6 +173,10 @@ namespace Solsalio.ServerStandIn
                     before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, PropertyNameComparison = StringComparison.OrdinalIgnoreCase });
                     item = before;
                 }
+                // a join's defaults also stand for a value a record is posted without (null): what the database fills in
+                foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
+                    if (item.Property(value.Name, StringComparison.OrdinalIgnoreCase) is JProperty empty && empty.Value.Type == JTokenType.Null)
+                        empty.Value = value.Value.DeepClone();
                 kept.Add(item);
                 return item;
             }

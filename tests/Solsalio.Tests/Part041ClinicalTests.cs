@@ -1,0 +1,232 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Tortara.Framework.WebAPI.Core.Shared;
+using Xunit;
+using static Solsalio.Tests.AreaF;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area C, clinical screens: each opened from its menu behind the licence check on a patient
+    /// saved and selected, its main action, and the records read back in the screen that lists them.
+    /// </summary>
+    public class Part041ClinicalTests : IClassFixture<Part041ServerStandIn>, IDisposable
+    {
+        private readonly Part041ServerStandIn server;
+        private readonly Part041MainWindow window;
+        private readonly MessageList messages = Messages();
+
+        public Part041ClinicalTests(Part041ServerStandIn server)
+        {
+            this.server = server;
+            // the leaves these tests open, set paid as only a test may
+            foreach (int id in new[] { 1035, 1038, 1040, 1042, 1047, 1049, 1059, 1060, 1091 })
+                server.SetUpsellPaid(id);
+            window = new Part041MainWindow(server.Url);
+        }
+
+        public void Dispose()
+        {
+            messages.Dispose();
+            window.Dispose();
+        }
+
+        [Fact]
+        public void AHealthScreenSavedIsListedForThePatient()
+        {
+            Part041Patients.AddAndSelect(window, server, "Hal", "Health", "K-2001");
+            Control screen = Open("mnuHealthScreen");
+            Click(screen, "btnNew_Click");
+            Get<Control>(screen, "txtPulseRate").Text = "72";
+            Get<Control>(screen, "txtBPMax").Text = "120";
+            Get<Control>(screen, "txtBPMin").Text = "80";
+            Get<Control>(screen, "txtComments").Text = "Intake screening";
+            foreach (string combo in new[] { "cboHIV", "cboTB", "cboPregnancy", "cboRPR", "cboHepC", "cboCovidVaccine" })
+                Get<ComboBox>(screen, combo).SelectedIndex = 0;
+            Click(screen, "btnSave_Click");
+            messages.None();
+
+            screen = Open("mnuHealthScreen");
+            DataRow row = Get<DataSet>(screen, "dsTestResults").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(72, Convert.ToInt32(row["BPM"]));
+            Assert.Equal(120, Convert.ToInt32(row["bp_high"]));
+            Assert.Equal("Intake screening", row["comment"]);
+        }
+
+        [Fact]
+        public void ADrugScreenResultAddedIsListedForThePatient()
+        {
+            Part041Patients.AddAndSelect(window, server, "Dru", "Screen", "K-2002");
+            Control screen = Open("mnuDrugScreenResults");
+            Click(screen, "btnNew_Click");
+            Enter(Get<Control>(screen, "dteTestDate"), "BindableValue", DateTime.Today);
+            Enter(Get<Control>(screen, "dteDateRecieved"), "BindableValue", DateTime.Today);
+            Enter(Get<ComboBox>(screen, "cboDrugTestType"), "SelectedValue", 1);
+            Enter(Get<ComboBox>(screen, "cboEvent"), "SelectedValue", 2);
+            Enter(Get<Control>(screen, "txtOther"), "Text", "Sent to lab");
+            Click(screen, "btnSave_Click");
+            messages.None();
+
+            screen = Open("mnuDrugScreenResults");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(row["test_date"]).Date);
+            Assert.Equal(2, Convert.ToInt32(row["event_id"]));
+            Assert.Equal("Sent to lab", row["other"]);
+        }
+
+        [Fact]
+        public void ACowsAssessmentSavedIsListedForThePatient()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Cora", "Cows", "K-2003");
+            // no menu names COWS: the program opens it (from digital signing) as the menu handler opens a screen
+            Control screen = window.Form.ShowDoc("Solsalio.Client.COWS", "COWS", patient.ToString(), "0", false);
+            Pump(500);
+            Click(screen, "btnNew_Click");
+            for (int i = 1; i <= 11; i++)
+                Get<ComboBox>(screen, "cboResponseBox" + i).SelectedIndex = 1;
+            Get<ComboBox>(screen, "cboReason").SelectedValue = 1;
+            Click(screen, "btnSave_Click");
+            messages.None();
+
+            screen = window.Form.ShowDoc("Solsalio.Client.COWS", "COWS", patient.ToString(), "0", false);
+            var saved = Get<System.Collections.Generic.List<Tortara.Framework.WebAPI.Shared.Classes.COWS.PatientCOWSAssessment>>(screen, "_patientAssessments").Single();
+            Assert.Equal(patient, saved.PatientId);
+            Assert.Equal(1, saved.ReasonId);
+            Assert.Equal(11, saved.COWS.Count);
+            Assert.Equal(saved.COWS.Sum(c => c.Score), saved.ScoreTotal);
+        }
+
+        [Fact]
+        public void ALabelPreferenceSavedIsReadBackOnLabelPreferences()
+        {
+            var saved = When<Form>(dialog =>
+            {
+                Get<ComboBox>(dialog, "cboPreferences").SelectedValue = 1;
+                ((CheckBox)Get<Control[]>(dialog, "controlArray").Single(c => c?.Name == "7")).Checked = true;
+                Click(dialog, "btnSave_Click");
+            });
+            window.Open(window.Leaf("mnuLabelPreferences"));
+            saved.Check();
+
+            bool takeOnDate = false;
+            var reopened = When<Form>(dialog =>
+            {
+                Get<ComboBox>(dialog, "cboPreferences").SelectedValue = 1;
+                takeOnDate = ((CheckBox)Get<Control[]>(dialog, "controlArray").Single(c => c?.Name == "7")).Checked;
+            });
+            window.Open(window.Leaf("mnuLabelPreferences"));
+            reopened.Check();
+            Assert.True(takeOnDate);
+            Assert.Contains(messages, m => m.Contains("Label Preference Saved Successfully."));
+        }
+
+        [Fact]
+        public void RandomDrugScreensRefusesARunWithoutPatientsAndRunsOneOverThePatientsChosen()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Rand", "Omly", "K-2004");
+            messages.Clear();
+            var run = When<RandomDrugScreens>(dialog =>
+            {
+                Enter(Get<Control>(dialog, "dteStartDate"), "BindableValue", DateTime.Today);
+                Enter(Get<Control>(dialog, "dteEndDate"), "BindableValue", DateTime.Today.AddDays(14));
+                Get<Control>(dialog, "nSTBFlagNote").Text = "Random screen";
+                Get<ComboBox>(dialog, "nSTCSeverity").SelectedIndex = 0;
+                Get<CheckedListBox>(dialog, "nclstFlagTypes").SetItemChecked(0, true);
+                Click(dialog, "btnOK_Click");
+                Pump(300);
+                Assert.Contains(messages, m => m.StartsWith("Please select a patient:"));
+                Assert.Contains(Get<SelectionFormCollection>(dialog, "AvailableCollection"), p => p.Key == patient.ToString());
+                Get<Button>(dialog, "btnAddAll").PerformClick();
+                Click(dialog, "btnOK_Click");
+            });
+            window.Open(window.Leaf("mnuRandomDrugScreens"));
+            run.Check();
+            // the selection is the server's procedure (randomize_drug_screens_p): it ran, and the screen offered the labels
+            Assert.Contains(messages, m => m.StartsWith("Drug screen labels?:"));
+            Assert.DoesNotContain(messages, m => m.StartsWith("Dates out of order:"));
+        }
+
+        [Fact]
+        public void AnExpirationAddedIsListedOnExpirationTracking()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Ezra", "Expire", "K-2005");
+            Control screen = Open("mnuExceptionTracking");
+            Click(screen, "btnNew_Click");
+            Enter(Get<ComboBox>(screen, "cboExceptionType"), "SelectedValue", 2);
+            Enter(Get<Control>(screen, "dteExpirationDate"), "BindableValue", DateTime.Today.AddDays(30));
+            Enter(Get<Control>(screen, "txtComments"), "Text", "Annual TB test");
+            Click(screen, "btnSave_Click");
+            messages.None();
+
+            screen = Open("mnuExceptionTracking");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
+            Assert.Equal(2, Convert.ToInt32(row["exception_type_id"]));
+            Assert.Equal(DateTime.Today.AddDays(30), Convert.ToDateTime(row["expiration_date"]).Date);
+            Assert.Equal("Annual TB test", row["comments"]);
+        }
+
+        [Fact]
+        public void AMedicationCountAddedIsListedForThePatient()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Mica", "Count", "K-2006");
+            Control screen = Open("mnuMedCount");
+            Get<Button>(screen, "btnNew").PerformClick();
+            Pump(300);
+            Enter(Get<Control>(screen, "dteCountDate"), "BindableValue", DateTime.Today);
+            Enter(Get<Control>(screen, "txtDoseAmount"), "Text", "45");
+            Enter(Get<Control>(screen, "txtNoofFullDoses"), "Text", "3");
+            Enter(Get<Control>(screen, "txtNoofEmptyDoses"), "Text", "1");
+            Enter(Get<Control>(screen, "txtComments"), "Text", "Bottles counted");
+            Get<Button>(screen, "btnSave").PerformClick();
+            Pump(300);
+            messages.None();
+
+            screen = Open("mnuMedCount");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
+            Assert.Equal(3, Convert.ToInt32(row["num_of_full_doses"]));
+            Assert.Equal(1, Convert.ToInt32(row["num_of_empty_doses"]));
+            Assert.Equal("Bottles counted", row["comments"]);
+        }
+
+        [Fact]
+        public void PumpSetupOnAWorkstationWithoutAPumpSaysSoAndOffersNoCalibration()
+        {
+            string status = null;
+            bool calibration = true;
+            var shown = When<Form>(dialog =>
+            {
+                status = Get<Control>(dialog, "txtPumpStatus").Text;
+                calibration = Get<Control>(dialog, "btnCalibration").Enabled;
+            });
+            window.Open(window.Leaf("mnuPumpSetup"));
+            shown.Check();
+            Assert.Equal("Pump is not configured.", status);
+            Assert.False(calibration);
+            messages.None();
+        }
+
+        private Control Open(string menu)
+        {
+            foreach (var document in window.Form.dwManager.Documents.ToList())
+                document.Hide();
+            var screen = (Control)window.Open(window.Leaf(menu));
+            Pump(500);
+            return screen;
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+    }
+}
