@@ -210,6 +210,23 @@ namespace Solsalio.Tests
             messages.None();
         }
 
+        [Fact]
+        public void RxGeneratorRefusesAGenerationWithoutDrugTypeAndRunsOneForADrugType()
+        {
+            Control screen = Open("mnuRxGenerator");
+            messages.Clear();
+            Click(screen, "btnGenerateNew_Click");
+            Assert.Contains(messages, m => m.StartsWith("Invalid Prescription Criteria:"));
+
+            messages.Clear();
+            ComboBox drug = Get<ComboBox>(screen, "cboDrugType");
+            drug.SelectedIndex = Enumerable.Range(0, drug.Items.Count).Single(i => drug.GetItemText(drug.Items[i]) == "Methadone");
+            // the prescription numbers are made by the server's procedures (common_create_rx_numbers_p): the stand-in makes none
+            Click(screen, "btnGenerateNew_Click");
+            messages.None();
+            Assert.Empty(Get<Xceed.Grid.GridControl>(screen, "grdDetails").DataRows);
+        }
+
         private Control Open(string menu)
         {
             foreach (var document in window.Form.dwManager.Documents.ToList())
