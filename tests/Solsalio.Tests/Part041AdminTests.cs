@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// </summary>
     public sealed class Part041AdminFixture : IDisposable
     {
-        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114, 1112, 74, 1069 };
+        private static readonly int[] MenuIDs = { 1097, 107, 1102, 1103, 1104, 1105, 1094, 1109, 1100, 1071, 1075, 1072, 1081, 1089, 1079, 1084, 1114, 1112, 74, 1069, 1092, 236, 1110, 1120, 1098, 1101, 1147 };
 
         public Part041ServerStandIn Server { get; private set; }
 
@@ -252,6 +252,7 @@ namespace Solsalio.Tests
         [InlineData("mnuSolsalioTriggers", "trigger_name", "Intake review", "txtTriggerName=Intake review", "txtTriggerDesc=Review after intake", "cboTriggeringEvent=Patient Admitted", "cboEventToTrigger=Appointment", "nudNumDays=3", "cboResponsibleStaff=Counselor")]
         [InlineData("mnuCreateHotkeys", "text", "Patient counselled.", "cboHotkey=F2", "txtText=Patient counselled.")]
         [InlineData("mnuReferralAgencies", "name", "Harbor House", "txtName=Harbor House", "txtPhone=5551234567", "clstTypeOfReferral=Counseling")]
+        [InlineData("mnuApplicationSync", "application_user_id", "rx-testuser", "cboApplications=DrFirst", "cboCommonUser=Test User", "txtApplicationUserID=rx-testuser", "txtApplicationPassword=Rx#2026")]
         public void AdminScreenSavesAnEntryAndListsItAgain(string menu, string column, string expected, params string[] entries)
         {
             object screen = fixture.Open(menu);
@@ -341,6 +342,87 @@ namespace Solsalio.Tests
             Assert.Empty(Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages"));
             tree.SelectedNode = tree.Nodes[1];
             Assert.Equal("Cover at the front desk", Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages").Single().MessageSubject);
+        }
+
+        [Fact]
+        public void CodeTableItemAddedIsOfferedByTheCombosThatReadItsTable()
+        {
+            object codeTables = fixture.Open("mnuCodeTables");
+            Fill(codeTables, "cboCodeTableType=Referral Types");
+            Click(codeTables, "btnNew_Click");
+            Type(codeTables, "txtCodeTableDesc", "Family Support");
+            Click(codeTables, "btnSave_Click");
+
+            Assert.Empty(fixture.Dialogs);
+            Assert.Contains(Rows(codeTables), r => r["description"].ToString() == "Family Support");
+            // a Referral Agencies screen opened before reads its list again when opened anew
+            fixture.Open("mnuReferralAgencies");
+            fixture.Window.Form.dwManager.ActiveDocument.Hide();
+            var referralTypes = Get<CheckedListBox>(fixture.Open("mnuReferralAgencies"), "clstTypeOfReferral");
+            Assert.Single(referralTypes.Items.Cast<object>(), i => referralTypes.GetItemText(i) == "Family Support");
+        }
+
+        [Fact]
+        public void BroadcastAlertsKeptAreListedFromTheMenu()
+        {
+            fixture.Server.SendBroadcastAlert(7, 2, "Clinic closes early Friday");
+            string shown = null;
+            fixture.OpenDialog("mnuBroadcastAlerts", f => f is Solsalio.Client.BroadcastAlertViewer, viewer => shown = string.Join(" | ", All(viewer).Select(c => c.Text)));
+            Assert.Contains("Clinic closes early Friday", shown);
+            Assert.Contains("The server will be updated tonight", shown);
+        }
+
+        [Fact]
+        public void NightlyProcessesOpensOnTheScheduleAndRunsAProcess()
+        {
+            object nightly = fixture.Open("mnuNightlyProcesses");
+            DataRow process = Get<DataSet>(nightly, "dsNPSchedule").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("Dosing Balances", process["process_name"]);
+            // running it is handed to the server (the stand-in keeps the request)
+            Click(nightly, "btnRunProcess_Click");
+            Assert.Empty(fixture.Dialogs);
+        }
+
+        [Fact]
+        public void MiscellaneousSearchFindsAPatientByLastName()
+        {
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(fixture.Server.Url, new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo
+                { FirstName = "Ana", LastName = "Quill", DisplayID = "Q-300", Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "1/2/1980" })).Wait();
+            object search = fixture.Open("mnuSearch");
+            Fill(search, "cboSearchFor=Patients");
+            Get<Control[]>(Get<object>(search, "ctrlSearchCriteria"), "controlArray")[0].Text = "Qui";
+            Click(search, "btnFindNow_Click");
+
+            Assert.Empty(fixture.Dialogs);
+            DataRowView found = Get<DataView>(search, "currentResults").Cast<DataRowView>().Single();
+            Assert.Equal(new[] { "Q-300", "Quill, Ana" }, new[] { found["col1"], found["col2"] });
+            // Select opens the search type's screen on the patient found
+            Click(search, "btnSelect_Click");
+            Assert.Empty(fixture.Dialogs);
+            Assert.Equal("Solsalio.Client.Discharge", fixture.Window.Form.dwManager.ActiveDocument.Child.GetType().FullName);
+            Assert.Equal(Convert.ToInt32(found["key1"]), fixture.Window.Form.CurrentPatientID);
+        }
+
+        [Fact]
+        public void CheckInNotificationSetupSavesThePatientsChosenAndShowsThemAgain()
+        {
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(fixture.Server.Url, new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo
+                { FirstName = "Cal", LastName = "Dorsey", DisplayID = "D-400", Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "3/4/1975" })).Wait();
+            fixture.OpenDialog("mnuCheckInNotification", f => f.GetType().Name == "ClientCheckInNotificationSetup", setup =>
+            {
+                Click(setup, "btnTransferAll_Click");
+                Click(setup, "btnSave_Click");
+                setup.Close();
+            });
+            Assert.Contains("Notification Request Saved.", string.Join(" | ", fixture.Dialogs));
+
+            List<Tortara.Framework.WebAPI.Shared.PatientSelectionEntry> shown = null;
+            fixture.OpenDialog("mnuCheckInNotification", f => f.GetType().Name == "ClientCheckInNotificationSetup", setup =>
+            {
+                shown = Get<List<Tortara.Framework.WebAPI.Shared.PatientSelectionEntry>>(setup, "selectedCollection");
+                setup.Close();
+            });
+            Assert.Contains(shown, p => p.DisplayID == "D-400" && p.FullName == "Dorsey, Cal");
         }
 
         [Fact]
