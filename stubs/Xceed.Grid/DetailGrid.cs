@@ -607,10 +607,12 @@ namespace Xceed.Grid
                 return;
             }
 
+            // an edit the record is already in (a record a currency manager added, not yet ended) is left to its holder to end
+            bool held = row.SourceObject is System.Data.DataRowView view && (view.IsNew || view.IsEdit);
             writing++;
             try
             {
-                WriteValues(row, row.SourceObject);
+                WriteValues(row, row.SourceObject, !held);
             }
             finally
             {
@@ -619,7 +621,7 @@ namespace Xceed.Grid
             RefreshGrouping();
         }
 
-        private void WriteValues(DataRow row, object item)
+        private void WriteValues(DataRow row, object item, bool endEdit = true)
         {
             foreach (Cell cell in row.Cells)
             {
@@ -638,7 +640,10 @@ namespace Xceed.Grid
                     bound.Property.SetValue(item, value);
                 }
             }
-            (item as IEditableObject)?.EndEdit();
+            if (endEdit)
+            {
+                (item as IEditableObject)?.EndEdit();
+            }
         }
 
         internal void RemoveRow(DataRow row)

@@ -59,7 +59,7 @@ namespace Solsalio.Tests
         [Fact]
         public void ADrugScreenResultAddedIsListedForThePatient()
         {
-            Part041Patients.AddAndSelect(window, server, "Dru", "Screen", "K-2002");
+            int patient = Part041Patients.AddAndSelect(window, server, "Dru", "Screen", "K-2002");
             Control screen = Open("mnuDrugScreenResults");
             Click(screen, "btnNew_Click");
             Enter(Get<Control>(screen, "dteTestDate"), "BindableValue", DateTime.Today);
@@ -75,6 +75,11 @@ namespace Solsalio.Tests
             Assert.Equal(DateTime.Today, Convert.ToDateTime(row["test_date"]).Date);
             Assert.Equal(2, Convert.ToInt32(row["event_id"]));
             Assert.Equal("Sent to lab", row["other"]);
+            Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
+
+            // another patient's list holds none of them
+            Part041Patients.AddAndSelect(window, server, "Ann", "Other", "K-2012");
+            Assert.Empty(Get<DataSet>(Open("mnuDrugScreenResults"), "dataSet").Tables[0].Rows);
         }
 
         [Fact]
