@@ -10,7 +10,9 @@ namespace Tortara.Framework.WebAPI.Shared
     /// Patient list searched by ID as text. For example, the key "42" matches ID 42, but "042" does
     /// not.
     /// </summary>
-    [JsonObject(memberSerialization: MemberSerialization.OptIn)]
+    // The items go over the wire as a JSON array: as an opt-in object with no member opted in, the
+    // patients were sent and read as none.
+    [JsonArray]
     public class FilteredPatientCollection : List<FilteredPatientItem>
     {
         /// <summary>

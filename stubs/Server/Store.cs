@@ -163,7 +163,8 @@ namespace Solsalio.ServerStandIn
                     item.Add(id = new JProperty(join.Id, 0));
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
                     id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
-                JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
+                // an id sent as text is the same as the number kept (a photo item's ID, a patient's PatientID)
+                JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => IdProperty(type, k)?.Value.ToString() == id.Value.ToString());
                 if (before == null && join?.Key.Count > 0)
                     before = kept.FirstOrDefault(k => join.Key.All(p => JToken.DeepEquals(k[p], item[p])));
                 if (before != null)
@@ -252,18 +253,19 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>Only the ids a query names select: "...id" parameters (and those a join of the type names among its
-        /// columns) against the property of that name, or of the join's column ("id" against the type's own id). "", 0 and -1
-        /// ask for any; a kept property left empty or 0 fits any.</summary>
+        /// columns) against the property of that name, or of the join's column ("id" against the type's own id), or its default.
+        /// "", 0, -1 and "null" (a wrapper's unset argument) ask for any; a kept property left empty or 0 fits any.</summary>
         bool Matches(string type, JObject item, IDictionary<string, string> query)
         {
             Join join = JoinOfType(type);
             foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) || join?.Columns.ContainsKey(q.Key) == true))
             {
-                if (q.Value == "" || q.Value == "0" || q.Value == "-1")
+                if (q.Value == "" || q.Value == "0" || q.Value == "-1" || q.Value == "null")
                     continue;
                 JToken value = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)?.Value
                     ?? (join?.Columns.ContainsKey(q.Key) == true ? join.ValueOf(item, q.Key) : null)
-                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item)?.Value : null);
+                    ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item)?.Value : null)
+                    ?? join?.Defaults.Property(q.Key, StringComparison.OrdinalIgnoreCase)?.Value;
                 string kept = value?.ToString() ?? "";
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
@@ -786,7 +788,8 @@ namespace Solsalio.ServerStandIn
                     return Json(new JArray(kept));
                 if (Kind == "number")
                 {
-                    var id = store.IdProperty(type, kept.Last());
+                    // an empty list saved keeps none
+                    var id = kept.Count > 0 ? store.IdProperty(type, kept.Last()) : null;
                     return new Reply { Text = id?.Value.Type == JTokenType.Integer ? id.Value.ToString() : "1" };
                 }
                 // "json": the answer given, "{id}" in it the id of the record kept (a save's output parameters)

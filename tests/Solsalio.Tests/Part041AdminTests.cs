@@ -426,6 +426,34 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void PatientMovedToPhotoRequiredAndSavedIsListedThereWhenTheScreenReopens()
+        {
+            foreach (var patient in new[] { "Pia K-500", "Rex K-501" })
+                Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(fixture.Server.Url, new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo
+                    { FirstName = patient.Split(' ')[0], LastName = "Kiosk", DisplayID = patient.Split(' ')[1], Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "5/6/1982" })).Wait();
+            fixture.OpenDialog("mnuRequiredKioskPhotos", f => f.GetType().Name == "RequiredPhotosSelection", photos =>
+            {
+                int index = Get<Tortara.Framework.WebAPI.Shared.PatientPhotos.PatientPhotoCollection>(photos, "available").FindIndex(p => p.DisplayID == "K-500");
+                var grid = Get<Xceed.Grid.GridControl>(photos, "grdAvailable");
+                grid.SelectedRows.Clear();
+                grid.SelectedRows.Add(grid.DataRows[index]);
+                Get<CurrencyManager>(photos, "cmAvailable").Position = index;
+                Click(photos, "btnAdd_Click");
+                Click(photos, "btnOK_Click");
+            });
+            Assert.Empty(fixture.Dialogs);
+
+            string[][] shown = null;
+            fixture.OpenDialog("mnuRequiredKioskPhotos", f => f.GetType().Name == "RequiredPhotosSelection", photos =>
+            {
+                shown = new[] { "selected", "available" }.Select(list => Get<Tortara.Framework.WebAPI.Shared.PatientPhotos.PatientPhotoCollection>(photos, list)
+                    .Where(p => p.DisplayID.StartsWith("K-")).Select(p => p.DisplayID + " " + p.Name).ToArray()).ToArray();
+                photos.Close();
+            });
+            Assert.Equal(new[] { new[] { "K-500 Kiosk, Pia" }, new[] { "K-501 Kiosk, Rex" } }, shown);
+        }
+
+        [Fact]
         public void AboutUsShowsTheServerUserAndDatabase()
         {
             string[] shown = null;
