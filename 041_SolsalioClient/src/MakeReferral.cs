@@ -1678,7 +1678,7 @@ namespace Solsalio.Client
             string METHOD_NAME = "grdReferralAgency_SelectedRowsChanged";
             try
             {
-                if (currentMode != modes.noneMode || currentMode == modes.Copy)
+                if (currentMode != modes.noneMode)
                 {
                     if (grdReferralAgency.SelectedRows.Count > 0)
                     {
