@@ -644,8 +644,8 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Opens the screen as its menu asks (MainForm passes the plan kind, then the patient's id for a
-        /// patient's plans): the plan types (code table 44, as NewTreatmentPlan lists them), then the
-        /// plans of the first, as RefreshScreen reloads them.
+        /// patient's plans): the plan types (code table 44, as NewTreatmentPlan lists them) and a
+        /// problem's lists, then the plans of the first type, as RefreshScreen reloads them.
         /// </summary>
         public override void Display(params object[] arguments)
         {
@@ -658,7 +658,15 @@ namespace Solsalio.Client
                 PatientID = (int)mlPatientId;
                 ctCodeTables = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).CodeTables;
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboType, 44);
+                // a problem's lists: its types (the preselected problems Treatment Plan Preselected Items keeps), its
+                // status, severity and category (their code tables)
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "tx_plan_preselected_problems_t", cboProblemType);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboStatusProblem, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemStatuses);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSeverity, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemSeverityRatings);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboIndex, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemCategories);
                 ChangeLabels();
+                // the screen opens browsing (its Mode's first member is Add): a node chosen shows its details
+                CurrentMode = Mode.enuBrowseMode;
                 bIsLoading = false;
                 // the first plan type loads its plans as a user's choice does (the plans, the Add Plan button)
                 cboType_SelectedIndexChanged(cboType, EventArgs.Empty);

@@ -262,7 +262,7 @@ namespace Solsalio.Client
 				if (_currentNode != null)
 				{
 					int ParentId = Tortara.Framework.Common.Forms.Tree.GetParentIdFromNode(_currentNode);
-					Tortara.Framework.WebAPI.Counseling.TxPlan parentPlan = txPlanCol[ParentId];
+					Tortara.Framework.WebAPI.Counseling.TxPlan parentPlan = txPlanCol[(long)ParentId];
 					if (parentPlan != null)
 					{
 						if (parentPlan.Deleted) retVal = true;

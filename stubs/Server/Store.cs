@@ -6,7 +6,8 @@
 // the kept records of the join's type under its columns and defaults, and a route that sends that type keeps it, whatever its verb.
 // A route of kind "page" answers
 // one page of the kept objects its query selects and their number; a join's "cases" let a parameter choose the properties
-// the others select by (Join).
+// the others select by, its "where" the values its rows hold, and its "items" fill a list property with the kept records
+// of another type that point at the record (Join).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -222,6 +223,9 @@ namespace Solsalio.ServerStandIn
                     foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
                         if (record.Property(value.Name, StringComparison.OrdinalIgnoreCase) == null)
                             record[value.Name] = value.Value.DeepClone();
+                foreach (JObject record in found)
+                    foreach (var items in join?.Items ?? new Dictionary<string, string>())
+                        record[items.Key] = new JArray(Find(items.Value.Split('.')[0], new Dictionary<string, string> { [items.Value.Split('.')[1]] = IdProperty(type, record)?.Value.ToString() ?? "" }));
                 return found;
             }
         }
@@ -469,7 +473,7 @@ namespace Solsalio.ServerStandIn
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
                 .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
-            foreach (JObject record in records)
+            foreach (JObject record in records.Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString())))
             {
                 if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
                     : Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
@@ -670,6 +674,11 @@ namespace Solsalio.ServerStandIn
         public readonly JObject Defaults;
         // "cases": {parameter: {value: {other parameter: property}}}, the properties a route's parameters select by
         public readonly Dictionary<string, JObject> Cases;
+        // "where": the values a record holds to be one of these rows (the problems among the preselected items); "items":
+        // {property: "Type.Property"}, a list property answered with the kept records of that type whose property holds
+        // the record's id (a plan's problems)
+        public readonly JObject Where;
+        public readonly Dictionary<string, string> Items;
 
         public Join(string name, JObject seed)
         {
@@ -690,6 +699,8 @@ namespace Solsalio.ServerStandIn
             Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Cases = ((JObject)seed["cases"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value, StringComparer.OrdinalIgnoreCase);
             Detail = (seed["detail"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
+            Where = (JObject)seed["where"] ?? new JObject();
+            Items = ((JObject)seed["items"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

@@ -9,8 +9,9 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// 041 area F, treatment planning: a plan template and a patient's plan (added, renamed) as Treatment Plan
-    /// Templates and Treatment Plans list them again, a SNAP note (strengths, needs, abilities, preferences) saved
-    /// for the patient, and a preselected plan item, as their screens list them again.
+    /// Templates and Treatment Plans list them again, a problem added to a plan listed under it, a SNAP note
+    /// (strengths, needs, abilities, preferences) saved for the patient, and a preselected plan item, as their
+    /// screens list them again.
     /// </summary>
     public class Part041TreatmentPlanTests : IClassFixture<Part041ServerStandIn>
     {
@@ -93,6 +94,49 @@ namespace Solsalio.Tests
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
                 AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
                 Assert.Contains(Listed(plans), p => p.Plan_Description == "Initial plan, revised" && !p.Template && p.Patient_Id == patient && p.Type_Id == 1);
+                messages.None();
+            }
+        }
+
+        [Fact]
+        public void AProblemOfAPreselectedTypeAddedToAPlanIsListedUnderItWhenTheScreenOpensAgain()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
+                AreaF.Click(items, "btnNew_Click");
+                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Chronic pain");
+                AreaF.Click(items, "btnSave_Click");
+                window.Form.dwManager.ActiveDocument.Hide();
+                Part041Patients.AddAndSelect(window, server, "Pat", "Problem", "T-4002");
+                var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
+                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                AddPlan(plans, "Pain plan");
+                messages.None();
+
+                // the plan's Add Problem: the preselected problem's type (its text taken), status Active
+                var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                tree.SelectedNode = tree.Nodes[0];
+                AreaF.Click(plans, "btnAddChild1_Click");
+                var type = AreaF.Get<ComboBox>(plans, "cboProblemType");
+                type.SelectedIndex = type.FindStringExact("Chronic pain");
+                AreaF.Get<ComboBox>(plans, "cboStatusProblem").SelectedValue = 1;
+                AreaF.Click(plans, "btnEnter_Click");
+                messages.None();
+
+                window.Form.dwManager.ActiveDocument.Hide();
+                plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
+                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                var plan = Listed(plans).Single(p => p.Plan_Description == "Pain plan");
+                Assert.Contains(plan.Problems, p => p.Problem_Description == "Chronic pain" && p.Problem_Status_Id == 1);
+                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                var listed = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Problem : Chronic pain");
+                // chosen, the problem shows its details
+                tree.SelectedNode = listed;
+                Assert.Equal("Chronic pain", AreaF.Get<Control>(plans, "txtProblemText").Text);
                 messages.None();
             }
         }
