@@ -338,9 +338,8 @@ namespace Solsalio.Client
 
                     TreeNode tNode2 = e.Node;
 
-                    // The node tag is a dash-separated key; field 1 holds the node type and field
-                    // 4 the plan's index into txPlanCol, so both must stay in step with the order
-                    // the collection is bound to the tree.
+                    // The node tag is a dash-separated key (the plan's Key_ID); field 1 holds the
+                    // node type and field 4 the plan's id, by which txPlanCol is looked up.
                     var g = tNode2.Tag.ToString().Split('-');
 
                     var planIndex = Convert.ToInt32(g[4]);
@@ -352,7 +351,7 @@ namespace Solsalio.Client
                             // expansion.
                             if (tNode2.Nodes.Count <= 2)
                             {
-                                var planToDownload = txPlanCol[planIndex];
+                                var planToDownload = txPlanCol[(long)planIndex];
 
                                 var dto = new TxPlanDTO
                                 {
@@ -360,10 +359,10 @@ namespace Solsalio.Client
                                     GetDeleted = chkViewDeleted.Checked
                                 };
 
-                                // The downloaded plan replaces the entry at the same index, which
-                                // keeps the index stored in every existing node tag valid for the
+                                // The downloaded plan replaces the entry of the same id, which
+                                // keeps the id stored in every existing node tag valid for the
                                 // rebind that follows.
-                                txPlanCol[planIndex] = Task.Run(() => TxPlanServiceWrapper.GetAllTxPlanItems(MainSDIForm.Server, dto)).Result;
+                                txPlanCol[(long)planIndex] = Task.Run(() => TxPlanServiceWrapper.GetAllTxPlanItems(MainSDIForm.Server, dto)).Result;
 
                                 // Rebinding rebuilds every tree node, so the node passed in the
                                 // event no longer belongs to the tree and must be found again by

@@ -117,8 +117,12 @@ namespace Solsalio.Tests
                 AddPlan(plans, "Pain plan");
                 messages.None();
 
-                // the plan's Add Problem: the preselected problem's type (its text taken), status Active
+                // the new plan expanded (a click on its plus): its items read
                 var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                AreaF.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(tree.Nodes[0]));
+                messages.None();
+
+                // the plan's Add Problem: the preselected problem's type (its text taken), status Active
                 tree.SelectedNode = tree.Nodes[0];
                 AreaF.Click(plans, "btnAddChild1_Click");
                 var type = AreaF.Get<ComboBox>(plans, "cboProblemType");
