@@ -424,7 +424,8 @@ namespace Solsalio.Client
                 string sSite = Convert.ToString(this.cboAttendeeSite.SelectedValue);
                 SelectionFormCollection availableCollection = Task.Run(() => AttendeesServiceWrapper.GetAttendees(
                                                              nAttendeeGroup, sSite, chkIncludeInactive.Checked)).Result;
-                AvailableCollection = availableCollection;
+                AvailableCollection = new Attendees();
+                AvailableCollection.AddRange(availableCollection.ConvertAll<SelectionFormItem>(Attendee.FromSelectionFormItem));
 
                 //remove items already selected - this needs to occur for scheduling events - should not have same attendee twice for a date
                 if (selectedCollection.Count > 0)

@@ -7,7 +7,10 @@
 // A route of kind "page" answers
 // one page of the kept objects its query selects and their number; a join's "cases" let a parameter choose the properties
 // the others select by, its "where" the values its rows hold, and its "items" fill a list property with the kept records
-// of another type that point at the record (Join).
+// of another type that point at the record (Join). A join's "sets" copy properties a save is sent into others (an event's
+// item takes its first-item dates), its "apart" properties are not answered by routes (an event's attendees, read by their
+// procedure), its "from" may name several rows, each with the columns it "gives" (the row's whatever the record holds, on routes
+// too: an event's type name); a path through a list (no number) is its items' values, "List[text]" the text made of each item.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -164,6 +167,10 @@ namespace Solsalio.ServerStandIn
                     item.Add(id = new JProperty(join.Id, 0));
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
                     id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
+                // a join's "sets": properties a save takes from others it is sent (an event's item from its first-item dates)
+                foreach (var set in join?.Sets ?? new Dictionary<string, string>())
+                    if (item.Property(set.Value, StringComparison.OrdinalIgnoreCase) is JProperty source)
+                        item[set.Key] = source.Value.DeepClone();
                 // an id sent as text is the same as the number kept (a photo item's ID, a patient's PatientID)
                 JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => IdProperty(type, k)?.Value.ToString() == id.Value.ToString());
                 if (before == null && join?.Key.Count > 0)
@@ -223,6 +230,18 @@ namespace Solsalio.ServerStandIn
                     foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
                         if (record.Property(value.Name, StringComparison.OrdinalIgnoreCase) == null)
                             record[value.Name] = value.Value.DeepClone();
+                // a "from" row's columns it "gives" are the row's whatever the record holds (an event's type name); a join's "apart"
+                // properties are not answered (kept in a table of their own: an event's attendees, read by their procedure)
+                foreach (JObject record in found)
+                {
+                    foreach (JObject from in join?.From.Where(f => f["gives"] != null) ?? Enumerable.Empty<JObject>())
+                        if (Retrieve((string)from["procedure"], new Dictionary<string, object>()).Tables[0].Rows.Cast<DataRow>()
+                            .FirstOrDefault(r => r[(string)from["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)from["by"]))) is DataRow source)
+                            foreach (string column in from["gives"].Select(g => (string)g))
+                                record[join.PropertyOf(column)] = source.IsNull(column) ? JValue.CreateNull() : JToken.FromObject(source[column]);
+                    foreach (string apart in join?.Apart ?? new List<string>())
+                        record.Remove(apart);
+                }
                 foreach (JObject record in found)
                     foreach (var items in join?.Items ?? new Dictionary<string, string>())
                         record[items.Key] = new JArray(Find(items.Value.Split('.')[0], new Dictionary<string, string> { [items.Value.Split('.')[1]] = IdProperty(type, record)?.Value.ToString() ?? "" }));
@@ -461,8 +480,8 @@ namespace Solsalio.ServerStandIn
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters, int index = 0)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
-            // "from": the rows (of another procedure) a record points at, for the columns the record doesn't hold
-            DataTable from = join.From == null ? null : Retrieve((string)join.From["procedure"], new Dictionary<string, object>()).Tables[0];
+            // "from": the rows (of other procedures) a record points at, for the columns the record doesn't hold (and those it "gives")
+            var froms = join.From.Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
             DataSet answer = Shape(procedure);
             DataTable table = answer.Tables[index];
             table.Rows.Clear();
@@ -479,13 +498,15 @@ namespace Solsalio.ServerStandIn
                     : Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
                     continue;
                 DataRow row = table.NewRow();
-                DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
+                var sources = froms.Select(f => (f.Seed, Row: f.Rows.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)f.Seed["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)f.Seed["by"]))))).ToList();
                 foreach (DataColumn column in table.Columns)
                 {
                     // the pointed-at row's column of the same name, else of the name the join's columns give it
-                    string fromColumn = from != null && !from.Columns.Contains(column.ColumnName) ? join.PropertyOf(column.ColumnName) : column.ColumnName;
-                    row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(fromColumn)
-                        ? source[fromColumn] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
+                    var (from, fromColumn) = sources.Where(s => s.Row != null).Select(s => (s, Column: s.Row.Table.Columns.Contains(column.ColumnName) ? column.ColumnName : join.PropertyOf(column.ColumnName)))
+                        .FirstOrDefault(s => s.s.Row.Table.Columns.Contains(s.Column) && (join.ValueOf(record, column.ColumnName) == null
+                            || (s.s.Seed["gives"] as JArray)?.Any(g => column.ColumnName.Equals((string)g, StringComparison.OrdinalIgnoreCase)) == true));
+                    row[column] = from.Row != null
+                        ? from.Row[fromColumn] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
                 }
                 table.Rows.Add(row);
             }
@@ -500,6 +521,9 @@ namespace Solsalio.ServerStandIn
         /// As on the JSON routes, a value left unset fits any id.</summary>
         static bool Fits(JToken kept, string wanted, bool match)
         {
+            // a list (a path through a list's items: an event's attendees) fits when one of its items does; an empty one as no value
+            if (kept is JArray many)
+                return many.Count == 0 ? !match : many.Any(k => Fits(k, wanted, match));
             if (kept == null || kept.Type == JTokenType.Null || kept.ToString() == "")
                 return !match;
             if (kept.Type == JTokenType.Date || match && DateTime.TryParse(wanted, out _) && DateTime.TryParse(kept.ToString(), out _))
@@ -637,14 +661,18 @@ namespace Solsalio.ServerStandIn
 
     /// <summary>One entry of seed/joins*.json: the records of one kind, kept as objects of a JSON type ("type", id property
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
-    /// one, a number in it the item of a list) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
+    /// one, a number in it the item of a list, a name after a list the values of its items: a row fits when one does) of a column, or a
+    /// text made of properties ("{LastName}, {FirstName}": a column a view composes; "List[{Key}|...~]" of each item's); a column it
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
     /// the rows whose column (text: starting with the value; a date: on its day) fits; "list" the parameters that select
     /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
-    /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
+    /// sets to the time of the save (the modified date the database keeps), "sets" ({property: property}) the properties a save
+    /// takes from others it is sent (an event's item from its first-item dates), "apart" those the routes don't answer. "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
     /// "column" equals the record's "by" column (a favorite's menu row), under the column's own name or, where that row has
-    /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name). "changes" names the procedures, whatever their
+    /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name); a list names several, and a
+    /// "from"'s "gives" the columns that are its row's whatever the record holds, also under their properties on the routes
+    /// (an event's type name and status description). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
     /// parameter of that name it is sent (null: it removes the record); one that writes the id's column makes a new record each
     /// call (a copy, a treatment plan made from a template). "compose" makes the type of other kept types: each
@@ -667,7 +695,11 @@ namespace Solsalio.ServerStandIn
         public readonly List<string> Procedures, Key, Detail;
         public readonly Dictionary<string, string> Columns, Match, List, Ids;
         public readonly Dictionary<string, JObject> Changes;
-        public readonly JObject From;
+        public readonly List<JObject> From;
+        // "sets": {property: property}, what a save takes from another property it is sent; "apart": properties a route's read
+        // doesn't answer
+        public readonly Dictionary<string, string> Sets;
+        public readonly List<string> Apart;
         public readonly Dictionary<string, string> Compose;
         // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write), and
         // the property of that name a route's read answers
@@ -693,7 +725,9 @@ namespace Solsalio.ServerStandIn
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Ids = new Dictionary<string, string>(((JObject)seed["ids"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
-            From = seed["from"] as JObject;
+            From = seed["from"] is JObject one ? new List<JObject> { one } : (seed["from"] as JArray ?? new JArray()).Cast<JObject>().ToList();
+            Sets = ((JObject)seed["sets"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
+            Apart = (seed["apart"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Defaults = (JObject)seed["defaults"] ?? new JObject();
             Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
@@ -711,16 +745,22 @@ namespace Solsalio.ServerStandIn
         public JToken ValueOf(JObject record, string column)
         {
             string property = PropertyOf(column);
+            // "List[text]": the text made of each item's properties, one after another (an event's attendee list)
+            if (Regex.Match(property, @"^([\w.]+)\[(.*)\]$") is Match each && each.Success)
+                return string.Concat((Value(record, each.Groups[1].Value) as JArray ?? new JArray()).OfType<JObject>().Select(i => Composed(i, each.Groups[2].Value)));
             if (property.Contains('{'))
-                return Regex.Replace(property, @"\{([\w.]+)\}", m => Convert.ToString(Value(record, m.Groups[1].Value)));
+                return Composed(record, property);
             return Value(record, property);
         }
+
+        static string Composed(JObject record, string text) => Regex.Replace(text, @"\{([\w.]+)\}", m => Convert.ToString(Value(record, m.Groups[1].Value)));
 
         static JToken Value(JObject record, string path)
         {
             JToken value = record;
             foreach (string name in path.Split('.'))
                 value = value is JArray items && int.TryParse(name, out int index) ? items.ElementAtOrDefault(index)
+                    : value is JArray each ? new JArray(each.OfType<JObject>().Select(i => i.Property(name, StringComparison.OrdinalIgnoreCase)?.Value).Where(v => v != null))
                     : (value as JObject)?.Property(name, StringComparison.OrdinalIgnoreCase)?.Value;
             return value;
         }

@@ -100,6 +100,52 @@ namespace Solsalio.Tests
     
 
         [Fact]
+        public void AnEventSavedWithAPatientAttendeeIsShownInTheDayViewOnItsDayAndTimeWithItsTypesName()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                Part041Patients.AddAndSelect(window, server, "Ada", "Attendee", "S-2101");
+                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
+                DateTime day = DateTime.Today.AddDays(2);
+
+                // the event dialog: type Random Drug Screen (the seed's), the day after tomorrow 10:00-10:30, the patient
+                // chosen in Select Attendee (found by the filter, added, OK)
+                var dialog = AreaF.When<ScheduledEvent>(e =>
+                {
+                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                    AreaF.Get<NJanusCalendar>(e, "dteStartDueDate").Value = day;
+                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "10:00 AM";
+                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "10:30 AM";
+                    var attendees = AreaF.When<AttendeeSelection>(a =>
+                    {
+                        AreaF.Get<NSimpleTextBox>(a, "txtAttendeeFilter").Text = "S-2101";
+                        AreaF.Get<System.Windows.Forms.Button>(a, "btnAddAll").PerformClick();
+                        AreaF.Get<System.Windows.Forms.Button>(a, "btnOK").PerformClick();
+                    });
+                    AreaF.Click(e, "btnSelectAttendee_Click");
+                    attendees.Check();
+                    AreaF.Click(e, "btnSave_Click");
+                });
+                AreaF.Click(calendar, "mnuAddEvent_Click");
+                messages.None();
+                dialog.Check();
+
+                var schedule = AreaF.Get<Schedule>(calendar, "scdCalendarView");
+                schedule.View = ScheduleView.OneDay;
+                schedule.Date = day;
+                var layout = (System.Collections.IEnumerable)typeof(Schedule).GetMethod("Layout", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(schedule, null);
+                var shown = layout.Cast<KeyValuePair<Appointment, System.Drawing.Rectangle>>().Select(a => a.Key)
+                    .Single(a => ((SchedEventItemInfo)a.DataRow).DisplayAttendeeList == "S-2101 - Attendee, Ada");
+                Assert.Equal("Random Drug Screen", shown.Text);
+                Assert.Equal(day.AddHours(10), ((SchedEventItemInfo)shown.DataRow).StartDueDateTime);
+            }
+        }
+
+        [Fact]
         public void AnEventTypeSavedInSchedulerPreferencesIsListedThereAndOfferedByTheEventDialog()
         {
             using (var messages = AreaF.Messages())
