@@ -122,5 +122,27 @@ namespace Tortara.Framework.Controls
     }
 
     #endregion Security
+
+    /// <summary>
+    /// The designers set the combos owner-drawn: each item's text is drawn, in the box and the list, the
+    /// chosen one highlighted, as a ComboBox draws it. A combo derived from this one (NStandardColorCombo)
+    /// draws its own items; a DrawItem handler draws after this.
+    /// </summary>
+    protected override void OnDrawItem(DrawItemEventArgs e)
+    {
+      if (this.GetType() == typeof(NStandardCombo))
+      {
+        e.DrawBackground();
+        if (e.Index >= 0)
+        {
+          using (SolidBrush textBrush = new SolidBrush(e.ForeColor))
+          {
+            e.Graphics.DrawString(this.GetItemText(this.Items[e.Index]), e.Font, textBrush, e.Bounds.Left, e.Bounds.Top + 1);
+          }
+        }
+        e.DrawFocusRectangle();
+      }
+      base.OnDrawItem(e);
+    }
   }
 }     // Tortara.Framework.Controls

@@ -110,6 +110,28 @@ namespace Solsalio.Tests
             Assert.True(combo.IsIndexAllowed(5));
         }
 
+        [Fact]
+        public void OwnerDrawnComboDrawsItsChosenItemsText()
+        {
+            using (var form = new Form())
+            {
+                var combo = new NStandardCombo { DrawMode = DrawMode.OwnerDrawFixed, DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
+                form.Controls.Add(combo);
+                form.Show();
+                Bound(combo).SelectedValue = 3;
+                var shot = new Bitmap(combo.Width, combo.Height);
+                combo.DrawToBitmap(shot, new Rectangle(Point.Empty, combo.Size));
+
+                // the text ("Three") stands apart from the item's background, as the middle of the box shows it
+                Color back = shot.GetPixel(combo.Width / 2, combo.Height / 2);
+                int ink = 0;
+                for (int x = 3; x < combo.Width / 2; x++)
+                    for (int y = 3; y < combo.Height - 3; y++)
+                        if (shot.GetPixel(x, y) != back) ink++;
+                Assert.True(ink > 10, "the chosen item's text is not drawn");
+            }
+        }
+
         /// <summary>
         /// A panel holding required and optional fields, one group box of radio buttons and a
         /// nested panel, each required field with its own label.
