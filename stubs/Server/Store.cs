@@ -7,10 +7,12 @@
 // A route of kind "page" answers
 // one page of the kept objects its query selects and their number; a join's "cases" let a parameter choose the properties
 // the others select by, its "where" the values its rows hold, and its "items" fill a list property with the kept records
-// of another type that point at the record (Join).
+// of another type that point at the record, its "split" a list property with the rows a text it holds lists, and its "range"
+// let two parameters select the records dated on or between their days (Join).
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -211,14 +213,29 @@ namespace Solsalio.ServerStandIn
                 if (JoinOfType(type)?.Compose.Count > 0)
                     return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
                         ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
-                // a type read as another's records (a join's "read"): the kept records of the join's type, under its columns
+                // a type read as another's records (a join's "read"): the kept records of the join's type, under its columns (also
+                // where the record holds a property of a column's name)
                 Join join = joins.Values.FirstOrDefault(j => type.Equals(j.Read, StringComparison.OrdinalIgnoreCase)) ?? JoinOfType(type);
+                bool read = type.Equals(join?.Read, StringComparison.OrdinalIgnoreCase);
                 type = join?.Type ?? type;
                 var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
                 foreach (JObject record in found)
                     foreach (string column in join?.Columns.Keys.Concat(join.Defaults.Properties().Select(d => d.Name)) ?? Enumerable.Empty<string>())
-                        if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && (join.ValueOf(record, column) ?? join.Defaults[column]) is JToken value)
+                        if ((record.Property(column, StringComparison.OrdinalIgnoreCase) == null || read && join.Columns.ContainsKey(column)) && (join.ValueOf(record, column) ?? join.Defaults[column]) is JToken value)
                             record[column] = value.DeepClone();
+                // a join's "split": a list (a DataSet's table) made of a text the record holds, a row of each ','-separated item, its
+                // ';'-separated values under the columns named (a money amount, "$33.15", its number) beside the split's defaults
+                foreach (JObject record in found)
+                    foreach (var split in join?.Split ?? new Dictionary<string, JObject>())
+                    {
+                        JObject parent = record;
+                        string[] path = split.Key.Split('.');
+                        foreach (string name in path.Take(path.Length - 1))
+                            parent = (JObject)(parent[name] ?? (parent[name] = new JObject()));
+                        parent[path.Last()] = new JArray(Convert.ToString(join.ValueOf(record, (string)split.Value["text"])).Split(',', StringSplitOptions.RemoveEmptyEntries)
+                            .Select(item => new JObject(((JObject)split.Value["defaults"] ?? new JObject()).Properties().Concat(split.Value["columns"].Zip(item.Split(';'), (column, value) =>
+                                new JProperty((string)column, decimal.TryParse(value.Replace("$", ""), NumberStyles.Currency, CultureInfo.InvariantCulture, out decimal amount) ? amount : (JToken)value))))));
+                    }
                 foreach (JObject record in found)
                     foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
                         if (record.Property(value.Name, StringComparison.OrdinalIgnoreCase) == null)
@@ -274,6 +291,12 @@ namespace Solsalio.ServerStandIn
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
+            // a join's "range": {property: [from parameter, to parameter]}, the records whose date falls on those days or between
+            foreach (var range in join?.Range ?? new Dictionary<string, string[]>())
+                if (DateTime.TryParse(Convert.ToString(item.Property(range.Key, StringComparison.OrdinalIgnoreCase)?.Value), out DateTime day)
+                    && (query.TryGetValue(range.Value[0], out string from) && DateTime.TryParse(from, out DateTime first) && day.Date < first.Date
+                    || query.TryGetValue(range.Value[1], out string to) && DateTime.TryParse(to, out DateTime last) && day.Date > last.Date))
+                    return false;
             // a join's "cases": the value of one parameter names the properties others select by (a list: one of its items)
             foreach (var c in join?.Cases.Where(c => query.ContainsKey(c.Key)) ?? Enumerable.Empty<KeyValuePair<string, JObject>>())
                 if (c.Value[query[c.Key]] is not JObject chosen || chosen.Properties().Any(p => !(item.Property((string)p.Value, StringComparison.OrdinalIgnoreCase)?.Value.ToString() ?? "")
@@ -679,6 +702,10 @@ namespace Solsalio.ServerStandIn
         // the record's id (a plan's problems)
         public readonly JObject Where;
         public readonly Dictionary<string, string> Items;
+        // "split": {list property: {"text", "columns", "defaults"}}, the rows a text the record holds lists (a contract's
+        // items); "range": {property: [from parameter, to parameter]}, the days a query selects (charges in a date range)
+        public readonly Dictionary<string, JObject> Split;
+        public readonly Dictionary<string, string[]> Range;
 
         public Join(string name, JObject seed)
         {
@@ -701,6 +728,8 @@ namespace Solsalio.ServerStandIn
             Detail = (seed["detail"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Where = (JObject)seed["where"] ?? new JObject();
             Items = ((JObject)seed["items"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
+            Split = ((JObject)seed["split"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value);
+            Range = ((JObject)seed["range"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value.Select(v => (string)v).ToArray());
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Solsalio.Client;
 using Xunit;
@@ -14,13 +16,21 @@ namespace Solsalio.Tests
     /// it with a reason; the patient's payment information is saved and shown again, and Reconcile
     /// Balances adjusts its balance in the journal; a financial contract is saved with its items.
     /// </summary>
-    public class Part041PaymentsTests : IClassFixture<Part041BillingWindow>
+    public class Part041PaymentsTests : IClassFixture<Part041BillingWindow>, IDisposable
     {
         private readonly Part041BillingWindow billing;
+        private readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
 
         public Part041PaymentsTests(Part041BillingWindow billing)
         {
             this.billing = billing;
+            // the screens show and read their amounts as US currency ("$33.15"), the culture of the clinics they serve
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
         }
 
         /// <summary>A payment for the patient, selected first (the Payments menu clears the patient after a save).</summary>
@@ -99,16 +109,19 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void A_financial_contract_is_refused_without_a_consequence_and_saved_with_one()
+        public void A_financial_contract_is_refused_without_a_consequence_and_saved_with_one_and_shown_again()
         {
             var shown = Dialogs(() =>
             {
-                Part041Patients.AddAndSelect(billing.Window, billing.Server, "Carl", "Contract", "P-2003");
+                int patient = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Carl", "Contract", "P-2003");
                 FinancialContract contract = billing.Open<FinancialContract>("mnuFinancialContract");
-                Get<Janus.Windows.CalendarCombo.CalendarCombo>(contract, "dtePaymentDate").Value = DateTime.Today.AddDays(7);
-                Type(contract, "txtPayment", "50.00");
-                Assert.True(Click(contract, "btnAdd"));
-                Assert.Equal(1, Get<Xceed.Grid.GridControl>(contract, "grdContractItems").DataRows.Count);
+                foreach (var item in new[] { (Days: 12, Payment: "33.15"), (Days: 26, Payment: "27.60") })
+                {
+                    Get<Janus.Windows.CalendarCombo.CalendarCombo>(contract, "dtePaymentDate").Value = DateTime.Today.AddDays(item.Days);
+                    Type(contract, "txtPayment", item.Payment);
+                    Assert.True(Click(contract, "btnAdd"));
+                }
+                Assert.Equal(2, Get<Xceed.Grid.GridControl>(contract, "grdContractItems").DataRows.Count);
 
                 Assert.True(Click(contract, "btnSave"));
                 Assert.True(Get<Control>(contract, "lblError").Visible);
@@ -117,6 +130,14 @@ namespace Solsalio.Tests
                 Pick(contract, "cboConsequences", "Dosing suspended");
                 Assert.True(Click(contract, "btnSave"));
                 Assert.False(Get<Control>(contract, "btnSave").Enabled);
+
+                // reopened, the contract is the one saved for the patient; another patient has none
+                contract = billing.Open<FinancialContract>("mnuFinancialContract");
+                Assert.Equal(new[] { DateTime.Today.AddDays(12) + "|$33.15", DateTime.Today.AddDays(26) + "|$27.60" },
+                    Get<Xceed.Grid.GridControl>(contract, "grdContractItems").DataRows.Cast<Xceed.Grid.DataRow>().Select(r => r.Cells[2].Value + "|" + r.Cells[3].Value));
+                Assert.Equal("Dosing suspended", Get<ComboBox>(contract, "cboConsequences").Text);
+                Part041Patients.AddAndSelect(billing.Window, billing.Server, "Nora", "Nocontract", "P-2004");
+                Assert.Empty(Get<Xceed.Grid.GridControl>(billing.Open<FinancialContract>("mnuFinancialContract"), "grdContractItems").DataRows);
             }, DialogResult.No);
             Assert.Equal(new[] { "Print Contract?: Would you like to print the contract at this time?" }, shown);
         }
