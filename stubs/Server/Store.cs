@@ -7,7 +7,9 @@
 // A route of kind "page" answers
 // one page of the kept objects its query selects and their number; a join's "cases" let a parameter choose the properties
 // the others select by, its "where" the values its rows hold, and its "items" fill a list property with the kept records
-// of another type that point at the record (Join).
+// of another type that point at the record; its "from" may list several rows a record points at (code tables' descriptions),
+// "before" selects a date on or before a parameter's day, "none" names the value sent for none, and a change's "@name" another
+// record it writes (Join).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -175,6 +177,10 @@ namespace Solsalio.ServerStandIn
                     before.Merge(item, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, PropertyNameComparison = StringComparison.OrdinalIgnoreCase });
                     item = before;
                 }
+                // a join's "none": the value a client sends for none (a max dose of -1), kept as none
+                foreach (var none in join?.None.Properties() ?? Enumerable.Empty<JProperty>())
+                    if (item.Property(none.Name, StringComparison.OrdinalIgnoreCase) is JProperty sent && sent.Value.ToString() == none.Value.ToString())
+                        sent.Value = JValue.CreateNull();
                 // a join's defaults also stand for a value a record is posted without (null): what the database fills in
                 foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
                     if (item.Property(value.Name, StringComparison.OrdinalIgnoreCase) is JProperty empty && empty.Value.Type == JTokenType.Null)
@@ -215,6 +221,12 @@ namespace Solsalio.ServerStandIn
                 Join join = joins.Values.FirstOrDefault(j => type.Equals(j.Read, StringComparison.OrdinalIgnoreCase)) ?? JoinOfType(type);
                 type = join?.Type ?? type;
                 var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+                // a join's "from" that names its columns gives them to the records a route reads too, under their properties
+                var from = join?.From.Where(f => f["columns"] is JObject).Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
+                foreach (JObject record in found)
+                    foreach (string column in from?.SelectMany(f => ((JObject)f.Seed["columns"]).Properties().Select(p => p.Name)) ?? Enumerable.Empty<string>())
+                        if (join.ValueOf(record, column) == null && Pointed(join, from, record, column) is object value && value != DBNull.Value)
+                            record[join.PropertyOf(column)] = JToken.FromObject(value);
                 foreach (JObject record in found)
                     foreach (string column in join?.Columns.Keys.Concat(join.Defaults.Properties().Select(d => d.Name)) ?? Enumerable.Empty<string>())
                         if (record.Property(column, StringComparison.OrdinalIgnoreCase) == null && (join.ValueOf(record, column) ?? join.Defaults[column]) is JToken value)
@@ -461,8 +473,8 @@ namespace Solsalio.ServerStandIn
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters, int index = 0)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
-            // "from": the rows (of another procedure) a record points at, for the columns the record doesn't hold
-            DataTable from = join.From == null ? null : Retrieve((string)join.From["procedure"], new Dictionary<string, object>()).Tables[0];
+            // "from": the rows (of other procedures) a record points at, for the columns the record doesn't hold
+            var from = join.From.Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
             DataSet answer = Shape(procedure);
             DataTable table = answer.Tables[index];
             table.Rows.Clear();
@@ -471,22 +483,17 @@ namespace Solsalio.ServerStandIn
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
-                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key)))
+                .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.Before.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key), Before: join.Before.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
             foreach (JObject record in records.Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString())))
             {
                 if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
-                    : Fits(join.ValueOf(record, f.Column), f.Value, f.Match)))
+                    : Fits(join.ValueOf(record, f.Column), f.Value, f.Match, f.Before)))
                     continue;
                 DataRow row = table.NewRow();
-                DataRow source = from?.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)join.From["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)join.From["by"])));
                 foreach (DataColumn column in table.Columns)
-                {
-                    // the pointed-at row's column of the same name, else of the name the join's columns give it
-                    string fromColumn = from != null && !from.Columns.Contains(column.ColumnName) ? join.PropertyOf(column.ColumnName) : column.ColumnName;
-                    row[column] = join.ValueOf(record, column.ColumnName) == null && source != null && from.Columns.Contains(fromColumn)
-                        ? source[fromColumn] : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
-                }
+                    row[column] = join.ValueOf(record, column.ColumnName) == null && Pointed(join, from, record, column.ColumnName) is object pointed
+                        ? pointed : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
                 table.Rows.Add(row);
             }
             // "detail": the joins whose records answer the procedure's later tables (a group's patients)
@@ -496,12 +503,28 @@ namespace Solsalio.ServerStandIn
             return answer;
         }
 
+        /// <summary>A column a record doesn't hold, from the row a "from" of its join points it at (null: none gives it): the
+        /// row's column the "from"'s "columns" name for it, else (none named) of the same name, or of the name the join's columns give it.</summary>
+        static object Pointed(Join join, List<(JObject Seed, DataTable Rows)> from, JObject record, string column)
+        {
+            foreach (var (seed, rows) in from)
+            {
+                string name = seed["columns"] is JObject named ? (string)named[column] : rows.Columns.Contains(column) ? column : join.PropertyOf(column);
+                DataRow source = rows.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)seed["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)seed["by"])));
+                if (name != null && source != null && rows.Columns.Contains(name))
+                    return source[name];
+            }
+            return null;
+        }
+
         /// <summary>A kept value against a parameter: equal, or for a "match" parameter the start of the text (a date its day).
-        /// As on the JSON routes, a value left unset fits any id.</summary>
-        static bool Fits(JToken kept, string wanted, bool match)
+        /// As on the JSON routes, a value left unset fits any id; a "before" parameter's: a date on or before the value's day.</summary>
+        static bool Fits(JToken kept, string wanted, bool match, bool before)
         {
             if (kept == null || kept.Type == JTokenType.Null || kept.ToString() == "")
-                return !match;
+                return !match && !before;
+            if (before)
+                return DateTime.TryParse(wanted, out DateTime last) && DateTime.TryParse(kept.ToString(), out DateTime day) && day.Date <= last.Date;
             if (kept.Type == JTokenType.Date || match && DateTime.TryParse(wanted, out _) && DateTime.TryParse(kept.ToString(), out _))
                 return DateTime.TryParse(wanted, out DateTime day) && DateTime.Parse(kept.ToString()).Date == day.Date;
             string text = kept.Type == JTokenType.Boolean ? kept.ToString() : kept.ToString();
@@ -562,6 +585,14 @@ namespace Solsalio.ServerStandIn
                     changes.Columns[idColumn].ReadOnly = false;
                     change[idColumn] = AsColumn(record[join.Id], changes.Columns[idColumn].DataType);
                     changes.Columns[idColumn].ReadOnly = readOnly;
+                }
+                // "@name": {columns} among a procedure's "changes": the record that parameter names gets those columns too
+                foreach (var other in join.Changes.GetValueOrDefault(procedure)?.Properties().Where(w => w.Value is JObject && changes.Columns.Contains(w.Name.TrimStart('@'))) ?? Enumerable.Empty<JProperty>())
+                {
+                    var written = new JObject { [join.Id] = Convert.ToInt64(change[other.Name.TrimStart('@')]) };
+                    foreach (var w in ((JObject)other.Value).Properties())
+                        written[join.PropertyOf(w.Name)] = w.Value.Type == JTokenType.String && ((string)w.Value).StartsWith("@") ? JToken.FromObject(change[((string)w.Value).Substring(1)]) : w.Value;
+                    Keep(join.Type, written);
                 }
             }
         }
@@ -639,21 +670,25 @@ namespace Solsalio.ServerStandIn
     /// "id"), that the listed procedures read and change as rows. "columns" names the property (a dotted path for a nested
     /// one, a number in it the item of a list) of a column, or a text made of properties ("{LastName}, {FirstName}": a column a view composes); a column it
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
-    /// the rows whose column (text: starting with the value; a date: on its day) fits; "list" the parameters that select
+    /// the rows whose column (text: starting with the value; a date: on its day) fits, "before" those whose date is on or before
+    /// the value's day; "list" the parameters that select
     /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps). "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
     /// "column" equals the record's "by" column (a favorite's menu row), under the column's own name or, where that row has
-    /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name). "changes" names the procedures, whatever their
+    /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name); a list of them is read in
+    /// turn, and one with its own "columns" ({column: the row's column}) gives only those, to the records routes read too (a
+    /// bottle's dose type description from the code table's row). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
     /// parameter of that name it is sent (null: it removes the record); one that writes the id's column makes a new record each
-    /// call (a copy, a treatment plan made from a template). "compose" makes the type of other kept types: each
+    /// call (a copy, a treatment plan made from a template); "@name": {columns} writes those to the record that parameter names
+    /// too (a switch closes its source bottle). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
     /// reads: the patient's dose information, last dose, orders). "cases" lets a route's parameter choose what the others
     /// select by: {parameter: {value: {other parameter: property}}}, the records whose property (or one item of it, a
     /// comma-separated list) is the other parameter's value; a value it doesn't name selects none (a mailbox's folder: the
     /// sent items by their sender, the inbox by the list of recipients). "defaults" gives what a column answers for a record
-    /// without a value for it; "key" the properties that together tell a record of a type without an id (its saves and
+    /// without a value for it, "none" the value a client sends for none, kept as none; "key" the properties that together tell a record of a type without an id (its saves and
     /// deletes); "detail" the joins whose records answer a procedure's second and later tables (a group's patients, read
     /// with the groups), selected by the same parameters; "ids" the parameters that name several records by a list of
     /// their ids, whatever separates them ("12+40+"), each with the column of the id: a change sent with one changes each
@@ -665,13 +700,15 @@ namespace Solsalio.ServerStandIn
         // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends)
         public readonly string Name, Type, Id, Stamp, Read;
         public readonly List<string> Procedures, Key, Detail;
-        public readonly Dictionary<string, string> Columns, Match, List, Ids;
+        public readonly Dictionary<string, string> Columns, Match, Before, List, Ids;
         public readonly Dictionary<string, JObject> Changes;
-        public readonly JObject From;
+        public readonly List<JObject> From;
         public readonly Dictionary<string, string> Compose;
         // "defaults": what a column answers for a record that holds no value for it (a column its saves don't write), and
         // the property of that name a route's read answers
         public readonly JObject Defaults;
+        // "none": {property: value}, the value a client sends for none, kept as none (null; its default, if any)
+        public readonly JObject None;
         // "cases": {parameter: {value: {other parameter: property}}}, the properties a route's parameters select by
         public readonly Dictionary<string, JObject> Cases;
         // "where": the values a record holds to be one of these rows (the problems among the preselected items); "items":
@@ -691,11 +728,13 @@ namespace Solsalio.ServerStandIn
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Match = new Dictionary<string, string>(((JObject)seed["match"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            Before = new Dictionary<string, string>(((JObject)seed["before"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Ids = new Dictionary<string, string>(((JObject)seed["ids"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
-            From = seed["from"] as JObject;
+            From = (seed["from"] is JObject one ? new JArray(one) : seed["from"] as JArray ?? new JArray()).Cast<JObject>().ToList();
             Compose = ((JObject)seed["compose"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Defaults = (JObject)seed["defaults"] ?? new JObject();
+            None = (JObject)seed["none"] ?? new JObject();
             Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Cases = ((JObject)seed["cases"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value, StringComparer.OrdinalIgnoreCase);
             Detail = (seed["detail"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
@@ -733,7 +772,7 @@ namespace Solsalio.ServerStandIn
             var values = row.Table.Columns.Cast<DataColumn>().Where(c => !row.IsNull(c) && !PropertyOf(c.ColumnName).Contains('{'))
                 .Select(c => (Column: c.ColumnName, Value: JToken.FromObject(row[c])));
             if (procedure != null && Changes.TryGetValue(procedure, out JObject written) && written != null)
-                foreach (var w in written.Properties())
+                foreach (var w in written.Properties().Where(w => w.Value.Type != JTokenType.Object))
                 {
                     string sent = w.Value.Type == JTokenType.String && ((string)w.Value).StartsWith("@") ? ((string)w.Value).Substring(1) : null;
                     if (sent == null)

@@ -16,7 +16,8 @@ namespace Solsalio.Tests
     /// <summary>
     /// 041 area C, Dose Patient: a patient's current dose, from the dose information saved on
     /// Dosing Information, dosed from a bulk bottle open on this workstation (added and opened
-    /// on the inventory screens), and the dose read back in Dosing History and the Daily Dosing Log.
+    /// on the inventory screens) on Dose Patient opened from the Dosing Queue after Check-In,
+    /// and the dose read back in Dosing History and the Daily Dosing Log.
     /// </summary>
     public class Part041DosePatientTests : Part041InventoryScreens, IClassFixture<Part041InventoryServer>
     {
@@ -38,13 +39,13 @@ namespace Solsalio.Tests
         /// <summary>The dosing leaves the test opens, set paid as only a test may.</summary>
         private static Part041InventoryServer Paid(Part041InventoryServer fixture)
         {
-            foreach (int id in new[] { 1027, 1029, 1033, 1121 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1121 })
                 fixture.Server.SetUpsellPaid(id);
             return fixture;
         }
 
         [Fact]
-        public void APatientDosedFromAnOpenBottleIsListedInDosingHistoryAndTheDailyDosingLog()
+        public void APatientCheckedInIsDosedFromTheDosingQueueBesideTheOpenBottleAndListedInDosingHistoryAndTheDailyDosingLog()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Dan", "Dosed", "D2001");
             // Dose Patient shows the patient's gender, modality and height, as Patient Profile saves them
@@ -70,15 +71,30 @@ namespace Solsalio.Tests
             Type(screen, "txtRxNum", "RX-45");
             Click(screen, "btnSave");
 
-            screen = Open("mnuDosePatient");
+            Control checkIn = Open("mnuCheckInScreen");
+            ((ToolStripButton)checkIn.GetType().GetField("tsbtnCheckIn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(checkIn)).PerformClick();
+
+            // the Dosing Queue lists the patient checked in beside the level of the bottle open here
+            Control queue = Open("mnuDosingQueue");
+            Assert.Equal(patient, ((System.Collections.IEnumerable)queue.GetType().GetField("currentQueueList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(queue))
+                .Cast<Tortara.Framework.WebAPI.Shared.Queuing.DosingQueueEntry>().Single().PatientID);
+            Assert.Equal("Liquid", Find<Control>(queue, "lblDrugDoseType1").Text);
+            Assert.Equal("1000", Find<Control>(queue, "lblDoseAmt1").Text);
+            // a double click on the patient's row opens Dose Patient on the patient
+            typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find<Xceed.Grid.GridControl>(queue, "grdDosingQueue"), new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+            screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
+            Assert.Equal(patient, window.Form.CurrentPatientID);
             Assert.Equal("45", Find<Control>(screen, "txtDose1").Text);
             Click(screen, "btnDose");
             Assert.Contains("DoseSuccess: Patient Dose Completed Successfully", dialogs.Shown);
 
             screen = Open("mnuDosingHistory");
-            DataRow row = ((DataSet)screen.GetType().GetField("dataSet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Tables[0].Rows.Cast<DataRow>().Single();
-            Assert.Equal(DateTime.Today, Convert.ToDateTime(row["dosed_date"]).Date);
-            Assert.Equal(45, Convert.ToDouble(row["dose_amount"]));
+            // the dose as its grid shows it, under the columns' titles
+            Xceed.Grid.GridControl history = Find<Xceed.Grid.GridControl>(screen, "grdHistory");
+            string Shown(string title) => Convert.ToString(history.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells[history.Columns.Cast<Xceed.Grid.Column>().Single(c => c.Title == title).FieldName].Value);
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(Shown("Dosed On")).Date);
+            Assert.Equal(45, Convert.ToDouble(Shown("Mgs")));
+            Assert.Equal("Liquid", Shown("Dose Type"));
 
             Open("mnuDailyDosingLog");
             // the log is a file of the day beside the program: this run's dose is its last entry for the patient

@@ -80,6 +80,8 @@ namespace Solsalio.Tests
             Assert.Equal("40", Get<Control>(screen, "txtIntakeDosage").Text);
             Assert.Equal("Methadone", Get<ComboBox>(screen, "cboDrugType").Text);
             Assert.Equal("RX-45", Get<Control>(screen, "txtRxNum").Text);
+            // Max Dose left empty is sent as -1, no maximum, and is shown empty again
+            Assert.Equal("", Get<Control>(screen, "txtMaxDose").Text);
 
             screen = Open("mnuOrders");
             Assert.Equal("45 mgs.", Get<Control>(screen, "txtCurrentDose").Text);
@@ -163,8 +165,12 @@ namespace Solsalio.Tests
             DataRow listed = null;
             inDialog["OrderApprovalMessage"] = dialog =>
             {
+                // Process On/Before a later day lists the order processed today
+                Get<NToolStripDateTime>(dialog, "tsDate").MonthCalendarControl.BindableValue = DateTime.Today.AddDays(1);
                 DataTable orders = Get<DataSet>(dialog, "dsAllOrders").Tables[0];
-                listed = orders.Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["patient_id"]) == patient);
+                listed = orders.Rows.Cast<DataRow>().SingleOrDefault(r => Convert.ToInt32(r["patient_id"]) == patient);
+                if (listed == null)
+                    return;
                 Assert.False(Convert.ToBoolean(listed["approved"]));
                 Get<CurrencyManager>(dialog, "cm").Position = orders.Rows.IndexOf(listed);
                 Get<ToolStripButton>(dialog, "tsbtn2").PerformClick();

@@ -355,7 +355,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void SwitchingTheOpenBulkBottleOpensTheChosenOne()
+        public void SwitchingTheOpenBulkBottleClosesItAtTheMeasuredAmountAndOpensTheChosenOne()
         {
             AddBulkBottle("LOT-S", "S-1", "1000", Buprenorphine);
             AddBulkBottle("LOT-S", "S-2", "1000", Buprenorphine);
@@ -373,6 +373,8 @@ namespace Solsalio.Tests
             Control bottles = Open("mnuOpenCloseBottles");
             Choose(bottles, "cboDrugType", Buprenorphine);
             Assert.Equal("Open", Status(bottles, "S-2"));
+            Assert.Equal("Closed", Status(bottles, "S-1"));
+            Assert.Equal(990m, Convert.ToDecimal(Column(bottles, "grdDetails", "current_amt")[Column(bottles, "grdDetails", "bottle_number").IndexOf("S-1")]));
         }
 
         [Fact]
