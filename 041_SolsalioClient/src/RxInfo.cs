@@ -38,7 +38,6 @@ namespace Solsalio.Client
 		private bool isLoading = false;
 
 		private System.ComponentModel.IContainer components = null;
-		private NPanel pnlMain;
 		private NLabel lblRxNumber;
 		private NSimpleTextBox txtRxNumber;
 		private NLabel lblDrugType;
@@ -515,13 +514,13 @@ namespace Solsalio.Client
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.pnlMain = new NPanel();
 			this.btnNew = new NButton();
 			this.btnSave = new NButton();
 			this.btnClose = new NButton();
 			this.chkNotifyOfExpiration = new NCheckBox();
 			this.chkCurrent = new NCheckBox();
 			this.SuspendLayout();
+			this.pnlMain.Width = 460;
 
 			int top = 12;
 			this.lblRxNumber = AddLabel("Rx Number:", top); this.txtRxNumber = AddTextBox("txtRxNumber", top); top += 28;
@@ -571,9 +570,7 @@ namespace Solsalio.Client
 			this.pnlMain.Controls.Add(this.btnSave);
 			this.pnlMain.Controls.Add(this.btnClose);
 
-			this.pnlMain.Dock = DockStyle.Fill;
 			this.pnlMain.Name = "pnlMain";
-			this.Controls.Add(this.pnlMain);
 			this.ClientSize = new Size(460, top + 40);
 			this.Name = "RxInfo";
 			this.Text = "Prescription Information";
