@@ -283,8 +283,9 @@ namespace Solsalio.Common.Forms
 		}
 
         /// <summary>
-        /// Cancel only has to set _canClose. btnCancel's DialogResult.Cancel then closes the form,
-        /// and FormClosing lets that close through.
+        /// Cancel sets _canClose, so FormClosing lets the close through. btnCancel's
+        /// DialogResult.Cancel, set as the click began, was dropped by the closing veto on Mono (as
+        /// OK's is), so it is set again here.
         /// </summary>
         private void btnCancel_Click(object sender, EventArgs e)
 		{
@@ -294,6 +295,7 @@ namespace Solsalio.Common.Forms
 			{
 				this._canClose = true;
 				this.validationResult = ValidationResults.Cancelled; 
+				this.DialogResult = DialogResult.Cancel;
 			}
 			catch (TortaraException ex)
 			{

@@ -318,31 +318,38 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void A_case_note_signed_with_the_users_password_in_Digital_Signing_is_listed_as_signed_by_the_user()
+        public void A_case_note_whose_wrong_password_was_cancelled_is_signed_with_the_users_password_and_listed_as_signed()
         {
             using (var dialogs = new Part041DialogActions())
             using (var window = new Part041MainWindow(server.Url))
             {
                 var signing = (DigitalSigning)Part041Screens.Open(window, "mnuDigitalSigning");
                 var grid = Part041Screens.Field<NGrid>(signing, "grdSigningObjects");
-                grid.CurrentRow = Signature(signing, "Case Note - Intake note");
-                dialogs.On<Solsalio.Common.Forms.BaseValidationForm>(validation =>
+                var cancelled = DialogResult.None;
+                foreach (string password in new[] { "wrong", "Test#2026" })
                 {
-                    Part041Screens.Field<NSimpleTextBox>(validation, "txtUserID").Text = "testuser";
-                    Part041Screens.Field<NSimpleTextBox>(validation, "txtPassword").Text = "Test#2026";
-                    // clicked after this tick, so the dialogs the click shows are seen; a refused password leaves
-                    // the dialog open, and it is cancelled
-                    validation.BeginInvoke((MethodInvoker)(() =>
+                    grid.CurrentRow = Signature(signing, "Case Note - Intake note");
+                    dialogs.On<Solsalio.Common.Forms.BaseValidationForm>(validation =>
                     {
-                        Part041Screens.Field<NButton>(validation, "btnOK").PerformClick();
-                        if (validation.validationResult != Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Verified)
-                            Part041Screens.Field<NButton>(validation, "btnCancel").PerformClick();
-                    }));
-                });
-                // a double-click on the row signs it
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
+                        Part041Screens.Field<NSimpleTextBox>(validation, "txtPassword").Text = password;
+                        // clicked after this tick, so the dialogs the click shows are seen; a refused password is cancelled
+                        validation.BeginInvoke((MethodInvoker)(() =>
+                        {
+                            Part041Screens.Field<NButton>(validation, "btnOK").PerformClick();
+                            if (validation.validationResult != Tortara.Framework.Remote.Shared.Enumerators.ValidationResults.Verified)
+                            {
+                                Part041Screens.Field<NButton>(validation, "btnCancel").PerformClick();
+                                cancelled = validation.DialogResult;
+                            }
+                        }));
+                    });
+                    // a double-click on the row signs it
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
+                }
 
-                Assert.Equal(new[] { "MessageBoxForm:  Object was signed successfully." }, dialogs.Others);
+                Assert.Equal(DialogResult.Cancel, cancelled);
+                Assert.Equal(new[] { "MessageBoxForm: Invalid Password The password you entered does not match the password for the current user.  Please try again.",
+                    "MessageBoxForm:  Object was signed successfully." }, dialogs.Others.Skip(dialogs.Others.Count - 2));
                 Xceed.Grid.DataRow row = Signature(signing, "Case Note - Intake note");
                 Assert.Equal(DateTime.Today, Convert.ToDateTime(row.Cells["signed_date"].Value).Date);
                 Assert.Equal(1, row.Cells["signed_by_id"].Value);
