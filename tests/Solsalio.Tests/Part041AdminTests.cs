@@ -86,8 +86,14 @@ namespace Solsalio.Tests
         /// <summary>Opens a menu item whose screen is a dialog, and works in the dialog while it is shown.</summary>
         public void OpenDialog(string menuName, Func<Form, bool> dialog, Action<Form> act)
         {
+            WorkIn(dialog, act, () => Open(menuName));
+        }
+
+        /// <summary>Does what shows a dialog (a button's click), and works in the dialog while it is shown.</summary>
+        public void WorkIn(Func<Form, bool> dialog, Action<Form> act, Action show)
+        {
             work = Tuple.Create(dialog, act);
-            Open(menuName);
+            show();
             Assert.Null(work);
         }
 
@@ -326,9 +332,18 @@ namespace Solsalio.Tests
             Click(write, "btnSend_Click");
             Assert.Contains("Required field: To...: Required field: To...", fixture.Dialogs);
 
-            // the recipient as the To button's user selection leaves it
-            Fill(write, "nstbTo=frontdesk");
-            Get<Tortara.Framework.WebAPI.Shared.EmailMessageObject>(write, "messageObject").toUserIDs = "2";
+            // the recipient chosen among the users the To button lists
+            fixture.WorkIn(f => f.GetType().Name == "BaseUserSelectionForm", users =>
+            {
+                int index = Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(users, "AvailableCollection").FindIndex(u => u.DisplayId == "frontdesk");
+                var grid = Get<Xceed.Grid.GridControl>(users, "grdAvailable");
+                grid.SelectedRows.Clear();
+                grid.SelectedRows.Add(grid.DataRows[index]);
+                Get<CurrencyManager>(users, "cmAvailable").Position = index;
+                Click(users, "btnAdd_Click");
+                Click(users, "btnOK_Click");
+            }, () => Click(write, "btnTo_Click"));
+            Assert.Equal("Front Desk", Get<Control>(write, "nstbTo").Text);
             Fill(write, "nstbSubject=Cover at the front desk");
             Click(write, "btnSend_Click");
             for (DateTime end = DateTime.Now.AddSeconds(20); !write.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(20))
