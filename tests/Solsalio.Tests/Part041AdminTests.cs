@@ -272,6 +272,22 @@ namespace Solsalio.Tests
         }
     
         [Fact]
+        public void HotkeyMadeAfterAnotherOnTheSameScreenIsSavedAndBothAreListed()
+        {
+            object hotkeys = fixture.Open("mnuCreateHotkeys");
+            foreach (string key in new[] { "F7", "F8" })
+            {
+                Click(hotkeys, "btnNew_Click");
+                Fill(hotkeys, "cboHotkey=" + key);
+                Fill(hotkeys, "txtText=Seen by the nurse " + key);
+                Click(hotkeys, "btnSave_Click");
+            }
+
+            Assert.Empty(fixture.Dialogs);
+            Assert.Equal(2, Rows(fixture.Open("mnuCreateHotkeys")).Count(r => r["text"].ToString().StartsWith("Seen by the nurse")));
+        }
+
+        [Fact]
         public void PreferenceChangedAndSavedIsWhatTheNextReadSees()
         {
             fixture.OpenDialog("mnuPreferences", f => f is Tortara.Framework.Forms.PopupDialog, dialog =>
