@@ -445,13 +445,13 @@ namespace Tortara.Framework.Common.Forms
             try
             {
                 WriteDebug("InitializeLCDSignaturePad-----ok = new System.Drawing.Bitmap(Application.StartupPath + \\Images\\OK.bmp);", true);
-                ok = new System.Drawing.Bitmap(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "OK.bmp"));//Text = 140, 1, 35, 17 on LCD 
+                ok = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "OK.bmp"));//Text = 140, 1, 35, 17 on LCD 
                 
                 WriteDebug("InitializeLCDSignaturePad-----clear = new System.Drawing.Bitmap(Application.StartupPath + \\Images\\CLEAR.bmp);", true);
-                clear = new System.Drawing.Bitmap(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "CLEAR.bmp"));//Text = 85, 0, 55, 17 on LCD
+                clear = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "CLEAR.bmp"));//Text = 85, 0, 55, 17 on LCD
                 
                 WriteDebug("InitializeLCDSignaturePad-----sign = new System.Drawing.Bitmap(Application.StartupPath + \\Images\\SIGN.bmp);", true);
-                sign = new System.Drawing.Bitmap(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "SIGNShort.bmp"));//Text = 1, 145, 25, 17 on LCD
+                sign = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "SIGNShort.bmp"));//Text = 1, 145, 25, 17 on LCD
                 
                 WriteDebug("InitializeLCDSignaturePad----- SigPlusNET.ClearTablet();", true);
                 WriteDebug("InitializeLCDSignaturePad----- SigPlusNET.LCDSendGraphic(0, 2, 150, 4, ok);", true);
