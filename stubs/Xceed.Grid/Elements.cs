@@ -102,6 +102,14 @@ namespace Xceed.Grid
             Template?.Click?.Invoke(this, EventArgs.Empty);
         }
 
+        // A double-click on an element with a handler (its own or its template's) is the element's alone:
+        // not its row's, nor the grid control's (callers attach the same handler to the cells and the row or
+        // the grid, which would then run twice).
+        internal bool TakesDoubleClick
+        {
+            get { return DoubleClick != null || Template?.DoubleClick != null; }
+        }
+
         internal void RaiseDoubleClick()
         {
             DoubleClick?.Invoke(this, EventArgs.Empty);

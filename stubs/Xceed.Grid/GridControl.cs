@@ -991,13 +991,31 @@ namespace Xceed.Grid
             }
         }
 
+        // The cell under the mouse takes a double-click, else its row, else the grid control (its
+        // DoubleClick); its MouseDoubleClick is raised as a control's.
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            if (!(e is MouseEventArgs mouse && mouse.Button == MouseButtons.Left && HitTest(mouse.Location, out var line, out _, out var column, out _)
+                && (CellOf(line.Row, column)?.TakesDoubleClick == true || line.Row.TakesDoubleClick)))
+            {
+                base.OnDoubleClick(e);
+            }
+        }
+
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
             if (e.Button == MouseButtons.Left && HitTest(e.Location, out var line, out _, out var column, out _))
             {
-                CellOf(line.Row, column)?.RaiseDoubleClick();
-                line.Row.RaiseDoubleClick();
+                var cell = CellOf(line.Row, column);
+                if (cell?.TakesDoubleClick == true)
+                {
+                    cell.RaiseDoubleClick();
+                }
+                else
+                {
+                    line.Row.RaiseDoubleClick();
+                }
             }
         }
 

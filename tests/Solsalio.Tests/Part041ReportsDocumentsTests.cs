@@ -328,7 +328,6 @@ namespace Solsalio.Tests
                 var cancelled = DialogResult.None;
                 foreach (string password in new[] { "wrong", "Test#2026" })
                 {
-                    grid.CurrentRow = Signature(signing, "Case Note - Intake note");
                     dialogs.On<Solsalio.Common.Forms.BaseValidationForm>(validation =>
                     {
                         Part041Screens.Field<NSimpleTextBox>(validation, "txtPassword").Text = password;
@@ -343,16 +342,31 @@ namespace Solsalio.Tests
                             }
                         }));
                     });
-                    // a double-click on the row signs it
-                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
+                    // a user's double-click on the row signs it (the grid's mouse messages: down, up, double-click, up)
+                    Xceed.Grid.Cell cell = Signature(signing, "Case Note - Intake note").Cells["object_combined_description"];
+                    Part041Screens.Until(() => !cell.DisplayRectangle.IsEmpty);
+                    var at = (IntPtr)((cell.DisplayRectangle.Top + 2) << 16 | (cell.DisplayRectangle.Left + 2));
+                    foreach (int message in new[] { 0x201, 0x202, 0x203, 0x202 })
+                        typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { Message.Create(grid.Handle, message, (IntPtr)(message & 1), at) });
                 }
 
                 Assert.Equal(DialogResult.Cancel, cancelled);
-                Assert.Equal(new[] { "MessageBoxForm: Invalid Password The password you entered does not match the password for the current user.  Please try again.",
-                    "MessageBoxForm:  Object was signed successfully." }, dialogs.Others.Skip(dialogs.Others.Count - 2));
-                Xceed.Grid.DataRow row = Signature(signing, "Case Note - Intake note");
-                Assert.Equal(DateTime.Today, Convert.ToDateTime(row.Cells["signed_date"].Value).Date);
-                Assert.Equal(1, row.Cells["signed_by_id"].Value);
+                // (the first: the password dialog, seen again under the refusal's message)
+                Assert.Equal(new[] { "MessageBoxForm: Warning The specified user does not have permission to validate this action or the password supplied is incorrect.",
+                    "MessageBoxForm: Invalid Password The password you entered does not match the password for the current user.  Please try again.",
+                    "MessageBoxForm:  Object was signed successfully." }, dialogs.Others.Skip(1));
+                // listed signed by the user in the case note's Signature Manager
+                Tortara.Framework.WebAPI.Shared.DigitalSignature signature = null;
+                dialogs.On<Tortara.Framework.Forms.PopupDialog>(popup =>
+                {
+                    var manager = (SignatureManager)Part041Screens.Field<Tortara.Framework.Forms.SdiChildDoc>(popup, "popupDoc");
+                    signature = Part041Screens.Field<List<Tortara.Framework.WebAPI.Shared.DigitalSignature>>(manager, "_signatures").Single();
+                    popup.DialogResult = DialogResult.Cancel;
+                });
+                window.Form.ShowDialogDoc("Solsalio.Client.SignatureManager", "Signature Manager", 0, false, 0, 0,
+                    new Tortara.Framework.WebAPI.Shared.SignableEntity { SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.CaseNote, KeyId = 5 });
+                Assert.True(signature.Signed);
+                Assert.Equal("1", signature.SignedById);
             }
         }
 
