@@ -299,9 +299,10 @@ namespace Solsalio.Client
                 dsAcceptCellImageViewer = new Tortara.Framework.Common.Forms.Grid.ImageViewer(0, 0);
                
 				ArrayList arrayParameters = new ArrayList(); 
-				// The layout has 49 slots: 0–4 are fixed, 5–34 are the 30 drug slots, 35–40 are
-				// save fields, 41–42 are display-only, and 43–48 are documents and acceptability.
-				int noDrugs = 49;
+				// The layout has 50 slots: 0–4 are fixed, 5–34 are the 30 drug slots, 35–40 are
+				// save fields, 41–42 are display-only, 43–48 are documents and acceptability, and
+				// 49 is the date received.
+				int noDrugs = 50;
 				int noOfPref = 0;
 
 				// This preference limits how many screen results the procedure returns.
@@ -575,7 +576,7 @@ namespace Solsalio.Client
 
 				saveIndex++;
 
-				// Slots 43–48 set only a name, visibility and sometimes a display index. Their
+				// Slots 43–49 set only a name, visibility and sometimes a display index. Their
 				// other fields keep their default values.
 				this.columnInfo[48].columnDBName = "acceptable_status_overridden_by_user";
 				this.columnInfo[48].columnVisible = false;
@@ -634,6 +635,9 @@ namespace Solsalio.Client
 				this.columnInfo[47].columnDisplayIndex = 1;
 				this.columnInfo[47].columnLabel = "";
 				this.columnInfo[47].columnVisible = true;
+
+				this.columnInfo[49].columnDBName = "date_received";
+				this.columnInfo[49].columnVisible = false;
 
                 //Initialize grdDetails
 				grdDetails.BeginInit();

@@ -85,6 +85,8 @@ namespace Solsalio.Tests
 
             screen = Open("mnuOrders");
             Assert.Equal("45 mgs.", Get<Control>(screen, "txtCurrentDose").Text);
+            // the drug test results' columns are titled by position: none is shown under its raw name
+            Assert.DoesNotContain(Get<Xceed.Grid.GridControl>(screen, "grdDetails").Columns.Cast<Xceed.Grid.Column>(), c => c.Visible && c.Title.Contains("_"));
         }
 
         [Fact]
