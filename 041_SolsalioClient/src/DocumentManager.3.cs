@@ -736,13 +736,31 @@ namespace Solsalio.Client
         {
             #region Method Description
             //	Shows the documents RetrieveData read (its first table) in the grid; the row the grid
-            //	makes current is handled as any row change (its details and buttons).
+            //	makes current is handled as any row change (its details and buttons). The columns are
+            //	titled as Document Select Dialog titles the same document columns, with the expiration
+            //	date this screen sets; the others (ids and codes) stay hidden.
             #endregion
             string CALLING_METHOD = "BindGrid";
             try
             {
                 if (dsMain != null && dsMain.Tables.Count > 0)
+                {
                     grdDocuments.DataSource = dsMain.Tables[0];
+                    string[] shown = { "create_date", "Linked Date", "document_type_description", "Document Type", "document_subtype_description", "Document Subtype",
+                        "doc_description", "Description", "doc_name", "Name", "linked_by_display_id", "Linked By", "is_secure", "Secure",
+                        "document_storage_db_name", "Database Name", "expiration_date", "Expiration Date" };
+                    grdDocuments.BeginInit();
+                    foreach (Xceed.Grid.Column column in grdDocuments.Columns)
+                        column.Visible = false;
+                    for (int i = 0; i < shown.Length; i += 2)
+                    {
+                        grdDocuments.Columns[shown[i]].Title = shown[i + 1];
+                        grdDocuments.Columns[shown[i]].VisibleIndex = i / 2 + 1;
+                        grdDocuments.Columns[shown[i]].Visible = true;
+                    }
+                    grdDocuments.EndInit();
+                    ResizeGridColumns(grdDocuments, "Description");
+                }
                 else
                     grdDocuments.DataSource = null;
             }
