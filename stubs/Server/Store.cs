@@ -13,7 +13,8 @@
 // record it writes. A join's "sets" copy properties a save is sent into others (an event's
 // item takes its first-item dates), its "apart" properties are not answered by routes (an event's attendees, read by their
 // procedure), a "from" with its own "columns" gives them whatever the record holds, on routes too (an event's type name);
-// a path through a list (no number) is its items' values, "List[text]" the text made of each item.
+// a path through a list (no number) is its items' values, "List[text]" the text made of each item; a column answers a
+// property a record holds as null as one it lacks (a composed one: a queue entry's drug/dose type).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -215,7 +216,7 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>Kept objects of a type whose properties equal the values the query names; those of a joined type also
-        /// under the join's column names they lack (the names other readers read them by), or their defaults. A type a join
+        /// under the join's column names they lack or hold as null (the names other readers read them by), or their defaults. A type a join
         /// names as its "read" is answered with the records of the join's type.</summary>
         public List<JObject> Find(string type, IDictionary<string, string> query)
         {
@@ -241,7 +242,7 @@ namespace Solsalio.ServerStandIn
                             record[join.PropertyOf(column)] = JToken.FromObject(value);
                 foreach (JObject record in found)
                     foreach (string column in join?.Columns.Keys.Concat(join.Defaults.Properties().Select(d => d.Name)) ?? Enumerable.Empty<string>())
-                        if ((record.Property(column, StringComparison.OrdinalIgnoreCase) == null || read && join.Columns.ContainsKey(column)) && (join.ValueOf(record, column) ?? join.Defaults[column]) is JToken value)
+                        if ((record.Property(column, StringComparison.OrdinalIgnoreCase)?.Value.Type is null or JTokenType.Null || read && join.Columns.ContainsKey(column)) && (join.ValueOf(record, column) ?? join.Defaults[column]) is JToken value)
                             record[column] = value.DeepClone();
                 // a join's "split": a list (a DataSet's table) made of a text the record holds, a row of each ','-separated item, its
                 // ';'-separated values under the columns named (a money amount, "$33.15", its number) beside the split's defaults

@@ -80,6 +80,9 @@ namespace Solsalio.Tests
                 .Cast<Tortara.Framework.WebAPI.Shared.Queuing.DosingQueueEntry>().Single().PatientID);
             Assert.Equal("Liquid", Find<Control>(queue, "lblDrugDoseType1").Text);
             Assert.Equal("1000", Find<Control>(queue, "lblDoseAmt1").Text);
+            // its row shows the patient's dose amount and drug/dose type, joined from the dose information
+            Xceed.Grid.DataRow row = Find<Xceed.Grid.GridControl>(queue, "grdDosingQueue").DataRows.Cast<Xceed.Grid.DataRow>().Single();
+            Assert.Equal(new[] { "45", "Methadone Liquid" }, new[] { "SplitDoseAmounts", "DrugDoseType" }.Select(c => Convert.ToString(row.Cells[c].Value)));
             // a double click on the patient's row opens Dose Patient on the patient
             typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find<Xceed.Grid.GridControl>(queue, "grdDosingQueue"), new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
             screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
