@@ -914,7 +914,6 @@ namespace Solsalio.Common.Forms
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(233, 163);
-            this.ControlBox = false;
             this.Controls.Add(this.nPanel2);
             this.Controls.Add(this.nPanel1);
             this.Controls.Add(this.lblCurrentDisplayIDVal);
@@ -924,6 +923,7 @@ namespace Solsalio.Common.Forms
             this.Name = "BaseValidationForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "BaseValidationForm";
+            this.ControlBox = false;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.BaseValidationForm_FormClosing);
             this.Load += new System.EventHandler(this.BaseValidationForm_Load);
             this.nPanel1.ResumeLayout(false);

@@ -217,7 +217,6 @@ namespace Tortara.Framework.Forms
 			this.AutoSize = true;
 			this.BackColor = System.Drawing.Color.WhiteSmoke;
 			this.ClientSize = new System.Drawing.Size(273, 35);
-			this.ControlBox = false;
 			this.Controls.Add(this.btnOK);
 			this.Controls.Add(this.dteCalendar);
 			this.Controls.Add(this.lblDisplayText);
@@ -225,6 +224,7 @@ namespace Tortara.Framework.Forms
 			this.Name = CLASS_NAME;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = CLASS_NAME;
+			this.ControlBox = false;
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -637,7 +637,6 @@ namespace Tortara.Framework.Forms {
 			BackColor = Color.WhiteSmoke;
 			CancelButton = btnCancel;
 			ClientSize = new Size(391, 186);
-			ControlBox = false;
 			Controls.Add(btnCancel);
 			Controls.Add(btnOk);
 			Controls.Add(grpPassword);
@@ -645,6 +644,7 @@ namespace Tortara.Framework.Forms {
 			Name = "BasePasswordChangeForm";
 			StartPosition = FormStartPosition.CenterParent;
 			Text = "Change Password";
+			ControlBox = false;
 			this.grpPassword.ResumeLayout(false);
 			this.grpPassword.PerformLayout();
 			ResumeLayout(false);

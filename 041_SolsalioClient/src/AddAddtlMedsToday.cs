@@ -444,7 +444,6 @@ namespace Solsalio.Client
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(257, 144);
-            this.ControlBox = false;
             this.Controls.Add(this.lblRequired);
             this.Controls.Add(this.lblUnits);
             this.Controls.Add(this.lblDoseType);
@@ -461,6 +460,7 @@ namespace Solsalio.Client
             this.Name = "AddAddtlMedsToday";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Add Additional Medications For Today";
+            this.ControlBox = false;
             this.ResumeLayout(false);
             this.PerformLayout();
 

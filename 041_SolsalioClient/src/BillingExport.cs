@@ -700,7 +700,6 @@ namespace Solsalio.Client
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(428, 294);
-            this.ControlBox = false;
             this.Controls.Add(this.clbExportServices);
             this.Controls.Add(this.lblRequired);
             this.Controls.Add(this.lblServices);
@@ -722,6 +721,7 @@ namespace Solsalio.Client
             this.Name = "BillingExport";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Billing Export";
+            this.ControlBox = false;
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -800,7 +800,6 @@ namespace Solsalio.Client
 			this.BackColor = System.Drawing.Color.WhiteSmoke;
 			this.CancelButton = this.btnSkip;
 			this.ClientSize = new System.Drawing.Size(950, 285);
-			this.ControlBox = false;
 			this.Controls.Add(this.btnDispense);
 			this.Controls.Add(this.btnSkip);
 			this.Controls.Add(this.btnAddMedsForToday);
@@ -813,6 +812,7 @@ namespace Solsalio.Client
 			this.ShowIcon = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Dispense Other Medications";
+			this.ControlBox = false;
 			((System.ComponentModel.ISupportInitialize)(this.grdOtherMedications)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataRowTemplate1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.columnManagerRow1)).EndInit();

@@ -1154,7 +1154,6 @@ namespace Solsalio.Client
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(791, 425);
-            this.ControlBox = false;
             this.Controls.Add(this.lblRequired);
             this.Controls.Add(this.btnBack);
             this.Controls.Add(this.btnNext);
@@ -1168,6 +1167,7 @@ namespace Solsalio.Client
             this.Name = "DosingExceptions";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Dosing Exceptions";
+            this.ControlBox = false;
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DosingExceptions_KeyDown);
             this.TCExceptions.ResumeLayout(false);
             this.tabExceptionType.ResumeLayout(false);

@@ -401,7 +401,6 @@ namespace Solsalio.Client
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(336, 134);
-            this.ControlBox = false;
             this.Controls.Add(this.txtEmptiesReturning);
             this.Controls.Add(this.lblTotalOutstanding);
             this.Controls.Add(this.nLabel6);
@@ -417,6 +416,7 @@ namespace Solsalio.Client
             this.Name = "EmptyReturns";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Empty Returns";
+            this.ControlBox = false;
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -380,7 +380,6 @@ namespace Solsalio.Client
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(292, 143);
-            this.ControlBox = false;
             this.Controls.Add(this.txtMaxValue);
             this.Controls.Add(this.txtTestValue);
             this.Controls.Add(this.txtMinValue);
@@ -398,6 +397,7 @@ namespace Solsalio.Client
             this.Name = "HealthScreenTestAddEdit";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Health Screen Test Add/Edit";
+            this.ControlBox = false;
             this.ResumeLayout(false);
 
         }

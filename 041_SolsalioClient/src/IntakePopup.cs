@@ -1958,7 +1958,6 @@ namespace Solsalio.Client
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(284, 474);
-			this.ControlBox = false;
 			this.Controls.Add(this.grpDoseSchedule);
 			this.Controls.Add(this.grpIntakeInfo);
 			this.Controls.Add(this.lblRequired);
@@ -1968,6 +1967,7 @@ namespace Solsalio.Client
 			this.Name = "IntakePopup";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Intake Information";
+			this.ControlBox = false;
 			this.grpIntakeInfo.ResumeLayout(false);
 			this.grpReturningPatient.ResumeLayout(false);
 			this.grpDoseSchedule.ResumeLayout(false);

@@ -443,7 +443,6 @@ namespace Solsalio.Client
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.WhiteSmoke;
 			this.ClientSize = new System.Drawing.Size(473, 441);
-			this.ControlBox = false;
 			this.Controls.Add(this.picBackground);
 			this.picBackground.Controls.Add(this.nButton2);
 			this.picBackground.Controls.Add(this.nButton1);
@@ -461,6 +460,7 @@ namespace Solsalio.Client
 			this.Name = "Registration";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Register Solsalio";
+			this.ControlBox = false;
 			((System.ComponentModel.ISupportInitialize)(this.imgLogo)).EndInit();
 			this.nPanel1.ResumeLayout(false);
 			this.nPanel2.ResumeLayout(false);

@@ -24,11 +24,11 @@ namespace Solsalio.Client
             this.closeTimer.Tick += new EventHandler(this.closeTimer_Tick);
 
             this.ClientSize = new Size(360, 90);
-            this.ControlBox = false;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Pump Status";
+            this.ControlBox = false;
             this.Controls.Add(this.lblStatus);
         }
 

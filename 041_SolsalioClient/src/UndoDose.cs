@@ -1135,7 +1135,6 @@ namespace Solsalio.Client
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.WhiteSmoke;
 			this.ClientSize = new System.Drawing.Size(751, 255);
-			this.ControlBox = false;
 			this.Controls.Add(this.grpComments);
 			this.Controls.Add(this.lblRequired);
 			this.Controls.Add(this.btnClose);
@@ -1148,6 +1147,7 @@ namespace Solsalio.Client
 			this.Name = "UndoDose";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Undo Dose";
+			this.ControlBox = false;
 			this.Load += new System.EventHandler(this.UndoDose_Load);
 			this.grpTodaysDoses.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.grdDoses)).EndInit();

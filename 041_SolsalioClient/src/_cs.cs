@@ -508,7 +508,6 @@ namespace Solsalio.Client
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(296, 426);
-            this.ControlBox = false;
             this.Controls.Add(this.ctrlDosingSummary);
             this.Controls.Add(this.btnUndo);
             this.Controls.Add(this.btnOK);
@@ -520,6 +519,7 @@ namespace Solsalio.Client
             this.Name = "DoseSuccess";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Patient Dose Completed Successfully";
+            this.ControlBox = false;
             this.grpDoseInformation.ResumeLayout(false);
             this.grpDoseInformation.PerformLayout();
             this.ResumeLayout(false);
