@@ -321,7 +321,7 @@ namespace Solsalio.Client {
             // gbBillingCriteria
             // 
             this.gbBillingCriteria.Dock = System.Windows.Forms.DockStyle.Top;
-            this.gbBillingCriteria.Height = 85;
+            this.gbBillingCriteria.Size = new System.Drawing.Size(784, 85);
             this.gbBillingCriteria.Controls.Add(this.lblBillingProgram);
             this.gbBillingCriteria.Controls.Add(this.cboBillingProgram);
             this.gbBillingCriteria.Controls.Add(this.lblBillingProvider);
@@ -346,35 +346,35 @@ namespace Solsalio.Client {
             // 
             // cboBillingProgram
             // 
-            this.cboBillingProgram.Location = new System.Drawing.Point(118, 20);
-            this.cboBillingProgram.Size = new System.Drawing.Size(170, 22);
+            this.cboBillingProgram.Location = new System.Drawing.Point(110, 20);
+            this.cboBillingProgram.Size = new System.Drawing.Size(160, 22);
             this.cboBillingProgram.Name = "cboBillingProgram";
             // 
             // lblBillingProvider
             // 
             this.lblBillingProvider.AutoSize = true;
-            this.lblBillingProvider.Location = new System.Drawing.Point(296, 24);
+            this.lblBillingProvider.Location = new System.Drawing.Point(280, 24);
             this.lblBillingProvider.Name = "lblBillingProvider";
             this.lblBillingProvider.Text = "Provider:";
             // 
             // cboBillingProvider
             // 
-            this.cboBillingProvider.Location = new System.Drawing.Point(404, 20);
-            this.cboBillingProvider.Size = new System.Drawing.Size(170, 22);
+            this.cboBillingProvider.Location = new System.Drawing.Point(335, 20);
+            this.cboBillingProvider.Size = new System.Drawing.Size(160, 22);
             this.cboBillingProvider.Name = "cboBillingProvider";
             this.cboBillingProvider.SelectedIndexChanged += new System.EventHandler(this.cboBillingProvider_SelectedIndexChanged);
             // 
             // lblServiceCode
             // 
             this.lblServiceCode.AutoSize = true;
-            this.lblServiceCode.Location = new System.Drawing.Point(582, 24);
+            this.lblServiceCode.Location = new System.Drawing.Point(505, 24);
             this.lblServiceCode.Name = "lblServiceCode";
             this.lblServiceCode.Text = "Service Code:";
             // 
             // cboServiceCode
             // 
-            this.cboServiceCode.Location = new System.Drawing.Point(690, 20);
-            this.cboServiceCode.Size = new System.Drawing.Size(170, 22);
+            this.cboServiceCode.Location = new System.Drawing.Point(580, 20);
+            this.cboServiceCode.Size = new System.Drawing.Size(160, 22);
             this.cboServiceCode.Name = "cboServiceCode";
             // 
             // lblMonthofService
@@ -386,26 +386,27 @@ namespace Solsalio.Client {
             // 
             // cboMonthsService
             // 
-            this.cboMonthsService.Location = new System.Drawing.Point(118, 50);
-            this.cboMonthsService.Size = new System.Drawing.Size(170, 22);
+            this.cboMonthsService.Location = new System.Drawing.Point(110, 50);
+            this.cboMonthsService.Size = new System.Drawing.Size(160, 22);
             this.cboMonthsService.Name = "cboMonthsService";
             // 
             // lblYearService
             // 
             this.lblYearService.AutoSize = true;
-            this.lblYearService.Location = new System.Drawing.Point(296, 54);
+            this.lblYearService.Location = new System.Drawing.Point(280, 54);
             this.lblYearService.Name = "lblYearService";
             this.lblYearService.Text = "Year:";
             // 
             // ntxtYearService
             // 
-            this.ntxtYearService.Location = new System.Drawing.Point(404, 50);
+            this.ntxtYearService.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.ntxtYearService.Location = new System.Drawing.Point(335, 50);
             this.ntxtYearService.Size = new System.Drawing.Size(60, 22);
             this.ntxtYearService.Name = "ntxtYearService";
             // 
             // btnGenerate
             // 
-            this.btnGenerate.Location = new System.Drawing.Point(472, 50);
+            this.btnGenerate.Location = new System.Drawing.Point(405, 50);
             this.btnGenerate.Size = new System.Drawing.Size(100, 22);
             this.btnGenerate.Name = "btnGenerate";
             this.btnGenerate.Text = "&Generate";
@@ -413,7 +414,7 @@ namespace Solsalio.Client {
             // 
             // btnViewExisting
             // 
-            this.btnViewExisting.Location = new System.Drawing.Point(580, 50);
+            this.btnViewExisting.Location = new System.Drawing.Point(513, 50);
             this.btnViewExisting.Size = new System.Drawing.Size(100, 22);
             this.btnViewExisting.Name = "btnViewExisting";
             this.btnViewExisting.Text = "&View Existing";
@@ -422,6 +423,7 @@ namespace Solsalio.Client {
             // gbBillableItems
             // 
             this.gbBillableItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbBillableItems.Size = new System.Drawing.Size(784, 215);
             this.gbBillableItems.Controls.Add(this.grdMain);
             this.gbBillableItems.Controls.Add(this.btnAdd);
             this.gbBillableItems.Controls.Add(this.btnEdit);
@@ -444,7 +446,7 @@ namespace Solsalio.Client {
             this.grdMain.DataRowTemplate = this.dataRowTemplate1;
             this.grdMain.FixedHeaderRows.Add(this.columnManagerRow1);
             this.grdMain.Location = new System.Drawing.Point(10, 20);
-            this.grdMain.Size = new System.Drawing.Size(860, 198);
+            this.grdMain.Size = new System.Drawing.Size(764, 128);
             this.grdMain.Name = "grdMain";
             this.grdMain.CurrentRowChanged += new System.EventHandler(this.grdMain_CurrentRowChanged);
             this.grdMain.DataRowsChanged += new System.EventHandler(this.grdMain_DataRowsChanged);
@@ -452,7 +454,7 @@ namespace Solsalio.Client {
             // btnAdd
             // 
             this.btnAdd.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnAdd.Location = new System.Drawing.Point(10, 250);
+            this.btnAdd.Location = new System.Drawing.Point(10, 180);
             this.btnAdd.Size = new System.Drawing.Size(90, 22);
             this.btnAdd.Name = "btnAdd";
             this.btnAdd.Text = "&Add";
@@ -461,7 +463,7 @@ namespace Solsalio.Client {
             // btnEdit
             // 
             this.btnEdit.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnEdit.Location = new System.Drawing.Point(108, 250);
+            this.btnEdit.Location = new System.Drawing.Point(105, 180);
             this.btnEdit.Size = new System.Drawing.Size(90, 22);
             this.btnEdit.Name = "btnEdit";
             this.btnEdit.Text = "&Edit";
@@ -470,7 +472,7 @@ namespace Solsalio.Client {
             // btnSave
             // 
             this.btnSave.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnSave.Location = new System.Drawing.Point(206, 250);
+            this.btnSave.Location = new System.Drawing.Point(200, 180);
             this.btnSave.Size = new System.Drawing.Size(90, 22);
             this.btnSave.Name = "btnSave";
             this.btnSave.Text = "&Save";
@@ -479,7 +481,7 @@ namespace Solsalio.Client {
             // btnDeleteItem
             // 
             this.btnDeleteItem.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnDeleteItem.Location = new System.Drawing.Point(304, 250);
+            this.btnDeleteItem.Location = new System.Drawing.Point(295, 180);
             this.btnDeleteItem.Size = new System.Drawing.Size(90, 22);
             this.btnDeleteItem.Name = "btnDeleteItem";
             this.btnDeleteItem.Text = "&Delete Item";
@@ -488,7 +490,7 @@ namespace Solsalio.Client {
             // btnDeleteAll
             // 
             this.btnDeleteAll.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnDeleteAll.Location = new System.Drawing.Point(402, 250);
+            this.btnDeleteAll.Location = new System.Drawing.Point(390, 180);
             this.btnDeleteAll.Size = new System.Drawing.Size(90, 22);
             this.btnDeleteAll.Name = "btnDeleteAll";
             this.btnDeleteAll.Text = "Delete A&ll";
@@ -497,7 +499,7 @@ namespace Solsalio.Client {
             // btnSaveAll
             // 
             this.btnSaveAll.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnSaveAll.Location = new System.Drawing.Point(500, 250);
+            this.btnSaveAll.Location = new System.Drawing.Point(485, 180);
             this.btnSaveAll.Size = new System.Drawing.Size(90, 22);
             this.btnSaveAll.Name = "btnSaveAll";
             this.btnSaveAll.Text = "Save A&ll";
@@ -506,7 +508,7 @@ namespace Solsalio.Client {
             // btnClear
             // 
             this.btnClear.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnClear.Location = new System.Drawing.Point(598, 250);
+            this.btnClear.Location = new System.Drawing.Point(580, 180);
             this.btnClear.Size = new System.Drawing.Size(90, 22);
             this.btnClear.Name = "btnClear";
             this.btnClear.Text = "C&lear";
@@ -515,7 +517,7 @@ namespace Solsalio.Client {
             // btnClose
             // 
             this.btnClose.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnClose.Location = new System.Drawing.Point(696, 250);
+            this.btnClose.Location = new System.Drawing.Point(675, 180);
             this.btnClose.Size = new System.Drawing.Size(90, 22);
             this.btnClose.Name = "btnClose";
             this.btnClose.Text = "&Close";
@@ -525,7 +527,7 @@ namespace Solsalio.Client {
             // 
             this.lblTotalUnits.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.lblTotalUnits.AutoSize = true;
-            this.lblTotalUnits.Location = new System.Drawing.Point(500, 228);
+            this.lblTotalUnits.Location = new System.Drawing.Point(470, 156);
             this.lblTotalUnits.Name = "lblTotalUnits";
             this.lblTotalUnits.Text = "Total Units";
             // 
@@ -533,7 +535,7 @@ namespace Solsalio.Client {
             // 
             this.lblTotalUnitsVal.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.lblTotalUnitsVal.AutoSize = true;
-            this.lblTotalUnitsVal.Location = new System.Drawing.Point(578, 228);
+            this.lblTotalUnitsVal.Location = new System.Drawing.Point(540, 156);
             this.lblTotalUnitsVal.Name = "lblTotalUnitsVal";
             this.lblTotalUnitsVal.Text = "";
             // 
@@ -541,7 +543,7 @@ namespace Solsalio.Client {
             // 
             this.lblTotalDollars.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.lblTotalDollars.AutoSize = true;
-            this.lblTotalDollars.Location = new System.Drawing.Point(646, 228);
+            this.lblTotalDollars.Location = new System.Drawing.Point(610, 156);
             this.lblTotalDollars.Name = "lblTotalDollars";
             this.lblTotalDollars.Text = "Total Claimed";
             // 
@@ -549,14 +551,14 @@ namespace Solsalio.Client {
             // 
             this.lblTotalDollarsVal.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.lblTotalDollarsVal.AutoSize = true;
-            this.lblTotalDollarsVal.Location = new System.Drawing.Point(734, 228);
+            this.lblTotalDollarsVal.Location = new System.Drawing.Point(690, 156);
             this.lblTotalDollarsVal.Name = "lblTotalDollarsVal";
             this.lblTotalDollarsVal.Text = "";
             // 
             // gbBillingDetail
             // 
             this.gbBillingDetail.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.gbBillingDetail.Height = 190;
+            this.gbBillingDetail.Size = new System.Drawing.Size(784, 190);
             this.gbBillingDetail.Controls.Add(this.pnlDetails);
             this.gbBillingDetail.Name = "gbBillingDetail";
             this.gbBillingDetail.Text = "Billing Detail";
@@ -601,20 +603,21 @@ namespace Solsalio.Client {
             // lblpatient_id
             // 
             this.lblpatient_id.AutoSize = true;
-            this.lblpatient_id.Location = new System.Drawing.Point(10, 12);
+            this.lblpatient_id.Location = new System.Drawing.Point(8, 12);
             this.lblpatient_id.Name = "lblpatient_id";
             this.lblpatient_id.Text = "Patient ID:";
             // 
             // txtPatientId
             // 
-            this.txtPatientId.Location = new System.Drawing.Point(118, 8);
-            this.txtPatientId.Size = new System.Drawing.Size(120, 22);
+            this.txtPatientId.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.txtPatientId.Location = new System.Drawing.Point(98, 8);
+            this.txtPatientId.Size = new System.Drawing.Size(100, 22);
             this.txtPatientId.Name = "txtPatientId";
             this.txtPatientId.LostFocus += new System.EventHandler(this.txtPatientId_LostFocus);
             // 
             // btnPatientSearch
             // 
-            this.btnPatientSearch.Location = new System.Drawing.Point(246, 8);
+            this.btnPatientSearch.Location = new System.Drawing.Point(204, 8);
             this.btnPatientSearch.Size = new System.Drawing.Size(25, 22);
             this.btnPatientSearch.Name = "btnPatientSearch";
             this.btnPatientSearch.Text = "...";
@@ -623,7 +626,7 @@ namespace Solsalio.Client {
             // lblInvalidPatient
             // 
             this.lblInvalidPatient.AutoSize = true;
-            this.lblInvalidPatient.Location = new System.Drawing.Point(279, 12);
+            this.lblInvalidPatient.Location = new System.Drawing.Point(235, 12);
             this.lblInvalidPatient.Name = "lblInvalidPatient";
             this.lblInvalidPatient.Text = "Invalid Patient";
             this.lblInvalidPatient.Visible = false;
@@ -631,13 +634,14 @@ namespace Solsalio.Client {
             // lblCID
             // 
             this.lblCID.AutoSize = true;
-            this.lblCID.Location = new System.Drawing.Point(387, 12);
+            this.lblCID.Location = new System.Drawing.Point(508, 12);
             this.lblCID.Name = "lblCID";
             this.lblCID.Text = "CID:";
             // 
             // txtCID
             // 
-            this.txtCID.Location = new System.Drawing.Point(495, 8);
+            this.txtCID.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.txtCID.Location = new System.Drawing.Point(598, 8);
             this.txtCID.Size = new System.Drawing.Size(120, 22);
             this.txtCID.Name = "txtCID";
             this.txtCID.Leave += new System.EventHandler(this.txtCID_Leave);
@@ -645,111 +649,113 @@ namespace Solsalio.Client {
             // lblGender
             // 
             this.lblGender.AutoSize = true;
-            this.lblGender.Location = new System.Drawing.Point(10, 42);
+            this.lblGender.Location = new System.Drawing.Point(8, 42);
             this.lblGender.Name = "lblGender";
             this.lblGender.Text = "Gender:";
             // 
             // cboGender
             // 
-            this.cboGender.Location = new System.Drawing.Point(118, 38);
-            this.cboGender.Size = new System.Drawing.Size(170, 22);
+            this.cboGender.Location = new System.Drawing.Point(98, 38);
+            this.cboGender.Size = new System.Drawing.Size(150, 22);
             this.cboGender.Name = "cboGender";
             this.cboGender.SelectedValueChanged += new System.EventHandler(this.cboGender_SelectedValueChanged);
             // 
             // lblRace
             // 
             this.lblRace.AutoSize = true;
-            this.lblRace.Location = new System.Drawing.Point(296, 42);
+            this.lblRace.Location = new System.Drawing.Point(258, 42);
             this.lblRace.Name = "lblRace";
             this.lblRace.Text = "Race:";
             // 
             // cboRace
             // 
-            this.cboRace.Location = new System.Drawing.Point(404, 38);
-            this.cboRace.Size = new System.Drawing.Size(170, 22);
+            this.cboRace.Location = new System.Drawing.Point(348, 38);
+            this.cboRace.Size = new System.Drawing.Size(150, 22);
             this.cboRace.Name = "cboRace";
             this.cboRace.SelectedValueChanged += new System.EventHandler(this.cboRace_SelectedValueChanged);
             // 
             // lblclaim_id
             // 
             this.lblclaim_id.AutoSize = true;
-            this.lblclaim_id.Location = new System.Drawing.Point(582, 42);
+            this.lblclaim_id.Location = new System.Drawing.Point(508, 42);
             this.lblclaim_id.Name = "lblclaim_id";
             this.lblclaim_id.Text = "Claim ID:";
             this.lblclaim_id.Click += new System.EventHandler(this.lblclaim_id_Click);
             // 
             // txtClaimId
             // 
-            this.txtClaimId.Location = new System.Drawing.Point(690, 38);
+            this.txtClaimId.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.txtClaimId.Location = new System.Drawing.Point(598, 38);
             this.txtClaimId.Size = new System.Drawing.Size(120, 22);
             this.txtClaimId.Name = "txtClaimId";
             // 
             // lblCounseloridnum
             // 
             this.lblCounseloridnum.AutoSize = true;
-            this.lblCounseloridnum.Location = new System.Drawing.Point(10, 72);
+            this.lblCounseloridnum.Location = new System.Drawing.Point(8, 72);
             this.lblCounseloridnum.Name = "lblCounseloridnum";
             this.lblCounseloridnum.Text = "Counselor ID:";
             // 
             // txtCounselorId
             // 
-            this.txtCounselorId.Location = new System.Drawing.Point(118, 68);
-            this.txtCounselorId.Size = new System.Drawing.Size(120, 22);
+            this.txtCounselorId.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.txtCounselorId.Location = new System.Drawing.Point(98, 68);
+            this.txtCounselorId.Size = new System.Drawing.Size(100, 22);
             this.txtCounselorId.Name = "txtCounselorId";
             this.txtCounselorId.Leave += new System.EventHandler(this.txtCounselorId_Leave);
             // 
             // lblServiceFunction
             // 
             this.lblServiceFunction.AutoSize = true;
-            this.lblServiceFunction.Location = new System.Drawing.Point(246, 72);
+            this.lblServiceFunction.Location = new System.Drawing.Point(258, 72);
             this.lblServiceFunction.Name = "lblServiceFunction";
             this.lblServiceFunction.Text = "Service Function:";
             // 
             // cboServiceFunction
             // 
-            this.cboServiceFunction.Location = new System.Drawing.Point(354, 68);
-            this.cboServiceFunction.Size = new System.Drawing.Size(170, 22);
+            this.cboServiceFunction.Location = new System.Drawing.Point(348, 68);
+            this.cboServiceFunction.Size = new System.Drawing.Size(150, 22);
             this.cboServiceFunction.Name = "cboServiceFunction";
             this.cboServiceFunction.SelectedIndexChanged += new System.EventHandler(this.cboServiceFunction_SelectedIndexChanged);
             // 
             // lblDiagnosticCode
             // 
             this.lblDiagnosticCode.AutoSize = true;
-            this.lblDiagnosticCode.Location = new System.Drawing.Point(532, 72);
+            this.lblDiagnosticCode.Location = new System.Drawing.Point(508, 72);
             this.lblDiagnosticCode.Name = "lblDiagnosticCode";
             this.lblDiagnosticCode.Text = "Diagnostic Code:";
             // 
             // cboDiagnosticCode
             // 
-            this.cboDiagnosticCode.Location = new System.Drawing.Point(640, 68);
-            this.cboDiagnosticCode.Size = new System.Drawing.Size(170, 22);
+            this.cboDiagnosticCode.Location = new System.Drawing.Point(598, 68);
+            this.cboDiagnosticCode.Size = new System.Drawing.Size(150, 22);
             this.cboDiagnosticCode.Name = "cboDiagnosticCode";
             this.cboDiagnosticCode.SelectedValueChanged += new System.EventHandler(this.cboDiagnosticCode_SelectedValueChanged);
             // 
             // lblDischarge
             // 
             this.lblDischarge.AutoSize = true;
-            this.lblDischarge.Location = new System.Drawing.Point(10, 102);
+            this.lblDischarge.Location = new System.Drawing.Point(8, 102);
             this.lblDischarge.Name = "lblDischarge";
             this.lblDischarge.Text = "Discharge:";
             // 
             // cboDischarge
             // 
-            this.cboDischarge.Location = new System.Drawing.Point(118, 98);
-            this.cboDischarge.Size = new System.Drawing.Size(170, 22);
+            this.cboDischarge.Location = new System.Drawing.Point(98, 98);
+            this.cboDischarge.Size = new System.Drawing.Size(150, 22);
             this.cboDischarge.Name = "cboDischarge";
             this.cboDischarge.SelectedIndexChanged += new System.EventHandler(this.cboDischarge_SelectedIndexChanged);
             // 
             // lblDaysofService
             // 
             this.lblDaysofService.AutoSize = true;
-            this.lblDaysofService.Location = new System.Drawing.Point(296, 102);
+            this.lblDaysofService.Location = new System.Drawing.Point(258, 102);
             this.lblDaysofService.Name = "lblDaysofService";
             this.lblDaysofService.Text = "Days of Service:";
             // 
             // updDaysService1
             // 
-            this.updDaysService1.Location = new System.Drawing.Point(404, 98);
+            this.updDaysService1.Location = new System.Drawing.Point(348, 98);
             this.updDaysService1.Size = new System.Drawing.Size(50, 22);
             this.updDaysService1.Name = "updDaysService1";
             this.updDaysService1.ValueChanged += new System.EventHandler(this.updDaysService1_ValueChanged);
@@ -757,13 +763,13 @@ namespace Solsalio.Client {
             // nLabel1
             // 
             this.nLabel1.AutoSize = true;
-            this.nLabel1.Location = new System.Drawing.Point(462, 102);
+            this.nLabel1.Location = new System.Drawing.Point(404, 102);
             this.nLabel1.Name = "nLabel1";
             this.nLabel1.Text = "to";
             // 
             // updDaysService2
             // 
-            this.updDaysService2.Location = new System.Drawing.Point(490, 98);
+            this.updDaysService2.Location = new System.Drawing.Point(424, 98);
             this.updDaysService2.Size = new System.Drawing.Size(50, 22);
             this.updDaysService2.Name = "updDaysService2";
             this.updDaysService2.ValueChanged += new System.EventHandler(this.updDaysService2_ValueChanged);
@@ -771,13 +777,13 @@ namespace Solsalio.Client {
             // lblUnitsService
             // 
             this.lblUnitsService.AutoSize = true;
-            this.lblUnitsService.Location = new System.Drawing.Point(10, 132);
+            this.lblUnitsService.Location = new System.Drawing.Point(8, 132);
             this.lblUnitsService.Name = "lblUnitsService";
             this.lblUnitsService.Text = "Units of Service:";
             // 
             // updUnitsService
             // 
-            this.updUnitsService.Location = new System.Drawing.Point(118, 128);
+            this.updUnitsService.Location = new System.Drawing.Point(98, 128);
             this.updUnitsService.Size = new System.Drawing.Size(50, 22);
             this.updUnitsService.Name = "updUnitsService";
             this.updUnitsService.ValueChanged += new System.EventHandler(this.updUnitsService_ValueChanged);
@@ -785,26 +791,28 @@ namespace Solsalio.Client {
             // lbldollars_claimed
             // 
             this.lbldollars_claimed.AutoSize = true;
-            this.lbldollars_claimed.Location = new System.Drawing.Point(176, 132);
+            this.lbldollars_claimed.Location = new System.Drawing.Point(258, 132);
             this.lbldollars_claimed.Name = "lbldollars_claimed";
             this.lbldollars_claimed.Text = "$ Claimed:";
             // 
             // txtDollarsClaimed
             // 
-            this.txtDollarsClaimed.Location = new System.Drawing.Point(284, 128);
-            this.txtDollarsClaimed.Size = new System.Drawing.Size(60, 22);
+            this.txtDollarsClaimed.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.txtDollarsClaimed.Location = new System.Drawing.Point(348, 128);
+            this.txtDollarsClaimed.Size = new System.Drawing.Size(70, 22);
             this.txtDollarsClaimed.Name = "txtDollarsClaimed";
             // 
             // lblGoodCause
             // 
             this.lblGoodCause.AutoSize = true;
-            this.lblGoodCause.Location = new System.Drawing.Point(352, 132);
+            this.lblGoodCause.Location = new System.Drawing.Point(508, 132);
             this.lblGoodCause.Name = "lblGoodCause";
             this.lblGoodCause.Text = "Good Cause:";
             // 
             // txtGoodCause
             // 
-            this.txtGoodCause.Location = new System.Drawing.Point(440, 128);
+            this.txtGoodCause.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.txtGoodCause.Location = new System.Drawing.Point(598, 128);
             this.txtGoodCause.Size = new System.Drawing.Size(40, 22);
             this.txtGoodCause.Name = "txtGoodCause";
             this.txtGoodCause.Leave += new System.EventHandler(this.txtGoodCause_Leave);
@@ -812,23 +820,24 @@ namespace Solsalio.Client {
             // lblDuplicate
             // 
             this.lblDuplicate.AutoSize = true;
-            this.lblDuplicate.Location = new System.Drawing.Point(488, 132);
+            this.lblDuplicate.Location = new System.Drawing.Point(648, 132);
             this.lblDuplicate.Name = "lblDuplicate";
             this.lblDuplicate.Text = "Duplicate:";
             // 
             // txtDuplicate
             // 
-            this.txtDuplicate.Location = new System.Drawing.Point(566, 128);
+            this.txtDuplicate.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.txtDuplicate.Location = new System.Drawing.Point(710, 128);
             this.txtDuplicate.Size = new System.Drawing.Size(40, 22);
             this.txtDuplicate.Name = "txtDuplicate";
             this.txtDuplicate.Leave += new System.EventHandler(this.txtDuplicate_Leave);
             // 
             // MediCalBilling
             // 
-            this.ClientSize = new System.Drawing.Size(884, 600);
-            this.Controls.Add(this.gbBillableItems);
-            this.Controls.Add(this.gbBillingDetail);
-            this.Controls.Add(this.gbBillingCriteria);
+            this.ClientSize = new System.Drawing.Size(788, 494);
+            this.pnlMain.Controls.Add(this.gbBillableItems);
+            this.pnlMain.Controls.Add(this.gbBillingDetail);
+            this.pnlMain.Controls.Add(this.gbBillingCriteria);
             this.Name = "MediCalBilling";
             this.Text = "Medi-Cal Billing";
             this.ResumeLayout(false);
