@@ -44,6 +44,22 @@ namespace Tortara.Framework.Controls
       get { return this._isDataLabel; }
       set { this._isDataLabel = value; }
     }
+
+    /// <summary>
+    /// A label shorter than its font's line (the forms' 11- and 12-pixel captions) shows its line cut at the
+    /// bottom, as a Label draws it in .NET; Mono's Label draws no text in it.
+    /// </summary>
+    protected override void OnPaint(PaintEventArgs e)
+    {
+      base.OnPaint(e);
+      if (this.ClientSize.Height < this.Font.Height && this.Text.Length > 0)
+      {
+        TextFormatFlags flags = TextFormatFlags.SingleLine | (this.UseMnemonic ? 0 : TextFormatFlags.NoPrefix)
+          | ((this.TextAlign & (ContentAlignment.TopCenter | ContentAlignment.MiddleCenter | ContentAlignment.BottomCenter)) != 0 ? TextFormatFlags.HorizontalCenter
+          : (this.TextAlign & (ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight)) != 0 ? TextFormatFlags.Right : TextFormatFlags.Left);
+        TextRenderer.DrawText(e.Graphics, this.Text, this.Font, this.ClientRectangle, this.Enabled ? this.ForeColor : SystemColors.GrayText, flags);
+      }
+    }
   }
   #endregion
 }     // Tortara.Framework.Controls

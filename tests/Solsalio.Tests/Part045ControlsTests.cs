@@ -132,6 +132,26 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void ACaptionShorterThanItsFontsLineStillShowsItsText()
+        {
+            using (var form = new Form())
+            {
+                // a 12-pixel caption of the forms' 8.25-point font (Waiting List's "Phone:")
+                var label = new NLabel { Text = "Phone:", Size = new Size(47, 12), BackColor = Color.White };
+                form.Controls.Add(label);
+                form.Show();
+                var shot = new Bitmap(label.Width, label.Height);
+                label.DrawToBitmap(shot, new Rectangle(Point.Empty, label.Size));
+
+                int ink = 0;
+                for (int x = 0; x < label.Width; x++)
+                    for (int y = 0; y < label.Height; y++)
+                        if (shot.GetPixel(x, y).ToArgb() != Color.White.ToArgb()) ink++;
+                Assert.True(ink > 10, "the caption's text is not drawn");
+            }
+        }
+
         /// <summary>
         /// A panel holding required and optional fields, one group box of radio buttons and a
         /// nested panel, each required field with its own label.
