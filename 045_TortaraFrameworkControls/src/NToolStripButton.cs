@@ -33,5 +33,16 @@ namespace Tortara.Framework.Controls
       get { return this._associatedMenuName; }
       set { this._associatedMenuName = value; }
     }
+
+    /// <summary>
+    /// The tool strip the button is added to, when left to its default font, takes the system's menu font
+    /// as .NET's does (Mono's takes its 11-point message box font); a font the form sets stays.
+    /// </summary>
+    protected override void OnOwnerChanged(System.EventArgs e)
+    {
+      base.OnOwnerChanged(e);
+      if (this.Owner != null && this.Owner.Font.Equals(SystemFonts.MessageBoxFont))
+        this.Owner.Font = SystemInformation.MenuFont;
+    }
   }
 }     // Tortara.Framework.Controls

@@ -152,6 +152,14 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void AToolBarOfNToolStripButtonsTakesTheMenuFont()
+        {
+            var bar = new ToolStrip();
+            bar.Items.AddRange(new ToolStripItem[] { new NToolStripButton { Text = "Save" }, new ToolStripSplitButton("Payments") });
+            Assert.Equal(SystemInformation.MenuFont.Size, bar.Items[1].Font.Size);
+        }
+
         /// <summary>
         /// A panel holding required and optional fields, one group box of radio buttons and a
         /// nested panel, each required field with its own label.
