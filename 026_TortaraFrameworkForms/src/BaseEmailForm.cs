@@ -491,28 +491,28 @@ namespace Tortara.Framework.Forms {
             // 
             this.linkPrevious.Anchor = AnchorStyles.None;
             this.linkPrevious.AssociatedLabel = null;
-            this.linkPrevious.Location = new System.Drawing.Point(190, 4);
+            this.linkPrevious.Location = new System.Drawing.Point(209, 4);
             this.linkPrevious.Name = "linkPrevious";
             this.linkPrevious.Required = false;
-            this.linkPrevious.Size = new System.Drawing.Size(80, 13);
+            this.linkPrevious.Size = new System.Drawing.Size(61, 13);
             this.linkPrevious.TabIndex = 11;
             this.linkPrevious.TabStop = true;
             this.linkPrevious.Text = "previous";
-            this.linkPrevious.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.linkPrevious.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.linkPrevious.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkPrevious_LinkClicked);
             // 
             // linkNext
             // 
             this.linkNext.Anchor = AnchorStyles.None;
             this.linkNext.AssociatedLabel = null;
-            this.linkNext.Location = new System.Drawing.Point(423, 4);
+            this.linkNext.Location = new System.Drawing.Point(439, 4);
             this.linkNext.Name = "linkNext";
             this.linkNext.Required = false;
-            this.linkNext.Size = new System.Drawing.Size(54, 13);
+            this.linkNext.Size = new System.Drawing.Size(38, 13);
             this.linkNext.TabIndex = 12;
             this.linkNext.TabStop = true;
             this.linkNext.Text = "next";
-            this.linkNext.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.linkNext.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.linkNext.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkNext_LinkClicked);
             // 
             // lblPageInfo
