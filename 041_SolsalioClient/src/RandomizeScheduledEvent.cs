@@ -581,14 +581,14 @@ namespace Solsalio.Client
             // lblPhase
             // 
             this.lblPhase.Location = new System.Drawing.Point(218, 15);
-            this.lblPhase.Size = new System.Drawing.Size(102, 13);
+            this.lblPhase.Size = new System.Drawing.Size(78, 13);
             this.lblPhase.TabIndex = 2;
             this.lblPhase.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             // 
             // lblCounselor
             // 
             this.lblCounselor.Location = new System.Drawing.Point(10, 15);
-            this.lblCounselor.Size = new System.Drawing.Size(102, 14);
+            this.lblCounselor.Size = new System.Drawing.Size(60, 14);
             this.lblCounselor.TabIndex = 0;
             this.lblCounselor.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             // 
@@ -612,7 +612,7 @@ namespace Solsalio.Client
             // lblSite
             // 
             this.lblSite.Location = new System.Drawing.Point(218, 35);
-            this.lblSite.Size = new System.Drawing.Size(102, 13);
+            this.lblSite.Size = new System.Drawing.Size(78, 13);
             this.lblSite.TabIndex = 6;
             this.lblSite.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             // 

@@ -264,7 +264,7 @@ namespace Solsalio.Client
             this.lblClinicGroup.Location = new System.Drawing.Point(381, 18);
             this.lblClinicGroup.Name = "lblClinicGroup";
             this.lblClinicGroup.Required = false;
-            this.lblClinicGroup.Size = new System.Drawing.Size(100, 13);
+            this.lblClinicGroup.Size = new System.Drawing.Size(67, 13);
             this.lblClinicGroup.TabIndex = 16;
             this.lblClinicGroup.Text = "Clinic Group:";
             // 
@@ -275,7 +275,7 @@ namespace Solsalio.Client
             this.lblCounselor.Location = new System.Drawing.Point(6, 18);
             this.lblCounselor.Name = "lblCounselor";
             this.lblCounselor.Required = false;
-            this.lblCounselor.Size = new System.Drawing.Size(100, 13);
+            this.lblCounselor.Size = new System.Drawing.Size(62, 13);
             this.lblCounselor.TabIndex = 17;
             this.lblCounselor.Text = "Counselor:";
             // 
