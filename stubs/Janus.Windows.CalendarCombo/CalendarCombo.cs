@@ -217,6 +217,13 @@ namespace Janus.Windows.CalendarCombo
             }
         }
 
+        /// <summary>A one-line date combo's size, a ComboBox's: 121 wide, its font's line and borders high (the
+        /// size a tool strip host or a form that sets none gives it).</summary>
+        protected override Size DefaultSize
+        {
+            get { return new Size(121, Font.Height + 8); }
+        }
+
         protected virtual void OnValueChanged(EventArgs e)
         {
             ValueChanged?.Invoke(this, e);
