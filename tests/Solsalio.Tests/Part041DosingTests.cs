@@ -180,6 +180,8 @@ namespace Solsalio.Tests
             CloseScreens();
             window.Open(window.MenuLeaves().Single(l => l.AccessibleName == "mnuOrderMesgApproval"));
             Assert.NotNull(listed);
+            // the columns the approval grid titles by position: patient ID, type, status, reason, full name
+            Assert.Equal(new object[] { "C-1010", "Specials", "Pending", "Holiday", "Approve, Ada" }, new[] { 2, 4, 6, 9, 12 }.Select(i => listed[i]));
 
             Order order = Task.Run(() => OrderServiceWrapper.GetOrder(Convert.ToInt32(listed["id"]))).Result;
             Assert.True(order.bApproved);
