@@ -14,7 +14,9 @@
 // item takes its first-item dates), its "apart" properties are not answered by routes (an event's attendees, read by their
 // procedure), a "from" with its own "columns" gives them whatever the record holds, on routes too (an event's type name);
 // a path through a list (no number) is its items' values, "List[text]" the text made of each item; a column answers a
-// property a record holds as null as one it lacks (a composed one: a queue entry's drug/dose type).
+// property a record holds as null as one it lacks (a composed one: a queue entry's drug/dose type). A column a "from" with its own
+// "columns" gives also selects the records by a parameter of its name (a health screen's other results by their screening's
+// patient); a procedure's seed "later" ({parameter: table}) answers from that table on when the parameter is sent other than 0.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -421,6 +423,11 @@ namespace Solsalio.ServerStandIn
                 }
                 else
                     answer = Shape(procedure);
+                // a seed's "later" ({parameter: table}): that parameter sent other than 0 makes the procedure answer from that table on
+                foreach (var later in (procedures.GetValueOrDefault(procedure)?["later"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+                    if (parameters.TryGetValue(later.Name.TrimStart('@'), out object sent) && !new[] { null, "", "0" }.Contains(Convert.ToString(sent)))
+                        for (int t = (int)later.Value; t > 0 && answer.Tables.Count > 1; t--)
+                            answer.Tables.RemoveAt(0);
                 answer.AcceptChanges();
                 return answer;
             }
@@ -520,11 +527,11 @@ namespace Solsalio.ServerStandIn
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
                 .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.Before.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key), Before: join.Before.ContainsKey(p.Key)))
-                .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column))).ToList();
+                .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column) || join.From.Any(s => s["columns"]?[f.Column] != null))).ToList();
             foreach (JObject record in records.Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString())))
             {
                 if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
-                    : Fits(join.ValueOf(record, f.Column), f.Value, f.Match, f.Before)))
+                    : Fits(join.ValueOf(record, f.Column) ?? JToken.FromObject(Pointed(join, from, record, f.Column) ?? DBNull.Value), f.Value, f.Match, f.Before)))
                     continue;
                 DataRow row = table.NewRow();
                 foreach (DataColumn column in table.Columns)

@@ -57,6 +57,34 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void AnOtherResultAddedToAHealthScreenIsListedUnderItsTest()
+        {
+            Part041Patients.AddAndSelect(window, server, "Olga", "Other", "K-2013");
+            Control screen = Open("mnuHealthScreen");
+            Click(screen, "btnNew_Click");
+            foreach (string combo in new[] { "cboHIV", "cboTB", "cboPregnancy", "cboRPR", "cboHepC", "cboCovidVaccine" })
+                Get<ComboBox>(screen, combo).SelectedIndex = 0;
+            var added = When<Form>(dialog =>
+            {
+                Get<ComboBox>(dialog, "cboTestTypes").SelectedValue = 9401;  // Blood Glucose, 70 to 140
+                Get<Control>(dialog, "txtTestValue").Text = "150";
+                Click(dialog, "btnSave_Click");
+            });
+            Click(screen, "btnAddNew_Click");
+            added.Check();
+            Click(screen, "btnSave_Click");
+            messages.None();
+
+            // the test's other results: its own list (the procedure called with the test's id) and under the test
+            screen = Open("mnuHealthScreen");
+            DataRow row = Get<DataSet>(screen, "dsOtherResults").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("Blood Glucose", row["TestName"]);
+            Assert.Equal(150m, row["test_value"]);
+            Assert.True((bool)row["out_of_range"]);
+            Assert.Equal(row["test_id"], Get<DataSet>(screen, "dsTestResults").Tables[1].Rows.Cast<DataRow>().Single()["test_id"]);
+        }
+
+        [Fact]
         public void ADrugScreenResultAddedIsListedForThePatient()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Dru", "Screen", "K-2002");
