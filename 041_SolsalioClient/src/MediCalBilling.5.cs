@@ -628,8 +628,13 @@ namespace Solsalio.Client
 			try
 			{
 				// A change of provider refills the service combos for the new provider together
-				// with the current program.
-				this.loadCombo();
+				// with the current program. While the form loads, binding the provider list changes
+				// its index before its value member is set (the value is then the whole item);
+				// InitForm fills the service combos once the lists are bound.
+				if (!this.isLoading)
+				{
+					this.loadCombo();
+				}
 			}
 			catch (TortaraException ne)
 			{
