@@ -1,0 +1,68 @@
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Solsalio.Client;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using Xunit;
+using static Solsalio.Tests.Part041BillingWindow;
+
+namespace Solsalio.Tests
+{
+    /// <summary>
+    /// 041 area E, Medi-Cal Billing: an entry added for a patient in a month's history is listed
+    /// in that history when the screen is opened again.
+    /// </summary>
+    public class Part041MediCalBillingTests : IClassFixture<Part041BillingWindow>
+    {
+        private readonly Part041BillingWindow billing;
+
+        public Part041MediCalBillingTests(Part041BillingWindow billing)
+        {
+            this.billing = billing;
+        }
+
+        /// <summary>Opens the screen and views the history of the program, provider and service
+        /// code chosen (the month and year the screen offers: last month).</summary>
+        private MediCalBilling ViewExisting()
+        {
+            MediCalBilling medical = billing.Open<MediCalBilling>("mnuMediCalBilling");
+            Pick(medical, "cboBillingProgram", "Narcotic Treatment Program");
+            Pick(medical, "cboBillingProvider", "Main Billing");
+            Pick(medical, "cboServiceCode", "Methadone Dosing");
+            Assert.True(Click(medical, "btnViewExisting"));
+            return medical;
+        }
+
+        [Fact]
+        public void An_entry_saved_for_a_patient_is_listed_in_its_history_on_reopening()
+        {
+            int id = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Mia", "Medi", "P-4001");
+            var patient = Task.Run(() => PatientInfoServiceWrapper.GetPatient(billing.Server.Url, id)).Result;
+            patient.RaceID = 2201;
+            patient.CID = "90000001";
+            Task.Run(() => PatientInfoServiceWrapper.SavePatient(billing.Server.Url, patient)).Wait();
+
+            DataRow entry = null;
+            var shown = Dialogs(() =>
+            {
+                MediCalBilling medical = ViewExisting();
+                Assert.True(Click(medical, "btnAdd"));
+                // the patient's ID typed, then the units: the screen fills the entry's patient
+                Type(medical, "txtPatientId", "P-4001");
+                Get<NumericUpDown>(medical, "updUnitsService").Focus();
+                Get<NumericUpDown>(medical, "updUnitsService").Value = 4;
+                Assert.True(Click(medical, "btnSaveAll"));
+
+                entry = Get<DataSet>(ViewExisting(), "dsMain").Tables[0].Rows.Cast<DataRow>().Single();
+            });
+            // 4 units at the service's rate (12.50 less 1.50 admin)
+            Assert.Equal(new object[] { id, "P-4001", "Medi, Mia", "Male", 1, 4, 44m },
+                new object[] { entry["patient_id"], entry["display_id"], entry["patient_name"], entry["gender_desc"], entry["claim_id"], entry["units_of_service"], entry["dollars_claimed"] });
+            // Save All empties the entry's fields: the patient ID box, emptied and left, looks its
+            // patient up, which the stand-in answers for an empty display ID (its empty values
+            // select any), and the screen writes it into its emptied list: that message only
+            Assert.All(shown, message => Assert.Contains("There is no row at position 0.", message));
+        }
+    }
+}
