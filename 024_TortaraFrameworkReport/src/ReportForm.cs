@@ -935,6 +935,12 @@ public class ReportForm : SdiChildDoc
             InitGrid();
             RetrieveData();
             BindGrid();
+            // The first report is current from the start, so no position change loads its criteria:
+            // they are loaded here, as a category change loads them.
+            if (dataSet!.Tables[0].Rows.Count > 0)
+            {
+                PositionChanged();
+            }
             // The preference is read after BindGrid because CheckPatientPreference does nothing
             // while cm is still null.
             defaultPatientCheckbox = SdiParent.appObject.Preferences.GetBoolPreference("DefaultPatientIDInReports");

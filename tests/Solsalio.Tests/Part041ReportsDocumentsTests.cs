@@ -155,6 +155,20 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void Run_reports_opens_on_the_first_report_with_its_description_and_criteria()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var form = (ReportForm)Part041Screens.Open(window, "mnuRunReports");
+
+                Assert.Equal("The patients seen on a day, by site", Part041Screens.Field<NLabel>(form, "lblDescription").Text);
+                Assert.NotNull(Part041Screens.Field<Control[]>(form, "controlArray")[0]);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void Report_preferences_saved_are_what_run_reports_lists_under_each_category()
         {
             using (var dialogs = new Part041Dialogs())
