@@ -324,6 +324,9 @@ namespace Solsalio.Client
 				{
                     cmPositionChanged();
 				}
+				// The first type's captions (<Item>, <Parent Items>) are set by its change, which the
+				// selection made while loading skipped.
+				cboTxPlanItem_SelectedIndexChanged(cboTxPlanItem, EventArgs.Empty);
                 return;
 			}
 			catch(TortaraException ce) 
