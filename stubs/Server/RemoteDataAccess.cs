@@ -7,7 +7,8 @@
 // "System.DBNull.Value" stands for DBNull. Answers: GetData, GetDataFormatGuidColumns, InsertData, UpdateData,
 // DeleteData, SaveData = the XmlSerializer XML of a DataSet (JSON DataSet when the request was JSON);
 // GetOutputParameterValues = JSON List<NetSqlParameter> (the parameters in the order sent); GetReturnValue = 0.
-// Retrieve procedures answer the rows kept for their table (filtered by the id parameters that name a column),
+// Retrieve procedures answer the rows kept for their table (filtered by the id parameters that name a column; called for
+// their output parameters, none when an input, not marked output, is sent as empty text),
 // other procedures change those rows; nothing else of the product's procedures is computed.
 using System;
 using System.Collections.Generic;
@@ -97,6 +98,9 @@ namespace Solsalio.ServerStandIn
                              Output: outputs == null || !outputs.Contains(true) || i < outputs.Length && outputs[i])).ToList();
                         DataTable row = store.Reads(procedure) ? store.Retrieve(procedure, values).Tables[0]
                             : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
+                        // an input sent as empty text selects no row, as the database's equality does (an empty display id finds no patient)
+                        if (store.Reads(procedure) && sent.Any(p => !p.Output && Equals(p.Value, "")))
+                            row.Rows.Clear();
                         var answer = new JArray();
                         foreach (var p in sent)
                         {

@@ -59,10 +59,8 @@ namespace Solsalio.Tests
             // 4 units at the service's rate (12.50 less 1.50 admin)
             Assert.Equal(new object[] { id, "P-4001", "Medi, Mia", "Male", 1, 4, 44m },
                 new object[] { entry["patient_id"], entry["display_id"], entry["patient_name"], entry["gender_desc"], entry["claim_id"], entry["units_of_service"], entry["dollars_claimed"] });
-            // Save All empties the entry's fields: the patient ID box, emptied and left, looks its
-            // patient up, which the stand-in answers for an empty display ID (its empty values
-            // select any), and the screen writes it into its emptied list: that message only
-            Assert.All(shown, message => Assert.Contains("There is no row at position 0.", message));
+            // Save All empties the entry's fields: the emptied patient ID box, left, finds no patient
+            Assert.Empty(shown);
         }
     }
 }
