@@ -179,7 +179,9 @@ namespace Tortara.Framework.Forms
 					{
 						string toolTipText = mainToolTip.GetToolTip(control);
 
-						mainToolTip.Show(toolTipText, control, (control.Width / 2), (control.Height / 2));
+						// A child without tooltip text shows none (Mono's ToolTip would show an empty box there).
+						if (toolTipText.Length > 0)
+							mainToolTip.Show(toolTipText, control, (control.Width / 2), (control.Height / 2));
 						ToolTipIsShown = true;
 					}
 				}
