@@ -269,6 +269,19 @@ namespace Tortara.Framework.Controls {
             }
         }
 
+        /// <summary>
+        /// A layout keeps the top of a box anchored neither top nor bottom (the Left|Right set above), where .NET
+        /// puts it while its container keeps its height. Mono's layout measures such a box from its container's
+        /// display area's bottom when it is placed but from the area's height when laying it out, and so lifts it
+        /// by half the area's top (8 pixels below a group box's caption) at each layout after a placing.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (specified == BoundsSpecified.None && (this.Anchor & (AnchorStyles.Top | AnchorStyles.Bottom)) == 0)
+                y = this.Top;
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
         #region Component Designer generated code
         private void InitializeComponent()
         {

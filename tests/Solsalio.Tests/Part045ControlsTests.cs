@@ -152,6 +152,25 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void ABoxInAGroupBoxStaysBesideItsCaptionThroughLayouts()
+        {
+            using (var form = new Form())
+            {
+                // Patient Profile's Monthly Requirements: a box with the Left|Right anchor TextBoxBase gives it
+                var group = new NGroupBox { Size = new Size(217, 95) };
+                var box = new NSimpleTextBox();
+                form.Controls.Add(group);
+                group.Controls.Add(box);
+                box.Location = new Point(125, 18);
+                form.Show();
+                group.SuspendLayout();
+                group.ResumeLayout(false);
+                group.PerformLayout();
+                Assert.Equal(18, box.Top);
+            }
+        }
+
         /// <summary>
         /// A panel holding required and optional fields, one group box of radio buttons and a
         /// nested panel, each required field with its own label.
