@@ -23,7 +23,7 @@ namespace Solsalio.Client
             {
                 int patientID = mainSDIForm.CurrentPatientID;
                 bool isEligible = Convert.ToBoolean(Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("is_patient_holiday_eligible_p", patientID, 0)).Result["@is_eligible"].Value);
-                MessageBox.Show("Patient " + patientID + (isEligible ? " is" : " is not") + " eligible for holiday takeouts.",
+                MessageBox.Show("Patient " + mainSDIForm.CurrentDisplayID + (isEligible ? " is" : " is not") + " eligible for holiday takeouts.",
                     "Holiday Takeout Eligibility", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (TortaraException error)
