@@ -90,6 +90,16 @@ namespace Tortara.Framework.Controls
       }
     }
 
+    /// <summary>
+    /// The row of an item: the font's line and 2, as on .NET (Mono's check list rows are the
+    /// font's line, so a designed height shrinks to whole short rows and a column list's scroll bar covers its items).
+    /// </summary>
+    public override int ItemHeight
+    {
+      get { return this.Font.Height + 2; }
+      set { }
+    }
+
     #region PDF Position code
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

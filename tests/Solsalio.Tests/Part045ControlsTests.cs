@@ -70,6 +70,19 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void ACheckedListKeepsItsDesignedHeightOfTwoRows()
+        {
+            using (var form = new Form())
+            {
+                // Flag Patient's flag types: two rows of .NET's check list rows (the font's line and 2)
+                var list = new NCheckedListBox { MultiColumn = true, Size = new Size(325, 34) };
+                form.Controls.Add(list);
+                form.Show();
+                Assert.Equal(34, list.Height);
+            }
+        }
+
+        [Fact]
         public void ListBoxSelectedIndicesListSelectsTheItemsByValue()
         {
             var list = Bound(new NListBox());
