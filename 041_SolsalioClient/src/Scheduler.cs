@@ -894,13 +894,13 @@ namespace Solsalio.Client
             this.cldMonth.BorderStyle = Janus.Windows.Schedule.BorderStyle.FixedSingle;
             this.cldMonth.CurrentDate = new System.DateTime(2021, 4, 7, 0, 0, 0, 0);
             this.cldMonth.FirstMonth = new System.DateTime(2021, 4, 1, 0, 0, 0, 0);
-            this.cldMonth.Location = new System.Drawing.Point(53, 1);
+            this.cldMonth.Location = new System.Drawing.Point(43, 1);
             this.cldMonth.MinDate = new System.DateTime(1773, 2, 1, 0, 0, 0, 0);
             this.cldMonth.Name = "cldMonth";
             this.cldMonth.Schedule = this.scdCalendarView;
             this.cldMonth.SelectedDates = new System.DateTime[] {new System.DateTime(2021, 4, 7, 0, 0, 0, 0)};
             this.cldMonth.SelectionStyle = Janus.Windows.Schedule.CalendarSelectionStyle.MonthAndDay;
-            this.cldMonth.Size = new System.Drawing.Size(150, 134);
+            this.cldMonth.Size = new System.Drawing.Size(170, 134);
             this.cldMonth.TabIndex = 7;
             this.cldMonth.DatesChanged += new System.EventHandler(this.cldMonth_DatesChanged);
             this.cldMonth.SelectionChanged += new System.EventHandler(this.cldMonth_SelectionChanged);
