@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Xceed.Grid
@@ -15,7 +16,7 @@ namespace Xceed.Grid
         private int width = 75;
         private int minWidth = 10;
         private int maxWidth = int.MaxValue;
-        private int pendingVisibleIndex = -1;
+        private int visibleIndex = -1;
         private SortDirection sortDirection = SortDirection.None;
         private string formatSpecifier;
         private IFormatProvider formatProvider;
@@ -96,30 +97,13 @@ namespace Xceed.Grid
             }
         }
 
-        // The column's place in the order the columns are shown (hidden ones included); setting it
-        // moves the column there and the others after it along.
+        // The column's place among the shown columns: they are shown in the order of their places,
+        // those of equal places in their order in the collection; a column given none stands at its
+        // place in the collection.
         public int VisibleIndex
         {
-            get { return ParentGrid != null ? ParentGrid.Columns.DisplayIndexOf(this) : Math.Max(0, pendingVisibleIndex); }
-            set
-            {
-                if (ParentGrid != null)
-                {
-                    ParentGrid.Columns.MoveTo(this, value);
-                    OnLayoutChanged();
-                }
-                else
-                {
-                    pendingVisibleIndex = value;
-                }
-            }
-        }
-
-        // A place given before the column joined a grid, applied when it joins.
-        internal int PendingVisibleIndex
-        {
-            get { return pendingVisibleIndex; }
-            set { pendingVisibleIndex = value; }
+            get { return visibleIndex < 0 ? (ParentGrid != null ? ParentGrid.Columns.IndexOf(this) : 0) : visibleIndex; }
+            set { visibleIndex = value; OnLayoutChanged(); }
         }
 
         public SortDirection SortDirection
@@ -269,7 +253,8 @@ namespace Xceed.Grid
     }
 
     // A column whose cells show a field (a DataTable column or a list item's property) of the grid's
-    // data source. Columns for the remaining fields are added when the grid binds.
+    // data source. Columns for the remaining fields are added when the grid binds, unless the code
+    // gave it data-bound columns of its own.
     public class DataBoundColumn : Column
     {
         public DataBoundColumn(string fieldName) : base(fieldName)
@@ -277,6 +262,9 @@ namespace Xceed.Grid
         }
 
         internal System.ComponentModel.PropertyDescriptor Property { get; set; }
+
+        // Made by the grid when it bound, not given by the code.
+        internal bool Generated { get; set; }
     }
 }
 
@@ -285,7 +273,6 @@ namespace Xceed.Grid.Collections
     public class ColumnList : IEnumerable
     {
         private readonly List<Column> items = new List<Column>();
-        private readonly List<Column> displayOrder = new List<Column>();
         private readonly DetailGrid owner;
 
         internal ColumnList(DetailGrid owner)
@@ -335,7 +322,6 @@ namespace Xceed.Grid.Collections
             if (bound != null)
             {
                 items[items.IndexOf(bound)] = column;
-                displayOrder[displayOrder.IndexOf(bound)] = column;
                 owner.ColumnRemoved(bound);
                 bound.ParentGrid = null;
                 column.ParentGrid = owner;
@@ -345,12 +331,6 @@ namespace Xceed.Grid.Collections
 
             column.ParentGrid = owner;
             items.Add(column);
-            displayOrder.Add(column);
-            if (column.PendingVisibleIndex >= 0)
-            {
-                MoveTo(column, column.PendingVisibleIndex);
-                column.PendingVisibleIndex = -1;
-            }
             owner.ColumnAdded(column);
         }
 
@@ -358,7 +338,6 @@ namespace Xceed.Grid.Collections
         {
             var removed = items.ToArray();
             items.Clear();
-            displayOrder.Clear();
             foreach (var column in removed)
             {
                 owner.ColumnRemoved(column);
@@ -377,23 +356,10 @@ namespace Xceed.Grid.Collections
             return items.IndexOf(this[fieldName]);
         }
 
-        internal int DisplayIndexOf(Column column)
-        {
-            return displayOrder.IndexOf(column);
-        }
-
-        internal void MoveTo(Column column, int index)
-        {
-            if (displayOrder.Remove(column))
-            {
-                displayOrder.Insert(Math.Max(0, Math.Min(index, displayOrder.Count)), column);
-            }
-        }
-
         // The columns in the order shown.
         internal Column[] InDisplayOrder()
         {
-            return displayOrder.ToArray();
+            return items.Select((c, i) => new { c, i }).OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.i).Select(x => x.c).ToArray();
         }
 
         public IEnumerator GetEnumerator()

@@ -305,6 +305,10 @@ namespace Xceed.Grid
             // the rows of the list bound before go first: a column the new list adds reads no value of their records
             ClearRows();
             PropertyDescriptorCollection properties = DataSources.GetItemProperties(list);
+            // Where the code gave the level data-bound columns of its own, those are its columns and the
+            // other fields get none (Blood Alcohol History sets its columns "not using auto-generate",
+            // Fill Form adds a hidden one "so the field behind the subtype filter stays on the grid").
+            bool given = Columns.Cast<Column>().Any(c => c is DataBoundColumn d && !d.Generated);
             foreach (PropertyDescriptor property in properties)
             {
                 var existing = Columns[property.Name];
@@ -312,9 +316,9 @@ namespace Xceed.Grid
                 // through detail grids; it gets no column unless the code added one.
                 bool isList = property.PropertyType != typeof(string) && property.PropertyType != typeof(byte[])
                     && typeof(IEnumerable).IsAssignableFrom(property.PropertyType);
-                if (existing == null && !isList)
+                if (existing == null && !isList && !given)
                 {
-                    var column = new DataBoundColumn(property.Name) { Property = property, DataType = property.PropertyType };
+                    var column = new DataBoundColumn(property.Name) { Property = property, DataType = property.PropertyType, Generated = true };
                     Columns.Add(column);
                 }
                 else if (existing is DataBoundColumn bound)
