@@ -46,6 +46,13 @@ namespace Solsalio.Tests
             DataRow entry = null;
             var shown = Dialogs(() =>
             {
+                // the service's rate as Billing Services Rates keeps it
+                BillingServiceFunctionCodeRates rates = billing.Open<BillingServiceFunctionCodeRates>("mnuBillingServiceRates");
+                Assert.True(Click(rates, "btnEdit"));
+                Type(rates, "txtUOSRates", "19.80");
+                Type(rates, "txtUOSAdminRate", "1.65");
+                Assert.True(Click(rates, "btnSave"));
+
                 MediCalBilling medical = ViewExisting();
                 Assert.True(Click(medical, "btnAdd"));
                 // the patient's ID typed, then the units: the screen fills the entry's patient
@@ -56,8 +63,8 @@ namespace Solsalio.Tests
 
                 entry = Get<DataSet>(ViewExisting(), "dsMain").Tables[0].Rows.Cast<DataRow>().Single();
             });
-            // 4 units at the service's rate (12.50 less 1.50 admin)
-            Assert.Equal(new object[] { id, "P-4001", "Medi, Mia", "Male", 1, 4, 44m },
+            // 4 units at the service's rate saved (19.80 less 1.65 admin)
+            Assert.Equal(new object[] { id, "P-4001", "Medi, Mia", "Male", 1, 4, 72.6m },
                 new object[] { entry["patient_id"], entry["display_id"], entry["patient_name"], entry["gender_desc"], entry["claim_id"], entry["units_of_service"], entry["dollars_claimed"] });
             // Save All empties the entry's fields: the emptied patient ID box, left, finds no patient
             Assert.Empty(shown);
