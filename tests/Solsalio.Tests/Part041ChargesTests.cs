@@ -1,7 +1,5 @@
 using System;
-using System.Globalization;
 using System.Linq;
-using System.Threading;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
 using Xunit;
@@ -14,16 +12,13 @@ namespace Solsalio.Tests
     /// services in a date range (the seed's dosing charge), and a charge's patient
     /// responsibility changed in it is listed again with its new amount.
     /// </summary>
-    public class Part041ChargesTests : IClassFixture<Part041BillingWindow>, IDisposable
+    public class Part041ChargesTests : IClassFixture<Part041BillingWindow>
     {
         private readonly Part041BillingWindow billing;
-        private readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
 
         public Part041ChargesTests(Part041BillingWindow billing)
         {
             this.billing = billing;
-            // the screen shows and reads its amounts as US currency ("$12.50"), the culture of the clinics it serves
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         }
 
         /// <summary>Charge Manager opened on the payer's dosing charges of January 2026 (View Existing).</summary>
@@ -55,11 +50,6 @@ namespace Solsalio.Tests
                 Assert.Equal(12.50m, grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells["PatientResponsibility"].Value);
             });
             Assert.Empty(shown);
-        }
-
-        public void Dispose()
-        {
-            Thread.CurrentThread.CurrentCulture = culture;
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Solsalio.Client;
 using Xunit;
@@ -16,21 +14,13 @@ namespace Solsalio.Tests
     /// it with a reason; the patient's payment information is saved and shown again, and Reconcile
     /// Balances adjusts its balance in the journal; a financial contract is saved with its items.
     /// </summary>
-    public class Part041PaymentsTests : IClassFixture<Part041BillingWindow>, IDisposable
+    public class Part041PaymentsTests : IClassFixture<Part041BillingWindow>
     {
         private readonly Part041BillingWindow billing;
-        private readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
 
         public Part041PaymentsTests(Part041BillingWindow billing)
         {
             this.billing = billing;
-            // the screens show and read their amounts as US currency ("$33.15"), the culture of the clinics they serve
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-        }
-
-        public void Dispose()
-        {
-            Thread.CurrentThread.CurrentCulture = culture;
         }
 
         /// <summary>A payment for the patient, selected first (the Payments menu clears the patient after a save).</summary>
