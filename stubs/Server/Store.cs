@@ -528,7 +528,9 @@ namespace Solsalio.ServerStandIn
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
                 .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.Before.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key), Before: join.Before.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column) || join.From.Any(s => s["columns"]?[f.Column] != null))).ToList();
-            foreach (JObject record in records.Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString())))
+            // "exclude": {flag parameter: column}, the flag sent false leaves out the records that hold a value in the column (the signed signatures)
+            var excluded = join.Exclude.Where(e => parameters.TryGetValue(e.Key, out object flag) && new[] { "0", "false" }.Contains(Convert.ToString(flag)?.ToLowerInvariant())).Select(e => e.Value).ToList();
+            foreach (JObject record in records.Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString()) && excluded.All(c => Convert.ToString(join.ValueOf(r, c)) == "")))
             {
                 if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
                     : Fits(join.ValueOf(record, f.Column) ?? JToken.FromObject(Pointed(join, from, record, f.Column) ?? DBNull.Value), f.Value, f.Match, f.Before)))
@@ -750,7 +752,7 @@ namespace Solsalio.ServerStandIn
         // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends)
         public readonly string Name, Type, Id, Stamp, Read;
         public readonly List<string> Procedures, Key, Detail;
-        public readonly Dictionary<string, string> Columns, Match, Before, List, Ids;
+        public readonly Dictionary<string, string> Columns, Match, Before, List, Ids, Exclude;
         public readonly Dictionary<string, JObject> Changes;
         public readonly List<JObject> From;
         // "sets": {property: property}, what a save takes from another property it is sent; "apart": properties a route's read
@@ -789,6 +791,7 @@ namespace Solsalio.ServerStandIn
             Before = new Dictionary<string, string>(((JObject)seed["before"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Ids = new Dictionary<string, string>(((JObject)seed["ids"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            Exclude = new Dictionary<string, string>(((JObject)seed["exclude"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = (seed["from"] is JObject one ? new JArray(one) : seed["from"] as JArray ?? new JArray()).Cast<JObject>().ToList();
             Sets = ((JObject)seed["sets"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Apart = (seed["apart"] as JArray ?? new JArray()).Select(p => (string)p).ToList();

@@ -341,6 +341,14 @@ namespace Solsalio.Tests
         [Fact]
         public void MessageWrittenToAnotherUserIsInTheirInboxAndTheSenderSentItems()
         {
+            // a user saved in Employee Profile, offered under the names given
+            object profile = fixture.Open("mnuEmployeeProfile");
+            Click(profile, "btnNew_Click");
+            foreach (string entry in new[] { "txtEmployeeID=kdravin", "txtFirstName=Kira", "txtLastName=Dravin", "txtPassword=Pass#2026", "chklbSecurityGroups=Nurses" })
+                Fill(profile, entry);
+            Click(profile, "btnSave_Click");
+            Assert.Empty(fixture.Dialogs);
+
             object mailbox = fixture.Open("mnuCheckMailBox");
             Click(mailbox, "tsBtnNew_Click");
             Form write = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "BaseNewEmailForm");
@@ -349,9 +357,12 @@ namespace Solsalio.Tests
             Assert.Contains("Required field: To...: Required field: To...", fixture.Dialogs);
 
             // the recipient chosen among the users the To button lists
+            string offered = null;
             fixture.WorkIn(f => f.GetType().Name == "BaseUserSelectionForm", users =>
             {
-                int index = Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(users, "AvailableCollection").FindIndex(u => u.DisplayId == "frontdesk");
+                var available = Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(users, "AvailableCollection");
+                offered = available.Single(u => u.DisplayId == "kdravin").Description;
+                int index = available.FindIndex(u => u.DisplayId == "frontdesk");
                 var grid = Get<Xceed.Grid.GridControl>(users, "grdAvailable");
                 grid.SelectedRows.Clear();
                 grid.SelectedRows.Add(grid.DataRows[index]);
@@ -359,6 +370,7 @@ namespace Solsalio.Tests
                 Click(users, "btnAdd_Click");
                 Click(users, "btnOK_Click");
             }, () => Click(write, "btnTo_Click"));
+            Assert.Equal("Kira Dravin", offered);
             Assert.Equal("Front Desk", Get<Control>(write, "nstbTo").Text);
             Fill(write, "nstbSubject=Cover at the front desk");
             Click(write, "btnSend_Click");

@@ -369,6 +369,11 @@ namespace Solsalio.Tests
                 Assert.Equal(new[] { "MessageBoxForm: Warning The specified user does not have permission to validate this action or the password supplied is incorrect.",
                     "MessageBoxForm: Invalid Password The password you entered does not match the password for the current user.  Please try again.",
                     "MessageBoxForm:  Object was signed successfully." }, dialogs.Others.Skip(1));
+                // no longer listed with Include Signed unticked; listed signed with it ticked
+                Assert.DoesNotContain(grid.DataRows.Cast<Xceed.Grid.DataRow>(), r => (string)r.Cells["object_combined_description"].Value == "Case Note - Intake note");
+                Part041Screens.Field<NCheckBox>(signing, "chkIncludeSignedObjects").Checked = true;
+                Part041Screens.Field<NButton>(signing, "btnRefresh").PerformClick();
+                Assert.NotEqual(DBNull.Value, Signature(signing, "Case Note - Intake note").Cells["signed_date"].Value);
                 // listed signed by the user in the case note's Signature Manager
                 Tortara.Framework.WebAPI.Shared.DigitalSignature signature = null;
                 dialogs.On<Tortara.Framework.Forms.PopupDialog>(popup =>
