@@ -512,10 +512,13 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>The records of a join as the rows a procedure answers: its seed shape (or columns from the records'
-        /// values, or from the row a record points at), filtered by the id parameters and the join's "match" and "list" parameters.</summary>
+        /// values, or from the row a record points at), filtered by the id parameters and the join's "match", "list", "range" and "none" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters, int index = 0)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
+            // a parameter sent as its column's "none" asks for none of them (a new event's attendee list, 0)
+            if (parameters.Any(p => join.None.Property(join.PropertyOf(p.Key), StringComparison.OrdinalIgnoreCase)?.Value.ToString() == Convert.ToString(p.Value)))
+                records = new List<JObject>();
             // "from": the rows (of other procedures) a record points at, for the columns the record doesn't hold
             var from = join.From.Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
             DataSet answer = Shape(procedure);
@@ -528,10 +531,13 @@ namespace Solsalio.ServerStandIn
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
                 .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.Before.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key), Before: join.Before.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column) || join.From.Any(s => s["columns"]?[f.Column] != null))).ToList();
+            // "range": the days two parameters send, as on the routes (Review Events' from and to dates)
+            var range = parameters.Where(p => join.Range.Values.Any(r => r.Contains(p.Key, StringComparer.OrdinalIgnoreCase))).ToDictionary(p => p.Key, p => Convert.ToString(p.Value));
             foreach (JObject record in records.Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString())))
             {
-                if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Contains(f.Value)
-                    : Fits(join.ValueOf(record, f.Column) ?? JToken.FromObject(Pointed(join, from, record, f.Column) ?? DBNull.Value), f.Value, f.Match, f.Before)))
+                if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Intersect(f.Value.Split(',')).Any(v => v != "")
+                    : Fits(join.ValueOf(record, f.Column) ?? JToken.FromObject(Pointed(join, from, record, f.Column) ?? DBNull.Value), f.Value, f.Match, f.Before))
+                    || range.Count > 0 && !Matches(join.Type, record, range))
                     continue;
                 DataRow row = table.NewRow();
                 foreach (DataColumn column in table.Columns)
@@ -721,7 +727,7 @@ namespace Solsalio.ServerStandIn
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
     /// the rows whose column (text: starting with the value; a date: on its day) fits, "before" those whose date is on or before
     /// the value's day; "list" the parameters that select
-    /// the rows whose column, a comma-separated list, holds the value. "stamp" names the property a save
+    /// the rows whose column, a comma-separated list, shares an item with the value (one, or a list). "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps), "sets" ({property: property}) the properties a save
     /// takes from others it is sent (an event's item from its first-item dates), "apart" those the routes don't answer. "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
@@ -738,7 +744,7 @@ namespace Solsalio.ServerStandIn
     /// select by: {parameter: {value: {other parameter: property}}}, the records whose property (or one item of it, a
     /// comma-separated list) is the other parameter's value; a value it doesn't name selects none (a mailbox's folder: the
     /// sent items by their sender, the inbox by the list of recipients). "defaults" gives what a column answers for a record
-    /// without a value for it, "none" the value a client sends for none, kept as none; "key" the properties that together tell a record of a type without an id (its saves and
+    /// without a value for it, "none" the value a client sends for none, kept as none (a procedure's parameter sent as it selects none); "key" the properties that together tell a record of a type without an id (its saves and
     /// deletes); "detail" the joins whose records answer a procedure's second and later tables (a group's patients, read
     /// with the groups), selected by the same parameters; "ids" the parameters that name several records by a list of
     /// their ids, whatever separates them ("12+40+"), each with the column of the id: a change sent with one changes each
@@ -771,7 +777,7 @@ namespace Solsalio.ServerStandIn
         public readonly JObject Where;
         public readonly Dictionary<string, string> Items;
         // "split": {list property: {"text", "columns", "defaults"}}, the rows a text the record holds lists (a contract's
-        // items); "range": {property: [from parameter, to parameter]}, the days a query selects (charges in a date range)
+        // items); "range": {property: [from parameter, to parameter]}, the days a query (or a procedure's parameters) selects (charges in a date range)
         public readonly Dictionary<string, JObject> Split;
         public readonly Dictionary<string, string[]> Range;
 

@@ -81,6 +81,8 @@ namespace Solsalio.Tests
                 messages.None();
                 status.Check();
 
+                // listed again once Complete is among the statuses chosen
+                AreaF.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
                 rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
                 Assert.Equal(3, Convert.ToInt32(rows.Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Intake review")["status_id"]));
 
@@ -142,6 +144,57 @@ namespace Solsalio.Tests
                     .Single(a => ((SchedEventItemInfo)a.DataRow).DisplayAttendeeList == "S-2101 - Attendee, Ada");
                 Assert.Equal("Random Drug Screen", shown.Text);
                 Assert.Equal(day.AddHours(10), ((SchedEventItemInfo)shown.DataRow).StartDueDateTime);
+            }
+        }
+
+        [Fact]
+        public void TwoNewEventsArePendingAndTheSecondOffersNoAttendeeUntilOneIsChosen()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                Part041Patients.AddAndSelect(window, server, "Nia", "Next", "S-2201");
+                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
+
+                // two events on the calendar's day: the patient chosen in Select Attendee for the first only
+                var offered = new List<int>();
+                foreach (string comment in new[] { "First visit", "Second visit" })
+                {
+                    var dialog = AreaF.When<ScheduledEvent>(e =>
+                    {
+                        offered.Add(AreaF.Get<SchedEventItemInfo>(e, "currEventItemInfo").AttendeeCollection.Count);
+                        AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                        AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                        AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedIndex = 20;
+                        AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedIndex = 21;
+                        AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = comment;
+                        if (comment == "First visit")
+                        {
+                            var attendees = AreaF.When<AttendeeSelection>(a =>
+                            {
+                                AreaF.Get<NSimpleTextBox>(a, "txtAttendeeFilter").Text = "S-2201";
+                                AreaF.Get<System.Windows.Forms.Button>(a, "btnAddAll").PerformClick();
+                                AreaF.Get<System.Windows.Forms.Button>(a, "btnOK").PerformClick();
+                            });
+                            AreaF.Click(e, "btnSelectAttendee_Click");
+                            attendees.Check();
+                        }
+                        AreaF.Click(e, "btnSave_Click");
+                    });
+                    AreaF.Click(calendar, "mnuAddEvent_Click");
+                    messages.None();
+                    dialog.Check();
+                }
+                Assert.Equal(new[] { 0, 0 }, offered);
+
+                // Review Events lists both as pending, the second without attendee
+                var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
+                var rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0].Rows.Cast<DataRow>().ToList();
+                Assert.Equal("Pending|S-2201 - Next, Nia", rows.Where(r => (string)r["comment_text"] == "First visit").Select(r => r["status_description"] + "|" + r["display_attendee_list"]).Single());
+                Assert.Equal("Pending|", rows.Where(r => (string)r["comment_text"] == "Second visit").Select(r => r["status_description"] + "|" + r["display_attendee_list"]).Single());
+                messages.None();
             }
         }
 
