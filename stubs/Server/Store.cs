@@ -9,8 +9,9 @@
 // the others select by, its "where" the values its rows hold, and its "items" fill a list property with the kept records
 // of another type that point at the record, its "split" a list property with the rows a text it holds lists, and its "range"
 // let two parameters select the records dated on or between their days (Join); its "from" may list several rows a record points at (code tables' descriptions),
-// "before" selects a date on or before a parameter's day, "none" names the value sent for none, and a change's "@name" another
-// record it writes. A join's "sets" copy properties a save is sent into others (an event's
+// "before" selects a date on or before a parameter's day, "none" names the value sent for none, a change's "@name" another
+// record it writes (or "join@name", of another join; "+@name"/"-@name", an amount it adds or takes), and "count" how many
+// records a call makes. A join's "sets" copy properties a save is sent into others (an event's
 // item takes its first-item dates), its "apart" properties are not answered by routes (an event's attendees, read by their
 // procedure), a "from" with its own "columns" gives them whatever the record holds, on routes too (an event's type name);
 // a path through a list (no number) is its items' values, "List[text]" the text made of each item; a column answers a
@@ -603,7 +604,8 @@ namespace Solsalio.ServerStandIn
             string idColumn = copy ? null : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
                 : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
-            foreach (DataRow change in changes.Rows.Cast<DataRow>().ToList())
+            // "count": {procedure: parameter}, one that makes as many records as that parameter says (units added: a unit bottle each)
+            foreach (DataRow change in changes.Rows.Cast<DataRow>().SelectMany(r => Enumerable.Repeat(r, join.Count.TryGetValue(procedure, out string count) && changes.Columns.Contains(count) ? Convert.ToInt32(r[count]) : 1)).ToList())
             {
                 bool deleted = change.RowState == DataRowState.Deleted || mode == "delete";
                 DataRowVersion version = change.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current;
@@ -634,13 +636,27 @@ namespace Solsalio.ServerStandIn
                     change[idColumn] = AsColumn(record[join.Id], changes.Columns[idColumn].DataType);
                     changes.Columns[idColumn].ReadOnly = readOnly;
                 }
-                // "@name": {columns} among a procedure's "changes": the record that parameter names gets those columns too
-                foreach (var other in join.Changes.GetValueOrDefault(procedure)?.Properties().Where(w => w.Value is JObject && changes.Columns.Contains(w.Name.TrimStart('@'))) ?? Enumerable.Empty<JProperty>())
+                // "@name": {columns} among a procedure's "changes": the record that parameter names gets those columns too ("join@name": a
+                // record of that join); a parameter may name records with an amount each ("12-40;30-10": a unit's source bottles; an entry
+                // of two bottles, "12,13-40", names no amount of each and changes neither); "+@name"/"-@name": the kept value with the
+                // amount sent (for the parameter that names the records, the entry's) added or taken
+                foreach (var other in join.Changes.GetValueOrDefault(procedure)?.Properties().Where(w => w.Value is JObject && changes.Columns.Contains(w.Name.Split('@')[1])) ?? Enumerable.Empty<JProperty>())
+                foreach (Match named in Regex.Matches(Convert.ToString(change[other.Name.Split('@')[1]], CultureInfo.InvariantCulture), @"(?<![\d.,-])(\d+)(?:-([\d.]+))?(?![\d.,-])"))
                 {
-                    var written = new JObject { [join.Id] = Convert.ToInt64(change[other.Name.TrimStart('@')]) };
+                    Join target = other.Name.StartsWith("@") ? join : joins[other.Name.Split('@')[0]];
+                    var written = new JObject { [target.Id] = long.Parse(named.Groups[1].Value) };
+                    JObject kept = objects.GetValueOrDefault(target.Type, new List<JObject>()).FirstOrDefault(r => Convert.ToString(IdProperty(target.Type, r)?.Value) == named.Groups[1].Value);
                     foreach (var w in ((JObject)other.Value).Properties())
-                        written[join.PropertyOf(w.Name)] = w.Value.Type == JTokenType.String && ((string)w.Value).StartsWith("@") ? JToken.FromObject(change[((string)w.Value).Substring(1)]) : w.Value;
-                    Keep(join.Type, written);
+                    {
+                        Match sent = Regex.Match(w.Value.Type == JTokenType.String ? (string)w.Value : "", @"^([+-]?)@(\w+)$");
+                        JToken value = !sent.Success ? w.Value : sent.Groups[2].Value != other.Name.Split('@')[1] ? JToken.FromObject(change[sent.Groups[2].Value])
+                            : named.Groups[2].Success ? decimal.Parse(named.Groups[2].Value, CultureInfo.InvariantCulture) : JValue.CreateNull();
+                        if (sent.Groups[1].Value != "" && value.Type != JTokenType.Null)
+                            value = (decimal?)target.ValueOf(kept ?? new JObject(), w.Name) + (sent.Groups[1].Value == "-" ? -1 : 1) * (decimal)value;
+                        if (value.Type != JTokenType.Null)
+                            written[target.PropertyOf(w.Name)] = value;
+                    }
+                    Keep(target.Type, written);
                 }
             }
         }
@@ -732,7 +748,9 @@ namespace Solsalio.ServerStandIn
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
     /// parameter of that name it is sent (null: it removes the record); one that writes the id's column makes a new record each
     /// call (a copy, a treatment plan made from a template); "@name": {columns} writes those to the record that parameter names
-    /// too (a switch closes its source bottle). "compose" makes the type of other kept types: each
+    /// too (a switch closes its source bottle; "join@name": the record of that join), or the records it names with an amount each
+    /// ("12-40;30-10"), a value "+@name"/"-@name" the kept one with the amount sent added or taken (a transfer's bottles); "count"
+    /// ({procedure: parameter}) the number of records a call makes (units added). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
     /// reads: the patient's dose information, last dose, orders). "cases" lets a route's parameter choose what the others
     /// select by: {parameter: {value: {other parameter: property}}}, the records whose property (or one item of it, a
@@ -774,6 +792,8 @@ namespace Solsalio.ServerStandIn
         // items); "range": {property: [from parameter, to parameter]}, the days a query selects (charges in a date range)
         public readonly Dictionary<string, JObject> Split;
         public readonly Dictionary<string, string[]> Range;
+        // "count": {procedure: parameter}, the number of records a call of that procedure makes
+        public readonly Dictionary<string, string> Count;
 
         public Join(string name, JObject seed)
         {
@@ -802,6 +822,7 @@ namespace Solsalio.ServerStandIn
             Items = ((JObject)seed["items"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Split = ((JObject)seed["split"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value);
             Range = ((JObject)seed["range"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value.Select(v => (string)v).ToArray());
+            Count = ((JObject)seed["count"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value, StringComparer.OrdinalIgnoreCase);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

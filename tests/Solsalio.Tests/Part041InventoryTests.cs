@@ -359,21 +359,25 @@ namespace Solsalio.Tests
         {
             AddBulkBottle("LOT-S", "S-1", "1000", Buprenorphine);
             AddBulkBottle("LOT-S", "S-2", "1000", Buprenorphine);
+            AddBulkBottle("LOT-S", "S-3", "1000", Buprenorphine);
             OpenBulkBottle("S-1", Buprenorphine, Liquid);
 
-            Control switching = Open("mnuSwitchBulkBottles");
-            Choose(switching, "cboDrugType", Buprenorphine);
-            Choose(switching, "cboDoseType", Liquid);
-            Assert.Equal("S-1", Find<Control>(switching, "lblBottleNumberValue").Text);
-            Type(switching, "txtBottleVolumeMeasured", "990");
-            SelectRow(switching, "grdDetails", "bottle_number", "S-2");
-            Click(switching, "btnSwitch");
+            // twice: the second starts from the bottle the first opened
+            foreach (var (from, to, measured) in new[] { ("S-1", "S-2", "990"), ("S-2", "S-3", "980") })
+            {
+                Control switching = Open("mnuSwitchBulkBottles");
+                Choose(switching, "cboDrugType", Buprenorphine);
+                Choose(switching, "cboDoseType", Liquid);
+                Assert.Equal(from, Find<Control>(switching, "lblBottleNumberValue").Text);
+                Type(switching, "txtBottleVolumeMeasured", measured);
+                SelectRow(switching, "grdDetails", "bottle_number", to);
+                Click(switching, "btnSwitch");
+            }
 
             Assert.Contains(dialogs.Shown, d => d.Contains("Bottles switched"));
             Control bottles = Open("mnuOpenCloseBottles");
             Choose(bottles, "cboDrugType", Buprenorphine);
-            Assert.Equal("Open", Status(bottles, "S-2"));
-            Assert.Equal("Closed", Status(bottles, "S-1"));
+            Assert.Equal(new[] { "Closed", "Closed", "Open" }, new[] { "S-1", "S-2", "S-3" }.Select(b => Status(bottles, b)));
             Assert.Equal(990m, Convert.ToDecimal(Column(bottles, "grdDetails", "current_amt")[Column(bottles, "grdDetails", "bottle_number").IndexOf("S-1")]));
         }
 
@@ -385,7 +389,7 @@ namespace Solsalio.Tests
             Choose(units, "cboDrugType", Methadone);
             Choose(units, "cboDoseType", Film);
             Choose(units, "cboUnitInventoryType", Unit);
-            Type(units, "txtNoOfUnits", "1");
+            Type(units, "txtNoOfUnits", "3");
             Type(units, "txtTotalamount", "0");
             Click(units, "btnAddbyHand");
             Assert.Contains(dialogs.Shown, d => d.Contains("Units must contain more than 0mgs"));
@@ -397,8 +401,9 @@ namespace Solsalio.Tests
             Choose(totals, "cboUnitInventoryType", Unit);
             Choose(totals, "cboDrugType", Methadone);
             Choose(totals, "cboDoseType", Film);
-            int row = Column(totals, "grdMaster", "current_amount").FindIndex(a => Convert.ToDecimal(a) == 40m);
-            Assert.Equal("1", Column(totals, "grdMaster", "number_of_units")[row]);
+            // three units of 40 are listed as three
+            List<string> amounts = Column(totals, "grdMaster", "current_amount");
+            Assert.Equal(3, Column(totals, "grdMaster", "number_of_units").Where((n, row) => Convert.ToDecimal(amounts[row]) == 40m).Sum(int.Parse));
         }
 
         [Fact]
@@ -436,6 +441,8 @@ namespace Solsalio.Tests
             Type(transfer, "txtTransferAmount", "100");
             Click(transfer, "btnTransfer");
             Assert.Contains(dialogs.Shown, d => d.Contains("Bulk Inventory was Transferred successfully"));
+            // the amount left the source and is in the destination
+            Assert.Equal(new[] { 900m, 1100m }, new[] { "T-1", "T-2" }.Select(b => Convert.ToDecimal(Column(transfer, "grdSourceBottle", "current_amt")[Column(transfer, "grdSourceBottle", "bottle_number").IndexOf(b)])));
         }
 
         [Fact]
@@ -472,11 +479,11 @@ namespace Solsalio.Tests
             AddUnit("20");
             Control existing = ShowUnits("mnuAddtoExistingUnits", "20");
             SelectRow(existing, "grdDetail", "current_amount", Column(existing, "grdDetail", "current_amount")[0]);
-            Type(existing, "txtAmountToAdd", "10");
+            Type(existing, "txtAmountToAdd", "6");
             Type(existing, "txtComments", "top up");
             Click(existing, "btnAddbyHand");
             Assert.Empty(dialogs.Shown);
-            Assert.Contains(20m, Column(ShowUnits("mnuUnitInventoryTotals", "20"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
+            Assert.Contains(26m, Column(ShowUnits("mnuUnitInventoryTotals", "26"), "grdMaster", "current_amount").Select(Convert.ToDecimal));
         }
 
         [Fact]
