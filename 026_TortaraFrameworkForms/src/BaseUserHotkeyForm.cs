@@ -549,11 +549,10 @@ namespace Tortara.Framework.Forms
 					foreach (Xceed.Grid.DataRow dataRow in this.grdDetails.DataRows)
 					{
 						// A row clashes only if it has the same hotkey and is not the row being
-						// edited (the currency manager's: New moves it to the row it adds, which the
-						// grid's current row does not follow). Saving an existing entry unchanged
-						// therefore passes, while a new entry reusing a hotkey fails.
+						// edited. Saving an existing entry unchanged therefore passes, while a new
+						// entry reusing a hotkey fails.
 						if (Convert.ToInt32(dataRow.Cells["hotkey_value"].Value) == hotkeyValue &&
-							this.grdDetails.DataRows.IndexOf(dataRow) != this.cm.Position)
+							this.grdDetails.DataRows.IndexOf(dataRow) != this.grdDetails.DataRows.IndexOf((Xceed.Grid.DataRow)this.grdDetails.CurrentRow))
 						{
 							result = false;
 							// Sets the flag and shows the message once for every clashing row

@@ -488,11 +488,6 @@ namespace Xceed.Grid
             // New rows still being edited stay at the end.
             rows.AddRange(unbound);
 
-            foreach (var gone in existing.Values)
-            {
-                Detach(gone);
-            }
-
             DataRows.ClearRows();
             foreach (var row in rows)
             {
@@ -505,6 +500,11 @@ namespace Xceed.Grid
             }
 
             RefreshGrouping();
+            // the grid hears of the rows that left once the rows stand as the list holds them
+            foreach (var gone in existing.Values)
+            {
+                Detach(gone);
+            }
             GridControl?.OnDataRowsChanged();
         }
 
@@ -513,6 +513,12 @@ namespace Xceed.Grid
         private static object KeyOf(object item)
         {
             return item is System.Data.DataRowView view ? view.Row : item;
+        }
+
+        // The data row showing a record, or null.
+        internal DataRow RowOf(object item)
+        {
+            return DataRows.Cast<DataRow>().FirstOrDefault(row => row.SourceObject != null && ReferenceEquals(KeyOf(row.SourceObject), KeyOf(item)));
         }
 
         private void LoadRow(DataRow row, object item, bool raise = true)

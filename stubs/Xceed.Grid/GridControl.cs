@@ -34,6 +34,7 @@ namespace Xceed.Grid
         private GridScrollBars scrollBars = GridScrollBars.Both;
         private CellEditing editing;
         private Row selectionAnchor;
+        private CurrencyManager bindingManager;
 
         public GridControl()
         {
@@ -140,13 +141,18 @@ namespace Xceed.Grid
             {
                 EndCellEdit(false);
                 master.DataSource = value;
+                WatchBindingManager();
             }
         }
 
         public string DataMember
         {
             get { return master.DataMember; }
-            set { master.DataMember = value; }
+            set
+            {
+                master.DataMember = value;
+                WatchBindingManager();
+            }
         }
 
         // The data rows in the order they are shown; with recursive, each followed by the rows of
@@ -173,6 +179,7 @@ namespace Xceed.Grid
             SelectedRows.Clear();
             SetCurrentRow(null, false);
             master.ClearAll();
+            WatchBindingManager();
             FixedHeaderRows.Clear();
             LayoutChanged();
         }
@@ -425,6 +432,53 @@ namespace Xceed.Grid
                 }
             }
             DataRowsChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        // The binding manager of the grid's source: as it follows the current row, the current row
+        // follows its position (a record the code moves to, a record it adds).
+        private void WatchBindingManager()
+        {
+            CurrencyManager manager = null;
+            if (master.List != null && BindingContext != null)
+            {
+                try
+                {
+                    manager = BindingContext[master.DataSource, master.DataMember] as CurrencyManager;
+                }
+                catch (ArgumentException)
+                {
+                    // A source the binding context cannot manage has no position to follow.
+                }
+            }
+            if (manager == bindingManager)
+            {
+                return;
+            }
+            if (bindingManager != null)
+            {
+                bindingManager.PositionChanged -= BindingPositionChanged;
+            }
+            bindingManager = manager;
+            if (bindingManager != null)
+            {
+                bindingManager.PositionChanged += BindingPositionChanged;
+            }
+        }
+
+        private void BindingPositionChanged(object sender, EventArgs e)
+        {
+            int position = bindingManager.Position;
+            var row = position >= 0 && position < bindingManager.Count ? master.RowOf(bindingManager.Current) : null;
+            if (row != null)
+            {
+                SetCurrentRow(row, true);
+            }
+        }
+
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            WatchBindingManager();
         }
 
         internal void OnSorted()
@@ -1356,6 +1410,10 @@ namespace Xceed.Grid
             if (disposing)
             {
                 GridContextMenu.Dispose();
+                if (bindingManager != null)
+                {
+                    bindingManager.PositionChanged -= BindingPositionChanged;
+                }
             }
             base.Dispose(disposing);
         }

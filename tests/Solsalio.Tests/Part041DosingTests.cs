@@ -370,6 +370,25 @@ namespace Solsalio.Tests
             Assert.Equal(DateTime.Today.AddDays(7), Convert.ToDateTime(row["guest_dose_end"]).Date);
         }
 
+        [Fact]
+        public void ASecondGuestDoseScheduleAddedWithNewIsSavedBesideTheFirst()
+        {
+            Part041Patients.AddAndSelect(window, server, "Gia", "Guest", "C-1013");
+            Control screen = Open("mnuGuestDoseSchedule");
+            foreach (int start in new[] { 12, 30 })
+            {
+                Click(screen, "btnNew");
+                SetDate(screen, "dteGuestDoseStart", DateTime.Today.AddDays(start));
+                SetDate(screen, "dteGuestDoseEnd", DateTime.Today.AddDays(start + 3));
+                Pick(screen, "cboClinic", "Guest Clinic");
+                Click(screen, "btnSave");
+            }
+
+            screen = Open("mnuGuestDoseSchedule");
+            Assert.Equal(new[] { DateTime.Today.AddDays(12), DateTime.Today.AddDays(30) },
+                Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["guest_dose_start"]).Date).OrderBy(d => d));
+        }
+
         /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40.</summary>
         private void EnterDoseInformation(int dose)
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
@@ -60,6 +61,47 @@ namespace Solsalio.Tests
             Assert.Equal(new object[] { id, "P-4001", "Medi, Mia", "Male", 1, 4, 44m },
                 new object[] { entry["patient_id"], entry["display_id"], entry["patient_name"], entry["gender_desc"], entry["claim_id"], entry["units_of_service"], entry["dollars_claimed"] });
             // Save All empties the entry's fields: the emptied patient ID box, left, finds no patient
+            Assert.Empty(shown);
+        }
+
+        [Fact]
+        public void A_second_entry_saves_with_no_error_shown()
+        {
+            foreach (string displayId in new[] { "TB-6616", "TB-6617" })
+            {
+                int id = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Tess", "Bill", displayId);
+                var patient = Task.Run(() => PatientInfoServiceWrapper.GetPatient(billing.Server.Url, id)).Result;
+                patient.RaceID = 2201;
+                patient.CID = "9000" + id;
+                Task.Run(() => PatientInfoServiceWrapper.SavePatient(billing.Server.Url, patient)).Wait();
+            }
+            // the history of the year before, apart from the other case's entry
+            MediCalBilling YearBefore()
+            {
+                MediCalBilling screen = billing.Open<MediCalBilling>("mnuMediCalBilling");
+                Pick(screen, "cboBillingProgram", "Narcotic Treatment Program");
+                Pick(screen, "cboBillingProvider", "Main Billing");
+                Pick(screen, "cboServiceCode", "Methadone Dosing");
+                Type(screen, "ntxtYearService", (int.Parse(Get<Control>(screen, "ntxtYearService").Text) - 1).ToString());
+                Assert.True(Click(screen, "btnViewExisting"));
+                return screen;
+            }
+
+            List<string> listed = null;
+            var shown = Dialogs(() =>
+            {
+                MediCalBilling medical = YearBefore();
+                foreach (var entry in new[] { ("TB-6616", 3), ("TB-6617", 5) })
+                {
+                    Assert.True(Click(medical, "btnAdd"));
+                    Type(medical, "txtPatientId", entry.Item1);
+                    Get<NumericUpDown>(medical, "updUnitsService").Focus();
+                    Get<NumericUpDown>(medical, "updUnitsService").Value = entry.Item2;
+                    Assert.True(Click(medical, "btnSaveAll"));
+                }
+                listed = Get<DataSet>(YearBefore(), "dsMain").Tables[0].Rows.Cast<DataRow>().Select(r => r["display_id"] + " " + r["units_of_service"]).ToList();
+            });
+            Assert.Equal(new[] { "TB-6616 3", "TB-6617 5" }, listed);
             Assert.Empty(shown);
         }
     }
