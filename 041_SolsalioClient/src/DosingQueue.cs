@@ -2518,7 +2518,7 @@ namespace Solsalio.Client
                         // assumes the remaining entries are on hold or unavailable.
                         if (iPatientFromQueue > 0)
                         {
-                            MainSDIForm.cboPatientSearch.ComboBox.SelectedValue = Convert.ToInt16(iPatientFromQueue);
+                            MainSDIForm.cboPatientSearch.ComboBox.SelectedValue = iPatientFromQueue;
                             Tortara.Framework.Common.Forms.MenuItem mItem = ((App)MainSDIForm.appObject).MenuItemCollection["mnuDosePatient", ((App)MainSDIForm.appObject).MenuItemCollection];
                             MainSDIForm.ShowDoc(mItem.Assembly, mItem.MenuCaption, null, mItem.ID.ToString(), mItem.Lockable);
                         }

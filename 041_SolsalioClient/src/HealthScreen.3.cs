@@ -76,7 +76,8 @@ namespace Solsalio.Client
                     if (grdDetails.DataRows.Count > 0)
                         return;
                 }
-                if (grdDetails.DataRows.Count > 0)
+                // a new screening's results are its own: it has no row yet, so they wait for its id (-1), as with no rows
+                if (grdDetails.DataRows.Count > 0 && currentMode != HealthScreen.modes.newMode)
                     miListTestId = Convert.ToInt32(grdDetails.DataRows[currentRowNumber].Cells[0].Value.ToString());
                 else
                     miListTestId = -1;
@@ -84,7 +85,7 @@ namespace Solsalio.Client
                 HealthScreenTestAddEdit frmHealthScreenTestAddEdit = new HealthScreenTestAddEdit();
                 frmHealthScreenTestAddEdit.Display(MainSDIForm, new Single(), 0);
 
-                // With no detail rows (-1), the result row is added with -1 for both ids;
+                // With no detail rows or a new screening (-1), the result row is added with -1 for both ids;
                 // otherwise only the test id is -1 and the row carries the selected list test id.
                 if (miListTestId != -1)
                 {
@@ -447,6 +448,8 @@ namespace Solsalio.Client
             {
                 currentMode = HealthScreen.modes.newMode;
                 ClearDetails();
+                // a new screening has no other results yet: the selected one's are not listed (nor saved) with it
+                dsOtherResults.Tables[0].Rows.Clear();
                 Tortara.Framework.Common.Forms.CommonMethods.LockControls(pnlDetails, false);
                 grdDetails.Enabled = false;
                 SetButtonState();
@@ -546,6 +549,7 @@ namespace Solsalio.Client
                     txtHeightIn.Text = heightField.Length > 0 ? (Convert.ToInt32(heightField) % 12).ToString() : "";
                     txtWeight.Text = weightField.Length > 0 ? Convert.ToInt32(weightField).ToString() : "";
                     BMI_Leave(sender, e);
+                    InitDetailGrid();
                 }
                 SetButtonState();
             }

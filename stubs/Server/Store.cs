@@ -5,7 +5,7 @@
 // name, as its "read", the type a list reads records of its type as (a list of what another route sends): such a list answers
 // the kept records of the join's type under its columns and defaults, and a route that sends that type keeps it, whatever its verb.
 // A route of kind "page" answers
-// one page of the kept objects its query selects and their number; a join's "cases" let a parameter choose the properties
+// one page of the kept objects its query selects and their number, "first" the first of them, "count" how many of each type; a join's "cases" let a parameter choose the properties
 // the others select by, its "where" the values its rows hold, and its "items" fill a list property with the kept records
 // of another type that point at the record, its "split" a list property with the rows a text it holds lists, and its "range"
 // let two parameters select the records dated on or between their days (Join); its "from" may list several rows a record points at (code tables' descriptions),
@@ -157,8 +157,8 @@ namespace Solsalio.ServerStandIn
         /// <summary>Keeps a posted object under its type name; an id of 0 or less gets the next free one. An object of a
         /// joined type (seed/joins*.json) gets its id even when it names none, and adds to the one kept with its id (or, for a
         /// join with a "key", with the same values of the key's properties), so the columns a procedure kept and the
-        /// properties a route kept stay together.</summary>
-        public JObject Keep(string type, JObject item)
+        /// properties a route kept stay together. A change (a route's query, not a save) changes a kept record only.</summary>
+        public JObject Keep(string type, JObject item, bool change = false)
         {
             lock (gate)
             {
@@ -181,7 +181,14 @@ namespace Solsalio.ServerStandIn
                 // an id sent as text is the same as the number kept (a photo item's ID, a patient's PatientID)
                 JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => IdProperty(type, k)?.Value.ToString() == id.Value.ToString());
                 if (before == null && join?.Key.Count > 0)
+                {
                     before = kept.FirstOrDefault(k => join.Key.All(p => JToken.DeepEquals(k[p], item[p])));
+                    // a record told by its key keeps its own id (a patient's queue entry)
+                    if (before != null && id != null && IdProperty(type, before) is JProperty own)
+                        id.Value = own.Value.DeepClone();
+                }
+                if (change && before == null)
+                    return null;
                 if (before != null)
                     kept.Remove(before);
                 if (before != null && join != null)
@@ -275,9 +282,10 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>A change a route sends as its query (a GET naming the record's id and the new values): kept as the
-        /// properties the parameters name, added to the joined record with that id.</summary>
-        public JObject KeepQuery(string type, IDictionary<string, string> query) =>
-            Keep(type, new JObject(Named(type, query).Select(q => new JProperty(q.Key, long.TryParse(q.Value, out long number) ? (JToken)number : q.Value))));
+        /// properties the parameters name, added to the joined record with that id (or key); one no record has is kept by a
+        /// save only.</summary>
+        public JObject KeepQuery(string type, IDictionary<string, string> query, bool save) =>
+            Keep(type, new JObject(Named(type, query).Select(q => new JProperty(q.Key, long.TryParse(q.Value, out long number) ? (JToken)number : q.Value))), !save);
 
         public bool IsJoined(string type) => JoinOfType(type) != null;
 
@@ -890,7 +898,7 @@ namespace Solsalio.ServerStandIn
             if (!delete && Method == "GET" && RequestType != "" && store.IsJoined(RequestType))
             {
                 // a GET that names a joined request type sends a change as its query (the record's id and the new values)
-                store.KeepQuery(RequestType, query);
+                store.KeepQuery(RequestType, query, save);
                 return Empty(true);
             }
             // a List<T> serialized by its fields ([JsonObject(MemberSerialization.Fields)]) posts its items under _items
@@ -941,6 +949,12 @@ namespace Solsalio.ServerStandIn
             }
             if (Kind == "list" && AnswerType != "")
                 return Json(new JArray(store.Find(AnswerType, query)));
+            // "first": the first kept object the query selects, in the order its list answers them (a queue's next entry)
+            if (Kind == "first" && AnswerType != "")
+                return Json(store.Find(AnswerType, query).FirstOrDefault() ?? new JObject());
+            // "count" ("Type,Type"): how many kept objects of each type the query selects (the doses and waiting queue entries)
+            if (Kind == "count")
+                return Json(new JArray(AnswerType.Split(',').Select(t => store.Find(t, query).Count)));
             if (Kind == "page")
             {
                 // "Type>Items,Count": one page of the kept objects the query selects (pageNumber from 1, a pageSize of 0: all)

@@ -85,6 +85,39 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void EachHealthScreenShowsItsOwnOtherResults()
+        {
+            Part041Patients.AddAndSelect(window, server, "Gil", "Glucose", "K-2014");
+            Control screen = Open("mnuHealthScreen");
+            foreach (string value in new[] { "96", "162" })
+            {
+                Click(screen, "btnNew_Click");
+                foreach (string combo in new[] { "cboHIV", "cboTB", "cboPregnancy", "cboRPR", "cboHepC", "cboCovidVaccine" })
+                    Get<ComboBox>(screen, combo).SelectedIndex = 0;
+                var added = When<Form>(dialog =>
+                {
+                    Get<ComboBox>(dialog, "cboTestTypes").SelectedValue = 9401;  // Blood Glucose
+                    Get<Control>(dialog, "txtTestValue").Text = value;
+                    Click(dialog, "btnSave_Click");
+                });
+                Click(screen, "btnAddNew_Click");
+                added.Check();
+                Click(screen, "btnSave_Click");
+            }
+            messages.None();
+
+            // the second screening's result is its own, and choosing each screening shows its own
+            screen = Open("mnuHealthScreen");
+            var grid = Get<Xceed.Grid.GridControl>(screen, "grdDetails");
+            Assert.Equal(new[] { 96m, 162m }, grid.DataRows.Cast<Xceed.Grid.DataRow>().Select(row =>
+            {
+                grid.SelectedRows.Clear();
+                grid.SelectedRows.Add(row);
+                return (decimal)Get<DataSet>(screen, "dsOtherResults").Tables[0].Rows.Cast<DataRow>().Single()["test_value"];
+            }).ToArray());
+        }
+
+        [Fact]
         public void ADrugScreenResultAddedIsListedForThePatient()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Dru", "Screen", "K-2002");

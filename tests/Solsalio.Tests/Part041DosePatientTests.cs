@@ -88,6 +88,8 @@ namespace Solsalio.Tests
             screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
             Assert.Equal(patient, window.Form.CurrentPatientID);
             Assert.Equal("45", Find<Control>(screen, "txtDose1").Text);
+            // its Bulk Levels show the bottle's amount
+            Assert.Equal(1000, Find<ProgressBar>(screen, "pbDoseType1").Value);
             Click(screen, "btnDose");
             Assert.Contains("DoseSuccess: Patient Dose Completed Successfully", dialogs.Shown);
 
@@ -105,6 +107,61 @@ namespace Solsalio.Tests
             Assert.Equal(45, entry.DoseAmt);
             Assert.Equal(window.Form.LoadOpenBottleCollection().Single(b => b.BottleNumber == "D-1").Id, entry.Inventory.Single().PrimaryBottleID);
             Assert.Equal(45, entry.Inventory.Single().SubtractedAmountPrimaryBottle);
+        }
+
+        [Fact]
+        public void NextInQueueOpensDosePatientOnTheFirstPatientWaitingAndEachDosingHistoryListsItsOwnDose()
+        {
+            int first = CheckedIn("Nora", "Next", "D2002", "52");
+            int second = CheckedIn("Otto", "After", "D2003", "38");
+            foreach (int patient in new[] { first, second })
+            {
+                // Next in Queue on the Dosing Queue opens Dose Patient on the first patient waiting
+                Control queue = Open("mnuDosingQueue");
+                ((ToolStripButton)queue.GetType().GetField("tsbtNextInQueue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(queue)).PerformClick();
+                Control screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
+                Assert.Equal(patient, window.Form.CurrentPatientID);
+                Assert.Equal(patient == first ? "52" : "38", Find<Control>(screen, "lblDailyDose").Text);
+                Click(screen, "btnDose");
+                // the dose tells the queue (in the background) that the patient is dosed: the entry waits no more
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Task.Run(() => DosingQueueServiceWrapper.GetPatientCurrentDosingQueueEntry(server.Url, 0, patient)).Result.QueueStatusID == 3, 5000));
+            }
+            Assert.Equal("Remaining : 0", Find<Control>(Open("mnuDosingQueue"), "lblRemaining").Text);
+
+            // each patient's Dosing History lists that patient's dose only
+            foreach (var (patient, dose) in new[] { (first, "52"), (second, "38") })
+            {
+                window.Form.SetPatient(patient);
+                Assert.Equal(new[] { dose }, Column(Open("mnuDosingHistory"), "grdHistory", "dose_amount"));
+            }
+        }
+
+        /// <summary>A patient saved, given a daily dose on Dosing Information and checked in, as the test above does.</summary>
+        private int CheckedIn(string first, string last, string displayId, string dose)
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, first, last, displayId);
+            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
+            info.GenderID = 2;
+            info.ModalityID = 1;
+            info.Height = "";
+            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            Control screen = Open("mnuDosingInformation");
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDosageType", "Liquid");
+            Pick(screen, "cboPhaseType", "Phase 1");
+            Pick(screen, "cboScheduleType", "Daily");
+            foreach (char day in "SMTWRFA")
+                Find<CheckBox>(screen, "chkDays" + day).Checked = true;
+            Find<NJanusCalendar>(screen, "dteIntakeDate").BindableValue = DateTime.Today;
+            Find<NJanusCalendar>(screen, "dteSetReturnDate").BindableValue = DateTime.Today.AddDays(1);
+            Type(screen, "txtIntakeDosage", "40");
+            Type(screen, "txtDose1", dose);
+            Pick(screen, "cboRxDoctor", "Dr. Ada Seed");
+            Type(screen, "txtRxNum", "RX-" + dose);
+            Click(screen, "btnSave");
+            Control checkIn = Open("mnuCheckInScreen");
+            ((ToolStripButton)checkIn.GetType().GetField("tsbtnCheckIn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(checkIn)).PerformClick();
+            return patient;
         }
 
         private static void Pick(Control screen, string combo, string text)

@@ -252,6 +252,9 @@ namespace Solsalio.Tests
             Assert.Contains(messages, m => m.StartsWith("Replace Dose(s)?:"));
             records = Get<IEnumerable>(screen, "AllRecordsForDosedDate").Cast<Tortara.Framework.WebAPI.Pharmacy.Shared.EmergencyDosing.EmergencyDosingRecord>();
             Assert.Equal(45, records.Single().DoseAmount);
+            // another Dosed On date lists none of the day's
+            SetDate(screen, "dteDoseDate", DateTime.Today.AddDays(-1));
+            Assert.Empty(Get<IEnumerable>(screen, "AllRecordsForDosedDate"));
         }
 
         /// <summary>An emergency dose for today on Emergency Dosing Record, as a user enters it.</summary>
