@@ -371,13 +371,10 @@ namespace Xceed.Grid
             if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && e.NewIndex < list.Count)
             {
                 var item = list[e.NewIndex];
-                foreach (DataRow row in DataRows)
+                var row = RowOf(item);
+                if (row != null)
                 {
-                    if (row.SourceObject != null && ReferenceEquals(KeyOf(row.SourceObject), KeyOf(item)))
-                    {
-                        LoadRow(row, item);
-                        break;
-                    }
+                    LoadRow(row, item);
                 }
                 RefreshGrouping();
                 return;
