@@ -373,18 +373,35 @@ namespace Solsalio.Tests
             Assert.Equal("Kira Dravin", offered);
             Assert.Equal("Front Desk", Get<Control>(write, "nstbTo").Text);
             Fill(write, "nstbSubject=Cover at the front desk");
-            Click(write, "btnSend_Click");
-            for (DateTime end = DateTime.Now.AddSeconds(20); !write.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-                Application.DoEvents();
-            Assert.True(write.IsDisposed);
+            Action<Form> send = form =>
+            {
+                Click(form, "btnSend_Click");
+                for (DateTime end = DateTime.Now.AddSeconds(20); !form.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+                Assert.True(form.IsDisposed);
+            };
+            send(write);
 
+            // listed with its sender named as the recipients are
             var inbox = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.EmailServiceWrapper.GetEmailMessageObjectHeaders(fixture.Server.Url, 2, 2, "", 1, 20)).Result;
-            Assert.Equal("Cover at the front desk", inbox.MessageObjectInfoCollection.Single().MessageSubject);
+            var received = inbox.MessageObjectInfoCollection.Single();
+            Assert.Equal(new[] { "Cover at the front desk", "Test User" }, new[] { received.MessageSubject, received.FromDisplayID });
             var tree = Get<TreeView>(mailbox, "treeMessageFolders");
             tree.SelectedNode = tree.Nodes[0];
             Assert.Empty(Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages"));
             tree.SelectedNode = tree.Nodes[1];
             Assert.Equal("Cover at the front desk", Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages").Single().MessageSubject);
+
+            // a reply, to the sender by name, is in the sender's Inbox
+            for (DateTime end = DateTime.Now.AddSeconds(20); Get<object>(mailbox, "currentMessage") == null && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            Click(mailbox, "tsBtnReply_Click");
+            Form reply = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "BaseNewEmailForm");
+            Assert.Equal("Test User", Get<Control>(reply, "nstbTo").Text);
+            send(reply);
+            tree.SelectedNode = tree.Nodes[0];
+            var replied = Get<List<Tortara.Framework.WebAPI.Shared.EmailMessageObjectHeader>>(mailbox, "messages").Single();
+            Assert.Equal(new[] { "Re: Cover at the front desk", "Test User" }, new[] { replied.MessageSubject, replied.FromDisplayID });
         }
 
         [Fact]

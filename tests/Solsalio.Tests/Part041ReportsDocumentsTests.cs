@@ -208,8 +208,8 @@ namespace Solsalio.Tests
     /// 041 area G, documents: a PDF linked for the patient in Document Manager with its document type is
     /// listed, keeps the expiration date set on it and opens in the PDF viewer showing its page; a form filled
     /// from its template (Fill Form) and saved is listed and opens for editing with its field filled; Digital
-    /// Signing lists the seed's document that waits for the user's signature, and Signature Manager, opened
-    /// for that document as the signing screens open it, lists its signature.
+    /// Signing lists the seed's document that waits for the user's signature (not for another user chosen as
+    /// Specific User), and Signature Manager, opened for that document as the signing screens open it, lists its signature.
     /// </summary>
     public class Part041DocumentsTests : IClassFixture<Part041ServerStandIn>
     {
@@ -327,6 +327,11 @@ namespace Solsalio.Tests
                     new Tortara.Framework.WebAPI.Shared.SignableEntity { SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.LinkedDocuments, KeyId = 1 });
 
                 Assert.Equal(1, listed);
+                // another user chosen in Specific User: not theirs to sign
+                var user = Part041Screens.Field<NStandardCombo>(signing, "cboSpecificUser");
+                user.SelectedIndex = Enumerable.Range(0, user.Items.Count).Single(i => user.GetItemText(user.Items[i]) == "Front Desk");
+                Part041Screens.Field<NButton>(signing, "btnRefresh").PerformClick();
+                Assert.Empty(Part041Screens.Field<NGrid>(signing, "grdSigningObjects").DataRows);
                 Assert.Empty(dialogs.Others);
             }
         }
