@@ -353,6 +353,11 @@ namespace Solsalio.Client
         
         charge.PatientResponsibility = newPatientResp;
         charge.ThirdPartyResponsibility = newThirdPartyResp;
+        // Set before the save, so the charge is sent with them. Total is the sum of the two
+        // responsibilities, and Discount is the drop from the original sum. Example: originals
+        // 30 + 70 with new values 25 + 60 give Total 85 and Discount 15.
+        charge.Total = charge.PatientResponsibility + charge.ThirdPartyResponsibility;
+        charge.Discount = charge.OrigPatientResponsibility + charge.OrigThirdPartyResponsibility - charge.Total;
         
         // Task.Run(...).Result blocks the UI thread until the save finishes; a failure inside
         // arrives wrapped in an AggregateException, so it reaches the general Exception handler,
@@ -393,11 +398,6 @@ namespace Solsalio.Client
       }
       finally
       {
-        // Runs on success and failure alike. Total is the sum of the two responsibilities, and
-        // Discount is the drop from the original sum. Example: originals 30 + 70 with new values
-        // 25 + 60 give Total 85 and Discount 15.
-        charge.Total = charge.PatientResponsibility + charge.ThirdPartyResponsibility;
-        charge.Discount = charge.OrigPatientResponsibility + charge.OrigThirdPartyResponsibility - charge.Total;
         SetButtonState();
         SetSecurity();
         Cursor = Cursors.Default;

@@ -613,6 +613,8 @@ namespace Solsalio.Client {
             this.txtPatientId.Location = new System.Drawing.Point(98, 8);
             this.txtPatientId.Size = new System.Drawing.Size(100, 22);
             this.txtPatientId.Name = "txtPatientId";
+            this.txtPatientId.AssociatedLabel = this.lblpatient_id;
+            this.txtPatientId.Required = true;
             this.txtPatientId.LostFocus += new System.EventHandler(this.txtPatientId_LostFocus);
             // 
             // btnPatientSearch
@@ -688,6 +690,8 @@ namespace Solsalio.Client {
             this.txtClaimId.Location = new System.Drawing.Point(598, 38);
             this.txtClaimId.Size = new System.Drawing.Size(120, 22);
             this.txtClaimId.Name = "txtClaimId";
+            this.txtClaimId.AssociatedLabel = this.lblclaim_id;
+            this.txtClaimId.Required = true;
             // 
             // lblCounseloridnum
             // 

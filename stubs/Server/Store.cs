@@ -17,7 +17,8 @@
 // a path through a list (no number) is its items' values, "List[text]" the text made of each item; a column answers a
 // property a record holds as null as one it lacks (a composed one: a queue entry's drug/dose type). A column a "from" with its own
 // "columns" gives also selects the records by a parameter of its name (a health screen's other results by their screening's
-// patient); a procedure's seed "later" ({parameter: table}) answers from that table on when the parameter is sent other than 0.
+// patient); a procedure's seed "later" ({parameter: table}) answers from that table on when the parameter is sent other than 0;
+// a join's "sum" and "last" read a property as the sum of another type's kept values, or the last one (a patient's balances).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -175,10 +176,11 @@ namespace Solsalio.ServerStandIn
                     item.Add(id = new JProperty(join.Id, 0));
                 if (id != null && id.Value.Type != JTokenType.String && (id.Value.Type != JTokenType.Integer || (long)id.Value <= 0))
                     id.Value = kept.Select(k => IdProperty(type, k)?.Value.Type == JTokenType.Integer ? (long)IdProperty(type, k).Value : 0).DefaultIfEmpty(0).Max() + 1;
-                // a join's "sets": properties a save takes from others it is sent (an event's item from its first-item dates)
+                // a join's "sets": properties a save takes from others it is sent (an event's item from its first-item dates; "-name":
+                // the amount negated, a payment kept as the negative amount the journal holds)
                 foreach (var set in join?.Sets ?? new Dictionary<string, string>())
-                    if (item.Property(set.Value, StringComparison.OrdinalIgnoreCase) is JProperty source)
-                        item[set.Key] = source.Value.DeepClone();
+                    if (item.Property(set.Value.TrimStart('-'), StringComparison.OrdinalIgnoreCase) is JProperty source)
+                        item[set.Key] = set.Value.StartsWith("-") ? -(decimal)source.Value : source.Value.DeepClone();
                 // an id sent as text is the same as the number kept (a photo item's ID, a patient's PatientID)
                 JObject before = id == null || id.Value.ToString() == "" ? null : kept.FirstOrDefault(k => IdProperty(type, k)?.Value.ToString() == id.Value.ToString());
                 if (before == null && join?.Key.Count > 0)
@@ -275,6 +277,10 @@ namespace Solsalio.ServerStandIn
                 foreach (JObject record in found)
                     foreach (string apart in join?.Apart ?? new List<string>())
                         record.Remove(apart);
+                // a join's "sum" and "last": properties made of another type's kept records (a patient's balances, last payment)
+                if (join != null)
+                    foreach (JObject record in found)
+                        Totalled(join, record, k => query.TryGetValue(k, out string v) ? v : null);
                 foreach (JObject record in found)
                     foreach (var items in join?.Items ?? new Dictionary<string, string>())
                         record[items.Key] = new JArray(Find(items.Value.Split('.')[0], new Dictionary<string, string> { [items.Value.Split('.')[1]] = IdProperty(type, record)?.Value.ToString() ?? "" }));
@@ -524,7 +530,8 @@ namespace Solsalio.ServerStandIn
         /// values, or from the row a record points at), filtered by the id parameters and the join's "match", "list", "range" and "none" parameters.</summary>
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters, int index = 0)
         {
-            List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>());
+            List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>())
+                .Select(r => join.Sum.Count + join.Last.Count == 0 ? r : Totalled(join, (JObject)r.DeepClone(), k => Convert.ToString(parameters.TryGetValue(k, out object v) ? v : null))).ToList();
             // a parameter sent as its column's "none" asks for none of them (a new event's attendee list, 0)
             if (parameters.Any(p => join.None.Property(join.PropertyOf(p.Key), StringComparison.OrdinalIgnoreCase)?.Value.ToString() == Convert.ToString(p.Value)))
                 records = new List<JObject>();
@@ -561,6 +568,29 @@ namespace Solsalio.ServerStandIn
                 foreach (DataRow row in Joined(joins[join.Detail[t - 1]], procedure, parameters, t).Tables[t].Rows)
                     answer.Tables[t].ImportRow(row);
             return answer;
+        }
+
+        /// <summary>A join's "sum" and "last" ({property: "Type.property?condition&..."}): the property, the sum of that property
+        /// over the kept records of the type that fit the conditions (a patient's balance, of the journal's amounts), or the last
+        /// one's (none fitting: the record's own; the patient's last payment): "name=value" a record holding that value ("name=":
+        /// none), "name=@parameter" the value the read is sent, a bare "name" any value.</summary>
+        JObject Totalled(Join join, JObject record, Func<string, string> sent)
+        {
+            foreach (var total in join.Sum.Concat(join.Last))
+            {
+                string[] of = total.Value.Split('?')[0].Split('.');
+                var values = objects.GetValueOrDefault(of[0], new List<JObject>()).Where(r => total.Value.Split('?').Skip(1).SelectMany(q => q.Split('&')).All(c =>
+                    {
+                        string held = Convert.ToString(r.Property(c.Split('=')[0], StringComparison.OrdinalIgnoreCase)?.Value), wanted = c.Split('=').ElementAtOrDefault(1);
+                        return wanted == null ? held != "" : held == (wanted.StartsWith("@") ? sent(wanted.Substring(1)) : wanted);
+                    }))
+                    .Select(r => r.Property(of[1], StringComparison.OrdinalIgnoreCase)?.Value).Where(v => v != null && v.Type != JTokenType.Null).ToList();
+                if (join.Sum.ContainsKey(total.Key))
+                    record[total.Key] = values.Sum(v => (decimal)v);
+                else if (values.Count > 0)
+                    record[total.Key] = values.Last().DeepClone();
+            }
+            return record;
         }
 
         /// <summary>A column from the row a "from" of its join points a record at (null: none gives it): the row's column the
@@ -810,6 +840,8 @@ namespace Solsalio.ServerStandIn
         public readonly Dictionary<string, string[]> Range;
         // "count": {procedure: parameter}, the number of records a call of that procedure makes
         public readonly Dictionary<string, string> Count;
+        // "sum", "last": {property: "Type.property?conditions"}, a property read as the sum of another type's kept records' values, or the last one's
+        public readonly Dictionary<string, string> Sum, Last;
 
         public Join(string name, JObject seed)
         {
@@ -840,6 +872,8 @@ namespace Solsalio.ServerStandIn
             Split = ((JObject)seed["split"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value);
             Range = ((JObject)seed["range"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value.Select(v => (string)v).ToArray());
             Count = ((JObject)seed["count"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value, StringComparer.OrdinalIgnoreCase);
+            Sum = ((JObject)seed["sum"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
+            Last = ((JObject)seed["last"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

@@ -47,7 +47,7 @@ namespace Solsalio.Tests
                 Assert.True(Click(charges, "btnSave"));
 
                 grid = Get<Xceed.Grid.GridControl>(ViewExisting(), "grdMain");
-                Assert.Equal(12.50m, grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells["PatientResponsibility"].Value);
+                Assert.Equal(new[] { 12.50m, 17.50m }, new[] { "PatientResponsibility", "Total" }.Select(c => (decimal)grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells[c].Value));
             });
             Assert.Empty(shown);
         }

@@ -72,6 +72,23 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void An_entry_with_no_patient_is_refused_and_not_saved()
+        {
+            int listed = 0, relisted = 0;
+            var shown = Dialogs(() =>
+            {
+                MediCalBilling medical = ViewExisting();
+                listed = Get<DataSet>(medical, "dsMain").Tables[0].Rows.Count;
+                Assert.True(Click(medical, "btnAdd"));
+                Get<NumericUpDown>(medical, "updUnitsService").Value = 4;
+                Assert.True(Click(medical, "btnSaveAll"));
+                relisted = Get<DataSet>(ViewExisting(), "dsMain").Tables[0].Rows.Count;
+            });
+            Assert.Equal(new[] { "Required Fields: A required field is missing, please enter the field and save again" }, shown);
+            Assert.Equal(listed, relisted);
+        }
+
+        [Fact]
         public void A_second_entry_saves_with_no_error_shown()
         {
             foreach (string displayId in new[] { "TB-6616", "TB-6617" })

@@ -46,7 +46,7 @@ namespace Solsalio.Tests
 
                 billing.Window.Form.SetPatient(patient);
                 DataTable journal = Get<DataSet>(billing.Open<BalanceJournal>("mnuBalanceJournal"), "dataSet").Tables[0];
-                Assert.Equal(new[] { 25m, 40m }, journal.Rows.Cast<DataRow>().Select(r => (decimal)r["amount"]).OrderBy(a => a));
+                Assert.Equal(new[] { -40m, -25m }, journal.Rows.Cast<DataRow>().Select(r => (decimal)r["amount"]).OrderBy(a => a));
                 Assert.All(journal.Rows.Cast<DataRow>(), r => Assert.Equal(patient, (int)r["patient_id"]));
 
                 DataTable history = Get<DataSet>(billing.Open<PatientTransactionHistory>("mnuPatientTransactionHistory"), "dataSet").Tables[0];
@@ -58,7 +58,7 @@ namespace Solsalio.Tests
             var shown = Dialogs(() => billing.Open<object>("mnuUndoPayment"), DialogResult.Yes, screen =>
             {
                 var grid = Get<Xceed.Grid.GridControl>(screen, "grdPaymentsandCharges");
-                Xceed.Grid.DataRow cash = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => r.Cells[5].Value.ToString() == "25");
+                Xceed.Grid.DataRow cash = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => r.Cells[5].Value.ToString() == "-25");
                 grid.CurrentRow = cash;
                 Pick(screen, "cboAdjustmentReason", "Entered in error");
                 Type(screen, "txtComment", "duplicate");
@@ -67,7 +67,24 @@ namespace Solsalio.Tests
             Assert.Contains(shown, s => s.StartsWith("Undo Payment/Charge: Payment/Charge has been removed"));
 
             DataTable undone = Get<DataSet>(billing.Open<BalanceJournal>("mnuBalanceJournal"), "dataSet").Tables[0];
-            Assert.Equal("True", undone.Rows.Cast<DataRow>().Single(r => (decimal)r["amount"] == 25m)["void"]);
+            Assert.Equal("True", undone.Rows.Cast<DataRow>().Single(r => (decimal)r["amount"] == -25m)["void"]);
+        }
+
+        [Fact]
+        public void Two_payments_make_the_balance_and_the_second_is_the_last_payment()
+        {
+            Dialogs(() =>
+            {
+                int patient = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Tobias", "Balance", "TB-7021");
+                Pay(patient, "Cash", "37.85", "");
+                Pay(patient, "Check", "62.40", "Check 7021");
+
+                billing.Window.Form.SetPatient(patient);
+                Payments payments = billing.Open<Payments>("mnuPayments");
+                Assert.Equal(new[] { "($100.25)", "$62.40", DateTime.Today.ToShortDateString() },
+                    new[] { "lblCurrentBalanceVal", "lblLastPaymentVal", "lblLastPaymentDateVal" }.Select(l => Get<Control>(payments, l).Text));
+                Assert.Equal("($100.25)", Get<Control>(billing.Open<FinancialContract>("mnuFinancialContract"), "txtCurrentBalance").Text);
+            });
         }
 
         [Fact]
