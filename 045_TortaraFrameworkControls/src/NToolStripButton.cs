@@ -44,5 +44,18 @@ namespace Tortara.Framework.Controls
       if (this.Owner != null && this.Owner.Font.Equals(SystemFonts.MessageBoxFont))
         this.Owner.Font = SystemInformation.MenuFont;
     }
+
+    /// <summary>
+    /// A button the tool strip's layout moves from its overflow back onto the strip keeps the place that layout gave it:
+    /// Mono's overflow, as the button leaves it, lays out the buttons it held before, this one among them (over the
+    /// strip's first button); .NET's does not.
+    /// </summary>
+    protected override void OnParentChanged(ToolStrip oldParent, ToolStrip newParent)
+    {
+      Rectangle placed = this.Bounds;
+      base.OnParentChanged(oldParent, newParent);
+      if (oldParent is ToolStripOverflow && newParent == this.Owner)
+        this.SetBounds(placed);
+    }
   }
 }     // Tortara.Framework.Controls

@@ -18,6 +18,9 @@
 // property a record holds as null as one it lacks (a composed one: a queue entry's drug/dose type). A column a "from" with its own
 // "columns" gives also selects the records by a parameter of its name (a health screen's other results by their screening's
 // patient); a procedure's seed "later" ({parameter: table}) answers from that table on when the parameter is sent other than 0.
+// A join's "created" is the property a record's first save sets to its time, its "group" the rows made of another type's list
+// items by a property (an order's totals), its "days" and "compute" the columns of the days between two parameters on a record's
+// weekdays and of an expression of the row's others; a "from" with a "count" answers the number of its rows a record points at.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -190,6 +193,9 @@ namespace Solsalio.ServerStandIn
                 }
                 if (change && before == null)
                     return null;
+                // a join's "created": the property a record's first save sets to its time (the date a database gives a new row)
+                if (join?.Created != null)
+                    item[join.Created] = before?.Property(join.Created, StringComparison.OrdinalIgnoreCase)?.Value.DeepClone() ?? DateTime.Now;
                 if (before != null)
                     kept.Remove(before);
                 if (before != null && join != null)
@@ -237,6 +243,15 @@ namespace Solsalio.ServerStandIn
                 if (JoinOfType(type)?.Compose.Count > 0)
                     return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
                         ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
+                // a join's "group" ({"of": "Type.List", "by", "rows"}): for each value of "by" the list's items hold, in the kept objects
+                // of the type the query selects, the rows given, a text "=A*B" the sum over those items of the product of their
+                // properties, another the text made of the first item's (an order's totals by dose form)
+                if (JoinOfType(type)?.Group is JObject group)
+                    return Find(((string)group["of"]).Split('.')[0], query).SelectMany(o => (Join.Value(o, ((string)group["of"]).Split('.')[1]) as JArray ?? new JArray()).OfType<JObject>()
+                        .GroupBy(i => Convert.ToString(Join.Value(i, (string)group["by"]))).SelectMany(items => group["rows"].Children<JObject>().Select(row => new JObject(row.Properties()
+                        .Select(p => new JProperty(p.Name, p.Value.Type != JTokenType.String ? p.Value : ((string)p.Value).StartsWith("=")
+                            ? items.Sum(i => ((string)p.Value).Substring(1).Split('*').Aggregate(1m, (m, f) => m * ((decimal?)Join.Value(i, f) ?? 0)))
+                            : (JToken)Join.Composed(items.First(), (string)p.Value))))))).ToList();
                 // a type read as another's records (a join's "read"): the kept records of the join's type, under its columns (also
                 // where the record holds a property of a column's name)
                 Join join = joins.Values.FirstOrDefault(j => type.Equals(j.Read, StringComparison.OrdinalIgnoreCase)) ?? JoinOfType(type);
@@ -552,9 +567,18 @@ namespace Solsalio.ServerStandIn
                     continue;
                 DataRow row = table.NewRow();
                 foreach (DataColumn column in table.Columns)
-                    row[column] = Pointed(join, from, record, column.ColumnName) is object pointed
+                    row[column] = join.Days.TryGetValue(column.ColumnName, out string[] days) ? Days(join, record, days, parameters)
+                        : Pointed(join, from, record, column.ColumnName) is object pointed
                         ? pointed : AsColumn(join.ValueOf(record, column.ColumnName) ?? join.Defaults.GetValue(column.ColumnName, StringComparison.OrdinalIgnoreCase), column.DataType);
                 table.Rows.Add(row);
+            }
+            // "compute": {column: expression}, a column the row's others give, in ADO.NET's expression syntax (units needed: total less on hand)
+            foreach (var computed in join.Compute.Where(c => table.Columns.Contains(c.Key)))
+            {
+                DataColumn expression = table.Columns.Add("=" + computed.Key, table.Columns[computed.Key].DataType, computed.Value);
+                foreach (DataRow row in table.Rows)
+                    row[computed.Key] = row[expression];
+                table.Columns.Remove(expression);
             }
             // "detail": the joins whose records answer the procedure's later tables (a group's patients)
             for (int t = 1; index == 0 && t <= join.Detail.Count && t < answer.Tables.Count; t++)
@@ -571,6 +595,13 @@ namespace Solsalio.ServerStandIn
             bool held = join.ValueOf(record, column) != null;
             foreach (var (seed, rows) in from)
             {
+                // one with a "count" gives, under those columns, the number of its rows the record points at (a patient's unit bottles)
+                if (seed["count"] is JArray counted)
+                {
+                    if (counted.Any(c => (string)c == column))
+                        return rows.Rows.Cast<DataRow>().Count(r => r[(string)seed["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)seed["by"])));
+                    continue;
+                }
                 string name = seed["columns"] is JObject named ? (string)named[column] : held ? null : rows.Columns.Contains(column) ? column : join.PropertyOf(column);
                 DataRow source = rows.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)seed["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)seed["by"])));
                 if (name != null && source != null && rows.Columns.Contains(name))
@@ -578,6 +609,13 @@ namespace Solsalio.ServerStandIn
             }
             return null;
         }
+
+        /// <summary>A join's "days" ([from parameter, to parameter, the record's flags of Sunday to Saturday]): the number of days from the
+        /// one to the other on whose weekday the record's flag is set (the doses a patient's dosing days call for).</summary>
+        static int Days(Join join, JObject record, string[] days, IDictionary<string, object> parameters) =>
+            parameters.TryGetValue(days[0], out object from) && DateTime.TryParse(Convert.ToString(from), out DateTime first)
+            && parameters.TryGetValue(days[1], out object to) && DateTime.TryParse(Convert.ToString(to), out DateTime last)
+                ? Enumerable.Range(0, Math.Max(0, (last.Date - first.Date).Days + 1)).Count(d => Convert.ToString(join.ValueOf(record, days[2 + (int)first.AddDays(d).DayOfWeek])) == "True") : 0;
 
         /// <summary>A kept value against a parameter: equal, or for a "match" parameter the start of the text (a date its day).
         /// As on the JSON routes, a value left unset fits any id; a "before" parameter's: a date on or before the value's day.</summary>
@@ -810,6 +848,12 @@ namespace Solsalio.ServerStandIn
         public readonly Dictionary<string, string[]> Range;
         // "count": {procedure: parameter}, the number of records a call of that procedure makes
         public readonly Dictionary<string, string> Count;
+        // "created": the property a record's first save sets to its time; "group": the rows made of another type's list items
+        // (Store.Find); "days": {column: [from parameter, to parameter, seven flags]}; "compute": {column: expression}
+        public readonly string Created;
+        public readonly JObject Group;
+        public readonly Dictionary<string, string[]> Days;
+        public readonly Dictionary<string, string> Compute;
 
         public Join(string name, JObject seed)
         {
@@ -840,6 +884,10 @@ namespace Solsalio.ServerStandIn
             Split = ((JObject)seed["split"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value);
             Range = ((JObject)seed["range"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value.Select(v => (string)v).ToArray());
             Count = ((JObject)seed["count"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value, StringComparer.OrdinalIgnoreCase);
+            Created = (string)seed["created"];
+            Group = (JObject)seed["group"];
+            Days = ((JObject)seed["days"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value.Select(v => (string)v).ToArray(), StringComparer.OrdinalIgnoreCase);
+            Compute = ((JObject)seed["compute"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;
@@ -858,9 +906,9 @@ namespace Solsalio.ServerStandIn
             return Value(record, property);
         }
 
-        static string Composed(JObject record, string text) => Regex.Replace(text, @"\{([\w.]+)\}", m => Convert.ToString(Value(record, m.Groups[1].Value)));
+        internal static string Composed(JObject record, string text) => Regex.Replace(text, @"\{([\w.]+)\}", m => Convert.ToString(Value(record, m.Groups[1].Value)));
 
-        static JToken Value(JObject record, string path)
+        internal static JToken Value(JObject record, string path)
         {
             JToken value = record;
             foreach (string name in path.Split('.'))

@@ -121,6 +121,9 @@ namespace Solsalio.Tests
                 ((ToolStripButton)queue.GetType().GetField("tsbtNextInQueue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(queue)).PerformClick();
                 Control screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
                 Assert.Equal(patient, window.Form.CurrentPatientID);
+                // each button of its tool bar stands in its own place (Next in Queue, back from the overflow, not over Show Flags)
+                var bar = ((ToolStrip)typeof(DosePatientRx).GetField("toolStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).ToList();
+                Assert.All(bar.Zip(bar.Skip(1), (a, b) => b.Bounds.Left - a.Bounds.Right), gap => Assert.True(gap >= 0));
                 Assert.Equal(patient == first ? "52" : "38", Find<Control>(screen, "lblDailyDose").Text);
                 Click(screen, "btnDose");
                 // the dose tells the queue (in the background) that the patient is dosed: the entry waits no more

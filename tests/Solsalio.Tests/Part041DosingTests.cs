@@ -371,6 +371,13 @@ namespace Solsalio.Tests
             Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
             Assert.Equal(2, Convert.ToInt32(row["clinic_id"]));
             Assert.Equal(DateTime.Today.AddDays(7), Convert.ToDateTime(row["guest_dose_end"]).Date);
+
+            // Edit reads the saved schedule's signing status and opens it for editing: a new end date is kept
+            Click(screen, "btnEdit");
+            SetDate(screen, "dteGuestDoseEnd", DateTime.Today.AddDays(9));
+            Click(screen, "btnSave");
+            row = Get<DataSet>(Open("mnuGuestDoseSchedule"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(DateTime.Today.AddDays(9), Convert.ToDateTime(row["guest_dose_end"]).Date);
         }
 
         [Fact]

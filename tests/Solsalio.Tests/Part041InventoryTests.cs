@@ -157,13 +157,15 @@ namespace Solsalio.Tests
         protected const int Methadone = 4, Buprenorphine = 5, Liquid = 33, Tablet = 34, Film = 35, LiquidBulkBottle = 1, Unit = 2;
 
         /// <summary>Adds a bulk bottle through Add to Bulk, as a user does.</summary>
-        protected Control AddBulkBottle(string lot, string bottle, string mgs, int drug = Methadone, int dose = Liquid)
+        protected Control AddBulkBottle(string lot, string bottle, string mgs, int drug = Methadone, int dose = Liquid, string supplier = null)
         {
             Control bulk = Open("mnuAddtoBulk");
             Choose(bulk, "cboDrugType", drug);
             Choose(bulk, "cboDoseType", dose);
             Choose(bulk, "cboBulkType", LiquidBulkBottle);
             Click(bulk, "btnNew");
+            if (supplier != null)
+                Find<ComboBox>(bulk, "cboSupplier").SelectedIndex = Find<ComboBox>(bulk, "cboSupplier").FindStringExact(supplier);
             Find<CheckBox>(bulk, "chkAutoGenerate").Checked = false;
             Type(bulk, "txtLotNumber", lot);
             Type(bulk, "txtBottleNumber", bottle);
@@ -256,6 +258,13 @@ namespace Solsalio.Tests
             Assert.Contains("Northwind Pharma", Column(Open("mnuInventorySuppliers"), "grdDetails", "supplier_name"));
             ComboBox offered = Find<ComboBox>(Open("mnuAddtoBulk"), "cboSupplier");
             Assert.Contains("Northwind Pharma", offered.Items.Cast<object>().Select(offered.GetItemText));
+
+            // a bottle added from the supplier is listed with it, and shows it again when chosen
+            AddBulkBottle("LOT-N", "N-1", "1000", supplier: "Northwind Pharma");
+            Control bulk = Open("mnuAddtoBulk");
+            SelectRow(bulk, "grdDetails", "bottle_number", "N-1");
+            Assert.Equal("Northwind Pharma", Column(bulk, "grdDetails", "supplier_name")[Column(bulk, "grdDetails", "bottle_number").IndexOf("N-1")]);
+            Assert.Equal("Northwind Pharma", Find<ComboBox>(bulk, "cboSupplier").Text);
         }
 
         [Fact]
@@ -312,7 +321,7 @@ namespace Solsalio.Tests
 
             SelectRow(bottles, "grdDetails", "bottle_number", "O-2");
             Click(bottles, "btnOpenClose");
-            Assert.Contains(dialogs.Shown, d => d.Contains("This workstation already has a bottle opened"));
+            Assert.Contains(dialogs.Shown, d => d.Contains("This workstation already has a bottle opened") && d.Contains("Inventory Type: Liquid Bulk Bottle"));
             Assert.Equal("Closed", Status(bottles, "O-2"));
 
             SelectRow(bottles, "grdDetails", "bottle_number", "O-1");
@@ -330,6 +339,7 @@ namespace Solsalio.Tests
 
             Control ordering = Open("mnuInventoryOrdering");
             Click(ordering, "btnNewRegular");
+            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("An Order has already been created today"));
             Xceed.Grid.GridControl items = Find<Xceed.Grid.GridControl>(ordering, "grdDetails");
             Assert.Equal("Methadone Liquid", items.DataRows[0].Cells["ShortDesc"].Value);
             items.DataRows[0].Cells["QuantityOrdered"].Value = 3;
@@ -344,7 +354,16 @@ namespace Solsalio.Tests
             orders.SelectedIndex = orders.Items.Count - 1;
             Xceed.Grid.GridControl received = Find<Xceed.Grid.GridControl>(receiving, "grdDetails");
             Assert.Equal(3, received.DataRows[0].Cells["QuantityOrdered"].Value);
+            // the order's totals by dose form: ordered, computed from the quantities received, and the actual quantities counted,
+            // which must match those computed
+            Xceed.Grid.GridControl totals = Find<Xceed.Grid.GridControl>(receiving, "grdTotals");
+            Assert.Equal(new[] { 3m, 3000m }, new[] { "total_bottles", "total_mgs" }.Select(c => Convert.ToDecimal(totals.DataRows[0].Cells[c].Value)));
             received.DataRows[0].Cells["QuantityReceived"].Value = 2;
+            totals.DataRows[2].Cells["total_bottles"].Value = 7;
+            Click(receiving, "btnReceive");
+            Assert.Contains(dialogs.Shown, d => d.Contains("does not match the 'Actual Quantities'"));
+            foreach (string total in new[] { "total_bottles", "total_mgs" })
+                totals.DataRows[2].Cells[total].Value = totals.DataRows[1].Cells[total].Value;
             Click(receiving, "btnReceive");
             Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Error occurred receiving the order"));
 
@@ -352,6 +371,10 @@ namespace Solsalio.Tests
             orders = Find<ComboBox>(receiving, "cboOrders");
             orders.SelectedIndex = orders.Items.Cast<object>().Select(orders.GetItemText).ToList().IndexOf(number);
             Assert.Equal(2, Find<Xceed.Grid.GridControl>(receiving, "grdDetails").DataRows[0].Cells["QuantityReceived"].Value);
+
+            // a second order the same day is warned of the first
+            Click(Open("mnuInventoryOrdering"), "btnNewRegular");
+            Assert.Contains(dialogs.Shown, d => d.Contains("An Order has already been created today"));
         }
 
         [Fact]
@@ -533,9 +556,12 @@ namespace Solsalio.Tests
         {
             var saved = new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo { FirstName = "Dora", LastName = "Dose", DisplayID = "P-3301", Active = true, SiteID = 1, HomeClinicID = 1 };
             int patient = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(server.Url, saved)).Result.PatientID;
-            // the patient's dose, as Dosing Information saves it
-            var dose = new Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation.DoseInfo { iPatientID = patient, dblCurrentDosage = 60, iDrugType = Methadone, iDoseType = Liquid };
+            // the patient's dose, dosed every day, and prescription, as Dosing Information saves them
+            var days = new Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation.DoseSchedule { bSunday = true, bMonday = true, bTuesday = true, bWednesday = true, bThursday = true, bFriday = true, bSaturday = true };
+            var dose = new Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation.DoseInfo { iPatientID = patient, dblCurrentDosage = 60, iDrugType = Methadone, iDoseType = Liquid, oSchedule = days };
             System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.DoseInfoServiceWrapper.SaveDoseInfo(dose)).Wait();
+            var rx = new Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions.PrescriptionInfo { iPatientID = patient, sRxNumber = "RX-3301", iDrugTypeID = Methadone };
+            System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Prescriptions.PrescriptionInfoServiceWrapper.SavePrescriptionInfo(rx, null)).Wait();
 
             Control pour = Open("mnuPrepareDailyPour");
             Click(pour, "btnRefresh");
@@ -543,6 +569,8 @@ namespace Solsalio.Tests
             int row = Column(pour, "grdDailyPour", "display_id").IndexOf("P-3301");
             Assert.Equal("Dose, Dora", Column(pour, "grdDailyPour", "patient_name")[row]);
             Assert.Equal(60m, Convert.ToDecimal(Column(pour, "grdDailyPour", "dose_amount")[row]));
+            // today, a dosing day, calls for a unit, none of which is on hand
+            Assert.Equal(new[] { "RX-3301", "1", "0", "1", "0" }, Units(pour, row));
 
             // prepared by hand from the open bulk bottle, the dose is a unit of the patient
             AddBulkBottle("LOT-D", "D-1", "1000");
@@ -557,6 +585,17 @@ namespace Solsalio.Tests
             Choose(totals, "cboDoseType", Liquid);
             SelectRow(totals, "grdMaster", "current_amount", Column(totals, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == 60m));
             Assert.Contains("P-3301", Column(totals, "grdDetail", "display_id"));
+
+            // the unit made is on hand for the patient: no more is needed
+            pour = Open("mnuPrepareDailyPour");
+            Click(pour, "btnRefresh");
+            Assert.Equal(new[] { "RX-3301", "1", "1", "0", "1" }, Units(pour, Column(pour, "grdDailyPour", "display_id").IndexOf("P-3301")));
+        }
+
+        /// <summary>A pour row's Rx #, # of units, on hand for the range, needed and total on hand.</summary>
+        private static string[] Units(Control pour, int row)
+        {
+            return new[] { "rx_number", "total_units_needed", "units_in_inv", "units_needed", "total_units_on_hand" }.Select(c => Column(pour, "grdDailyPour", c)[row]).ToArray();
         }
     }
 }
