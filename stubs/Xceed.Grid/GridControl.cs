@@ -313,14 +313,15 @@ namespace Xceed.Grid
             currentRow = row;
             currentCell = null;
             // A bound grid's binding manager follows the current row, so controls bound to the same
-            // source show its record (before the selection is told: its handlers read the manager's current record).
+            // source show its record (before the selection is told: its handlers read the manager's current record);
+            // a manager whose position is past the list's end has yet to hear of its record's removal, and moves itself.
             if (row is DataRow dataRow && dataRow.ParentGrid == master && dataRow.SourceObject != null && master.List != null)
             {
                 try
                 {
                     var manager = BindingContext?[master.DataSource, master.DataMember];
                     int position = master.List.IndexOf(dataRow.SourceObject);
-                    if (manager != null && position >= 0 && position < manager.Count && manager.Position != position)
+                    if (manager != null && position >= 0 && position < manager.Count && manager.Position != position && manager.Position < manager.Count)
                     {
                         manager.Position = position;
                     }
@@ -610,14 +611,16 @@ namespace Xceed.Grid
             int fixedHeight = fixedLines.Sum(l => l.Row.Height);
             int widest = LeftOfColumns + (master.DetailGridTemplates.Count > 0 ? IndentWidth : 0) + ShownColumns(master).Sum(c => c.Width);
             bool showH = scrollBars == GridScrollBars.Both && widest > ClientSize.Width;
-            hScroll.Visible = showH;
             int available = ClientSize.Height - (showH ? hScroll.Height : 0) - fixedHeight;
             int bodyHeight = bodyLines.Sum(l => l.Row.Height);
             bool showV = scrollBars != GridScrollBars.None && bodyHeight > available;
+            // each bar is shown or hidden once: a change lays the grid out again, so toggling one here repaints for ever
             vScroll.Visible = showV;
-            if (showH || (scrollBars == GridScrollBars.Both && widest > ClientWidth))
+            showH = showH || (scrollBars == GridScrollBars.Both && widest > ClientWidth);
+            available = ClientSize.Height - (showH ? hScroll.Height : 0) - fixedHeight;
+            hScroll.Visible = showH;
+            if (showH)
             {
-                hScroll.Visible = true;
                 hScroll.Minimum = 0;
                 hScroll.Maximum = Math.Max(0, widest);
                 hScroll.LargeChange = Math.Max(1, ClientWidth);

@@ -144,6 +144,26 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void CancelAfterNewOnDrugScreenResultsLeavesTheListAndUnlocksTheScreen()
+        {
+            Part041Patients.AddAndSelect(window, server, "Cass", "Cancel", "K-2015");
+            Control screen = Open("mnuDrugScreenResults");
+            Click(screen, "btnNew_Click");
+            Enter(Get<Control>(screen, "dteTestDate"), "BindableValue", DateTime.Today);
+            Enter(Get<Control>(screen, "dteDateRecieved"), "BindableValue", DateTime.Today);
+            Enter(Get<ComboBox>(screen, "cboDrugTestType"), "SelectedValue", 1);
+            Enter(Get<ComboBox>(screen, "cboEvent"), "SelectedValue", 2);
+            Click(screen, "btnSave_Click");
+
+            Click(screen, "btnNew_Click");
+            Click(screen, "btnCancel_Click");
+            messages.None();
+            Assert.False(((Tortara.Framework.Forms.SdiChildDoc)screen).IsLocked);
+            Assert.True(window.Form.toolPatientSearch.Enabled);
+            Assert.Single(Get<DataSet>(screen, "dataSet").Tables[0].Rows);
+        }
+
+        [Fact]
         public void ACowsAssessmentSavedIsListedForThePatient()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Cora", "Cows", "K-2003");
