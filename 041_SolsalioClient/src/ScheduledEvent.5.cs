@@ -497,7 +497,7 @@ namespace Solsalio.Client
                             return;
                     }
                     
-                    if (eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Schedule_Linked || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.ScheduleView)
+                    if (eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.editMode || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.Schedule_Linked || eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.ScheduleView)
                     {
                         
                     // Copies the form into currEventItemInfo. ModifiedBy is set after this copy,

@@ -102,6 +102,60 @@ namespace Solsalio.Tests
     
 
         [Fact]
+        public void AnEventEditedOnReviewEventsAndItsStatusUpdatedAreSavedThroughTheirSaveButtons()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
+                var dialog = AreaF.When<ScheduledEvent>(e =>
+                {
+                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "9:00 AM";
+                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "9:30 AM";
+                    AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Edited later";
+                    AreaF.Get<NButton>(e, "btnSave").PerformClick();
+                });
+                AreaF.Click(calendar, "mnuAddEvent_Click");
+                dialog.Check();
+
+                // Review Events' Edit: the end time changed, Save pressed
+                var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
+                Func<DataRow> listed = () => AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Edited later");
+                Action choose = () =>
+                {
+                    var cm = AreaF.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
+                    cm.Position = Enumerable.Range(0, cm.Count).Single(i => ((DataRowView)cm.List[i]).Row == listed());
+                };
+                choose();
+                var edit = AreaF.When<ScheduledEvent>(e =>
+                {
+                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "10:00 AM";
+                    AreaF.Get<NButton>(e, "btnSave").PerformClick();
+                });
+                AreaF.Click(review, "btnEdit_Click");
+                edit.Check();
+                Assert.Equal(DateTime.Today.AddHours(10), (DateTime)listed()["end_due_datetime"]);
+
+                // its Update Status: Complete, Save pressed
+                choose();
+                var status = AreaF.When<SchedulerUpdateStatus>(s =>
+                {
+                    AreaF.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
+                    AreaF.Get<NButton>(s, "btnSave").PerformClick();
+                });
+                AreaF.Click(review, "btnUpdateStatus_Click");
+                status.Check();
+                AreaF.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
+                Assert.Equal(3, Convert.ToInt32(listed()["status_id"]));
+                messages.None();
+            }
+        }
+
+        [Fact]
         public void AnEventSavedWithAPatientAttendeeIsShownInTheDayViewOnItsDayAndTimeWithItsTypesName()
         {
             using (var messages = AreaF.Messages())
