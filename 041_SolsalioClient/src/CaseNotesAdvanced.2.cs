@@ -476,10 +476,10 @@ namespace Solsalio.Client
 
             CaseNoteAdvancedTabItem tabitem = new CaseNoteAdvancedTabItem(item.DetailTypeName.ToString());
 
+            this.tabNoteText.TabPages.Add(tabitem);
             tabitem.txtNote1.DataBindings.Add("Text", item, "NoteText");
             tabitem.txtNote1.TextChanged += new EventHandler(txtNote1_TextChanged);
 
-            this.tabNoteText.TabPages.Add(tabitem);
             this.bsChanging = false;
           }
 

@@ -507,7 +507,7 @@ namespace Xceed.Grid
 
         // What identifies a record: the DataRow behind a DataRowView (a view may hand out new views
         // of the same row), else the item itself.
-        private static object KeyOf(object item)
+        internal static object KeyOf(object item)
         {
             return item is System.Data.DataRowView view ? view.Row : item;
         }

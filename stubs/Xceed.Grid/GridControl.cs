@@ -319,7 +319,8 @@ namespace Xceed.Grid
                 try
                 {
                     var manager = BindingContext?[master.DataSource, master.DataMember];
-                    int position = master.List.IndexOf(dataRow.SourceObject);
+                    // the record itself, not one equal to it (a case note equals another of its day and type)
+                    int position = master.List.Cast<object>().ToList().FindIndex(item => ReferenceEquals(DetailGrid.KeyOf(item), DetailGrid.KeyOf(dataRow.SourceObject)));
                     if (manager != null && position >= 0 && position < manager.Count && manager.Position != position)
                     {
                         manager.Position = position;

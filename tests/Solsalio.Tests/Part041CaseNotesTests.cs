@@ -58,7 +58,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void ATemplateAndItsGroupVariantAreListedAndANoteWrittenFromItIsListedAndReopened()
+        public void ATemplateAndItsGroupVariantAreListedAndTwoNotesWrittenFromItAreListedAndReopenedEachWithItsOwnText()
         {
             using (var messages = AreaF.Messages())
             using (var window = new Part041MainWindow(server.Url))
@@ -85,13 +85,27 @@ namespace Solsalio.Tests
                 AreaF.Click(notes, "btnCancel_Click");
                 messages.Clear();
                 NewNote(notes, 0, "Discussed coping skills.");
+                NewNote(notes, 0, "Set the first goals.");
                 messages.None();
 
+                // reopened: read again, as when the patient is chosen again
+                window.Form.SetPatient(0);
                 notes.RefreshScreen();
-                var saved = AreaF.Get<BindingSource>(notes, "bs").Cast<AdvancedCaseNote>().Single();
-                Assert.Equal("Individual Session", saved.CaseNoteTypeDescription);
-                Assert.Equal("Discussed coping skills.", saved.NoteDetailCollection[0].NoteText);
-                Assert.Equal(System.DateTime.Today, saved.NoteDate.Date);
+                var bs = AreaF.Get<BindingSource>(notes, "bs");
+                var saved = bs.Cast<AdvancedCaseNote>().ToList();
+                Assert.Equal(new[] { "Individual Session", "Individual Session" }, saved.Select(n => n.CaseNoteTypeDescription));
+                Assert.Equal(new[] { System.DateTime.Today, System.DateTime.Today }, saved.Select(n => n.NoteDate.Date));
+                Assert.Equal(new[] { System.DateTime.Today, System.DateTime.Today }, saved.Select(n => n.EntryDate.Date));
+
+                // each note, chosen in the list, shows its own text in its section's tab
+                var grid = AreaF.Get<Xceed.Grid.GridControl>(notes, "grdDetails");
+                var shown = grid.DataRows.Cast<Xceed.Grid.DataRow>().Select(row =>
+                {
+                    grid.CurrentRow = row;
+                    Assert.Same(row.SourceObject, bs.Current);
+                    return ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1.Text;
+                }).ToList();
+                Assert.Equal(new[] { "Discussed coping skills.", "Set the first goals." }, shown.OrderBy(t => t));
             }
         }
 
