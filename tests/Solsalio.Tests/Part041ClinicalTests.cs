@@ -138,29 +138,17 @@ namespace Solsalio.Tests
             Assert.Equal("Sent to lab", row["other"]);
             Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
 
-            // another patient's list holds none of them
-            Part041Patients.AddAndSelect(window, server, "Ann", "Other", "K-2012");
-            Assert.Empty(Get<DataSet>(Open("mnuDrugScreenResults"), "dataSet").Tables[0].Rows);
-        }
-
-        [Fact]
-        public void CancelAfterNewOnDrugScreenResultsLeavesTheListAndUnlocksTheScreen()
-        {
-            Part041Patients.AddAndSelect(window, server, "Cass", "Cancel", "K-2015");
-            Control screen = Open("mnuDrugScreenResults");
-            Click(screen, "btnNew_Click");
-            Enter(Get<Control>(screen, "dteTestDate"), "BindableValue", DateTime.Today);
-            Enter(Get<Control>(screen, "dteDateRecieved"), "BindableValue", DateTime.Today);
-            Enter(Get<ComboBox>(screen, "cboDrugTestType"), "SelectedValue", 1);
-            Enter(Get<ComboBox>(screen, "cboEvent"), "SelectedValue", 2);
-            Click(screen, "btnSave_Click");
-
+            // Cancel after New on a list with a row leaves the list as it was and unlocks the screen
             Click(screen, "btnNew_Click");
             Click(screen, "btnCancel_Click");
             messages.None();
             Assert.False(((Tortara.Framework.Forms.SdiChildDoc)screen).IsLocked);
             Assert.True(window.Form.toolPatientSearch.Enabled);
             Assert.Single(Get<DataSet>(screen, "dataSet").Tables[0].Rows);
+
+            // another patient's list holds none of them
+            Part041Patients.AddAndSelect(window, server, "Ann", "Other", "K-2012");
+            Assert.Empty(Get<DataSet>(Open("mnuDrugScreenResults"), "dataSet").Tables[0].Rows);
         }
 
         [Fact]
