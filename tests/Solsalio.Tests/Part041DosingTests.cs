@@ -262,6 +262,7 @@ namespace Solsalio.Tests
         {
             Get<Control>(screen, "txtPatientID").Text = "C-1012";
             screen.GetType().GetMethod("txtPatientID_Leave", Any).Invoke(screen, new object[] { null, EventArgs.Empty });
+            Assert.Equal("Emergency, Emil", Get<Control>(screen, "lblPatientNameVal").Text);
             SetDate(screen, "dteDoseDate", DateTime.Today);
             SetDate(screen, "dteTakeOn", DateTime.Today);
             Pick(screen, "cboDrugType", "Methadone");
