@@ -66,6 +66,15 @@ namespace Tortara.Framework.Forms
 		}
 		#endregion
 
+		/// <summary>
+		/// A screen follows its own Enabled only: Mono disables the window under a message box or dialog by its Enabled,
+		/// and its OnEnabledChanged calls each child's Refresh(), which empties Expiration Tracking's and User Tracking's
+		/// entry; .NET disables the window natively and calls none.
+		/// </summary>
+		protected override void OnParentEnabledChanged(EventArgs e)
+		{
+		}
+
 		public void OnDisplay(bool isDisplayed = false)
 		{
 			IsDisplayed = isDisplayed;

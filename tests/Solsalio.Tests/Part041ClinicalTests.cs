@@ -230,9 +230,16 @@ namespace Solsalio.Tests
             Control screen = Open("mnuExceptionTracking");
             Click(screen, "btnNew_Click");
             Enter(Get<ComboBox>(screen, "cboExceptionType"), "SelectedValue", 2);
-            Enter(Get<Control>(screen, "dteExpirationDate"), "BindableValue", DateTime.Today.AddDays(30));
             Enter(Get<Control>(screen, "txtComments"), "Text", "Annual TB test");
-            Click(screen, "btnSave_Click");
+            // Save without the date is refused; its message box (over the main window, shown as the program's) leaves what was typed
+            window.Form.Show();
+            Get<Button>(screen, "btnSave").PerformClick();
+            Assert.Contains(messages, m => m.StartsWith("Validation Failed!:"));
+            Assert.Equal(2, Get<ComboBox>(screen, "cboExceptionType").SelectedValue);
+            Assert.Equal("Annual TB test", Get<Control>(screen, "txtComments").Text);
+            messages.Clear();
+            Enter(Get<Control>(screen, "dteExpirationDate"), "BindableValue", DateTime.Today.AddDays(30));
+            Get<Button>(screen, "btnSave").PerformClick();
             messages.None();
 
             screen = Open("mnuExceptionTracking");
