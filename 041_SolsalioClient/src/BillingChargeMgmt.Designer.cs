@@ -321,7 +321,7 @@ namespace Solsalio.Client
             this.ntxtPayerResponsibility.MinValue = 0;
             this.ntxtPayerResponsibility.Name = "ntxtPayerResponsibility";
             this.ntxtPayerResponsibility.NumberOfDecimalDigits = 2;
-            this.ntxtPayerResponsibility.NumericTextBoxType = Tortara.Framework.Controls.NNumericTextBox.NumType.Integer;
+            this.ntxtPayerResponsibility.NumericTextBoxType = Tortara.Framework.Controls.NNumericTextBox.NumType.Currency;
             this.ntxtPayerResponsibility.Required = true;
             this.ntxtPayerResponsibility.ShowCutCopyPasteContextMenu = false;
             this.ntxtPayerResponsibility.Size = new System.Drawing.Size(90, 19);
@@ -369,7 +369,7 @@ namespace Solsalio.Client
             this.ntxtPatientResponsibility.MinValue = 0;
             this.ntxtPatientResponsibility.Name = "ntxtPatientResponsibility";
             this.ntxtPatientResponsibility.NumberOfDecimalDigits = 2;
-            this.ntxtPatientResponsibility.NumericTextBoxType = Tortara.Framework.Controls.NNumericTextBox.NumType.Integer;
+            this.ntxtPatientResponsibility.NumericTextBoxType = Tortara.Framework.Controls.NNumericTextBox.NumType.Currency;
             this.ntxtPatientResponsibility.Required = true;
             this.ntxtPatientResponsibility.ShowCutCopyPasteContextMenu = false;
             this.ntxtPatientResponsibility.Size = new System.Drawing.Size(90, 19);

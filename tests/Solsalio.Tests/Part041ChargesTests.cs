@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
 using Xunit;
@@ -33,6 +34,22 @@ namespace Solsalio.Tests
             return charges;
         }
 
+        /// <summary>Types keys over the text of a box of the screen as a user does, the focus in it and its text
+        /// selected: each key the box takes is entered.</summary>
+        private static void Keys(object screen, string box, string keys)
+        {
+            var text = Get<TextBox>(screen, box);
+            text.Focus();
+            text.SelectAll();
+            foreach (char key in keys)
+            {
+                var e = new KeyPressEventArgs(key);
+                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(text, new object[] { e });
+                if (!e.Handled)
+                    text.SelectedText = key.ToString();
+            }
+        }
+
         [Fact]
         public void A_charge_is_listed_and_its_patient_responsibility_changed_is_listed_again()
         {
@@ -43,11 +60,14 @@ namespace Solsalio.Tests
                 Assert.Equal("P-1001", grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells["DisplayId"].Value);
 
                 Assert.True(Click(charges, "btnEdit"));
-                Type(charges, "ntxtPatientResponsibility", "$12.50");
+                Keys(charges, "ntxtPatientResponsibility", "6.20");
+                Keys(charges, "ntxtPayerResponsibility", "2.75");
+                Get<Control>(charges, "btnSave").Focus();
+                Assert.Equal("$8.95", Get<Control>(charges, "lblChargeTotalVal").Text);
                 Assert.True(Click(charges, "btnSave"));
 
                 grid = Get<Xceed.Grid.GridControl>(ViewExisting(), "grdMain");
-                Assert.Equal(new[] { 12.50m, 17.50m }, new[] { "PatientResponsibility", "Total" }.Select(c => (decimal)grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells[c].Value));
+                Assert.Equal(new[] { 6.20m, 2.75m, 8.95m }, new[] { "PatientResponsibility", "ThirdPartyResponsibility", "Total" }.Select(c => (decimal)grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells[c].Value));
             });
             Assert.Empty(shown);
         }

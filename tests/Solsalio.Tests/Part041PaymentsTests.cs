@@ -38,6 +38,7 @@ namespace Solsalio.Tests
         public void Payments_in_cash_and_by_check_are_listed_in_the_journal_and_the_history_and_one_is_undone()
         {
             int patient = 0;
+            object paid = null;
             Dialogs(() =>
             {
                 patient = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Paula", "Payer", "P-2001");
@@ -48,6 +49,7 @@ namespace Solsalio.Tests
                 DataTable journal = Get<DataSet>(billing.Open<BalanceJournal>("mnuBalanceJournal"), "dataSet").Tables[0];
                 Assert.Equal(new[] { -40m, -25m }, journal.Rows.Cast<DataRow>().Select(r => (decimal)r["amount"]).OrderBy(a => a));
                 Assert.All(journal.Rows.Cast<DataRow>(), r => Assert.Equal(patient, (int)r["patient_id"]));
+                paid = journal.Select("amount = -25")[0]["pay_date"];
 
                 DataTable history = Get<DataSet>(billing.Open<PatientTransactionHistory>("mnuPatientTransactionHistory"), "dataSet").Tables[0];
                 Assert.Contains(history.Rows.Cast<DataRow>(), r => ((string)r["transaction_text"]).Contains("Check 1234"));
@@ -68,6 +70,7 @@ namespace Solsalio.Tests
 
             DataTable undone = Get<DataSet>(billing.Open<BalanceJournal>("mnuBalanceJournal"), "dataSet").Tables[0];
             Assert.Equal("True", undone.Rows.Cast<DataRow>().Single(r => (decimal)r["amount"] == -25m)["void"]);
+            Assert.Equal(paid, undone.Select("amount = -25")[0]["pay_date"]);
         }
 
         [Fact]
