@@ -829,6 +829,7 @@ namespace Solsalio.Client
 				currentMode = Enumerators.FormModes.InitialMode;
 				UnlockForm();
 				setFormState();
+				SetButtonState();
 				RefreshScreen();
 				if (saved != null)
 				{

@@ -220,12 +220,12 @@ namespace Solsalio.Client
                 {
                     if (this.cboScheduledEvent.SelectedValue != null)
                     {
-                        if (this.eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.newMode ||
-                            this.eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode)
+                        if (this.eventMode == Solsalio.Common.MethEnumerators.ScheduledEventModes.rescheduleMode)
                         {
-                            // In Scheduling and Rescheduling the first value change is only
-                            // recorded and skipped. This keeps the initial combo bind from
-                            // overwriting the event's loaded details with type defaults.
+                            // In Rescheduling the first value change is only recorded and
+                            // skipped. This keeps the initial combo bind from overwriting the
+                            // event's loaded details with type defaults. A new event's first
+                            // change is the user's pick (or its preloaded type) and applies.
                             if (!this.loadedScheduledEventCombo)
                             {
                                 this.loadedScheduledEventCombo = true;

@@ -43,7 +43,8 @@ namespace Solsalio.Tests
             AreaF.Click(screen, "btnSave_Click");
         }
 
-        /// <summary>A new note on the notes screen from the template of the given index, its text as given; saved.</summary>
+        /// <summary>A new note on the notes screen from the template of the given index, its text as given; saved. New is pressed as a
+        /// user presses it (greyed, it starts none).</summary>
         private static void NewNote(CaseNotesAdvanced screen, int template, string text)
         {
             var choice = AreaF.When<CaseNotesSelectTemplateDialog>(d =>
@@ -51,7 +52,7 @@ namespace Solsalio.Tests
                 AreaF.Get<NStandardCombo>(d, "cboTemplate").SelectedIndex = template;
                 AreaF.Click(d, "btnOK_Click");
             });
-            AreaF.Click(screen, "btnNew_Click");
+            AreaF.Get<NButton>(screen, "btnNew").PerformClick();
             choice.Check();
             ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(screen, "tabNoteText").TabPages[0]).txtNote1.Text = text;
             AreaF.Click(screen, "btnSave_Click");
@@ -76,8 +77,9 @@ namespace Solsalio.Tests
                 Assert.Equal(new[] { "Individual Session", "Group Session" }, listed.Select(t => t.Description));
                 Assert.Equal(new[] { false, true }, listed.Select(t => t.GroupNote));
 
-                // a note from the first template: an empty one is refused by the screen, a written one
-                // is saved, listed and reopened
+                // a note from the first template, for a patient: an empty one is refused by the screen, a
+                // written one is saved, listed and reopened
+                Part041Patients.AddAndSelect(window, server, "Nora", "Notes", "N-3001");
                 var notes = (CaseNotesAdvanced)window.Open(window.Leaf("mnuAdvCaseNotes"));
                 messages.None();
                 NewNote(notes, 0, "");
@@ -85,6 +87,7 @@ namespace Solsalio.Tests
                 AreaF.Click(notes, "btnCancel_Click");
                 messages.Clear();
                 NewNote(notes, 0, "Discussed coping skills.");
+                // a second through New, enabled again once the first is saved
                 NewNote(notes, 0, "Set the first goals.");
                 messages.None();
 
