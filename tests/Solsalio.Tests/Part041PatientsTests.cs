@@ -433,6 +433,28 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void Make_referral_opens_referral_agencies_with_new_enabled()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ria", "Agency", "RF2");
+                bool? canAdd = null;
+                dialogs.Use = box =>
+                {
+                    if (!(box is Tortara.Framework.Forms.PopupDialog))
+                        return false;
+                    canAdd = Find<Button>(box, "btnNew").Enabled;
+                    box.DialogResult = DialogResult.Cancel;
+                    return true;
+                };
+                Click(OpenMenu(window, "mnuMakeReferral"), "btnAddAgency");
+                Assert.True(canAdd);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void A_grace_period_saved_on_the_patients_payment_information_is_shown_again()
         {
             using (var dialogs = new Part041Dialogs())

@@ -262,11 +262,11 @@ namespace Solsalio.Tests
                 messages.Clear(); // what the window's setup showed (not this area's screens)
                 var preferences = AreaF.When<SchedulerPreference>(p =>
                 {
-                    AreaF.Click(p, "btnNew_Click");
+                    AreaF.Get<System.Windows.Forms.Button>(p, "btnNew").PerformClick();
                     AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtEventType"), "Text", "Counseling Session");
                     AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventCategory"), "SelectedValue", 1);
                     AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventScope"), "SelectedValue", 1);
-                    AreaF.Click(p, "btnSave_Click");
+                    AreaF.Get<System.Windows.Forms.Button>(p, "btnSave").PerformClick();
                 });
                 window.Open(window.Leaf("mnuSchedulerPreferences"));
                 messages.None();
