@@ -41,13 +41,7 @@ namespace Solsalio.Tests
             var text = Get<TextBox>(screen, box);
             text.Focus();
             text.SelectAll();
-            foreach (char key in keys)
-            {
-                var e = new KeyPressEventArgs(key);
-                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(text, new object[] { e });
-                if (!e.Handled)
-                    text.SelectedText = key.ToString();
-            }
+            Part045ControlsTests.Type(text, keys);
         }
 
         [Fact]

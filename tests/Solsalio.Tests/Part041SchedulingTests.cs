@@ -102,44 +102,6 @@ namespace Solsalio.Tests
     
 
         [Fact]
-        public void ANewEventsTypePickedOnceShowsItsDefaultComment()
-        {
-            using (var messages = AreaF.Messages())
-            using (var window = new Part041MainWindow(server.Url))
-            {
-                window.Form.Show();
-                messages.Clear(); // what the window's setup showed (not this area's screens)
-                // a type with a default comment (on its own tab), saved in Scheduler Preferences
-                var preferences = AreaF.When<SchedulerPreference>(p =>
-                {
-                    AreaF.Click(p, "btnNew_Click");
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtEventType"), "Text", "Intake Visit");
-                    AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventCategory"), "SelectedValue", 1);
-                    AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventScope"), "SelectedValue", 1);
-                    AreaF.Get<System.Windows.Forms.TabControl>(p, "tabSchedulerPreference").SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(p, "tabCommentEmailRecurrence");
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtComment"), "Text", "Bring your ID");
-                    AreaF.Click(p, "btnSave_Click");
-                });
-                window.Open(window.Leaf("mnuSchedulerPreferences"));
-                preferences.Check();
-
-                // the calendar's Add Event: the type picked once shows its comment
-                string comment = null;
-                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
-                var dialog = AreaF.When<ScheduledEvent>(e =>
-                {
-                    var types = AreaF.Get<NStandardCombo>(e, "cboScheduledEvent");
-                    types.SelectedIndex = types.FindStringExact("Intake Visit");
-                    comment = AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text;
-                });
-                AreaF.Click(calendar, "mnuAddEvent_Click");
-                dialog.Check();
-                Assert.Equal("Bring your ID", comment);
-                messages.None();
-            }
-        }
-
-        [Fact]
         public void AnEventEditedOnReviewEventsAndItsStatusUpdatedAreSavedThroughTheirSaveButtons()
         {
             using (var messages = AreaF.Messages())
@@ -291,7 +253,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void AnEventTypeSavedInSchedulerPreferencesIsListedThereAndOfferedByTheEventDialog()
+        public void AnEventTypeSavedInSchedulerPreferencesIsListedThereAndOfferedByTheEventDialogWithItsComment()
         {
             using (var messages = AreaF.Messages())
             using (var window = new Part041MainWindow(server.Url))
@@ -304,6 +266,9 @@ namespace Solsalio.Tests
                     AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtEventType"), "Text", "Counseling Session");
                     AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventCategory"), "SelectedValue", 1);
                     AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventScope"), "SelectedValue", 1);
+                    // its default comment, on its own tab
+                    AreaF.Get<System.Windows.Forms.TabControl>(p, "tabSchedulerPreference").SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(p, "tabCommentEmailRecurrence");
+                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtComment"), "Text", "Bring your ID");
                     AreaF.Get<System.Windows.Forms.Button>(p, "btnSave").PerformClick();
                 });
                 window.Open(window.Leaf("mnuSchedulerPreferences"));
@@ -318,15 +283,20 @@ namespace Solsalio.Tests
                 Assert.Contains("Counseling Session", names);
 
                 var offered = new List<string>();
+                string comment = null;
                 var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
                 var dialog = AreaF.When<ScheduledEvent>(e =>
                 {
                     var types = AreaF.Get<NStandardCombo>(e, "cboScheduledEvent");
                     offered.AddRange(Enumerable.Range(0, types.Items.Count).Select(i => types.GetItemText(types.Items[i])));
+                    // the type picked once: its default comment shown
+                    types.SelectedIndex = types.FindStringExact("Counseling Session");
+                    comment = AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text;
                 });
                 AreaF.Click(calendar, "mnuAddEvent_Click");
                 dialog.Check();
                 Assert.Contains("Counseling Session", offered);
+                Assert.Equal("Bring your ID", comment);
                 messages.None();
             }
         }

@@ -318,7 +318,7 @@ namespace Solsalio.Tests
         /// Types into a box the way the keyboard does: KeyPress first, then the character
         /// goes in at the caret unless a handler took it.
         /// </summary>
-        private static void Type(TextBox box, string keys)
+        internal static void Type(TextBox box, string keys)
         {
             var raise = typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             foreach (char key in keys)
