@@ -21,7 +21,8 @@
 // a join's "sum" and "last" read a property as the sum of another type's kept values, or the last one (a patient's balances).
 // A join's "created" is the property a record's first save sets to its time, its "group" the rows made of another type's list
 // items by a property (an order's totals), its "days" and "compute" the columns of the days between two parameters on a record's
-// weekdays and of an expression of the row's others; a "from" with a "count" answers the number of its rows a record points at.
+// weekdays and of an expression of the row's others; a "from" with a "count" answers the number of its rows a record points at;
+// its "drop" leaves out, a flag parameter sent false, the rows an expression selects (a pour's patients with none needed).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -587,6 +588,10 @@ namespace Solsalio.ServerStandIn
                     row[computed.Key] = row[expression];
                 table.Columns.Remove(expression);
             }
+            // "drop": {flag parameter: expression}, the flag sent false leaves out the rows the expression selects (none needed, Include ZERO unticked)
+            foreach (var drop in join.Drop.Where(d => parameters.TryGetValue(d.Key, out object flag) && new[] { "0", "false" }.Contains(Convert.ToString(flag)?.ToLowerInvariant())))
+                foreach (DataRow row in table.Select(drop.Value))
+                    table.Rows.Remove(row);
             // "detail": the joins whose records answer the procedure's later tables (a group's patients)
             for (int t = 1; index == 0 && t <= join.Detail.Count && t < answer.Tables.Count; t++)
                 foreach (DataRow row in Joined(joins[join.Detail[t - 1]], procedure, parameters, t).Tables[t].Rows)
@@ -852,7 +857,7 @@ namespace Solsalio.ServerStandIn
         // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends)
         public readonly string Name, Type, Id, Stamp, Read;
         public readonly List<string> Procedures, Key, Detail;
-        public readonly Dictionary<string, string> Columns, Match, Before, List, Ids, Exclude;
+        public readonly Dictionary<string, string> Columns, Match, Before, List, Ids, Exclude, Drop;
         public readonly Dictionary<string, JObject> Changes;
         public readonly List<JObject> From;
         // "sets": {property: property}, what a save takes from another property it is sent; "apart": properties a route's read
@@ -881,7 +886,7 @@ namespace Solsalio.ServerStandIn
         // "sum", "last": {property: "Type.property?conditions"}, a property read as the sum of another type's kept records' values, or the last one's
         public readonly Dictionary<string, string> Sum, Last;
         // "created": the property a record's first save sets to its time; "group": the rows made of another type's list items
-        // (Store.Find); "days": {column: [from parameter, to parameter, seven flags]}; "compute": {column: expression}
+        // (Store.Find); "days": {column: [from parameter, to parameter, seven flags]}; "compute": {column: expression}; "drop": {flag parameter: expression}
         public readonly string Created;
         public readonly JObject Group;
         public readonly Dictionary<string, string[]> Days;
@@ -902,6 +907,7 @@ namespace Solsalio.ServerStandIn
             List = new Dictionary<string, string>(((JObject)seed["list"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Ids = new Dictionary<string, string>(((JObject)seed["ids"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             Exclude = new Dictionary<string, string>(((JObject)seed["exclude"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
+            Drop = new Dictionary<string, string>(((JObject)seed["drop"] ?? new JObject()).Properties().ToDictionary(p => p.Name.TrimStart('@'), p => (string)p.Value), StringComparer.OrdinalIgnoreCase);
             From = (seed["from"] is JObject one ? new JArray(one) : seed["from"] as JArray ?? new JArray()).Cast<JObject>().ToList();
             Sets = ((JObject)seed["sets"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Apart = (seed["apart"] as JArray ?? new JArray()).Select(p => (string)p).ToList();

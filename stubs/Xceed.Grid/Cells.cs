@@ -106,15 +106,11 @@ namespace Xceed.Grid
             ParentColumn = column;
         }
 
-        public override object Value
+        // A new value is in the row's record when the cell's ValueChanged handlers run.
+        protected override void OnValueChanged()
         {
-            get { return base.Value; }
-            set
-            {
-                var row = ParentRow as DataRow;
-                base.Value = value;
-                row?.CellValueSet(this);
-            }
+            (ParentRow as DataRow)?.CellValueSet(this);
+            base.OnValueChanged();
         }
     }
 

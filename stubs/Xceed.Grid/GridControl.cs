@@ -1240,7 +1240,7 @@ namespace Xceed.Grid
         private bool IsReadOnly(Cell cell)
         {
             var row = cell.ParentRow as DataRow;
-            return ReadOnly || cell.ReadOnly || row == null || row.ReadOnly || (cell.ParentColumn?.ReadOnly ?? true)
+            return (row?.OwnReadOnly ?? ReadOnly) || cell.ReadOnly || row == null || (cell.ParentColumn?.ReadOnly ?? true)
                 || (cell.ParentColumn is DataBoundColumn bound && bound.Property != null && bound.Property.IsReadOnly);
         }
 

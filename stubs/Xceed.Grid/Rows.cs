@@ -35,7 +35,14 @@ namespace Xceed.Grid
 
         public VisualGridElementStyle HotVisualStyle { get; } = new VisualGridElementStyle();
 
-        public bool ReadOnly { get; set; }
+        public bool ReadOnly
+        {
+            get { return OwnReadOnly ?? false; }
+            set { OwnReadOnly = value; }
+        }
+
+        // Set, the row's own ReadOnly stands over its grid's; unset, the grid's holds.
+        internal bool? OwnReadOnly { get; set; }
 
         public bool AllowCellNavigation { get; set; } = true;
 
@@ -207,7 +214,7 @@ namespace Xceed.Grid
         internal override Row CloneRow()
         {
             var row = (DataRow)base.CloneRow();
-            row.ReadOnly = ReadOnly;
+            row.OwnReadOnly = OwnReadOnly;
             return row;
         }
     }

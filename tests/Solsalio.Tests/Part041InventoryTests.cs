@@ -147,6 +147,18 @@ namespace Solsalio.Tests
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
         }
 
+        /// <summary>Types into a grid cell as a user does: two clicks on it open its editor, the text typed, then Enter.</summary>
+        protected static void TypeCell(Xceed.Grid.Cell cell, string text)
+        {
+            Xceed.Grid.GridControl grid = cell.GridControl;
+            grid.Refresh();
+            for (int click = 0; click < 2; click++)
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.DisplayRectangle.X + 2, cell.DisplayRectangle.Y + 2, 0) });
+            TextBox editor = grid.Controls.OfType<TextBox>().Single();
+            editor.Text = text;
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { new KeyEventArgs(Keys.Enter) });
+        }
+
         protected static List<string> Column(Control screen, string grid, string column)
         {
             return Find<Xceed.Grid.GridControl>(screen, grid).DataRows.Cast<Xceed.Grid.DataRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
@@ -358,14 +370,14 @@ namespace Solsalio.Tests
             // which must match those computed
             Xceed.Grid.GridControl totals = Find<Xceed.Grid.GridControl>(receiving, "grdTotals");
             Assert.Equal(new[] { 3m, 3000m }, new[] { "total_bottles", "total_mgs" }.Select(c => Convert.ToDecimal(totals.DataRows[0].Cells[c].Value)));
-            received.DataRows[0].Cells["QuantityReceived"].Value = 2;
-            totals.DataRows[2].Cells["total_bottles"].Value = 7;
+            TypeCell(received.DataRows[0].Cells["QuantityReceived"], "2");
+            TypeCell(totals.DataRows[2].Cells["total_bottles"], "7");
+            TypeCell(totals.DataRows[2].Cells["total_mgs"], "2000");
             Click(receiving, "btnReceive");
             Assert.Contains(dialogs.Shown, d => d.Contains("does not match the 'Actual Quantities'"));
-            foreach (string total in new[] { "total_bottles", "total_mgs" })
-                totals.DataRows[2].Cells[total].Value = totals.DataRows[1].Cells[total].Value;
+            TypeCell(totals.DataRows[2].Cells["total_bottles"], "2");
             Click(receiving, "btnReceive");
-            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Error occurred receiving the order"));
+            Assert.Contains(dialogs.Shown, d => d.Contains("Inventory Order Receipt report?"));
 
             receiving = Open("mnuInventoryReceiving");
             orders = Find<ComboBox>(receiving, "cboOrders");
@@ -586,8 +598,11 @@ namespace Solsalio.Tests
             SelectRow(totals, "grdMaster", "current_amount", Column(totals, "grdMaster", "current_amount").First(a => Convert.ToDecimal(a) == 60m));
             Assert.Contains("P-3301", Column(totals, "grdDetail", "display_id"));
 
-            // the unit made is on hand for the patient: no more is needed
+            // the unit made is on hand for the patient: no more is needed, and it is listed only with ZERO needed included
             pour = Open("mnuPrepareDailyPour");
+            Click(pour, "btnRefresh");
+            Assert.DoesNotContain("P-3301", Column(pour, "grdDailyPour", "display_id"));
+            Find<CheckBox>(pour, "chkIncludeNeedZero").Checked = true;
             Click(pour, "btnRefresh");
             Assert.Equal(new[] { "RX-3301", "1", "1", "0", "1" }, Units(pour, Column(pour, "grdDailyPour", "display_id").IndexOf("P-3301")));
         }
