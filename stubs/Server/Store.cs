@@ -564,7 +564,8 @@ namespace Solsalio.ServerStandIn
                 .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.Before.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key), Before: join.Before.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column) || join.From.Any(s => s["columns"]?[f.Column] != null))).ToList();
             // "exclude": {flag parameter: column}, the flag sent false leaves out the records that hold a value in the column (the signed signatures)
-            var excluded = join.Exclude.Where(e => parameters.TryGetValue(e.Key, out object flag) && new[] { "0", "false" }.Contains(Convert.ToString(flag)?.ToLowerInvariant())).Select(e => e.Value).ToList();
+            bool SentFalse(string name) => parameters.TryGetValue(name, out object flag) && new[] { "0", "false" }.Contains(Convert.ToString(flag)?.ToLowerInvariant());
+            var excluded = join.Exclude.Where(e => SentFalse(e.Key)).Select(e => e.Value).ToList();
             // "range": the days two parameters send, as on the routes (Review Events' from and to dates)
             var range = parameters.Where(p => join.Range.Values.Any(r => r.Contains(p.Key, StringComparer.OrdinalIgnoreCase))).ToDictionary(p => p.Key, p => Convert.ToString(p.Value));
             foreach (JObject record in records.Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString()) && excluded.All(c => Convert.ToString(join.ValueOf(r, c)) == "")))
@@ -589,7 +590,7 @@ namespace Solsalio.ServerStandIn
                 table.Columns.Remove(expression);
             }
             // "drop": {flag parameter: expression}, the flag sent false leaves out the rows the expression selects (none needed, Include ZERO unticked)
-            foreach (var drop in join.Drop.Where(d => parameters.TryGetValue(d.Key, out object flag) && new[] { "0", "false" }.Contains(Convert.ToString(flag)?.ToLowerInvariant())))
+            foreach (var drop in join.Drop.Where(d => SentFalse(d.Key)))
                 foreach (DataRow row in table.Select(drop.Value))
                     table.Rows.Remove(row);
             // "detail": the joins whose records answer the procedure's later tables (a group's patients)
