@@ -372,11 +372,12 @@ namespace Solsalio.Common
             enuEditMode,
             enuViewMode,
             // the order screen's further modes: a patient's own order, a standard order, a renewal,
-            // and one or several changes at once
-            PatientOrderMode, StandardOrder, Renewal, singleChange, multipleChange,
-            // the names the order screens and their openers give the three modes
+            // and several changes at once
+            PatientOrderMode, StandardOrder, Renewal, multipleChange,
+            // the names the order screens and their openers give the three modes (a new order from the
+            // menu is a single change: its save clears the screen for the next)
             Add = enuAddMode, New = enuAddMode, NEW = enuAddMode, NEW_ORDER = enuAddMode, AddNew = enuAddMode,
-            Added = enuAddMode, Insert = enuAddMode, enuInsert = enuAddMode, omAdd = enuAddMode,
+            Added = enuAddMode, Insert = enuAddMode, enuInsert = enuAddMode, omAdd = enuAddMode, singleChange = enuAddMode,
             Edit = enuEditMode, Modify = enuEditMode, Modified = enuEditMode, MODIFY_ORDER = enuEditMode,
             enuModify = enuEditMode, enuEdit = enuEditMode, omEdit = enuEditMode, Verify = enuEditMode,
             View = enuViewMode, DisplayOnly = enuViewMode, omView = enuViewMode, Review = enuViewMode

@@ -131,8 +131,10 @@ namespace Solsalio.Tests
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Otto", "Order", "C-1004");
             EnterDoseInformation(45);
-            EnterDoseChange(50);
+            Control orders = EnterDoseChange(50);
             Assert.Contains(messages, m => m.Contains("Order saved successfully."));
+            // a single change saved (the PromptToPrintOrder preference read, no error): the screen cleared for the next order
+            Assert.Equal(new[] { "", "" }, new[] { "txtDC1NewDose1", "txtReason" }.Select(box => Get<Control>(orders, box).Text));
 
             Control screen = Open("mnuOrderHistory");
             DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
@@ -273,8 +275,8 @@ namespace Solsalio.Tests
             Click(screen, "btnSave");
         }
 
-        /// <summary>A dose change order for today on Orders, as a user enters it.</summary>
-        private void EnterDoseChange(int dose)
+        /// <summary>A dose change order for today on Orders, as a user enters it; the screen.</summary>
+        private Control EnterDoseChange(int dose)
         {
             Control screen = Open("mnuOrders");
             Pick(screen, "cboOrder", "Dose Change");
@@ -283,6 +285,7 @@ namespace Solsalio.Tests
             Get<Control>(screen, "txtDC1NewDose1").Text = dose.ToString();
             Get<Control>(screen, "txtReason").Text = "Cravings";
             Click(screen, "btnSave");
+            return screen;
         }
 
         [Fact]
