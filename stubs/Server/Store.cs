@@ -22,7 +22,8 @@
 // A join's "created" is the property a record's first save sets to its time, its "group" the rows made of another type's list
 // items by a property (an order's totals), its "days" and "compute" the columns of the days between two parameters on a record's
 // weekdays and of an expression of the row's others; a "from" with a "count" answers the number of its rows a record points at;
-// its "drop" leaves out, a flag parameter sent false, the rows an expression selects (a pour's patients with none needed).
+// its "drop" leaves out, a flag parameter sent false, the rows an expression selects (a pour's patients with none needed);
+// its "order" is the property its records are answered in the order of (preferences by their sequence number).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -300,7 +301,8 @@ namespace Solsalio.ServerStandIn
                 foreach (JObject record in found)
                     foreach (var items in join?.Items ?? new Dictionary<string, string>())
                         record[items.Key] = new JArray(Find(items.Value.Split('.')[0], new Dictionary<string, string> { [items.Value.Split('.')[1]] = IdProperty(type, record)?.Value.ToString() ?? "" }));
-                return found;
+                // a join's "order": the records in the order of a property (a saved one in its place, not last)
+                return join?.Order == null ? found : found.OrderBy(r => (decimal?)Join.Value(r, join.Order) ?? 0).ToList();
             }
         }
 
@@ -856,7 +858,7 @@ namespace Solsalio.ServerStandIn
     public class Join
     {
         // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends)
-        public readonly string Name, Type, Id, Stamp, Read;
+        public readonly string Name, Type, Id, Stamp, Read, Order;
         public readonly List<string> Procedures, Key, Detail;
         public readonly Dictionary<string, string> Columns, Match, Before, List, Ids, Exclude, Drop;
         public readonly Dictionary<string, JObject> Changes;
@@ -900,6 +902,7 @@ namespace Solsalio.ServerStandIn
             Id = (string)seed["id"];
             Stamp = (string)seed["stamp"];
             Read = (string)seed["read"];
+            Order = (string)seed["order"];
             Changes = ((JObject)seed["changes"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value as JObject, StringComparer.OrdinalIgnoreCase);
             Procedures = (seed["procedures"] as JArray ?? new JArray()).Select(p => (string)p).Concat(Changes.Keys).ToList();
             Columns = new Dictionary<string, string>(((JObject)seed["columns"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value), StringComparer.OrdinalIgnoreCase);

@@ -288,22 +288,39 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void PreferenceChangedAndSavedIsWhatTheNextReadSees()
+        public void PreferenceTickedAndSavedIsShownOnReopeningAndReadByTheProgram()
         {
+            string saved = null, shown = null;
             fixture.OpenDialog("mnuPreferences", f => f is Tortara.Framework.Forms.PopupDialog, dialog =>
             {
-                var preferences = All(dialog).OfType<Tortara.Framework.Forms.Preferences>().Single();
-                Fill(preferences, "cboPreferenceType=General");
-                Fill(preferences, "cboPreferenceCategory=Messaging");
-                Control minutes = Get<Control[]>(preferences, "controlArray").Single();
-                minutes.Focus();
-                minutes.Text = "7";
-                Click(preferences, "btnSave_Click");
+                var (label, box) = SplitDosing(dialog);
+                // ticked as a click ticks it (Mono's Checked setter, unlike .NET's, raises no CheckStateChanged, which the screen follows)
+                typeof(Control).GetMethod("OnClick", Any).Invoke(box, new object[] { EventArgs.Empty });
+                saved = label + " " + box.Checked;
+                Get<Button>(All(dialog).OfType<Tortara.Framework.Forms.Preferences>().Single(), "btnSave").PerformClick();
             });
-
             Assert.Contains("Preferences Saved: Preferences Saved Successfully.", fixture.Dialogs);
-            var read = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PreferenceServiceWrapper.GetPreferences(fixture.Server.Url, null)).Result;
-            Assert.Equal("7", read.Single(p => p.PreferenceName == "MailCheckTime").PreferenceValue);
+
+            fixture.OpenDialog("mnuPreferences", f => f is Tortara.Framework.Forms.PopupDialog, dialog =>
+            {
+                var (label, box) = SplitDosing(dialog);
+                shown = label + " " + box.Checked;
+            });
+            // ticked, in its place among the category's rows (its number)
+            Assert.Equal(saved, shown);
+            Assert.EndsWith("Allow split dosing True", shown);
+            // what the program reads (Dose Patient's split box)
+            Assert.True(fixture.Window.Form.appObject.Preferences.GetBoolPreference("AllowSplitDosing"));
+        }
+
+        /// <summary>Split dosing's row on Preferences (its label's text and its check box), its type and category picked.</summary>
+        private static (string, CheckBox) SplitDosing(Form dialog)
+        {
+            var preferences = All(dialog).OfType<Tortara.Framework.Forms.Preferences>().Single();
+            Fill(preferences, "cboPreferenceType=General");
+            Fill(preferences, "cboPreferenceCategory=Dosing");
+            int row = Array.FindIndex(Get<Label[]>(preferences, "labelArray"), l => l.Text.EndsWith(". Allow split dosing"));
+            return (Get<Label[]>(preferences, "labelArray")[row].Text, (CheckBox)Get<Control[]>(preferences, "controlArray")[row]);
         }
 
         [Fact]
