@@ -18,7 +18,8 @@
 // property a record holds as null as one it lacks (a composed one: a queue entry's drug/dose type). A column a "from" with its own
 // "columns" gives also selects the records by a parameter of its name (a health screen's other results by their screening's
 // patient); a procedure's seed "later" ({parameter: table}) answers from that table on when the parameter is sent other than 0;
-// a join's "sum" and "last" read a property as the sum of another type's kept values, or the last one (a patient's balances).
+// a join's "sum" and "last" read a property as the sum of another type's kept values, or the last one (a patient's balances;
+// a dotted property, one inside another, on either side: a dose information's last dose).
 // A join's "created" is the property a record's first save sets to its time, its "group" the rows made of another type's list
 // items by a property (an order's totals), its "days" and "compute" the columns of the days between two parameters on a record's
 // weekdays and of an expression of the row's others; a "from" with a "count" answers the number of its rows a record points at;
@@ -242,10 +243,6 @@ namespace Solsalio.ServerStandIn
             query = Named(type, query);
             lock (gate)
             {
-                // a composed type (a join's "compose"): one object of the kept objects of each part's type the query selects
-                if (JoinOfType(type)?.Compose.Count > 0)
-                    return new List<JObject> { new JObject(JoinOfType(type).Compose.Select(part => new JProperty(part.Key, part.Value.EndsWith("[]")
-                        ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject()))) };
                 // a join's "group" ({"of": "Type.List", "by", "rows"}): for each value of "by" the list's items hold, in the kept objects
                 // of the type the query selects, the rows given, a text "=A*B" the sum over those items of the product of their
                 // properties, another the text made of the first item's (an order's totals by dose form)
@@ -287,7 +284,7 @@ namespace Solsalio.ServerStandIn
                     }
                 foreach (JObject record in found)
                     foreach (var value in join?.Defaults.Properties() ?? Enumerable.Empty<JProperty>())
-                        if (record.Property(value.Name, StringComparison.OrdinalIgnoreCase) == null)
+                        if (record.Property(value.Name, StringComparison.OrdinalIgnoreCase)?.Value.Type is null or JTokenType.Null)
                             record[value.Name] = value.Value.DeepClone();
                 // a join's "apart" properties are not answered (kept in a table of their own: an event's attendees, read by their procedure)
                 foreach (JObject record in found)
@@ -300,6 +297,13 @@ namespace Solsalio.ServerStandIn
                 foreach (JObject record in found)
                     foreach (var items in join?.Items ?? new Dictionary<string, string>())
                         record[items.Key] = new JArray(Find(items.Value.Split('.')[0], new Dictionary<string, string> { [items.Value.Split('.')[1]] = IdProperty(type, record)?.Value.ToString() ?? "" }));
+                // a composed type (a join's "compose"): the object of the kept objects of each part's type the query selects, added
+                // to each record it reads (with "read", of the type saved: a patient's titrate order); none kept: one, of its defaults
+                if (join?.Compose.Count > 0 && found.Count == 0)
+                    found.Add((JObject)join.Defaults.DeepClone());
+                foreach (JObject record in found)
+                    foreach (var part in join?.Compose ?? new Dictionary<string, string>())
+                        record[part.Key] = part.Value.EndsWith("[]") ? new JArray(Find(part.Value.TrimEnd('[', ']'), query)) : (JToken)Find(part.Value, query).LastOrDefault() ?? new JObject();
                 return found;
             }
         }
@@ -341,6 +345,13 @@ namespace Solsalio.ServerStandIn
             {
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1" || q.Value == "null")
                     continue;
+                // a join's "list": a value, or a list of them, that shares an item with the column's (an order's type among the titrate types)
+                if (join?.List.TryGetValue(q.Key, out string listed) == true)
+                {
+                    if (!Convert.ToString(join.ValueOf(item, listed)).Split(',').Intersect(q.Value.Split(',')).Any(v => v != ""))
+                        return false;
+                    continue;
+                }
                 JToken value = item.Property(q.Key, StringComparison.OrdinalIgnoreCase)?.Value
                     ?? (join?.Columns.ContainsKey(q.Key) == true ? join.ValueOf(item, q.Key) : null)
                     ?? (q.Key.Equals("id", StringComparison.OrdinalIgnoreCase) ? IdProperty(type, item)?.Value : null)
@@ -608,17 +619,21 @@ namespace Solsalio.ServerStandIn
         {
             foreach (var total in join.Sum.Concat(join.Last))
             {
-                string[] of = total.Value.Split('?')[0].Split('.');
+                string[] of = total.Value.Split('?')[0].Split('.', 2);
                 var values = objects.GetValueOrDefault(of[0], new List<JObject>()).Where(r => total.Value.Split('?').Skip(1).SelectMany(q => q.Split('&')).All(c =>
                     {
                         string held = Convert.ToString(r.Property(c.Split('=')[0], StringComparison.OrdinalIgnoreCase)?.Value), wanted = c.Split('=').ElementAtOrDefault(1);
                         return wanted == null ? held != "" : held == (wanted.StartsWith("@") ? sent(wanted.Substring(1)) : wanted);
                     }))
-                    .Select(r => r.Property(of[1], StringComparison.OrdinalIgnoreCase)?.Value).Where(v => v != null && v.Type != JTokenType.Null).ToList();
-                if (join.Sum.ContainsKey(total.Key))
-                    record[total.Key] = values.Sum(v => (decimal)v);
-                else if (values.Count > 0)
-                    record[total.Key] = values.Last().DeepClone();
+                    .Select(r => Join.Value(r, of[1])).Where(v => v != null && v.Type != JTokenType.Null).ToList();
+                if (join.Last.ContainsKey(total.Key) && values.Count == 0)
+                    continue;
+                // a dotted property is one inside another, on either side (a dose information's last dose: the last dose's date)
+                JObject parent = record;
+                string[] path = total.Key.Split('.');
+                foreach (string name in path.Take(path.Length - 1))
+                    parent = parent[name] as JObject ?? (JObject)(parent[name] = new JObject());
+                parent[path.Last()] = join.Sum.ContainsKey(total.Key) ? (JToken)values.Sum(v => (decimal)v) : values.Last().DeepClone();
             }
             return record;
         }
@@ -827,7 +842,8 @@ namespace Solsalio.ServerStandIn
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
     /// the rows whose column (text: starting with the value; a date: on its day) fits, "before" those whose date is on or before
     /// the value's day; "list" the parameters that select
-    /// the rows whose column, a comma-separated list, shares an item with the value (one, or a list). "stamp" names the property a save
+    /// the rows whose column, a comma-separated list, shares an item with the value (one, or a list; on routes too: an order's type
+    /// among the titrate types a route fixes). "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps), "sets" ({property: property}) the properties a save
     /// takes from others it is sent (an event's item from its first-item dates), "apart" those the routes don't answer. "from" ({"procedure", "column", "by"}) names
     /// the rows a record points at: a column the record doesn't hold is read from the row of that procedure whose
@@ -842,11 +858,12 @@ namespace Solsalio.ServerStandIn
     /// ("12-40;30-10"), a value "+@name"/"-@name" the kept one with the amount sent added or taken (a transfer's bottles); "count"
     /// ({procedure: parameter}) the number of records a call makes (units added). "compose" makes the type of other kept types: each
     /// property the object of its type ("Type[]": the list of them) that the query's ids select (the dose a dosing screen
-    /// reads: the patient's dose information, last dose, orders). "cases" lets a route's parameter choose what the others
+    /// reads: the patient's dose information, last dose, orders); with "read", added to each record it reads, none kept: one of
+    /// its "defaults" (a patient's titrate order). "cases" lets a route's parameter choose what the others
     /// select by: {parameter: {value: {other parameter: property}}}, the records whose property (or one item of it, a
     /// comma-separated list) is the other parameter's value; a value it doesn't name selects none (a mailbox's folder: the
     /// sent items by their sender, the inbox by the list of recipients). "defaults" gives what a column answers for a record
-    /// without a value for it, "none" the value a client sends for none, kept as none (a procedure's parameter sent as it selects none); "key" the properties that together tell a record of a type without an id (its saves and
+    /// without a value for it (or holding null), "none" the value a client sends for none, kept as none (a procedure's parameter sent as it selects none); "key" the properties that together tell a record of a type without an id (its saves and
     /// deletes); "detail" the joins whose records answer a procedure's second and later tables (a group's patients, read
     /// with the groups), selected by the same parameters; "ids" the parameters that name several records by a list of
     /// their ids, whatever separates them ("12+40+"), each with the column of the id: a change sent with one changes each

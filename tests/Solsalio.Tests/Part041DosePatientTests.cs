@@ -39,7 +39,7 @@ namespace Solsalio.Tests
         /// <summary>The dosing leaves the test opens, set paid as only a test may.</summary>
         private static Part041InventoryServer Paid(Part041InventoryServer fixture)
         {
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1121 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1121, 1031 })
                 fixture.Server.SetUpsellPaid(id);
             return fixture;
         }
@@ -107,6 +107,20 @@ namespace Solsalio.Tests
             Assert.Equal(45, entry.DoseAmt);
             Assert.Equal(window.Form.LoadOpenBottleCollection().Single(b => b.BottleNumber == "D-1").Id, entry.Inventory.Single().PrimaryBottleID);
             Assert.Equal(45, entry.Inventory.Single().SubtractedAmountPrimaryBottle);
+
+            // Titrate/Detox reads the dose as the patient's last: a schedule starting today is warned of the dose given
+            // today (answered Yes), and its change of today is left out
+            screen = Open("mnuTitrateDetox");
+            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
+            Find<RadioButton>(screen, "radFixedSchedule").Checked = true;
+            Find<RadioButton>(screen, "radFixedAmount").Checked = true;
+            Type(screen, "txtFChangeBy1", "5");
+            Type(screen, "txtStop1", "35");
+            Type(screen, "txtApplyChanges", "3");
+            Find<NJanusCalendar>(screen, "dteFixedScheduleStart").BindableValue = DateTime.Today;
+            Click(screen, "btnGenerate");
+            Assert.Contains(dialogs.Shown, d => d.Contains("this patient has already dosed today"));
+            Assert.Equal(new[] { DateTime.Today.AddDays(3) }, Find<Xceed.Grid.GridControl>(screen, "grdTDSchedule").DataRows.Cast<Xceed.Grid.DataRow>().Select(r => Convert.ToDateTime(r.Cells[1].Value).Date));
         }
 
         [Fact]

@@ -233,6 +233,71 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void ATitrateDetoxScheduleGeneratedAndSavedIsListedOnReopeningAndInOrderHistory()
+        {
+            Part041Patients.AddAndSelect(window, server, "Tom", "Titrate", "C-1014");
+            EnterDoseInformation(80);
+            // a dose change order of the patient is no titrate schedule
+            EnterDoseChange(85);
+            Control screen = Open("mnuTitrateDetox");
+            Assert.Equal("80", Get<Control>(screen, "txtStartingDose1").Text);
+            Assert.True(Get<Control>(screen, "cboTitrateUpDownType").Enabled);
+            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
+            Get<RadioButton>(screen, "radFixedSchedule").Checked = true;
+            Get<RadioButton>(screen, "radFixedAmount").Checked = true;
+            Get<Control>(screen, "txtFChangeBy1").Text = "5";
+            Get<Control>(screen, "txtStop1").Text = "70";
+            Get<Control>(screen, "txtApplyChanges").Text = "3";
+            SetDate(screen, "dteFixedScheduleStart", DateTime.Today.AddDays(1));
+
+            // no starting dose: refused with the screen's message
+            Get<Control>(screen, "txtStartingDose1").Text = "";
+            Click(screen, "btnGenerate");
+            Assert.Contains(messages, m => m.Contains("You must have at least one Starting Dose Number"));
+            Assert.Empty(Get<Xceed.Grid.GridControl>(screen, "grdTDSchedule").DataRows);
+
+            // 80 down by 5 every 3 days to 70: two changes; then a custom change added on a later day
+            Get<Control>(screen, "txtStartingDose1").Text = "80";
+            inDialog["SelectOption"] = dialog =>
+            {
+                Get<RadioButton>(dialog, "optOption2").Checked = true;  // add custom event(s)
+                Get<Button>(dialog, "btnOK").PerformClick();
+            };
+            Click(screen, "btnGenerate");
+            Get<Control>(screen, "txtCDoseBy1").Text = "65";
+            SetDate(screen, "dteChangeDoseBy", DateTime.Today.AddDays(7));
+            Click(screen, "btnAdd");
+            var expected = new[] { Tuple.Create(DateTime.Today.AddDays(1), "75"), Tuple.Create(DateTime.Today.AddDays(4), "70"), Tuple.Create(DateTime.Today.AddDays(7), "65") };
+            Assert.Equal(expected, Schedule(screen));
+
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            Get<Control>(screen, "txtReason").Text = "Taper";
+            Click(screen, "btnSaveSchedule");
+
+            screen = Open("mnuTitrateDetox");
+            Assert.Equal(expected, Schedule(screen));
+            Assert.Equal("Taper", Get<Control>(screen, "txtReason").Text);
+
+            screen = Open("mnuOrderHistory");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToString(r["reason"]) == "Taper");
+            Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(row["process_date"]));
+
+            // Delete All removes the schedule, and only it: the dose change order stays in Order History
+            screen = Open("mnuTitrateDetox");
+            Click(screen, "btnDeleteAll");
+            Assert.Contains(messages, m => m.Contains("The Titrate/Detox Schedule has been deleted."));
+            Assert.Empty(Schedule(Open("mnuTitrateDetox")));
+            Assert.Equal(new[] { "Cravings" }, Get<DataSet>(Open("mnuOrderHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => r["reason"]));
+        }
+
+        /// <summary>The change dates and first doses Titrate/Detox's schedule grid lists.</summary>
+        private static Tuple<DateTime, string>[] Schedule(Control screen)
+        {
+            return Get<Xceed.Grid.GridControl>(screen, "grdTDSchedule").DataRows.Cast<Xceed.Grid.DataRow>()
+                .Select(r => Tuple.Create(Convert.ToDateTime(r.Cells[1].Value).Date, Convert.ToString(r.Cells[2].Value))).ToArray();
+        }
+
+        [Fact]
         public void AnEmergencyDoseSavedIsListedAndASecondForTheSameDayIsOnlySavedInItsPlace()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Emil", "Emergency", "C-1012");
