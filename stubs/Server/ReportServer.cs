@@ -3,16 +3,17 @@
 // out no report and reads no data. Its reports are those of seed/reports.json (a report path and the parameters it
 // declares: the shared ones, then its own); LoadReport answers them, SetExecutionParameters keeps the values sent,
 // and Render answers a document built from those values: the report's name and one "Name: value" line per parameter
-// that has a value, as a one-page PDF for "PDF", as plain text for any other format. An unknown report path is
-// answered with the SOAP fault the service gives for it. Calls are SOAP 1.1 envelopes (what the client's
-// BasicHttpBinding sends); headers and body elements are read by local name. Replies close their connection: Mono's
-// HTTP client, reusing a kept-alive connection for the next call, at times never sent it.
+// that has a value, as a one-page PDF for "PDF", as plain text for any other format; a page asked past the first is
+// empty. An unknown report path is answered with the SOAP fault the service gives for it. Calls are SOAP 1.1
+// envelopes (what the client's BasicHttpBinding sends); headers and body elements are read by local name. Replies
+// close their connection: Mono's HTTP client, reusing a kept-alive connection for the next call, at times never sent it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Microsoft.AspNetCore.Http;
@@ -82,7 +83,10 @@ namespace Solsalio.ServerStandIn
                         bool pdf = string.Equals(Text(call, "Format"), "PDF", StringComparison.OrdinalIgnoreCase);
                         var lines = new List<string> { execution.Report.Substring(execution.Report.LastIndexOf('/') + 1) };
                         lines.AddRange(execution.Values.Where(v => !string.IsNullOrEmpty(v.Value)).Select(v => v.Key + ": " + v.Value));
-                        byte[] document = pdf ? Pdf(lines) : Encoding.UTF8.GetBytes(string.Join("\r\n", lines));
+                        // its documents are one page: a page asked past it (DeviceInfo's StartPage, as the old print path asks page
+                        // after page until an empty one) is empty
+                        bool past = int.TryParse(Regex.Match(Text(call, "DeviceInfo") ?? "", @"<StartPage>\s*(\d+)").Groups[1].Value, out int start) && start > 1;
+                        byte[] document = past ? new byte[0] : pdf ? Pdf(lines) : Encoding.UTF8.GetBytes(string.Join("\r\n", lines));
                         answer = Reply(call, null, new XElement(Rs + "Result", Convert.ToBase64String(document)), new XElement(Rs + "Extension", pdf ? "pdf" : "txt"),
                             new XElement(Rs + "MimeType", pdf ? "application/pdf" : "text/plain"), new XElement(Rs + "Encoding", pdf ? "" : "utf-8"),
                             new XElement(Rs + "Warnings"), new XElement(Rs + "StreamIds"));

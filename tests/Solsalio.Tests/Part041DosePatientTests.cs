@@ -17,7 +17,7 @@ namespace Solsalio.Tests
     /// 041 area C, Dose Patient: a patient's current dose, from the dose information saved on
     /// Dosing Information, dosed from a bulk bottle open on this workstation (added and opened
     /// on the inventory screens) on Dose Patient opened from the Dosing Queue after Check-In,
-    /// and the dose read back in Dosing History and the Daily Dosing Log.
+    /// the dose read back in Dosing History and the Daily Dosing Log, and its label printed from Label Preparation.
     /// </summary>
     public class Part041DosePatientTests : Part041InventoryScreens, IClassFixture<Part041InventoryServer>
     {
@@ -39,13 +39,13 @@ namespace Solsalio.Tests
         /// <summary>The dosing leaves the test opens, set paid as only a test may.</summary>
         private static Part041InventoryServer Paid(Part041InventoryServer fixture)
         {
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1121 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1035, 1121 })
                 fixture.Server.SetUpsellPaid(id);
             return fixture;
         }
 
         [Fact]
-        public void APatientCheckedInIsDosedFromTheDosingQueueBesideTheOpenBottleAndListedInDosingHistoryAndTheDailyDosingLog()
+        public void APatientCheckedInIsDosedFromTheDosingQueueBesideTheOpenBottleListedInDosingHistoryAndTheDailyDosingLogAndGivenADosingLabel()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Dan", "Dosed", "D2001");
             // Dose Patient shows the patient's gender, modality and height, as Patient Profile saves them
@@ -107,6 +107,17 @@ namespace Solsalio.Tests
             Assert.Equal(45, entry.DoseAmt);
             Assert.Equal(window.Form.LoadOpenBottleCollection().Single(b => b.BottleNumber == "D-1").Id, entry.Inventory.Single().PrimaryBottleID);
             Assert.Equal(45, entry.Inventory.Single().SubtractedAmountPrimaryBottle);
+
+            // Label Preparation opens on the patient: a dosing label, from the sheet's first place, is printed on the PDF
+            // printer (README "Start")
+            screen = Open("mnuLabelPreparation");
+            Assert.Equal("D2001", Find<Control>(screen, "txtPatientId").Text);
+            Type(screen, "txtNoOfDoses", "1");
+            ((RadioButton[])screen.GetType().GetField("optButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen))[1].Checked = true;
+            string[] before = Part041Printer.Printed();
+            Click(screen, "btnPrintLabels");
+            using (System.Drawing.Bitmap page = Part041Printer.NextPage(before))
+                Assert.True(Part041Printer.Inked(page));
         }
 
         [Fact]

@@ -149,7 +149,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void ASpecialTakeOutOrderSavedUnapprovedIsApprovedOnOrderApprovalsAndListedOnPrintOrders()
+        public void ASpecialTakeOutOrderSavedUnapprovedIsApprovedOnOrderApprovalsAndListedAndPrintedOnPrintOrders()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Ada", "Approve", "C-1010");
             EnterDoseInformation(45);
@@ -192,6 +192,14 @@ namespace Solsalio.Tests
             Assert.Equal("C-1010", row["display_id"]);
             Assert.Equal("Holiday", row["reason"]);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(row["process_date"]));
+
+            // Print Order prints the order's form on the PDF printer (README "Start")
+            var grid = Get<Xceed.Grid.GridControl>(screen, "grdOrders");
+            grid.CurrentRow = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToInt32(r.Cells["patient_id"].Value) == patient);
+            string[] before = Part041Printer.Printed();
+            Get<ToolStripButton>(screen, "btnPrintOrder").PerformClick();
+            using (System.Drawing.Bitmap page = Part041Printer.NextPage(before))
+                Assert.True(Part041Printer.Inked(page));
         }
 
         [Fact]

@@ -54,6 +54,58 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
+    /// The clinic's printer here: CUPS's PDF queue (README "Start"), which writes each page printed as a PDF file in the
+    /// user's ~/PDF.
+    /// </summary>
+    internal static class Part041Printer
+    {
+        private static readonly string Folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+
+        public static string[] Printed()
+        {
+            return Directory.Exists(Folder) ? Directory.GetFiles(Folder, "*.pdf") : new string[0];
+        }
+
+        /// <summary>
+        /// The first page of the file printed after those listed before (the print runs on a background task: the messages
+        /// are run while it is awaited, up to a minute), as pdftoppm reads it: null when none came.
+        /// </summary>
+        public static System.Drawing.Bitmap NextPage(string[] before)
+        {
+            string png = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            DateTime until = DateTime.Now.AddMinutes(1);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(200);
+                string printed = Printed().Except(before).FirstOrDefault();
+                if (printed == null)
+                    continue;
+                using (var read = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", "-png -r 30 -f 1 -l 1 -singlefile \"" + printed + "\" " + png) { UseShellExecute = false }))
+                    read.WaitForExit();
+                if (File.Exists(png + ".png"))
+                    using (var file = new System.Drawing.Bitmap(png + ".png"))
+                    {
+                        var page = new System.Drawing.Bitmap(file);
+                        File.Delete(png + ".png");
+                        return page;
+                    }
+            }
+            return null;
+        }
+
+        /// <summary>Whether anything is drawn on the page (a pixel darker than light grey).</summary>
+        public static bool Inked(System.Drawing.Bitmap page)
+        {
+            for (int x = 0; x < page.Width; x++)
+                for (int y = 0; y < page.Height; y++)
+                    if (page.GetPixel(x, y).GetBrightness() < 0.6)
+                        return true;
+            return false;
+        }
+    }
+
+    /// <summary>
     /// Does in each modal dialog, as it shows, what the test asks for its type (once), and closes the others,
     /// keeping their captions.
     /// </summary>
@@ -136,6 +188,23 @@ namespace Solsalio.Tests
                 Assert.Contains("(DocumentName: Intake consent)", document);
                 Assert.True(Part041Screens.Field<Tortara.Framework.Forms.BaseWaitingForm>(form, "wait").IsDisposed);
                 Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Print_report_asks_the_report_server_for_its_pages_until_an_empty_one_and_ends_with_the_metafile_error_and_a_blank_page()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                string[] before = Part041Printer.Printed();
+                Part041Screens.Field<ToolStripMenuItem>(form, "printReportToolStripMenuItem").PerformClick();
+
+                // Mono plays no metafile (README "Start"): the page is shown as an error and printed blank
+                Assert.Contains(dialogs.Shown, d => d.Contains("Not enough memory to complete operation"));
+                using (System.Drawing.Bitmap page = Part041Printer.NextPage(before))
+                    Assert.False(Part041Printer.Inked(page));
             }
         }
 
