@@ -41,6 +41,8 @@ namespace O2S.Components.PDFRender4NET
 
     public class PDFFile : IDisposable
     {
+        private static readonly object Printing = new object();
+
         private byte[] data;
 
         private PDFFile(byte[] data)
@@ -94,8 +96,12 @@ namespace O2S.Components.PDFRender4NET
                     next++;
                     e.HasMorePages = next <= last;
                 };
+                // one job at a time: Mono's print service spools a job to one temporary file of the process (a static
+                // field), so jobs printed at once from several threads (Print All Orders' background prints) mixed up: one
+                // was sent twice, another empty
                 if (first <= last)
-                    document.Print();
+                    lock (Printing)
+                        document.Print();
             }
         }
 

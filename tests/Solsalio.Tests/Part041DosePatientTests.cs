@@ -116,8 +116,7 @@ namespace Solsalio.Tests
             ((RadioButton[])screen.GetType().GetField("optButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen))[1].Checked = true;
             string[] before = Part041Printer.Printed();
             Click(screen, "btnPrintLabels");
-            using (System.Drawing.Bitmap page = Part041Printer.NextPage(before))
-                Assert.True(Part041Printer.Inked(page));
+            Assert.Equal(new[] { true }, Part041Printer.Inked(before));
         }
 
         [Fact]

@@ -185,21 +185,25 @@ namespace Solsalio.Tests
 
             Order order = Task.Run(() => OrderServiceWrapper.GetOrder(Convert.ToInt32(listed["id"]))).Result;
             Assert.True(order.bApproved);
+            // a second order of the patient's
+            EnterDoseChange(50);
 
             screen = Open("mnuPrintOrders");
             Click(screen, "btnSearch");
-            DataRow row = Get<DataSet>(screen, "_dsOrders").Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["patient_id"]) == patient);
+            DataRow row = Get<DataSet>(screen, "_dsOrders").Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["patient_id"]) == patient && (string)r["reason"] == "Holiday");
             Assert.Equal("C-1010", row["display_id"]);
-            Assert.Equal("Holiday", row["reason"]);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(row["process_date"]));
 
-            // Print Order prints the order's form on the PDF printer (README "Start")
+            // Print Order prints the order's form on the PDF printer (README "Start"), Print All Orders each order listed
             var grid = Get<Xceed.Grid.GridControl>(screen, "grdOrders");
-            grid.CurrentRow = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToInt32(r.Cells["patient_id"].Value) == patient);
+            grid.CurrentRow = grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToInt32(r.Cells["id"].Value) == Convert.ToInt32(row["id"]));
             string[] before = Part041Printer.Printed();
             Get<ToolStripButton>(screen, "btnPrintOrder").PerformClick();
-            using (System.Drawing.Bitmap page = Part041Printer.NextPage(before))
-                Assert.True(Part041Printer.Inked(page));
+            Assert.Equal(new[] { true }, Part041Printer.Inked(before));
+            Assert.Equal(2, grid.DataRows.Cast<Xceed.Grid.DataRow>().Count(r => Convert.ToInt32(r.Cells["patient_id"].Value) == patient));
+            before = Part041Printer.Printed();
+            Get<ToolStripButton>(screen, "btnPrintOrders").PerformClick();
+            Assert.Equal(Enumerable.Repeat(true, grid.DataRows.Count), Part041Printer.Inked(before, grid.DataRows.Count));
         }
 
         [Fact]

@@ -67,41 +67,33 @@ namespace Solsalio.Tests
         }
 
         /// <summary>
-        /// The first page of the file printed after those listed before (the print runs on a background task: the messages
-        /// are run while it is awaited, up to a minute), as pdftoppm reads it: null when none came.
+        /// Whether anything is drawn (a pixel darker than light grey) on the first page of each file printed after those
+        /// listed before, read by pdftoppm once as many as asked have come (the print runs on a background task: the
+        /// messages are run while they are awaited, up to a minute).
         /// </summary>
-        public static System.Drawing.Bitmap NextPage(string[] before)
+        public static List<bool> Inked(string[] before, int count = 1)
         {
+            var inked = new List<bool>();
+            var read = new HashSet<string>(before);
             string png = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             DateTime until = DateTime.Now.AddMinutes(1);
-            while (DateTime.Now < until)
+            while (inked.Count < count && DateTime.Now < until)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(200);
-                string printed = Printed().Except(before).FirstOrDefault();
-                if (printed == null)
-                    continue;
-                using (var read = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", "-png -r 30 -f 1 -l 1 -singlefile \"" + printed + "\" " + png) { UseShellExecute = false }))
-                    read.WaitForExit();
-                if (File.Exists(png + ".png"))
-                    using (var file = new System.Drawing.Bitmap(png + ".png"))
-                    {
-                        var page = new System.Drawing.Bitmap(file);
-                        File.Delete(png + ".png");
-                        return page;
-                    }
+                foreach (string printed in Printed().Except(read).ToList())
+                {
+                    using (var pdftoppm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", "-png -r 30 -f 1 -l 1 -singlefile \"" + printed + "\" " + png) { UseShellExecute = false }))
+                        pdftoppm.WaitForExit();
+                    if (!File.Exists(png + ".png"))
+                        continue;
+                    using (var page = new System.Drawing.Bitmap(png + ".png"))
+                        inked.Add(Enumerable.Range(0, page.Width * page.Height).Any(i => page.GetPixel(i % page.Width, i / page.Width).GetBrightness() < 0.6));
+                    File.Delete(png + ".png");
+                    read.Add(printed);
+                }
             }
-            return null;
-        }
-
-        /// <summary>Whether anything is drawn on the page (a pixel darker than light grey).</summary>
-        public static bool Inked(System.Drawing.Bitmap page)
-        {
-            for (int x = 0; x < page.Width; x++)
-                for (int y = 0; y < page.Height; y++)
-                    if (page.GetPixel(x, y).GetBrightness() < 0.6)
-                        return true;
-            return false;
+            return inked;
         }
     }
 
@@ -203,8 +195,7 @@ namespace Solsalio.Tests
 
                 // Mono plays no metafile (README "Start"): the page is shown as an error and printed blank
                 Assert.Contains(dialogs.Shown, d => d.Contains("Not enough memory to complete operation"));
-                using (System.Drawing.Bitmap page = Part041Printer.NextPage(before))
-                    Assert.False(Part041Printer.Inked(page));
+                Assert.Equal(new[] { false }, Part041Printer.Inked(before));
             }
         }
 
