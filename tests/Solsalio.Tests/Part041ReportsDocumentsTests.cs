@@ -54,6 +54,50 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
+    /// The clinic's printer here: CUPS's PDF queue (README "Start"), which writes each page printed as a PDF file in the
+    /// user's ~/PDF.
+    /// </summary>
+    internal static class Part041Printer
+    {
+        private static readonly string Folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+
+        public static string[] Printed()
+        {
+            return Directory.Exists(Folder) ? Directory.GetFiles(Folder, "*.pdf") : new string[0];
+        }
+
+        /// <summary>
+        /// Whether anything is drawn (a pixel darker than light grey) on the first page of each file printed after those
+        /// listed before, read by pdftoppm once as many as asked have come (the print runs on a background task: the
+        /// messages are run while they are awaited, up to a minute).
+        /// </summary>
+        public static List<bool> Inked(string[] before, int count = 1)
+        {
+            var inked = new List<bool>();
+            var read = new HashSet<string>(before);
+            string png = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            DateTime until = DateTime.Now.AddMinutes(1);
+            while (inked.Count < count && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(200);
+                foreach (string printed in Printed().Except(read).ToList())
+                {
+                    using (var pdftoppm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", "-png -r 30 -f 1 -l 1 -singlefile \"" + printed + "\" " + png) { UseShellExecute = false }))
+                        pdftoppm.WaitForExit();
+                    if (!File.Exists(png + ".png"))
+                        continue;
+                    using (var page = new System.Drawing.Bitmap(png + ".png"))
+                        inked.Add(Enumerable.Range(0, page.Width * page.Height).Any(i => page.GetPixel(i % page.Width, i / page.Width).GetBrightness() < 0.6));
+                    File.Delete(png + ".png");
+                    read.Add(printed);
+                }
+            }
+            return inked;
+        }
+    }
+
+    /// <summary>
     /// Does in each modal dialog, as it shows, what the test asks for its type (once), and closes the others,
     /// keeping their captions.
     /// </summary>
@@ -136,6 +180,22 @@ namespace Solsalio.Tests
                 Assert.Contains("(DocumentName: Intake consent)", document);
                 Assert.True(Part041Screens.Field<Tortara.Framework.Forms.BaseWaitingForm>(form, "wait").IsDisposed);
                 Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Print_report_asks_the_report_server_for_its_pages_until_an_empty_one_and_ends_with_the_metafile_error_and_a_blank_page()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                string[] before = Part041Printer.Printed();
+                Part041Screens.Field<ToolStripMenuItem>(form, "printReportToolStripMenuItem").PerformClick();
+
+                // Mono plays no metafile (README "Start"): the page is shown as an error and printed blank
+                Assert.Contains(dialogs.Shown, d => d.Contains("Not enough memory to complete operation"));
+                Assert.Equal(new[] { false }, Part041Printer.Inked(before));
             }
         }
 
