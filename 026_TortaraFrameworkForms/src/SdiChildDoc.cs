@@ -69,10 +69,19 @@ namespace Tortara.Framework.Forms
 		/// <summary>
 		/// A screen follows its own Enabled only: Mono disables the window under a message box or dialog by its Enabled,
 		/// and its OnEnabledChanged calls each child's Refresh(), which empties Expiration Tracking's and User Tracking's
-		/// entry; .NET disables the window natively and calls none.
+		/// entry; .NET disables the window natively and calls none. The screen and all its controls are repainted instead,
+		/// so that none stays drawn disabled once the box closes (Mono's Invalidate(true) reaches the direct children only).
 		/// </summary>
 		protected override void OnParentEnabledChanged(EventArgs e)
 		{
+			Repaint(this);
+		}
+
+		private static void Repaint(Control control)
+		{
+			control.Invalidate();
+			foreach (Control child in control.Controls)
+				Repaint(child);
 		}
 
 		public void OnDisplay(bool isDisplayed = false)

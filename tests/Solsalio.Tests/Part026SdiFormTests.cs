@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Forms;
 using Xunit;
@@ -62,6 +64,30 @@ namespace Solsalio.Tests
                 Assert.NotSame(first, other);
                 Assert.True(other.IsSingleInstance);
                 Assert.Equal(2, form.dwManager.Documents.Count);
+            }
+        }
+
+        [Fact]
+        public void AScreensButtonUnderAClosedMessageBoxIsRepaintedEnabled()
+        {
+            using (var form = new SdiForm())
+            {
+                // shown, as the program's window is (else Mono's box disables none); the button in a panel, as the screens' are
+                form.Show();
+                var screen = (Part026ProbeDoc)form.ShowDoc(Probe, "Orders", null, "0", false, false, false, new object[0]);
+                var button = new Button();
+                var panel = new Panel();
+                panel.Controls.Add(button);
+                screen.Controls.Add(panel);
+                bool? drawnEnabled = null;
+                button.Invalidated += (s, e) => drawnEnabled = button.Enabled;
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                    timer.Start();
+                    MessageBox.Show("Log truncated");
+                }
+                Assert.True(drawnEnabled);
             }
         }
 
