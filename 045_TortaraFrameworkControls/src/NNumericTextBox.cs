@@ -404,12 +404,7 @@ namespace Tortara.Framework.Controls
     {
       try
       {
-        // The whole text is selected so the next key replaces it; ValidateReal then clears it
-        // through the all-selected branch.
         TextBoxBase box = (TextBoxBase)sender;
-        box.SelectionStart = 0;
-        box.SelectionLength = box.Text.Length;
-
         if ((box.Text != "") && (this.numericTextBoxType == NumType.Currency))
         {
           if (box.Text != ".")
@@ -419,6 +414,11 @@ namespace Tortara.Framework.Controls
             box.Text = double.Parse(box.Text, NumberStyles.Currency).ToString();
           }
         }
+
+        // Then the whole text is selected so the next key replaces it; ValidateReal then clears it
+        // through the all-selected branch.
+        box.SelectionStart = 0;
+        box.SelectionLength = box.Text.Length;
       }
       catch (Exception ex)
       {

@@ -55,13 +55,17 @@ namespace Solsalio.Tests
 
                 Assert.True(Click(charges, "btnEdit"));
                 Keys(charges, "ntxtPatientResponsibility", "6.20");
-                Keys(charges, "ntxtPayerResponsibility", "2.75");
+                // Tab, as the keyboard sends it (key down), enters the payer's box ("$5.00"): the amount typed replaces it
+                var patient = Get<TextBox>(charges, "ntxtPatientResponsibility");
+                var tab = Message.Create(patient.Handle, 0x100, (IntPtr)System.Windows.Forms.Keys.Tab, IntPtr.Zero);
+                patient.PreProcessMessage(ref tab);
+                Part045ControlsTests.Type(Get<TextBox>(charges, "ntxtPayerResponsibility"), "3.10");
                 Get<Control>(charges, "btnSave").Focus();
-                Assert.Equal("$8.95", Get<Control>(charges, "lblChargeTotalVal").Text);
+                Assert.Equal("$9.30", Get<Control>(charges, "lblChargeTotalVal").Text);
                 Assert.True(Click(charges, "btnSave"));
 
                 grid = Get<Xceed.Grid.GridControl>(ViewExisting(), "grdMain");
-                Assert.Equal(new[] { 6.20m, 2.75m, 8.95m }, new[] { "PatientResponsibility", "ThirdPartyResponsibility", "Total" }.Select(c => (decimal)grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells[c].Value));
+                Assert.Equal(new[] { 6.20m, 3.10m, 9.30m }, new[] { "PatientResponsibility", "ThirdPartyResponsibility", "Total" }.Select(c => (decimal)grid.DataRows.Cast<Xceed.Grid.DataRow>().Single().Cells[c].Value));
             });
             Assert.Empty(shown);
         }
