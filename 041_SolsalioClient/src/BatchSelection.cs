@@ -177,6 +177,9 @@ namespace Solsalio.Client
                     Xceed.Grid.DataBoundColumn dataBoundColumnBatchNumber = new Xceed.Grid.DataBoundColumn("BatchNumber");
                     grdMain.Columns.Add(dataBoundColumnBatchNumber);
 
+                    Xceed.Grid.DataBoundColumn dataBoundColumnCheckNumber = new Xceed.Grid.DataBoundColumn("CheckNumber");
+                    grdMain.Columns.Add(dataBoundColumnCheckNumber);
+
                     Xceed.Grid.DataBoundColumn dataBoundColumnCheckAmount = new Xceed.Grid.DataBoundColumn("CheckAmount");
                     grdMain.Columns.Add(dataBoundColumnCheckAmount);
 

@@ -23,6 +23,9 @@
 // items by a property (an order's totals), its "days" and "compute" the columns of the days between two parameters on a record's
 // weekdays and of an expression of the row's others; a "from" with a "count" answers the number of its rows a record points at;
 // its "drop" leaves out, a flag parameter sent false, the rows an expression selects (a pour's patients with none needed).
+// A read of a join's "read" type selects by that join's columns, "range" and "where" (the clinic doctors); a "from" that names
+// its columns gives them to the rows a procedure keeps too (a save's output), and a record pointing at several of its rows by a
+// ','-separated list gets the text of their values (an agency's referral type descriptions).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -260,7 +263,9 @@ namespace Solsalio.ServerStandIn
                 Join join = joins.Values.FirstOrDefault(j => type.Equals(j.Read, StringComparison.OrdinalIgnoreCase)) ?? JoinOfType(type);
                 bool read = type.Equals(join?.Read, StringComparison.OrdinalIgnoreCase);
                 type = join?.Type ?? type;
-                var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query)).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
+                // a read type's records selected by its join's columns and range, and only those its "where" names (the clinic doctors)
+                var found = objects.TryGetValue(type, out var kept) ? kept.Where(k => Matches(type, k, query, read ? join : null)
+                    && (!read || join.Where.Properties().All(w => Convert.ToString(join.ValueOf(k, w.Name)) == w.Value.ToString()))).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
                 // a join's "from" that names its columns gives them to the records a route reads too, under their properties,
                 // whatever the record holds (an event's type name, a bottle's dose type description)
                 var from = join?.From.Where(f => f["columns"] is JObject).Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
@@ -334,9 +339,9 @@ namespace Solsalio.ServerStandIn
         /// <summary>Only the ids a query names select: "...id" parameters (and those a join of the type names among its
         /// columns) against the property of that name, or of the join's column ("id" against the type's own id), or its default.
         /// "", 0, -1 and "null" (a wrapper's unset argument) ask for any; a kept property left empty or 0 fits any.</summary>
-        bool Matches(string type, JObject item, IDictionary<string, string> query)
+        bool Matches(string type, JObject item, IDictionary<string, string> query, Join join = null)
         {
-            Join join = JoinOfType(type);
+            join ??= JoinOfType(type);
             foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) || join?.Columns.ContainsKey(q.Key) == true))
             {
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1" || q.Value == "null")
@@ -349,9 +354,9 @@ namespace Solsalio.ServerStandIn
                 if (kept != "" && kept != "0" && !kept.Equals(q.Value, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
-            // a join's "range": {property: [from parameter, to parameter]}, the records whose date falls on those days or between
+            // a join's "range": {column: [from parameter, to parameter]}, the records whose date falls on those days or between
             foreach (var range in join?.Range ?? new Dictionary<string, string[]>())
-                if (DateTime.TryParse(Convert.ToString(item.Property(range.Key, StringComparison.OrdinalIgnoreCase)?.Value), out DateTime day)
+                if (DateTime.TryParse(Convert.ToString(join.ValueOf(item, range.Key)), out DateTime day)
                     && (query.TryGetValue(range.Value[0], out string from) && DateTime.TryParse(from, out DateTime first) && day.Date < first.Date
                     || query.TryGetValue(range.Value[1], out string to) && DateTime.TryParse(to, out DateTime last) && day.Date > last.Date))
                     return false;
@@ -639,9 +644,14 @@ namespace Solsalio.ServerStandIn
                     continue;
                 }
                 string name = seed["columns"] is JObject named ? (string)named[column] : held ? null : rows.Columns.Contains(column) ? column : join.PropertyOf(column);
-                DataRow source = rows.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)seed["column"]].ToString() == Convert.ToString(join.ValueOf(record, (string)seed["by"])));
+                string by = Convert.ToString(join.ValueOf(record, (string)seed["by"]));
+                DataRow source = rows.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)seed["column"]].ToString() == by);
                 if (name != null && source != null && rows.Columns.Contains(name))
                     return source[name];
+                // a record that points at several rows by a ','-separated list of them (an agency's referral types): the text of their values, ',' between
+                var listed = by.Split(',').Select(b => rows.Rows.Cast<DataRow>().FirstOrDefault(r => r[(string)seed["column"]].ToString() == b)).Where(r => r != null).ToList();
+                if (name != null && by.Contains(',') && listed.Count > 0 && rows.Columns.Contains(name))
+                    return string.Join(",", listed.Select(r => r[name]));
             }
             return null;
         }
@@ -694,6 +704,8 @@ namespace Solsalio.ServerStandIn
             string idColumn = copy ? null : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
                 : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
+            // the rows of the "from"s that name their columns
+            var joined = join.From.Where(f => f["columns"] is JObject).Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
             // "count": {procedure: parameter}, one that makes as many records as that parameter says (units added: a unit bottle each)
             foreach (DataRow change in changes.Rows.Cast<DataRow>().SelectMany(r => Enumerable.Repeat(r, join.Count.TryGetValue(procedure, out string count) && changes.Columns.Contains(count) ? Convert.ToInt32(r[count]) : 1)).ToList())
             {
@@ -726,6 +738,10 @@ namespace Solsalio.ServerStandIn
                     change[idColumn] = AsColumn(record[join.Id], changes.Columns[idColumn].DataType);
                     changes.Columns[idColumn].ReadOnly = readOnly;
                 }
+                // the columns those give, written into the row kept as the database answers them (an agency's referral types, its save's output)
+                foreach (DataColumn column in changes.Columns.Cast<DataColumn>().Where(c => !c.ReadOnly))
+                    if (Pointed(join, joined, record, column.ColumnName) is object value && value != DBNull.Value)
+                        change[column] = AsColumn(JToken.FromObject(value), column.DataType);
                 // "@name": {columns} among a procedure's "changes": the record that parameter names gets those columns too ("join@name": a
                 // record of that join); a parameter may name records with an amount each ("12-40;30-10": a unit's source bottles; an entry
                 // of two bottles, "12,13-40", names no amount of each and changes neither); "+@name"/"-@name": the kept value with the
@@ -834,7 +850,8 @@ namespace Solsalio.ServerStandIn
     /// "column" equals the record's "by" column (a favorite's menu row), under the column's own name or, where that row has
     /// none, under the name "columns" gives it (a dose's patient_name from the patient list's name); a list of them is read in
     /// turn, and one with its own "columns" ({column: the row's column}) gives only those, whatever the record holds, to the records routes read too (a
-    /// bottle's dose type description from the code table's row). "changes" names the procedures, whatever their
+    /// bottle's dose type description from the code table's row) and to the rows a procedure keeps (a save's output); a "by" that lists
+    /// several rows (','-separated) gives the text of their values, ',' between (an agency's referral types). "changes" names the procedures, whatever their
     /// verb, that change the records, each with the columns it writes beside those it is sent: a value, or "@name" for the
     /// parameter of that name it is sent (null: it removes the record); one that writes the id's column makes a new record each
     /// call (a copy, a treatment plan made from a template); "@name": {columns} writes those to the record that parameter names
@@ -855,7 +872,8 @@ namespace Solsalio.ServerStandIn
     /// too.</summary>
     public class Join
     {
-        // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends)
+        // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends), selected
+        // by this join's columns, "range" and "where"
         public readonly string Name, Type, Id, Stamp, Read;
         public readonly List<string> Procedures, Key, Detail;
         public readonly Dictionary<string, string> Columns, Match, Before, List, Ids, Exclude, Drop;
@@ -879,7 +897,7 @@ namespace Solsalio.ServerStandIn
         public readonly JObject Where;
         public readonly Dictionary<string, string> Items;
         // "split": {list property: {"text", "columns", "defaults"}}, the rows a text the record holds lists (a contract's
-        // items); "range": {property: [from parameter, to parameter]}, the days a query (or a procedure's parameters) selects (charges in a date range)
+        // items); "range": {column: [from parameter, to parameter]}, the days a query (or a procedure's parameters) selects (charges in a date range)
         public readonly Dictionary<string, JObject> Split;
         public readonly Dictionary<string, string[]> Range;
         // "count": {procedure: parameter}, the number of records a call of that procedure makes

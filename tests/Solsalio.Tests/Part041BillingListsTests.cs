@@ -13,7 +13,7 @@ namespace Solsalio.Tests
     /// <summary>
     /// 041 area E, lists of what another screen sends: a batch eligibility check sent for a
     /// patient's payer is listed by Billing Eligibility as sent, and a batch of payments saved on
-    /// Batch Payments is listed by Undo Batch Payments.
+    /// Batch Payments is listed by Undo Batch Payments and found by Batch ID Selection.
     /// </summary>
     public class Part041BillingListsTests : IClassFixture<Part041BillingWindow>
     {
@@ -42,7 +42,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void A_batch_of_payments_saved_on_batch_payments_is_listed_by_undo_batch_payments()
+        public void A_batch_of_payments_saved_on_batch_payments_is_listed_by_undo_batch_payments_and_found_by_batch_id_selection()
         {
             BillingBatchPayments batch = billing.Open<BillingBatchPayments>("mnuBillingBatchPayments");
             var shown = Dialogs(() =>
@@ -64,6 +64,26 @@ namespace Solsalio.Tests
 
             UndoBatchPaymentRow listed = Get<UndoBatchPaymentRowCollection>(undo, "undoBatchPaymentRowCollection").Cast<UndoBatchPaymentRow>().Single();
             Assert.Equal(new object[] { 1, "B-77", "CHK-5", 40m }, new object[] { listed.BatchId, listed.BatchNumber, listed.CheckNumber, listed.CheckAmount });
+
+            // Batch ID Selection (Claims, Search by Batch ID Only) finds it by its check number, and Select hands it to Batch Payments
+            batch = billing.Open<BillingBatchPayments>("mnuBillingBatchPayments");
+            List<BatchPaymentSelectionRow> found = null;
+            shown = Dialogs(() =>
+            {
+                Pick(batch, "cboPaymentMode", "Claims");
+                Get<CheckBox>(batch, "chkBatchOnly").Checked = true;
+                Assert.True(Click(batch, "btnFindBatchID"));
+            }, onScreen: selection =>
+            {
+                Type(selection, "nTxtCheckNumber", "CHK-5");
+                Click(selection, "btnSearch");
+                found = Get<List<BatchPaymentSelectionRow>>(selection, "batchPaymentSelectionRows");
+                Click(selection, "btnSelect");
+            });
+            Assert.Equal(new[] { "Batch ID Selection: " }, shown);
+            BatchPaymentSelectionRow row = found.Single();
+            Assert.Equal(new object[] { 1, "B-77", "CHK-5", 40m }, new object[] { row.BatchId, row.BatchNumber, row.CheckNumber, row.CheckAmount });
+            Assert.Equal(1, Get<ComboBox>(batch, "cboBatchID").SelectedValue);
         }
     }
 }

@@ -224,7 +224,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void AnExpirationAddedIsListedOnExpirationTracking()
+        public void AnExpirationAddedIsListedOnExpirationTrackingForItsPatientOnly()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Ezra", "Expire", "K-2005");
             Control screen = Open("mnuExceptionTracking");
@@ -248,6 +248,10 @@ namespace Solsalio.Tests
             Assert.Equal(2, Convert.ToInt32(row["exception_type_id"]));
             Assert.Equal(DateTime.Today.AddDays(30), Convert.ToDateTime(row["expiration_date"]).Date);
             Assert.Equal("Annual TB test", row["comments"]);
+
+            // another patient's list holds none of it
+            Part041Patients.AddAndSelect(window, server, "Otto", "Other", "K-2025");
+            Assert.Empty(Get<DataSet>(Open("mnuExceptionTracking"), "dataSet").Tables[0].Rows);
         }
 
         [Fact]

@@ -69,13 +69,32 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void DoseInformationSavedIsShownAgainAndTheOrdersScreenReadsTheCurrentDose()
+        public void DoseInformationSavedWithADoctorAddedOnClinicDoctorsIsShownAgainAndTheOrdersScreenReadsTheCurrentDose()
         {
             Part041Patients.AddAndSelect(window, server, "Dora", "Dosing", "C-1001");
 
-            EnterDoseInformation(45);
-
+            // a clinic doctor added on Clinic Doctors, opened by Dosing Information's doctor button, is offered as its Rx doctor
             Control screen = Open("mnuDosingInformation");
+            inDialog["PopupDialog"] = dialog =>
+            {
+                Control doctors = Get<Control>(dialog, "popupDoc");
+                Get<Button>(doctors, "btnNew").PerformClick();
+                foreach (var (box, text) in new[] { ("txtName", "Dr. Nova Clinic"), ("txtPrescriberNum", "P-200") })
+                {
+                    Get<Control>(doctors, box).Focus();
+                    Get<Control>(doctors, box).Text = text;
+                }
+                Get<CheckBox>(doctors, "chkIsClinicDoctor").Checked = true;
+                Pick(doctors, "cboWaiver", "30");
+                Get<Button>(doctors, "btnSave").PerformClick();
+            };
+            Click(screen, "btnRxClincDrLaunch");
+            ComboBox doctor = Get<ComboBox>(screen, "cboRxDoctor");
+            Assert.Contains("Dr. Nova Clinic", Enumerable.Range(0, doctor.Items.Count).Select(i => doctor.GetItemText(doctor.Items[i])));
+            EnterDoseInformation(45, "Dr. Nova Clinic");
+
+            screen = Open("mnuDosingInformation");
+            Assert.Equal("Dr. Nova Clinic", Get<ComboBox>(screen, "cboRxDoctor").Text);
             Assert.Equal("45", Get<Control>(screen, "txtDose1").Text);
             Assert.Equal("40", Get<Control>(screen, "txtIntakeDosage").Text);
             Assert.Equal("Methadone", Get<ComboBox>(screen, "cboDrugType").Text);
@@ -400,8 +419,8 @@ namespace Solsalio.Tests
                 Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["guest_dose_start"]).Date).OrderBy(d => d));
         }
 
-        /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40.</summary>
-        private void EnterDoseInformation(int dose)
+        /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40, the doctor given.</summary>
+        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed")
         {
             Control screen = Open("mnuDosingInformation");
             Pick(screen, "cboDrugType", "Methadone");
@@ -414,7 +433,7 @@ namespace Solsalio.Tests
             SetDate(screen, "dteSetReturnDate", DateTime.Today.AddDays(1));
             Get<Control>(screen, "txtIntakeDosage").Text = "40";
             Get<Control>(screen, "txtDose1").Text = dose.ToString();
-            Pick(screen, "cboRxDoctor", "Dr. Ada Seed");
+            Pick(screen, "cboRxDoctor", doctor);
             Get<Control>(screen, "txtRxNum").Text = "RX-" + dose;
             Click(screen, "btnSave");
             Assert.Contains(messages, m => m.Contains("Dose Information Saved Successfully"));

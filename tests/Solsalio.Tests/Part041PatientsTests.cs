@@ -433,23 +433,48 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void Make_referral_opens_referral_agencies_with_new_enabled()
+        public void Make_referral_opens_referral_agencies_with_new_enabled_and_offers_the_agency_added_there()
         {
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
                 Part041Patients.AddAndSelect(window, server, "Ria", "Agency", "RF2");
                 bool? canAdd = null;
+                List<string> typesListed = null;
                 dialogs.Use = box =>
                 {
                     if (!(box is Tortara.Framework.Forms.PopupDialog))
                         return false;
-                    canAdd = Find<Button>(box, "btnNew").Enabled;
-                    box.DialogResult = DialogResult.Cancel;
+                    box.BeginInvoke(new Action(() =>
+                    {
+                        canAdd = Find<Button>(box, "btnNew").Enabled;
+                        Click(box, "btnNew");
+                        Type(box, "txtName", "Harbor House");
+                        Type(box, "txtPhone", "5551234567");
+                        var kinds = Find<CheckedListBox>(box, "clstTypeOfReferral");
+                        kinds.SetItemChecked(Enumerable.Range(0, kinds.Items.Count).Single(i => kinds.GetItemText(kinds.Items[i]) == "Counseling"), true);
+                        Click(box, "btnSave");
+                        typesListed = Find<Xceed.Grid.GridControl>(box, "grdDetails").DataRows.Cast<Xceed.Grid.CellRow>()
+                            .Where(r => Convert.ToString(r.Cells["name"].Value) == "Harbor House").Select(r => Convert.ToString(r.Cells["referral_type_description_list"].Value)).ToList();
+                        box.DialogResult = DialogResult.Cancel;
+                    }));
                     return true;
                 };
-                Click(OpenMenu(window, "mnuMakeReferral"), "btnAddAgency");
+                Control screen = OpenMenu(window, "mnuMakeReferral");
+                Click(screen, "btnAddAgency");
                 Assert.True(canAdd);
+                Assert.Equal(new[] { "Counseling" }, typesListed);
+
+                // the agency added is offered, and a referral made to it is listed with it
+                Click(screen, "btnNew");
+                var types = Find<CheckedListBox>(screen, "clstTypeOfReferral");
+                types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Counseling"), true);
+                var agencies = Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency");
+                agencies.CurrentRow = agencies.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["name"].Value) == "Harbor House");
+                Find<RadioButton>(screen, "optIntake").Checked = true;
+                Click(screen, "btnSave");
+                CloseScreens(window);
+                Assert.Equal(new[] { "Harbor House" }, Listed(OpenMenu(window, "mnuMakeReferral"), "referral_agency_name"));
                 Assert.Empty(dialogs.Shown);
             }
         }
