@@ -266,7 +266,7 @@ namespace Solsalio.ServerStandIn
                     && (!read || join.Where.Properties().All(w => Convert.ToString(join.ValueOf(k, w.Name)) == w.Value.ToString()))).Select(k => (JObject)k.DeepClone()).ToList() : new List<JObject>();
                 // a join's "from" that names its columns gives them to the records a route reads too, under their properties,
                 // whatever the record holds (an event's type name, a bottle's dose type description)
-                var from = join?.From.Where(f => f["columns"] is JObject).Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
+                var from = join == null ? null : NamedFroms(join);
                 foreach (JObject record in found)
                     foreach (string column in from?.SelectMany(f => ((JObject)f.Seed["columns"]).Properties().Select(p => p.Name)) ?? Enumerable.Empty<string>())
                         if (Pointed(join, from, record, column) is object value && value != DBNull.Value)
@@ -645,6 +645,10 @@ namespace Solsalio.ServerStandIn
             return record;
         }
 
+        /// <summary>The "from"s of a join that name their columns, each with its procedure's rows.</summary>
+        List<(JObject Seed, DataTable Rows)> NamedFroms(Join join) =>
+            join.From.Where(f => f["columns"] is JObject).Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
+
         /// <summary>A column from the row a "from" of its join points a record at (null: none gives it): the row's column the
         /// "from"'s "columns" name for it, whatever the record holds, else (none named), where the record doesn't hold it, of the
         /// same name, or of the name the join's columns give it.</summary>
@@ -721,8 +725,7 @@ namespace Solsalio.ServerStandIn
             string idColumn = copy ? null : join.Id != null && changes.Columns.Contains(join.ColumnOf(join.Id)) ? join.ColumnOf(join.Id)
                 : keyColumn != null && changes.Columns.Contains(keyColumn) ? keyColumn
                 : changes.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => c.EndsWith("_id", StringComparison.OrdinalIgnoreCase));
-            // the rows of the "from"s that name their columns
-            var joined = join.From.Where(f => f["columns"] is JObject).Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
+            var joined = NamedFroms(join);
             // "count": {procedure: parameter}, one that makes as many records as that parameter says (units added: a unit bottle each)
             foreach (DataRow change in changes.Rows.Cast<DataRow>().SelectMany(r => Enumerable.Repeat(r, join.Count.TryGetValue(procedure, out string count) && changes.Columns.Contains(count) ? Convert.ToInt32(r[count]) : 1)).ToList())
             {
