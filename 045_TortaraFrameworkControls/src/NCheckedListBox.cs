@@ -22,7 +22,7 @@ namespace Tortara.Framework.Controls
 
     /// <summary>
     /// While ItemCheck runs the item still has its old state; the new one is kept here so the
-    /// list read in SelectedIndicesListChanged already shows it.
+    /// list read in ItemCheck and SelectedIndicesListChanged already shows it.
     /// </summary>
     private int _checkingIndex = -1;
     private CheckState _checkingState;
@@ -112,12 +112,11 @@ namespace Tortara.Framework.Controls
 
     protected override void OnItemCheck(ItemCheckEventArgs ice)
     {
-      base.OnItemCheck(ice);
-
       this._checkingIndex = ice.Index;
       this._checkingState = ice.NewValue;
       try
       {
+        base.OnItemCheck(ice);
         if (this.SelectedIndicesListChanged != null)
         {
           this.SelectedIndicesListChanged(this, EventArgs.Empty);

@@ -312,11 +312,16 @@ namespace Solsalio.Tests
 
                 Assert.Equal(new[] { "Wes Waiting" }, AddAndReopen(window, "mnuWaitingList", screen =>
                 {
-                    Pick(screen, "cboStatus", "Admitted");
+                    Pick(screen, "cboStatus", "On Waiting List");
                     Date(screen, "dteCallDate", new DateTime(2026, 4, 2));
                     Type(screen, "txtPhone", "5551234567");
                     Type(screen, "txtName", "Wes Waiting");
                 }, "name"));
+                // the list opens on the status the screen starts at, each entry with its status; another status lists its own
+                var list = (Control)window.Form.dwManager.ActiveDocument.Child;
+                Assert.Equal(new[] { "On Waiting List" }, Listed(list, "status_description"));
+                Pick(list, "cboDisplayStatus", "Admitted");
+                Assert.Empty(Listed(list, "name"));
                 Assert.Single(dialogs.Shown);
             }
         }
@@ -414,17 +419,20 @@ namespace Solsalio.Tests
                 Control screen = OpenMenu(window, "mnuMakeReferral");
                 Click(screen, "btnNew");
                 var types = Find<CheckedListBox>(screen, "clstTypeOfReferral");
-                types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Psychiatric"), true);
-                // each referral type is offered once
+                foreach (string type in new[] { "Medical", "Psychiatric" })
+                    types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == type), true);
+                // each referral type is offered once, and only the agency offering both is listed
                 Assert.Equal(types.Items.Count, types.Items.Cast<object>().Select(types.GetItemText).Distinct().Count());
                 var agencies = Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency");
-                agencies.CurrentRow = agencies.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["name"].Value) == "Riverside Counseling");
+                Assert.Equal(new[] { "Riverside Counseling" }, agencies.DataRows.Cast<Xceed.Grid.CellRow>().Select(r => Convert.ToString(r.Cells["name"].Value)));
+                agencies.SelectedRows.Add(agencies.DataRows[0]);
                 Find<RadioButton>(screen, "optIntake").Checked = true;
                 Click(screen, "btnSave");
                 CloseScreens(window);
 
                 screen = OpenMenu(window, "mnuMakeReferral");
                 Assert.Equal(new[] { "2" }, Listed(screen, "referral_agency_id"));
+                Assert.Equal(new[] { "Medical,Psychiatric" }, Listed(screen, "referral_type_description_list"));
                 // the referral's agency is the one chosen in the agency list
                 Assert.Equal(new[] { "Riverside Counseling" }, Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency").SelectedRows
                     .Cast<Xceed.Grid.CellRow>().Select(r => Convert.ToString(r.Cells["name"].Value)));
@@ -470,7 +478,7 @@ namespace Solsalio.Tests
                 var types = Find<CheckedListBox>(screen, "clstTypeOfReferral");
                 types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == "Counseling"), true);
                 var agencies = Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency");
-                agencies.CurrentRow = agencies.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["name"].Value) == "Harbor House");
+                agencies.SelectedRows.Add(agencies.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["name"].Value) == "Harbor House"));
                 Find<RadioButton>(screen, "optIntake").Checked = true;
                 Click(screen, "btnSave");
                 CloseScreens(window);
