@@ -3,8 +3,8 @@ using System.Windows.Forms;
 namespace Tortara.Framework.Controls
 {
   /// <summary>
-  /// A date picker hosted on a tool strip. The date may be left empty (a filter not set): its
-  /// Text is then "" and its BindableValue DBNull.
+  /// A date picker hosted on a tool strip. The date may be left empty (a filter not set), as it
+  /// starts: its Text is then "" and its BindableValue DBNull.
   /// </summary>
   public class NToolStripDateTime : ToolStripControlHost
   {
@@ -28,6 +28,7 @@ namespace Tortara.Framework.Controls
       public DateCombo()
       {
         this.Nullable = true;
+        this.IsNullDate = true;
       }
 
       /// <summary>

@@ -28,6 +28,9 @@
 // A read of a join's "read" type selects by that join's columns, "range" and "where" (the clinic doctors); a "from" that names
 // its columns gives them to the rows a procedure keeps too (a save's output), and a record pointing at several of its rows by a
 // ','-separated list gets the text of their values (an agency's referral type descriptions).
+// A join's "each" names list properties whose items are its rows, each read with its record's properties beside its own and
+// its number among them under "#"; a change tells an item by its record's id and that number and writes the properties the item
+// holds (an order's detail of a day, a titrate schedule's row or a dose change's date, marked processed).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -565,7 +568,8 @@ namespace Solsalio.ServerStandIn
         DataSet Joined(Join join, string procedure, IDictionary<string, object> parameters, int index = 0)
         {
             List<JObject> records = objects.GetValueOrDefault(join.Type, new List<JObject>())
-                .Select(r => join.Sum.Count + join.Last.Count == 0 ? r : Totalled(join, (JObject)r.DeepClone(), k => Convert.ToString(parameters.TryGetValue(k, out object v) ? v : null))).ToList();
+                .Select(r => join.Sum.Count + join.Last.Count == 0 ? r : Totalled(join, (JObject)r.DeepClone(), k => Convert.ToString(parameters.TryGetValue(k, out object v) ? v : null)))
+                .SelectMany(r => join.Each.Count == 0 ? new[] { r } : Each(join, r).Select(e => e.Row)).ToList();
             // a parameter sent as its column's "none" asks for none of them (a new event's attendee list, 0)
             if (parameters.Any(p => join.None.Property(join.PropertyOf(p.Key), StringComparison.OrdinalIgnoreCase)?.Value.ToString() == Convert.ToString(p.Value)))
                 records = new List<JObject>();
@@ -645,6 +649,17 @@ namespace Solsalio.ServerStandIn
             return record;
         }
 
+        /// <summary>A join's "each": the items of a record's lists in turn, each with a row of the record's properties and its
+        /// own, and its number among them under "#" (a titrate schedule's rows, a dose change's dates).</summary>
+        static IEnumerable<(JObject Item, JObject Row)> Each(Join join, JObject record) =>
+            join.Each.SelectMany(list => (Join.Value(record, list) as JArray ?? new JArray()).OfType<JObject>()).Select((item, i) =>
+            {
+                var row = (JObject)record.DeepClone();
+                row.Merge(item);
+                row["#"] = i + 1;
+                return (item, row);
+            });
+
         /// <summary>The "from"s of a join that name their columns, each with its procedure's rows.</summary>
         List<(JObject Seed, DataTable Rows)> NamedFroms(Join join) =>
             join.From.Where(f => f["columns"] is JObject).Select(f => (Seed: f, Rows: Retrieve((string)f["procedure"], new Dictionary<string, object>()).Tables[0])).ToList();
@@ -705,6 +720,18 @@ namespace Solsalio.ServerStandIn
         /// names, added to the record with its key (a new key written back into the row).</summary>
         void ChangeJoined(Join join, string procedure, DataTable changes, string mode, string keyColumn)
         {
+            // "each": a row tells an item by its record's id and its number ("#"); the item takes what the row writes of its own properties
+            if (join.Each.Count > 0)
+            {
+                foreach (JObject sent in changes.Rows.Cast<DataRow>().Select(r => join.ToObject(r, procedure)))
+                {
+                    JObject record = objects.GetValueOrDefault(join.Type, new List<JObject>()).FirstOrDefault(r => Convert.ToString(IdProperty(join.Type, r)?.Value) == Convert.ToString(sent[join.Id]));
+                    JObject item = record == null ? null : Each(join, record).ElementAtOrDefault(((int?)sent["#"] ?? 0) - 1).Item;
+                    foreach (JProperty written in sent.Properties().Where(p => item?.Property(p.Name, StringComparison.OrdinalIgnoreCase) != null))
+                        item.Property(written.Name, StringComparison.OrdinalIgnoreCase).Value = written.Value.DeepClone();
+                }
+                return;
+            }
             // "ids": a parameter that names several records by a list of their ids ("12+40+"): the row changes each of them
             foreach (var ids in join.Ids.Where(i => changes.Columns.Contains(i.Key)).ToList())
             {
@@ -887,7 +914,8 @@ namespace Solsalio.ServerStandIn
     /// sent items by their sender, the inbox by the list of recipients). "defaults" gives what a column answers for a record
     /// without a value for it (or holding null), "none" the value a client sends for none, kept as none (a procedure's parameter sent as it selects none); "key" the properties that together tell a record of a type without an id (its saves and
     /// deletes); "detail" the joins whose records answer a procedure's second and later tables (a group's patients, read
-    /// with the groups), selected by the same parameters; "ids" the parameters that name several records by a list of
+    /// with the groups), selected by the same parameters; "each" the list properties whose items are the rows (with the record's
+    /// properties and their number, "#": an order's details); "ids" the parameters that name several records by a list of
     /// their ids, whatever separates them ("12+40+"), each with the column of the id: a change sent with one changes each
     /// of those records (a case load transfer's patients). The join named
     /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them
@@ -897,7 +925,7 @@ namespace Solsalio.ServerStandIn
         // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends), selected
         // by this join's columns, "range" and "where"
         public readonly string Name, Type, Id, Stamp, Read, Order;
-        public readonly List<string> Procedures, Key, Detail;
+        public readonly List<string> Procedures, Key, Detail, Each;
         public readonly Dictionary<string, string> Columns, Match, Before, List, Ids, Exclude, Drop;
         public readonly Dictionary<string, JObject> Changes;
         public readonly List<JObject> From;
@@ -959,6 +987,7 @@ namespace Solsalio.ServerStandIn
             Key = (seed["key"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Cases = ((JObject)seed["cases"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value, StringComparer.OrdinalIgnoreCase);
             Detail = (seed["detail"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
+            Each = (seed["each"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             Where = (JObject)seed["where"] ?? new JObject();
             Items = ((JObject)seed["items"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
             Split = ((JObject)seed["split"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (JObject)p.Value);

@@ -39,7 +39,7 @@ namespace Solsalio.Tests
         /// <summary>The dosing leaves the test opens, set paid as only a test may.</summary>
         private static Part041InventoryServer Paid(Part041InventoryServer fixture)
         {
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1035, 1121, 1031 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1035, 1121, 1031, 1044 })
                 fixture.Server.SetUpsellPaid(id);
             return fixture;
         }
@@ -110,15 +110,7 @@ namespace Solsalio.Tests
 
             // Titrate/Detox reads the dose as the patient's last: a schedule starting today is warned of the dose given
             // today (answered Yes), and its change of today is left out
-            screen = Open("mnuTitrateDetox");
-            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
-            Find<RadioButton>(screen, "radFixedSchedule").Checked = true;
-            Find<RadioButton>(screen, "radFixedAmount").Checked = true;
-            Type(screen, "txtFChangeBy1", "5");
-            Type(screen, "txtStop1", "35");
-            Type(screen, "txtApplyChanges", "3");
-            Find<NJanusCalendar>(screen, "dteFixedScheduleStart").BindableValue = DateTime.Today;
-            Click(screen, "btnGenerate");
+            screen = Taper("35");
             Assert.Contains(dialogs.Shown, d => d.Contains("this patient has already dosed today"));
             Assert.Equal(new[] { DateTime.Today.AddDays(3) }, Find<Xceed.Grid.GridControl>(screen, "grdTDSchedule").DataRows.Cast<Xceed.Grid.DataRow>().Select(r => Convert.ToDateTime(r.Cells[1].Value).Date));
 
@@ -137,14 +129,30 @@ namespace Solsalio.Tests
         public void NextInQueueOpensDosePatientOnTheFirstPatientWaitingAndEachDosingHistoryListsItsOwnDose()
         {
             int first = CheckedIn("Nora", "Next", "D2002", "52");
+            // the first patient's taper from today, saved on Titrate/Detox (approved as it saves): Dose Patient processes its change of today
+            window.Form.SetPatient(first);
+            Control screen = Taper("42");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            Type(screen, "txtReason", "Taper");
+            Click(screen, "btnSaveSchedule");
             int second = CheckedIn("Otto", "After", "D2003", "38");
+            // the second patient's dose change, saved on Orders pending approval: Dose Patient opens Pending Orders on it
+            window.Form.SetPatient(second);
+            screen = Open("mnuOrders");
+            Pick(screen, "cboOrder", "Dose Change");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            Find<NJanusCalendar>(screen, "dteDC1ProcessDate").BindableValue = DateTime.Today;
+            Type(screen, "txtDC1NewDose1", "40");
+            Type(screen, "txtReason", "Cravings");
+            Click(screen, "btnSave");
             foreach (int patient in new[] { first, second })
             {
                 // Next in Queue on the Dosing Queue opens Dose Patient on the first patient waiting
                 Control queue = Open("mnuDosingQueue");
                 ((ToolStripButton)queue.GetType().GetField("tsbtNextInQueue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(queue)).PerformClick();
-                Control screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
+                screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
                 Assert.Equal(patient, window.Form.CurrentPatientID);
+                Assert.Equal(patient == second, dialogs.Shown.Remove("OrderApprovalMessage: Pending Orders"));
                 // each button of its tool bar stands in its own place (Next in Queue, back from the overflow, not over Show Flags)
                 var bar = ((ToolStrip)typeof(DosePatientRx).GetField("toolStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).ToList();
                 Assert.All(bar.Zip(bar.Skip(1), (a, b) => b.Bounds.Left - a.Bounds.Right), gap => Assert.True(gap >= 0));
@@ -154,6 +162,9 @@ namespace Solsalio.Tests
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => Task.Run(() => DosingQueueServiceWrapper.GetPatientCurrentDosingQueueEntry(server.Url, 0, patient)).Result.QueueStatusID == 3, 5000));
             }
             Assert.Equal("Remaining : 0", Find<Control>(Open("mnuDosingQueue"), "lblRemaining").Text);
+            // the taper's change of today is processed, the next one pending
+            window.Form.SetPatient(first);
+            Assert.Equal(new[] { "Processed", "Pending" }, Column(Open("mnuTitrateDetox"), "grdTDSchedule", "status"));
 
             // each patient's Dosing History lists that patient's dose only
             foreach (var (patient, dose) in new[] { (first, "52"), (second, "38") })
@@ -161,6 +172,21 @@ namespace Solsalio.Tests
                 window.Form.SetPatient(patient);
                 Assert.Equal(new[] { dose }, Column(Open("mnuDosingHistory"), "grdHistory", "dose_amount"));
             }
+        }
+
+        /// <summary>Titrate/Detox on the patient: an Administrative Detox from today, by 5 every 3 days to the stop dose, generated.</summary>
+        private Control Taper(string stop)
+        {
+            Control screen = Open("mnuTitrateDetox");
+            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
+            Find<RadioButton>(screen, "radFixedSchedule").Checked = true;
+            Find<RadioButton>(screen, "radFixedAmount").Checked = true;
+            Type(screen, "txtFChangeBy1", "5");
+            Type(screen, "txtStop1", stop);
+            Type(screen, "txtApplyChanges", "3");
+            Find<NJanusCalendar>(screen, "dteFixedScheduleStart").BindableValue = DateTime.Today;
+            Click(screen, "btnGenerate");
+            return screen;
         }
 
         /// <summary>A patient saved, given a daily dose on Dosing Information and checked in, as the test above does.</summary>
