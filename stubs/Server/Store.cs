@@ -27,7 +27,8 @@
 // its "order" is the property its records are answered in the order of (preferences by their sequence number).
 // A read of a join's "read" type selects by that join's columns, "range" and "where" (the clinic doctors); a "from" that names
 // its columns gives them to the rows a procedure keeps too (a save's output), and a record pointing at several of its rows by a
-// ','-separated list gets the text of their values (an agency's referral type descriptions).
+// ','-separated list gets the text of their values (an agency's referral type descriptions). A column of several properties,
+// "A|B", is their values together (an order's process date and its dose changes' dates, which the order-on-date check selects by).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -985,6 +986,9 @@ namespace Solsalio.ServerStandIn
                 return string.Concat((Value(record, each.Groups[1].Value) as JArray ?? new JArray()).OfType<JObject>().Select(i => Composed(i, each.Groups[2].Value)));
             if (property.Contains('{'))
                 return Composed(record, property);
+            // "A|B": the values of several properties together (an order's process date and its dose changes' dates)
+            if (property.Contains('|'))
+                return new JArray(property.Split('|').Select(p => Value(record, p)).Where(v => v != null).SelectMany(v => v as JArray ?? new JArray(v)));
             return Value(record, property);
         }
 

@@ -146,7 +146,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void ADoseChangeOrderSavedIsListedInOrderHistoryAndASecondOnTheSameDateIsRefused()
+        public void ADoseChangeOrderSavedIsListedAndViewedInOrderHistoryAndASecondIsRefusedOnTheSameDateOnly()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Otto", "Order", "C-1004");
             EnterDoseInformation(45);
@@ -162,11 +162,19 @@ namespace Solsalio.Tests
             Order order = Task.Run(() => OrderServiceWrapper.GetOrder(Convert.ToInt32(row["id"]))).Result;
             Assert.Equal(50, order.oOrderDoseChangeDtlCollection.Single().dblDose1Amount);
             Assert.Equal(patient, order.iPatientID);
+            // View Order shows the order and the date it was made
+            string[] shown = null;
+            inDialog["PopupDialog"] = dialog => shown = new[] { "txtOrderDate", "txtDC1NewDose1" }.Select(box => Get<Control>(Get<Control>(dialog, "popupDoc"), box).Text).ToArray();
+            Click(screen, "btnViewOrder");
+            Assert.Equal(new[] { DateTime.Today.ToShortDateString(), "50" }, shown);
 
             messages.Clear();
             EnterDoseChange(55);
-            Assert.Contains(messages, m => m.StartsWith("Existing Order:"));
+            Assert.Contains(messages, m => m.StartsWith("Existing Order:") && m.Contains(DateTime.Today.ToShortDateString()));
             Assert.DoesNotContain(messages, m => m.Contains("Order saved successfully."));
+            // a second dose change on another date is saved
+            EnterDoseChange(55, DateTime.Today.AddDays(7));
+            Assert.Contains(messages, m => m.Contains("Order saved successfully."));
         }
 
         [Fact]
@@ -371,13 +379,13 @@ namespace Solsalio.Tests
             Click(screen, "btnSave");
         }
 
-        /// <summary>A dose change order for today on Orders, as a user enters it; the screen.</summary>
-        private Control EnterDoseChange(int dose)
+        /// <summary>A dose change order for today (or the date given) on Orders, as a user enters it; the screen.</summary>
+        private Control EnterDoseChange(int dose, DateTime? date = null)
         {
             Control screen = Open("mnuOrders");
             Pick(screen, "cboOrder", "Dose Change");
             Pick(screen, "cboDoctor", "Dr. Ada Seed");
-            SetDate(screen, "dteDC1ProcessDate", DateTime.Today);
+            SetDate(screen, "dteDC1ProcessDate", date ?? DateTime.Today);
             Get<Control>(screen, "txtDC1NewDose1").Text = dose.ToString();
             Get<Control>(screen, "txtReason").Text = "Cravings";
             Click(screen, "btnSave");
