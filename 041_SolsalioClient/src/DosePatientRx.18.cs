@@ -165,7 +165,7 @@ namespace Solsalio.Client
 
 				// The label printer has to be loaded with the drug screen label options first,
 				// because its ReportId picks the report used below.
-				oLabels.Retrieve(Common.MethEnumerators.LabelOptions.enuDrugScreenLabels, oLabels);
+				oLabels.Retrieve(Common.MethEnumerators.LabelOptions.DrugScreenLabel, oLabels);
 
 				// Creates a new drug screen sample each time the button is pressed, stamped with
 				// the current time. The new ID feeds the label print, so pressing twice makes two

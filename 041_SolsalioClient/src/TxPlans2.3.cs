@@ -664,6 +664,8 @@ namespace Solsalio.Client
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboStatusProblem, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemStatuses);
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSeverity, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemSeverityRatings);
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboIndex, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemCategories);
+                // the plan report's definition (report 31), by whose id the detailed plan's print reads its parameters
+                _txPlanReportDefinition = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.ReportingServiceWrapper.GetReportDefinition(MainSDIForm.Server, 31)).Result;
                 ChangeLabels();
                 // the screen opens browsing (its Mode's first member is Add): a node chosen shows its details
                 CurrentMode = Mode.enuBrowseMode;

@@ -1041,7 +1041,7 @@ namespace Solsalio.ServerStandIn
             string verb = action.ToLowerInvariant();
             bool delete = verb.StartsWith("delete") || verb.StartsWith("remove") || verb.Contains("delete");
             bool save = !delete && (verb.StartsWith("save") || verb.StartsWith("update") || verb.StartsWith("insert") || verb.StartsWith("add") || verb.Contains("save")
-                || verb.StartsWith("accept") || verb.StartsWith("receive") || verb.StartsWith("change") || verb.StartsWith("dose"));
+                || verb.StartsWith("accept") || verb.StartsWith("receive") || verb.StartsWith("change") || verb.StartsWith("create") || verb.StartsWith("dose"));
             string type = RequestType != "" ? RequestType : Regex.Replace(action, "^(delete|remove|save|update|insert|add)", "", RegexOptions.IgnoreCase);
             // "Type.member": the member of the posted object that is kept (a DTO that carries the record and the user)
             if (type.Contains('.'))

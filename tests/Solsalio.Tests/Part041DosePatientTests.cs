@@ -92,6 +92,11 @@ namespace Solsalio.Tests
             Assert.Equal(1000, Find<ProgressBar>(screen, "pbDoseType1").Value);
             Click(screen, "btnDose");
             Assert.Contains("DoseSuccess: Patient Dose Completed Successfully", dialogs.Shown);
+            // its DS Label prints a drug screen label of a new sample, whose id the report server is sent
+            string[] labels = Part041Printer.Printed();
+            string sent = Part041Printer.Sent(window, server.Url, ((ToolStripButton)screen.GetType().GetField("TSbtnDSLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).PerformClick);
+            Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(sent, "<Name>SampleID</Name><Value>(\\d+)<").Groups[1].Value) > 0);
+            Assert.Equal(new[] { true }, Part041Printer.Inked(labels));
 
             screen = Open("mnuDosingHistory");
             // the dose as its grid shows it, under the columns' titles

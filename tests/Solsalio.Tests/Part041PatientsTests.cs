@@ -299,6 +299,9 @@ namespace Solsalio.Tests
             using (var window = new Part041MainWindow(server.Url))
             {
                 Part041Patients.AddAndSelect(window, server, "Dot", "Discharge", "DC1");
+                // its print prompt answered Yes: the discharge report printed (README "Start")
+                dialogs.Answer = DialogResult.Yes;
+                string[] before = Part041Printer.Printed();
                 Assert.Equal(new[] { "Moved away" }, AddAndReopen(window, "mnuDischargeTransfer", screen =>
                 {
                     Pick(screen, "cboReason", "Completed Treatment");
@@ -309,6 +312,7 @@ namespace Solsalio.Tests
                     Type(screen, "txtFollowupPlans", "Moved away");
                 }, "followup_plans"));
                 Assert.Equal(new[] { "Print Discharge?: This patient has been discharged.\n Do you want to print the discharge report at this time?" }, dialogs.Shown);
+                Assert.Equal(new[] { true }, Part041Printer.Inked(before));
 
                 Assert.Equal(new[] { "Wes Waiting" }, AddAndReopen(window, "mnuWaitingList", screen =>
                 {

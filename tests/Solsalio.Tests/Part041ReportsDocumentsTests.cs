@@ -95,6 +95,61 @@ namespace Solsalio.Tests
             }
             return inked;
         }
+
+        /// <summary>
+        /// What the report server is sent while a print runs (the report is rendered before the print returns): the
+        /// client's report server preference pointed at a relay here that passes each call on to the server stand-in.
+        /// </summary>
+        public static string Sent(Part041MainWindow window, string server, Action print)
+        {
+            var sent = new StringBuilder();
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            string relay = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var listener = new System.Net.HttpListener();
+            listener.Prefixes.Add(relay + "/");
+            listener.Start();
+            new System.Threading.Thread(() =>
+            {
+                using (var client = new System.Net.Http.HttpClient())
+                    while (listener.IsListening)
+                    {
+                        System.Net.HttpListenerContext call;
+                        try
+                        {
+                            call = listener.GetContext();
+                        }
+                        catch (System.Net.HttpListenerException)
+                        {
+                            return;
+                        }
+                        string body = new StreamReader(call.Request.InputStream).ReadToEnd();
+                        lock (sent)
+                            sent.Append(body);
+                        var answer = client.PostAsync(server + call.Request.Url.AbsolutePath, new System.Net.Http.StringContent(body, Encoding.UTF8, "text/xml")).Result;
+                        byte[] bytes = answer.Content.ReadAsByteArrayAsync().Result;
+                        call.Response.StatusCode = (int)answer.StatusCode;
+                        call.Response.ContentType = "text/xml; charset=utf-8";
+                        call.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        call.Response.Close();
+                    }
+            }) { IsBackground = true }.Start();
+            var preference = window.Form.appObject.Preferences.Single(p => p.PreferenceName == "ReportServer");
+            string kept = preference.PreferenceValue;
+            preference.PreferenceValue = relay + kept;
+            try
+            {
+                print();
+            }
+            finally
+            {
+                preference.PreferenceValue = kept;
+                listener.Close();
+            }
+            lock (sent)
+                return sent.ToString();
+        }
     }
 
     /// <summary>

@@ -94,6 +94,14 @@ namespace Solsalio.Tests
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
                 AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
                 Assert.Contains(Listed(plans), p => p.Plan_Description == "Initial plan, revised" && !p.Template && p.Patient_Id == patient && p.Type_Id == 1);
+                // the plan chosen, Print's detailed plan is printed (README "Start")
+                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                tree.SelectedNode = tree.Nodes[0];
+                string[] before = Part041Printer.Printed();
+                var detailed = AreaF.When<Tortara.Framework.Forms.SelectOption>(dialog => AreaF.Get<Button>(dialog, "btnOK").PerformClick());
+                AreaF.Get<Button>(plans, "btnPrint").PerformClick();
+                detailed.Check();
+                Assert.Equal(new[] { true }, Part041Printer.Inked(before));
                 messages.None();
             }
         }
