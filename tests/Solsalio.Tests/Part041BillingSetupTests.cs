@@ -128,12 +128,20 @@ namespace Solsalio.Tests
                 BillingServiceFunctionCodeRates rates = billing.Open<BillingServiceFunctionCodeRates>("mnuBillingServiceRates");
                 Assert.False(Get<Control>(rates, "btnNew").Enabled);
                 Assert.True(Click(rates, "btnEdit"));
-                Type(rates, "txtUOSRates", "15.00");
+                // typed as keys, the box left by Tab as the keyboard sends it, into the admin rate's box
+                var box = Get<TextBox>(rates, "txtUOSRates");
+                box.Focus();
+                box.SelectAll();
+                Part045ControlsTests.Type(box, "15.00");
+                var tab = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+                box.PreProcessMessage(ref tab);
+                Part045ControlsTests.Type(Get<TextBox>(rates, "txtUOSAdminRate"), "1.75");
+                Get<Control>(rates, "btnSave").Focus();
                 Assert.True(Click(rates, "btnSave"));
 
                 DataRow rate = Get<DataSet>(billing.Open<BillingServiceFunctionCodeRates>("mnuBillingServiceRates"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
                 Assert.Equal("Methadone Dosing", rate["service_function_code_desc"]);
-                Assert.Equal(15m, (decimal)rate["uos_rate"]);
+                Assert.Equal(new[] { 15m, 1.75m }, new[] { (decimal)rate["uos_rate"], (decimal)rate["uos_admin_rate"] });
             });
             Assert.Empty(shown);
         }
