@@ -620,11 +620,11 @@ namespace Solsalio.Common
             enuMessage,
             // the order approval screen's other views
             OT_ORDER_FROM_EHR, APPROVED_ORDERS, PRESCRIPTIONS, ProcessPendingOrders, OrderDetailsScreen, OrderSummaryScreen,
-            AllOrders = enuApproval,
             // the orders shown when a patient is dosed
             PatientDosing,
             // the order messages/approval menu's view
-            JustATitrateOrder
+            JustATitrateOrder,
+            AllOrders = enuApproval
         }
 
         /// <summary>

@@ -150,6 +150,14 @@ namespace Solsalio.Tests
             Type(screen, "txtDC1NewDose1", "40");
             Type(screen, "txtReason", "Cravings");
             Click(screen, "btnSave");
+            // Pending Orders' Dosage Change tab shows the pending change's date, new dose and reason
+            object[] change = null;
+            dialogs.Other = form =>
+            {
+                if (form is OrderApprovalMessage)
+                    change = new[] { Find<NJanusCalendar>(form, "dteDC1ProcessDate").BindableValue, Find<Control>(form, "txtDC1NewDose1").Text, Find<Control>(form, "txtReason").Text };
+                return false;
+            };
             foreach (int patient in new[] { first, second })
             {
                 // Next in Queue on the Dosing Queue opens Dose Patient on the first patient waiting
@@ -158,6 +166,7 @@ namespace Solsalio.Tests
                 screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
                 Assert.Equal(patient, window.Form.CurrentPatientID);
                 Assert.Equal(patient == second, dialogs.Shown.Remove("OrderApprovalMessage: Pending Orders"));
+                Assert.Equal(patient == second ? new object[] { DateTime.Today, "40", "Cravings" } : null, change);
                 // each button of its tool bar stands in its own place (Next in Queue, back from the overflow, not over Show Flags)
                 var bar = ((ToolStrip)typeof(DosePatientRx).GetField("toolStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).ToList();
                 Assert.All(bar.Zip(bar.Skip(1), (a, b) => b.Bounds.Left - a.Bounds.Right), gap => Assert.True(gap >= 0));

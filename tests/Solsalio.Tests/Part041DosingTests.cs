@@ -194,8 +194,11 @@ namespace Solsalio.Tests
 
             // Order Approvals (a dialog): the order, unapproved as the PreApproveOrders preference leaves it, is approved
             DataRow listed = null;
+            object[] view = null;
             inDialog["OrderApprovalMessage"] = dialog =>
             {
+                // the menu opens its approval view, not the EHR order's: Approve, the Type filter open
+                view = new object[] { Get<ToolStripButton>(dialog, "tsbtn2").Text, Get<ToolStripComboBox>(dialog, "cboOrder").Enabled };
                 // Process On/Before a later day lists the order processed today
                 Get<NToolStripDateTime>(dialog, "tsDate").MonthCalendarControl.BindableValue = DateTime.Today.AddDays(1);
                 DataTable orders = Get<DataSet>(dialog, "dsAllOrders").Tables[0];
@@ -209,6 +212,7 @@ namespace Solsalio.Tests
             CloseScreens();
             window.Open(window.MenuLeaves().Single(l => l.AccessibleName == "mnuOrderMesgApproval"));
             Assert.NotNull(listed);
+            Assert.Equal(new object[] { "&Approve", true }, view);
             // the columns the approval grid titles by position: patient ID, type, status, reason, full name
             Assert.Equal(new object[] { "C-1010", "Specials", "Pending", "Holiday", "Approve, Ada" }, new[] { 2, 4, 6, 9, 12 }.Select(i => listed[i]));
 

@@ -324,6 +324,8 @@ namespace Solsalio.Tests
                 // the list opens on the status the screen starts at, each entry with its status; another status lists its own
                 var list = (Control)window.Form.dwManager.ActiveDocument.Child;
                 Assert.Equal(new[] { "On Waiting List" }, Listed(list, "status_description"));
+                // its status date is the day its status was saved
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(Listed(list, "status_date").Single()).Date);
                 Pick(list, "cboDisplayStatus", "Admitted");
                 Assert.Empty(Listed(list, "name"));
                 Assert.Single(dialogs.Shown);
