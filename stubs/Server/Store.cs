@@ -9,7 +9,7 @@
 // the others select by, its "where" the values its rows hold, and its "items" fill a list property with the kept records
 // of another type that point at the record, its "split" a list property with the rows a text it holds lists, and its "range"
 // let two parameters select the records dated on or between their days (Join); its "from" may list several rows a record points at (code tables' descriptions),
-// "before" selects a date on or before a parameter's day, "none" names the value sent for none, a change's "@name" another
+// "before" selects a date on or before a parameter's day (today's, sent none), "none" names the value sent for none, a change's "@name" another
 // record it writes (or "join@name", of another join; "+@name"/"-@name", an amount it adds or takes), and "count" how many
 // records a call makes. A join's "sets" copy properties a save is sent into others (an event's
 // item takes its first-item dates), its "apart" properties are not answered by routes (an event's attendees, read by their
@@ -31,7 +31,8 @@
 // "A|B", is their values together (an order's process date and its dose changes' dates, which the order-on-date check selects by).
 // A join's "each" names list properties whose items are its rows, each read with its record's properties beside its own and
 // its number among them under "#"; a change tells an item by its record's id and that number and writes the properties the item
-// holds (an order's detail of a day, a titrate schedule's row or a dose change's date, marked processed).
+// holds (an order's detail of a day, a titrate schedule's row or a dose change's date, marked processed); its "next" then sets a
+// property of the record to the earliest of a column's values among its rows its "where" still selects (the order's next processing date).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -583,6 +584,8 @@ namespace Solsalio.ServerStandIn
                 foreach (var column in records.SelectMany(r => r.Properties()).Where(p => p.Value.Type != JTokenType.Object && p.Value.Type != JTokenType.Array)
                     .GroupBy(p => join.ColumnOf(p.Name), StringComparer.OrdinalIgnoreCase))
                     table.Columns.Add(column.Key, ValueType(column.Select(p => p.Value.Type).FirstOrDefault(t => t != JTokenType.Null)));
+            // a "before" parameter sent none is today, as the database takes none (the orders a dosing check lists: those due)
+            parameters = parameters.ToDictionary(p => p.Key, p => join.Before.ContainsKey(p.Key) && Convert.ToString(p.Value) == "" ? DateTime.Today : p.Value, StringComparer.OrdinalIgnoreCase);
             var filters = parameters.Where(p => !new[] { null, "", "0", "-1" }.Contains(Convert.ToString(p.Value)))
                 .Select(p => (Column: join.Match.GetValueOrDefault(p.Key) ?? join.Before.GetValueOrDefault(p.Key) ?? join.List.GetValueOrDefault(p.Key) ?? (p.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) ? p.Key : null), Value: Convert.ToString(p.Value), Match: join.Match.ContainsKey(p.Key), Before: join.Before.ContainsKey(p.Key)))
                 .Where(f => f.Column != null && (table.Columns.Contains(f.Column) || join.Columns.ContainsKey(f.Column) || join.From.Any(s => s["columns"]?[f.Column] != null))).ToList();
@@ -730,6 +733,10 @@ namespace Solsalio.ServerStandIn
                     JObject item = record == null ? null : Each(join, record).ElementAtOrDefault(((int?)sent["#"] ?? 0) - 1).Item;
                     foreach (JProperty written in sent.Properties().Where(p => item?.Property(p.Name, StringComparison.OrdinalIgnoreCase) != null))
                         item.Property(written.Name, StringComparison.OrdinalIgnoreCase).Value = written.Value.DeepClone();
+                    // "next": {property: column}, the record's property the earliest of the column's values among its rows "where" still selects, none when none is left
+                    foreach (var next in join.Next.Where(n => record != null))
+                        record[next.Key] = Each(join, record).Select(e => e.Row).Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString()))
+                            .Select(r => join.ValueOf(r, next.Value)).OrderBy(v => DateTime.TryParse(Convert.ToString(v), out DateTime day) ? day : DateTime.MaxValue).FirstOrDefault() ?? JValue.CreateNull();
                 }
                 return;
             }
@@ -890,7 +897,7 @@ namespace Solsalio.ServerStandIn
     /// text made of properties ("{LastName}, {FirstName}": a column a view composes; "List[{Key}|...~]" of each item's); a column it
     /// doesn't name is the property of the same name. "match" names the parameters, beside the "..id" ones, that select
     /// the rows whose column (text: starting with the value; a date: on its day) fits, "before" those whose date is on or before
-    /// the value's day; "list" the parameters that select
+    /// the value's day (sent none: today's); "list" the parameters that select
     /// the rows whose column, a comma-separated list, shares an item with the value (one, or a list; on routes too: an order's type
     /// among the titrate types a route fixes). "stamp" names the property a save
     /// sets to the time of the save (the modified date the database keeps), "sets" ({property: property}) the properties a save
@@ -916,7 +923,8 @@ namespace Solsalio.ServerStandIn
     /// without a value for it (or holding null), "none" the value a client sends for none, kept as none (a procedure's parameter sent as it selects none); "key" the properties that together tell a record of a type without an id (its saves and
     /// deletes); "detail" the joins whose records answer a procedure's second and later tables (a group's patients, read
     /// with the groups), selected by the same parameters; "each" the list properties whose items are the rows (with the record's
-    /// properties and their number, "#": an order's details); "ids" the parameters that name several records by a list of
+    /// properties and their number, "#": an order's details), and "next" ({property: column}) what a change of one sets a property
+    /// of the record to: the earliest of the column's values among its rows "where" still selects, none when none is left; "ids" the parameters that name several records by a list of
     /// their ids, whatever separates them ("12+40+"), each with the column of the id: a change sent with one changes each
     /// of those records (a case load transfer's patients). The join named
     /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them
@@ -961,6 +969,8 @@ namespace Solsalio.ServerStandIn
         public readonly JObject Group;
         public readonly Dictionary<string, string[]> Days;
         public readonly Dictionary<string, string> Compute;
+        // "next": {property: column}, what a change of an "each" item sets the record's property to (Store.ChangeJoined)
+        public readonly Dictionary<string, string> Next;
 
         public Join(string name, JObject seed)
         {
@@ -1000,6 +1010,7 @@ namespace Solsalio.ServerStandIn
             Group = (JObject)seed["group"];
             Days = ((JObject)seed["days"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value.Select(v => (string)v).ToArray(), StringComparer.OrdinalIgnoreCase);
             Compute = ((JObject)seed["compute"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
+            Next = ((JObject)seed["next"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => (string)p.Value);
         }
 
         public string PropertyOf(string column) => Columns.GetValueOrDefault(column) ?? column;

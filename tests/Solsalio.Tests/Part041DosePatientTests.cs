@@ -134,23 +134,22 @@ namespace Solsalio.Tests
         public void NextInQueueOpensDosePatientOnTheFirstPatientWaitingAndEachDosingHistoryListsItsOwnDose()
         {
             int first = CheckedIn("Nora", "Next", "D2002", "52");
-            // the first patient's taper from today, saved on Titrate/Detox (approved as it saves): Dose Patient processes its change of today
-            window.Form.SetPatient(first);
-            Control screen = Taper("42");
-            Pick(screen, "cboDoctor", "Dr. Ada Seed");
-            Type(screen, "txtReason", "Taper");
-            Click(screen, "btnSaveSchedule");
+            // the first patient's titrate up from today, saved on Titrate/Detox (approved as it saves): Dose Patient processes its change of today
+            Saved(first, "62", "Titrate Up");
             int second = CheckedIn("Otto", "After", "D2003", "38");
             // the second patient's dose change, saved on Orders pending approval: Dose Patient opens Pending Orders on it
             window.Form.SetPatient(second);
-            screen = Open("mnuOrders");
+            Control screen = Open("mnuOrders");
             Pick(screen, "cboOrder", "Dose Change");
             Pick(screen, "cboDoctor", "Dr. Ada Seed");
             Find<NJanusCalendar>(screen, "dteDC1ProcessDate").BindableValue = DateTime.Today;
             Type(screen, "txtDC1NewDose1", "40");
             Type(screen, "txtReason", "Cravings");
             Click(screen, "btnSave");
-            foreach (int patient in new[] { first, second })
+            // the third patient's voluntary detox from tomorrow: its change of tomorrow waits for its day
+            int third = CheckedIn("Vic", "Later", "D2004", "60");
+            Saved(third, "50", "Voluntary Detox", 1);
+            foreach (int patient in new[] { first, second, third })
             {
                 // Next in Queue on the Dosing Queue opens Dose Patient on the first patient waiting
                 Control queue = Open("mnuDosingQueue");
@@ -161,37 +160,62 @@ namespace Solsalio.Tests
                 // each button of its tool bar stands in its own place (Next in Queue, back from the overflow, not over Show Flags)
                 var bar = ((ToolStrip)typeof(DosePatientRx).GetField("toolStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).ToList();
                 Assert.All(bar.Zip(bar.Skip(1), (a, b) => b.Bounds.Left - a.Bounds.Right), gap => Assert.True(gap >= 0));
-                Assert.Equal(patient == first ? "52" : "38", Find<Control>(screen, "lblDailyDose").Text);
+                Assert.Equal(patient == first ? "52" : patient == second ? "38" : "60", Find<Control>(screen, "lblDailyDose").Text);
                 Click(screen, "btnDose");
                 // the dose tells the queue (in the background) that the patient is dosed: the entry waits no more
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => Task.Run(() => DosingQueueServiceWrapper.GetPatientCurrentDosingQueueEntry(server.Url, 0, patient)).Result.QueueStatusID == 3, 5000));
             }
             Assert.Equal("Remaining : 0", Find<Control>(Open("mnuDosingQueue"), "lblRemaining").Text);
-            // the taper's change of today is processed, the next one pending
-            window.Form.SetPatient(first);
-            Assert.Equal(new[] { "Processed", "Pending" }, Column(Open("mnuTitrateDetox"), "grdTDSchedule", "status"));
-
-            // each patient's Dosing History lists that patient's dose only
-            foreach (var (patient, dose) in new[] { (first, "52"), (second, "38") })
+            // the titrate's change of today is processed, the next one pending, the detox's changes all pending; Dose Patient
+            // opened again the same day processes and saves nothing, and doses with no error box
+            foreach (var (patient, statuses) in new[] { (first, new[] { "Processed", "Pending" }), (third, new[] { "Pending", "Pending" }) })
             {
                 window.Form.SetPatient(patient);
-                Assert.Equal(new[] { dose }, Column(Open("mnuDosingHistory"), "grdHistory", "dose_amount"));
+                Assert.Equal(statuses, Schedule());
+                Click(Open("mnuDosePatient"), "btnDose");
+                Assert.Equal(statuses, Schedule());
+            }
+
+            // each patient's Dosing History lists that patient's doses only (the first and the third dosed twice)
+            foreach (var (patient, doses) in new[] { (first, new[] { "52", "52" }), (second, new[] { "38" }), (third, new[] { "60", "60" }) })
+            {
+                window.Form.SetPatient(patient);
+                Assert.Equal(doses, Column(Open("mnuDosingHistory"), "grdHistory", "dose_amount"));
             }
         }
 
-        /// <summary>Titrate/Detox on the patient: an Administrative Detox from today, by 5 every 3 days to the stop dose, generated.</summary>
-        private Control Taper(string stop)
+        /// <summary>Titrate/Detox on the patient: a schedule of the type given (an Administrative Detox) starting the days given after
+        /// today, by 5 every 3 days to the stop dose, generated.</summary>
+        private Control Taper(string stop, string type = "Administrative Detox", int days = 0)
         {
             Control screen = Open("mnuTitrateDetox");
-            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
+            Pick(screen, "cboTitrateUpDownType", type);
             Find<RadioButton>(screen, "radFixedSchedule").Checked = true;
             Find<RadioButton>(screen, "radFixedAmount").Checked = true;
             Type(screen, "txtFChangeBy1", "5");
             Type(screen, "txtStop1", stop);
             Type(screen, "txtApplyChanges", "3");
-            Find<NJanusCalendar>(screen, "dteFixedScheduleStart").BindableValue = DateTime.Today;
+            Find<NJanusCalendar>(screen, "dteFixedScheduleStart").BindableValue = DateTime.Today.AddDays(days);
             Click(screen, "btnGenerate");
             return screen;
+        }
+
+        /// <summary>A schedule generated on Titrate/Detox for the patient, saved with its doctor and reason.</summary>
+        private void Saved(int patient, string stop, string type, int days = 0)
+        {
+            window.Form.SetPatient(patient);
+            Control screen = Taper(stop, type, days);
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            Type(screen, "txtReason", "Taper");
+            Click(screen, "btnSaveSchedule");
+        }
+
+        /// <summary>The statuses of the patient's schedule rows on Titrate/Detox opened anew.</summary>
+        private List<string> Schedule()
+        {
+            foreach (var document in window.Form.dwManager.Documents.ToList())
+                document.Hide();
+            return Column(Open("mnuTitrateDetox"), "grdTDSchedule", "status");
         }
 
         /// <summary>A patient saved, given a daily dose on Dosing Information and checked in, as the test above does.</summary>
