@@ -2060,6 +2060,9 @@ public class BaseEditForm : CenteredSdiChildDoc
             // them (Mono's does not), so the values taken from them on save keep the defaults.
             foreach (Binding binding in cm.Bindings)
                 binding.ReadValue();
+            // What the controls show now is the new row as .NET's push shows it: none is changed since
+            // (the combos cleared above, showing the previous row on Mono, would write it back empty).
+            changedControls.Clear();
 
             // The hidden ID boxes are set again. Any binding to them then carries the current
             // user, site and company into the new row.

@@ -10,7 +10,7 @@ namespace Solsalio.Tests
     /// <summary>
     /// 041 area F, treatment planning: a plan template and a patient's plan (added, renamed) as Treatment Plan
     /// Templates and Treatment Plans list them again, a problem added to a plan listed under it, a SNAP note
-    /// (strengths, needs, abilities, preferences) saved for the patient, and a preselected plan item, as their
+    /// (strengths, needs, abilities, preferences) saved for the patient, and preselected plan items of each kind, as their
     /// screens list them again.
     /// </summary>
     public class Part041TreatmentPlanTests : IClassFixture<Part041ServerStandIn>
@@ -94,9 +94,11 @@ namespace Solsalio.Tests
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
                 AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
                 Assert.Contains(Listed(plans), p => p.Plan_Description == "Initial plan, revised" && !p.Template && p.Patient_Id == patient && p.Type_Id == 1);
-                // the plan chosen, Print's detailed plan is printed (README "Start")
+                // the plan chosen: its name and status, made today; Print's detailed plan is printed (README "Start")
                 tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
                 tree.SelectedNode = tree.Nodes[0];
+                Assert.Equal("Treatment Plan (Initial plan, revised) [INACTIVE]", tree.Nodes[0].Text);
+                Assert.Equal(System.DateTime.Today.ToShortDateString(), AreaF.Get<Control>(plans, "txtCreatedOn").Text);
                 string[] before = Part041Printer.Printed();
                 var detailed = AreaF.When<Tortara.Framework.Forms.SelectOption>(dialog => AreaF.Get<Button>(dialog, "btnOK").PerformClick());
                 AreaF.Get<Button>(plans, "btnPrint").PerformClick();
@@ -190,16 +192,39 @@ namespace Solsalio.Tests
                 messages.Clear(); // what the window's setup showed (not this area's screens)
                 var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
                 messages.None();
-                AreaF.Click(items, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(items, "txtItemText"), "Text", "Opioid use disorder");
-                AreaF.Click(items, "btnSave_Click");
-                messages.None();
+                // a problem, a goal related to it, a method and an outcome related to the goal, an intervention at the
+                // goals' level related to the goal: each kind chosen, New, its text (and level), its related item checked, Save
+                string[] texts = { "Opioid use disorder", "Stay abstinent", "Weekly counseling", "Negative screens", "Relapse plan" };
+                int[] levels = { 2, 3, 4, 5, 3 }, parents = { -1, 0, 1, 1, 1 };
+                var ids = new int[5];
+                var kind = AreaF.Get<ComboBox>(items, "cboTxPlanItem");
+                var related = AreaF.Get<CheckedListBox>(items, "chklstRelatedItems");
+                for (int k = 0; k < 5; k++)
+                {
+                    kind.SelectedIndex = k;
+                    AreaF.Click(items, "btnNew_Click");
+                    if (k == 4)
+                        AreaF.Get<ComboBox>(items, "cboInterventionLevel").SelectedValue = 3; // Goals
+                    AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", texts[k]);
+                    if (k > 0)
+                        related.SetItemChecked(related.FindStringExact(texts[parents[k]]), true);
+                    AreaF.Click(items, "btnSave_Click");
+                    messages.None();
+                    ids[k] = (int)AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => r["item_text"].Equals(texts[k]))["item_id"];
+                }
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
-                DataTable listed = AreaF.Get<DataSet>(items, "dataSet").Tables[0];
-                // a problem: item type 0, level 2 (the screen's first type)
-                Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["item_text"].Equals("Opioid use disorder") && r["item_type_id"].Equals(0) && r["level"].Equals(2));
+                kind = AreaF.Get<ComboBox>(items, "cboTxPlanItem");
+                for (int k = 0; k < 5; k++)
+                {
+                    kind.SelectedIndex = k;
+                    var listed = AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().ToList();
+                    // each kind lists its own items only (item type = the kind), with its level and related item
+                    Assert.All(listed, r => Assert.Equal(k, r["item_type_id"]));
+                    Assert.Contains(listed, r => r["item_text"].Equals(texts[k]) && r["level"].Equals(levels[k])
+                        && r["related_item_ids"].ToString() == (k > 0 ? ids[parents[k]] + "," : ""));
+                }
                 messages.None();
             }
         }
