@@ -490,14 +490,14 @@ namespace Tortara.Framework.Common.Forms
                 int startingNodeType;
                 int index = 0;
                 // The object type of the first node is the reference type; an empty collection
-                // returns 0 straight away.
+                // returns null straight away (the caller appends: Mono refuses an index past the end).
                 if (nodeCol.Count > 0)
                 {
                     startingNodeType = GetObjectTypeFromNode(nodeCol[0]);
                 }
                 else
                 {
-                    return 0;
+                    return null;
                 }
                     
                 foreach (TreeNode node in nodeCol)

@@ -407,7 +407,8 @@ namespace Solsalio.Client
 						}
 
 						txtProblemText.Text = oproblem.Problem_Description;
-						cboProblemType.SelectedValue = oproblem.Problem_Type_Id;
+						// as the Int64 its list holds (Mono's combo matches a value by Equals: an int finds none)
+						cboProblemType.SelectedValue = (long)oproblem.Problem_Type_Id;
 						cboIndex.SelectedValue = oproblem.Problem_Category_Id;
 						cboStatusProblem.SelectedValue = oproblem.Problem_Status_Id;
 						cboSeverity.SelectedValue = oproblem.Problem_Severity_Rating_Id;
@@ -644,8 +645,8 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Opens the screen as its menu asks (MainForm passes the plan kind, then the patient's id for a
-        /// patient's plans): the plan types (code table 44, as NewTreatmentPlan lists them) and a
-        /// problem's lists, then the plans of the first type, as RefreshScreen reloads them.
+        /// patient's plans): Print's report, the plan types (code table 44, as NewTreatmentPlan lists them)
+        /// and the items' lists, then the plans of the first type, as RefreshScreen reloads them.
         /// </summary>
         public override void Display(params object[] arguments)
         {
@@ -656,6 +657,8 @@ namespace Solsalio.Client
                 PlanType = (Solsalio.Common.MethEnumerators.TxPlanTypes)arguments[0] == Solsalio.Common.MethEnumerators.TxPlanTypes.enuTemplate ? TxPlanTypes.TxPlanTemplates : TxPlanTypes.PatientTxPlan;
                 mlPatientId = PlanType == TxPlanTypes.PatientTxPlan ? MainSDIForm.CurrentPatientID : 0;
                 PatientID = (int)mlPatientId;
+                // Print's report: the template report (128) for templates, the detailed plan (31) for a patient's plans
+                ReportID = PlanType == TxPlanTypes.TxPlanTemplates ? 128 : 31;
                 ctCodeTables = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).CodeTables;
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboType, 44);
                 // a problem's lists: its types (the preselected problems Treatment Plan Preselected Items keeps), its
@@ -664,6 +667,27 @@ namespace Solsalio.Client
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboStatusProblem, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemStatuses);
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboSeverity, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemSeverityRatings);
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboIndex, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanProblemCategories);
+                // a goal's, method's, intervention's and outcome's types (dsLists, as FilterCombo reads them): the preselected
+                // items of each kind (1 goals, 2 methods, 4 interventions, 3 outcomes), one row under each item it is related to
+                // (an intervention's by its level), and the preselected "Other" (item 1, words of the user's own) at every level
+                foreach (int kind in new[] { 1, 2, 4, 3 })
+                {
+                    System.Data.DataTable types = dsLists.Tables.Add();
+                    types.Columns.Add("id", typeof(int));
+                    types.Columns.Add("description", typeof(string));
+                    types.Columns.Add("parent_id", typeof(int));
+                    types.Columns.Add("parent_type_id", typeof(int));
+                    foreach (System.Data.DataRow other in ((System.Data.DataTable)cboProblemType.DataSource).Select("id = 1"))
+                        types.Rows.Add(other["id"], other["description"]);
+                    System.Data.DataSet items = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("tx_plan_preselected_items_retrieve_p", false, kind)).Result;
+                    foreach (System.Data.DataRow item in items.Tables[0].Rows)
+                        foreach (string parent in item["related_item_ids"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                            types.Rows.Add(item["item_id"], item["item_text"], parent, item["level"]);
+                }
+                // a goal's term and its duration in days, filtered by the term: plain lists of the stand-in (README)
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "term", "term", "tx_plan_goal_terms_t", cboTerm);
+                Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "duration", "duration", "term", "tx_plan_goal_durations_t", cboDuration, null, false, false);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboOutcomeStatus, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanOutcomeStatuses);
                 // the plan report's definition (report 31), by whose id the detailed plan's print reads its parameters
                 _txPlanReportDefinition = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.ReportingServiceWrapper.GetReportDefinition(MainSDIForm.Server, 31)).Result;
                 ChangeLabels();

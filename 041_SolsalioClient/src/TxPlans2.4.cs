@@ -155,10 +155,11 @@ namespace Solsalio.Client
                 long lId;
                 bool bDeleted = false;
 
-                // In Edit mode only the tabs and type lists are refreshed. The record is not
-                // reloaded, so values the user is typing are kept.
+                // In Add and Edit mode only the tabs and type lists are refreshed (a new item's tab and
+                // its types). The record is not reloaded, so values the user is typing are kept.
                 switch (CurrentMode)
                 {
+                    case Mode.enuAddMode:
                     case Mode.enuEditMode:
                         ShowHideTabs(_currentTxPlanNodeType);
                         FilterCombo();

@@ -96,19 +96,16 @@ namespace Solsalio.Client
 
                             if (result == DialogResult.OK)
                             {
-                                // RetrieveData is only called on OK. On cancel, the form returns
-                                // to browse mode and releases the lock it took.
+                                // RetrieveData is only called on OK (the new plan listed). Either
+                                // way the form returns to browse mode and releases the lock it took.
                                 RetrieveData();
                             }
-                            else
+                            CurrentMode = Mode.enuBrowseMode;
+                            trvTxPlanItems.Focus();
+                            // unlock screen
+                            if (IsLocked)
                             {
-                                CurrentMode = Mode.enuBrowseMode;
-                                trvTxPlanItems.Focus();
-                                // unlock screen
-                                if (IsLocked)
-                                {
-                                    MainSDIForm.toolmnuLockUnlockScreen_Click(null, null);
-                                }
+                                MainSDIForm.toolmnuLockUnlockScreen_Click(null, null);
                             }
 
                         }

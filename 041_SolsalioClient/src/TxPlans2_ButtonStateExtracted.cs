@@ -16,8 +16,8 @@ namespace Solsalio.Client
         /// the selected tree node. It draws on the plan type, the user's permissions, the deleted
         /// flags and the plan's active/complete state. bDeleted is the deleted state of the
         /// selected node and is used by the non-root cases. The root case reads the deleted flag
-        /// from the tree node instead. This method only sets Visible to false and never back to
-        /// true.
+        /// from the tree node instead. A button it hides is shown again by the next caption
+        /// EnableButton gives it.
         /// </summary>
         private void SetButtonState(bool bDeleted)
         {
@@ -308,7 +308,6 @@ namespace Solsalio.Client
 
                                                 EnableButton(btnAddIntervention, false, false);
                                                 EnableButton(btnAddChild1, false, false);
-                                                EnableButton(btnAddChild2, false, false);
                                                 EnableButton(btnAddChild3, false, false);
                                                 EnableButton(btnAddChild4, false, false);
                                                 EnableButton(btnEditHighlighted, false, false);
@@ -1253,12 +1252,14 @@ namespace Solsalio.Client
         }
 
         /// <summary>
-        /// Sets one action button's enabled state and caption.
+        /// Sets one action button's enabled state and caption, and shows it (a level that has no use
+        /// for a button hides it, and the next level to give it a caption offers it again).
         /// </summary>
         private void EnableButton(Control button, bool bEnable, string sCaption)
         {
             button.Enabled = bEnable;
             button.Text = sCaption;
+            button.Visible = true;
         }
 
         /// <summary>

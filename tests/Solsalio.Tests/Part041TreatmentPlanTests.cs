@@ -8,10 +8,10 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area F, treatment planning: a plan template and a patient's plan (added, renamed) as Treatment Plan
-    /// Templates and Treatment Plans list them again, a problem added to a plan listed under it, a SNAP note
-    /// (strengths, needs, abilities, preferences) saved for the patient, and preselected plan items of each kind, as their
-    /// screens list them again.
+    /// 041 area F, treatment planning: a plan template (printed as the template report) and a patient's plan (added,
+    /// renamed) as Treatment Plan Templates and Treatment Plans list them again, a plan activated with a problem, goal,
+    /// method and outcome added shown under it again, a SNAP note (strengths, needs, abilities, preferences) saved for
+    /// the patient, and preselected plan items of each kind, as their screens list them again.
     /// </summary>
     public class Part041TreatmentPlanTests : IClassFixture<Part041ServerStandIn>
     {
@@ -47,23 +47,26 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void ATemplateAddedIsListedWhenTheScreenOpensAgain()
+        public void ATemplateAddedIsListedWhenTheScreenOpensAgainAndPrintsAsTheTemplateReport()
         {
-            using (var messages = AreaF.Messages())
+            using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
-                messages.Clear(); // what the window's setup showed (not this area's screens)
+                dialogs.Shown.Clear(); // what the window's setup showed (not this area's screens)
+                dialogs.Use = dialog => AreaF.Find<NewTreatmentPlan>(dialog) != null;
                 var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlanTemplates"));
-                messages.None();
                 AddPlan(plans, "Opioid use template");
-                messages.None();
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlanTemplates"));
                 Assert.Contains(Listed(plans), p => p.Plan_Description == "Opioid use template" && p.Template && p.Patient_Id == 0);
-                Assert.Contains(AreaF.Get<TreeView>(plans, "trvTxPlanItems").Nodes.Cast<TreeNode>(), n => n.Text == "Treatment Plan (Opioid use template)");
-                messages.None();
+                var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Treatment Plan (Opioid use template)");
+                // its Print: the template report (128), with no choice of the patient plan's reports asked
+                string sent = Part041Printer.Sent(window, server.Url, Button(plans, "btnPrint").PerformClick);
+                Assert.Contains("/Solsalio Reports/Treatment Plan Template", sent);
+                Assert.Empty(dialogs.Shown);
             }
         }
 
@@ -108,50 +111,99 @@ namespace Solsalio.Tests
             }
         }
 
-        [Fact]
-        public void AProblemOfAPreselectedTypeAddedToAPlanIsListedUnderItWhenTheScreenOpensAgain()
+        private static Button Button(TxPlans2 plans, string name)
         {
-            using (var messages = AreaF.Messages())
+            return AreaF.Get<Button>(plans, name);
+        }
+
+        /// <summary>Chooses an entry of one of the screen's lists by its text.</summary>
+        private static void Choose(TxPlans2 plans, string list, string text)
+        {
+            var combo = AreaF.Get<ComboBox>(plans, list);
+            combo.SelectedIndex = combo.FindStringExact(text);
+            Assert.Equal(text, combo.Text);
+        }
+
+        [Fact]
+        public void APlanActivatedWithAProblemGoalMethodAndOutcomeAddedShowsThemWhenTheScreenOpensAgain()
+        {
+            using (var dialogs = new Part041Dialogs { Answer = DialogResult.Yes })
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
-                messages.Clear(); // what the window's setup showed (not this area's screens)
+                dialogs.Shown.Clear(); // what the window's setup showed (not this area's screens)
+                // Preselected Items: a problem, and a goal related to it
                 var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
                 AreaF.Click(items, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Chronic pain");
+                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Insomnia");
+                AreaF.Click(items, "btnSave_Click");
+                AreaF.Get<ComboBox>(items, "cboTxPlanItem").SelectedIndex = 1;
+                AreaF.Click(items, "btnNew_Click");
+                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Sleeps seven hours");
+                var related = AreaF.Get<CheckedListBox>(items, "chklstRelatedItems");
+                related.SetItemChecked(related.FindStringExact("Insomnia"), true);
                 AreaF.Click(items, "btnSave_Click");
                 window.Form.dwManager.ActiveDocument.Hide();
-                Part041Patients.AddAndSelect(window, server, "Pat", "Problem", "T-4002");
+                Part041Patients.AddAndSelect(window, server, "Sam", "Shift", "T-4002");
                 var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
                 AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
-                AddPlan(plans, "Pain plan");
-                messages.None();
+                dialogs.Use = dialog => AreaF.Find<NewTreatmentPlan>(dialog) != null;
+                AddPlan(plans, "Sleep and shift-work plan");
 
-                // the new plan expanded (a click on its plus): its items read
+                // the screen browses again: the new plan chosen shows its name; activated from its button (answered Yes)
                 var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
-                AreaF.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(tree.Nodes[0]));
-                messages.None();
-
-                // the plan's Add Problem: the preselected problem's type (its text taken), status Active
                 tree.SelectedNode = tree.Nodes[0];
-                AreaF.Click(plans, "btnAddChild1_Click");
-                var type = AreaF.Get<ComboBox>(plans, "cboProblemType");
-                type.SelectedIndex = type.FindStringExact("Chronic pain");
+                Assert.Equal("Sleep and shift-work plan", AreaF.Get<Control>(plans, "txtPlanName").Text);
+                Button(plans, "btnAddChild2").PerformClick();
+                Assert.EndsWith("[ACTIVE]", tree.Nodes[0].Text);
+                var offered = new[] { "btnEditHighlighted", "btnAddChild1", "btnAddChild2", "btnComplete" }.Select(b => Button(plans, b)).Where(b => b.Visible && b.Enabled);
+                Assert.Equal(new[] { "&Edit Plan", "Add &Problem", "&Deactivate", "&Complete" }, offered.Select(b => b.Text));
+
+                // Add Problem shows the problem's tab: a preselected problem, status Active
+                tree.SelectedNode = tree.Nodes[0];
+                Button(plans, "btnAddChild1").PerformClick();
+                Assert.Equal(new[] { "tabProblem" }, AreaF.Get<TabControl>(plans, "tabDetails").TabPages.Cast<TabPage>().Select(t => t.Name));
+                Choose(plans, "cboProblemType", "Insomnia");
                 AreaF.Get<ComboBox>(plans, "cboStatusProblem").SelectedValue = 1;
-                AreaF.Click(plans, "btnEnter_Click");
-                messages.None();
+                Button(plans, "btnEnter").PerformClick();
+                TreeNode problem = tree.SelectedNode;
+                // its Add Goal: a preselected goal related to the problem, a term and a duration
+                Button(plans, "btnAddChild1").PerformClick();
+                Choose(plans, "cboGoalType", "Sleeps seven hours");
+                Choose(plans, "cboTerm", "Short Term");
+                Choose(plans, "cboDuration", "90");
+                Button(plans, "btnEnter").PerformClick();
+                TreeNode goal = tree.SelectedNode;
+                // the goal's Add Method and Add Outcome, each in the user's own words
+                Button(plans, "btnAddChild1").PerformClick();
+                Choose(plans, "cboMethodType", "Other");
+                AreaF.Get<Control>(plans, "txtMethodText").Text = "Keep a sleep diary";
+                AreaF.Get<Janus.Windows.CalendarCombo.CalendarCombo>(plans, "dteMethodTargetDate").Value = System.DateTime.Today.AddDays(30);
+                Button(plans, "btnEnter").PerformClick();
+                tree.SelectedNode = goal;
+                Button(plans, "btnAddChild2").PerformClick();
+                Choose(plans, "cboOutcomeType", "Other");
+                AreaF.Get<Control>(plans, "txtOutcomeText").Text = "Sleeps through the night";
+                Choose(plans, "cboOutcomeStatus", "Met");
+                Button(plans, "btnEnter").PerformClick();
+                // the problem chosen again shows its type
+                tree.SelectedNode = problem;
+                Assert.Equal("Insomnia", AreaF.Get<ComboBox>(plans, "cboProblemType").Text);
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
                 AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
-                var plan = Listed(plans).Single(p => p.Plan_Description == "Pain plan");
-                Assert.Contains(plan.Problems, p => p.Problem_Description == "Chronic pain" && p.Problem_Status_Id == 1);
                 tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
-                var listed = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Problem : Chronic pain");
-                // chosen, the problem shows its details
-                tree.SelectedNode = listed;
-                Assert.Equal("Chronic pain", AreaF.Get<Control>(plans, "txtProblemText").Text);
-                messages.None();
+                AreaF.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(tree.Nodes[0]));
+                TxPlan plan = Listed(plans).Single(p => p.Plan_Description == "Sleep and shift-work plan");
+                TxPlanGoal kept = plan.Problems.Cast<TxPlanProblem>().Single().Goals.Cast<TxPlanGoal>().Single();
+                TxPlanOutcome outcome = kept.Outcomes.Cast<TxPlanOutcome>().Single();
+                Assert.Equal(new object[] { 1, "Keep a sleep diary", "Sleeps through the night", 2 }, new object[] { plan.Status_Id,
+                    kept.Methods.Cast<TxPlanMethod>().Single().Method_Description, outcome.Outcome_Description, outcome.Outcome_Status_Id });
+                // the goal chosen shows its type, term and duration
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Problem : Insomnia").Nodes.Cast<TreeNode>().Single(n => n.Text == "Goal : Sleeps seven hours");
+                Assert.Equal(new[] { "Sleeps seven hours", "Short Term", "90" }, new[] { "cboGoalType", "cboTerm", "cboDuration" }.Select(c => AreaF.Get<ComboBox>(plans, c).Text));
+                Assert.Equal(new[] { "Activate?: This will activate the Treatment Plan for this Patient. Any existing Active Treatment Plans will be deactivated in the Process. Would you like to do this now?" }, dialogs.Shown);
             }
         }
 
