@@ -1,6 +1,7 @@
 // Stand-in for the server the Solsalio client talks to (the ASP.NET Web API over SQL Server, the identity
 // server's token route and the SignalR hubs). It is not the product's server: it keeps what the client saves,
-// answers reads from that and from the seed files under seed/, and computes none of the server-side rules.
+// answers reads from that and from the seed files under seed/, and does only the server's own work a job's result
+// rests on (Work.cs); it computes none of the other server-side rules.
 // It also plays ASAM's outside service, under {self}/asam/ (the ASAMUrl preference; its routes in seed/routes.schedule.tsv).
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:PORT [--stop-with-stdin]
 // The report server's stand-in (ReportServer.cs) answers on the same port, on any path ending in ReportExecution2005.asmx.
@@ -150,7 +151,7 @@ namespace Solsalio.ServerStandIn
             JToken posted = null;
             if (body.Length > 0 && ctx.Request.ContentType != null && ctx.Request.ContentType.Contains("json"))
                 posted = Store.DropTypeNames(JToken.Parse(body));
-            await Answer(ctx, Hubs.Relay(ctx, store, controller, action, posted, route.Reply(store, action, posted, query)));
+            await Answer(ctx, Hubs.Relay(ctx, store, controller, action, posted, Work.Route(store, route, posted, query, route.Reply(store, action, posted, query))));
         }
 
         /// <summary>The sign-in routes of the Token controller; the other Token routes go the generic way.</summary>

@@ -9,7 +9,8 @@
 // GetOutputParameterValues = JSON List<NetSqlParameter> (the parameters in the order sent); GetReturnValue = 0.
 // Retrieve procedures answer the rows kept for their table (filtered by the id parameters that name a column; called for
 // their output parameters, none when an input, not marked output, is sent as empty text),
-// other procedures change those rows; nothing else of the product's procedures is computed.
+// other procedures change those rows; nothing else of the product's procedures is computed but the server's own work
+// a job's result rests on (Work.cs).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -96,8 +97,8 @@ namespace Solsalio.ServerStandIn
                         var sent = named.Count > 0 ? named : Enumerable.Range(0, Math.Max(positional.Count, names?.Length ?? 0)).Select(i =>
                             (Name: names != null && i < names.Length ? names[i] : "@p" + (i + 1), Column: (string)null, Value: i < positional.Count ? positional[i] : null,
                              Output: outputs == null || !outputs.Contains(true) || i < outputs.Length && outputs[i])).ToList();
-                        DataTable row = store.Reads(procedure) ? store.Retrieve(procedure, values).Tables[0]
-                            : Kept(store, procedure, sent.Where(p => p.Name != null).ToList());
+                        DataTable row = Work.Procedure(store, procedure, values, store.Reads(procedure) ? store.Retrieve(procedure, values)
+                            : new DataSet { Tables = { Kept(store, procedure, sent.Where(p => p.Name != null).ToList()) } }).Tables[0];
                         // an input sent as empty text selects no row, as the database's equality does (an empty display id finds no patient)
                         if (store.Reads(procedure) && sent.Any(p => !p.Output && Equals(p.Value, "")))
                             row.Rows.Clear();
@@ -159,6 +160,7 @@ namespace Solsalio.ServerStandIn
                 reply = store.Retrieve("(none)", values);
             }
 
+            reply = Work.Procedure(store, procedure, values, reply);
             if (json)
                 await Write(ctx, JsonConvert.SerializeObject(reply), "application/json");
             else
