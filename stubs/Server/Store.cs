@@ -181,8 +181,6 @@ namespace Solsalio.ServerStandIn
                 if (!objects.TryGetValue(type, out var kept))
                     objects[type] = kept = new List<JObject>();
                 Join join = JoinOfType(type);
-                if (join?.Stamp != null)
-                    item[join.Stamp] = DateTime.Now;
                 // posted without its id property, a joined record may name its id under a column of it (another reader's name)
                 JProperty id = IdProperty(type, item) ?? join?.Columns.Where(c => c.Value.Equals(join.Id, StringComparison.OrdinalIgnoreCase))
                     .Select(c => item.Property(c.Key, StringComparison.OrdinalIgnoreCase)).FirstOrDefault(p => p != null);
@@ -206,6 +204,11 @@ namespace Solsalio.ServerStandIn
                 }
                 if (change && before == null)
                     return null;
+                // a join's "stamp": the property a save sets to its time; {property: other}, one that changes the other only (a status's date)
+                if (join?.Stamp != null && (join.StampWhen == null || before == null || Convert.ToString(before.GetValue(join.StampWhen, StringComparison.OrdinalIgnoreCase)) != Convert.ToString(item.GetValue(join.StampWhen, StringComparison.OrdinalIgnoreCase))))
+                    item[join.Stamp] = DateTime.Now;
+                else if (join?.Stamp != null)
+                    item.Property(join.Stamp, StringComparison.OrdinalIgnoreCase)?.Remove();
                 // a join's "created": the property a record's first save sets to its time (the date a database gives a new row)
                 if (join?.Created != null)
                     item[join.Created] = before?.Property(join.Created, StringComparison.OrdinalIgnoreCase)?.Value.DeepClone() ?? DateTime.Now;
@@ -933,7 +936,7 @@ namespace Solsalio.ServerStandIn
     {
         // "read": the type the routes read these records as, when it is not the type saved (a list of what another route sends), selected
         // by this join's columns, "range" and "where"
-        public readonly string Name, Type, Id, Stamp, Read, Order;
+        public readonly string Name, Type, Id, Stamp, StampWhen, Read, Order;
         public readonly List<string> Procedures, Key, Detail, Each;
         public readonly Dictionary<string, string> Columns, Match, Before, List, Ids, Exclude, Drop;
         public readonly Dictionary<string, JObject> Changes;
@@ -977,7 +980,8 @@ namespace Solsalio.ServerStandIn
             Name = name;
             Type = (string)seed["type"] ?? name;
             Id = (string)seed["id"];
-            Stamp = (string)seed["stamp"];
+            Stamp = seed["stamp"] is JObject when ? when.Properties().First().Name : (string)seed["stamp"];
+            StampWhen = (string)(seed["stamp"] as JObject)?.Properties().First().Value;
             Read = (string)seed["read"];
             Order = (string)seed["order"];
             Changes = ((JObject)seed["changes"] ?? new JObject()).Properties().ToDictionary(p => p.Name, p => p.Value as JObject, StringComparer.OrdinalIgnoreCase);

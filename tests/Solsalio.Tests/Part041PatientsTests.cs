@@ -324,8 +324,15 @@ namespace Solsalio.Tests
                 // the list opens on the status the screen starts at, each entry with its status; another status lists its own
                 var list = (Control)window.Form.dwManager.ActiveDocument.Child;
                 Assert.Equal(new[] { "On Waiting List" }, Listed(list, "status_description"));
-                // its status date is the day its status was saved
-                Assert.Equal(DateTime.Today, Convert.ToDateTime(Listed(list, "status_date").Single()).Date);
+                // its status date is the day its status was saved; saved again, its status kept, a second on: the same
+                string saved = Listed(list, "status_date").Single();
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(saved).Date);
+                System.Threading.Thread.Sleep(1000);
+                Click(list, "btnEdit");
+                Type(list, "txtComments", "Called back");
+                Click(list, "btnSave");
+                Assert.Equal(new[] { "Called back" }, Listed(list, "comment"));
+                Assert.Equal(saved, Listed(list, "status_date").Single());
                 Pick(list, "cboDisplayStatus", "Admitted");
                 Assert.Empty(Listed(list, "name"));
                 Assert.Single(dialogs.Shown);
