@@ -17,6 +17,8 @@ namespace Solsalio.ServerStandIn
         {
             switch (procedure.ToLowerInvariant())
             {
+                case "ord_process_order_p":
+                    return ProcessOrder(store, values, answer);
                 default:
                     return answer;
             }
@@ -28,6 +30,8 @@ namespace Solsalio.ServerStandIn
         {
             switch ((route.Controller + "/" + route.Action).ToLowerInvariant())
             {
+                case "dose/getdose":
+                    return ReturnDate(store, reply);
                 default:
                     return reply;
             }

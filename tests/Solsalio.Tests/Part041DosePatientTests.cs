@@ -39,7 +39,7 @@ namespace Solsalio.Tests
         /// <summary>The dosing leaves the test opens, set paid as only a test may.</summary>
         private static Part041InventoryServer Paid(Part041InventoryServer fixture)
         {
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1035, 1121, 1031, 1044 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1035, 1121, 1031, 1044 })
                 fixture.Server.SetUpsellPaid(id);
             return fixture;
         }
@@ -64,7 +64,8 @@ namespace Solsalio.Tests
             foreach (char day in "SMTWRFA")
                 Find<CheckBox>(screen, "chkDays" + day).Checked = true;
             Find<NJanusCalendar>(screen, "dteIntakeDate").BindableValue = DateTime.Today;
-            Find<NJanusCalendar>(screen, "dteSetReturnDate").BindableValue = DateTime.Today.AddDays(1);
+            // the return date set is today's: Dose Patient takes the dose's, the next day the patient is due (the server's)
+            Find<NJanusCalendar>(screen, "dteSetReturnDate").BindableValue = DateTime.Today;
             Type(screen, "txtIntakeDosage", "40");
             Type(screen, "txtDose1", "45");
             Pick(screen, "cboRxDoctor", "Dr. Ada Seed");
@@ -88,6 +89,7 @@ namespace Solsalio.Tests
             screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
             Assert.Equal(patient, window.Form.CurrentPatientID);
             Assert.Equal("45", Find<Control>(screen, "txtDose1").Text);
+            Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(((Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.Dose)typeof(DosePatientRx).GetField("dose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).dteReturnDate));
             // its Bulk Levels show the bottle's amount
             Assert.Equal(1000, Find<ProgressBar>(screen, "pbDoseType1").Value);
             Click(screen, "btnDose");
@@ -137,7 +139,8 @@ namespace Solsalio.Tests
             // the first patient's titrate up from today, saved on Titrate/Detox (approved as it saves): Dose Patient processes its change of today
             Saved(first, "62", "Titrate Up");
             int second = CheckedIn("Otto", "After", "D2003", "38");
-            // the second patient's dose change, saved on Orders pending approval: Dose Patient opens Pending Orders on it
+            // the second patient's dose change, saved on Orders pending approval: Dose Patient opens Pending Orders on it, where
+            // it is approved
             window.Form.SetPatient(second);
             Control screen = Open("mnuOrders");
             Pick(screen, "cboOrder", "Dose Change");
@@ -153,8 +156,10 @@ namespace Solsalio.Tests
             object[] change = null;
             dialogs.Other = form =>
             {
-                if (form is OrderApprovalMessage)
-                    change = new[] { Find<NJanusCalendar>(form, "dteDC1ProcessDate").BindableValue, Find<Control>(form, "txtDC1NewDose1").Text, Find<Control>(form, "txtReason").Text };
+                if (!(form is OrderApprovalMessage))
+                    return false;
+                change = new[] { Find<NJanusCalendar>(form, "dteDC1ProcessDate").BindableValue, Find<Control>(form, "txtDC1NewDose1").Text, Find<Control>(form, "txtReason").Text };
+                ((ToolStripButton)typeof(OrderApprovalMessage).GetField("tsbtn2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
                 return false;
             };
             foreach (int patient in new[] { first, second, third })
@@ -170,7 +175,8 @@ namespace Solsalio.Tests
                 // each button of its tool bar stands in its own place (Next in Queue, back from the overflow, not over Show Flags)
                 var bar = ((ToolStrip)typeof(DosePatientRx).GetField("toolStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).ToList();
                 Assert.All(bar.Zip(bar.Skip(1), (a, b) => b.Bounds.Left - a.Bounds.Right), gap => Assert.True(gap >= 0));
-                Assert.Equal(patient == first ? "52" : patient == second ? "38" : "60", Find<Control>(screen, "lblDailyDose").Text);
+                // each change processed today sets the dose Dose Patient gives: the titrate's 57, the dose change approved 40
+                Assert.Equal(patient == first ? "57" : patient == second ? "40" : "60", Find<Control>(screen, "lblDailyDose").Text);
                 Click(screen, "btnDose");
                 // the dose tells the queue (in the background) that the patient is dosed: the entry waits no more
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => Task.Run(() => DosingQueueServiceWrapper.GetPatientCurrentDosingQueueEntry(server.Url, 0, patient)).Result.QueueStatusID == 3, 5000));
@@ -187,11 +193,15 @@ namespace Solsalio.Tests
             }
 
             // each patient's Dosing History lists that patient's doses only (the first and the third dosed twice)
-            foreach (var (patient, doses) in new[] { (first, new[] { "52", "52" }), (second, new[] { "38" }), (third, new[] { "60", "60" }) })
+            foreach (var (patient, doses) in new[] { (first, new[] { "57", "57" }), (second, new[] { "40" }), (third, new[] { "60", "60" }) })
             {
                 window.Form.SetPatient(patient);
                 Assert.Equal(doses, Column(Open("mnuDosingHistory"), "grdHistory", "dose_amount"));
             }
+            // Order History lists the second patient's dose change, its one change processed: dated, completed
+            window.Form.SetPatient(second);
+            DataRow order = ((DataSet)typeof(OrderHistory).GetField("dataSet", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Open("mnuOrderHistory"))).Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { DateTime.Today, "Processed" }, new[] { Convert.ToDateTime(order["process_date"]), order["order_status_desc"] });
         }
 
         /// <summary>Titrate/Detox on the patient: a schedule of the type given (an Administrative Detox) starting the days given after

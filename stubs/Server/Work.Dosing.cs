@@ -1,0 +1,65 @@
+// Stand-in for the server the Solsalio client talks to: the clinic server's own work of the dosing area, a stand-in. An order's
+// change processed sets the patient's dose (and completes the order with none left); the dose Dose Patient reads has its return
+// date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Tortara.Framework.WebAPI.Core.Shared.Preferences;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
+using Tortara.Framework.WebAPI.Shared.Holidays;
+
+namespace Solsalio.ServerStandIn
+{
+    public static partial class Work
+    {
+        /// <summary>ord_process_order_p (the order, its detail's number, the order type, the user), after the stand-in marked the
+        /// detail processed: the patient's dose information takes the detail's doses (a titrate or detox schedule row's, types 3, 5,
+        /// 11, 12; a dose change's new ones, the other types), the current dosage their sum, split when more than one is given;
+        /// an order with no detail left (its next processing date none, the join's "next") is completed (3, OrderStatuses.Completed).</summary>
+        static DataSet ProcessOrder(Store store, IDictionary<string, object> values, DataSet answer)
+        {
+            JObject order = store.Find("Order", new Dictionary<string, string> { ["lOrderID"] = Convert.ToString(values["order_id"]) }).FirstOrDefault();
+            if (order == null)
+                return answer;
+            // the order's details in turn, as the join OrderDetail numbers them
+            string amount = new long[] { 3, 5, 11, 12 }.Contains(Convert.ToInt64(values["order_type_id"])) ? "" : "Amount";
+            JToken detail = new[] { "titrateDetoxDtlOrderCollection", "oOrderDoseChangeDtlCollection" }.SelectMany(list => order[list] as JArray ?? new JArray())
+                .ElementAtOrDefault(Convert.ToInt32(values["order_detail_id"]) - 1);
+            if (detail != null)
+            {
+                double[] doses = Enumerable.Range(1, 4).Select(i => (double?)detail["dblDose" + i + amount] ?? 0).ToArray();
+                store.Keep("DoseInfo", new JObject
+                {
+                    ["iPatientID"] = order["iPatientID"],
+                    ["dblDose1"] = doses[0], ["dblDose2"] = doses[1], ["dblDose3"] = doses[2], ["dblDose4"] = doses[3],
+                    ["dblCurrentDosage"] = doses.Sum(),
+                    ["bSplitDose"] = doses.Count(d => d > 0) > 1
+                }, true);
+            }
+            if (order.Value<string>("sNextProcessingDate") == null)
+                store.Keep("Order", new JObject { ["lOrderID"] = order["lOrderID"], ["eOrderStatusID"] = 3 }, true);
+            return answer;
+        }
+
+        /// <summary>Dose/GetDose: the dose's return date, the next day the patient is due in clinic from today
+        /// (DoseInfoHelper.GetNextDayInClinic) on the patient's dose schedule, by the schedule types, holidays and preferences kept;
+        /// a dose whose schedule names no schedule type kept (no dose information) is answered as it is.</summary>
+        static Reply ReturnDate(Store store, Reply reply)
+        {
+            JObject dose = JObject.Parse(reply.Text);
+            var types = new ScheduleTypeCollection();
+            types.AddRange(store.Find("ScheduleType", new Dictionary<string, string>()).Select(t => t.ToObject<ScheduleType>()));
+            DoseSchedule schedule = dose.SelectToken("doseInfo.oSchedule")?.ToObject<DoseSchedule>();
+            if (schedule == null || !types.Any(t => t.id == schedule.iScheduleType))
+                return reply;
+            var holidays = new HolidayCollection();
+            holidays.AddRange(store.Find("Holiday", new Dictionary<string, string>()).Select(h => h.ToObject<Holiday>()));
+            var preferences = new Preferences(store.Find("Preference", new Dictionary<string, string>())
+                .Select(p => new Preference { PreferenceName = (string)p["PreferenceName"], PreferenceValue = (string)p["PreferenceValue"] }).ToList());
+            dose["dteReturnDate"] = DoseInfoHelper.GetNextDayInClinic(DateTime.Today, schedule, types, holidays, preferences);
+            return new Reply { Text = dose.ToString(Newtonsoft.Json.Formatting.None) };
+        }
+    }
+}
