@@ -353,7 +353,9 @@ namespace Solsalio.ServerStandIn
         bool Matches(string type, JObject item, IDictionary<string, string> query, Join join = null)
         {
             join ??= JoinOfType(type);
-            foreach (var q in query.Where(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) || join?.Columns.ContainsKey(q.Key) == true))
+            // (a parameter of the join's "range" selects by it, below, not by an equal value: a prescription's start date)
+            foreach (var q in query.Where(q => (q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) || join?.Columns.ContainsKey(q.Key) == true)
+                && join?.Range.Values.Any(r => r.Contains(q.Key, StringComparer.OrdinalIgnoreCase)) != true))
             {
                 if (q.Value == "" || q.Value == "0" || q.Value == "-1" || q.Value == "null")
                     continue;
@@ -598,7 +600,7 @@ namespace Solsalio.ServerStandIn
             {
                 if (!filters.All(f => join.List.ContainsValue(f.Column) ? (join.ValueOf(record, f.Column)?.ToString() ?? "").Split(',').Intersect(f.Value.Split(',')).Any(v => v != "")
                     : Fits(join.ValueOf(record, f.Column) ?? JToken.FromObject(Pointed(join, from, record, f.Column) ?? DBNull.Value), f.Value, f.Match, f.Before))
-                    || range.Count > 0 && !Matches(join.Type, record, range))
+                    || range.Count > 0 && !Matches(join.Type, record, range, join))
                     continue;
                 DataRow row = table.NewRow();
                 foreach (DataColumn column in table.Columns)

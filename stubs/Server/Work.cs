@@ -17,6 +17,12 @@ namespace Solsalio.ServerStandIn
         {
             switch (procedure.ToLowerInvariant())
             {
+                case "prep_process_preparations_p":
+                    return PrepareDispenseDates(store, values, answer);
+                case "common_create_rx_numbers_p":
+                    return CreateRxNumbers(store, values, answer);
+                case "generate_fixed_length_prescriptions_p":
+                    return GenerateFixedLengthPrescriptions(store, values, answer);
                 default:
                     return answer;
             }

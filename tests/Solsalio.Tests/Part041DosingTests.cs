@@ -36,7 +36,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1038 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -143,6 +143,43 @@ namespace Solsalio.Tests
             Assert.Equal("RX-9", row["prescription_number"]);
             Assert.Equal("Methadone 10 mg/ml", row["rx_name"]);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(row["start_date"]));
+        }
+
+        [Fact]
+        public void RxGeneratorNumbersTheTakeoutsOfEachDosingPatientOfTheDrugTypeAndRxInformationReadsThem()
+        {
+            // a Buprenorphine patient; two Methadone patients dosing Monday, Wednesday, Friday and Monday to Friday (selected last)
+            Part041Patients.AddAndSelect(window, server, "Bea", "Bupe", "C-1023");
+            EnterDoseInformation(8, days: "MTWRF", drug: "Buprenorphine");
+            Part041Patients.AddAndSelect(window, server, "Alma", "Alternate", "C-1022");
+            EnterDoseInformation(60, days: "MWF");
+            int weekdays = Part041Patients.AddAndSelect(window, server, "Wendy", "Weekdays", "C-1021");
+            EnterDoseInformation(50, days: "MTWRF");
+
+            // Takeout Patients Only (the screen's default), a week from a Monday
+            DateTime monday = DateTime.Today.AddDays(14 - (int)DateTime.Today.DayOfWeek + 1);
+            Control screen = Open("mnuRxGenerator");
+            Pick(screen, "cboDrugType", "Methadone");
+            SetDate(screen, "dteStartDate", monday);
+            SetDate(screen, "dteEndDate", monday.AddDays(6));
+            Click(screen, "btnGenerateNew");
+
+            var rows = Get<Xceed.Grid.GridControl>(screen, "grdDetails").DataRows.Cast<Xceed.Grid.DataRow>().ToList();
+            Assert.Equal(new[] { ("C-1021", "2"), ("C-1022", "4") },
+                rows.Select(r => (r.Cells["patient_id"].Value.ToString(), r.Cells["total_units"].Value.ToString())).OrderBy(r => r.Item1));
+            Assert.All(rows, r => Assert.Equal(monday, Convert.ToDateTime(r.Cells["start_date"].Value)));
+            string number = rows.Single(r => r.Cells["patient_id"].Value.ToString() == "C-1021").Cells["prescription_number"].Value.ToString();
+            Assert.Matches("^[0-9]+$", number);
+            Assert.Equal(2, rows.Select(r => r.Cells["prescription_number"].Value).Distinct().Count());
+
+            // the patient's prescription history (Rx Information's) reads the prescription made
+            var history = new RXInfoHistory();
+            window.Form.Controls.Add(history);
+            history.MainSDIForm = window.Form;
+            history.Display(new[] { weekdays.ToString() });
+            DataRow row = Get<DataSet>(history, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["prescription_number"] == number);
+            Assert.Equal("2", row["total_pills"]);
+            Assert.Equal(monday.AddDays(6), Convert.ToDateTime(row["expiration_date"]));
         }
 
         [Fact]
@@ -511,16 +548,16 @@ namespace Solsalio.Tests
                 Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["guest_dose_start"]).Date).OrderBy(d => d));
         }
 
-        /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40, the doctor given.</summary>
-        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed")
+        /// <summary>Dosing Information as a user fills it for a new patient: liquid (Methadone unless given), daily on the days given (every day unless given), intake 40, the doctor given.</summary>
+        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed", string days = "SMTWRFA", string drug = "Methadone")
         {
             Control screen = Open("mnuDosingInformation");
-            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDrugType", drug);
             Pick(screen, "cboDosageType", "Liquid");
             Pick(screen, "cboPhaseType", "Phase 1");
             Pick(screen, "cboScheduleType", "Daily");
             foreach (char day in "SMTWRFA")
-                Get<CheckBox>(screen, "chkDays" + day).Checked = true;
+                Get<CheckBox>(screen, "chkDays" + day).Checked = days.Contains(day);
             SetDate(screen, "dteIntakeDate", DateTime.Today);
             SetDate(screen, "dteSetReturnDate", DateTime.Today.AddDays(1));
             Get<Control>(screen, "txtIntakeDosage").Text = "40";
