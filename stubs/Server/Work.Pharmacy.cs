@@ -5,7 +5,8 @@
 // kept as Rx Information keeps one (PrescriptionInfo), for each patient whose dose information is of the drug type sent: the
 // next number after the highest one of digits kept, the first date as its start, the last as its end and expiry, and as its
 // units the doses of those dates the patient takes home (the days its dose schedule does not mark as dosing days), or, for all
-// patients (the window dose included) and a fixed length run, a dose a day. A patient with no units is given none.
+// patients (the window dose included) and a fixed length run, a dose a day. A patient with no units is given none. Dosing
+// Information's Next Rx# (next_rx_number_p) answers that next number.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,11 +47,15 @@ namespace Solsalio.ServerStandIn
 
         static string Sent(IDictionary<string, object> values, string name) => values.TryGetValue(name, out object value) ? Convert.ToString(value) : "";
 
+        /// <summary>next_rx_number_p (Dosing Information's Next Rx#; the prescriptions made here): the next number after the highest
+        /// one of digits kept.</summary>
+        static long NextRxNumber(Store store) => store.Find("PrescriptionInfo", new Dictionary<string, string>())
+            .Select(p => long.TryParse((string)p["sRxNumber"], out long n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+
         static void Prescribe(Store store, DateTime from, DateTime to, IDictionary<string, object> values, bool everyDay)
         {
             int drugType = Convert.ToInt32(Sent(values, "drug_type_id"));
-            long number = store.Find("PrescriptionInfo", new Dictionary<string, string>())
-                .Select(p => long.TryParse((string)p["sRxNumber"], out long n) ? n : 0).DefaultIfEmpty(0).Max();
+            long number = NextRxNumber(store) - 1;
             foreach (JObject dosing in store.Find("DoseInfo", new Dictionary<string, string>()).Where(d => (int?)d["iDrugType"] == drugType))
             {
                 int units = Enumerable.Range(0, Math.Max(0, (to - from).Days + 1))
@@ -59,7 +64,7 @@ namespace Solsalio.ServerStandIn
                     store.Keep("PrescriptionInfo", new JObject
                     {
                         ["iPatientID"] = dosing["iPatientID"], ["sRxNumber"] = (++number).ToString(), ["iDrugTypeID"] = drugType, ["iRxDrugTypeId"] = drugType,
-                        ["sStartDate"] = from, ["sEndDate"] = to, ["sExpDate"] = to, ["sTotalPills"] = units.ToString(), ["bCurrent"] = true,
+                        ["sStartDate"] = from, ["sEndDate"] = to, ["sExpDate"] = to, ["sTotalPills"] = units.ToString(), ["bCurrent"] = true, ["sComment"] = "",
                         ["iModBy"] = int.TryParse(Sent(values, "user_id"), out int user) ? user : 0
                     });
             }

@@ -25,6 +25,9 @@ namespace Solsalio.ServerStandIn
                     return CreateRxNumbers(store, values, answer);
                 case "generate_fixed_length_prescriptions_p":
                     return GenerateFixedLengthPrescriptions(store, values, answer);
+                case "next_rx_number_p":
+                    answer.Tables[0].Rows.Add(NextRxNumber(store));
+                    return answer;
                 default:
                     return answer;
             }

@@ -180,6 +180,11 @@ namespace Solsalio.Tests
             DataRow row = Get<DataSet>(history, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["prescription_number"] == number);
             Assert.Equal("2", row["total_pills"]);
             Assert.Equal(monday.AddDays(6), Convert.ToDateTime(row["expiration_date"]));
+
+            // Dosing Information's Next Rx# gives the number after the prescriptions kept
+            screen = Open("mnuDosingInformation");
+            Click(screen, "btnRxNumGen");
+            Assert.Equal((rows.Max(r => long.Parse(r.Cells["prescription_number"].Value.ToString())) + 1).ToString(), Get<Control>(screen, "txtRxNum").Text);
         }
 
         [Fact]
