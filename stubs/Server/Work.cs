@@ -17,6 +17,12 @@ namespace Solsalio.ServerStandIn
         {
             switch (procedure.ToLowerInvariant())
             {
+                case "randomize_drug_screens_p":
+                    return RandomDrugScreens(store, values, answer);
+                case "random_events_prep_retrieve_p":
+                    return PreparationDays(store, values, answer);
+                case "randomize_event_batch_save_events_p":
+                    return RandomEvents(store, values, answer);
                 default:
                     return answer;
             }

@@ -23,7 +23,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1035, 1038, 1040, 1042, 1047, 1049, 1059, 1060, 1091 })
+            foreach (int id in new[] { 1003, 1035, 1038, 1040, 1042, 1047, 1049, 1059, 1060, 1091 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
         }
@@ -198,14 +198,17 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void RandomDrugScreensRefusesARunWithoutPatientsAndRunsOneOverThePatientsChosen()
+        public void RandomDrugScreensRefusesARunWithoutPatientsAndFlagsTheDaysItPicksForThePatientsChosen()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Rand", "Omly", "K-2004");
+            int other = Part041Patients.AddAndSelect(window, server, "Ray", "Ndom", "K-2026");
             messages.Clear();
+            DataTable picked = null;
             var run = When<RandomDrugScreens>(dialog =>
             {
                 Enter(Get<Control>(dialog, "dteStartDate"), "BindableValue", DateTime.Today);
                 Enter(Get<Control>(dialog, "dteEndDate"), "BindableValue", DateTime.Today.AddDays(14));
+                Get<NumericUpDown>(dialog, "nNUDNumberFlags").Value = 2;
                 Get<Control>(dialog, "nSTBFlagNote").Text = "Random screen";
                 Get<ComboBox>(dialog, "nSTCSeverity").SelectedIndex = 0;
                 Get<CheckedListBox>(dialog, "nclstFlagTypes").SetItemChecked(0, true);
@@ -215,12 +218,21 @@ namespace Solsalio.Tests
                 Assert.Contains(Get<SelectionFormCollection>(dialog, "AvailableCollection"), p => p.Key == patient.ToString());
                 Get<Button>(dialog, "btnAddAll").PerformClick();
                 Click(dialog, "btnOK_Click");
+                picked = Get<DataSet>(dialog, "dsPatientDates").Tables[0];
             });
             window.Open(window.Leaf("mnuRandomDrugScreens"));
             run.Check();
-            // the selection is the server's procedure (randomize_drug_screens_p): it ran, and the screen offered the labels
             Assert.Contains(messages, m => m.StartsWith("Drug screen labels?:"));
             Assert.DoesNotContain(messages, m => m.StartsWith("Dates out of order:"));
+            // two days of the range picked for each patient, each the patient's flag on its day
+            foreach (int chosen in new[] { patient, other })
+            {
+                var days = picked.Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r[0]) == chosen).Select(r => Convert.ToDateTime(r[1]).Date).ToList();
+                Assert.Equal(2, days.Count);
+                Assert.Equal(2, days.Distinct().Count(d => d >= DateTime.Today && d <= DateTime.Today.AddDays(14)));
+                window.Form.SetPatient(chosen);
+                Assert.Equal(days.OrderBy(d => d), Get<DataSet>(Open("mnuFlagPatient"), "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["flag_due_date"]).Date).OrderBy(d => d));
+            }
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Reflection;
 using Janus.Windows.Schedule;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
 using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Shared.TaskScheduler;
 using Xunit;
@@ -332,24 +333,63 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void RandomScheduledEventsOffersAPatientSavedAsAvailable()
+        public void RandomScheduledEventsGeneratesTheEventsAskedOnAPatientsClinicDaysAndReportsAPatientWithoutADoseSchedule()
         {
             using (var messages = AreaF.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
                 messages.Clear(); // what the window's setup showed (not this area's screens)
+                Part041Patients.AddAndSelect(window, server, "Noah", "Schedule", "R-5002");
                 int patient = Part041Patients.AddAndSelect(window, server, "Rand", "Dom", "R-5001");
-                Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection available = null;
+                // the patient's dose schedule as Dosing Information saves it: in clinic on Monday, Wednesday and Friday
+                var clinicDays = new DoseSchedule { iPatientID = patient, bMonday = true, bWednesday = true, bFriday = true };
+                System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.DoseInfoServiceWrapper.SaveDoseInfo(new DoseInfo { iPatientID = patient, oSchedule = clinicDays })).Wait();
+                var results = new Dictionary<string, List<string>>();
                 var shown = AreaF.When<RandomizeScheduledEvent>(dialog =>
                 {
                     // the filters' change lists the available patients again
                     AreaF.Call(dialog, "LoadAvailableGrid");
-                    available = AreaF.Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(dialog, "AvailableCollection");
+                    Assert.Contains(AreaF.Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(dialog, "AvailableCollection"), i => i.Key == patient.ToString());
+                    AreaF.Get<System.Windows.Forms.Button>(dialog, "btnAddAll").PerformClick();
+                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(dialog, "dteStartDate"), "BindableValue", DateTime.Today);
+                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(dialog, "dteEndDate"), "BindableValue", DateTime.Today.AddDays(27));
+                    AreaF.Get<NStandardCombo>(dialog, "cboEventType").SelectedValue = 2;
+                    AreaF.Get<System.Windows.Forms.Control>(dialog, "nSTBFlagNote").Text = "Random screen";
+                    AreaF.Get<NCheckedListBox>(dialog, "nclstFlagTypes").SetItemChecked(0, true);
+                    AreaF.Get<System.Windows.Forms.NumericUpDown>(dialog, "nudNumberOfEvents").Value = 3;
+                    AreaF.Get<System.Windows.Forms.RadioButton>(dialog, "rdoForDayInClinic").Checked = true;
+                    foreach (string day in new[] { "chkSunday", "chkMonday", "chkTuesday", "chkWednsday", "chkThursday", "chkFriday", "chkSaturday" })
+                        AreaF.Get<System.Windows.Forms.CheckBox>(dialog, day).Checked = true;
+                    var tree = AreaF.When<RanzomizeEventsResultsDisplay>(r =>
+                    {
+                        foreach (System.Windows.Forms.TreeNode node in AreaF.Get<System.Windows.Forms.TreeView>(r, "nTreeView1").Nodes)
+                            results[node.Text] = node.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToList();
+                    });
+                    AreaF.Get<System.Windows.Forms.Button>(dialog, "btnOK").PerformClick();
+                    tree.Check();
                 });
                 window.Open(window.Leaf("mnuRandomScheduledEvents"));
                 shown.Check();
-                Assert.Contains(available.Cast<Tortara.Framework.WebAPI.Core.Shared.SelectionFormItem>(), i => i.Key == patient.ToString());
+                messages.None();
+                Assert.Equal(new[] { "No Events Generated The patient has no dose schedule defined" }, results["R-5002"]);
+                // three distinct days of the range, each a day in clinic
+                Assert.Equal(3, results["R-5001"].Count);
+                var days = results["R-5001"].Select(DateTime.Parse).ToList();
+                Assert.Equal(3, days.Distinct().Count(d => d >= DateTime.Today && d <= DateTime.Today.AddDays(27)
+                    && new[] { DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday }.Contains(d.DayOfWeek)));
+
+                // each kept as the patient's scheduled event on its day, listed by Daily Activities, and as a flag the patient
+                // chosen there is shown
+                var notes = new List<string>();
+                var flags = AreaF.When<FlagMessages>(f => notes.AddRange(AreaF.Get<Tortara.Framework.WebAPI.Shared.FlagMessageCollection>(f, "flagMessagesCollection").Select(m => m.FlagNotes)));
+                var daily = (DailyActivities)window.Open(window.Leaf("mnuDailyActivities"));
+                AreaF.Get<System.Windows.Forms.TabControl>(daily, "tabDetails").SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(daily, "tabScheduledEvents");
+                AreaF.Click(daily, "tabDetails_Click");
+                var events = (DataTable)AreaF.Get<Xceed.Grid.GridControl>(daily, "grdScheduledEvents").DataSource;
+                Assert.Equal(days.OrderBy(d => d), events.Rows.Cast<DataRow>().Where(r => (string)r["comment_text"] == "Random screen").Select(r => Convert.ToDateTime(r["start_due_datetime"]).Date).OrderBy(d => d));
+                flags.Check();
+                Assert.Equal(new[] { "Random screen", "Random screen", "Random screen" }, notes);
                 messages.None();
             }
         }
