@@ -28,6 +28,12 @@ namespace Solsalio.ServerStandIn
                 case "next_rx_number_p":
                     answer.Tables[0].Rows.Add(NextRxNumber(store));
                     return answer;
+                case "randomize_drug_screens_p":
+                    return RandomDrugScreens(store, values, answer);
+                case "random_events_prep_retrieve_p":
+                    return PreparationDays(store, values, answer);
+                case "randomize_event_batch_save_events_p":
+                    return RandomEvents(store, values, answer);
                 default:
                     return answer;
             }
