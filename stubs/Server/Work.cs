@@ -17,6 +17,8 @@ namespace Solsalio.ServerStandIn
         {
             switch (procedure.ToLowerInvariant())
             {
+                case "other_meds_history_paging_retrieve_p":
+                    return OtherMedsHistory(store, values, answer);
                 default:
                     return answer;
             }
@@ -28,6 +30,12 @@ namespace Solsalio.ServerStandIn
         {
             switch ((route.Controller + "/" + route.Action).ToLowerInvariant())
             {
+                case "titratedetoxorder/titrateretrieve":
+                    return FixedSchedule(reply);
+                case "titratedetoxorder/filltitratedetoxdtlordercollectionfromtemplate":
+                    return TemplateSchedule(store, query);
+                case "cows/savepatientcows":
+                    return CowsSeverity(store, reply);
                 default:
                     return reply;
             }

@@ -152,7 +152,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void ACowsAssessmentSavedIsListedForThePatient()
+        public void ACowsAssessmentSavedIsListedForThePatientWithItsWithdrawalSeverity()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Cora", "Cows", "K-2003");
             // no menu names COWS: the program opens it (from digital signing) as the menu handler opens a screen
@@ -171,6 +171,8 @@ namespace Solsalio.Tests
             Assert.Equal(1, saved.ReasonId);
             Assert.Equal(11, saved.COWS.Count);
             Assert.Equal(saved.COWS.Sum(c => c.Score), saved.ScoreTotal);
+            // its score, 13 (1 on ten items, 3 on the last), reads the withdrawal severity of its band
+            Assert.Equal("Moderate", saved.WithdrawalSeverity);
         }
 
         [Fact]

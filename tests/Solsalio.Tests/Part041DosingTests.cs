@@ -36,7 +36,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1037 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -240,45 +240,57 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void ATitrateDetoxTemplateSavedIsListedAndOfferedForAPatientAtItsStartingDose()
+        public void ATitrateDetoxTemplateSavedIsListedAndOfferedForAPatientAtItsStartingDoseAndMakesItsSchedule()
         {
             Part041Patients.AddAndSelect(window, server, "Tia", "Taper", "C-1011");
             Control screen = Open("mnuTitrateDetoxTemplates");
             inDialog["TitrateDetoxTemplateCreation"] = dialog =>
             {
-                Get<Control>(dialog, "txtTemplateName").Text = "Slow taper";
+                Get<Control>(dialog, "txtTemplateName").Text = "Step up";
                 Pick(dialog, "cboDoseType", "Liquid");
                 Get<Button>(dialog, "btnOK").PerformClick();
             };
             Click(screen, "btnAddEditTemplate");
-            Pick(screen, "cboTitrateUpDownType", "Administrative Detox");
+            Pick(screen, "cboTitrateUpDownType", "Titrate Up");
             Get<RadioButton>(screen, "radFixedAmount").Checked = true;
             Get<Control>(screen, "txtStartingDose1").Text = "60";
-            Get<Control>(screen, "txtFChangeBy1").Text = "5";
-            Get<Control>(screen, "txtStop1").Text = "40";
-            Get<Control>(screen, "txtApplyChanges").Text = "3";
-            inDialog["SelectOption"] = dialog =>
+            // two series: 60 up by 5 every 3 days to 70 (a new series generated), then by 2 every 2 days to 74 (finished)
+            foreach (var (by, stop, every, option) in new[] { ("5", "70", "3", "optOption1"), ("2", "74", "2", "optOption3") })
             {
-                Get<RadioButton>(dialog, "optOption3").Checked = true;  // finished
-                Get<Button>(dialog, "btnOK").PerformClick();
-            };
-            Click(screen, "btnGenerate");
+                Get<Control>(screen, "txtFChangeBy1").Text = by;
+                Get<Control>(screen, "txtStop1").Text = stop;
+                Get<Control>(screen, "txtApplyChanges").Text = every;
+                inDialog["SelectOption"] = dialog =>
+                {
+                    Get<RadioButton>(dialog, option).Checked = true;
+                    Get<Button>(dialog, "btnOK").PerformClick();
+                };
+                Click(screen, "btnGenerate");
+            }
             Click(screen, "btnSaveSchedule");
             Assert.Contains(messages, m => m.StartsWith("Template Saved:"));
 
             screen = Open("mnuTitrateDetoxTemplates");
             ComboBox templates = Get<ComboBox>(screen, "cboTitrateDetoxTemplate");
-            Assert.Contains("Slow taper", Enumerable.Range(0, templates.Items.Count).Select(i => templates.GetItemText(templates.Items[i])));
+            Assert.Contains("Step up", Enumerable.Range(0, templates.Items.Count).Select(i => templates.GetItemText(templates.Items[i])));
 
             // a patient whose dose is the template's starting dose is offered it on Titrate/Detox Order
             EnterDoseInformation(60);
             screen = Open("mnuTitrateDetox");
             templates = Get<ComboBox>(screen, "cboTitrateDetoxTemplate");
-            Assert.Equal("Slow taper", templates.GetItemText(templates.Items.Cast<object>().Single()));
+            Assert.Equal("Step up", templates.GetItemText(templates.Items.Cast<object>().Single()));
+            // chosen, from the start date asked: the template's changes from that day
+            inDialog["BaseDateSelectionForm"] = dialog =>
+            {
+                SetDate(dialog, "dteCalendar", DateTime.Today.AddDays(2));
+                Get<Button>(dialog, "btnOK").PerformClick();
+            };
+            templates.SelectedIndex = 0;
+            Assert.Equal(new[] { (2, "65"), (5, "70"), (7, "72"), (9, "74") }.Select(c => Tuple.Create(DateTime.Today.AddDays(c.Item1), c.Item2)), Schedule(screen));
         }
 
         [Fact]
-        public void ATitrateDetoxScheduleGeneratedAndSavedIsListedOnReopeningAndInOrderHistory()
+        public void ATitrateDetoxScheduleGeneratedAndSavedIsListedOnReopeningAndInOrderHistoryAndAFixedOneReadsItsSteps()
         {
             Part041Patients.AddAndSelect(window, server, "Tom", "Titrate", "C-1014");
             EnterDoseInformation(80);
@@ -333,6 +345,21 @@ namespace Solsalio.Tests
             Assert.Contains(messages, m => m.Contains("The Titrate/Detox Schedule has been deleted."));
             Assert.Empty(Schedule(Open("mnuTitrateDetox")));
             Assert.Equal(new[] { "Cravings" }, Get<DataSet>(Open("mnuOrderHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => r["reason"]));
+
+            // a fixed schedule saved in its place (80 up by 3 every 4 days to 89, amounts), closed and opened again: its steps as saved
+            screen = Open("mnuTitrateDetox");
+            Pick(screen, "cboTitrateUpDownType", "Titrate Up");
+            Get<RadioButton>(screen, "radFixedAmount").Checked = true;
+            foreach (var (box, text) in new[] { ("txtStartingDose1", "80"), ("txtFChangeBy1", "3"), ("txtStop1", "89"), ("txtApplyChanges", "4"), ("txtReason", "Step up") })
+                Get<Control>(screen, box).Text = text;
+            SetDate(screen, "dteFixedScheduleStart", DateTime.Today.AddDays(1));
+            Click(screen, "btnGenerate");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            Click(screen, "btnSaveSchedule");
+            Click(screen, "btnClose");
+            screen = Open("mnuTitrateDetox");
+            Assert.Equal(new[] { "3", "89", "4" }, new[] { "txtFChangeBy1", "txtStop1", "txtApplyChanges" }.Select(box => Get<Control>(screen, box).Text));
+            Assert.True(Get<RadioButton>(screen, "radFixedAmount").Checked);
         }
 
         /// <summary>The change dates and first doses Titrate/Detox's schedule grid lists.</summary>
@@ -421,7 +448,7 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void APatientCheckedInIsListedInTheDosingQueueAndOpenedFromItOnDosePatient()
+        public void APatientCheckedInIsListedInTheDosingQueueOpenedFromItOnDosePatientAndDosedWithAnOtherMedicationListedInItsHistory()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Quinn", "Queue", "C-1006");
             // Check-In and Dose Patient show the patient's gender, modality and height, as Patient Profile saves them
@@ -430,7 +457,10 @@ namespace Solsalio.Tests
             info.ModalityID = 1;
             info.Height = "";
             Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
-            EnterDoseInformation(45);
+            // the clinic tracks other medications (its TrackOtherMeds preference), the patient's among them
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "TrackOtherMeds").PreferenceValue = "True";
+            EnterDoseInformation(45, trackOtherMeds: true);
+            AddOtherMedication();
             Control screen = Open("mnuCheckInScreen");
             Get<ToolStripButton>(screen, "tsbtnCheckIn").PerformClick();
             Pump(300);
@@ -443,13 +473,41 @@ namespace Solsalio.Tests
             screen.GetType().GetMethod("loadPatientFromQueue", Any).Invoke(screen, null);
             Pump(500);
             Assert.Equal(patient, window.Form.CurrentPatientID);
-            Assert.Contains(window.Form.dwManager.Documents.Cast<object>(), d => ((ActiproSoftware.DockableWindow.DWDocumentWindow)d).Child is DosePatientRx);
+            screen = window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>().Single();
+
+            // dosed with its other medication, listed to dispense and ticked: Other Medication History lists it
+            int listed = 0;
+            inDialog["DispenseOtherMeds"] = dialog =>
+            {
+                var rows = Get<Xceed.Grid.GridControl>(dialog, "grdOtherMedications").DataRows.Cast<Xceed.Grid.DataRow>().ToList();
+                listed = rows.Count;
+                rows.ForEach(r => r.Cells["dispense"].Value = true);
+                Get<Button>(dialog, listed > 0 ? "btnDispense" : "btnSkip").PerformClick();
+            };
+            Click(screen, "btnDose");
+            Assert.Equal(1, listed);
+            DataRow given = Get<DataSet>(Open("mnuOtherMedicationHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(given["dosed_date"]).Date);
+            Assert.Equal(new[] { "Clonidine", "Tablet", "2" }, new[] { "drug_type_desc", "dose_type_desc", "units" }.Select(c => Convert.ToString(given[c])));
         }
 
         [Fact]
         public void AnOtherMedicationAddedIsShownAgainOnOtherMedicationInformation()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Olga", "Other", "C-1008");
+            AddOtherMedication();
+
+            Control screen = Open("mnuOtherMedicationInformation");
+            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
+            Assert.Equal("Clonidine", row["drug_type_description"]);
+            Assert.Equal("2", Convert.ToString(row["units"]));
+            Assert.Equal("With food", row["directions"]);
+        }
+
+        /// <summary>Clonidine, 2 tablets every 12 days with food, added for the patient on Other Medication Information.</summary>
+        private void AddOtherMedication()
+        {
             Control screen = Open("mnuOtherMedicationInformation");
             Click(screen, "btnNew");
             Pick(screen, "cboDrugType", "Clonidine");
@@ -458,13 +516,6 @@ namespace Solsalio.Tests
             Get<Control>(screen, "txtFrequency").Text = "12";
             Get<Control>(screen, "txtDirections").Text = "With food";
             Click(screen, "btnSave");
-
-            screen = Open("mnuOtherMedicationInformation");
-            DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
-            Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
-            Assert.Equal("Clonidine", row["drug_type_description"]);
-            Assert.Equal("2", Convert.ToString(row["units"]));
-            Assert.Equal("With food", row["directions"]);
         }
 
         [Fact]
@@ -511,8 +562,9 @@ namespace Solsalio.Tests
                 Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["guest_dose_start"]).Date).OrderBy(d => d));
         }
 
-        /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40, the doctor given.</summary>
-        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed")
+        /// <summary>Dosing Information as a user fills it for a new patient: Methadone liquid, daily, intake 40, the doctor given,
+        /// other medications tracked or not.</summary>
+        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed", bool trackOtherMeds = false)
         {
             Control screen = Open("mnuDosingInformation");
             Pick(screen, "cboDrugType", "Methadone");
@@ -527,6 +579,7 @@ namespace Solsalio.Tests
             Get<Control>(screen, "txtDose1").Text = dose.ToString();
             Pick(screen, "cboRxDoctor", doctor);
             Get<Control>(screen, "txtRxNum").Text = "RX-" + dose;
+            Get<CheckBox>(screen, "chkTrackOtherMeds").Checked = trackOtherMeds;
             Click(screen, "btnSave");
             Assert.Contains(messages, m => m.Contains("Dose Information Saved Successfully"));
             CloseScreens();
