@@ -34,6 +34,8 @@ namespace Solsalio.ServerStandIn
                     return PreparationDays(store, values, answer);
                 case "randomize_event_batch_save_events_p":
                     return RandomEvents(store, values, answer);
+                case "other_meds_history_paging_retrieve_p":
+                    return OtherMedsHistory(store, values, answer);
                 default:
                     return answer;
             }
@@ -47,6 +49,12 @@ namespace Solsalio.ServerStandIn
             {
                 case "dose/getdose":
                     return ReturnDate(store, reply);
+                case "titratedetoxorder/titrateretrieve":
+                    return FixedSchedule(reply);
+                case "titratedetoxorder/filltitratedetoxdtlordercollectionfromtemplate":
+                    return TemplateSchedule(store, query);
+                case "cows/savepatientcows":
+                    return CowsSeverity(store, reply);
                 default:
                     return reply;
             }
