@@ -56,8 +56,8 @@ namespace Solsalio.Client
                         // and the general catch below wraps that as a TortaraException.
                         titrateorder.sNextProcessingDate = this.titrateorder.titrateDetoxDtlOrderCollection[0].dteChangeDate.ToShortDateString();
 
-                        // Tapering types store no change-by data, so their misc info stays empty.
-                        if (CheckTitrateType(orderType) != (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateDown)
+                        // Custom types (up and down) store no change-by data, so their misc info stays empty.
+                        if (CheckTitrateType(orderType) != (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuCustom)
                         {
                             // Blank boxes are written back as "0" so each of the ten fields always
                             // has a value and the positions in sMiscInfo never shift. This also

@@ -388,11 +388,11 @@ namespace Solsalio.Tests
             Assert.Empty(Schedule(Open("mnuTitrateDetox")));
             Assert.Equal(new[] { "Cravings" }, Get<DataSet>(Open("mnuOrderHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => r["reason"]));
 
-            // a fixed schedule saved in its place (80 up by 3 every 4 days to 89, amounts), closed and opened again: its steps as saved
+            // a fixed detox saved in its place (80 down by 3 every 4 days to 71, amounts), closed and opened again: its steps as saved
             screen = Open("mnuTitrateDetox");
-            Pick(screen, "cboTitrateUpDownType", "Titrate Up");
+            Pick(screen, "cboTitrateUpDownType", "Financial Detox");
             Get<RadioButton>(screen, "radFixedAmount").Checked = true;
-            foreach (var (box, text) in new[] { ("txtStartingDose1", "80"), ("txtFChangeBy1", "3"), ("txtStop1", "89"), ("txtApplyChanges", "4"), ("txtReason", "Step up") })
+            foreach (var (box, text) in new[] { ("txtStartingDose1", "80"), ("txtFChangeBy1", "3"), ("txtStop1", "71"), ("txtApplyChanges", "4"), ("txtReason", "Step down") })
                 Get<Control>(screen, box).Text = text;
             SetDate(screen, "dteFixedScheduleStart", DateTime.Today.AddDays(1));
             Click(screen, "btnGenerate");
@@ -400,7 +400,7 @@ namespace Solsalio.Tests
             Click(screen, "btnSaveSchedule");
             Click(screen, "btnClose");
             screen = Open("mnuTitrateDetox");
-            Assert.Equal(new[] { "3", "89", "4" }, new[] { "txtFChangeBy1", "txtStop1", "txtApplyChanges" }.Select(box => Get<Control>(screen, box).Text));
+            Assert.Equal(new[] { "3", "71", "4" }, new[] { "txtFChangeBy1", "txtStop1", "txtApplyChanges" }.Select(box => Get<Control>(screen, box).Text));
             Assert.True(Get<RadioButton>(screen, "radFixedAmount").Checked);
         }
 
