@@ -27,8 +27,9 @@ namespace Tortara.Framework.WebAPI.Shared
         enum PropertyAccessLevel { HasVariableProperties }
 
         /// <summary>
-        /// Item type of a header node, e.g. the page case notes are signed on.
+        /// Item type of a header node, e.g. the page case notes are signed on: a treatment plan's Case Notes and
+        /// Review Notes headers, which Treatment Plans reads as its notes' header node.
         /// </summary>
-        enum SpecificDataType { CaseNoteSignPage }
+        enum SpecificDataType { CaseNoteSignPage = (int)CommonEnumerators.TxPlanNodeTypes.nodeDummyHeader }
     }
 }

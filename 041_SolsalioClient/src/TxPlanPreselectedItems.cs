@@ -730,7 +730,12 @@ namespace Solsalio.Client
 				// so the saved text carries the doubled quotes.
 				txtItemText.Text = txtItemText.Text.ToString().Replace("'", "''"); 
 
+				// Suppresses the level combo's change handler while the base saves, as while New creates the row: the
+				// save's reload takes out the new row currentRowView names and rebinds the grid, which moves to its first
+				// row; the combo shows that row's level before the position handler changes currentRowView.
+				bIsLoading = true;
 				base.btnSave_Click(sender, e);
+				bIsLoading = false;
 				
 				// The base save sets requiredFieldIsNull when validation fails. The grid is only
 				// reloaded after a save that actually went through, so the user's unsaved edits

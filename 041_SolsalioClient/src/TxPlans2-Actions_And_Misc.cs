@@ -221,6 +221,10 @@ namespace Solsalio.Client
             string METHOD_NAME = "btnEnter_Click";
             try
             {
+                // The button takes the focus first, as a click on it does: pressed without it (as by its key) with the
+                // focus in a detail field, the reload below clears the tab holding the focus, and Mono's tab control
+                // then gives itself the focus and reads a page of its emptied list.
+                this.btnEnter.Focus();
                 // When SaveData returns false, the screen stays in its current mode with its
                 // controls unchanged, so the entries can be corrected.
                 if (this.SaveData())

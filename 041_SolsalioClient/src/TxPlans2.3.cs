@@ -690,6 +690,11 @@ namespace Solsalio.Client
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboOutcomeStatus, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanOutcomeStatuses);
                 // the plan report's definition (report 31), by whose id the detailed plan's print reads its parameters
                 _txPlanReportDefinition = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.ReportingServiceWrapper.GetReportDefinition(MainSDIForm.Server, 31)).Result;
+                // a plan's case notes and reviews are added and edited in Case Notes (its security object, 155, as Add Case Note
+                // opens it), by its rights
+                var rights = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection;
+                mbCaseNotesAddPermission = rights.HasAddPermission(Tortara.Framework.Remote.Shared.SecuritySubSystems.SubSystem.Counseling, 155);
+                mbCaseNotesEditPermission = rights.HasEditPermission(Tortara.Framework.Remote.Shared.SecuritySubSystems.SubSystem.Counseling, 155);
                 ChangeLabels();
                 // the screen opens browsing (its Mode's first member is Add): a node chosen shows its details
                 CurrentMode = Mode.enuBrowseMode;

@@ -17,6 +17,12 @@ namespace Solsalio.ServerStandIn
         {
             switch (procedure.ToLowerInvariant())
             {
+                case "tx_get_active_tx_plan_id_p":
+                    return ActiveTxPlanId(store, values, answer);
+                case "common_combo_retrieve_p":
+                    return NewTxPlanViews(store, values, answer);
+                case "tx_copy_tx_plan_p":
+                    return CopyTxPlan(store, values, answer);
                 default:
                     return answer;
             }
@@ -28,6 +34,8 @@ namespace Solsalio.ServerStandIn
         {
             switch ((route.Controller + "/" + route.Action).ToLowerInvariant())
             {
+                case "txplan/activatetxplan":
+                    return ActivateTxPlan(store, posted, reply);
                 default:
                     return reply;
             }

@@ -29,12 +29,13 @@ namespace Solsalio.Tests
             server.SetUpsellPaid(1053);
         }
 
-        /// <summary>Adds a plan as Add Plan does: the New Treatment Plan dialog, named and created.</summary>
-        private static void AddPlan(TxPlans2 plans, string name)
+        /// <summary>Adds a plan as Add Plan does: the New Treatment Plan dialog, named (what to copy chosen) and created.</summary>
+        private static void AddPlan(TxPlans2 plans, string name, System.Action<NewTreatmentPlan> copy = null)
         {
             var created = AreaF.When<NewTreatmentPlan>(dialog =>
             {
                 AreaF.Get<Control>(dialog, "txtName").Text = name;
+                copy?.Invoke(dialog);
                 AreaF.Click(dialog, "btnCreate_Click");
             });
             AreaF.Click(plans, "btnAddHighlighted_Click");
@@ -186,9 +187,15 @@ namespace Solsalio.Tests
                 AreaF.Get<Control>(plans, "txtOutcomeText").Text = "Sleeps through the night";
                 Choose(plans, "cboOutcomeStatus", "Met");
                 Button(plans, "btnEnter").PerformClick();
-                // the problem chosen again shows its type
+                // the problem chosen again shows its type; Edit Problem, a severity chosen with the focus in its list and Save
+                // pressed as its key does (the focus left there): the problem's tab shows again
                 tree.SelectedNode = problem;
                 Assert.Equal("Insomnia", AreaF.Get<ComboBox>(plans, "cboProblemType").Text);
+                Button(plans, "btnEditHighlighted").PerformClick();
+                AreaF.Get<ComboBox>(plans, "cboSeverity").Focus();
+                Choose(plans, "cboSeverity", "Moderate");
+                Button(plans, "btnEnter").PerformClick();
+                Assert.Equal(new[] { "tabProblem" }, AreaF.Get<TabControl>(plans, "tabDetails").TabPages.Cast<TabPage>().Select(t => t.Name));
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
@@ -203,7 +210,38 @@ namespace Solsalio.Tests
                 // the goal chosen shows its type, term and duration
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Problem : Insomnia").Nodes.Cast<TreeNode>().Single(n => n.Text == "Goal : Sleeps seven hours");
                 Assert.Equal(new[] { "Sleeps seven hours", "Short Term", "90" }, new[] { "cboGoalType", "cboTerm", "cboDuration" }.Select(c => AreaF.Get<ComboBox>(plans, c).Text));
-                Assert.Equal(new[] { "Activate?: This will activate the Treatment Plan for this Patient. Any existing Active Treatment Plans will be deactivated in the Process. Would you like to do this now?" }, dialogs.Shown);
+                // the plan's Case Notes chosen: no box, its Add Case Note offered
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Case Notes");
+                Assert.True(Button(plans, "btnAddHighlighted").Enabled);
+                Assert.Equal("&Add Case Note", Button(plans, "btnAddHighlighted").Text);
+                window.Form.dwManager.ActiveDocument.Hide();
+
+                // Add Plan copying the active plan's problem, the new plan activated: reopened, the first is inactive and
+                // the new one active with the problem and its goal
+                plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
+                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                AddPlan(plans, "Sleep plan, second", dialog =>
+                {
+                    AreaF.Get<CheckBox>(dialog, "chkCopyFrom").Checked = true;
+                    AreaF.Get<RadioButton>(dialog, "optActivePlan").Checked = true;
+                    AreaF.Get<ComboBox>(dialog, "cboTxPlanType").SelectedValue = 1;
+                    var problems = AreaF.Get<CheckedListBox>(dialog, "lstProblems");
+                    problems.SetItemChecked(problems.FindStringExact("Insomnia"), true);
+                });
+                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("Treatment Plan (Sleep plan, second)"));
+                Button(plans, "btnAddChild2").PerformClick();
+                window.Form.dwManager.ActiveDocument.Hide();
+                plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
+                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                foreach (TreeNode node in tree.Nodes)
+                    AreaF.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(node));
+                TxPlan second = Listed(plans).Single(p => p.Plan_Description == "Sleep plan, second");
+                TxPlanProblem copied = second.Problems.Cast<TxPlanProblem>().Single();
+                Assert.Equal(new object[] { 0, 1, "Insomnia", "Sleeps seven hours" }, new object[] { Listed(plans).Single(p => p.Plan_Description == "Sleep and shift-work plan").Status_Id,
+                    second.Status_Id, copied.Problem_Description, copied.Goals.Cast<TxPlanGoal>().Single().Goal_Description });
+                Assert.Equal(Enumerable.Repeat("Activate?: This will activate the Treatment Plan for this Patient. Any existing Active Treatment Plans will be deactivated in the Process. Would you like to do this now?", 2), dialogs.Shown);
             }
         }
 
@@ -245,18 +283,19 @@ namespace Solsalio.Tests
                 var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
                 messages.None();
                 // a problem, a goal related to it, a method and an outcome related to the goal, an intervention at the
-                // goals' level related to the goal: each kind chosen, New, its text (and level), its related item checked, Save
-                string[] texts = { "Opioid use disorder", "Stay abstinent", "Weekly counseling", "Negative screens", "Relapse plan" };
-                int[] levels = { 2, 3, 4, 5, 3 }, parents = { -1, 0, 1, 1, 1 };
-                var ids = new int[5];
+                // goals' level related to the goal and a second at the problems' level related to the problem: each kind
+                // chosen, New, its text (and level), its related item checked, Save
+                string[] texts = { "Opioid use disorder", "Stay abstinent", "Weekly counseling", "Negative screens", "Relapse plan", "Pain diary" };
+                int[] kinds = { 0, 1, 2, 3, 4, 4 }, levels = { 2, 3, 4, 5, 3, 2 }, parents = { -1, 0, 1, 1, 1, 0 };
+                var ids = new int[6];
                 var kind = AreaF.Get<ComboBox>(items, "cboTxPlanItem");
                 var related = AreaF.Get<CheckedListBox>(items, "chklstRelatedItems");
-                for (int k = 0; k < 5; k++)
+                for (int k = 0; k < 6; k++)
                 {
-                    kind.SelectedIndex = k;
+                    kind.SelectedIndex = kinds[k];
                     AreaF.Click(items, "btnNew_Click");
-                    if (k == 4)
-                        AreaF.Get<ComboBox>(items, "cboInterventionLevel").SelectedValue = 3; // Goals
+                    if (kinds[k] == 4)
+                        AreaF.Get<ComboBox>(items, "cboInterventionLevel").SelectedValue = levels[k];
                     AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", texts[k]);
                     if (k > 0)
                         related.SetItemChecked(related.FindStringExact(texts[parents[k]]), true);
@@ -268,12 +307,12 @@ namespace Solsalio.Tests
                 window.Form.dwManager.ActiveDocument.Hide();
                 items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
                 kind = AreaF.Get<ComboBox>(items, "cboTxPlanItem");
-                for (int k = 0; k < 5; k++)
+                for (int k = 0; k < 6; k++)
                 {
-                    kind.SelectedIndex = k;
+                    kind.SelectedIndex = kinds[k];
                     var listed = AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().ToList();
                     // each kind lists its own items only (item type = the kind), with its level and related item
-                    Assert.All(listed, r => Assert.Equal(k, r["item_type_id"]));
+                    Assert.All(listed, r => Assert.Equal(kinds[k], r["item_type_id"]));
                     Assert.Contains(listed, r => r["item_text"].Equals(texts[k]) && r["level"].Equals(levels[k])
                         && r["related_item_ids"].ToString() == (k > 0 ? ids[parents[k]] + "," : ""));
                 }
