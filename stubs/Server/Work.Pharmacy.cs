@@ -45,8 +45,6 @@ namespace Solsalio.ServerStandIn
             return answer;
         }
 
-        static string Sent(IDictionary<string, object> values, string name) => values.TryGetValue(name, out object value) ? Convert.ToString(value) : "";
-
         /// <summary>next_rx_number_p (Dosing Information's Next Rx#; the prescriptions made here): the next number after the highest
         /// one of digits kept.</summary>
         static long NextRxNumber(Store store) => store.Find("PrescriptionInfo", new Dictionary<string, string>())

@@ -3,6 +3,7 @@
 // server's part of their call: each is named here by its procedure (lower case) or its route ("controller/action", lower
 // case), and its work stands in the file of its area (Work.<Area>.cs), as methods of this class. Each runs after the
 // stand-in kept what the call changes and read what it answers, and gives the answer sent.
+using System;
 using System.Collections.Generic;
 using System.Data;
 using Newtonsoft.Json.Linq;
@@ -36,6 +37,12 @@ namespace Solsalio.ServerStandIn
                     return RandomEvents(store, values, answer);
                 case "other_meds_history_paging_retrieve_p":
                     return OtherMedsHistory(store, values, answer);
+                case "tx_get_active_tx_plan_id_p":
+                    return ActiveTxPlanId(store, values, answer);
+                case "common_combo_retrieve_p":
+                    return NewTxPlanViews(store, values, answer);
+                case "tx_copy_tx_plan_p":
+                    return CopyTxPlan(store, values, answer);
                 default:
                     return answer;
             }
@@ -55,9 +62,14 @@ namespace Solsalio.ServerStandIn
                     return TemplateSchedule(store, query);
                 case "cows/savepatientcows":
                     return CowsSeverity(store, reply);
+                case "txplan/activatetxplan":
+                    return ActivateTxPlan(store, posted, reply);
                 default:
                     return reply;
             }
         }
+
+        /// <summary>A procedure's value sent under a name, as text ("" when none is sent).</summary>
+        static string Sent(IDictionary<string, object> values, string name) => values.TryGetValue(name, out object value) ? Convert.ToString(value) : "";
     }
 }
