@@ -87,14 +87,18 @@ namespace Solsalio.ServerStandIn
             return set;
         }
 
-        /// <summary>tx_copy_tx_plan_p, after the stand-in kept the new plan: the problems ticked (@problem_ids) of the plan it is
-        /// copied from, with their items, kept again under the new plan.</summary>
+        /// <summary>tx_copy_tx_plan_p, after the stand-in kept the new plan: a template active; the problems ticked (@problem_ids) of
+        /// the plan it is copied from, with their items, kept again under the new plan.</summary>
         static DataSet CopyTxPlan(Store store, IDictionary<string, object> values, DataSet answer)
         {
             List<JObject> plans = Plans(store);
             JObject copied = plans.LastOrDefault(p => Is(p, "Plan_Description", Sent(values, "plan_desc")) && Is(p, "Patient_Id", Sent(values, "patient_id")));
             JObject from = plans.FirstOrDefault(p => Is(p, "ID", Sent(values, "tx_plan_id_to_copy_from")));
             string[] ticked = Sent(values, "problem_ids").Split(',', StringSplitOptions.RemoveEmptyEntries);
+            // a template is kept active, as the screen's own add keeps a new plan (TxPlans2.7.cs): it has no activation, and an
+            // inactive plan is offered nothing to add
+            if (copied != null && IsTemplate(copied))
+                store.Keep("TxPlan", new JObject { ["ID"] = copied["ID"], ["Status_Id"] = 1 }, true);
             if (copied != null && from != null)
                 foreach (JObject problem in (from["Problems"] as JArray ?? new JArray()).Children<JObject>().Where(p => ticked.Contains(Convert.ToString(p["ID"]))))
                     CopyPlanItem(store, "TxPlanProblem", problem, "Tx_Plan_Id", copied["ID"]);

@@ -64,6 +64,8 @@ namespace Solsalio.Tests
                 Assert.Contains(Listed(plans), p => p.Plan_Description == "Opioid use template" && p.Template && p.Patient_Id == 0);
                 var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Treatment Plan (Opioid use template)");
+                // a template is given its problems
+                Assert.True(Button(plans, "btnAddChild1").Enabled);
                 // its Print: the template report (128), with no choice of the patient plan's reports asked
                 string sent = Part041Printer.Sent(window, server.Url, Button(plans, "btnPrint").PerformClick);
                 Assert.Contains("/Solsalio Reports/Treatment Plan Template", sent);
