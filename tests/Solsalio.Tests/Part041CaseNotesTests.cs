@@ -74,8 +74,9 @@ namespace Solsalio.Tests
 
                 templates.RefreshScreen();
                 var listed = ((BindingSource)AreaF.Get<BindingSource>(templates, "bs")).Cast<AdvancedCaseNoteTemplate>().ToList();
-                Assert.Equal(new[] { "Individual Session", "Group Session" }, listed.Select(t => t.Description));
-                Assert.Equal(new[] { false, true }, listed.Select(t => t.GroupNote));
+                // after the seed's review note template, which review notes take
+                Assert.Equal(new[] { "Treatment Plan Review", "Individual Session", "Group Session" }, listed.Select(t => t.Description));
+                Assert.Equal(new[] { false, false, true }, listed.Select(t => t.GroupNote));
 
                 // a note from the first template, for a patient: an empty one is refused by the screen, a
                 // written one is saved, listed and reopened

@@ -216,6 +216,10 @@ namespace Solsalio.Tests
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Case Notes");
                 Assert.True(Button(plans, "btnAddHighlighted").Enabled);
                 Assert.Equal("&Add Case Note", Button(plans, "btnAddHighlighted").Text);
+                // pressed: Case Notes opens on a new review note (no box)
+                Button(plans, "btnAddHighlighted").PerformClick();
+                Assert.Equal("Treatment Plan Review", AreaF.Get<Control>((Control)window.Form.dwManager.ActiveDocument.Child, "lblTemplateDesc").Text);
+                window.Form.dwManager.ActiveDocument.Hide();
                 window.Form.dwManager.ActiveDocument.Hide();
 
                 // Add Plan copying the active plan's problem, the new plan activated: reopened, the first is inactive and
