@@ -5,8 +5,9 @@
 // kept as Rx Information keeps one (PrescriptionInfo), for each patient whose dose information is of the drug type sent: the
 // next number after the highest one of digits kept, the first date as its start, the last as its end and expiry, and as its
 // units the doses of those dates the patient takes home (the days its dose schedule does not mark as dosing days), or, for all
-// patients (the window dose included) and a fixed length run, a dose a day. A patient with no units is given none. Dosing
-// Information's Next Rx# (next_rx_number_p) answers that next number.
+// patients (the window dose included) and a fixed length run, a dose a day. A patient with no units is given none. Delete All
+// (rx_delete_prescriptions_by_date(s)_p) removes the prescriptions starting on the dates sent. Dosing Information's Next Rx#
+// (next_rx_number_p) answers that next number.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -49,6 +50,17 @@ namespace Solsalio.ServerStandIn
         /// one of digits kept.</summary>
         static long NextRxNumber(Store store) => store.Find("PrescriptionInfo", new Dictionary<string, string>())
             .Select(p => long.TryParse((string)p["sRxNumber"], out long n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+
+        /// <summary>rx_delete_prescriptions_by_dates_p (start, end) and rx_delete_prescriptions_by_date_p (start): the
+        /// prescriptions whose start date is on those days or between them removed.</summary>
+        static DataSet DeletePrescriptions(Store store, IDictionary<string, object> values, DataSet answer)
+        {
+            DateTime from = Day(values["start_date"]), to = values.ContainsKey("end_date") ? Day(values["end_date"]) : from;
+            foreach (JObject prescription in store.Find("PrescriptionInfo", new Dictionary<string, string>())
+                .Where(p => ((DateTime?)p["sStartDate"])?.Date >= from && ((DateTime?)p["sStartDate"])?.Date <= to))
+                store.Remove("PrescriptionInfo", prescription, new Dictionary<string, string>());
+            return answer;
+        }
 
         static void Prescribe(Store store, DateTime from, DateTime to, IDictionary<string, object> values, bool everyDay)
         {

@@ -26,6 +26,9 @@ namespace Solsalio.ServerStandIn
                     return CreateRxNumbers(store, values, answer);
                 case "generate_fixed_length_prescriptions_p":
                     return GenerateFixedLengthPrescriptions(store, values, answer);
+                case "rx_delete_prescriptions_by_dates_p":
+                case "rx_delete_prescriptions_by_date_p":
+                    return DeletePrescriptions(store, values, answer);
                 case "next_rx_number_p":
                     answer.Tables[0].Rows.Add(NextRxNumber(store));
                     return answer;

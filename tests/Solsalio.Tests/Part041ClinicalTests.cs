@@ -320,7 +320,7 @@ namespace Solsalio.Tests
             messages.Clear();
             ComboBox drug = Get<ComboBox>(screen, "cboDrugType");
             drug.SelectedIndex = Enumerable.Range(0, drug.Items.Count).Single(i => drug.GetItemText(drug.Items[i]) == "Methadone");
-            // the prescription numbers are made by the server's procedures (common_create_rx_numbers_p): the stand-in makes none
+            // no patient doses on Methadone: no prescription is made
             Click(screen, "btnGenerateNew_Click");
             messages.None();
             Assert.Empty(Get<Xceed.Grid.GridControl>(screen, "grdDetails").DataRows);

@@ -46,7 +46,15 @@ namespace Solsalio.Tests
                     if (form is Tortara.Framework.ExceptionManagement.Forms.ErrorDisplay)
                         errors.Add((string)Get(form, "fullText"));
                     else if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
+                    {
                         messages.Add(form.Text + ": " + Get(form, "msgbox_text"));
+                        // a message box a test answers (by its title), as its button does
+                        if (inDialog.TryGetValue(form.Text, out Action<Form> answer) && inDialog.Remove(form.Text))
+                        {
+                            answer(form);
+                            continue;
+                        }
+                    }
                     else if (form.Modal)
                     {
                         messages.Add(form.GetType().Name);
@@ -171,6 +179,17 @@ namespace Solsalio.Tests
             string number = rows.Single(r => r.Cells["patient_id"].Value.ToString() == "C-1021").Cells["prescription_number"].Value.ToString();
             Assert.Matches("^[0-9]+$", number);
             Assert.Equal(2, rows.Select(r => r.Cells["prescription_number"].Value).Distinct().Count());
+
+            // dates already numbered are refused until Delete All (answered OK) removes their prescriptions
+            messages.Clear();
+            Click(screen, "btnGenerateNew");
+            Assert.Contains(messages, m => m.StartsWith("Prescriptions Already Exist:"));
+            inDialog["Delete All"] = box => box.DialogResult = DialogResult.OK;
+            Click(screen, "btnDeleteAll");
+            Assert.Empty(Get<Xceed.Grid.GridControl>(screen, "grdDetails").DataRows);
+            Click(screen, "btnGenerateNew");
+            rows = Get<Xceed.Grid.GridControl>(screen, "grdDetails").DataRows.Cast<Xceed.Grid.DataRow>().ToList();
+            Assert.Equal(2, rows.Count);
 
             // the patient's prescription history (Rx Information's) reads the prescription made
             var history = new RXInfoHistory();
