@@ -23,7 +23,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1003, 1035, 1038, 1040, 1042, 1047, 1049, 1059, 1060, 1091 })
+            foreach (int id in new[] { 1003, 1010, 1035, 1038, 1040, 1042, 1047, 1049, 1059, 1060, 1091 })
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
         }
@@ -235,6 +235,13 @@ namespace Solsalio.Tests
                 window.Form.SetPatient(chosen);
                 Assert.Equal(days.OrderBy(d => d), Get<DataSet>(Open("mnuFlagPatient"), "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["flag_due_date"]).Date).OrderBy(d => d));
             }
+            // Check-In reads the flags of its day (its Flag Messages, when it shows them, closed): a screen today's, none of a later day
+            var shown = When<FlagMessages>(dialog => { });
+            Control checkIn = Open("mnuCheckInScreen");
+            shown.Timer.Stop();
+            var checkedIn = Get<Tortara.Framework.WebAPI.Shared.FlagCollection>(checkIn, "FlagsCollection").Where(f => f.Notes == "Random screen");
+            Assert.Equal(picked.Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r[0]) == other).Select(r => Convert.ToDateTime(r[1]).Date).Where(d => d <= DateTime.Today),
+                checkedIn.Select(f => f.FlagStartDate.Date));
         }
 
         [Fact]

@@ -24,8 +24,8 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // Scheduler - Calendar View, Scheduler - Review Events, Daily Activities, Scheduler - Preferences, Approved External Emails,
-            // Random Scheduled Events
-            foreach (int menu in new[] { 1073, 1074, 1051, 1099, 1126, 1125 })
+            // Random Scheduled Events, Flag Patient
+            foreach (int menu in new[] { 1073, 1074, 1051, 1099, 1126, 1125, 1003 })
                 server.SetUpsellPaid(menu);
         }
 
@@ -379,17 +379,18 @@ namespace Solsalio.Tests
                 Assert.Equal(3, days.Distinct().Count(d => d >= DateTime.Today && d <= DateTime.Today.AddDays(27)
                     && new[] { DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday }.Contains(d.DayOfWeek)));
 
-                // each kept as the patient's scheduled event on its day, listed by Daily Activities, and as a flag the patient
-                // chosen there is shown
-                var notes = new List<string>();
-                var flags = AreaF.When<FlagMessages>(f => notes.AddRange(AreaF.Get<Tortara.Framework.WebAPI.Shared.FlagMessageCollection>(f, "flagMessagesCollection").Select(m => m.FlagNotes)));
+                // each kept as the patient's scheduled event on its day, listed by Daily Activities (its Flag Messages, of a flag of
+                // today, closed), and as the patient's flag on its day, listed by Flag Patient
+                var flags = AreaF.When<FlagMessages>(f => { });
                 var daily = (DailyActivities)window.Open(window.Leaf("mnuDailyActivities"));
+                flags.Timer.Stop();
                 AreaF.Get<System.Windows.Forms.TabControl>(daily, "tabDetails").SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(daily, "tabScheduledEvents");
                 AreaF.Click(daily, "tabDetails_Click");
                 var events = (DataTable)AreaF.Get<Xceed.Grid.GridControl>(daily, "grdScheduledEvents").DataSource;
                 Assert.Equal(days.OrderBy(d => d), events.Rows.Cast<DataRow>().Where(r => (string)r["comment_text"] == "Random screen").Select(r => Convert.ToDateTime(r["start_due_datetime"]).Date).OrderBy(d => d));
-                flags.Check();
-                Assert.Equal(new[] { "Random screen", "Random screen", "Random screen" }, notes);
+                var flagged = (System.Windows.Forms.Control)window.Open(window.Leaf("mnuFlagPatient"));
+                Assert.Equal(days.OrderBy(d => d), AreaF.Get<DataSet>(flagged, "dataSet").Tables[0].Rows.Cast<DataRow>()
+                    .Where(r => (string)r["notes"] == "Random screen").Select(r => Convert.ToDateTime(r["flag_due_date"]).Date).OrderBy(d => d));
                 messages.None();
             }
         }
