@@ -830,6 +830,8 @@ namespace Solsalio.Client
 				UnlockForm();
 				setFormState();
 				SetButtonState();
+				// Reloads the list for the same patient, so the saved note is listed as kept.
+				NeedsPatientRefresh = true;
 				RefreshScreen();
 				if (saved != null)
 				{

@@ -744,6 +744,8 @@ namespace Solsalio.Client
 				{
 					NeedsRefreshing = true;
 					RefreshScreen();
+					// The related list of the current row's level, which the suppressed level handler did not load.
+					LoadRelatedItemsListBox();
 				}
 			}
 			catch(TortaraException ce) 

@@ -78,18 +78,18 @@ namespace Solsalio.Tests
                 Assert.Equal(new[] { "Treatment Plan Review", "Individual Session", "Group Session" }, listed.Select(t => t.Description));
                 Assert.Equal(new[] { false, false, true }, listed.Select(t => t.GroupNote));
 
-                // a note from the first template, for a patient: an empty one is refused by the screen, a
-                // written one is saved, listed and reopened
+                // a note from the first template (listed after the review template), for a patient: an empty one is
+                // refused by the screen, a written one is saved, listed and reopened
                 Part041Patients.AddAndSelect(window, server, "Nora", "Notes", "N-3001");
                 var notes = (CaseNotesAdvanced)window.Open(window.Leaf("mnuAdvCaseNotes"));
                 messages.None();
-                NewNote(notes, 0, "");
+                NewNote(notes, 1, "");
                 Assert.Contains(messages, m => m.Contains("One or more detail records are required"));
                 AreaF.Click(notes, "btnCancel_Click");
                 messages.Clear();
-                NewNote(notes, 0, "Discussed coping skills.");
+                NewNote(notes, 1, "Discussed coping skills.");
                 // a second through New, enabled again once the first is saved
-                NewNote(notes, 0, "Set the first goals.");
+                NewNote(notes, 1, "Set the first goals.");
                 messages.None();
 
                 // reopened: read again, as when the patient is chosen again

@@ -216,9 +216,14 @@ namespace Solsalio.Tests
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Case Notes");
                 Assert.True(Button(plans, "btnAddHighlighted").Enabled);
                 Assert.Equal("&Add Case Note", Button(plans, "btnAddHighlighted").Text);
-                // pressed: Case Notes opens on a new review note (no box)
+                // pressed: Case Notes opens on a new review note (no box), which, written and saved, is listed with its date and type
                 Button(plans, "btnAddHighlighted").PerformClick();
-                Assert.Equal("Treatment Plan Review", AreaF.Get<Control>((Control)window.Form.dwManager.ActiveDocument.Child, "lblTemplateDesc").Text);
+                var notes = (CaseNotesAdvanced)window.Form.dwManager.ActiveDocument.Child;
+                Assert.Equal("Treatment Plan Review", AreaF.Get<Control>(notes, "lblTemplateDesc").Text);
+                ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1.Text = "Sleeping better.";
+                AreaF.Get<Button>(notes, "btnSave").PerformClick();
+                var row = AreaF.Get<Xceed.Grid.GridControl>(notes, "grdDetails").DataRows.Cast<Xceed.Grid.DataRow>().Single();
+                Assert.Equal(new object[] { System.DateTime.Today, "Treatment Plan Review" }, new[] { ((System.DateTime)row.Cells["NoteDate"].Value).Date, row.Cells["CaseNoteTypeDescription"].Value });
                 window.Form.dwManager.ActiveDocument.Hide();
                 window.Form.dwManager.ActiveDocument.Hide();
 
@@ -309,6 +314,8 @@ namespace Solsalio.Tests
                     messages.None();
                     ids[k] = (int)AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => r["item_text"].Equals(texts[k]))["item_id"];
                 }
+                // after the second level's save the current row is the first intervention: the goals' list, its goal ticked
+                Assert.Equal(new[] { texts[1] }, related.CheckedItems.Cast<object>().Select(related.GetItemText));
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
