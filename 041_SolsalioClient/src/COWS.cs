@@ -1276,6 +1276,7 @@ namespace Solsalio.Client
                 // AddNew makes the new blank row current, so bs.Position is the index of its grid
                 // row, which is then selected.
                 bs.AddNew();
+                bs.Position = bs.Count - 1; // .NET's AddNew makes the new item current, Mono's leaves the position
                 int idx = bs.Position;
                 grdDetails.SelectedRows.Clear();
                 grdDetails.SelectedRows.Add(grdDetails.DataRows[idx]);

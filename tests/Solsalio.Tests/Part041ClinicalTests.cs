@@ -158,15 +158,21 @@ namespace Solsalio.Tests
             // no menu names COWS: the program opens it (from digital signing) as the menu handler opens a screen
             Control screen = window.Form.ShowDoc("Solsalio.Client.COWS", "COWS", patient.ToString(), "0", false);
             Pump(500);
-            Click(screen, "btnNew_Click");
-            for (int i = 1; i <= 11; i++)
-                Get<ComboBox>(screen, "cboResponseBox" + i).SelectedIndex = 1;
-            Get<ComboBox>(screen, "cboReason").SelectedValue = 1;
-            Click(screen, "btnSave_Click");
-            messages.None();
+            // an assessment, and a second one (0 on each item), which is kept beside the first
+            foreach (int response in new[] { 1, 0 })
+            {
+                Click(screen, "btnNew_Click");
+                for (int i = 1; i <= 11; i++)
+                    Get<ComboBox>(screen, "cboResponseBox" + i).SelectedIndex = response;
+                Get<ComboBox>(screen, "cboReason").SelectedValue = 1;
+                Click(screen, "btnSave_Click");
+                messages.None();
+            }
 
             screen = window.Form.ShowDoc("Solsalio.Client.COWS", "COWS", patient.ToString(), "0", false);
-            var saved = Get<System.Collections.Generic.List<Tortara.Framework.WebAPI.Shared.Classes.COWS.PatientCOWSAssessment>>(screen, "_patientAssessments").Single();
+            var assessments = Get<System.Collections.Generic.List<Tortara.Framework.WebAPI.Shared.Classes.COWS.PatientCOWSAssessment>>(screen, "_patientAssessments");
+            Assert.Equal(new[] { "0 None", "13 Moderate" }, assessments.Select(a => a.ScoreTotal + " " + a.WithdrawalSeverity).OrderBy(a => a));
+            var saved = assessments.Single(a => a.ScoreTotal > 0);
             Assert.Equal(patient, saved.PatientId);
             Assert.Equal(1, saved.ReasonId);
             Assert.Equal(11, saved.COWS.Count);
