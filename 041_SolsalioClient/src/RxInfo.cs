@@ -275,7 +275,8 @@ namespace Solsalio.Client
 		{
 			isLoading = true;
 			txtRxNumber.Text = prescriptionInfo.sRxNumber;
-			cboDrugType.SelectedValue = prescriptionInfo.iDrugTypeID;
+			// as the Int64 its list holds (Mono's combo matches a value by Equals: an int finds none)
+			cboDrugType.SelectedValue = (long)prescriptionInfo.iDrugTypeID;
 			txtRxName.Text = prescriptionInfo.sRxName;
 			txtStrength.Text = prescriptionInfo.sStrength;
 			txtTotalPills.Text = prescriptionInfo.sTotalPills;

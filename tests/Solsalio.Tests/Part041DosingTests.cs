@@ -199,6 +199,17 @@ namespace Solsalio.Tests
             DataRow row = Get<DataSet>(history, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["prescription_number"] == number);
             Assert.Equal("2", row["total_pills"]);
             Assert.Equal(monday.AddDays(6), Convert.ToDateTime(row["expiration_date"]));
+            // Rx Information opened for it (a double-click on its row) reads its drug type
+            string[] shown = null;
+            inDialog["PopupDialog"] = dialog => shown = new[] { "txtRxNumber", "cboDrugType" }.Select(box => Get<Control>(Get<Control>(dialog, "popupDoc"), box).Text).ToArray();
+            var grid = Get<Xceed.Grid.GridControl>(history, "grdHistory");
+            grid.SelectedRows.Clear();
+            grid.SelectedRows.Add(grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => r.Cells["prescription_number"].Value.ToString() == number));
+            typeof(Control).GetMethod("OnMouseDoubleClick", Any).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+            Assert.Equal(new[] { number, "Methadone" }, shown);
+            // opened from its menu it reads the prescription current today (Dosing Information's), not this later one
+            screen = Open("mnuRxInfo");
+            Assert.Equal("RX-50", Get<Control>(screen, "txtRxNumber").Text);
 
             // Dosing Information's Next Rx# gives the number after the prescriptions kept
             screen = Open("mnuDosingInformation");
