@@ -270,8 +270,8 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colUnits].bindableDBParameter = "@units";
                 columnInfo[(int)gridColumns.colUnits].parameterDirection = System.Data.ParameterDirection.Input;
                 columnInfo[(int)gridColumns.colUnits].parameterSize = 0;
-                // Units is sent as Float, which fits the two decimal digits the units box allows.
-                columnInfo[(int)gridColumns.colUnits].parameterType = System.Data.SqlDbType.Float;
+                // Units is bound as Money, as a currency box is: its text ("$3.00") is read as the number.
+                columnInfo[(int)gridColumns.colUnits].parameterType = System.Data.SqlDbType.Money;
                 columnInfo[(int)gridColumns.colUnits].columnSaveIndex = 5;
 
                 columnInfo[(int)gridColumns.colFrequency].columnDBName = "frequency";

@@ -1,13 +1,16 @@
 // Stand-in for the server the Solsalio client talks to: the clinic server's own work of the dosing area, a stand-in. An order's
 // change processed sets the patient's dose (and completes the order with none left); the dose Dose Patient reads has its return
-// date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked).
+// date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked), and its take-outs
+// to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked).
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.Interfaces.Extensions;
 using Tortara.Framework.WebAPI.Shared.Holidays;
 
 namespace Solsalio.ServerStandIn
@@ -44,9 +47,11 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>Dose/GetDose: the dose's return date, the next day the patient is due in clinic from today
-        /// (DoseInfoHelper.GetNextDayInClinic) on the patient's dose schedule, by the schedule types, holidays and preferences kept;
-        /// a dose whose schedule names no schedule type kept (no dose information) is answered as it is.</summary>
-        static Reply ReturnDate(Store store, Reply reply)
+        /// (DoseInfoHelper.GetNextDayInClinic) on the patient's dose schedule, by the schedule types, holidays and preferences kept,
+        /// its frequency, its drug type's, and its take-outs to that date (TakeOuts), no more than the maximum the client sends
+        /// (iTakeOutDays, its T/O Days' maximum); a dose whose schedule names no schedule type kept (no dose information) is
+        /// answered as it is.</summary>
+        static Reply ReturnDate(Store store, Dictionary<string, string> query, Reply reply)
         {
             JObject dose = JObject.Parse(reply.Text);
             var types = new ScheduleTypeCollection();
@@ -58,8 +63,31 @@ namespace Solsalio.ServerStandIn
             holidays.AddRange(store.Find("Holiday", new Dictionary<string, string>()).Select(h => h.ToObject<Holiday>()));
             var preferences = new Preferences(store.Find("Preference", new Dictionary<string, string>())
                 .Select(p => new Preference { PreferenceName = (string)p["PreferenceName"], PreferenceValue = (string)p["PreferenceValue"] }).ToList());
-            dose["dteReturnDate"] = DoseInfoHelper.GetNextDayInClinic(DateTime.Today, schedule, types, holidays, preferences);
+            string returnDate = DoseInfoHelper.GetNextDayInClinic(DateTime.Today, schedule, types, holidays, preferences);
+            dose["dteReturnDate"] = returnDate;
+            int drugType = (int?)dose.SelectToken("doseInfo.iDrugType") ?? 0;
+            int frequency = (int?)store.Find("DrugType", new Dictionary<string, string> { ["id"] = drugType.ToString() }).FirstOrDefault()?["frequency"] ?? 0;
+            dose["iFrequency"] = frequency;
+            dose["iTakeOuts"] = Math.Min(TakeOuts(store, drugType, frequency, DateTime.Today, DateTime.Parse(returnDate)), Convert.ToInt32(query["iTakeOutDays"]));
             return new Reply { Text = dose.ToString(Newtonsoft.Json.Formatting.None) };
         }
+
+        /// <summary>Dose/CalculateTakeOuts: the take-outs between the dates sent (Dose Patient's day and return date), by the drug
+        /// type and frequency sent (TakeOuts).</summary>
+        static Reply TakeOuts(Store store, Dictionary<string, string> query) =>
+            new Reply { Text = TakeOuts(store, Convert.ToInt32(query["iDrugType"]), Convert.ToInt32(query["iFrequency"]),
+                DateTime.Parse(query["dteStartDate"], CultureInfo.InvariantCulture), DateTime.Parse(query["dteReturnDate"], CultureInfo.InvariantCulture)).ToString() };
+
+        /// <summary>A dose's take-outs: those from the start date (the dose's day) to the return date, by the first commit's rule (011
+        /// IDoseMgrExtensions.CalculateTakeouts, linked) on the drug types kept.</summary>
+        static int TakeOuts(Store store, int drugType, int frequency, DateTime start, DateTime returnDate) =>
+            IDoseMgrExtensions.CalculateTakeouts(null, drugType, frequency, start, returnDate, (procedure, values) => store.Retrieve(procedure, new Dictionary<string, object>()));
     }
+}
+
+namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Interfaces
+{
+    /// <summary>The dose manager the linked take-out rule (IDoseMgrExtensions) is an extension of, by name only: the rule reads
+    /// none of it (011 IDoseMgr names the whole manager, with the dose types it answers).</summary>
+    public interface IDoseMgr { }
 }

@@ -58,7 +58,9 @@ namespace Solsalio.ServerStandIn
             switch ((route.Controller + "/" + route.Action).ToLowerInvariant())
             {
                 case "dose/getdose":
-                    return ReturnDate(store, reply);
+                    return ReturnDate(store, query, reply);
+                case "dose/calculatetakeouts":
+                    return TakeOuts(store, query);
                 case "titratedetoxorder/titrateretrieve":
                     return FixedSchedule(reply);
                 case "titratedetoxorder/filltitratedetoxdtlordercollectionfromtemplate":

@@ -511,13 +511,18 @@ namespace Solsalio.Tests
         [Fact]
         public void APatientCheckedInIsListedInTheDosingQueueOpenedFromItOnDosePatientAndDosedWithAnOtherMedicationListedInItsHistory()
         {
-            int patient = Part041Patients.AddAndSelect(window, server, "Quinn", "Queue", "C-1006");
             // Check-In and Dose Patient show the patient's gender, modality and height, as Patient Profile saves them
-            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
-            info.GenderID = 2;
-            info.ModalityID = 1;
-            info.Height = "";
-            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            int Dosed(string first, string last, string id)
+            {
+                int added = Part041Patients.AddAndSelect(window, server, first, last, id);
+                var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, added)).Result;
+                info.GenderID = 2;
+                info.ModalityID = 1;
+                info.Height = "";
+                Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+                return added;
+            }
+            int patient = Dosed("Quinn", "Queue", "C-1006");
             // the clinic tracks other medications (its TrackOtherMeds preference), the patient's among them
             window.Form.appObject.Preferences.Single(p => p.PreferenceName == "TrackOtherMeds").PreferenceValue = "True";
             EnterDoseInformation(45, trackOtherMeds: true);
@@ -550,6 +555,14 @@ namespace Solsalio.Tests
             DataRow given = Get<DataSet>(Open("mnuOtherMedicationHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal(DateTime.Today, Convert.ToDateTime(given["dosed_date"]).Date);
             Assert.Equal(new[] { "Clonidine", "Tablet", "2" }, new[] { "drug_type_desc", "dose_type_desc", "units" }.Select(c => Convert.ToString(given[c])));
+
+            // a patient dosed every 4 days, at a clinic giving up to 6 take-outs: Dose Patient reads 3 and the return date 4 days on
+            Dosed("Tara", "Takeout", "C-1092");
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "MaximumTakeoutsAllowed").PreferenceValue = "6";
+            EnterDoseInformation(45, everyDays: 4);
+            screen = Open("mnuDosePatient");
+            Assert.Equal(3, Get<NumericUpDown>(screen, "nudTODays").Value);
+            Assert.Equal(DateTime.Today.AddDays(4), Get<NJanusCalendar>(screen, "dteReturnDate").BindableValue);
         }
 
         [Fact]
@@ -562,7 +575,7 @@ namespace Solsalio.Tests
             DataRow row = Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal(patient, Convert.ToInt32(row["patient_id"]));
             Assert.Equal("Clonidine", row["drug_type_description"]);
-            Assert.Equal("2", Convert.ToString(row["units"]));
+            Assert.Equal(2m, row["units"]);
             Assert.Equal("With food", row["directions"]);
         }
 
@@ -573,7 +586,12 @@ namespace Solsalio.Tests
             Click(screen, "btnNew");
             Pick(screen, "cboDrugType", "Clonidine");
             Pick(screen, "cboDoseType", "Tablet");
-            Get<Control>(screen, "txtUnits").Text = "2";
+            // Units typed and left by Tab, as a user does: the currency box reads "$2.00"
+            var units = Get<TextBox>(screen, "txtUnits");
+            units.Focus();
+            Part045ControlsTests.Type(units, "2");
+            var tab = Message.Create(units.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+            units.PreProcessMessage(ref tab);
             Get<Control>(screen, "txtFrequency").Text = "12";
             Get<Control>(screen, "txtDirections").Text = "With food";
             Click(screen, "btnSave");
@@ -623,19 +641,22 @@ namespace Solsalio.Tests
                 Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["guest_dose_start"]).Date).OrderBy(d => d));
         }
 
-        /// <summary>Dosing Information as a user fills it for a new patient: liquid (Methadone unless given), daily on the days given (every day unless given), intake 40, the doctor given,
+        /// <summary>Dosing Information as a user fills it for a new patient: liquid (Methadone unless given), daily on the days given (every day unless given) or every few days given, intake 40, the doctor given,
         /// other medications tracked or not.</summary>
-        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed", string days = "SMTWRFA", string drug = "Methadone", bool trackOtherMeds = false)
+        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed", string days = "SMTWRFA", string drug = "Methadone", bool trackOtherMeds = false, int everyDays = 0)
         {
             Control screen = Open("mnuDosingInformation");
             Pick(screen, "cboDrugType", drug);
             Pick(screen, "cboDosageType", "Liquid");
             Pick(screen, "cboPhaseType", "Phase 1");
-            Pick(screen, "cboScheduleType", "Daily");
+            Pick(screen, "cboScheduleType", everyDays > 0 ? "Every XX Days" : "Daily");
             foreach (char day in "SMTWRFA")
                 Get<CheckBox>(screen, "chkDays" + day).Checked = days.Contains(day);
+            if (everyDays > 0)
+                Get<Control>(screen, "txtXXDays").Text = everyDays.ToString();
             SetDate(screen, "dteIntakeDate", DateTime.Today);
-            SetDate(screen, "dteSetReturnDate", DateTime.Today.AddDays(1));
+            // every few days: no return date set (today's), Dose Patient takes the dose's
+            SetDate(screen, "dteSetReturnDate", DateTime.Today.AddDays(everyDays > 0 ? 0 : 1));
             Get<Control>(screen, "txtIntakeDosage").Text = "40";
             Get<Control>(screen, "txtDose1").Text = dose.ToString();
             Pick(screen, "cboRxDoctor", doctor);

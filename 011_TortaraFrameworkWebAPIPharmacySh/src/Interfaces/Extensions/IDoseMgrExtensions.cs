@@ -46,9 +46,8 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Interfaces.Extensions {
                 }
 
                 if (hasTakeouts) {
-                    // Days from the return date to the start date, with the time of day ignored. A
-                    // start date before the return date gives a negative count.
-                    daysAbsent = Convert.ToInt32((startDate.Date - returnDate.Date).TotalDays);
+                    // Days from the start date to the return date, with the time of day ignored.
+                    daysAbsent = Convert.ToInt32((returnDate.Date - startDate.Date).TotalDays);
                     // A frequency of 0 means the drug type's own frequency, in hours, is used
                     // instead.
                     frequency = frequency == 0 ? Convert.ToInt32(dview[0]["frequency"]) : frequency;
