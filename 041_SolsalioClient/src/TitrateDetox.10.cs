@@ -1219,7 +1219,7 @@ namespace Solsalio.Client
             this.nLabel32.Location = new System.Drawing.Point(16, 146);
             this.nLabel32.Name = "nLabel32";
             this.nLabel32.Required = false;
-            this.nLabel32.Size = new System.Drawing.Size(185, 13);
+            this.nLabel32.Size = new System.Drawing.Size(171, 13);
             this.nLabel32.TabIndex = 76;
             this.nLabel32.Text = "Apply change to the dose every";
             // 
@@ -1230,7 +1230,7 @@ namespace Solsalio.Client
             this.nLabel31.Location = new System.Drawing.Point(16, 117);
             this.nLabel31.Name = "nLabel31";
             this.nLabel31.Required = false;
-            this.nLabel31.Size = new System.Drawing.Size(185, 13);
+            this.nLabel31.Size = new System.Drawing.Size(171, 13);
             this.nLabel31.TabIndex = 75;
             this.nLabel31.Text = "Stop when dose reaches (mgs):";
             // 
@@ -1241,7 +1241,7 @@ namespace Solsalio.Client
             this.lblChangeDoseByType.Location = new System.Drawing.Point(16, 89);
             this.lblChangeDoseByType.Name = "lblChangeDoseByType";
             this.lblChangeDoseByType.Required = false;
-            this.lblChangeDoseByType.Size = new System.Drawing.Size(185, 13);
+            this.lblChangeDoseByType.Size = new System.Drawing.Size(171, 13);
             this.lblChangeDoseByType.TabIndex = 2;
             this.lblChangeDoseByType.Text = "Change Dose by XX mgs:";
             // 

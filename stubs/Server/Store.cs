@@ -32,7 +32,8 @@
 // A join's "each" names list properties whose items are its rows, each read with its record's properties beside its own and
 // its number among them under "#"; a change tells an item by its record's id and that number and writes the properties the item
 // holds (an order's detail of a day, a titrate schedule's row or a dose change's date, marked processed); its "next" then sets a
-// property of the record to the earliest of a column's values among its rows its "where" still selects (the order's next processing date).
+// property of the record to the earliest of a column's values among its rows its "where" still selects (the order's next processing date),
+// kept when none is left.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -738,10 +739,10 @@ namespace Solsalio.ServerStandIn
                     JObject item = record == null ? null : Each(join, record).ElementAtOrDefault(((int?)sent["#"] ?? 0) - 1).Item;
                     foreach (JProperty written in sent.Properties().Where(p => item?.Property(p.Name, StringComparison.OrdinalIgnoreCase) != null))
                         item.Property(written.Name, StringComparison.OrdinalIgnoreCase).Value = written.Value.DeepClone();
-                    // "next": {property: column}, the record's property the earliest of the column's values among its rows "where" still selects, none when none is left
+                    // "next": {property: column}, the record's property the earliest of the column's values among its rows "where" still selects; none left, it keeps its value
                     foreach (var next in join.Next.Where(n => record != null))
                         record[next.Key] = Each(join, record).Select(e => e.Row).Where(r => join.Where.Properties().All(w => Convert.ToString(join.ValueOf(r, w.Name)) == w.Value.ToString()))
-                            .Select(r => join.ValueOf(r, next.Value)).OrderBy(v => DateTime.TryParse(Convert.ToString(v), out DateTime day) ? day : DateTime.MaxValue).FirstOrDefault() ?? JValue.CreateNull();
+                            .Select(r => join.ValueOf(r, next.Value)).OrderBy(v => DateTime.TryParse(Convert.ToString(v), out DateTime day) ? day : DateTime.MaxValue).FirstOrDefault() ?? record[next.Key];
                 }
                 return;
             }
@@ -929,7 +930,7 @@ namespace Solsalio.ServerStandIn
     /// deletes); "detail" the joins whose records answer a procedure's second and later tables (a group's patients, read
     /// with the groups), selected by the same parameters; "each" the list properties whose items are the rows (with the record's
     /// properties and their number, "#": an order's details), and "next" ({property: column}) what a change of one sets a property
-    /// of the record to: the earliest of the column's values among its rows "where" still selects, none when none is left; "ids" the parameters that name several records by a list of
+    /// of the record to: the earliest of the column's values among its rows "where" still selects, kept as it is when none is left; "ids" the parameters that name several records by a list of
     /// their ids, whatever separates them ("12+40+"), each with the column of the id: a change sent with one changes each
     /// of those records (a case load transfer's patients). The join named
     /// "Users" holds the users the client keeps, its columns named by users.json's properties, and the sign-in reads them

@@ -17,7 +17,7 @@ namespace Solsalio.ServerStandIn
         /// <summary>ord_process_order_p (the order, its detail's number, the order type, the user), after the stand-in marked the
         /// detail processed: the patient's dose information takes the detail's doses (a titrate or detox schedule row's, types 3, 5,
         /// 11, 12; a dose change's new ones, the other types), the current dosage their sum, split when more than one is given;
-        /// an order with no detail left (its next processing date none, the join's "next") is completed (3, OrderStatuses.Completed).</summary>
+        /// an order with no detail left pending (as the join OrderDetail selects them) is completed (3, OrderStatuses.Completed).</summary>
         static DataSet ProcessOrder(Store store, IDictionary<string, object> values, DataSet answer)
         {
             JObject order = store.Find("Order", new Dictionary<string, string> { ["lOrderID"] = Convert.ToString(values["order_id"]) }).FirstOrDefault();
@@ -25,8 +25,8 @@ namespace Solsalio.ServerStandIn
                 return answer;
             // the order's details in turn, as the join OrderDetail numbers them
             string amount = new long[] { 3, 5, 11, 12 }.Contains(Convert.ToInt64(values["order_type_id"])) ? "" : "Amount";
-            JToken detail = new[] { "titrateDetoxDtlOrderCollection", "oOrderDoseChangeDtlCollection" }.SelectMany(list => order[list] as JArray ?? new JArray())
-                .ElementAtOrDefault(Convert.ToInt32(values["order_detail_id"]) - 1);
+            JToken[] details = new[] { "titrateDetoxDtlOrderCollection", "oOrderDoseChangeDtlCollection" }.SelectMany(list => order[list] as JArray ?? new JArray()).ToArray();
+            JToken detail = details.ElementAtOrDefault(Convert.ToInt32(values["order_detail_id"]) - 1);
             if (detail != null)
             {
                 double[] doses = Enumerable.Range(1, 4).Select(i => (double?)detail["dblDose" + i + amount] ?? 0).ToArray();
@@ -38,7 +38,7 @@ namespace Solsalio.ServerStandIn
                     ["bSplitDose"] = doses.Count(d => d > 0) > 1
                 }, true);
             }
-            if (order.Value<string>("sNextProcessingDate") == null)
+            if (details.All(d => (string)d["sStatus"] + (string)d["sDetailStatusDesc"] != "Pending"))
                 store.Keep("Order", new JObject { ["lOrderID"] = order["lOrderID"], ["eOrderStatusID"] = 3 }, true);
             return answer;
         }

@@ -353,7 +353,7 @@ namespace Solsalio.Tests
         [Fact]
         public void ATitrateDetoxScheduleGeneratedAndSavedIsListedOnReopeningAndInOrderHistoryAndAFixedOneReadsItsSteps()
         {
-            Part041Patients.AddAndSelect(window, server, "Tom", "Titrate", "C-1014");
+            int patient = Part041Patients.AddAndSelect(window, server, "Tom", "Titrate", "C-1014");
             EnterDoseInformation(80);
             // a dose change order of the patient is no titrate schedule
             EnterDoseChange(85);
@@ -407,20 +407,34 @@ namespace Solsalio.Tests
             Assert.Empty(Schedule(Open("mnuTitrateDetox")));
             Assert.Equal(new[] { "Cravings" }, Get<DataSet>(Open("mnuOrderHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => r["reason"]));
 
-            // a fixed detox saved in its place (80 down by 3 every 4 days to 71, amounts), closed and opened again: its steps as saved
+            // a fixed detox saved in its place (80 down by 3 every 4 days to 77 from today, amounts), closed and opened again: its steps as
+            // saved, in boxes no caption reaches into (Mono drew the captions over them)
             screen = Open("mnuTitrateDetox");
             Pick(screen, "cboTitrateUpDownType", "Financial Detox");
             Get<RadioButton>(screen, "radFixedAmount").Checked = true;
-            foreach (var (box, text) in new[] { ("txtStartingDose1", "80"), ("txtFChangeBy1", "3"), ("txtStop1", "71"), ("txtApplyChanges", "4"), ("txtReason", "Step down") })
+            foreach (var (box, text) in new[] { ("txtStartingDose1", "80"), ("txtFChangeBy1", "3"), ("txtStop1", "77"), ("txtApplyChanges", "4"), ("txtReason", "Step down") })
                 Get<Control>(screen, box).Text = text;
-            SetDate(screen, "dteFixedScheduleStart", DateTime.Today.AddDays(1));
+            SetDate(screen, "dteFixedScheduleStart", DateTime.Today);
             Click(screen, "btnGenerate");
             Pick(screen, "cboDoctor", "Dr. Ada Seed");
             Click(screen, "btnSaveSchedule");
             Click(screen, "btnClose");
             screen = Open("mnuTitrateDetox");
-            Assert.Equal(new[] { "3", "71", "4" }, new[] { "txtFChangeBy1", "txtStop1", "txtApplyChanges" }.Select(box => Get<Control>(screen, box).Text));
+            var steps = new[] { "txtFChangeBy1", "txtStop1", "txtApplyChanges" }.Select(box => Get<Control>(screen, box)).ToList();
+            Assert.Equal(new[] { "3", "77", "4" }, steps.Select(box => box.Text));
+            Assert.All(steps, box => Assert.DoesNotContain(box.Parent.Controls.Cast<Control>(), c => c != box && c.Bounds.IntersectsWith(box.Bounds)));
             Assert.True(Get<RadioButton>(screen, "radFixedAmount").Checked);
+
+            // its only change, today's, processed as Dose Patient opens on the patient (its modality as Patient Profile saves it):
+            // opened again, the schedule shows its row, its date and reason
+            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
+            info.ModalityID = 1;
+            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            Open("mnuDosePatient");
+            screen = Open("mnuTitrateDetox");
+            Assert.Equal(new[] { Tuple.Create(DateTime.Today, "77") }, Schedule(screen));
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(Get<NJanusCalendar>(screen, "dteFixedScheduleStart").BindableValue).Date);
+            Assert.Equal("Step down", Get<Control>(screen, "txtReason").Text);
         }
 
         /// <summary>The change dates and first doses Titrate/Detox's schedule grid lists.</summary>
