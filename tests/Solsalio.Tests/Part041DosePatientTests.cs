@@ -47,13 +47,7 @@ namespace Solsalio.Tests
         [Fact]
         public void APatientCheckedInIsDosedFromTheDosingQueueBesideTheOpenBottleListedInDosingHistoryAndTheDailyDosingLogAndGivenADosingLabel()
         {
-            int patient = Part041Patients.AddAndSelect(window, server, "Dan", "Dosed", "D2001");
-            // Dose Patient shows the patient's gender, modality and height, as Patient Profile saves them
-            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
-            info.GenderID = 2;
-            info.ModalityID = 1;
-            info.Height = "";
-            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            int patient = Part041Patients.AddAndSelect(window, server, "Dan", "Dosed", "D2001", modalityID: 1);
             AddBulkBottle("LOT-D", "D-1", "1000");
             OpenBulkBottle("D-1", Methadone, Liquid);
             Control screen = Open("mnuDosingInformation");
@@ -241,12 +235,7 @@ namespace Solsalio.Tests
         /// <summary>A patient saved, given a daily dose on Dosing Information and checked in, as the test above does.</summary>
         private int CheckedIn(string first, string last, string displayId, string dose)
         {
-            int patient = Part041Patients.AddAndSelect(window, server, first, last, displayId);
-            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
-            info.GenderID = 2;
-            info.ModalityID = 1;
-            info.Height = "";
-            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            int patient = Part041Patients.AddAndSelect(window, server, first, last, displayId, modalityID: 1);
             Control screen = Open("mnuDosingInformation");
             Pick(screen, "cboDrugType", "Methadone");
             Pick(screen, "cboDosageType", "Liquid");

@@ -364,7 +364,7 @@ namespace Solsalio.Tests
         [Fact]
         public void ATitrateDetoxScheduleGeneratedAndSavedIsListedOnReopeningAndInOrderHistoryAndAFixedOneReadsItsSteps()
         {
-            int patient = Part041Patients.AddAndSelect(window, server, "Tom", "Titrate", "C-1014");
+            Part041Patients.AddAndSelect(window, server, "Tom", "Titrate", "C-1014", modalityID: 1);
             EnterDoseInformation(80);
             // a dose change order of the patient is no titrate schedule
             EnterDoseChange(85);
@@ -436,11 +436,8 @@ namespace Solsalio.Tests
             Assert.All(steps, box => Assert.DoesNotContain(box.Parent.Controls.Cast<Control>(), c => c != box && c.Bounds.IntersectsWith(box.Bounds)));
             Assert.True(Get<RadioButton>(screen, "radFixedAmount").Checked);
 
-            // its only change, today's, processed as Dose Patient opens on the patient (its modality as Patient Profile saves it):
-            // opened again, the schedule shows its row, its date and reason
-            var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
-            info.ModalityID = 1;
-            Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
+            // its only change, today's, processed as Dose Patient opens on the patient: opened again, the schedule shows its row,
+            // its date and reason
             Open("mnuDosePatient");
             screen = Open("mnuTitrateDetox");
             Assert.Equal(new[] { Tuple.Create(DateTime.Today, "77") }, Schedule(screen));
@@ -536,18 +533,8 @@ namespace Solsalio.Tests
         [Fact]
         public void APatientCheckedInIsListedInTheDosingQueueOpenedFromItOnDosePatientAndDosedWithAnOtherMedicationListedInItsHistory()
         {
-            // Check-In and Dose Patient show the patient's gender, modality and height, as Patient Profile saves them
-            int Dosed(string first, string last, string id)
-            {
-                int added = Part041Patients.AddAndSelect(window, server, first, last, id);
-                var info = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, added)).Result;
-                info.GenderID = 2;
-                info.ModalityID = 1;
-                info.Height = "";
-                Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, info)).Wait();
-                return added;
-            }
-            int patient = Dosed("Quinn", "Queue", "C-1006");
+            // Check-In and Dose Patient take a patient with a modality, as Patient Profile saves it
+            int patient = Part041Patients.AddAndSelect(window, server, "Quinn", "Queue", "C-1006", modalityID: 1);
             // the clinic tracks other medications (its TrackOtherMeds preference), the patient's among them
             window.Form.appObject.Preferences.Single(p => p.PreferenceName == "TrackOtherMeds").PreferenceValue = "True";
             EnterDoseInformation(45, trackOtherMeds: true);
@@ -582,7 +569,7 @@ namespace Solsalio.Tests
             Assert.Equal(new[] { "Clonidine", "Tablet", "2" }, new[] { "drug_type_desc", "dose_type_desc", "units" }.Select(c => Convert.ToString(given[c])));
 
             // a patient dosed every 4 days, at a clinic giving up to 6 take-outs: Dose Patient reads 3 and the return date 4 days on
-            Dosed("Tara", "Takeout", "C-1092");
+            Part041Patients.AddAndSelect(window, server, "Tara", "Takeout", "C-1092", modalityID: 1);
             window.Form.appObject.Preferences.Single(p => p.PreferenceName == "MaximumTakeoutsAllowed").PreferenceValue = "6";
             EnterDoseInformation(45, everyDays: 4);
             screen = Open("mnuDosePatient");

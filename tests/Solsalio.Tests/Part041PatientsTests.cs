@@ -13,13 +13,14 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// A patient for the tests of other areas: saved as the Patient Profile saves it
-    /// (PatientInfoServiceWrapper.SavePatient), listed in the patient bar and selected.
+    /// (PatientInfoServiceWrapper.SavePatient), listed in the patient bar and selected; a patient
+    /// Check-In and Dose Patient take is given a modality, as the profile saves it.
     /// </summary>
     public static class Part041Patients
     {
-        public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId, string birthDate = "1/2/1980")
+        public static int AddAndSelect(Part041MainWindow window, Part041ServerStandIn server, string first, string last, string displayId, string birthDate = "1/2/1980", int modalityID = 0)
         {
-            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate, GenderID = 1, Height = "", Weight = "" };
+            var patient = new PatientInfo { FirstName = first, LastName = last, DisplayID = displayId, Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = birthDate, GenderID = 1, ModalityID = modalityID, Height = "", Weight = "" };
             patient = Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, patient)).Result;
             // the patient bar queues work on the main window, as the program shows it
             window.Form.Show();
