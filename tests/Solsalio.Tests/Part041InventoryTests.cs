@@ -423,22 +423,22 @@ namespace Solsalio.Tests
             Control units = Open("mnuAddtoUnitsFromBulk");
             Choose(units, "cboDrugType", Methadone);
             Choose(units, "cboDoseType", Film);
-            Choose(units, "cboUnitInventoryType", Unit);
             Type(units, "txtNoOfUnits", "3");
             Type(units, "txtTotalamount", "0");
             Click(units, "btnAddbyHand");
             Assert.Contains(dialogs.Shown, d => d.Contains("Units must contain more than 0mgs"));
             Type(units, "txtTotalamount", "40");
             Click(units, "btnAddbyHand");
+            // three units of 40 are listed as three: in the screen's own summary, and in Unit Totals
+            Func<Control, string, int> unitsOf40 = (screen, grid) => Column(screen, grid, "number_of_units").Where((n, row) => Convert.ToDecimal(Column(screen, grid, "current_amount")[row]) == 40m).Sum(int.Parse);
+            Assert.Equal(3, unitsOf40(units, "grdDetails"));
 
             // the unit type first: the screen lists again when the drug, dose or site changes
             Control totals = Open("mnuUnitInventoryTotals");
             Choose(totals, "cboUnitInventoryType", Unit);
             Choose(totals, "cboDrugType", Methadone);
             Choose(totals, "cboDoseType", Film);
-            // three units of 40 are listed as three
-            List<string> amounts = Column(totals, "grdMaster", "current_amount");
-            Assert.Equal(3, Column(totals, "grdMaster", "number_of_units").Where((n, row) => Convert.ToDecimal(amounts[row]) == 40m).Sum(int.Parse));
+            Assert.Equal(3, unitsOf40(totals, "grdMaster"));
         }
 
         [Fact]
