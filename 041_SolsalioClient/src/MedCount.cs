@@ -698,7 +698,7 @@ using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
 				columnInfo[(int)gridColumns.colDoseAmount].bindableDBParameter = "@dose_amount";
                 columnInfo[(int)gridColumns.colDoseAmount].parameterDirection = ParameterDirection.Input;
                 columnInfo[(int)gridColumns.colDoseAmount].parameterSize = 0;
-                columnInfo[(int)gridColumns.colDoseAmount].parameterType = SqlDbType.Float;
+                columnInfo[(int)gridColumns.colDoseAmount].parameterType = SqlDbType.Money;
 				columnInfo[(int)gridColumns.colDoseAmount].columnSaveIndex = 4;
 				columnInfo[(int)gridColumns.colDoseAmount].columnDeleteIndex = 0;
 

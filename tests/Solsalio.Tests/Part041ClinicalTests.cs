@@ -289,7 +289,12 @@ namespace Solsalio.Tests
             Get<Button>(screen, "btnNew").PerformClick();
             Pump(300);
             Enter(Get<Control>(screen, "dteCountDate"), "BindableValue", DateTime.Today);
-            Enter(Get<Control>(screen, "txtDoseAmount"), "Text", "45");
+            // Dose Amount typed and left by Tab, as a user does: the currency box reads "$62.50"
+            var amount = Get<TextBox>(screen, "txtDoseAmount");
+            amount.Focus();
+            Part045ControlsTests.Type(amount, "62.5");
+            var tab = Message.Create(amount.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+            amount.PreProcessMessage(ref tab);
             Enter(Get<Control>(screen, "txtNoofFullDoses"), "Text", "3");
             Enter(Get<Control>(screen, "txtNoofEmptyDoses"), "Text", "1");
             Enter(Get<Control>(screen, "txtComments"), "Text", "Bottles counted");
@@ -303,6 +308,8 @@ namespace Solsalio.Tests
             Assert.Equal(3, Convert.ToInt32(row["num_of_full_doses"]));
             Assert.Equal(1, Convert.ToInt32(row["num_of_empty_doses"]));
             Assert.Equal("Bottles counted", row["comments"]);
+            Assert.Equal(62.5m, Convert.ToDecimal(row["dose_amount"]));
+            Assert.Equal("$62.50", Get<Control>(screen, "txtDoseAmount").Text);
         }
 
         [Fact]
