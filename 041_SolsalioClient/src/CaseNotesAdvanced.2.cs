@@ -339,7 +339,7 @@ namespace Solsalio.Client
         this.ClearDetails();
         this.PatientID = this.MainSDIForm.CurrentPatientID;
         base.RefreshScreen();
-        this.currentMode = FormModes.ViewMode;
+        this.currentMode = FormModes.InitialMode;
         this.setFormState();
         // clear note details
         this.tabNoteText.TabPages.Clear();
@@ -402,7 +402,7 @@ namespace Solsalio.Client
         // Moves focus to the grid first so any field still being edited commits its value before
         // the prompt and the save.
         this.grdDetails.Focus();
-        if ((currentMode == FormModes.EditMode) || (currentMode == FormModes.NewMode))
+        if ((currentMode == FormModes.EditMode) || (currentMode == FormModes.AddMode))
         {
           //  Prompt to save
           DialogResult result = System.Windows.Forms.MessageBox.Show("Changes have been made. Do you wish to save these changes?", "Save Changes?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -485,7 +485,7 @@ namespace Solsalio.Client
 
             // View mode makes every section read-only. In edit or new mode the sections are
             // editable. txtNote1_TextChanged ignores read-only boxes.
-            if (this.currentMode == FormModes.ViewMode)
+            if (this.currentMode == FormModes.InitialMode)
             {
                 foreach (TabPage tabPage in this.tabNoteText.TabPages)
                 {

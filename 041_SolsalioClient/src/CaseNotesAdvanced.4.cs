@@ -85,7 +85,7 @@ namespace Solsalio.Client
                     TabPage ctlTabPage = this.tabNoteText.TabPages[this.tabNoteText.SelectedIndex];
                     ctlTabPage.Controls["txtNote1"].Focus();
 					AssociatedGoals frmAssocGoals = new AssociatedGoals();
-                    if (currentMode == FormModes.CREATE)
+                    if (currentMode == FormModes.AddMode)
                     {
                         // A note not yet saved has no header, so 0 is sent.
                         HeaderID = 0;
@@ -137,7 +137,7 @@ namespace Solsalio.Client
 			string CURRENT_ACTION = "SetEditButton";
 			try
 			{
-				if( currentMode != FormModes.CREATE )
+				if( currentMode != FormModes.AddMode )
 				{
 					if(grdDetails.DataRows.Count > 0)
 					{
@@ -151,7 +151,7 @@ namespace Solsalio.Client
 							{
 								// The button is disabled while already in edit mode so the same
 								// edit cannot be started twice.
-								if (currentMode != FormModes.EDIT)
+								if (currentMode != FormModes.EditMode)
 									this.btnEdit.Enabled = true;
 								else
 									this.btnEdit.Enabled = false;
@@ -162,7 +162,7 @@ namespace Solsalio.Client
 							{
 								if(EditWithinValidDays())
 								{
-									if (currentMode != FormModes.EDIT)
+									if (currentMode != FormModes.EditMode)
 										this.btnEdit.Enabled = true;
 									else
 										this.btnEdit.Enabled = false;
@@ -299,12 +299,12 @@ namespace Solsalio.Client
 
                     // New notes are measured from today; edits are checked by the following
                     // condition instead, so each note meets exactly one of the two limits.
-                    if(dt > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode != FormModes.EDIT)
+                    if(dt > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode != FormModes.EditMode)
 					{
 						blnValid = false;
 						System.Windows.Forms.MessageBox.Show("The case note date selected is too far back into the past. You may not backdate a note by more than " + this.MaxDaysToAllowBackdateOfCaseNote.ToString() + " days.", "Date too far in past");
 					}
-					if(dt2 > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode == FormModes.EDIT)
+					if(dt2 > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode == FormModes.EditMode)
 					{
 						blnValid = false;
 						System.Windows.Forms.MessageBox.Show("The case note date selected is too far back into the past. You may not backdate a note by more than " + this.MaxDaysToAllowBackdateOfCaseNote.ToString() + " days.", "Date too far in past");

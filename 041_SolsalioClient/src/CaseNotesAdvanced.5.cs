@@ -873,7 +873,7 @@ namespace Solsalio.Client
 			}
 			else
 			{
-				btnSmartNote.Enabled = bs.Current != null && ((AdvancedCaseNote)bs.Current).AssessInstanceID != 0;
+				btnSmartNote.Enabled = bs != null && bs.Current != null && ((AdvancedCaseNote)bs.Current).AssessInstanceID != 0;
 			}
 		}
 

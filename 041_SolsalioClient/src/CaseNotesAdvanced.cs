@@ -309,9 +309,9 @@ namespace Solsalio.Client
                 MaxDaysToAllowCounselorToEditOwnNote = ((App)MainSDIForm.appObject).Preferences.GetIntPreference("MaxDaysToAllowCounselorToEditOwnNote");
                 _hasEditSigningPermission = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)BusinessFunctions.ClinicalNotes, (short)BusinessFunctions.ClinicalNotesEditSignature);
 
-                // The form starts in Edit mode so setFormState lays out the controls before any
-                // row is selected.
-                currentMode = FormModes.Edit;
+                // The form opens in the view state (InitialMode): DoRefreshWork runs only on a later
+                // patient change. The details are locked and Save hidden until New or Edit.
+                currentMode = FormModes.InitialMode;
                 setFormState();
 
                 // Note-text tabs are rebuilt per template, so any designer or previous tabs are

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -43,9 +44,9 @@ namespace Solsalio.Tests
             AreaF.Click(screen, "btnSave_Click");
         }
 
-        /// <summary>A new note on the notes screen from the template of the given index, its text as given; saved. New is pressed as a
-        /// user presses it (greyed, it starts none).</summary>
-        private static void NewNote(CaseNotesAdvanced screen, int template, string text)
+        /// <summary>A new note on the notes screen from the template of the given index. New is pressed as a user presses it
+        /// (greyed, it starts none).</summary>
+        private static void StartNote(CaseNotesAdvanced screen, int template)
         {
             var choice = AreaF.When<CaseNotesSelectTemplateDialog>(d =>
             {
@@ -54,6 +55,12 @@ namespace Solsalio.Tests
             });
             AreaF.Get<NButton>(screen, "btnNew").PerformClick();
             choice.Check();
+        }
+
+        /// <summary>A new note from the template of the given index, its text as given; saved.</summary>
+        private static void NewNote(CaseNotesAdvanced screen, int template, string text)
+        {
+            StartNote(screen, template);
             ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(screen, "tabNoteText").TabPages[0]).txtNote1.Text = text;
             AreaF.Click(screen, "btnSave_Click");
         }
@@ -80,7 +87,7 @@ namespace Solsalio.Tests
 
                 // a note from the first template (listed after the review template), for a patient: an empty one is
                 // refused by the screen, a written one is saved, listed and reopened
-                Part041Patients.AddAndSelect(window, server, "Nora", "Notes", "N-3001");
+                int nora = Part041Patients.AddAndSelect(window, server, "Nora", "Notes", "N-3001");
                 var notes = (CaseNotesAdvanced)window.Open(window.Leaf("mnuAdvCaseNotes"));
                 messages.None();
                 NewNote(notes, 1, "");
@@ -110,6 +117,25 @@ namespace Solsalio.Tests
                     return ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1.Text;
                 }).ToList();
                 Assert.Equal(new[] { "Discussed coping skills.", "Set the first goals." }, shown.OrderBy(t => t));
+
+                // opened again from its menu on the patient: the note shown read-only and Save hidden, until Edit
+                AreaF.Click(window.Form.dwManager, "CloseButton_Click");
+                window.Form.SetPatient(nora);
+                notes = (CaseNotesAdvanced)window.Open(window.Leaf("mnuAdvCaseNotes"));
+                Func<TextBox> section = () => ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1;
+                Assert.Equal(new[] { false, true }, new[] { AreaF.Get<NButton>(notes, "btnSave").Visible, section().ReadOnly });
+                // edited and saved, the note keeps its entry date, its first save's
+                var edited = (AdvancedCaseNote)AreaF.Get<BindingSource>(notes, "bs").Current;
+                string text = section().Text + " Reviewed.";
+                AreaF.Get<NButton>(notes, "btnEdit").PerformClick();
+                section().Text = text;
+                AreaF.Get<NButton>(notes, "btnSave").PerformClick();
+                var kept = AreaF.Get<BindingSource>(notes, "bs").Cast<AdvancedCaseNote>().Single(n => n.NoteHeaderID == edited.NoteHeaderID);
+                Assert.Equal(new object[] { text, edited.EntryDate }, new object[] { kept.NoteDetailCollection[0].NoteText, kept.EntryDate });
+                // the screen closed on a new note asks whether to save it
+                StartNote(notes, 1);
+                AreaF.Click(window.Form.dwManager, "CloseButton_Click");
+                Assert.Equal(new[] { "Save Changes?: Changes have been made. Do you wish to save these changes?" }, messages);
             }
         }
 
