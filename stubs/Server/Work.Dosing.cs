@@ -1,7 +1,8 @@
 // Stand-in for the server the Solsalio client talks to: the clinic server's own work of the dosing area, a stand-in. An order's
 // change processed sets the patient's dose (and completes the order with none left); the dose Dose Patient reads has its return
 // date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked), and its take-outs
-// to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked).
+// to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked); a dose given takes from inventory what its dose
+// strings say it used, and keeps a row of each dose it gave.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -77,6 +78,44 @@ namespace Solsalio.ServerStandIn
         static Reply TakeOuts(Store store, Dictionary<string, string> query) =>
             new Reply { Text = TakeOuts(store, Convert.ToInt32(query["iDrugType"]), Convert.ToInt32(query["iFrequency"]),
                 DateTime.Parse(query["dteStartDate"], CultureInfo.InvariantCulture), DateTime.Parse(query["dteReturnDate"], CultureInfo.InvariantCulture)).ToString() };
+
+        /// <summary>Dose/DosePatient, after the stand-in kept the dose: the doses its strings name (DosePatientRx.BuildInfoString:
+        /// dose_day_window_info the window dose, dose_day_takeout_info the day's other doses, takeout_dose_info the take-outs; ';'
+        /// between doses, ',' between a dose's parts, "amount-dose type-bottle-unit type-take-out", a take-out's with "-days after
+        /// the dose's day-dose number-special") are taken from inventory, a part of a unit type of several doses (bulk) from its
+        /// bulk bottle, a unit's part (its bottle the unit picked) off the units on hand, and kept on the dose as its rows, which
+        /// Dosing History lists (the join's "each"): each with its own id, take-on date, dose number, amount, unit type and
+        /// take-out flags.</summary>
+        static Reply DosePatient(Store store, JToken posted, Reply reply)
+        {
+            var none = new Dictionary<string, string>();
+            var rows = new JArray();
+            int id = store.Find("DosePatientDTO", none).SelectMany(d => d["doses"] as JArray ?? new JArray()).Select(r => (int)r["id"]).DefaultIfEmpty(0).Max();
+            foreach (var (kind, info) in new[] { (1, "dose_day_window_info"), (2, "dose_day_takeout_info"), (3, "takeout_dose_info") })
+                foreach (string[][] parts in Convert.ToString(posted[info]).Split(';', StringSplitOptions.RemoveEmptyEntries).Select(d => d.Split(',').Select(p => p.Split('-')).ToArray()))
+                {
+                    foreach (string[] part in parts)
+                    {
+                        long bottle = long.Parse(part[2]);
+                        if ((bool?)store.Find("InventoryUnitType", none).FirstOrDefault(t => (string)t["id"] == part[3])?["has_multiple_doses"] != true)
+                            store.Remove("inv_unit_bottles", new JObject { ["unit_bottle_id"] = bottle }, none);
+                        else if (store.Find("BulkBottleInfo", none).FirstOrDefault(b => (long?)b["Id"] == bottle) is JObject bulk)
+                            store.Keep("BulkBottleInfo", new JObject { ["Id"] = bottle, ["CurrentAmount"] = (decimal)bulk["CurrentAmount"] - decimal.Parse(part[0], CultureInfo.InvariantCulture) }, true);
+                    }
+                    rows.Add(new JObject
+                    {
+                        ["id"] = ++id,
+                        ["take_on_date"] = ((DateTime)posted["SystemDate"]).AddDays(kind == 3 ? int.Parse(parts[0][5]) : 0),
+                        ["dose_number"] = kind == 3 ? int.Parse(parts[0][6]) : kind == 1 ? 1 : rows.Count + 1,
+                        ["dose_amount"] = parts.Sum(p => decimal.Parse(p[0], CultureInfo.InvariantCulture)),
+                        ["inv_unit_type_id"] = int.Parse(parts[0][3]),
+                        ["is_takeout"] = parts[0][4] == "1",
+                        ["special_takeout"] = kind == 3 && parts[0][7] == "1"
+                    });
+                }
+            store.Keep("DosePatientDTO", new JObject { ["id"] = long.Parse(reply.Text), ["doses"] = rows }, true);
+            return reply;
+        }
 
         /// <summary>A dose's take-outs: those from the start date (the dose's day) to the return date, by the first commit's rule (011
         /// IDoseMgrExtensions.CalculateTakeouts, linked) on the drug types kept.</summary>

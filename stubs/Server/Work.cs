@@ -61,6 +61,8 @@ namespace Solsalio.ServerStandIn
                     return ReturnDate(store, query, reply);
                 case "dose/calculatetakeouts":
                     return TakeOuts(store, query);
+                case "dose/dosepatient":
+                    return DosePatient(store, posted, reply);
                 case "titratedetoxorder/titrateretrieve":
                     return FixedSchedule(reply);
                 case "titratedetoxorder/filltitratedetoxdtlordercollectionfromtemplate":

@@ -93,6 +93,10 @@ namespace Solsalio.Tests
             string sent = Part041Printer.Sent(window, server.Url, ((ToolStripButton)screen.GetType().GetField("TSbtnDSLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).PerformClick);
             Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(sent, "<Name>SampleID</Name><Value>(\\d+)<").Groups[1].Value) > 0);
             Assert.Equal(new[] { true }, Part041Printer.Inked(labels));
+            // the dose is taken from the bottle: Open/Close Bottles, closed since the bottle was opened and opened again, reads it 45 less
+            window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Single(d => d.Child is InventoryOpenCloseBottle).Hide();
+            Control bottles = Open("mnuOpenCloseBottles");
+            Assert.Equal(955m, Convert.ToDecimal(Column(bottles, "grdDetails", "current_amt")[Column(bottles, "grdDetails", "bottle_number").IndexOf("D-1")]));
 
             screen = Open("mnuDosingHistory");
             // the dose as its grid shows it, under the columns' titles

@@ -36,7 +36,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1038, 1037 })
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1038, 1037 }.Concat(Enumerable.Range(1128, 16)))
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -572,9 +572,35 @@ namespace Solsalio.Tests
             Part041Patients.AddAndSelect(window, server, "Tara", "Takeout", "C-1092", modalityID: 1);
             window.Form.appObject.Preferences.Single(p => p.PreferenceName == "MaximumTakeoutsAllowed").PreferenceValue = "6";
             EnterDoseInformation(45, everyDays: 4);
+            AddUnits("45", 3);
             screen = Open("mnuDosePatient");
             Assert.Equal(3, Get<NumericUpDown>(screen, "nudTODays").Value);
             Assert.Equal(DateTime.Today.AddDays(4), Get<NJanusCalendar>(screen, "dteReturnDate").BindableValue);
+
+            // its take-outs are given as the units made, each picked on Inventory Select Units: Unit Totals lists them no more, and
+            // Dosing History lists each take-out on its day beside the dose of today
+            var offered = new List<string>();
+            inDialog["InventorySelectUnit"] = dialog =>
+            {
+                var available = Get<Xceed.Grid.GridControl>(dialog, "grdAvailableUnits");
+                offered.AddRange(available.DataRows.Cast<Xceed.Grid.DataRow>().Select(r => Convert.ToString(r.Cells[1].Value)));
+                while (Get<Button>(dialog, "btnSelect").Enabled && available.DataRows.Count > 0)
+                {
+                    available.CurrentRow = available.DataRows[0];
+                    Get<Button>(dialog, "btnSelect").PerformClick();
+                }
+                Get<Button>(dialog, "btnNext").PerformClick();
+            };
+            Click(screen, "btnDose");
+            Assert.Equal(new[] { "45", "45", "45" }, offered);
+            screen = Open("mnuUnitInventoryTotals");
+            // the unit type first: the screen lists again when the drug or dose type changes
+            Pick(screen, "cboUnitInventoryType", "Unit");
+            Pick(screen, "cboDoseType", "Film");
+            Pick(screen, "cboDoseType", "Liquid");
+            Assert.Empty(Get<Xceed.Grid.GridControl>(screen, "grdMaster").DataRows);
+            var doses = Get<DataSet>(Open("mnuDosingHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>();
+            Assert.Equal(Enumerable.Range(0, 4).Select(d => (DateTime.Today.AddDays(d), d > 0)), doses.Select(r => (Convert.ToDateTime(r["take_on_date"]).Date, (bool)r["is_takeout"])));
         }
 
         [Fact]
@@ -677,6 +703,35 @@ namespace Solsalio.Tests
             Click(screen, "btnSave");
             Assert.Contains(messages, m => m.Contains("Dose Information Saved Successfully"));
             CloseScreens();
+        }
+
+        /// <summary>Units of Methadone liquid of the amount given, made on Add Units from Bulk from a bulk bottle added on Add to Bulk
+        /// and opened on this workstation on Open/Close Bottles.</summary>
+        private void AddUnits(string mgs, int units)
+        {
+            Control screen = Open("mnuAddtoBulk");
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDoseType", "Liquid");
+            Pick(screen, "cboBulkType", "Liquid Bulk Bottle");
+            Click(screen, "btnNew");
+            Get<CheckBox>(screen, "chkAutoGenerate").Checked = false;
+            Get<Control>(screen, "txtLotNumber").Text = "LOT-U";
+            Get<Control>(screen, "txtBottleNumber").Text = "U-1";
+            Get<Control>(screen, "txtNumberOfBottles").Text = "1";
+            Get<Control>(screen, "txtMgsInEachBottle").Text = "1000";
+            Click(screen, "btnSave");
+            screen = Open("mnuOpenCloseBottles");
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDoseType", "Liquid");
+            Part041InventoryScreens.SelectRow(screen, "grdDetails", "bottle_number", "U-1");
+            Click(screen, "btnOpenClose");
+            screen = Open("mnuAddtoUnitsFromBulk");
+            Pick(screen, "cboDrugType", "Methadone");
+            Pick(screen, "cboDoseType", "Liquid");
+            Pick(screen, "cboUnitInventoryType", "Unit");
+            Get<Control>(screen, "txtNoOfUnits").Text = units.ToString();
+            Get<Control>(screen, "txtTotalamount").Text = mgs;
+            Click(screen, "btnAddbyHand");
         }
 
         private Control Open(string menu)

@@ -137,7 +137,7 @@ namespace Solsalio.Tests
         }
 
         /// <summary>Clicks the grid row whose column holds the value, as a user does.</summary>
-        protected static void SelectRow(Control screen, string grid, string column, string value)
+        internal static void SelectRow(Control screen, string grid, string column, string value)
         {
             Xceed.Grid.GridControl g = Find<Xceed.Grid.GridControl>(screen, grid);
             Xceed.Grid.DataRow row = g.DataRows[Column(screen, grid, column).IndexOf(value)];
