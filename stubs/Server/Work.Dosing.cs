@@ -2,7 +2,7 @@
 // change processed sets the patient's dose (and completes the order with none left); the dose Dose Patient reads has its return
 // date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked), and its take-outs
 // to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked); a dose given takes from inventory what its dose
-// strings say it used, and keeps a row of each dose it gave.
+// strings say it used, and keeps a row of each dose it gave, by which Med Count reads the patient's last dose.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -115,6 +115,23 @@ namespace Solsalio.ServerStandIn
                 }
             store.Keep("DosePatientDTO", new JObject { ["id"] = long.Parse(reply.Text), ["doses"] = rows }, true);
             return reply;
+        }
+
+        /// <summary>dose_lastdose_retrieve_p (the patient): the patient's last dose kept (Dose/DosePatient), its date, its amount (its
+        /// rows of its own day) and its take-outs (its rows marked a take-out: the bottles Med Count says the patient should have).</summary>
+        static DataSet LastDose(Store store, IDictionary<string, object> values, DataSet answer)
+        {
+            JObject dose = store.Find("DosePatientDTO", new Dictionary<string, string> { ["patientID"] = Sent(values, "patient_id") }).OrderBy(d => (DateTime)d["SystemDate"]).LastOrDefault();
+            if (dose == null)
+                return answer;
+            var rows = (dose["doses"] as JArray ?? new JArray()).ToList();
+            DateTime date = (DateTime)dose["SystemDate"];
+            DataRow row = answer.Tables[0].NewRow();
+            row["dose_date"] = date;
+            row["dose_amount"] = rows.Where(r => ((DateTime)r["take_on_date"]).Date == date.Date).Sum(r => (decimal)r["dose_amount"]);
+            row["total_takeouts"] = rows.Count(r => (bool)r["is_takeout"]);
+            answer.Tables[0].Rows.Add(row);
+            return answer;
         }
 
         /// <summary>A dose's take-outs: those from the start date (the dose's day) to the return date, by the first commit's rule (011

@@ -38,6 +38,8 @@ namespace Solsalio.ServerStandIn
                     return PreparationDays(store, values, answer);
                 case "randomize_event_batch_save_events_p":
                     return RandomEvents(store, values, answer);
+                case "dose_lastdose_retrieve_p":
+                    return LastDose(store, values, answer);
                 case "other_meds_history_paging_retrieve_p":
                     return OtherMedsHistory(store, values, answer);
                 case "tx_get_active_tx_plan_id_p":

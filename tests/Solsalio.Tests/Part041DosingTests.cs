@@ -36,7 +36,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1038, 1037 }.Concat(Enumerable.Range(1128, 16)))
+            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1038, 1037, 1040 }.Concat(Enumerable.Range(1128, 16)))
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -151,6 +151,7 @@ namespace Solsalio.Tests
             Assert.Equal("RX-9", row["prescription_number"]);
             Assert.Equal("Methadone 10 mg/ml", row["rx_name"]);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(row["start_date"]));
+            Assert.Equal("Methadone", row["drug_type_description"]);
         }
 
         [Fact]
@@ -601,6 +602,17 @@ namespace Solsalio.Tests
             Assert.Empty(Get<Xceed.Grid.GridControl>(screen, "grdMaster").DataRows);
             var doses = Get<DataSet>(Open("mnuDosingHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>();
             Assert.Equal(Enumerable.Range(0, 4).Select(d => (DateTime.Today.AddDays(d), d > 0)), doses.Select(r => (Convert.ToDateTime(r["take_on_date"]).Date, (bool)r["is_takeout"])));
+
+            // Med Count reads the last dose: its take-outs the bottles the patient should have, New fills its amount and date, and
+            // full and empty bottles counted to that total tick In Compliance
+            screen = Open("mnuMedCount");
+            Assert.Equal("3", Get<Control>(screen, "lblTotalBottlesPatientShouldHaveVal").Text);
+            Get<Button>(screen, "btnNew").PerformClick();
+            Pump(300);
+            Assert.Equal(("45", DateTime.Today.ToShortDateString()), (Get<Control>(screen, "txtDoseAmount").Text, Get<Control>(screen, "lblLastDoseDate").Text));
+            Part045ControlsTests.Type(Get<TextBox>(screen, "txtNoofFullDoses"), "1");
+            Part045ControlsTests.Type(Get<TextBox>(screen, "txtNoofEmptyDoses"), "2");
+            Assert.True(Get<CheckBox>(screen, "chkPatientCompliance").Checked);
         }
 
         [Fact]
