@@ -2,7 +2,8 @@
 // change processed sets the patient's dose (and completes the order with none left); the dose Dose Patient reads has its return
 // date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked), and its take-outs
 // to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked); a dose given takes from inventory what its dose
-// strings say it used, and keeps a row of each dose it gave, by which Med Count reads the patient's last dose.
+// strings say it used, and keeps a row of each dose it gave, by which Med Count and Dose Patient read the patient's last dose (Dose
+// Patient by the first commit's own rule, 011 LastDoseExtensions, linked) and Empty Returns the empties the patient owes.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,6 +12,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation.Extensions;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Interfaces.Extensions;
 using Tortara.Framework.WebAPI.Shared.Holidays;
 
@@ -117,22 +119,61 @@ namespace Solsalio.ServerStandIn
             return reply;
         }
 
-        /// <summary>dose_lastdose_retrieve_p (the patient): the patient's last dose kept (Dose/DosePatient), its date, its amount (its
-        /// rows of its own day) and its take-outs (its rows marked a take-out: the bottles Med Count says the patient should have).</summary>
-        static DataSet LastDose(Store store, IDictionary<string, object> values, DataSet answer)
+        /// <summary>dose_lastdose_retrieve_p (the patient): the patient's last dose kept (Dose/DosePatient), its date, its last take-on
+        /// date, its amount and doses (its rows of its own day), the empties returned with it and its take-outs (its rows marked a
+        /// take-out: the bottles Med Count says the patient should have).</summary>
+        static DataSet LastDoseRow(Store store, IDictionary<string, object> values, DataSet answer)
         {
-            JObject dose = store.Find("DosePatientDTO", new Dictionary<string, string> { ["patientID"] = Sent(values, "patient_id") }).OrderBy(d => (DateTime)d["SystemDate"]).LastOrDefault();
+            JObject dose = Doses(store, values).OrderBy(d => (DateTime)d["SystemDate"]).LastOrDefault();
             if (dose == null)
                 return answer;
             var rows = (dose["doses"] as JArray ?? new JArray()).ToList();
             DateTime date = (DateTime)dose["SystemDate"];
+            var day = rows.Where(r => ((DateTime)r["take_on_date"]).Date == date.Date).ToList();
             DataRow row = answer.Tables[0].NewRow();
             row["dose_date"] = date;
-            row["dose_amount"] = rows.Where(r => ((DateTime)r["take_on_date"]).Date == date.Date).Sum(r => (decimal)r["dose_amount"]);
-            row["total_takeouts"] = rows.Count(r => (bool)r["is_takeout"]);
+            row["take_on_date"] = rows.Select(r => (DateTime)r["take_on_date"]).DefaultIfEmpty(date).Max();
+            row["dose_amount"] = day.Sum(r => (decimal)r["dose_amount"]);
+            row["dose_number"] = day.Count;
+            row["empty_bottles_returned"] = (int?)dose["empties_returned"] ?? 0;
+            row["total_takeouts"] = TakeOutRows(dose);
             answer.Tables[0].Rows.Add(row);
             return answer;
         }
+
+        /// <summary>Dose/GetDose: the patient's last visit, by the first commit's own rule (011 LastDoseExtensions, linked) on the row
+        /// of its last dose (LastDoseRow), with its take-outs; and the highest dose number of the patient's rows taken on today, by
+        /// which Dose Patient tells a visit after all of today's doses were given.</summary>
+        static Reply LastVisit(Store store, Dictionary<string, string> query, Reply reply)
+        {
+            JObject dose = JObject.Parse(reply.Text);
+            var patient = new Dictionary<string, object> { ["patient_id"] = query["patientID"] };
+            DataSet last = LastDoseRow(store, patient, store.Retrieve("dose_lastdose_retrieve_p", patient));
+            if (new LastDose().GetLastDoseForPatient("dose_lastdose_retrieve_p", patient.Values, (procedure, values) => last) is LastDose lastDose)
+            {
+                lastDose.iTotalTakeouts = Convert.ToInt32(last.Tables[0].Rows[0]["total_takeouts"]);
+                dose["lastDose"] = JObject.FromObject(lastDose);
+            }
+            dose["iMaxDoseNumber"] = Doses(store, patient).SelectMany(d => d["doses"] as JArray ?? new JArray())
+                .Where(r => ((DateTime)r["take_on_date"]).Date == DateTime.Today).Select(r => (int)r["dose_number"]).DefaultIfEmpty(0).Max();
+            return new Reply { Text = dose.ToString(Newtonsoft.Json.Formatting.None) };
+        }
+
+        /// <summary>empties_outstanding_p (the patient): the take-out bottles given to the patient less the empties returned with its
+        /// doses, and its last dose's take-outs (Empty Returns' Total Outstanding and Takeouts Last Visit).</summary>
+        static DataSet EmptiesOutstanding(Store store, IDictionary<string, object> values, DataSet answer)
+        {
+            List<JObject> doses = Doses(store, values).OrderBy(d => (DateTime)d["SystemDate"]).ToList();
+            answer.Tables[0].Rows.Add(doses.Sum(d => TakeOutRows(d) - ((int?)d["empties_returned"] ?? 0)), doses.Select(TakeOutRows).LastOrDefault());
+            return answer;
+        }
+
+        /// <summary>The doses kept for the patient sent (Dose/DosePatient).</summary>
+        static List<JObject> Doses(Store store, IDictionary<string, object> values) =>
+            store.Find("DosePatientDTO", new Dictionary<string, string> { ["patientID"] = Sent(values, "patient_id") });
+
+        /// <summary>A dose's rows marked a take-out.</summary>
+        static int TakeOutRows(JObject dose) => (dose["doses"] as JArray ?? new JArray()).Count(r => (bool)r["is_takeout"]);
 
         /// <summary>A dose's take-outs: those from the start date (the dose's day) to the return date, by the first commit's rule (011
         /// IDoseMgrExtensions.CalculateTakeouts, linked) on the drug types kept.</summary>

@@ -39,7 +39,9 @@ namespace Solsalio.ServerStandIn
                 case "randomize_event_batch_save_events_p":
                     return RandomEvents(store, values, answer);
                 case "dose_lastdose_retrieve_p":
-                    return LastDose(store, values, answer);
+                    return LastDoseRow(store, values, answer);
+                case "empties_outstanding_p":
+                    return EmptiesOutstanding(store, values, answer);
                 case "other_meds_history_paging_retrieve_p":
                     return OtherMedsHistory(store, values, answer);
                 case "tx_get_active_tx_plan_id_p":
@@ -60,7 +62,7 @@ namespace Solsalio.ServerStandIn
             switch ((route.Controller + "/" + route.Action).ToLowerInvariant())
             {
                 case "dose/getdose":
-                    return ReturnDate(store, query, reply);
+                    return LastVisit(store, query, ReturnDate(store, query, reply));
                 case "dose/calculatetakeouts":
                     return TakeOuts(store, query);
                 case "dose/dosepatient":

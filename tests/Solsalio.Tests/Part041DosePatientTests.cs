@@ -9,6 +9,8 @@ using Solsalio.Client;
 using Solsalio.Client.UtilClasses.ClientLogging.DosingDailyLog;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.DTOs;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -181,17 +183,18 @@ namespace Solsalio.Tests
             }
             Assert.Equal("Remaining : 0", Find<Control>(Open("mnuDosingQueue"), "lblRemaining").Text);
             // the titrate's change of today is processed, the next one pending, the detox's changes all pending; Dose Patient
-            // opened again the same day processes and saves nothing, and doses with no error box
+            // opened again the same day processes and saves nothing, and refuses a second dose
             foreach (var (patient, statuses) in new[] { (first, new[] { "Processed", "Pending" }), (third, new[] { "Pending", "Pending" }) })
             {
                 window.Form.SetPatient(patient);
                 Assert.Equal(statuses, Schedule());
                 Click(Open("mnuDosePatient"), "btnDose");
+                Assert.Equal("MessageBoxForm: This patient has returned early. Use a dosing exception to dose this patient.", dialogs.Shown.Last());
                 Assert.Equal(statuses, Schedule());
             }
 
-            // each patient's Dosing History lists that patient's doses only (the first and the third dosed twice)
-            foreach (var (patient, doses) in new[] { (first, new[] { "57", "57" }), (second, new[] { "40" }), (third, new[] { "60", "60" }) })
+            // each patient's Dosing History lists that patient's dose only
+            foreach (var (patient, doses) in new[] { (first, new[] { "57" }), (second, new[] { "40" }), (third, new[] { "60" }) })
             {
                 window.Form.SetPatient(patient);
                 Assert.Equal(doses, Column(Open("mnuDosingHistory"), "grdHistory", "dose_amount"));
@@ -200,6 +203,50 @@ namespace Solsalio.Tests
             window.Form.SetPatient(second);
             DataRow order = ((DataSet)typeof(OrderHistory).GetField("dataSet", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Open("mnuOrderHistory"))).Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { DateTime.Today, "Processed" }, new[] { Convert.ToDateTime(order["process_date"]), order["order_status_desc"] });
+        }
+
+        [Fact]
+        public void DosePatientShowsTheLastVisitAsksForTheEmptiesOwedAndRefusesASecondVisitTheSameDay()
+        {
+            int patient = CheckedIn("Elle", "Empties", "D2005", "45");
+            // a dose with two take-outs, posted as Dose Patient posts one, three days ago: the window dose, then a take-out each next day
+            Task.Run(() => DoseServiceWrapper.DosePatient(new DosePatientDTO
+            {
+                patientID = patient, SystemDate = DateTime.Today.AddDays(-3), dose_day_window_info = "45-1-0-1-0", takeout_dose_info = "45-1-0-1-1-1-1-0;45-1-0-1-1-2-1-0"
+            })).Wait();
+            // the clinic tracks empty bottles (its EmptyBottleTracking preference)
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "EmptyBottleTracking").PreferenceValue = "True";
+            window.Form.SetPatient(patient);
+            Control screen = Open("mnuDosePatient");
+            Assert.Equal(new[] { DateTime.Today.AddDays(-3).ToShortDateString(), DateTime.Today.AddDays(-1).ToShortDateString(), "2", "45" },
+                new[] { "lblLastDoseDate", "lblLastTakeOnDate", "lblBottlesLastVisit", "lblAverageDailyDose" }.Select(l => Find<Control>(screen, l).Text));
+
+            // Dose asks for the empties returned: the two take-outs outstanding, given last visit, none overdue; an emptied box is
+            // refused, one returned is taken
+            string[] counts = null;
+            dialogs.Other = form =>
+            {
+                if (!(form is EmptyReturns) || counts != null)
+                    return form is EmptyReturns;
+                counts = new[] { "lblTotalOutstanding", "lblTotalTakeoutsLastVisit", "lblTotalOverdue", "txtEmptiesReturning" }.Select(l => Find<Control>(form, l).Text).ToArray();
+                form.BeginInvoke(new Action(() =>
+                {
+                    Type(form, "txtEmptiesReturning", "");
+                    Click(form, "btnOK");
+                    Type(form, "txtEmptiesReturning", "1");
+                    Click(form, "btnOK");
+                }));
+                return true;
+            };
+            Click(screen, "btnDose");
+            Assert.Equal(new[] { "2", "2", "0", "2" }, counts);
+            Assert.Contains("MessageBoxForm: Please enter the number of bottled returned.", dialogs.Shown);
+            Assert.Contains("DoseSuccess: Patient Dose Completed Successfully", dialogs.Shown);
+            Assert.Equal("1", Task.Run(() => RemoteDataAccessServiceWrapper.GetData("empties_outstanding_p", true, patient)).Result.Tables[0].Rows[0]["total_outstanding"]);
+
+            // opened again the same day, all of today's dose is given
+            window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Single(d => d.Child is DosePatientRx).Hide();
+            Assert.Equal("All Prescribed Mgs for Today Have Been Dispensed!", Find<Control>(Open("mnuDosePatient"), "lblSpecialMessage").Text);
         }
 
         /// <summary>Titrate/Detox on the patient: a schedule of the type given (an Administrative Detox) starting the days given after

@@ -613,6 +613,12 @@ namespace Solsalio.Tests
             Part045ControlsTests.Type(Get<TextBox>(screen, "txtNoofFullDoses"), "1");
             Part045ControlsTests.Type(Get<TextBox>(screen, "txtNoofEmptyDoses"), "2");
             Assert.True(Get<CheckBox>(screen, "chkPatientCompliance").Checked);
+            SetDate(screen, "dteCountDate", DateTime.Today);
+            Click(screen, "btnSave");
+            Assert.Single(Get<DataSet>(Open("mnuMedCount"), "dataSet").Tables[0].Rows);
+            // the count is the patient's own: the first patient's Med Count lists none
+            window.Form.SetPatient(patient);
+            Assert.Empty(Get<DataSet>(Open("mnuMedCount"), "dataSet").Tables[0].Rows);
         }
 
         [Fact]

@@ -429,7 +429,7 @@ namespace Solsalio.Tests
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
-                Part041Patients.AddAndSelect(window, server, "Rex", "Referral", "RF1");
+                int patient = Part041Patients.AddAndSelect(window, server, "Rex", "Referral", "RF1");
                 Control screen = OpenMenu(window, "mnuMakeReferral");
                 Click(screen, "btnNew");
                 var types = Find<CheckedListBox>(screen, "clstTypeOfReferral");
@@ -450,6 +450,9 @@ namespace Solsalio.Tests
                 // the referral's agency is the one chosen in the agency list
                 Assert.Equal(new[] { "Riverside Counseling" }, Find<Xceed.Grid.GridControl>(screen, "grdReferralAgency").SelectedRows
                     .Cast<Xceed.Grid.CellRow>().Select(r => Convert.ToString(r.Cells["name"].Value)));
+                // the patient chart's Referral History lists the referral for its patient, and none for another
+                Assert.Equal(new[] { "Riverside Counseling", "Medical,Psychiatric" }, ReferralHistory(window, patient).SelectMany(c => c));
+                Assert.Empty(ReferralHistory(window, Part041Patients.AddAndSelect(window, server, "Una", "Unreferred", "RF3")));
                 Assert.Empty(dialogs.Shown);
             }
         }
@@ -682,6 +685,22 @@ namespace Solsalio.Tests
             Click(screen, "btnSave");
             CloseScreens(window);
             return Listed(OpenMenu(window, menu), column);
+        }
+
+        /// <summary>The agency and referral types of each referral the patient chart's Referral History lists for the patient: the
+        /// chart (opened as the menu handler opens a screen by name) given a tab with its viewer, as LoadTabs gives one, on that item.</summary>
+        private static IEnumerable<string[]> ReferralHistory(Part041MainWindow window, int patient)
+        {
+            CloseScreens(window);
+            Control chart = window.Form.ShowDoc("Solsalio.Client.PatientChart", "Patient Chart", "PatientChart", "0", false);
+            var viewer = new DocumentViewerCtrl { Dock = DockStyle.Fill };
+            var tab = new TabPage("Referrals");
+            tab.Controls.Add(viewer);
+            Find<TabControl>(chart, "tabChart").TabPages.Add(tab);
+            viewer.Display(window.Form, 0, patient, "", "");
+            typeof(DocumentViewerCtrl).GetMethod("PrepaireReferralHistoryDocument", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(viewer, new object[] { null });
+            var history = Find<Panel>(viewer, "pnlUserControls").Controls.OfType<MakeReferralHistory>().Single();
+            return Listed(history, "referral_agency_name", "grdHistory").Zip(Listed(history, "referral_type_desc_list", "grdHistory"), (agency, types) => new[] { agency, types }).ToList();
         }
 
         private static Control OpenMenu(Part041MainWindow window, string menu)

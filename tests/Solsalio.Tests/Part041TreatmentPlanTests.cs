@@ -279,6 +279,11 @@ namespace Solsalio.Tests
                 snap = (SNAPNotes)window.Open(window.Leaf("mnuSNAPNotes"));
                 DataTable listed = AreaF.Get<DataSet>(snap, "dataSet").Tables[0];
                 Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["strengths"].Equals("Strengths noted") && r["patient_id"].Equals(patient));
+                // the note is the patient's own: a second patient's SNAP Notes list none
+                window.Form.dwManager.ActiveDocument.Hide();
+                Part041Patients.AddAndSelect(window, server, "Tess", "Second", "S-3002");
+                snap = (SNAPNotes)window.Open(window.Leaf("mnuSNAPNotes"));
+                Assert.Empty(AreaF.Get<DataSet>(snap, "dataSet").Tables[0].Rows);
                 messages.None();
             }
         }
