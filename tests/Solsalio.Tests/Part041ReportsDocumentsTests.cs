@@ -61,9 +61,13 @@ namespace Solsalio.Tests
     {
         private static readonly string Folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 
+        /// <summary>
+        /// Each file printed, by its path and the time it was written: cups-pdf names a file by its job's id, which a CUPS
+        /// started afresh gives again, so a new print may be written over a file listed before.
+        /// </summary>
         public static string[] Printed()
         {
-            return Directory.Exists(Folder) ? Directory.GetFiles(Folder, "*.pdf") : new string[0];
+            return Directory.Exists(Folder) ? Directory.GetFiles(Folder, "*.pdf").Select(file => file + "|" + File.GetLastWriteTimeUtc(file).Ticks).ToArray() : new string[0];
         }
 
         /// <summary>
@@ -81,16 +85,16 @@ namespace Solsalio.Tests
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(200);
-                foreach (string printed in Printed().Except(read).ToList())
+                foreach (string file in Printed().Except(read).Select(printed => printed.Substring(0, printed.LastIndexOf('|'))).Except(read).ToList())
                 {
-                    using (var pdftoppm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", "-png -r 30 -f 1 -l 1 -singlefile \"" + printed + "\" " + png) { UseShellExecute = false }))
+                    using (var pdftoppm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", "-png -r 30 -f 1 -l 1 -singlefile \"" + file + "\" " + png) { UseShellExecute = false }))
                         pdftoppm.WaitForExit();
                     if (!File.Exists(png + ".png"))
                         continue;
                     using (var page = new System.Drawing.Bitmap(png + ".png"))
                         inked.Add(Enumerable.Range(0, page.Width * page.Height).Any(i => page.GetPixel(i % page.Width, i / page.Width).GetBrightness() < 0.6));
                     File.Delete(png + ".png");
-                    read.Add(printed);
+                    read.Add(file);
                 }
             }
             return inked;
