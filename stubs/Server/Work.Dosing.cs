@@ -142,8 +142,9 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>Dose/GetDose: the patient's last visit, by the first commit's own rule (011 LastDoseExtensions, linked) on the row
-        /// of its last dose (LastDoseRow), with its take-outs; and the highest dose number of the patient's rows taken on today, by
-        /// which Dose Patient tells a visit after all of today's doses were given.</summary>
+        /// of its last dose (LastDoseRow), with its take-outs; the highest dose number of the patient's rows taken on today, by
+        /// which Dose Patient tells a visit after all of today's doses were given; and whether the patient's dose receipt kept
+        /// (retrieve_dose_receipt_p: its last, Payments') is dated today.</summary>
         static Reply LastVisit(Store store, Dictionary<string, string> query, Reply reply)
         {
             JObject dose = JObject.Parse(reply.Text);
@@ -156,6 +157,7 @@ namespace Solsalio.ServerStandIn
             }
             dose["iMaxDoseNumber"] = Doses(store, patient).SelectMany(d => d["doses"] as JArray ?? new JArray())
                 .Where(r => ((DateTime)r["take_on_date"]).Date == DateTime.Today).Select(r => (int)r["dose_number"]).DefaultIfEmpty(0).Max();
+            dose["bHasDoseReceipt"] = store.Retrieve("retrieve_dose_receipt_p", patient).Tables[0].Rows.Cast<DataRow>().Any(r => r["receipt_date"] is DateTime day && day.Date == DateTime.Today);
             return new Reply { Text = dose.ToString(Newtonsoft.Json.Formatting.None) };
         }
 

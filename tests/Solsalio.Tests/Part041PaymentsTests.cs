@@ -11,8 +11,9 @@ namespace Solsalio.Tests
     /// <summary>
     /// 041 area E, payments: a payment taken on the Payments screen for the selected patient is
     /// listed by the Balance Journal and the Patient Transaction History, and Undo Payment undoes
-    /// it with a reason; the patient's payment information is saved and shown again, and Reconcile
-    /// Balances adjusts its balance in the journal; a financial contract is saved with its items.
+    /// it with a reason; Check-In shows the date of a dose receipt given with one; the patient's
+    /// payment information is saved and shown again, and Reconcile Balances adjusts its balance in
+    /// the journal; a financial contract is saved with its items.
     /// </summary>
     public class Part041PaymentsTests : IClassFixture<Part041BillingWindow>
     {
@@ -23,14 +24,16 @@ namespace Solsalio.Tests
             this.billing = billing;
         }
 
-        /// <summary>A payment for the patient, selected first (the Payments menu clears the patient after a save).</summary>
-        private void Pay(int patient, string method, string amount, string methodInfo)
+        /// <summary>A payment for the patient, selected first (the Payments menu clears the patient after a save), with
+        /// "Give Dose Receipt" ticked when asked.</summary>
+        private void Pay(int patient, string method, string amount, string methodInfo, bool receipt = false)
         {
             billing.Window.Form.SetPatient(patient);
             Payments payments = billing.Open<Payments>("mnuPayments");
             Pick(payments, "cboPaymentMethod", method);
             Type(payments, "txtPaymentMethodInfo", methodInfo);
             Type(payments, "txtPaymentAmount", amount);
+            Get<CheckBox>(payments, "chkGiveDoseReceipt").Checked = receipt;
             Assert.True(Click(payments, "btnSave"));
         }
 
@@ -43,7 +46,12 @@ namespace Solsalio.Tests
             {
                 patient = Part041Patients.AddAndSelect(billing.Window, billing.Server, "Paula", "Payer", "P-2001");
                 Pay(patient, "Cash", "25.00", "");
-                Pay(patient, "Check", "40.00", "Check 1234");
+                // with dose receipts in use, one given with the check: Check-In shows its date
+                billing.Window.Form.appObject.Preferences.SetBoolPreference("UseDoseReceipts", true);
+                Pay(patient, "Check", "40.00", "Check 1234", receipt: true);
+                billing.Window.Form.SetPatient(patient);
+                Assert.Equal(DateTime.Today.ToShortDateString(), Get<Control>(billing.Open<Control>("mnuCheckInScreen"), "lblLastDoseReceiptVal").Text);
+                billing.Window.Form.appObject.Preferences.SetBoolPreference("UseDoseReceipts", false);
 
                 billing.Window.Form.SetPatient(patient);
                 DataTable journal = Get<DataSet>(billing.Open<BalanceJournal>("mnuBalanceJournal"), "dataSet").Tables[0];
