@@ -233,18 +233,20 @@ namespace Solsalio.ServerStandIn
             }
         }
 
-        public void Remove(string type, JObject item, IDictionary<string, string> query)
+        /// <summary>Removes the kept objects of a type with the item's id, or those the query's ids select: the records removed.</summary>
+        public List<JObject> Remove(string type, JObject item, IDictionary<string, string> query)
         {
             query = Named(type, query);
             lock (gate)
             {
                 if (!objects.TryGetValue(type, out var kept))
-                    return;
+                    return new List<JObject>();
                 JProperty id = item == null ? null : IdProperty(type, item);
-                if (id != null)
-                    kept.RemoveAll(k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value));
-                else if (query.Any(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) && q.Value != "" && q.Value != "0" && q.Value != "-1"))
-                    kept.RemoveAll(k => Matches(type, k, query));
+                Predicate<JObject> removed = id != null ? k => JToken.DeepEquals(IdProperty(type, k)?.Value, id.Value)
+                    : query.Any(q => q.Key.EndsWith("id", StringComparison.OrdinalIgnoreCase) && q.Value != "" && q.Value != "0" && q.Value != "-1") ? k => Matches(type, k, query) : k => false;
+                List<JObject> gone = kept.FindAll(removed);
+                kept.RemoveAll(removed);
+                return gone;
             }
         }
 

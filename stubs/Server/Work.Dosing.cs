@@ -3,7 +3,8 @@
 // date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked), and its take-outs
 // to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked); a dose given takes from inventory what its dose
 // strings say it used, and keeps a row of each dose it gave, by which Med Count and Dose Patient read the patient's last dose (Dose
-// Patient by the first commit's own rule, 011 LastDoseExtensions, linked) and Empty Returns the empties the patient owes.
+// Patient by the first commit's own rule, 011 LastDoseExtensions, linked) and Empty Returns the empties the patient owes; Undo
+// Dose lists the patient's doses of today and undoes one, what it took given back.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -87,36 +88,73 @@ namespace Solsalio.ServerStandIn
         /// the dose's day-dose number-special") are taken from inventory, a part of a unit type of several doses (bulk) from its
         /// bulk bottle, a unit's part (its bottle the unit picked) off the units on hand, and kept on the dose as its rows, which
         /// Dosing History lists (the join's "each"): each with its own id, take-on date, dose number, amount, unit type and
-        /// take-out flags.</summary>
+        /// take-out flags; the units it gave are kept on it, so Dose/UndoDoseSP gives them back.</summary>
         static Reply DosePatient(Store store, JToken posted, Reply reply)
         {
             var none = new Dictionary<string, string>();
             var rows = new JArray();
+            var units = new JArray();
             int id = store.Find("DosePatientDTO", none).SelectMany(d => d["doses"] as JArray ?? new JArray()).Select(r => (int)r["id"]).DefaultIfEmpty(0).Max();
-            foreach (var (kind, info) in new[] { (1, "dose_day_window_info"), (2, "dose_day_takeout_info"), (3, "takeout_dose_info") })
-                foreach (string[][] parts in Convert.ToString(posted[info]).Split(';', StringSplitOptions.RemoveEmptyEntries).Select(d => d.Split(',').Select(p => p.Split('-')).ToArray()))
+            foreach (var (kind, parts) in DoseParts(posted))
+            {
+                foreach (string[] part in parts)
+                    if (!IsBulk(store, part))
+                        store.Remove("inv_unit_bottles", new JObject { ["unit_bottle_id"] = long.Parse(part[2]) }, none).ForEach(units.Add);
+                    else
+                        AddToBulk(store, part, -1);
+                rows.Add(new JObject
                 {
-                    foreach (string[] part in parts)
-                    {
-                        long bottle = long.Parse(part[2]);
-                        if ((bool?)store.Find("InventoryUnitType", none).FirstOrDefault(t => (string)t["id"] == part[3])?["has_multiple_doses"] != true)
-                            store.Remove("inv_unit_bottles", new JObject { ["unit_bottle_id"] = bottle }, none);
-                        else if (store.Find("BulkBottleInfo", none).FirstOrDefault(b => (long?)b["Id"] == bottle) is JObject bulk)
-                            store.Keep("BulkBottleInfo", new JObject { ["Id"] = bottle, ["CurrentAmount"] = (decimal)bulk["CurrentAmount"] - decimal.Parse(part[0], CultureInfo.InvariantCulture) }, true);
-                    }
-                    rows.Add(new JObject
-                    {
-                        ["id"] = ++id,
-                        ["take_on_date"] = ((DateTime)posted["SystemDate"]).AddDays(kind == 3 ? int.Parse(parts[0][5]) : 0),
-                        ["dose_number"] = kind == 3 ? int.Parse(parts[0][6]) : kind == 1 ? 1 : rows.Count + 1,
-                        ["dose_amount"] = parts.Sum(p => decimal.Parse(p[0], CultureInfo.InvariantCulture)),
-                        ["inv_unit_type_id"] = int.Parse(parts[0][3]),
-                        ["is_takeout"] = parts[0][4] == "1",
-                        ["special_takeout"] = kind == 3 && parts[0][7] == "1"
-                    });
-                }
-            store.Keep("DosePatientDTO", new JObject { ["id"] = long.Parse(reply.Text), ["doses"] = rows }, true);
+                    ["id"] = ++id,
+                    ["take_on_date"] = ((DateTime)posted["SystemDate"]).AddDays(kind == 3 ? int.Parse(parts[0][5]) : 0),
+                    ["dose_number"] = kind == 3 ? int.Parse(parts[0][6]) : kind == 1 ? 1 : rows.Count + 1,
+                    ["dose_amount"] = parts.Sum(p => decimal.Parse(p[0], CultureInfo.InvariantCulture)),
+                    ["inv_unit_type_id"] = int.Parse(parts[0][3]),
+                    ["is_takeout"] = parts[0][4] == "1",
+                    ["special_takeout"] = kind == 3 && parts[0][7] == "1"
+                });
+            }
+            store.Keep("DosePatientDTO", new JObject { ["id"] = long.Parse(reply.Text), ["doses"] = rows, ["units_given"] = units }, true);
             return reply;
+        }
+
+        /// <summary>Dose/UndoDoseSP: the dose kept of the transaction header sent (the id Dose/DosePatient answered) is undone: its
+        /// bulk parts' amounts go back to their bottles and the units it gave back on hand, and the dose is removed, so the patient's
+        /// last visit, today's doses and Dosing History count it no more; 0 when undone (Undo Dose's "The Dose has been
+        /// removed."), 1 when no such dose is kept.</summary>
+        static Reply UndoDose(Store store, JToken posted)
+        {
+            var none = new Dictionary<string, string>();
+            if (store.Find("DosePatientDTO", none).FirstOrDefault(d => (long?)d["id"] == (long?)posted["lUndoDoseTransactionHdrId"]) is not JObject dose)
+                return new Reply { Text = "1" };
+            foreach (JObject unit in dose["units_given"] as JArray ?? new JArray())
+                store.Keep("inv_unit_bottles", unit);
+            foreach (string[] part in DoseParts(dose).SelectMany(d => d.Parts).Where(p => IsBulk(store, p)))
+                AddToBulk(store, part, 1);
+            store.Remove("DosePatientDTO", dose, none);
+            return new Reply { Text = "0" };
+        }
+
+        /// <summary>inv_retrieve_undo_dose_records_p (the patient), as the join UndoDoseRecord answers the patient's doses kept: those
+        /// given today (Undo Dose's "Today's Dose(s)"), each with the average amount of its rows, their number, and those marked a
+        /// take-out and a special take-out.</summary>
+        static DataSet UndoDoseRecords(Store store, IDictionary<string, object> values, DataSet answer)
+        {
+            List<JObject> doses = Doses(store, values);
+            foreach (DataRow row in answer.Tables[0].Rows.Cast<DataRow>().ToList())
+            {
+                JObject dose = doses.Single(d => (long)d["id"] == Convert.ToInt64(row["transaction_hdr_id"]));
+                var rows = (dose["doses"] as JArray ?? new JArray()).ToList();
+                if (((DateTime)dose["SystemDate"]).Date != DateTime.Today)
+                    answer.Tables[0].Rows.Remove(row);
+                else
+                {
+                    row["dose_amount"] = rows.Select(r => (decimal)r["dose_amount"]).DefaultIfEmpty(0).Average();
+                    row["total_doses"] = rows.Count;
+                    row["total_takeouts"] = TakeOutRows(dose);
+                    row["special_takeouts"] = rows.Count(r => (bool)r["special_takeout"]);
+                }
+            }
+            return answer;
         }
 
         /// <summary>dose_lastdose_retrieve_p (the patient): the patient's last dose kept (Dose/DosePatient), its date, its last take-on
@@ -171,6 +209,24 @@ namespace Solsalio.ServerStandIn
         /// <summary>The doses kept for the patient sent (Dose/DosePatient).</summary>
         static List<JObject> Doses(Store store, IDictionary<string, object> values) =>
             store.Find("DosePatientDTO", new Dictionary<string, string> { ["patientID"] = Sent(values, "patient_id") });
+
+        /// <summary>A dose's strings (DosePatient) as its doses: each of its kind (1 the window dose, 2 the day's others, 3 a take-out)
+        /// with its parts, "amount-dose type-bottle-unit type-take-out...".</summary>
+        static IEnumerable<(int Kind, string[][] Parts)> DoseParts(JToken dose) =>
+            new[] { (1, "dose_day_window_info"), (2, "dose_day_takeout_info"), (3, "takeout_dose_info") }.SelectMany(info => Convert.ToString(dose[info.Item2])
+                .Split(';', StringSplitOptions.RemoveEmptyEntries).Select(d => (info.Item1, d.Split(',').Select(p => p.Split('-')).ToArray())));
+
+        /// <summary>Whether a dose's part is of a unit type of several doses (a bulk bottle's), else a unit's.</summary>
+        static bool IsBulk(Store store, string[] part) =>
+            (bool?)store.Find("InventoryUnitType", new Dictionary<string, string>()).FirstOrDefault(t => (string)t["id"] == part[3])?["has_multiple_doses"] == true;
+
+        /// <summary>A bulk part's amount added to its bottle kept (sign -1: taken from it).</summary>
+        static void AddToBulk(Store store, string[] part, int sign)
+        {
+            long bottle = long.Parse(part[2]);
+            if (store.Find("BulkBottleInfo", new Dictionary<string, string>()).FirstOrDefault(b => (long?)b["Id"] == bottle) is JObject bulk)
+                store.Keep("BulkBottleInfo", new JObject { ["Id"] = bottle, ["CurrentAmount"] = (decimal)bulk["CurrentAmount"] + sign * decimal.Parse(part[0], CultureInfo.InvariantCulture) }, true);
+        }
 
         /// <summary>A dose's rows marked a take-out.</summary>
         static int TakeOutRows(JObject dose) => (dose["doses"] as JArray ?? new JArray()).Count(r => (bool)r["is_takeout"]);

@@ -42,6 +42,8 @@ namespace Solsalio.ServerStandIn
                     return LastDoseRow(store, values, answer);
                 case "empties_outstanding_p":
                     return EmptiesOutstanding(store, values, answer);
+                case "inv_retrieve_undo_dose_records_p":
+                    return UndoDoseRecords(store, values, answer);
                 case "other_meds_history_paging_retrieve_p":
                     return OtherMedsHistory(store, values, answer);
                 case "tx_get_active_tx_plan_id_p":
@@ -67,6 +69,8 @@ namespace Solsalio.ServerStandIn
                     return TakeOuts(store, query);
                 case "dose/dosepatient":
                     return DosePatient(store, posted, reply);
+                case "dose/undodosesp":
+                    return UndoDose(store, posted);
                 case "titratedetoxorder/titrateretrieve":
                     return FixedSchedule(reply);
                 case "titratedetoxorder/filltitratedetoxdtlordercollectionfromtemplate":

@@ -99,6 +99,28 @@ namespace Solsalio.Tests
             window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Single(d => d.Child is InventoryOpenCloseBottle).Hide();
             Control bottles = Open("mnuOpenCloseBottles");
             Assert.Equal(955m, Convert.ToDecimal(Column(bottles, "grdDetails", "current_amt")[Column(bottles, "grdDetails", "bottle_number").IndexOf("D-1")]));
+            // Dose Patient opened again: Undo Dose lists the dose, Undo removes it, the bottle reads as before and the patient is dosed again
+            foreach (var document in window.Form.dwManager.Documents.ToList())
+                document.Hide();
+            screen = Open("mnuDosePatient");
+            Func<Form, bool> log = dialogs.Other;
+            string[] listed = null;
+            dialogs.Other = form =>
+            {
+                if (!(form is UndoDose) || listed != null)
+                    return false;
+                listed = new[] { "dose_amount", "drug_type_desc", "dose_type_desc", "total_doses", "display_id" }.Select(c => string.Join(",", Column(form, "grdDoses", c))).ToArray();
+                form.BeginInvoke(new Action(() => Click(form, "btnUndo")));
+                return true;
+            };
+            ((ToolStripButton)typeof(DosePatientRx).GetField("TSbtnUndoDose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).PerformClick();
+            dialogs.Other = log;
+            Assert.Equal(new[] { "45", "Methadone", "Liquid", "1", "testuser" }, listed);
+            Assert.Contains("MessageBoxForm: The Dose has been removed.", dialogs.Shown);
+            Assert.Equal(1000, Find<ProgressBar>(screen, "pbDoseType1").Value);
+            int given = dialogs.Shown.Count;
+            Click(screen, "btnDose");
+            Assert.Contains("DoseSuccess: Patient Dose Completed Successfully", dialogs.Shown.Skip(given));
 
             screen = Open("mnuDosingHistory");
             // the dose as its grid shows it, under the columns' titles
