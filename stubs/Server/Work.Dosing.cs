@@ -2,8 +2,9 @@
 // change processed sets the patient's dose (and completes the order with none left); the dose Dose Patient reads has its return
 // date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked), and its take-outs
 // to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked); a dose given takes from inventory what its dose
-// strings say it used, and keeps a row of each dose it gave, by which Med Count and Dose Patient read the patient's last dose (Dose
-// Patient by the first commit's own rule, 011 LastDoseExtensions, linked) and Empty Returns the empties the patient owes.
+// strings say it used, and keeps a row of each dose it gave, by which Med Count, Dose Patient and Discharge / Transfer read the
+// patient's last dose (Dose Patient by the first commit's own rule, 011 LastDoseExtensions, linked) and Empty Returns the empties
+// the patient owes.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -138,6 +139,23 @@ namespace Solsalio.ServerStandIn
             row["empty_bottles_returned"] = (int?)dose["empties_returned"] ?? 0;
             row["total_takeouts"] = TakeOutRows(dose);
             answer.Tables[0].Rows.Add(row);
+            return answer;
+        }
+
+        /// <summary>discharge_retrieve_dose_info_p (the patient), after the join discharge_dose_info answered the patient's dose
+        /// information (its intake date as the admission date, its returning flag and latest return date): its last dose
+        /// (LastDoseRow: its date, amount and take-outs) on Discharge / Transfer's New; none for a patient with no dose kept.</summary>
+        static DataSet DischargeDoseInfo(Store store, IDictionary<string, object> values, DataSet answer)
+        {
+            DataRow last = LastDoseRow(store, values, store.Retrieve("dose_lastdose_retrieve_p", values)).Tables[0].Rows.Cast<DataRow>().SingleOrDefault();
+            if (last == null)
+                answer.Tables[0].Rows.Clear();
+            foreach (DataRow row in answer.Tables[0].Rows)
+            {
+                row["last_dose_date"] = last["dose_date"];
+                row["last_dose_amount"] = last["dose_amount"];
+                row["last_dose_takeouts"] = last["total_takeouts"];
+            }
             return answer;
         }
 

@@ -40,6 +40,8 @@ namespace Solsalio.ServerStandIn
                     return RandomEvents(store, values, answer);
                 case "dose_lastdose_retrieve_p":
                     return LastDoseRow(store, values, answer);
+                case "discharge_retrieve_dose_info_p":
+                    return DischargeDoseInfo(store, values, answer);
                 case "empties_outstanding_p":
                     return EmptiesOutstanding(store, values, answer);
                 case "other_meds_history_paging_retrieve_p":

@@ -6,6 +6,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.DTOs;
 using Tortara.Framework.WebAPI.Shared.PatientProfile;
 using Xunit;
 
@@ -299,12 +302,21 @@ namespace Solsalio.Tests
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
             {
-                Part041Patients.AddAndSelect(window, server, "Dot", "Discharge", "DC1");
+                int patient = Part041Patients.AddAndSelect(window, server, "Dot", "Discharge", "DC1");
+                // admitted a week ago, dosed two days ago with two take-outs (posted as Dose Patient posts a dose): New shows both
+                Task.Run(() => DoseInfoServiceWrapper.SaveDoseInfo(new DoseInfo { iPatientID = patient, sIntakeDate = DateTime.Today.AddDays(-7).ToString() })).Wait();
+                Task.Run(() => DoseServiceWrapper.DosePatient(new DosePatientDTO
+                {
+                    patientID = patient, SystemDate = DateTime.Today.AddDays(-2), dose_day_window_info = "45-1-0-1-0", takeout_dose_info = "45-1-0-1-1-1-1-0;45-1-0-1-1-2-1-0"
+                })).Wait();
+                string[] shown = null;
                 // its print prompt answered Yes: the discharge report printed (README "Start")
                 dialogs.Answer = DialogResult.Yes;
                 string[] before = Part041Printer.Printed();
                 Assert.Equal(new[] { "Moved away" }, AddAndReopen(window, "mnuDischargeTransfer", screen =>
                 {
+                    shown = new[] { "lblLastDoseDateValue", "lblLastDoseAmountValue", "lblTakeoutsValue" }.Select(l => Find<Control>(screen, l).Text)
+                        .Append((Find<Tortara.Framework.Controls.NJanusCalendar>(screen, "dteAdmissionDate").BindableValue as DateTime?)?.ToShortDateString()).ToArray();
                     Pick(screen, "cboReason", "Completed Treatment");
                     foreach (string calendar in new[] { "dteLastContact", "dteDischargeDate", "dteAdmissionDate" })
                         Date(screen, calendar, new DateTime(2026, 4, 1));
@@ -314,6 +326,7 @@ namespace Solsalio.Tests
                 }, "followup_plans"));
                 Assert.Equal(new[] { "Print Discharge?: This patient has been discharged.\n Do you want to print the discharge report at this time?" }, dialogs.Shown);
                 Assert.Equal(new[] { true }, Part041Printer.Inked(before));
+                Assert.Equal(new[] { DateTime.Today.AddDays(-2).ToShortDateString(), "45", "2", DateTime.Today.AddDays(-7).ToShortDateString() }, shown);
 
                 Assert.Equal(new[] { "Wes Waiting" }, AddAndReopen(window, "mnuWaitingList", screen =>
                 {
