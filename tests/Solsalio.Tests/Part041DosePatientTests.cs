@@ -247,6 +247,39 @@ namespace Solsalio.Tests
             // opened again the same day, all of today's dose is given
             window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Single(d => d.Child is DosePatientRx).Hide();
             Assert.Equal("All Prescribed Mgs for Today Have Been Dispensed!", Find<Control>(Open("mnuDosePatient"), "lblSpecialMessage").Text);
+
+            // with exception dosing, the add-to-today exception lists today's dose already given and numbers the extra one 2
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "UseExceptionDosingFunctionality").PreferenceValue = "True";
+            string[] given = null;
+            bool driven = false;
+            dialogs.Other = form =>
+            {
+                if (!(form is DosingExceptions) || driven)
+                    return form is DosingExceptions;
+                driven = true;
+                form.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        Find<RadioButton>(form, "radVomitIntake").Checked = true;
+                        Click(form, "btnNext");
+                        given = Column(form, "grdDoses", "dose_amount").ToArray();
+                        Type(form, "txtAddDoseTodayAmount", "10");
+                        Find<RadioButton>(form, "radVomit").Checked = true;
+                        Type(form, "txtAdditionalComments", "Vomited");
+                        Click(form, "btnNext");
+                        given = given.Append(Find<Control>(Find<Control>(form, "ctrlCurrentDoseBreakdown"), "lblDoseNumber").Text).ToArray();
+                    }
+                    finally
+                    {
+                        form.Close();
+                    }
+                }));
+                return true;
+            };
+            window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Single(d => d.Child is DosePatientRx).Hide();
+            ((ToolStripButton)typeof(DosePatientRx).GetField("TSbtnExceptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open("mnuDosePatient"))).PerformClick();
+            Assert.Equal(new[] { "45", "2" }, given);
         }
 
         /// <summary>Titrate/Detox on the patient: a schedule of the type given (an Administrative Detox) starting the days given after
