@@ -312,13 +312,16 @@ namespace Xceed.Grid
             foreach (PropertyDescriptor property in properties)
             {
                 var existing = Columns[property.Name];
-                // A field holding a list (a relation of a DataView, a list property) is shown
-                // through detail grids; it gets no column unless the code added one.
+                // A relation of a DataView is shown through detail grids; it gets no column unless
+                // the code added one. A list property of an object has its column, not shown (the
+                // code counts it: Pump Dispense hides Columns[22], Current Dose Breakdown sizes
+                // Columns[0..22] of SingleDose's 22 fields and 2 lists, and neither names a list's).
+                bool isRelation = property.ComponentType == typeof(System.Data.DataRowView) && property.PropertyType == typeof(IBindingList);
                 bool isList = property.PropertyType != typeof(string) && property.PropertyType != typeof(byte[])
                     && typeof(IEnumerable).IsAssignableFrom(property.PropertyType);
-                if (existing == null && !isList && !given)
+                if (existing == null && !isRelation && !given)
                 {
-                    var column = new DataBoundColumn(property.Name) { Property = property, DataType = property.PropertyType, Generated = true };
+                    var column = new DataBoundColumn(property.Name) { Property = property, DataType = property.PropertyType, Generated = true, Visible = !isList };
                     Columns.Add(column);
                 }
                 else if (existing is DataBoundColumn bound)
