@@ -88,6 +88,12 @@ namespace Solsalio.Tests
             Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(((Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.Dose)typeof(DosePatientRx).GetField("dose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).dteReturnDate));
             // its Bulk Levels show the bottle's amount
             Assert.Equal(1000, Find<ProgressBar>(screen, "pbDoseType1").Value);
+            // its Current Dose Breakdown tab shows the dose's row, with no error: the row's dose date and its split of the bottle
+            TabControl tabs = Find<TabControl>(screen, "TCDosePatient");
+            tabs.SelectedTab = Find<TabPage>(screen, "tabCDB");
+            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("Index was out of range"));
+            Assert.Equal((DateTime.Today.ToShortDateString(), "45"), (Find<Control>(screen, "lblDoseDate").Text, Find<Control>(screen, "lblPrimaryAmount").Text));
+            tabs.SelectedTab = Find<TabPage>(screen, "tabDosing");
             Click(screen, "btnDose");
             Assert.Contains("DoseSuccess: Patient Dose Completed Successfully", dialogs.Shown);
             // its DS Label prints a drug screen label of a new sample, whose id the report server is sent
