@@ -88,13 +88,16 @@ namespace Solsalio.ServerStandIn
         /// the dose's day-dose number-special") are taken from inventory, a part of a unit type of several doses (bulk) from its
         /// bulk bottle, a unit's part (its bottle the unit picked) off the units on hand, and kept on the dose as its rows, which
         /// Dosing History lists (the join's "each"): each with its own id, take-on date, dose number, amount, unit type and
-        /// take-out flags; the units it gave are kept on it, so Dose/UndoDoseSP gives them back.</summary>
+        /// take-out flags; the units it gave are kept on it, so Dose/UndoDoseSP gives them back. A dose of the day's others is
+        /// numbered after the patient's doses kept for its day (Dosing Exceptions' extra dose, posted alone: 2 after the first).</summary>
         static Reply DosePatient(Store store, JToken posted, Reply reply)
         {
             var none = new Dictionary<string, string>();
             var rows = new JArray();
             var units = new JArray();
             int id = store.Find("DosePatientDTO", none).SelectMany(d => d["doses"] as JArray ?? new JArray()).Select(r => (int)r["id"]).DefaultIfEmpty(0).Max();
+            int before = Doses(store, new Dictionary<string, object> { ["patient_id"] = posted["patientID"] }).SelectMany(d => d["doses"] as JArray ?? new JArray())
+                .Count(r => ((DateTime)r["take_on_date"]).Date == ((DateTime)posted["SystemDate"]).Date);
             foreach (var (kind, parts) in DoseParts(posted))
             {
                 foreach (string[] part in parts)
@@ -106,7 +109,7 @@ namespace Solsalio.ServerStandIn
                 {
                     ["id"] = ++id,
                     ["take_on_date"] = ((DateTime)posted["SystemDate"]).AddDays(kind == 3 ? int.Parse(parts[0][5]) : 0),
-                    ["dose_number"] = kind == 3 ? int.Parse(parts[0][6]) : kind == 1 ? 1 : rows.Count + 1,
+                    ["dose_number"] = kind == 3 ? int.Parse(parts[0][6]) : kind == 1 ? 1 : before + rows.Count + 1,
                     ["dose_amount"] = parts.Sum(p => decimal.Parse(p[0], CultureInfo.InvariantCulture)),
                     ["inv_unit_type_id"] = int.Parse(parts[0][3]),
                     ["is_takeout"] = parts[0][4] == "1",
@@ -157,24 +160,26 @@ namespace Solsalio.ServerStandIn
             return answer;
         }
 
-        /// <summary>dose_lastdose_retrieve_p (the patient): the patient's last dose kept (Dose/DosePatient), its date, its last take-on
-        /// date, its amount and doses (its rows of its own day), the empties returned with it and its take-outs (its rows marked a
-        /// take-out: the bottles Med Count says the patient should have).</summary>
+        /// <summary>dose_lastdose_retrieve_p (the patient): the patient's last dose kept (Dose/DosePatient) with the others given its
+        /// day (an extra dose of Dosing Exceptions, posted alone), its date, their last take-on date, their amount and doses (their
+        /// rows of that day), the empties returned with them and their take-outs (their rows marked a take-out: the bottles Med
+        /// Count says the patient should have).</summary>
         static DataSet LastDoseRow(Store store, IDictionary<string, object> values, DataSet answer)
         {
-            JObject dose = Doses(store, values).OrderBy(d => (DateTime)d["SystemDate"]).LastOrDefault();
-            if (dose == null)
+            List<JObject> doses = Doses(store, values).OrderBy(d => (DateTime)d["SystemDate"]).ToList();
+            if (doses.Count == 0)
                 return answer;
-            var rows = (dose["doses"] as JArray ?? new JArray()).ToList();
-            DateTime date = (DateTime)dose["SystemDate"];
+            DateTime date = (DateTime)doses.Last()["SystemDate"];
+            doses = doses.Where(d => ((DateTime)d["SystemDate"]).Date == date.Date).ToList();
+            var rows = doses.SelectMany(d => d["doses"] as JArray ?? new JArray()).ToList();
             var day = rows.Where(r => ((DateTime)r["take_on_date"]).Date == date.Date).ToList();
             DataRow row = answer.Tables[0].NewRow();
             row["dose_date"] = date;
             row["take_on_date"] = rows.Select(r => (DateTime)r["take_on_date"]).DefaultIfEmpty(date).Max();
             row["dose_amount"] = day.Sum(r => (decimal)r["dose_amount"]);
             row["dose_number"] = day.Count;
-            row["empty_bottles_returned"] = (int?)dose["empties_returned"] ?? 0;
-            row["total_takeouts"] = TakeOutRows(dose);
+            row["empty_bottles_returned"] = doses.Sum(d => (int?)d["empties_returned"] ?? 0);
+            row["total_takeouts"] = doses.Sum(TakeOutRows);
             answer.Tables[0].Rows.Add(row);
             return answer;
         }

@@ -276,7 +276,8 @@ namespace Solsalio.Tests
             window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Single(d => d.Child is DosePatientRx).Hide();
             Assert.Equal("All Prescribed Mgs for Today Have Been Dispensed!", Find<Control>(Open("mnuDosePatient"), "lblSpecialMessage").Text);
 
-            // with exception dosing, the add-to-today exception lists today's dose already given and numbers the extra one 2
+            // with exception dosing, the add-to-today exception lists today's dose already given and numbers the extra one 2, and
+            // Finish gives it as dose 2
             window.Form.appObject.Preferences.Single(p => p.PreferenceName == "UseExceptionDosingFunctionality").PreferenceValue = "True";
             string[] given = null;
             bool driven = false;
@@ -297,6 +298,8 @@ namespace Solsalio.Tests
                         Type(form, "txtAdditionalComments", "Vomited");
                         Click(form, "btnNext");
                         given = given.Append(Find<Control>(Find<Control>(form, "ctrlCurrentDoseBreakdown"), "lblDoseNumber").Text).ToArray();
+                        Click(form, "btnNext");
+                        Click(form, "btnNext");
                     }
                     finally
                     {
@@ -308,6 +311,11 @@ namespace Solsalio.Tests
             window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Single(d => d.Child is DosePatientRx).Hide();
             ((ToolStripButton)typeof(DosePatientRx).GetField("TSbtnExceptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open("mnuDosePatient"))).PerformClick();
             Assert.Equal(new[] { "45", "2" }, given);
+            Control history = Open("mnuDosingHistory");
+            Assert.Equal(new[] { "1", "2" }, Column(history, "grdHistory", "dose_number").Where((number, i) => Convert.ToDateTime(Column(history, "grdHistory", "take_on_date")[i]) == DateTime.Today));
+            // the last dose (Med Count's, Last Visit's) is the day's two: 45 and the extra 10
+            DataRow last = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("dose_lastdose_retrieve_p", false, patient)).Result.Tables[0].Rows[0];
+            Assert.Equal(new[] { 55m, 2m }, new[] { last["dose_amount"], last["dose_number"] }.Select(Convert.ToDecimal));
         }
 
         /// <summary>Titrate/Detox on the patient: a schedule of the type given (an Administrative Detox) starting the days given after

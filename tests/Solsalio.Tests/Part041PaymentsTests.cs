@@ -95,6 +95,7 @@ namespace Solsalio.Tests
                 Assert.Equal(new[] { "($100.25)", "$62.40", DateTime.Today.ToShortDateString() },
                     new[] { "lblCurrentBalanceVal", "lblLastPaymentVal", "lblLastPaymentDateVal" }.Select(l => Get<Control>(payments, l).Text));
                 Assert.Equal("($100.25)", Get<Control>(billing.Open<FinancialContract>("mnuFinancialContract"), "txtCurrentBalance").Text);
+                Assert.Equal("($100.25)", Get<Control>(billing.Open<Control>("mnuCheckInScreen"), "lblCurrentBalanceVal").Text);
             });
         }
 
