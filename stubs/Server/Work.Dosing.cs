@@ -222,11 +222,12 @@ namespace Solsalio.ServerStandIn
         }
 
         /// <summary>empties_outstanding_p (the patient): the take-out bottles given to the patient less the empties returned with its
-        /// doses, and its last dose's take-outs (Empty Returns' Total Outstanding and Takeouts Last Visit).</summary>
+        /// doses, and the take-outs of its last dose and the others given its day (LastDoseRow: an extra dose of Dosing Exceptions,
+        /// posted alone, has none) (Empty Returns' Total Outstanding and Takeouts Last Visit).</summary>
         static DataSet EmptiesOutstanding(Store store, IDictionary<string, object> values, DataSet answer)
         {
-            List<JObject> doses = Doses(store, values).OrderBy(d => (DateTime)d["SystemDate"]).ToList();
-            answer.Tables[0].Rows.Add(doses.Sum(d => TakeOutRows(d) - ((int?)d["empties_returned"] ?? 0)), doses.Select(TakeOutRows).LastOrDefault());
+            DataRow last = LastDoseRow(store, values, store.Retrieve("dose_lastdose_retrieve_p", values)).Tables[0].Rows.Cast<DataRow>().SingleOrDefault();
+            answer.Tables[0].Rows.Add(Doses(store, values).Sum(d => TakeOutRows(d) - ((int?)d["empties_returned"] ?? 0)), last?["total_takeouts"] ?? 0);
             return answer;
         }
 

@@ -237,16 +237,18 @@ namespace Solsalio.Tests
         public void DosePatientShowsTheLastVisitAsksForTheEmptiesOwedAndRefusesASecondVisitTheSameDay()
         {
             int patient = CheckedIn("Elle", "Empties", "D2005", "45");
-            // a dose with two take-outs, posted as Dose Patient posts one, three days ago: the window dose, then a take-out each next day
+            // a dose with two take-outs, posted as Dose Patient posts one, three days ago: the window dose, then a take-out each next day;
+            // then an extra dose of that day, posted alone as Dosing Exceptions' is
             Task.Run(() => DoseServiceWrapper.DosePatient(new DosePatientDTO
             {
                 patientID = patient, SystemDate = DateTime.Today.AddDays(-3), dose_day_window_info = "45-1-0-1-0", takeout_dose_info = "45-1-0-1-1-1-1-0;45-1-0-1-1-2-1-0"
             })).Wait();
+            Task.Run(() => DoseServiceWrapper.DosePatient(new DosePatientDTO { patientID = patient, SystemDate = DateTime.Today.AddDays(-3), dose_day_takeout_info = "10-1-0-1-0" })).Wait();
             // the clinic tracks empty bottles (its EmptyBottleTracking preference)
             window.Form.appObject.Preferences.Single(p => p.PreferenceName == "EmptyBottleTracking").PreferenceValue = "True";
             window.Form.SetPatient(patient);
             Control screen = Open("mnuDosePatient");
-            Assert.Equal(new[] { DateTime.Today.AddDays(-3).ToShortDateString(), DateTime.Today.AddDays(-1).ToShortDateString(), "2", "45" },
+            Assert.Equal(new[] { DateTime.Today.AddDays(-3).ToShortDateString(), DateTime.Today.AddDays(-1).ToShortDateString(), "2", "55" },
                 new[] { "lblLastDoseDate", "lblLastTakeOnDate", "lblBottlesLastVisit", "lblAverageDailyDose" }.Select(l => Find<Control>(screen, l).Text));
 
             // Dose asks for the empties returned: the two take-outs outstanding, given last visit, none overdue; an emptied box is
