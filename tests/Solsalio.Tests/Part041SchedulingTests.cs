@@ -71,8 +71,11 @@ namespace Solsalio.Tests
                 // Review Events lists it; its status is updated to Complete
                 var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
                 DataTable rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
-                Assert.Single(rows.Rows.Cast<DataRow>(), r => (string)r["comment_text"] == "Intake review");
+                DataRow listed = Assert.Single(rows.Rows.Cast<DataRow>(), r => (string)r["comment_text"] == "Intake review");
 
+                // its row chosen, as a user selects the event before Update Status
+                var cm = AreaF.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
+                cm.Position = Enumerable.Range(0, cm.Count).Single(i => ((DataRowView)cm.List[i]).Row == listed);
                 var status = AreaF.When<SchedulerUpdateStatus>(s =>
                 {
                     AreaF.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
