@@ -252,9 +252,9 @@ namespace Solsalio.Common
                 docInfo.TemplateDocumentName = dsTemplateDocumentInfo.Tables[0].Rows[0]["doc_name"].ToString() + dsTemplateDocumentInfo.Tables[0].Rows[0]["doc_mime_type"].ToString();
                 docInfo.TemplateDocumentFullPath = workFolder + "\\" + docInfo.TemplateDocumentName;
                 docInfo.patientID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["patient_id"]);
-                // The test against null never fails for a DataRow field, because a database NULL
-                // comes back as DBNull.Value; in that case Convert.ToInt32 throws.
-                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != null)
+                // A database NULL comes back as DBNull.Value, so the detail id is read only when
+                // the field holds a value.
+                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != DBNull.Value)
                     docInfo.FDFDetailID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"]);
                 return docInfo;
             }
@@ -375,8 +375,8 @@ namespace Solsalio.Common
                 docInfo.TemplateDocumentFullPath = tempTemplateFullPath;
                 docInfo.patientID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["patient_id"]);
                 // The FDF detail id is kept only for type 10004 documents, the only type rebuilt
-                // from FDF data below.
-                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != null && docInfo.TemplateDocumentType == 10004)
+                // from FDF data below, and only when it holds a value (a database NULL is DBNull).
+                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != DBNull.Value && docInfo.TemplateDocumentType == 10004)
                     docInfo.FDFDetailID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"]);
 
                 int tempStorageDocumentId = 0;
@@ -905,9 +905,9 @@ namespace Solsalio.Common
                 docInfo.TemplateDocumentType = Convert.ToInt32(dsDocumentInfo.Tables[0].Rows[0]["document_type_id"]);
                 docInfo.FinalizedFileName = tempTemplateName;
 
-                // The download target is inside WorkArea, while the folder that gets created is
-                // tempFolder; WorkArea itself must already exist for the write to succeed.
-                DownloadTemplate(tempFolder,                                                            //workFolder -> main folder.
+                // The download target is inside WorkArea, so WorkArea is the folder that gets
+                // created when missing.
+                DownloadTemplate(docInfo.WorkingAreaPath,                                               //workFolder -> work area folder.
                                  tempTemplateName,                                                      //documentFileName        
                                  tempTemplateFullWorkingPath,                                           //documentFullPath -> main folder + filename.
                                  tempTemplateFullPath,                                                  //serverFilePath                                    
