@@ -376,8 +376,11 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Extensions
             {
                 // A missing column makes the indexer throw ArgumentException, which is swallowed
                 // unless throwIfColumnDoesNotExist is set, leaving the result null. A DBNull cell
-                // fails this cast with InvalidCastException, which is not caught.
-                result = (byte[])dataRow[columnName];
+                // also leaves the result null.
+                if (dataRow[columnName] != System.DBNull.Value)
+                {
+                    result = (byte[])dataRow[columnName];
+                }
             }
             catch (System.ArgumentException x)
             {
@@ -674,6 +677,25 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Extensions
                     // The cell is parsed from its text form, so a stored string such as "01:30:00"
                     // gives 1 hour 30 minutes.
                     result = ((T)(object)TimeSpan.Parse(Convert.ToString(dataRow[columnName])));
+                }
+                else if (Nullable.GetUnderlyingType(typeof(T)) != null)
+                {
+                    // Nullable types are converted to their underlying type and boxed as T.
+                    Type underlyingType = Nullable.GetUnderlyingType(typeof(T));
+                    object value = dataRow[columnName];
+
+                    if (underlyingType.Equals(typeof(Guid)))
+                    {
+                        result = (T)(object)Guid.Parse(Convert.ToString(value));
+                    }
+                    else if (underlyingType.Equals(typeof(TimeSpan)))
+                    {
+                        result = (T)(object)TimeSpan.Parse(Convert.ToString(value));
+                    }
+                    else
+                    {
+                        result = (T)Convert.ChangeType(value, underlyingType);
+                    }
                 }
             }
             catch (System.ArgumentException x)
