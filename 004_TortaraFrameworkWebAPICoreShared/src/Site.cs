@@ -87,8 +87,8 @@ namespace Tortara.Framework.WebAPI.Core.Shared {
         }
 
         /// <summary>
-        /// The fields are copied one by one. HomeClinic is not among them, so a copy gets false for
-        /// it whatever the source holds.
+        /// The fields are copied one by one, HomeClinic among them, so a copy holds the same
+        /// values as the source.
         /// </summary>
         public Site(Site toCopy) {
             this.ID = toCopy.ID;
@@ -100,6 +100,7 @@ namespace Tortara.Framework.WebAPI.Core.Shared {
             this.GroupID = toCopy.GroupID;
             this.AdditionalInfo = toCopy.AdditionalInfo;
             this.IsActive = toCopy.IsActive;
+            this.HomeClinic = toCopy.HomeClinic;
         }
 
         /// <summary>
