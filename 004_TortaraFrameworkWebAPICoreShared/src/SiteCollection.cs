@@ -35,13 +35,14 @@ namespace Tortara.Framework.WebAPI.Core.Shared {
         }
 
         /// <summary>
-        /// Each site is cloned through Site.Clone. The result is a plain List&lt;Site&gt;, so
-        /// CurrentLocation is not carried over and a cast to SiteCollection fails.
+        /// Each site is cloned through Site.Clone. The result is a SiteCollection, and
+        /// CurrentLocation is carried over.
         /// </summary>
         public object Clone() {
             try {
-                List<Site> newList = new List<Site>();
+                SiteCollection newList = new SiteCollection();
                 newList.AddRange(this.Select(item => (Site)item.Clone()));
+                newList.CurrentLocation = this.CurrentLocation == null ? null : (Site)this.CurrentLocation.Clone();
                 return newList;
             }
             catch (Exception) {
