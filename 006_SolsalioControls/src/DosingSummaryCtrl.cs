@@ -153,11 +153,11 @@ namespace Solsalio.Controls
             double dblInv1Amount = -1;
             double dblInv2Amount = -1;
             double dblInv3Amount = -1;
-            // Window amounts only sum doses that are not take-outs. They stay -1 when every
+            // Window amounts only sum doses that are not take-outs. They stay 0 when every
             // contributing dose was a take-out, and the "> 0" checks then hide the window count.
-            double dblInv1Window = -1;
-            double dblInv2Window = -1;
-            double dblInv3Window = -1;
+            double dblInv1Window = 0;
+            double dblInv2Window = 0;
+            double dblInv3Window = 0;
             int iInv1ID = 0;
             int iInv2ID = 0;
             int iInv3ID = 0;
@@ -328,11 +328,11 @@ namespace Solsalio.Controls
                                 }
                                 else if (splitInventory.SecondaryDoseTypeDesc.Equals(lblInventory3Display.Text))
                                 {
-                                    dblInv3Amount = dblInv3Amount + splitInventory.ThirdAmount;
+                                    dblInv3Amount = dblInv3Amount + splitInventory.SecondaryAmount;
 
                                     if (!singleDose.TakeOut)
                                     {
-                                        dblInv3Window = dblInv3Window + splitInventory.ThirdAmount;
+                                        dblInv3Window = dblInv3Window + splitInventory.SecondaryAmount;
                                     }
 
                                     // A split whose secondary type sits in column 3 while it also
@@ -347,11 +347,11 @@ namespace Solsalio.Controls
                         }
                         else if (splitInventory.PrimaryDoseTypeDesc.Equals(lblInventory2Display.Text))
                         {
-                            dblInv2Amount = dblInv2Amount + splitInventory.SecondaryAmount;
+                            dblInv2Amount = dblInv2Amount + splitInventory.PrimaryAmount;
 
                             if (!singleDose.TakeOut)
                             {
-                                dblInv2Window = dblInv2Window + splitInventory.SecondaryAmount;
+                                dblInv2Window = dblInv2Window + splitInventory.PrimaryAmount;
                             }
                             
                             if ((lblInventory3Display.Text.Length == 0) && (lblInventory3Display.Text != "-"))
@@ -387,7 +387,7 @@ namespace Solsalio.Controls
 
                                 if (!singleDose.TakeOut)
                                 {
-                                    dblInv2Window = splitInventory.SecondaryAmount;
+                                    dblInv2Window = splitInventory.PrimaryAmount;
                                 }
                             }
                             else if (splitInventory.SecondaryDoseTypeDesc.Equals(lblInventory2Display.Text))
@@ -404,6 +404,7 @@ namespace Solsalio.Controls
                                     if ((lblInventory3Display.Text.Length == 0) && (lblInventory3Display.Text != "-"))
                                     {
                                         lblInventory3Display.Text = splitInventory.ThirdDoseTypeDesc;
+                                        iInv3ID = splitInventory.ThirdDoseTypeId;
 
                                         dblInv3Amount = splitInventory.ThirdAmount;
 
