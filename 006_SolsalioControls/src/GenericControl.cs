@@ -363,6 +363,7 @@ namespace Solsalio.Controls
                 // is cleared and disabled.
                 if (EnablingValuesFromDriver != "")
                 {
+                    bool enabledByDriver = false;
                     foreach (string EnablingValueFromDriver in EnablingValuesFromDriver.Split(','))
                     {
                         foreach (object DrivingControlValue in DrivingControlValuesArray)
@@ -373,35 +374,40 @@ namespace Solsalio.Controls
                             if (Int32.TryParse(EnablingValueFromDriver, out int entereValue) && entereValue == Convert.ToInt64(DrivingControlValue))
                             {
                                 Control.Enabled = true;
-                                // This break leaves only the inner loop. Later enabling values or
-                                // driving values can still reach the clearing code and disable a
-                                // field that has just been enabled, so the final state depends on
-                                // the order of the values.
+                                // Any match ends both loops; the field is cleared and disabled
+                                // only when no enabling value matches any driving value. With no
+                                // driving values it is left as it is.
+                                enabledByDriver = true;
                                 break;
                             }
-                            switch (ControlTypeId)
-                            {
-                                case 1:
-                                case 2:
-                                case 3:
-                                    ((NStandardCombo)Control).SelectedIndex = -1;
-                                    break;
-                                case 4:
-                                case 5:
-                                case 6:
-                                    ((NSimpleTextBox)Control).Text = "";
-                                    break;
-                                case 7:
-                                    ((NNumericTextBox)Control).Text = "";
-                                    break;
-                                case 9:
-                                    ((NNumericUpDown)Control).Value = Property.MinimumValue;
-                                    break;
-                            }
-                            // Check boxes, lists and calendars are disabled here but keep their
-                            // value.
-                            Control.Enabled = false;
                         }
+                        if (enabledByDriver)
+                            break;
+                    }
+                    if (!enabledByDriver && DrivingControlValuesArray.Length > 0)
+                    {
+                        switch (ControlTypeId)
+                        {
+                            case 1:
+                            case 2:
+                            case 3:
+                                ((NStandardCombo)Control).SelectedIndex = -1;
+                                break;
+                            case 4:
+                            case 5:
+                            case 6:
+                                ((NSimpleTextBox)Control).Text = "";
+                                break;
+                            case 7:
+                                ((NNumericTextBox)Control).Text = "";
+                                break;
+                            case 9:
+                                ((NNumericUpDown)Control).Value = Property.MinimumValue;
+                                break;
+                        }
+                        // Check boxes, lists and calendars are disabled here but keep their
+                        // value.
+                        Control.Enabled = false;
                     }
                 }
 
@@ -833,9 +839,9 @@ namespace Solsalio.Controls
                 Value = ((NListBox)control).SelectedValue;
                 if (InitialValue != null && Value != null)
                 {
-                    // SelectedValue is usually the value column's type, not a string. In that case
-                    // this cast throws, and the error is shown through Error.Show.
-                    if ((string)Value != (string)InitialValue)
+                    // SelectedValue is usually the value column's type, not a string, so both
+                    // values are compared by their text.
+                    if (Value.ToString() != InitialValue.ToString())
                         IsDirty = true;
                 }
                 else
