@@ -819,7 +819,8 @@ namespace Solsalio.Controls
                             // The current value of every driver listed for this control is
                             // collected, in the order they are listed. Ids that are missing are
                             // skipped, which moves later values to earlier positions. The values
-                            // list is not cleared between controls.
+                            // list is cleared for each control.
+                            drivingControlValues.Clear();
                             foreach (string dcId in dcIds)
                             {
                                 // Convert.ToInt64 throws on an empty or non-numeric id. The error
@@ -1049,6 +1050,7 @@ namespace Solsalio.Controls
                     return;
                 }
 
+                this.Controls.Clear();
                 this.LayoutControls();
 
                 // The controls are processed in tree order. A dependent control may be changed by
