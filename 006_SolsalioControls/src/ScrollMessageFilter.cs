@@ -18,7 +18,7 @@ namespace Solsalio.Controls
             if (m.Msg == 0x20a)
             {
                 // WM_MOUSEWHEEL, find the control at screen position m.LParam
-                var pos = new Point((short)(m.LParam.ToInt32() & 0xffff), m.LParam.ToInt32() >> 16);
+                var pos = new Point(unchecked((short)m.LParam.ToInt64()), unchecked((short)(m.LParam.ToInt64() >> 16)));
                 IntPtr hWnd = WindowFromPoint(pos);
                 // Only redirects to a different window owned by this process's controls; otherwise
                 // the message proceeds normally.
