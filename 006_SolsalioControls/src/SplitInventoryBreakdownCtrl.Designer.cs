@@ -64,7 +64,7 @@ namespace Solsalio.Controls
           this.TotalDoseAmount = this.moSplitInventory.TotalDoseAmount;
           this.oSplitInventory = this.moSplitInventory;
         }
-        this.SplitInventoryBreakdownCtrlClicked(sender, e);
+        this.SplitInventoryBreakdownCtrlClicked?.Invoke(sender, e);
       }
       catch (TortaraException ex)
       {
@@ -210,7 +210,7 @@ namespace Solsalio.Controls
       set
       {
         if (!value.Equals(this.moTotalDoseAmount))
-          this.OnTotalDoseAmountChange(value);
+          this.OnTotalDoseAmountChange?.Invoke(value);
         this.moTotalDoseAmount = value;
       }
     }
@@ -222,7 +222,7 @@ namespace Solsalio.Controls
         if (this.CurrentSplitInventory == null)
           return;
         if (!value.Equals((object) this.CurrentSplitInventory))
-          this.SplitInventoryBreakdown();
+          this.SplitInventoryBreakdown?.Invoke();
         this.CurrentSplitInventory = this.moSplitInventory;
       }
       get
