@@ -4,6 +4,7 @@ namespace Tortara.Framework.Remote.Interface
     /// Public parameterless constructor and settable properties let serializers build and fill a
     /// role.
     /// </summary>
+    [System.Serializable]
     public class Role
     {
         public int ID { get; set; }
