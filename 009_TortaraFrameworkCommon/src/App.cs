@@ -108,7 +108,7 @@ namespace Tortara.Framework.Common
         public App(string server, int userID, string password, string databaseName)
         {
             Server = server;
-            ServerName = server.Substring(7);
+            ServerName = server.Substring(7).TrimStart('/');
             String[] a = ServerName.Split('/');
             ServerName = a[0];
             UserID = userID;
