@@ -83,7 +83,7 @@ namespace Tortara.Framework.Common
 				var useAD = prefs.GetBoolPreference((int)PreferenceType.AD_ENABLED);
 				var ldapPath = prefs.GetPreference((int)PreferenceType.AD_LDAP);
 
-				if (ldapPath.Length > 0 && userName.ToLower() != "system") 
+				if (ldapPath.Length > 0 && userName.ToLower() != "system" && !string.IsNullOrEmpty(password)) 
 				{ 
 					//due to an errant Microsoft timeout, we simply need to bind once and do a validation
 					try
@@ -119,7 +119,7 @@ namespace Tortara.Framework.Common
 							throw new AuthenticationException("Unable to log in: The LDAP server is unavailable.");
 						}
 
-						return false;
+						return CheckSolsalioPassword(userName, password, server);
 					}
 				} 
 
