@@ -401,10 +401,11 @@ namespace Tortara.Framework.Common
 		private string GetCCDValue(string value)
 		{
 			var rtnVal = String.Empty;
-			// Parses the medication XML again for every key. When the notes contain no XML, GetXml
-			// returns an empty string and XElement.Parse throws, which stops construction.
-			var xml = XElement.Parse(GetXml());
-			var schedules = xml.GetDosingInfo("order/schedule");
+			// Parses the medication XML again for every key. When the notes contain no XML, the
+			// dosing values are left empty.
+			XElement xml = null;
+			try { xml = XElement.Parse(GetXml()); } catch (System.Xml.XmlException) { }
+			var schedules = xml?.GetDosingInfo("order/schedule");
 
 			switch (value)
 			{
@@ -643,22 +644,22 @@ namespace Tortara.Framework.Common
 				}
 				case ("maxDailyDose"):
 				{
-					rtnVal = xml.GetDosingInfo("doseAmount");
+					rtnVal = xml?.GetDosingInfo("doseAmount") ?? string.Empty;
 					break;
 				}
 				case ("primaryDailyDose"):
 				{
-					rtnVal = xml.GetDosingInfo("doseAmount");
+					rtnVal = xml?.GetDosingInfo("doseAmount") ?? string.Empty;
 					break;
 				}
 				case ("doseType"):
 				{
-					rtnVal = xml.GetDosingInfo("doseDescription");
+					rtnVal = xml?.GetDosingInfo("doseDescription") ?? string.Empty;
 					break;
 				}
 				case ("drugType"):
 				{
-					rtnVal = xml.GetDosingInfo("drugDescription");
+					rtnVal = xml?.GetDosingInfo("drugDescription") ?? string.Empty;
 					break;
 				}
 				case ("dosingEnd"):
@@ -680,42 +681,42 @@ namespace Tortara.Framework.Common
 				{
 					// The schedule text is read as a base-2 string, and each day tests one bit of
 					// it.
-					rtnVal = schedules.GetBitwiseBool(ItemGetter.Weekday.Sunday).ToString();
+					rtnVal = xml == null ? "" : schedules.GetBitwiseBool(ItemGetter.Weekday.Sunday).ToString();
 					break;
 				}
 				case ("monday"):
 				{
-					rtnVal = schedules.GetBitwiseBool(ItemGetter.Weekday.Monday).ToString();
+					rtnVal = xml == null ? "" : schedules.GetBitwiseBool(ItemGetter.Weekday.Monday).ToString();
 					break;
 				}
 				case ("tuesday"):
 				{
-					rtnVal = schedules.GetBitwiseBool(ItemGetter.Weekday.Tuesday).ToString();
+					rtnVal = xml == null ? "" : schedules.GetBitwiseBool(ItemGetter.Weekday.Tuesday).ToString();
 					break;
 				}
 				case ("wednesday"):
 				{
-					rtnVal = schedules.GetBitwiseBool(ItemGetter.Weekday.Wednesday).ToString();
+					rtnVal = xml == null ? "" : schedules.GetBitwiseBool(ItemGetter.Weekday.Wednesday).ToString();
 					break;
 				}
 				case ("thursday"):
 				{
-					rtnVal = schedules.GetBitwiseBool(ItemGetter.Weekday.Thursday).ToString();
+					rtnVal = xml == null ? "" : schedules.GetBitwiseBool(ItemGetter.Weekday.Thursday).ToString();
 					break;
 				}
 				case ("friday"):
 				{
-					rtnVal = schedules.GetBitwiseBool(ItemGetter.Weekday.Friday).ToString();
+					rtnVal = xml == null ? "" : schedules.GetBitwiseBool(ItemGetter.Weekday.Friday).ToString();
 					break;
 				}
 				case ("saturday"):
 				{
-					rtnVal = schedules.GetBitwiseBool(ItemGetter.Weekday.Saturday).ToString();
+					rtnVal = xml == null ? "" : schedules.GetBitwiseBool(ItemGetter.Weekday.Saturday).ToString();
 					break;
 				}
 				case ("scheduleType"):
 				{
-					rtnVal = xml.GetDosingInfo("scheduleType");
+					rtnVal = xml?.GetDosingInfo("scheduleType");
 
 					// An empty schedule type falls back to "Multiple Days/Week".
 					if (string.IsNullOrWhiteSpace(rtnVal))
