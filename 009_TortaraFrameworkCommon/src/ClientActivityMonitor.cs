@@ -61,9 +61,9 @@ namespace Tortara.Framework.Common
                 _lastInfo.cbSize = (uint)Marshal.SizeOf(_lastInfo);
                 GetLastInputInfo(ref _lastInfo);
                 // dwTime is the tick count of the last input in milliseconds, so curTime is idle
-                // time in seconds. Environment.TickCount wraps after about 24.9 days, which can
-                // make this difference negative.
-                long curTime =  (Environment.TickCount - (long)_lastInfo.dwTime) / 1000;
+                // time in seconds. Environment.TickCount wraps after about 24.9 days, so both
+                // values are taken as unsigned and the difference stays correct across the wrap.
+                long curTime =  unchecked((uint)Environment.TickCount - _lastInfo.dwTime) / 1000;
                 // The threshold is compared as seconds here but used as milliseconds for the timer
                 // interval, so a threshold of 300 ticks every 0.3 s and fires after 5 minutes
                 // idle.
