@@ -272,7 +272,17 @@ namespace Tortara.Framework.Common
             }
             set
             {
-                hash[key] = value;
+                object old = hash[key];
+                int index = old != null ? this.List.IndexOf(old) : -1;
+                if (index >= 0)
+                    this.List.RemoveAt(index);
+                if (value == null)
+                    hash.Remove(key);
+                else
+                {
+                    hash[key] = value;
+                    this.List.Insert(index >= 0 ? index : this.List.Count, value);
+                }
             }
         }
 
