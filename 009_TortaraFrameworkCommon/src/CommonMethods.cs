@@ -1510,7 +1510,7 @@ namespace Tortara.Framework.Common
 							return Convert.ToDouble(StartDate.Year - EndDate.Year);
 						case "q":
 							return
-								Convert.ToDouble(Math.Abs(((12 * (StartDate.Year - EndDate.Year)) + StartDate.Month - EndDate.Month) / 4));
+								Convert.ToDouble(Math.Abs(((12 * (StartDate.Year - EndDate.Year)) + StartDate.Month - EndDate.Month) / 3));
 						default:
 							break;
 					}
