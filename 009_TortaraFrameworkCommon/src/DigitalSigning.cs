@@ -107,7 +107,7 @@ namespace Tortara.Framework.Common
 
         //******************************************************************************
         //This procedure retrieves the digital signature information for the current
-        //object and returns TRUE
+        //object and returns TRUE when any signature exists
         //******************************************************************************
         public static bool IsObjectSigned(string server,
                                          int signedObjectTypeID,
@@ -117,11 +117,11 @@ namespace Tortara.Framework.Common
 
             try
             {
-                // The query result is discarded. Any failure in the call is rethrown wrapped, not
-                // returned as false.
-                _ = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("common_digital_signing_get_item_signatures_p",
+                // The object counts as signed when the query returns any row. Any failure in the
+                // call is rethrown wrapped, not returned as false.
+                DataSet ds = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("common_digital_signing_get_item_signatures_p",
                                                                                 false, signedObjectTypeID, objectID)).Result;
-                return true;
+                return ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0;
             }
             catch (TortaraException netKnownErr)
             {
