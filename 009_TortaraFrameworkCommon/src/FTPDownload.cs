@@ -144,9 +144,8 @@ namespace Tortara.Framework.Common
 				EventLog.WriteEntry(ToString(), e.Message, EventLogEntryType.Error);
 			}
 
-			// Exceptions are caught and logged, and the method still returns true, so a caller
-			// cannot tell an exception apart from success by the return value.
-			return true;
+			// Exceptions are caught and logged, and the method then returns false.
+			return false;
 		}
 
 
@@ -185,21 +184,14 @@ namespace Tortara.Framework.Common
 				foreach (XmlNode node in docXML.GetElementsByTagName("configuration").Item(0).ChildNodes)
 				{
 					oXMLAttributes = node.Attributes;
-					// Cases are matched against node.BaseURI, which holds the document's location
-					// rather than the key attribute, so the keys listed below are only matched
-					// when BaseURI equals one of them.
-					switch (node.BaseURI)
+					// Cases are matched against the node's key attribute.
+					switch (oXMLAttributes != null && oXMLAttributes.GetNamedItem("key") != null ? oXMLAttributes.GetNamedItem("key").Value : null)
 					{
 						case "move_files":
-							// Unlike the other keys, this one uses ToString() on the attribute
-							// node instead of InnerXml, so Convert.ToBoolean receives the node's
-							// type name rather than its value.
-							mbMoveFiles = Convert.ToBoolean(oXMLAttributes.GetNamedItem("value").ToString());
+							mbMoveFiles = Convert.ToBoolean(oXMLAttributes.GetNamedItem("value").InnerXml.ToString());
 							break;
 						case "ftp_url":
-							// This also uses ToString() on the attribute node rather than its
-							// value text.
-							msFTPUrl = oXMLAttributes.GetNamedItem("value").ToString();
+							msFTPUrl = oXMLAttributes.GetNamedItem("value").InnerXml.ToString();
 							break;
 						case "ftp_user_id":
 							msFTPUserId = oXMLAttributes.GetNamedItem("value").InnerXml.ToString();
