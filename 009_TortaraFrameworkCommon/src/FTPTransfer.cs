@@ -89,6 +89,13 @@ internal class FTPTransfer
             // method.
             throw new TortaraException(Statics.EMPTY_STRING, CLASS_NAME, CURRENT_METHOD, ex);
         }
+        finally
+        {
+            if (ftpClient != null && ftpClient.Connected)
+            {
+                ftpClient.Disconnect();
+            }
+        }
     }
     /// <summary>
     /// Gets a single file from FTP server
@@ -117,6 +124,13 @@ internal class FTPTransfer
         {
             throw new TortaraException(Statics.EMPTY_STRING, CLASS_NAME, CURRENT_METHOD, ex);
         }
+        finally
+        {
+            if (ftpClient != null && ftpClient.Connected)
+            {
+                ftpClient.Disconnect();
+            }
+        }
     }
     /// <summary>
     /// Sends a file to the remote server.
@@ -133,12 +147,12 @@ internal class FTPTransfer
             ftpClient.PassiveTransfer = false;
             ftpClient.Connect(msFTPSite);
             ftpClient.Login(msUserId, mspassword);
-            // The remote file is deleted before the upload, so if the delete fails the exception
-            // leaves the remote file as it was and no upload takes place.
-            ftpClient.DeleteFile(psRemoteFileName);
-            // Only the local name is passed, so the remote name comes from the local file name and
-            // the current remote folder, not from psRemoteFileName.
-            ftpClient.SendFile(psLocalFileName);
+            // The remote file is deleted before the upload; if it does not exist yet the upload
+            // still takes place.
+            try { ftpClient.DeleteFile(psRemoteFileName); }
+            catch (FtpException) { }
+            // The file is stored on the server under psRemoteFileName.
+            ftpClient.SendFile(psLocalFileName, psRemoteFileName);
         }
         catch (TortaraException ex)
         {
@@ -148,6 +162,13 @@ internal class FTPTransfer
         catch (Exception ex)
         {
             throw new TortaraException(Statics.EMPTY_STRING, CLASS_NAME, CURRENT_METHOD, ex);
+        }
+        finally
+        {
+            if (ftpClient != null && ftpClient.Connected)
+            {
+                ftpClient.Disconnect();
+            }
         }
     }
     /// <summary>
@@ -176,6 +197,13 @@ internal class FTPTransfer
         catch (Exception ex)
         {
             throw new TortaraException(Statics.EMPTY_STRING, CLASS_NAME, CURRENT_METHOD, ex);
+        }
+        finally
+        {
+            if (ftpClient != null && ftpClient.Connected)
+            {
+                ftpClient.Disconnect();
+            }
         }
     }
     /// <summary>
@@ -208,6 +236,13 @@ internal class FTPTransfer
         catch (Exception ex)
         {
             throw new TortaraException(Statics.EMPTY_STRING, CLASS_NAME, CURRENT_METHOD, ex);
+        }
+        finally
+        {
+            if (ftpClient != null && ftpClient.Connected)
+            {
+                ftpClient.Disconnect();
+            }
         }
     }
 

@@ -2,9 +2,9 @@
 // an FTP client that connects, logs in, lists, sends, receives, renames and deletes files and sends
 // raw commands. It talks FTP for real through System.Net.FtpWebRequest: every call is one request to
 // the server, made with the site, the user and the current folder kept here (a raw command goes over
-// a control connection of its own). A server that cannot
-// be reached or refuses fails with the WebException the request raises; a call made before
-// connecting or logging in fails with InvalidOperationException.
+// a control connection of its own). A server that cannot be reached fails with the error the request
+// raises, one that refuses a request with FtpException; a call made before connecting or logging in
+// fails with InvalidOperationException.
 using System;
 using System.IO;
 using System.Net;
@@ -112,16 +112,29 @@ namespace Xceed.Ftp
         // Sends the local file to the current folder under its own name.
         public void SendFile(string localFileName)
         {
+            SendFile(localFileName, Path.GetFileName(localFileName));
+        }
+
+        public void SendFile(string localFileName, string remoteFileName)
+        {
             EnsureLoggedIn();
-            var request = Create(WebRequestMethods.Ftp.UploadFile, Combine(Path.GetFileName(localFileName)));
+            var request = Create(WebRequestMethods.Ftp.UploadFile, Combine(remoteFileName));
             using (var source = File.OpenRead(localFileName))
             using (var target = request.GetRequestStream())
             {
                 source.CopyTo(target);
             }
-            using (request.GetResponse())
+            using (Respond(request))
             {
             }
+        }
+
+        // Every call is a request of its own, so there is no connection left to close: the client
+        // only forgets the site and the user.
+        public void Disconnect()
+        {
+            connected = false;
+            credential = null;
         }
 
         public void DeleteFile(string remoteFileName)
@@ -139,7 +152,7 @@ namespace Xceed.Ftp
             var request = Create(WebRequestMethods.Ftp.Rename, source);
             // The new name is given from the source's folder.
             request.RenameTo = RelativePath(source.Substring(0, source.LastIndexOf('/') + 1), Combine(newRemoteFileName));
-            using (request.GetResponse())
+            using (Respond(request))
             {
             }
         }
@@ -197,7 +210,7 @@ namespace Xceed.Ftp
             }
             if (code < lowest || code > highest)
             {
-                throw new WebException("The FTP server replied: " + text, WebExceptionStatus.ProtocolError);
+                throw new FtpException("The FTP server replied: " + text, null);
             }
             return code;
         }
@@ -268,7 +281,19 @@ namespace Xceed.Ftp
 
         private FtpWebResponse Send(string method, string path)
         {
-            return (FtpWebResponse)Create(method, path).GetResponse();
+            return Respond(Create(method, path));
+        }
+
+        private static FtpWebResponse Respond(FtpWebRequest request)
+        {
+            try
+            {
+                return (FtpWebResponse)request.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response is FtpWebResponse refusal)
+            {
+                throw new FtpException(refusal.StatusDescription, ex);
+            }
         }
     }
 }
