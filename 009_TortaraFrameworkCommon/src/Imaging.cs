@@ -102,9 +102,12 @@ namespace Tortara.Framework.Common
 							// Read the file data into an array
 							byte[] imageFile = new byte[fs.Length];
 
-							// The stream must stay open while the image is decoded; closing it
-							// first would make FromStream fail.
-							img = Image.FromStream(fs);
+							// The file is copied into memory before it is closed; the image keeps
+							// that in-memory copy open for its lifetime.
+							MemoryStream strmFile = new MemoryStream();
+							fs.CopyTo(strmFile);
+							strmFile.Position = 0;
+							img = Image.FromStream(strmFile);
 
 							// close file reader
 							fs.Close();
@@ -176,9 +179,6 @@ namespace Tortara.Framework.Common
 						// the cutoff can read it from disk.
 						img.Save(pictureFullPath);
 					}
-          
-					//close the stream.
-					strmImage.Close();
 				}
 
 				return img;
@@ -203,13 +203,10 @@ namespace Tortara.Framework.Common
             string METHOD_NAME = "LoadImageFromByteArray";
             try
             {
-                // The image is decoded from a stream that is then closed; the returned Image still
+                // The image is decoded from a stream that stays open, because the returned Image
                 // depends on that stream's data.
                 MemoryStream strmImage = new System.IO.MemoryStream(imageArray);
                 Image img = Image.FromStream(strmImage);
-
-                //close the stream.
-                strmImage.Close();
 
                 return img;
             }
@@ -323,9 +320,8 @@ namespace Tortara.Framework.Common
 
 					//convert the image to bytestream so that it could be saved in Database
 					byte[] arrayImage;
-					// GetBuffer returns the stream's whole internal buffer, which can be longer
-					// than the bytes written, and imageFileSize is that buffer length.
-					arrayImage = strmImage.GetBuffer();
+					// ToArray returns only the bytes written, and imageFileSize is their count.
+					arrayImage = strmImage.ToArray();
 					long imageFileSize = arrayImage.Length;
 
 					int idValue = 0;
@@ -451,7 +447,7 @@ namespace Tortara.Framework.Common
 
 					//convert the image to bytestream so that it could be saved in Database
 					byte[] arrayImage;
-					arrayImage = strmImage.GetBuffer();
+					arrayImage = strmImage.ToArray();
 					long imageFileSize = arrayImage.Length;
 
 					int imageID = 0;
@@ -535,8 +531,8 @@ namespace Tortara.Framework.Common
 
 				//convert the image to bytestream so that it could be saved in Database
 				byte[] arrayImage;
-				// GetBuffer can return trailing unused bytes past the encoded image.
-				arrayImage = strmImage.GetBuffer();
+				// ToArray returns only the bytes of the encoded image.
+				arrayImage = strmImage.ToArray();
 				strmImage.Close();
 
 				return arrayImage;
