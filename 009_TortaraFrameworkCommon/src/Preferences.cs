@@ -75,7 +75,7 @@ namespace Tortara.Framework.Common
                 // Lower-casing both sides makes "TaxRate" and "taxrate" the same name. A null
                 // preferenceName or entry name throws NullReferenceException.
                 Preference preference = (from p in this
-                                         where p.PreferenceName.ToLower() == preferenceName.ToLower()
+                                         where p.PreferenceName.TrimEnd().ToLower() == preferenceName.TrimEnd().ToLower()
                                          select p).SingleOrDefault();
 
                 if (preference != null)
@@ -831,8 +831,8 @@ namespace Tortara.Framework.Common
 
 
         /// <summary>
-        /// Behaves the same as the ID overload, but matches by name in the case-insensitive,
-        /// untrimmed way.
+        /// Behaves the same as the ID overload, but matches by name in the case-insensitive
+        /// way, ignoring trailing spaces.
         /// </summary>
         public bool SetPreference(string preferenceName, object preferenceValue, bool systemOnly)
         {
