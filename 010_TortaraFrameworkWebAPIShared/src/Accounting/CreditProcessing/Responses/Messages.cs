@@ -6,8 +6,8 @@ namespace Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing.Responses
     public class CustomerProfileResponse : BaseAuthnetResponse
     {
         /// <summary>
-        /// Written only by the constructor that takes a profile. The public CustomerProfile
-        /// property is separate from it.
+        /// Written only by the constructor that takes a profile, which sets the public
+        /// CustomerProfile property too.
         /// </summary>
         private CustomerProfile? returnedProfile;
 
@@ -18,6 +18,7 @@ namespace Tortara.Framework.WebAPI.Shared.Accounting.CreditProcessing.Responses
         public CustomerProfileResponse(CustomerProfile returnedProfile)
         {
             this.returnedProfile = returnedProfile;
+            CustomerProfile = returnedProfile;
         }
 
     }
