@@ -169,10 +169,10 @@ namespace Tortara.Framework.WebAPI.Shared.Classes.BarCode
                     {
                         var labelAreaHeight = font.Height;
 
-                        // When height + 10 exceeds the font height, a band one font height tall is
+                        // When the height exceeds the font height, a band one font height tall is
                         // blanked over the bottom of the bars. For example, height 100 and font 16
                         // blank rows 84 to 99. The bitmap size never grows.
-                        additionalHeigth = height + 10 > labelAreaHeight ? labelAreaHeight : 0;
+                        additionalHeigth = height > labelAreaHeight ? labelAreaHeight : 0;
                         if (additionalHeigth > 0)
                         {
                             // Start offset of the band. width * 3 + padding equals the stride.
