@@ -50,7 +50,7 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Description == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.Description.Trim());
         }
 
         public int GetHashCode(CaseNoteCancellationReason obj)
