@@ -240,12 +240,13 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
         /// <summary>
         /// Copy constructor used for the undo snapshot in BeginEdit. The detail collection is
         /// rebuilt through its own copy constructor, so the copy does not share that collection
-        /// instance with the source. Billable, ModifiedBy and SiteID are not copied and keep their
+        /// instance with the source. ModifiedBy and SiteID are not copied and keep their
         /// defaults in the copy.
         /// </summary>
         public AdvancedCaseNote(AdvancedCaseNote CN)
         {
             this.Attended = CN.Attended;
+            this.Billable = CN.Billable;
             this.BillableUnits = CN.BillableUnits;
             this.CaseNoteTypeDescription = CN.CaseNoteTypeDescription;
             this.ChangeCtr = CN.ChangeCtr;
@@ -333,11 +334,20 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
         }
 
         /// <summary>
-        /// Returns the default object hash, not one built from the fields compared in Equals.
+        /// Built from fields compared in Equals, so notes that Equals calls equal share a hash.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = (hash * 31) + this.PatientID;
+                hash = (hash * 31) + this.NoteTypeID;
+                hash = (hash * 31) + this.GroupNoteID;
+                hash = (hash * 31) + this.ChangeCtr;
+                hash = (hash * 31) + this.NoteUuid.GetHashCode();
+                return hash;
+            }
         }
 
         /// <summary>
@@ -367,8 +377,7 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
         }
 
         /// <summary>
-        /// Restores only the fields listed here. Billable, ServiceProvidedBy, Deleted, the
-        /// cancellation ids, the guids and SiteID keep their edited values. The detail collection
+        /// Restores only the fields listed here. The guids and SiteID keep their edited values. The detail collection
         /// is copied again, so later edits do not reach the snapshot. Without a prior BeginEdit
         /// this does nothing.
         /// </summary>
@@ -397,6 +406,11 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
                 this.AssessInstanceID = this._backupData.AssessInstanceID;
                 this.AssessID = this._backupData.AssessID;
                 this.Signed = this._backupData.Signed;
+                this.Billable = this._backupData.Billable;
+                this.ServiceProvidedBy = this._backupData.ServiceProvidedBy;
+                this.Deleted = this._backupData.Deleted;
+                this.CancellationReasonId = this._backupData.CancellationReasonId;
+                this.CancellationCommentsId = this._backupData.CancellationCommentsId;
                 this.inTxn = false;
             }
         }
@@ -520,9 +534,8 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
         private Dictionary<string, string> filtersValuePairs = new Dictionary<string, string>();
         private string filterString = "";
         /// <summary>
-        /// Filled from the current items the first time a filter is set while it is empty. Items
-        /// added to the list afterwards do not appear here, so they drop out when the filter
-        /// changes.
+        /// Each time a filter is set, current items not yet held here are added, so items added
+        /// to the list later are kept when the filter changes.
         /// </summary>
         public List<AdvancedCaseNote> unfilteredListValue = new List<AdvancedCaseNote>();
 
@@ -601,9 +614,8 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
         /// <summary>
         /// The filter takes the form "Property = value", or several such clauses joined by "and".
         /// In a multi-clause filter, "&gt;" is also accepted, but it matches on equality of the
-        /// string form, just like "=". The "or" and "and" checks are case-sensitive substring
-        /// matches, so any property name or value containing those letters takes the matching
-        /// branch.
+        /// string form, just like "=". The "or" and "and" checks are case-sensitive whole-word
+        /// matches, so letters inside a longer word in a property name or value do not count.
         /// </summary>
         public string Filter
         {
@@ -612,25 +624,31 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
             set
             {
                 // Reset before the comparison below, so that check is against an empty string. An
-                // empty value therefore only clears the filter state. Any other value, including
-                // the same filter set again, is reapplied.
+                // empty value clears the filter and puts back every captured item. Any other value,
+                // including the same filter set again, is reapplied.
                 this.filterString = "";
                 this.filtersValuePairs.Clear();
 
-                if (this.filterString != value)
+                if (this.filterString != value || value == "")
                 {
                     this.filterString = value;
                     // Per-item notifications are muted, and a single Reset is raised at the end.
-                    // If an exception is thrown part-way, events stay muted.
+                    // If an exception is thrown part-way, the full list is put back, the filter is
+                    // cleared and events are switched on again.
                     this.RaiseListChangedEvents = false;
-
-                    // Captures the full list once, before the first filter is applied.
-                    if (this.unfilteredListValue.Count == 0)
+                    try
                     {
-                        this.unfilteredListValue.AddRange(this.Items);
+
+                    // Captures the full list, adding any items not captured yet.
+                    foreach (AdvancedCaseNote item in this.Items)
+                    {
+                        if (!this.unfilteredListValue.Exists(x => object.ReferenceEquals(x, item)))
+                        {
+                            this.unfilteredListValue.Add(item);
+                        }
                     }
 
-                    if (value == null) // no filter
+                    if (string.IsNullOrEmpty(value)) // no filter
                     {
                         this.ClearItems();
                         foreach (AdvancedCaseNote cn in this.unfilteredListValue)
@@ -641,11 +659,11 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
                     }
                     else if (value != "") //filtered
                     {
-                        if (Regex.Matches(value, "or", RegexOptions.Singleline).Count > 0)
+                        if (Regex.Matches(value, @"\bor\b", RegexOptions.Singleline).Count > 0)
                         {
                             throw new NotSupportedException("Or filtering is not currently supported on this object");
                         }
-                        else if (Regex.Matches(value, "and", RegexOptions.Singleline).Count == 0) // case where there's only one filter - mostly the where pat id = x case.
+                        else if (Regex.Matches(value, @"\band\b", RegexOptions.Singleline).Count == 0) // case where there's only one filter - mostly the where pat id = x case.
                         {
                             // Filter already holds the new value here. A clause without "=" fails
                             // with an index error.
@@ -653,9 +671,9 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
                             this.filtersValuePairs.Add(filterIndex[0].Trim(), filterIndex[1].Trim());
                             this.ApplyFilters();
                         }
-                        else if (Regex.Matches(value, "and", RegexOptions.Singleline).Count >= 1)
+                        else if (Regex.Matches(value, @"\band\b", RegexOptions.Singleline).Count >= 1)
                         {
-                            foreach (string val in Regex.Split(value, "and"))
+                            foreach (string val in Regex.Split(value, @"\band\b"))
                             {
                                 string[] filterIndex = null;
                                 if (val.Contains("="))
@@ -674,6 +692,17 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
 
                             this.ApplyFilters();
                         }
+                    }
+
+                    }
+                    catch (Exception)
+                    {
+                        this.UndoFilter();
+                        this.filterString = "";
+                        this.filtersValuePairs.Clear();
+                        this.RaiseListChangedEvents = true;
+                        OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+                        throw;
                     }
 
                     this.RaiseListChangedEvents = true;
@@ -734,8 +763,8 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
 
         /// <summary>
         /// The property name must match exactly. The property value's ToString is compared with the
-        /// filter text, and an empty filter value matches nothing. A property value of null throws,
-        /// and an unknown property name throws NotSupportedException.
+        /// filter text, and an empty filter value matches nothing. A property value of null matches
+        /// nothing, and an unknown property name throws NotSupportedException.
         /// </summary>
         private List<AdvancedCaseNote> ApplyFilter(List<AdvancedCaseNote> inputList, KeyValuePair<string, string> filter)
         {
@@ -748,7 +777,7 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
                 {
                     for (int i = 0; i < inputList.Count; i++)
                     {
-                        if (!string.IsNullOrEmpty(filter.Value) && filterPropertyDescriptor.GetValue(inputList[i]).ToString() == filter.Value.ToString())
+                        if (!string.IsNullOrEmpty(filter.Value) && Convert.ToString(filterPropertyDescriptor.GetValue(inputList[i])) == filter.Value.ToString())
                         {
                             filteredResult.Add(inputList[i]);
                         }
@@ -958,8 +987,7 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
         { }
 
         /// <summary>
-        /// Used for the undo snapshot. MinutesPerUnit, BillableUnits, EditableUnits, AllowDecimal,
-        /// Active and ModifiedBy are not copied, so CancelEdit cannot restore them.
+        /// Used for the undo snapshot. ModifiedBy is not copied, so CancelEdit cannot restore it.
         /// </summary>
         public AdvancedCaseNoteTemplate(AdvancedCaseNoteTemplate temp)
         {
@@ -983,6 +1011,11 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
                 this.SaasGuid = temp.SaasGuid;
                 this.MaxUnits = temp.MaxUnits;
                 this.DaysBack = temp.DaysBack;
+                this.MinutesPerUnit = temp.MinutesPerUnit;
+                this.BillableUnits = temp.BillableUnits;
+                this.EditableUnits = temp.EditableUnits;
+                this.AllowDecimal = temp.AllowDecimal;
+                this.Active = temp.Active;
             }
             catch (Exception)
             {
@@ -1030,6 +1063,11 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
                 this.SaasGuid = this._backupData.SaasGuid;
                 this.MaxUnits = this._backupData.MaxUnits;
                 this.DaysBack = this._backupData.DaysBack;
+                this.MinutesPerUnit = this._backupData.MinutesPerUnit;
+                this.BillableUnits = this._backupData.BillableUnits;
+                this.EditableUnits = this._backupData.EditableUnits;
+                this.AllowDecimal = this._backupData.AllowDecimal;
+                this.Active = this._backupData.Active;
                 this.inTxn = false;
             }
         }
@@ -1093,7 +1131,16 @@ namespace Tortara.Framework.WebAPI.Shared.Counseling.CaseNotes
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = (hash * 31) + this.TemplateTypeID;
+                hash = (hash * 31) + this.AssessID;
+                hash = (hash * 31) + this.MinutesPerUnit;
+                hash = (hash * 31) + this.DaysBack;
+                hash = (hash * 31) + this.SaasGuid.GetHashCode();
+                return hash;
+            }
         }
 
         public int GetHashCode(AdvancedCaseNoteTemplate template)
