@@ -637,10 +637,10 @@ namespace Tortara.Framework.WebAPI.Shared.DataExport.CCD
             cdaConstantValues.Add("RecordTarget_PatientRole_ClassCode", "PAT");
 
             RecordTarget_PatientRole_Id_Root = new CdaConstant() { Name = "RecordTarget_PatientRole_Id_Root", Value = "2.16.840.1.113883.4.1" }; //US Social Security Number
-            // The dictionary holds a different value from the RecordTarget_PatientRole_Id_Root
+            // The dictionary holds the same value as the RecordTarget_PatientRole_Id_Root
             // property set just above. Reading the property and calling
-            // GetByName("RecordTarget_PatientRole_Id_Root") give different results.
-            cdaConstantValues.Add("RecordTarget_PatientRole_Id_Root", "2.16.840.1.113883.4.6");
+            // GetByName("RecordTarget_PatientRole_Id_Root") give the same result.
+            cdaConstantValues.Add("RecordTarget_PatientRole_Id_Root", "2.16.840.1.113883.4.1");
 
             // Shares the value "HP" with Telecom_PrimaryHome_Use; the two are separate keys.
             Address_PrimaryHome_Use = new CdaConstant() { Name = "Address_PrimaryHome_Use", Value = "HP" };
