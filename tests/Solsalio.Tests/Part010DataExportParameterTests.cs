@@ -30,7 +30,7 @@ namespace Solsalio.Tests
                 case "next_friday": expected = today.AddDays(((int)DayOfWeek.Friday - (int)today.DayOfWeek + 6) % 7 + 1); break;
                 case "end_last_month": expected = new DateTime(lastMonth.Year, lastMonth.Month, DateTime.DaysInMonth(lastMonth.Year, lastMonth.Month)); break;
                 case "begin_year": expected = new DateTime(today.Year, 1, 1); break;
-                default: expected = today; break;   // a literal date is not kept: it reads as today
+                default: expected = new DateTime(2020, 5, 1); break;   // a literal date is kept as entered
             }
 
             Assert.Equal(expected.ToString("MM/dd/yyyy"), Parsed("date", keyword));

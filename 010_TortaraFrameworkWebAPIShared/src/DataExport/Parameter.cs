@@ -161,10 +161,11 @@ namespace Tortara.Framework.WebAPI.Shared.DataExport
                                     outputDate = dt.LastDayOfYear();
                                     break;
 
-                                // An unknown keyword or a literal date string yields today's date,
-                                // not the text the user entered.
+                                // A literal date string is parsed as entered; an unknown keyword
+                                // yields today's date.
                                 default:
-                                    outputDate = dt;
+                                    if (!DateTime.TryParse(Value, out outputDate))
+                                        outputDate = dt;
                                     break;
                             }
 
