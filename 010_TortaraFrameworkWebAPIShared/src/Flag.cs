@@ -319,9 +319,9 @@ namespace Tortara.Framework.WebAPI.Shared
         {
             // Rebuilt on every read from PatientId, CreatedDate and Notes, so the setter's value
             // is always overwritten. The date text follows the current culture, and a null Notes
-            // throws NullReferenceException. Example: patient 12 with notes "Fall risk" gives
+            // adds nothing. Example: patient 12 with notes "Fall risk" gives
             // "12-" + the date text + "Fall risk", with no separator before the notes.
-            get { return this._key = this.PatientId.ToString() + "-" + this.CreatedDate.ToString() + this.Notes.ToString(); }
+            get { return this._key = this.PatientId.ToString() + "-" + this.CreatedDate.ToString() + this.Notes; }
             set { this._key = value; }
         }
 
@@ -337,9 +337,7 @@ namespace Tortara.Framework.WebAPI.Shared
 
         #region Interface Implementations
         /// <summary>
-        /// Copies only the listed fields; CreatedDate, DisplaySequence, ModifiedByFullName,
-        /// isTemporary and FlagStartDate revert to defaults. That changes the computed key of the
-        /// copy.
+        /// Copies only the listed fields; DisplaySequence reverts to its default.
         /// </summary>
         object System.ICloneable.Clone()
         {
@@ -360,7 +358,11 @@ namespace Tortara.Framework.WebAPI.Shared
                 Deleted = this.Deleted,
                 System = this.System,
                 ModifiedByDisplayId = this.ModifiedByDisplayId,
-                ChangeCounter = this.ChangeCounter
+                ChangeCounter = this.ChangeCounter,
+                CreatedDate = this.CreatedDate,
+                ModifiedByFullName = this.ModifiedByFullName,
+                isTemporary = this.isTemporary,
+                FlagStartDate = this.FlagStartDate
             };
         }
         #endregion Interface Implementations
