@@ -24,7 +24,7 @@ namespace Tortara.Framework.WebAPI.Shared
 
         public string EnteredByWithStaffExtension
         {
-            // Reads FlagedByWithTime, so it throws whenever FlagStartDate is null.
+            // Reads FlagedByWithTime, so it shows only the name whenever FlagStartDate is null.
             get { return FlagedByWithTime + Environment.NewLine + "Ext: " + this.PhoneExtension; }
         }
 
@@ -136,9 +136,9 @@ namespace Tortara.Framework.WebAPI.Shared
 
         public string key
         {
-            // Same composition as Flag.key, so it throws when FlagNotes is null and changes
+            // Same composition as Flag.key, with null FlagNotes adding nothing; it changes
             // whenever CreatedDate or FlagNotes change.
-            get { return this._key = this.PatientId.ToString() + "-" + this.CreatedDate.ToString() + this.FlagNotes.ToString(); }
+            get { return this._key = this.PatientId.ToString() + "-" + this.CreatedDate.ToString() + this.FlagNotes; }
             set { this._key = value; }
         }
 
@@ -169,7 +169,7 @@ namespace Tortara.Framework.WebAPI.Shared
         private string flagedByWithTime;
 
         /// <summary>
-        /// FlagStartDate is text and starts null; a null value throws at Trim, and a non-empty
+        /// FlagStartDate is text and starts null; a null value shows only the name, and a non-empty
         /// value that is not a date makes Convert throw. Parsing uses the current culture, matching
         /// the ToShortDateString text written by the Add overloads.
         /// </summary>
@@ -177,7 +177,7 @@ namespace Tortara.Framework.WebAPI.Shared
         {
             get
             {
-                if (this.FlagStartDate.Trim().Length > 0)
+                if (!string.IsNullOrWhiteSpace(this.FlagStartDate))
                     return EnteredByFullName + " " + Convert.ToDateTime(this.FlagStartDate).ToShortDateString();
                 else
                     return EnteredByFullName;
@@ -187,8 +187,8 @@ namespace Tortara.Framework.WebAPI.Shared
 
         #region Interface Implementations
         /// <summary>
-        /// Does not copy ID, EnteredByFullName, CreatedDate, isSystem, FlagStartDate or
-        /// PhoneExtension, so a clone's key and FlagedByWithTime differ from the source.
+        /// Copies ID, EnteredByFullName, CreatedDate, isSystem, FlagStartDate and
+        /// PhoneExtension too, so a clone's key and FlagedByWithTime match the source.
         /// </summary>
         public object Clone()
         {
@@ -205,7 +205,13 @@ namespace Tortara.Framework.WebAPI.Shared
                 PatientDisplayId = this.PatientDisplayId,
                 PatientId = this.PatientId,
                 SchedulerFlagKey = this.SchedulerFlagKey,
-                Severity = this.Severity
+                Severity = this.Severity,
+                ID = this.ID,
+                EnteredByFullName = this.EnteredByFullName,
+                CreatedDate = this.CreatedDate,
+                isSystem = this.isSystem,
+                FlagStartDate = this.FlagStartDate,
+                PhoneExtension = this.PhoneExtension
             };
         }
         #endregion Interface Implementations
@@ -317,10 +323,9 @@ namespace Tortara.Framework.WebAPI.Shared
         {
             try
             {
-                // The key is "patientId-date+notes", so Convert.ToInt32 on it throws
-                // FormatException for any entry built by Add. SingleOrDefault also throws if more
+                // Entries are matched on ID, which Add sets to the FlagId. SingleOrDefault throws if more
                 // than one entry matches. When nothing matches, Remove(null) just returns false.
-                FlagMessage fMsgInfo = this.Where(i => i.FlagType == pFlag.FlagType && Convert.ToInt32(i.key) == pFlag.FlagId).SingleOrDefault();
+                FlagMessage fMsgInfo = this.Where(i => i.FlagType == pFlag.FlagType && i.ID == pFlag.FlagId).SingleOrDefault();
                 this.Remove(fMsgInfo);
             }
             catch (Exception)
@@ -339,9 +344,9 @@ namespace Tortara.Framework.WebAPI.Shared
         {
             try
             {
-                // Same key conversion and SingleOrDefault behaviour as Delete(Flag), filtered to
+                // Same ID match and SingleOrDefault behaviour as Delete(Flag), filtered to
                 // FlagType 0 entries.
-                FlagMessage fMsgInfo = this.Where(i => i.FlagType == 0 && Convert.ToInt32(i.key) == pSchedEventItemInfo.EventInstanceId).SingleOrDefault();
+                FlagMessage fMsgInfo = this.Where(i => i.FlagType == 0 && i.ID == pSchedEventItemInfo.EventInstanceId).SingleOrDefault();
                 this.Remove(fMsgInfo);
             }
             catch (Exception)
