@@ -102,9 +102,8 @@ namespace Tortara.Framework.WebAPI.Shared.Holidays
             try
             {
                 // Parses both sides as dates, so different string formats still match; an
-                // unparseable entry throws, and two holidays on the same day make SingleOrDefault
-                // throw.
-                Holiday match = this.Where(h => Convert.ToDateTime(h.holiday_date).ToShortDateString() == Convert.ToDateTime(holiday_date).ToShortDateString()).SingleOrDefault();
+                // unparseable entry throws.
+                Holiday match = this.Where(h => Convert.ToDateTime(h.holiday_date).ToShortDateString() == Convert.ToDateTime(holiday_date).ToShortDateString()).FirstOrDefault();
 
                 if (match != null)
                 {
