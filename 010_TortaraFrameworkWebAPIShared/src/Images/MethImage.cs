@@ -102,7 +102,7 @@ namespace Tortara.Framework.WebAPI.Shared.Images
             //copy the RGB values into an array
             Marshal.Copy(ptr, rgbValues, 0, numBytes);
             //seperate the values into red green blue
-            for (int i = 0; i < (numBytes - 3); i += 3)
+            for (int i = 0; pixels < numPixels; i += 3)
             {
                 // At the end of a row's pixel bytes, skip the padding so the next pixel starts the
                 // following row.
