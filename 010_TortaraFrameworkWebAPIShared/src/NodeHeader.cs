@@ -28,7 +28,7 @@ namespace Tortara.Framework.WebAPI.Shared
         }
 
         /// <summary>
-        /// This constructor does not set ID, so ID stays 0 until it is assigned.
+        /// This constructor sets ID from the id argument.
         /// </summary>
         public NodeHeader(int parentId, int id, int level, int typeId, string description)
         {
@@ -36,6 +36,7 @@ namespace Tortara.Framework.WebAPI.Shared
             _level = level;
             _type_id = typeId;
             _parent_id = parentId;
+            _id = id;
             _kids = new ITreeNodeCollection();
         }
 
