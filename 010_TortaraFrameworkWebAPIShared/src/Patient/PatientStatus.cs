@@ -58,11 +58,16 @@ namespace Tortara.Framework.WebAPI.Shared.Patient
         }
 
         /// <summary>
-        /// Reference hash, so it does not agree with the value Equals.
+        /// Value hash over Description, OtherCode (both ignoring case) and System, so it agrees with the value Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = (this.Description == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.Description));
+                hash = hash * 31 + (this.OtherCode == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.OtherCode));
+                return hash * 31 + this.System.GetHashCode();
+            }
         }
 
         public int GetHashCode(PatientStatus obj)
