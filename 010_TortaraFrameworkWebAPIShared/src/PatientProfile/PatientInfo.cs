@@ -29,9 +29,7 @@ namespace Tortara.Framework.WebAPI.Shared.PatientProfile
 
 		/// <summary>
 		/// Copies field by field, so any new property must be added here too or copies silently
-		/// lose it. PatientStatusID, BioID, BirthDateDate, GenderDesc and LastMenstralCycle are
-		/// never copied and come out as defaults (0, null, DateTime.MinValue). A null argument
-		/// throws NullReferenceException.
+		/// lose it. A null argument throws NullReferenceException.
 		/// </summary>
 		public PatientInfo(PatientInfo patientInfo)
 		{
@@ -82,10 +80,15 @@ namespace Tortara.Framework.WebAPI.Shared.PatientProfile
 			DATMID = patientInfo.DATMID;
 			DrFirstPatient = patientInfo.DrFirstPatient;
 			SaasGuid = patientInfo.SaasGuid;
+			PatientStatusID = patientInfo.PatientStatusID;
+			BioID = patientInfo.BioID;
+			BirthDateDate = patientInfo.BirthDateDate;
+			GenderDesc = patientInfo.GenderDesc;
+			LastMenstralCycle = patientInfo.LastMenstralCycle;
 		}
 
 		/// <summary>
-		/// Not copied by the copy constructor, so a copied record starts at 0.
+		/// Copied as is by the copy constructor.
 		/// </summary>
 		public int PatientStatusID
 		{
@@ -93,7 +96,7 @@ namespace Tortara.Framework.WebAPI.Shared.PatientProfile
 			set { _patient_status = value; }
 		}
 		/// <summary>
-		/// Not copied by the copy constructor, so a copied record starts with null.
+		/// Copied as is by the copy constructor.
 		/// </summary>
 		public string BioID
 		{
