@@ -90,12 +90,11 @@ namespace Tortara.Framework.WebAPI.Shared.ProcessingQueues
         }
 
         /// <summary>
-        /// Returns the reference hash, so two equal instances usually hash differently; hashed
-        /// collections treat them as distinct keys.
+        /// Hashes the ID only, which every pair of equal instances shares.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.ProcessingQueueId.GetHashCode();
         }
 
         public int GetHashCode(ProcessingQueue pQueue)
