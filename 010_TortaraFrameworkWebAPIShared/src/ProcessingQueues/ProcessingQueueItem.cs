@@ -121,11 +121,11 @@ namespace Tortara.Framework.WebAPI.Shared.ProcessingQueues
         }
 
         /// <summary>
-        /// Reference hash, so it does not agree with the field-based Equals.
+        /// Hash of ItemId, which agrees with the field-based Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.ItemId.GetHashCode();
         }
 
         public int GetHashCode(ProcessingQueueItem pqItem)
