@@ -64,8 +64,16 @@ namespace Tortara.Framework.WebAPI.Shared.ProcessingQueues
                     if (counter == index)
                     {
                         // Replaces the value under the existing key. If value has a different
-                        // ItemId, the key and the item's own ItemId no longer match.
-                        this[kvp.Key] = value;
+                        // ItemId, it is stored under its own ItemId and the old entry is removed.
+                        if (value != null && value.ItemId != kvp.Key)
+                        {
+                            this.InternalCollection.Add(value.ItemId, value);
+                            this.InternalCollection.Remove(kvp.Key);
+                        }
+                        else
+                        {
+                            this[kvp.Key] = value;
+                        }
                         break;
                     }
                     counter++;
