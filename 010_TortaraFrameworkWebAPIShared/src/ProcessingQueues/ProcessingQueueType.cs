@@ -103,11 +103,11 @@ namespace Tortara.Framework.WebAPI.Shared.ProcessingQueues
         }
 
         /// <summary>
-        /// Reference hash, so it does not agree with the value Equals.
+        /// Hash of the ID, so value-equal instances hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.ProcessingQueueTypeId.GetHashCode();
         }
 
         public int GetHashCode(ProcessingQueueType pqType)
