@@ -74,9 +74,10 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 				FilteredCollection = new SchedEventItemInfoCollection2();
 				foreach(SchedEventItemInfo sii in this.Items)
 				{
-					// Each criterion is tested on its own and adds the item when it matches, so
-					// the result is an OR of the criteria. An item that matches two criteria is
-					// added twice. An item that matches none is left out.
+					// Each criterion is tested on its own and counted when it matches. The item is
+					// added once, only when every criterion matches, so the result is an AND of the
+					// criteria.
+					int matched = 0;
 					for(int i = 0; i < property.Count; i++)
 					{
 						// This returns null for an unknown property name, and the calls that
@@ -91,7 +92,7 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 									// value throws here.
 									if(PD.GetValue(sii).Equals(compareValue[i]))
 									{
-										FilteredCollection.Add(sii);
+										matched++;
 									}
 									break;
 								}
@@ -99,7 +100,7 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 								{
 									if(!PD.GetValue(sii).Equals(compareValue[i]))
 									{
-										FilteredCollection.Add(sii);
+										matched++;
 									}
 									break;
 								}
@@ -107,7 +108,7 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 								{
 									if(DeterminGreaterThan(PD, compareValue[i], sii) == true)
 									{
-										FilteredCollection.Add(sii);
+										matched++;
 									}
 									break;
 								}
@@ -115,12 +116,16 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 								{
 									if(DeterminLessThan(PD, compareValue[i], sii) == true)
 									{
-										FilteredCollection.Add(sii);
+										matched++;
 									}
 									break;
 								}
 						}
 					}	//	for(int i = 0; i < property.Count; i++)	//
+					if(matched == property.Count)
+					{
+						FilteredCollection.Add(sii);
+					}
 				}
 			}
 			catch(Exception)
@@ -183,9 +188,8 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 				}
 				else if(t == typeof(string))
 				{
-					// Strings are compared by length, not by text: "ab" is greater than "z"
-					// because 2 > 1.
-					if(((string)filterBy.GetValue(item)).Length > ((string)compareValue).Length)
+					// Strings are compared by text, ordinally.
+					if(string.CompareOrdinal((string)filterBy.GetValue(item), (string)compareValue) > 0)
 					{
 						return true;
 					}
@@ -272,8 +276,8 @@ namespace Tortara.Framework.WebAPI.Shared.Scheduler
 				}
 				else if(t == typeof(string))
 				{
-					// Strings are compared by length only: "z" is less than "ab".
-					if(((string)filterBy.GetValue(item)).Length < ((string)compareValue).Length)
+					// Strings are compared by text, ordinally.
+					if(string.CompareOrdinal((string)filterBy.GetValue(item), (string)compareValue) < 0)
 					{
 						return true;
 					}
