@@ -134,7 +134,7 @@ namespace Tortara.Framework.WebAPI.Shared.TaskScheduler
 
         /// <summary>
         /// Deep copy. The email list and each email in it are new objects. Password is not copied,
-        /// so the clone's Password is null. A null SMTPEmailList makes the foreach throw.
+        /// so the clone's Password is null. A null SMTPEmailList gives the clone an empty list.
         /// </summary>
         public object Clone()
         {
@@ -161,7 +161,7 @@ namespace Tortara.Framework.WebAPI.Shared.TaskScheduler
                     SMTPEmailList = new List<ScheduledTaskOutputEmail>()
                 };
 
-                foreach (var email in this.SMTPEmailList)
+                foreach (var email in this.SMTPEmailList ?? new List<ScheduledTaskOutputEmail>())
                 {
                         newSettings.SMTPEmailList.Add(new ScheduledTaskOutputEmail()
                         {
