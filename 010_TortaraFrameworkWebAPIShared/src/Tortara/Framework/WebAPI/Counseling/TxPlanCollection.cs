@@ -51,7 +51,7 @@ namespace Tortara.Framework.WebAPI.Counseling
         }
         
         /// <summary>
-        /// Hides the base indexer so the result is typed as TxPlan. It does not raise ListChanged
+        /// Hides the base indexer so the result is typed as TxPlan. It raises ListChanged
         /// on set.
         /// </summary>
         new public TxPlan this[int position]
@@ -62,7 +62,7 @@ namespace Tortara.Framework.WebAPI.Counseling
             }
             set
             {
-                Items[position] = value;
+                base[position] = value;
             }
         }
 
@@ -90,7 +90,7 @@ namespace Tortara.Framework.WebAPI.Counseling
                 {
                     if (Items[ii].ID == txPlanID)
                     {
-                        Items[ii] = value;
+                        base[ii] = value;
                         break;
                     }
                 }
