@@ -19,7 +19,8 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
 
         #region methods
         /// <summary>
-        /// Looks up by ID. A long argument picks this overload; an int picks lookup by position.
+        /// Looks up by ID. An int argument picks this overload too, as it hides List's own
+        /// indexer; GetIndex reads by position.
         /// </summary>
         public Order this[long lOrderId]
         {
@@ -88,7 +89,7 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
         {
             try
             {
-                return this[Index];
+                return base[Index];
             }
             catch (Exception ex)
             {
