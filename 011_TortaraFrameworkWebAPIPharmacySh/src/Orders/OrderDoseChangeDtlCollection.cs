@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
 {
@@ -142,28 +143,27 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
         {
             try
             {
-                // Rows are joined with ';' and the fields inside each row with ','. The values are
-                // formatted with the current culture, so a culture whose decimal separator is a
-                // comma adds extra fields to each row.
+                // Rows are joined with ';' and the fields inside each row with ','. The dose amounts
+                // are formatted with the invariant culture, so their decimal separator is always '.'.
                 string sParameter = "";
                 foreach (OrderDoseChangeDtl dtl in this)
                 {
                     sParameter += dtl.lOrderDetailID + "," +
                                   dtl.eOrderStatusID + "," +
                                   dtl.sProcessingDate + "," +
-                                  dtl.dblEntryDose1Amount + "," +
-                                  dtl.dblEntryDose2Amount + "," +
-                                  dtl.dblEntryDose3Amount + "," +
-                                  dtl.dblEntryDose4Amount + "," +
-                                  dtl.dblDose1Amount + "," +
-                                  dtl.dblDose2Amount + "," +
-                                  dtl.dblDose3Amount + "," +
-                                  dtl.dblDose4Amount + "," +
+                                  Convert.ToString(dtl.dblEntryDose1Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblEntryDose2Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblEntryDose3Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblEntryDose4Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose1Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose2Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose3Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose4Amount, CultureInfo.InvariantCulture) + "," +
                 
-                                  dtl.dblProcessDose1Amount + "," +
-                                  dtl.dblProcessDose2Amount + "," +
-                                  dtl.dblProcessDose3Amount + "," +
-                                  dtl.dblProcessDose4Amount + ";";
+                                  Convert.ToString(dtl.dblProcessDose1Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblProcessDose2Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblProcessDose3Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblProcessDose4Amount, CultureInfo.InvariantCulture) + ";";
                 }
                 //removing the last semicolon
                 if (sParameter.Length > 0)
@@ -198,14 +198,14 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
                     // 2024-03-01 to 2024-03-04 gives 3. Convert.ToDateTime parses sProcessingDate
                     // with the current culture and throws FormatException on text it cannot read.
                     sParameter += DateDiff(dteStartDate, Convert.ToDateTime(dtl.sProcessingDate), "d")+ "," +
-                                  dtl.dblEntryDose1Amount + "," +
-                                  dtl.dblEntryDose2Amount + "," +
-                                  dtl.dblEntryDose3Amount + "," +
-                                  dtl.dblEntryDose4Amount + "," +
-                                  dtl.dblDose1Amount + "," +
-                                  dtl.dblDose2Amount + "," +
-                                  dtl.dblDose3Amount + "," +
-                                  dtl.dblDose4Amount + ";";
+                                  Convert.ToString(dtl.dblEntryDose1Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblEntryDose2Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblEntryDose3Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblEntryDose4Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose1Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose2Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose3Amount, CultureInfo.InvariantCulture) + "," +
+                                  Convert.ToString(dtl.dblDose4Amount, CultureInfo.InvariantCulture) + ";";
                 }
                 //removing the last semicolon
                 if (sParameter.Length > 0)
