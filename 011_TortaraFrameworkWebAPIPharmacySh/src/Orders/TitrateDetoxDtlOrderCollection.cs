@@ -495,7 +495,15 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
             {
                 TitrateDetoxOrderDtl titrateDetoxOrderDtl = new TitrateDetoxOrderDtl();
 
+                titrateDetoxOrderDtl.iID = iID;
+                titrateDetoxOrderDtl.iDetailID = iDetailID;
+                titrateDetoxOrderDtl.iTitrateType = iTitrateType;
                 titrateDetoxOrderDtl.sStatus = sStatus;
+                titrateDetoxOrderDtl.bDose1Changing = bDose1Changing;
+                titrateDetoxOrderDtl.bDose2Changing = bDose2Changing;
+                titrateDetoxOrderDtl.bDose3Changing = bDose3Changing;
+                titrateDetoxOrderDtl.bDose4Changing = bDose4Changing;
+                titrateDetoxOrderDtl.iChangeCenter = iChangeCenter;
                 // The date string is parsed with the current culture and throws FormatException on
                 // text it cannot read.
                 titrateDetoxOrderDtl.dteChangeDate = Convert.ToDateTime(dteChangeDate);
