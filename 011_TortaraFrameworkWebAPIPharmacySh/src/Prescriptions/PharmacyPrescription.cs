@@ -230,8 +230,8 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions
                 if (prescriptionDoseChangesDtl.Count > 0 && doseChangesAreShrunk)
                 {
                     Orders.OrderDoseChangeDtl orderDoseChangeToClone = null;
-                    // The first day of the range needs its own entry. If the start date has no
-                    // entry, orderDoseChangeToClone is still null when it is used below.
+                    // Days in the range before the first dated entry are skipped until an entry
+                    // is found to carry forward.
                     for (DateTime? startDate = start_date; startDate < end_date; startDate = startDate.Value.AddDays(1))
                     {
                         // Looks the entry up again only when the carried entry is not dated today,
@@ -246,6 +246,10 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions
                                     break;
                                 }
                             }
+                        }
+                        if (orderDoseChangeToClone == null)
+                        {
+                            continue;
                         }
 
                         // Bring any duplicate dose changes forward to the next date as appropriate
@@ -413,11 +417,13 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions
             }
             #endregion
 
-            // Properties left out of this initializer, such as DrugTypeID, DoseTypeID and
-            // Current_secondary_dose_amount, keep their default values in the copy. CancelEdit
-            // writes those defaults back.
+            // Properties left out of this initializer keep their default values in the copy.
+            // CancelEdit writes those defaults back.
             return new PharmacyPrescription()
             {
+                DrugTypeID = this.DrugTypeID,
+                DoseTypeID = this.DoseTypeID,
+                Current_secondary_dose_amount = this.Current_secondary_dose_amount,
                 Cancelled = this.Cancelled,
                 Comment = this.Comment,
                 CurrentUser = this.CurrentUser,
