@@ -67,8 +67,8 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
         {
             try
             {
-                // First() throws on an empty collection, even when onOrAfter is supplied.
-                var startDate = this.OrderBy(sd => sd.TakeOnDate).Select(sd => sd.TakeOnDate).First();
+                // An empty collection yields an empty list, whether or not onOrAfter is supplied.
+                var startDate = this.OrderBy(sd => sd.TakeOnDate).Select(sd => sd.TakeOnDate).FirstOrDefault();
 
                 // Compares full DateTime values, so the time of day counts, and two times on the
                 // same day are distinct entries.
@@ -185,15 +185,15 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
         }
 
         /// <summary>
-        /// Loops to this.Count but indexes the singleDoseCollection argument, so the argument must
-        /// have at least Count items or it throws ArgumentOutOfRangeException.
+        /// Searches the singleDoseCollection argument and returns the index of the first item with
+        /// the given ID, or -1 when none matches.
         /// </summary>
         public Int32 GetIndex(Int64 lID, SingleDoseCollection singleDoseCollection)
         {
             try
             {
                 Int32 iIndex = -1;
-                for (Int32 i = 0; i < Count; i++)
+                for (Int32 i = 0; i < singleDoseCollection.Count; i++)
                 {
                     if (lID == singleDoseCollection[i].ID)
                     {
