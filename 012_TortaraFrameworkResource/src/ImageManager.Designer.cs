@@ -47,7 +47,10 @@ namespace Tortara.Framework.Resource
                     byte[] result = new byte[stream.Length];
                     stream.Position = 0;
                     stream.Read(result, 0, (int)stream.Length);
-                    return Encoding.ASCII.GetString(result);
+                    using (StreamReader reader = new StreamReader(new MemoryStream(result), Encoding.UTF8, true))
+                    {
+                        return reader.ReadToEnd();
+                    }
                 }
             }
             catch (Exception e)
