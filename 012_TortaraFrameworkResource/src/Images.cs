@@ -32,6 +32,7 @@ namespace Tortara.Framework.Resource
 		private bool isImage16Empty = true;
 		private bool isImage24Empty = true;
 		private bool isImageArrayEmpty = true;
+		private string imageArrayName;
 
 		//*********************************************************************
 		//
@@ -95,11 +96,13 @@ namespace Tortara.Framework.Resource
 		{
 			try
 			{
-				// The array is loaded once per instance. Later calls index that same array
-				// whatever resourceName they pass.
-				if (isImageArrayEmpty)
+				// The array is reloaded whenever a call passes a different resourceName than the
+				// strip currently held.
+				if (isImageArrayEmpty || imageArrayName != resourceName)
 				{					
+					isImageArrayEmpty = true;
 					LoadImageArray(ref imageArray, resourceName);
+					imageArrayName = resourceName;
 					isImageArrayEmpty = false;
 				}
 				// An index outside the strip throws IndexOutOfRangeException, which is wrapped
