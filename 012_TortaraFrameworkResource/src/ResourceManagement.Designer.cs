@@ -127,7 +127,10 @@ namespace Tortara.Framework.Resource
                         {
                             throw new Exception("Embedded resource " + resourceName + " doesn't exists");
                         }
-                        return Image.FromStream(stream);
+                        byte[] result = new byte[stream.Length];
+                        stream.Position = 0;
+                        stream.Read(result, 0, (int)stream.Length);
+                        return Image.FromStream(new MemoryStream(result));
                     }
                 }
                 else
