@@ -1,5 +1,6 @@
 using System;
 using System.IO.Ports;
+using System.Globalization;
 using Solsalio.Common;
 using Microsoft.Data.SqlClient;
 using Tortara.Framework.Common;
@@ -156,11 +157,11 @@ namespace Solsalio.Client.Pump
 						// For "L 012.50" that leaves "012.50", which parses to 12.5.
 						string dispensedValue = chBuffer.Substring(chBuffer.IndexOf("L 0"), 8);
 						dispensedValue = dispensedValue.Substring(2, dispensedValue.Length - 2);
-						// This uses the culture of the current thread, and text that is not a
+						// This uses the invariant culture, and text that is not a
 						// number throws and is caught below. The error is shown rather than
 						// thrown, because nothing up the stack of this event handler could catch
 						// it.
-						double amountDispensed = double.Parse(dispensedValue);
+						double amountDispensed = double.Parse(dispensedValue, CultureInfo.InvariantCulture);
 						// Store the reading before raising the event, so GetStatus and
 						// GetLastDispensedAmount return this value while handlers run and after
 						// they return.
@@ -248,9 +249,9 @@ namespace Solsalio.Client.Pump
 
 					System.Threading.Thread.Sleep(20);
 
-					// The amount is formatted with the current culture. The result is reported
+					// The amount is formatted with the invariant culture. The result is reported
 					// later through DataReceived, not returned from this method.
-					Command = Common.CDecode("L" + pdDispenseVolume + "\r");
+					Command = Common.CDecode("L" + pdDispenseVolume.ToString(CultureInfo.InvariantCulture) + "\r");
 					moCOMControl.Write(Command, 0, Command.Length);
 					System.Threading.Thread.Sleep(20);
 
@@ -505,10 +506,10 @@ namespace Solsalio.Client.Pump
 			{
 				string szData = GetStatus();
 
-				// This returns OK when "OK" appears after the first character, or when the reply
+				// This returns OK when "OK" appears anywhere in the reply, or when the reply
 				// is empty. An empty reply comes back when the pump is not in RealMode or when the
 				// read loop timed out.
-				if (szData.IndexOf("OK") > 0 || szData.Length == 0 )
+				if (szData.IndexOf("OK") >= 0 || szData.Length == 0 )
 					return MethEnumerators.PumpStatuses.StatusOK;
 				else
 					return MethEnumerators.PumpStatuses.StatusError;
@@ -591,15 +592,15 @@ namespace Solsalio.Client.Pump
 				string szData = "";
 				long lTimeout = 0;
 
-				// This is a busy loop with no sleep. After 10000 empty polls it sets mbCancelPump,
-				// which ends the loop. The flag is never set back to false here, so every later
-				// call returns at once unless CancelPump is set to false again.
+				// This is a busy loop with no sleep. After 10000 empty polls the loop ends
+				// without changing mbCancelPump, so later calls still wait for their replies
+				// unless CancelPump is set to true.
 				while( this.moCOMControl.BytesToRead == 0 & !this.mbCancelPump )
 				{
 					lTimeout++;
 					if (lTimeout == 10000)
 					{
-						mbCancelPump = true;
+						break;
 					}
 				}
 
