@@ -650,7 +650,7 @@ namespace Solsalio.Client.Pump
 
                     if (timeOutCounter == 10000)
                     {
-                        mbCancelPump = true;
+                        break;
                     }
                 }
                 Common.Common.PauseMilliSeconds(Convert.ToInt32(AppSettings.PumpTimingDelay));
@@ -836,7 +836,7 @@ namespace Solsalio.Client.Pump
 
                 ClearInputBuffer();
 
-                byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_TIME + value.ToString());
+                byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_TIME + value.ToString() + "\r");
                 moCOMControl.Write(commandByte, 0, commandByte.Length);
                 WriteDebug("Prime Time:" + Common.Common.CEncode(commandByte), false);
 
@@ -947,7 +947,7 @@ namespace Solsalio.Client.Pump
 
                     if (pePumpDirection == Solsalio.Common.MethEnumerators.PumpDirections.Forward)
                     {
-                        byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_FORWARD);
+                        byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_FORWARD + "\r");
                         moCOMControl.Write(commandByte, 0, commandByte.Length);
                         WriteDebug("Set Direction Fwd:" + Common.Common.CEncode(commandByte), false);
 
@@ -956,7 +956,7 @@ namespace Solsalio.Client.Pump
                     }
                     else if (pePumpDirection == Solsalio.Common.MethEnumerators.PumpDirections.Reverse)
                     {
-                        byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_REVERSE);
+                        byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_REVERSE + "\r");
                         moCOMControl.Write(commandByte, 0, commandByte.Length);
                         WriteDebug("Set Direction Rev:" + Common.Common.CEncode(commandByte), false);
 
