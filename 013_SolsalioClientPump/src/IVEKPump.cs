@@ -206,9 +206,9 @@ namespace Solsalio.Client.Pump
                     if (!moCOMControl.IsOpen) moCOMControl.Open();
                     this.ClearInputBuffer();
 
-                    // The volume goes out in the current culture's number format, so the decimal
-                    // separator depends on the workstation's culture settings.
-                    byte[] Data = Common.Common.CDecode(IVEKPump.IVEK_COMMAND_VOLUME + pdDispenseVolume.ToString() + "\r");
+                    // The volume goes out in the invariant number format, so the decimal
+                    // separator does not depend on the workstation's culture settings.
+                    byte[] Data = Common.Common.CDecode(IVEKPump.IVEK_COMMAND_VOLUME + pdDispenseVolume.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r");
                     moCOMControl.Write(Data, 0, Data.Length);
                     WriteDebug("Dispense Command:" + Common.Common.CEncode(Data));
 
@@ -384,9 +384,9 @@ namespace Solsalio.Client.Pump
                     lNumber++;
                     if (lNumber == 10000)
                     {
-                        // This flag is shared with RepeatDispense's wait loop, so a slow first
-                        // byte here also ends any repeat wait in progress.
-                        mbCancelPump = true;
+                        // Ends this wait only; the cancel flag shared with RepeatDispense's wait
+                        // loop is left as it is.
+                        break;
                     }
                 }
                 // always pause to let the pump catch up with the controller. 
@@ -572,9 +572,9 @@ namespace Solsalio.Client.Pump
                 // open the serial port
                 if (!moCOMControl.IsOpen) moCOMControl.Open();
                 this.ClearInputBuffer();
-                // Unlike Prime and EmptyPump, this command is sent with no trailing carriage
+                // As in Prime and EmptyPump, this command is sent with a trailing carriage
                 // return.
-                byte[] Data = Common.Common.CDecode(IVEKPump.IVEK_COMMAND_PRIME_EMPTY_TIME + value.ToString());
+                byte[] Data = Common.Common.CDecode(IVEKPump.IVEK_COMMAND_PRIME_EMPTY_TIME + value.ToString() + "\r");
                 moCOMControl.Write(Data, 0, Data.Length);
                 WriteDebug("Prime Time:" + Common.Common.CEncode(Data));
                 resString = this.GetInputBuffer();
@@ -615,9 +615,9 @@ namespace Solsalio.Client.Pump
             {
                 string resString = "";
                 resString = this.GetStatus();
-                // IndexOf returning 0, meaning the text sits at the very start of the reply, is
-                // treated as not found, so such a reply reads as ready.
-                if (resString.IndexOf(IVEKPump.IVEK_RESPONSE_PUMP_BUSY) > 0)
+                // The text found anywhere in the reply, including at its very start, reads as
+                // busy.
+                if (resString.IndexOf(IVEKPump.IVEK_RESPONSE_PUMP_BUSY) >= 0)
                 {
                     return false;
                 }
@@ -771,9 +771,9 @@ namespace Solsalio.Client.Pump
             string METHOD_NAME = "GetStatusId";
             try
             {
-                // As in PumpIsReady, a match at index 0 is not counted, and any reply without the
-                // text after the first character, including an empty one, gives Busy.
-                if (this.GetStatus().IndexOf("PUMP READY") > 0)
+                // As in PumpIsReady, a match anywhere is counted, and any reply without the
+                // text, including an empty one, gives Busy.
+                if (this.GetStatus().IndexOf("PUMP READY") >= 0)
                 {
                     return MethEnumerators.PumpStatuses.Ready;
                 }
