@@ -702,9 +702,8 @@ namespace Solsalio.Client.Pump
 
             try
             {
-                // A "READY" found at position 0, or missing, counts as Busy because the test is >
-                // 0.
-                if ((GetStatus().IndexOf("READY") > 0))
+                // A status without "READY" anywhere in it counts as Busy.
+                if ((GetStatus().IndexOf("READY") >= 0))
                 {
                     return MethEnumerators.PumpStatuses.Ready;
                 }
