@@ -334,7 +334,8 @@ namespace Solsalio.Client.Pump
                 while ((moCOMControl.BytesToRead == 0) & (!mbCancelPump))
                 {
                     lngWaitLoop = lngWaitLoop + 1;
-                    if (lngWaitLoop == 10) mbCancelPump = true;
+                    if (lngWaitLoop == 10) break;
+                    Common.Delay(lngDelay);
                 }
 
                 Common.Delay(lngDelay);
@@ -532,7 +533,7 @@ namespace Solsalio.Client.Pump
                 //Clear Input Buffer...
                 ClearInputBuffer();
 
-                byte[] CommandByteArray = Common.CDecode(SCILOG_COMMAND_PRIME_EMPTY_TIME + value);
+                byte[] CommandByteArray = Common.CDecode(SCILOG_COMMAND_PRIME_EMPTY_TIME + value + '\r');
                     
                 moCOMControl.Write(CommandByteArray, 0, CommandByteArray.Length);
 
@@ -553,7 +554,7 @@ namespace Solsalio.Client.Pump
                 strPumpResponse = GetStatus();
                 intIndex = strPumpResponse.IndexOf(SCILOG_RESPONSE_VOLUME);
                 
-                if (intIndex > 0)
+                if (intIndex >= 0)
                 {
                     return Convert.ToDouble(strPumpResponse.Substring(intIndex + SCILOG_RESPONSE_VOLUME.Length, 3));
                 }
@@ -571,7 +572,7 @@ namespace Solsalio.Client.Pump
                 string strPumpResponse = "";
                 strPumpResponse = GetStatus();
 
-                if (strPumpResponse.IndexOf(SCILOG_RESPONSE_PUMP_BUSY) > 0)
+                if (strPumpResponse.IndexOf(SCILOG_RESPONSE_PUMP_BUSY) >= 0)
                     return false;
                 return true;
             }
@@ -705,7 +706,7 @@ namespace Solsalio.Client.Pump
 
                 strStatus = GetStatus();
                 intIndex = strStatus.IndexOf("PUMP READY");
-                if (intIndex > 0)
+                if (intIndex >= 0)
                 {
                     return MethEnumerators.PumpStatuses.Default;
                 }
