@@ -194,9 +194,9 @@ namespace Solsalio.Client.Pump
 
                     ClearInputBuffer();
 
-                    // Volume is formatted with the current culture's ToString, so the decimal
-                    // separator follows the machine's locale.
-                    byte[] temp = Common.Common.CDecode(WATSONMARLOW_COMMAND_VOLUME + pdDispenseVolume.ToString() + "\r");
+                    // Volume is formatted with the invariant culture, so the decimal
+                    // separator is always a point.
+                    byte[] temp = Common.Common.CDecode(WATSONMARLOW_COMMAND_VOLUME + pdDispenseVolume.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r");
                     moCOMControl.Write(temp, 0, temp.Length);
                     WriteDebug("Dispense Command:" + Common.Common.CEncode(temp), false);
 
@@ -366,15 +366,16 @@ namespace Solsalio.Client.Pump
                 long counter = 0;
                 long delay = 10000;
 
-                // Busy-wait with no sleep: after ten empty polls it sets mbCancelPump, so an idle
-                // port ends the wait almost at once and the cancel flag stays set for later calls.
+                // Waits a delay after each empty poll and stops after ten of them; the cancel flag
+                // is left untouched.
                 while (moCOMControl.BytesToRead == 0 & !mbCancelPump)
                 {
                     counter++;
                     if (counter == 10)
                     {
-                        mbCancelPump = true;
+                        break;
                     }
+                    Common.Common.Delay(delay);
                 }
 
                 //In order to not miss any data....
@@ -515,6 +516,20 @@ namespace Solsalio.Client.Pump
             }
         }
 
+        private static string ReadNumberAfter(string text, int start)
+        {
+            while (start < text.Length && char.IsWhiteSpace(text[start]))
+            {
+                start++;
+            }
+            int end = start;
+            while (end < text.Length && (char.IsDigit(text[end]) || text[end] == '.'))
+            {
+                end++;
+            }
+            return text.Substring(start, end - start);
+        }
+
         public long PrimeTime
         {
             get
@@ -530,13 +545,11 @@ namespace Solsalio.Client.Pump
 
                 strTemp = GetStatus();
                 iStart = strTemp.IndexOf(WATSONMARLOW_RESPONSE_PRIME_TIME);
-                // IndexOf returns 0 when the label starts the reply, and this test treats that the
-                // same as not found.
-                if (iStart > 0)
+                // IndexOf returns -1 when the label is not found.
+                if (iStart >= 0)
                 {
-                    // Reads exactly three characters after the label; a shorter tail throws, and
-                    // non-numeric text makes Convert throw FormatException.
-                    return Convert.ToInt32(strTemp.Substring(iStart + WATSONMARLOW_RESPONSE_PRIME_TIME.Length, 3));
+                    // Reads the digits that follow the label.
+                    return Convert.ToInt32(ReadNumberAfter(strTemp, iStart + WATSONMARLOW_RESPONSE_PRIME_TIME.Length));
                 }
                 else
                     return 0;
@@ -552,9 +565,8 @@ namespace Solsalio.Client.Pump
                 }
                 ClearInputBuffer();
 
-                // Unlike Prime and EmptyPump, no carriage return is appended to the time command
-                // here.
-                byte[] temp = Common.Common.CDecode(WATSONMARLOW_COMMAND_PRIME_EMPTY_TIME + value.ToString());
+                // As in Prime and EmptyPump, a carriage return ends the time command.
+                byte[] temp = Common.Common.CDecode(WATSONMARLOW_COMMAND_PRIME_EMPTY_TIME + value.ToString() + "\r");
                 moCOMControl.Write(temp, 0, temp.Length);
 
                 WriteDebug("Prime Time:" + Common.Common.CEncode(temp), false);
@@ -574,11 +586,10 @@ namespace Solsalio.Client.Pump
                 strTemp = GetStatus();
 
                 iStart = strTemp.IndexOf(WATSONMARLOW_RESPONSE_VOLUME);
-                if (iStart > 0)
+                if (iStart >= 0)
                 {
-                    // Takes three characters after "VOLUME: ", so "VOLUME: 12.5" parses as 12.; a
-                    // match at index 0 returns 0.
-                    return Convert.ToDouble(strTemp.Substring(iStart + WATSONMARLOW_RESPONSE_VOLUME.Length, 3));
+                    // Takes the whole number after "VOLUME: ", decimals included.
+                    return Convert.ToDouble(ReadNumberAfter(strTemp, iStart + WATSONMARLOW_RESPONSE_VOLUME.Length), System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                     return 0;
