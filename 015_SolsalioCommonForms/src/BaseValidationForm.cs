@@ -693,18 +693,21 @@ namespace Solsalio.Common.Forms
 
 		/// <summary>
 		/// Capture is ended here as well, so a dialog closed by Cancel does not leave the reader
-		/// running. This only happens when components is non-null.
+		/// running. This happens whenever the form is disposed.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && components != null)
+			if (disposing)
 			{
 				if (digitalPersonaFingerprintUserControl1 != null)
 				{
 					digitalPersonaFingerprintUserControl1.EndCapture();					
 				}
 
-				components.Dispose();
+				if (components != null)
+				{
+					components.Dispose();
+				}
 			}
 			base.Dispose(disposing);
 		}
