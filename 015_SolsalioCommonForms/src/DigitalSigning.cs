@@ -259,9 +259,9 @@ namespace Solsalio.Common.Forms
                 retValue.TemplateDocumentFullPath = workFolder + "\\" + retValue.TemplateDocumentName;
                 retValue.patientID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["patient_id"]);
 
-                // A DataRow column value is never null; a missing value is DBNull. This test
-                // therefore always passes, and a DBNull would throw in Convert.ToInt32.
-                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != null)
+                // A DataRow column value is never null; a missing value is DBNull, so the
+                // test is made against DBNull before calling Convert.ToInt32.
+                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != DBNull.Value)
                 {
                     retValue.FDFDetailID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"]);
                 }
@@ -311,7 +311,7 @@ namespace Solsalio.Common.Forms
                 // the stored-document root preference followed by "TEMPLATES".
                 if (!File.Exists(docInfo.documentFullPath))
                 {
-                    DownloadTemplate(qmlWorkArea.ToString(), docInfo.documentName, docInfo.documentFullPath, serverRootPath, sdiForm.Server, appObject, docInfo.documentStorageDocumentId, docInfo.documentStorageDbName.ToString(), docInfo.originalDocumentId);
+                    DownloadTemplate(qmlWorkArea.ToString(), docInfo.documentName, docInfo.documentFullPath, serverRootPath, sdiForm.Server, appObject, docInfo.documentStorageDocumentId, docInfo.documentStorageDbName.ToString(), docInfo.documentStorageDocumentId);
                 }
             }
             catch (TortaraException ex)
@@ -412,10 +412,9 @@ namespace Solsalio.Common.Forms
                 retValue.TemplateDocumentFullPath = templateDocumentFullPath;
                 retValue.patientID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["patient_id"]);
 
-                // document_detail_id is read only for type 10004. Comparing a DataRow value with
-                // null is never true, so a DBNull in that column reaches Convert.ToInt32 and
-                // throws.
-                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != null && retValue.TemplateDocumentType == 10004)
+                // document_detail_id is read only for type 10004, and only when it holds a value
+                // (a database NULL comes back as DBNull).
+                if (dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"] != DBNull.Value && retValue.TemplateDocumentType == 10004)
                 {
                     retValue.FDFDetailID = Convert.ToInt32(dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_detail_id"]);
                 }
@@ -447,10 +446,9 @@ namespace Solsalio.Common.Forms
                     template.Load(retValue.TemplateDocumentFullPath);
 
                     var fullPathName = retValue.FDFFullPathName;
-                    // FileMode.Append adds to any FDF file already at that path instead of
-                    // replacing it. A leftover file from an earlier run stays in front of the new
-                    // bytes unless CleanUpDocuments removed it.
-                    var newFile = new FileStream(fullPathName, FileMode.Append, FileAccess.Write);
+                    // FileMode.Create replaces any FDF file already at that path, so a leftover
+                    // file from an earlier run does not stay in front of the new bytes.
+                    var newFile = new FileStream(fullPathName, FileMode.Create, FileAccess.Write);
                     // The stored form data is decrypted and written to the FDF path. That file is
                     // then imported into the loaded template to rebuild the filled form.
                     var decryptedtSignatureBytes = CryptoService.DecryptByteArray((byte[])dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_data"]);
@@ -1091,8 +1089,11 @@ namespace Solsalio.Common.Forms
                 // structure the retValue object
                 retValue.WorkingAreaPath = tempFolder + @"\WorkArea\";
                 // Unlike the other prepare methods, the document for viewing goes into the
-                // WorkArea subfolder. DownloadTemplate creates only tempFolder, so WorkArea must
-                // already exist.
+                // WorkArea subfolder. DownloadTemplate creates only tempFolder, so WorkArea is
+                // created here.
+                if (!Directory.Exists(retValue.WorkingAreaPath))
+                    Directory.CreateDirectory(retValue.WorkingAreaPath);
+
                 documentFullPath = retValue.WorkingAreaPath + documentName;
                 retValue.TemplateDocumentDescription = dsDocument.Tables[0].Rows[0]["doc_description"].ToString();
                 retValue.TemplateDocumentID = Convert.ToInt32(dsDocument.Tables[0].Rows[0]["document_id"]);
