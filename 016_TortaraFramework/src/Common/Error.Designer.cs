@@ -32,7 +32,12 @@ namespace Tortara.Framework.Common
 					SendExceptionTelemetry(e, ((WebAPI.Authentication.Shared.RemotePrincipal)System.Threading.Thread.CurrentPrincipal).AzureInsightsResourceKey);
 				}
 				
-				Show((TortaraException)e, "Tortara System Message",
+				if (e is TortaraException)
+					Show((TortaraException)e, "Tortara System Message",
+						 MessageBoxButtons.OK,
+						 MessageBoxIcon.Exclamation);
+				else
+					ShowAppMsg(e.Message, "Tortara System Message",
 						 MessageBoxButtons.OK,
 						 MessageBoxIcon.Exclamation);
 			}
