@@ -7,8 +7,8 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// The client's error log: each TortaraException is appended to ErrorLog.txt in the application
-    /// folder as an indented JSON entry between star lines; any other exception is not logged.
+    /// The client's error log: each exception is appended to ErrorLog.txt in the application
+    /// folder as an indented JSON entry between star lines.
     /// </summary>
     public class Part016ErrorTests
     {
@@ -39,9 +39,19 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void Another_exception_type_is_refused()
+        public void Another_exception_type_is_appended_too()
         {
-            Assert.Throws<InvalidCastException>(() => ClientExceptionLogFileWriter.Instance.WriteErrorLogEntry(new InvalidOperationException("not ours")));
+            long before = File.Exists(logPath) ? new FileInfo(logPath).Length : 0;
+
+            ClientExceptionLogFileWriter.Instance.WriteErrorLogEntry(new InvalidOperationException("not ours"));
+
+            string added;
+            using (var stream = File.OpenRead(logPath))
+            {
+                stream.Seek(before, SeekOrigin.Begin);
+                added = new StreamReader(stream).ReadToEnd();
+            }
+            Assert.Contains("not ours", added);
         }
     }
 }

@@ -61,9 +61,9 @@ namespace Tortara.Framework.ExceptionManagement.Forms
 										"**************************************************************************" + Environment.NewLine;
 
 						string exceptionString = "";
-						// The cast throws for any exception that is not a TortaraException, and
-						// the catch rethrows it to the caller.
-						exceptionString = JsonConvert.SerializeObject((TortaraException)exceptionToLog, Formatting.Indented, new JsonSerializerSettings
+						// Serialized by its runtime type, so a TortaraException keeps its own members
+						// and any other exception is written as well.
+						exceptionString = JsonConvert.SerializeObject(exceptionToLog, Formatting.Indented, new JsonSerializerSettings
 						{
 							MissingMemberHandling = MissingMemberHandling.Ignore,
 							ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
