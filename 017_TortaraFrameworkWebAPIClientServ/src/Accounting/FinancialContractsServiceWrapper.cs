@@ -110,6 +110,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Accounting
                 // so that the service reads it as a JSON body.
                 using (HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(LcStrRoute, new StringContent(JsonConvert.SerializeObject(contractInfoDTO), Encoding.UTF8, "application/json")))
                 {
+                    httpResponse.EnsureSuccessStatusCode();
                     var lcIntReturn = await httpResponse.Content.ReadAsStringAsync();
                     return 1;
                 }
