@@ -46,8 +46,9 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 using (HttpResponseMessage httpresponse =
                         await httpclient.PostAsync(url, new StringContent(JsonConvert.SerializeObject(BillableServiceDefs), System.Text.Encoding.UTF8, "application/json")))
                 {
-                    // The result is 0 whatever the response holds; the response body is never read
-                    // here.
+                    // The result is 0 once the server reports success; the response body is never
+                    // read here.
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -257,6 +258,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                         await httpclient.PostAsync(
                         url, new StringContent(JsonConvert.SerializeObject(charge), System.Text.Encoding.UTF8, "application/json")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     // The saved charge comes back from the server, so callers should use this
                     // returned instance, which may carry server-assigned values, rather than the
                     // one they passed in.
