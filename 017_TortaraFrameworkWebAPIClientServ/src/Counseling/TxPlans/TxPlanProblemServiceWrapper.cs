@@ -60,11 +60,11 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans
         {
             try
             {
-                // The placeholders {1} to {4} map to problemId, retrieveGoalInterventions,
-                // retrieveGoalMethods and retrieveDeleted, in that order; adding a parameter means
+                // The placeholders {1} to {5} map to problemId, retrieveGoalInterventions,
+                // retrieveGoalMethods, retrieveGoalOutcomes and retrieveDeleted, in that order; adding a parameter means
                 // renumbering them.
-                string sqlQuery = String.Format("api/{0}/GetGoals?problemId={1}&retrieveGoalInterventions={2}&retrieveGoalMethods={3}&retrieveDeleted={4}", ServiceName,
-                   problemId, retrieveGoalInterventions, retrieveGoalMethods, retrieveDeleted);
+                string sqlQuery = String.Format("api/{0}/GetGoals?problemId={1}&retrieveGoalInterventions={2}&retrieveGoalMethods={3}&retrieveGoalOutcomes={4}&retrieveDeleted={5}", ServiceName,
+                   problemId, retrieveGoalInterventions, retrieveGoalMethods, retrieveGoalOutcomes, retrieveDeleted);
                 HttpClient httpClient = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
 
                 using (HttpResponseMessage response = await httpClient.GetAsync(sqlQuery))
