@@ -82,7 +82,10 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.DigitalSigning
         string urlString = $"api/{ServiceName}/SaveObject";
         using (var httpResponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(urlString,
           new StringContent(JsonConvert.SerializeObject(sigObject), Encoding.UTF8, "application/json")))
+        {
+          httpResponse.EnsureSuccessStatusCode();
           return JsonConvert.DeserializeObject<SignatureObject>(await httpResponse.Content.ReadAsStringAsync());
+        }
       }
       catch (Exception ex)
       {
