@@ -6,6 +6,7 @@ using Tortara.Framework.WebAPI.Shared.UtilClasses;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Net.Http;
@@ -153,7 +154,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                     + "&documentSqlInstance=" + Uri.EscapeDataString(documentSqlInstance ?? string.Empty);
                 using (HttpResponseMessage httpresponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).GetAsync(controllerAction))
                 {
-                    return double.Parse(await httpresponse.Content.ReadAsStringAsync());
+                    return double.Parse(await httpresponse.Content.ReadAsStringAsync(), CultureInfo.InvariantCulture);
                 }
             }
             catch (Exception ex)
