@@ -112,7 +112,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 // The message is sent as a UTF-8 JSON body.
                 HttpContent httpmessage = new StringContent(JsonConvert.SerializeObject(message), Encoding.UTF8, "application/json");
 
-                using (HttpResponseMessage httpresponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(url, httpmessage)) { return 0; }
+                using (HttpResponseMessage httpresponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(url, httpmessage)) { httpresponse.EnsureSuccessStatusCode(); return 0; }
             }
             catch (Exception ex)
             {
