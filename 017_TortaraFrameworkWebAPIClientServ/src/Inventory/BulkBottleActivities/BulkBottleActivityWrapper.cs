@@ -74,7 +74,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Inventory.BulkBottleAc
 			{
 				const string SERVICE_NAME = "BulkBottle";
 
-				string route = @"api/" + SERVICE_NAME + @"/GetBulkBottles/";
+				string route = @"api/" + SERVICE_NAME + @"/GetBulkBottles/?pbpScop=" + pbpScop;
 
 				StringContent json = new StringContent(
 				   Newtonsoft.Json.JsonConvert.SerializeObject(procedureBottleCollectionHeader),
