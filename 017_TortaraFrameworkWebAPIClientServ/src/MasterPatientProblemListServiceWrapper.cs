@@ -36,9 +36,9 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                     await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(
                         apiUrl, new StringContent(jsonString, Encoding.UTF8, "application/json")))
                 {
-                    // The delete response is read but ignored, so a server-side failure goes
-                    // unnoticed.
+                    // The delete response body is read but ignored; a non-success status throws.
                     string strResponse = await httpresponse.Content.ReadAsStringAsync();
+                    httpresponse.EnsureSuccessStatusCode();
                 }
             }
             catch (Exception ex)
