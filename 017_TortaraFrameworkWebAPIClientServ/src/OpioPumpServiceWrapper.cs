@@ -29,8 +29,8 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         var route = string.Format("api/{0}/SendDoseCollection/{1}/{2}/{3}/{4}/{5}", ServiceName, originProgramArea, userId, machineName, includeInHouseLabels, zingId);
         using (HttpResponseMessage response = (await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(pharmacySDC), Encoding.UTF8, "application/json"))))
         {
-          // The body is read whatever the status code, so an error body that parses as JSON
-          // becomes the result; a body that does not parse throws and is wrapped below.
+          // A non-success status throws and is wrapped below, as does a body that does not parse.
+          response.EnsureSuccessStatusCode();
           var list = JsonConvert.DeserializeObject<Opio.Shared.SingleDoseCollection>(response.Content.ReadAsStringAsync().Result);
 
           // An empty or "null" body yields null; callers get an empty collection instead and never
@@ -57,6 +57,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         var route = string.Format("api/{0}/SendSingleDoseCollectionForPrepareDailyPour/{1}/{2}/{3}/{4}/{5}/{6}", ServiceName, originProgramArea, userId, machineName, includeInHouseLabels, zingId, doseNumber);
         using (HttpResponseMessage response = (await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(pharmacySDC), Encoding.UTF8, "application/json"))))
         {
+          response.EnsureSuccessStatusCode();
           var list = JsonConvert.DeserializeObject<Opio.Shared.SingleDoseCollection>(response.Content.ReadAsStringAsync().Result);
 
           if (list != null)
@@ -177,8 +178,9 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         var route = "api/" + ServiceName + "/SendCancelDosing";
         using (HttpResponseMessage response = (await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(cancelDoseRequestDTO), Encoding.UTF8, "application/json"))))
         {
-          // Unlike the status calls, the status code is not checked, so an error body is parsed as
-          // a CancelDoseDTO.
+          // A non-success status throws and yields the Unknown result below instead of being
+          // parsed as a CancelDoseDTO.
+          response.EnsureSuccessStatusCode();
           return (JsonConvert.DeserializeObject<CancelDoseDTO>(response.Content.ReadAsStringAsync().Result));
         }
       }
