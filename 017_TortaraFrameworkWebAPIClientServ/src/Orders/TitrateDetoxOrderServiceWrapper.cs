@@ -5,6 +5,7 @@ using Tortara.Framework.WebAPI.Client.UtilClasses;
 using Tortara.Framework.WebAPI.Shared.UtilClasses;
 using Newtonsoft.Json;
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Reflection;
 
@@ -90,12 +91,12 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders
             try
             {
                 // The URL is built in three Format pieces. The '&' that ends the first piece is
-                // what joins it to "date_offset". The doubles are formatted with the current
-                // culture, so a comma decimal separator would be sent as written.
+                // what joins it to "date_offset". The doubles are formatted with the invariant
+                // culture, so the decimal separator is always a period.
                 string httpCall = @"api/" + serviceRoute+ @"/SaveTitrateDetoxOrderTemplate" +
                     string.Format(@"?sTemplateName={0}&dose_type_id={1}&order_type_id={2}" +
                     @"&template_schedule_type_id={3}&", Uri.EscapeDataString(sTemplateName ?? string.Empty), dose_type_id, order_type_id,
-                    template_schedule_type_id) + string.Format(@"date_offset={0}&starting_value1={1}" +
+                    template_schedule_type_id) + string.Format(CultureInfo.InvariantCulture, @"date_offset={0}&starting_value1={1}" +
                     @"&starting_value2={2}&starting_value3={3}&starting_value4={4}", date_offset, starting_value1,
                     starting_value2, starting_value3, starting_value4) + string.Format(@"&misc_info={0}&template_info={1}" +
                     @"&modified_by={2}", Uri.EscapeDataString(misc_info ?? string.Empty), Uri.EscapeDataString(template_info ?? string.Empty), modified_by);
