@@ -26,7 +26,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.PasswordMgmt
                 var client = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
 
                 String pathString = "";
-                pathString = String.Format("api/{0}/CheckForPWReuse?currentPassword={1}&newRequestedPassword={2}&DaysForReuse={3}", ServiceName, currentPassword, Uri.EscapeDataString(newRequestedPassword ?? String.Empty), DaysForReuse);
+                pathString = String.Format("api/{0}/CheckForPWReuse?currentPassword={1}&DaysForReuse={2}", ServiceName, currentPassword, DaysForReuse);
 
                 var updatePasswordDTO = new UpdatePasswordDTO
                 {
