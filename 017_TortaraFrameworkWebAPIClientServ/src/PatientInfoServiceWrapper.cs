@@ -105,8 +105,8 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 // The birth date goes through the shared ISO 8601 formatter so that client and
                 // server agree on the date format in the query string.
                 string dateString = WebAPICommonMethods.GetIS06801StringFromDate(BirthDate);
-                // The name and ID values are interpolated into the query string as they are given.
-                string CommandString = $"{ServiceName}/GetPatientDuplicates?SSN={SSN}&BirthDate={dateString}&LastName={LastName}&FirstName={FirstName}&GenderID={GenderID}&InsuranceID={InsuranceID}&OtherID={OtherID}";
+                // The name and ID values are escaped before they are placed in the query string.
+                string CommandString = $"{ServiceName}/GetPatientDuplicates?SSN={SSN}&BirthDate={dateString}&LastName={Uri.EscapeDataString(LastName ?? "")}&FirstName={Uri.EscapeDataString(FirstName ?? "")}&GenderID={GenderID}&InsuranceID={Uri.EscapeDataString(InsuranceID ?? "")}&OtherID={Uri.EscapeDataString(OtherID ?? "")}";
                 HttpClient httpClient = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
                 using (HttpResponseMessage httpresponse = await httpClient.GetAsync("api/" + CommandString))
                 {
