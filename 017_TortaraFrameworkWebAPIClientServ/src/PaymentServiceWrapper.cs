@@ -98,7 +98,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         {
             try
             {
-                var requestUri = "api/" + serviceRoute + "/GetBatchPaymentCharges";
+                var requestUri = $"api/{serviceRoute}/GetBatchPaymentCharges?IncludePaid={IncludePaid}";
 
                 using HttpResponseMessage httpResponse =
                     await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).GetAsync(requestUri);
