@@ -4,6 +4,7 @@ using Tortara.Framework.WebAPI.Client.UtilClasses;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Preparation;
 using Newtonsoft.Json;
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Reflection;
 using System.Text;
@@ -139,14 +140,14 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.PrepCode
 		{
 			try
 			{
-				// dblDoseAmount is formatted with the current culture, so where the decimal
-				// separator is a comma a value of 2.5 is sent as "2,5".
+				// dblDoseAmount is formatted with the invariant culture, so a value of 2.5 is
+				// sent as "2.5" whatever the current culture.
 				var urlString = string.Format("api/{0}/Retrieve?piUserId={1}&", ServiceName, piUserId)
 	 + "psWorkstationID=" + psWorkstationID
 	 + "&psProgramArea=" + psProgramArea
 	 + "&" + string.Format("pbGroupRecords={0}&", pbGroupRecords)
 	 + string.Format("piPatientId={0}&", piPatientId)
-	 + string.Format("dblDoseAmount={0}&", dblDoseAmount)
+	 + string.Format(CultureInfo.InvariantCulture, "dblDoseAmount={0}&", dblDoseAmount)
 	 + string.Format("piDoseNumber={0}&", piDoseNumber)
 	 + "psRxNumber=" + psRxNumber;
 				using (System.Net.Http.HttpResponseMessage response = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).GetAsync(urlString))
@@ -168,13 +169,13 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.PrepCode
 		{
 			try
 			{
-				// The dose amount here also follows the current culture, so a value of 0.5 may be
-				// sent as "0,5".
+				// The dose amount here is also formatted with the invariant culture, so a value of
+				// 0.5 is sent as "0.5".
 				var urlString = string.Format("api/{0}/RetrieveGrouped?piUserId={1}&", ServiceName, piUserId)
 	 + "psWorkstationID=" + psWorkstationID
 	 + "&psProgramArea=" + psProgramArea
 	 + "&" + string.Format("piPatientId={0}&", piPatientId)
-	 + string.Format("dblDoseAmount={0}&", dblDoseAmount)
+	 + string.Format(CultureInfo.InvariantCulture, "dblDoseAmount={0}&", dblDoseAmount)
 	 + string.Format("piDoseNumber={0}", piDoseNumber);
 				using (System.Net.Http.HttpResponseMessage response = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).GetAsync(urlString))
 				{
