@@ -74,8 +74,9 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
 
                 using (var command = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(svcURL, new StringContent(JsonConvert.SerializeObject(activity), Encoding.UTF8, "application/json")))
                 {
-                    // Always returns 0 once the post completes; the response status and body are
-                    // not read, so a server rejection is not reported.
+                    // Returns 0 once the post succeeds; a non-success status throws and is
+                    // reported to the caller as a TortaraException.
+                    command.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
