@@ -94,6 +94,11 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         /// </summary>
         private static string serviceName = "RemoteDataAccess";
 
+        /// <summary>
+        /// Shared DataSet reader with DBNull registered as an extra type. Built once and reused.
+        /// </summary>
+        private static readonly XmlSerializer dataSetDBNullSerializer = new XmlSerializer(typeof(DataSet), new Type[] { typeof(DBNull) });
+
         #region GetData
 
         /// <summary>
@@ -181,7 +186,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                     {
                         // DBNull is registered here as well, matching the request side, so DBNull
                         // values in the reply can be deserialized.
-                        XmlSerializer ser = new XmlSerializer(typeof(DataSet), new Type[] { typeof(DBNull) });
+                        XmlSerializer ser = dataSetDBNullSerializer;
                         using (var reader = new StreamReader(stream))
                         {
                             using (var xmlReader = new XmlTextReader(reader) { DtdProcessing = DtdProcessing.Prohibit })
@@ -235,7 +240,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 {
                     using (Stream stream = await httpResponse.Content.ReadAsStreamAsync())
                     {
-                        XmlSerializer ser = new XmlSerializer(typeof(DataSet), new Type[] { typeof(DBNull) });
+                        XmlSerializer ser = dataSetDBNullSerializer;
                         using (var reader = new StreamReader(stream))
                         {
                             using (var xmlReader = new XmlTextReader(reader) { DtdProcessing = DtdProcessing.Prohibit })
@@ -324,7 +329,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 {
                     using (Stream stream = await httpResponse.Content.ReadAsStreamAsync())
                     {
-                        XmlSerializer ser = new XmlSerializer(typeof(DataSet), new Type[] { typeof(DBNull) });
+                        XmlSerializer ser = dataSetDBNullSerializer;
                         using (var reader = new StreamReader(stream))
                         {
                             using (var xmlReader = new XmlTextReader(reader) { DtdProcessing = DtdProcessing.Prohibit })
@@ -1138,6 +1143,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 var formatter = HttpClientHelper.GetJsonMediaTypeFormatter();
                 using (HttpResponseMessage httpResponse = await client.PostAsync(url, remoteDataAccessDTO, formatter))
                 {
+                    httpResponse.EnsureSuccessStatusCode();
                     // Deserializing to object returns a primitive for a scalar body, for example 5
                     // comes back as a long. A JSON object or array comes back as a Json.NET token,
                     // and a body of null gives null.
