@@ -24,8 +24,8 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         {
             try
             {
-                // rptOther3 goes into the query unescaped; a null value gives an empty parameter.
-                string svcURL = $"api/ReportAuditing/AuditRunReport?reportID={reportID}&rptOther3={rptOther3}&userID={userID}";
+                // rptOther3 goes into the query escaped; a null value gives an empty parameter.
+                string svcURL = $"api/ReportAuditing/AuditRunReport?reportID={reportID}&rptOther3={Uri.EscapeDataString(rptOther3 ?? "")}&userID={userID}";
                 System.Console.WriteLine(MasterAuthTokenSingleton.Instance?.BaseURL);
                 // Unlike the other wrappers, this one falls back to the server argument as base
                 // URL when no master token instance exists, and can use an override token.
