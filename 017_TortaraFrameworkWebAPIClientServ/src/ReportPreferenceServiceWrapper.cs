@@ -156,7 +156,9 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                     // request completes before returning.
                     string responseString = httpresponse.Content.ReadAsStringAsync().Result;       
 
-                    // Always returns 0 on a completed request; the server response is not parsed.
+                    httpresponse.EnsureSuccessStatusCode();
+
+                    // Returns 0 when the server reports success; the response body is not parsed.
                     return 0;
                     
                 }
