@@ -96,14 +96,13 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         }
 
         /// <summary>
-        /// scheduledTaskID does not appear in the URL, so the request is the same for every task
-        /// ID.
+        /// scheduledTaskID is sent in the query string, so the server returns that task's settings.
         /// </summary>
         public static async Task<ScheduledTaskOutputSettings> GetOutputSettingsForTask(string server, int scheduledTaskID, String overrideAuthToken = null)
         {
             try
             {
-                string url = "api/TaskScheduler/GetOutputSettingsForTask";
+                string url = "api/TaskScheduler/GetOutputSettingsForTask" + String.Format("?scheduledTaskID={0}", scheduledTaskID);
                 var httpClient = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL, overrideAuthToken);
                 using (HttpResponseMessage httpresponse = await httpClient.GetAsync(url))
                 {
