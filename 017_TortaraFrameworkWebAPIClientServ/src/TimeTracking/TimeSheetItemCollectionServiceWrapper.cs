@@ -4,6 +4,7 @@ using Tortara.Framework.WebAPI.Client.UtilClasses;
 using Tortara.Framework.WebAPI.Shared;
 using Newtonsoft.Json;
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -23,10 +24,10 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.TimeTracking
         {
             try
             {
-                // The dates are formatted with DateTime.ToString under the current culture and are
-                // not URL-encoded, so the exact query text depends on the client's locale
-                // settings, including the spaces and slashes it contains.
-                string url = "api/" + ServiceName + "/GetTimeSheetItemCollection" + string.Format("?userID={0}&startDate={1}&endDate={2}", userID, startDate, endDate);
+                // The dates are formatted in the invariant sortable ISO 8601 form and are
+                // URL-encoded, so the exact query text does not depend on the client's locale
+                // settings.
+                string url = "api/" + ServiceName + "/GetTimeSheetItemCollection" + string.Format(CultureInfo.InvariantCulture, "?userID={0}&startDate={1}&endDate={2}", userID, Uri.EscapeDataString(startDate.ToString("s", CultureInfo.InvariantCulture)), Uri.EscapeDataString(endDate.ToString("s", CultureInfo.InvariantCulture)));
                 var httpClient = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
                 using (HttpResponseMessage httpResponse = await httpClient.GetAsync(url))
                 {
