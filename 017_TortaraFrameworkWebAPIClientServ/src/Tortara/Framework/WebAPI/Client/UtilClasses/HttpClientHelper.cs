@@ -34,7 +34,7 @@ namespace Tortara.Framework.WebAPI.Client.UtilClasses
         /// <summary>
         /// This method returns a thread-safe instance of HttpClient for consumption by any thread.<para />
         /// This is a singleton instance of an HttpClient, so it shouldn't need to be disposed.<para />
-        /// HttpClient will be initialized with a BaseAddress of <paramref name="baseUrl"/> if it is not already present.<para />
+        /// There is one such instance per <paramref name="baseUrl"/>, initialized with it as its BaseAddress.<para />
         /// It will use Xml media types and serialization.<para />
         /// Pre-configured handlers include; <see cref="ClientCompressionHandler"/> and <see cref="NetHttpTokenHeaderHandler"/><para/>
         /// </summary>

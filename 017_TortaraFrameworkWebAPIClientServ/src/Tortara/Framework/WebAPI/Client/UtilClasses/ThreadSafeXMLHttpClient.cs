@@ -1,6 +1,7 @@
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Server.Common.UtilClasses.Handlers;
 using System;
+using System.Collections.Concurrent;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Net.Http.Headers;
@@ -15,8 +16,8 @@ namespace Tortara.Framework.WebAPI.Client.UtilClasses
     /// </summary>
     public sealed class ThreadSafeXMLHttpClient
     {
-        private static readonly Lazy<HttpClient> lazyClient =
-            new Lazy<HttpClient>(() =>
+        private static readonly Func<HttpClient> createClient =
+            () =>
             {
                 var messageHandlers = new DelegatingHandler[]
                 {
@@ -55,7 +56,10 @@ namespace Tortara.Framework.WebAPI.Client.UtilClasses
                 }
 
                 return client;
-            });
+            };
+
+        private static readonly ConcurrentDictionary<string, Lazy<HttpClient>> lazyClients =
+            new ConcurrentDictionary<string, Lazy<HttpClient>>();
 
 
 
@@ -72,7 +76,12 @@ namespace Tortara.Framework.WebAPI.Client.UtilClasses
         {
             get
             {
-                var instance = lazyClient.Value;
+                var instance = lazyClients.GetOrAdd(_baseURL, url => new Lazy<HttpClient>(() =>
+                {
+                    var client = createClient();
+                    client.BaseAddress = new Uri(url);
+                    return client;
+                })).Value;
 
                 if (instance.BaseAddress == null) {
                     instance.BaseAddress = new Uri(_baseURL);
