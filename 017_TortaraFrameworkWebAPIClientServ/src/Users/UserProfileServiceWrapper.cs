@@ -50,6 +50,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Users
                 var httpClient = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
                 using (HttpResponseMessage httpresponse = await httpClient.GetAsync(url))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     var responseContent = await httpresponse.Content.ReadAsStringAsync();
                     var retVal = JsonConvert.DeserializeObject<SolsalioUserProfile>(responseContent);
 
