@@ -53,8 +53,9 @@ namespace Tortara.Framework.WebAPI.Authentication.Shared.Utils
                     // request.
                     using (var result = client.PostAsync(uri, content).Result)
                     {
-                        // On a non-success status nothing is stored and nothing is thrown; the
-                        // principal returned below then carries whatever AuthToken held before.
+                        // On a non-success status nothing is stored and HttpRequestException is
+                        // thrown, so no principal is returned.
+                        result.EnsureSuccessStatusCode();
                         if (result.IsSuccessStatusCode)
                         {
                          
