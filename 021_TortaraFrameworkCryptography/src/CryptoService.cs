@@ -310,9 +310,14 @@ namespace Tortara.Framework.Cryptography
                 byte[] finalFile = new byte[filesize];
 
                 int bytesRead = cs.Read(finalFile, 0, filesize);
-                outputFile.Write(finalFile, 0, bytesRead);
+                while (bytesRead > 0)
+                {
+                    outputFile.Write(finalFile, 0, bytesRead);
+                    bytesRead = cs.Read(finalFile, 0, filesize);
+                }
                 outputFile.Flush();
                 outputFile.Close();
+                cs.Close();
 
             }
             catch (Exception)
@@ -501,9 +506,11 @@ namespace Tortara.Framework.Cryptography
                 des.Key = GetAESKey(KeyLength.BYTES_32);
                 des.IV = GetAESKey(KeyLength.BYTES_16);
                 byte[] vector = des.IV;
-                inputStream.CopyTo(encrypedData);
-
-                return new CryptoStream(encrypedData, des.CreateEncryptor(), CryptoStreamMode.Write);
+                CryptoStream cs = new CryptoStream(encrypedData, des.CreateEncryptor(), CryptoStreamMode.Write);
+                inputStream.CopyTo(cs);
+                cs.FlushFinalBlock();
+                encrypedData.Seek(0, SeekOrigin.Begin);
+                return encrypedData;
 
             }
             catch (Exception)
