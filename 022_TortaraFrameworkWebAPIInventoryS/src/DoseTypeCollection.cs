@@ -219,6 +219,13 @@ namespace Tortara.Framework.WebAPI.Inventory.Shared
 
                                         oSplitRecord.ThirdDoseTypeAbbrev = "-";
                                         oSplitRecord.ThirdDoseTypeDesc = "-";
+                                        Double dblGreedyPrim = CalculateMaxPartialDose(piPrimaryDoseTypeId, pdTotalDoseAmount);
+                                        Double dblGreedySec = CalculateMaxPartialDose(iSecondDoseTypeId, Math.Round((pdTotalDoseAmount - dblGreedyPrim), 2));
+                                        if (dblSecAmt < dblGreedyPrim + dblGreedySec)
+                                        {
+                                            dblPrimAmt = dblGreedyPrim;
+                                            dblSecAmt = dblGreedySec;
+                                        }
                                     }
                                 }
                                 else
@@ -428,6 +435,13 @@ namespace Tortara.Framework.WebAPI.Inventory.Shared
                                     {
                                         oSplitRecord.ThirdDoseTypeAbbrev = "-";
                                         oSplitRecord.ThirdDoseTypeDesc = "-";
+                                        Double dblGreedyPrim = CalculateMaxPartialDose(piPrimaryDoseTypeId, pdTotalDoseAmount);
+                                        Double dblGreedySec = CalculateMaxPartialDose(iSecondDoseTypeId, Math.Round((pdTotalDoseAmount - dblGreedyPrim), 2));
+                                        if (dblSecAmt < dblGreedyPrim + dblGreedySec)
+                                        {
+                                            dblPrimAmt = dblGreedyPrim;
+                                            dblSecAmt = dblGreedySec;
+                                        }
                                     }
                                 }
                                 else
