@@ -105,7 +105,7 @@ namespace Tortara.Framework.WebAPI.Inventory.Shared.Extensions
                 throw new ArgumentNullException(nameof(doseType));
             }
 
-            // A null reference-type value, such as a null description, is set directly rather than
+            // A null description or abbreviation is set directly rather than
             // as DBNull.
             return new SqlParameter[]
             {
@@ -116,8 +116,8 @@ namespace Tortara.Framework.WebAPI.Inventory.Shared.Extensions
                 new SqlParameter("@secondary_dose_type", doseType.SecondaryDoseType),
                 new SqlParameter("@abbreviation", doseType.Abbreviation),
                 new SqlParameter("@active", doseType.Active),
-                new SqlParameter("@other_code", doseType.OtherCode),
-                new SqlParameter("@sequence_id", doseType.SequenceId),
+                new SqlParameter("@other_code", (object)doseType.OtherCode ?? DBNull.Value),
+                new SqlParameter("@sequence_id", (object)doseType.SequenceId ?? DBNull.Value),
                 new SqlParameter("@modified_by", doseType.ModifiedBy),
                 new SqlParameter("@saas_guid", doseType.SaasGuid)
             };
