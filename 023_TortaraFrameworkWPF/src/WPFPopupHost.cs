@@ -36,11 +36,12 @@ namespace Tortara.Framework.WPF
             _control.Margin = new System.Windows.Thickness(10);
             ((BaseWPFPopupcontrol)_control).ControlClosed += WPFPopupHost_ControlClosed;
             wpfHost.Padding = new Padding(10);
-            // The window is 50 px larger than the control on each axis to fit its margin, the
-            // padding and the frame. For example, a 400x300 control gives a 450x350 window. The
-            // control needs an explicit Height and Width, because Convert.ToInt32 throws on NaN.
-            Height = Convert.ToInt32(control.Height) + 50;
-            Width = Convert.ToInt32(control.Width) + 50;
+            // The client area is 50 px larger than the control on each axis to fit its margin and
+            // the paddings, and also as tall as the bottom panel. For example, a 400x300 control
+            // gives a 450x383 client area. The control needs an explicit Height and Width, because
+            // Convert.ToInt32 throws on NaN.
+            ClientSize = new Size(Convert.ToInt32(control.Width) + 50,
+                Convert.ToInt32(control.Height) + 50 + pnlBottom.Height);
             wpfHost.Child = _control;
         }
 
@@ -58,6 +59,11 @@ namespace Tortara.Framework.WPF
             {
                 throw;
             }
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Close();
         }
 
         public bool UseBottomClosePanel
@@ -113,6 +119,7 @@ namespace Tortara.Framework.WPF
             btnClose.TabIndex = 0;
             btnClose.Text = "Close";
             btnClose.UseVisualStyleBackColor = true;
+            btnClose.Click += btnClose_Click;
             // 
             // pnlContent
             // 
