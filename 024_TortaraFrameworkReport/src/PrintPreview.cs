@@ -241,7 +241,7 @@ namespace Tortara.Framework.Report
 
                                 if (arguments[5] != null)
                                 {
-                                    _defaultOrder = arguments[4].ToString() == "" ? 0 : Convert.ToInt32(arguments[5]);
+                                    _defaultOrder = Convert.ToString(arguments[4]) == "" ? 0 : Convert.ToInt32(arguments[5]);
                                 }
 
                                 if (arguments[6] != null)
