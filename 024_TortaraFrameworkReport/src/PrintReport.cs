@@ -227,7 +227,10 @@ namespace Tortara.Framework.Report
                             }
                         }
                         _reportRoot = Application.StartupPath + _appObject.Preferences.GetPreference("526");
-                        ApplyDefaultSort();
+                        if (_dsReport != null)
+                        {
+                            ApplyDefaultSort();
+                        }
                         break;
                     case 2:
                         if (ReportViewer1 == null)
@@ -924,6 +927,8 @@ namespace Tortara.Framework.Report
                         PrnDoc.PrinterSettings.DefaultPageSettings.Margins.Bottom = (int)(_reportMBottom * 100);
                         PrnDoc.PrinterSettings.DefaultPageSettings.Margins.Left = (int)(_reportMLeft * 100);
                         PrnDoc.PrinterSettings.DefaultPageSettings.Margins.Right = (int)(_reportMRight * 100);
+                        m_streams = RenderedReport.Select(b => (Stream)new MemoryStream(b)).ToList();
+                        m_currentPageIndex = 0;
                         PrnDoc.Print();
                     }
                     else
@@ -1443,7 +1448,7 @@ namespace Tortara.Framework.Report
                 List<ReportParameterInfo> _reportParams = new List<ReportParameterInfo>();
                 // Entries named "dynamicparam..." are held back for matching by position. Every
                 // other entry is sent under its own name.
-                foreach (ReportParameterInfo r in _reportParms)
+                foreach (ReportParameterInfo r in _reportParms ?? new List<ReportParameterInfo>())
                 {
                     if (!r.ParameterName.ToLower().StartsWith("dynamicparam"))
                     {
@@ -1509,7 +1514,7 @@ namespace Tortara.Framework.Report
                 ReportViewer1.ServerReport.SetParameters(p);
                 // RptOther3 is refreshed from index 16 after the parameters are sent, so the
                 // per-page audit calls read this value.
-                if (_reportParms.Count >= 17)
+                if (_reportParms != null && _reportParms.Count >= 17)
                     _RptOther3 = _reportParms[16].ParameterValue.ToString();
                 else
                     _RptOther3 = "";
