@@ -718,7 +718,10 @@ namespace Tortara.Framework.Report
                             ((Control)controlArray[i]).Tag = "NJanusCalendar";
 
                             fillDateCombos((NStandardCombo)controlArray[i]);
-                            ((NStandardCombo)controlArray[i]).SelectedItem = parameters[i].DefaultValue;
+                            if (!string.IsNullOrEmpty(parameters[i].DefaultValue))
+                            {
+                                ((NStandardCombo)controlArray[i]).SelectedItem = parameters[i].DefaultValue;
+                            }
                         }
 
                         controlArray[i].Width = 140;
