@@ -1566,12 +1566,12 @@ namespace Tortara.Framework.Forms
 				// always match it. The scan therefore runs only when adding a row.
 				if(currentMode != modes.editMode)
 				{
-					// This scans every row in the first table, including rows marked deleted in
+					// This scans every row in the first table, skipping rows marked deleted in
 					// the DataSet. The first match makes the result false, and later rows cannot
 					// turn it back to true.
 					for(int i=0; i<dataSet.Tables[0].Rows.Count; ++i)
 					{
-						if(Convert.ToInt32(dataSet.Tables[0].Rows[i]["address_type_id"]) == type)
+						if(dataSet.Tables[0].Rows[i].RowState != DataRowState.Deleted && Convert.ToInt32(dataSet.Tables[0].Rows[i]["address_type_id"]) == type)
 						{
 							retVal=false;
 						}
@@ -2271,7 +2271,7 @@ namespace Tortara.Framework.Forms
 				// Delete is disabled for rows whose address type is flagged required, so those
 				// addresses cannot be removed from this screen. When any of these conditions
 				// fails, the button keeps whatever state base.cmPositionChanged gave it.
-				if(this.currentRowView != null && dataSet.Tables[0].Rows.Count > 0 && dataSet.Tables[0].Rows[0].RowState != DataRowState.Deleted && this.currentRowView["address_type_required"] != DBNull.Value)
+				if(this.currentRowView != null && dataSet.Tables[0].Rows.Count > 0 && this.currentRowView.Row.RowState != DataRowState.Deleted && this.currentRowView["address_type_required"] != DBNull.Value)
 				{
 					if(Convert.ToBoolean(this.currentRowView["address_type_required"]) == true)
 					{
