@@ -1213,7 +1213,7 @@ public class BaseEditForm : CenteredSdiChildDoc
                 //Delete the data and setup updated dataset
                 changes = Task.Run<DataSet>(() => { return RemoteDataAccessServiceWrapper.DeleteData(commandObjects.cmdDeleteProc, changes, arrayParameters); }).Result;
                 //Check if errors occured
-                if (dataSet.HasErrors)
+                if (changes.HasErrors)
                 {
                     MainSDIForm.Status.Text = "The database delete failed with errors.";
                 }
