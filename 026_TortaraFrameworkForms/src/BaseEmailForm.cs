@@ -628,9 +628,11 @@ namespace Tortara.Framework.Forms {
                 int time = timerInterval * 60 * 1000;
 
                 // Timer fires on a pool thread.
-                refreshTimer = new System.Timers.Timer(time);
-                refreshTimer.Elapsed += new ElapsedEventHandler(this.refreshTimer_Elapsed);
-                refreshTimer.Start();
+                if (time > 0) {
+                    refreshTimer = new System.Timers.Timer(time);
+                    refreshTimer.Elapsed += new ElapsedEventHandler(this.refreshTimer_Elapsed);
+                    refreshTimer.Start();
+                }
 
                 // The images are added in inbox, sent, deleted order. The tree nodes use indexes
                 // 0, 1 and 2 into this list.
@@ -872,10 +874,11 @@ namespace Tortara.Framework.Forms {
                     }
                 }
 
-                // A Click handler is added to every template cell on each bind, so each further
-                // bind adds another subscription to the same template.
+                // A Click handler is added to every template cell on each bind, after removing any
+                // earlier subscription to the same template.
                 foreach (Xceed.Grid.DataCell c in grdEmailGrid.DataRowTemplate.Cells)
                 {
+                    c.Click -= new EventHandler(Cell_Click);
                     c.Click += new EventHandler(Cell_Click);
                 }
                 
@@ -1047,10 +1050,10 @@ namespace Tortara.Framework.Forms {
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void grdEmailGrid_CurrentRowChanged(object sender, EventArgs e) {
+        private async void grdEmailGrid_CurrentRowChanged(object sender, EventArgs e) {
             const string thisMethod = "grdEmailGrid_CurrentRowChanged";
             try {
-                rowChange();
+                await rowChange();
             }
             catch (TortaraException ne) {
                 ne.CallStack.Push(CLASS_NAME, thisMethod);
@@ -1175,7 +1178,7 @@ namespace Tortara.Framework.Forms {
             }
         }
 
-        private void tsBtnDelete_Click(object sender, EventArgs e) {
+        private async void tsBtnDelete_Click(object sender, EventArgs e) {
             const string METHOD = "tsBtnDelete_Click";
             try {
 
@@ -1200,13 +1203,13 @@ namespace Tortara.Framework.Forms {
                         result = MessageBox.Show("Are you sure you want to delete this email?", "Delete Email", MessageBoxButtons.YesNo);
                     }
                     if (result == DialogResult.Yes) {
-                        // The delete uses currentMessage, the message last loaded by rowChange,
-                        // and not the row looked up here.
-                        EmailServiceWrapper.deleteMessage(this.SdiParent.Server, this.currentMessage.messageID, (int)this.currentStatus);
+                        // The delete uses the message ID of the row that is current in the grid.
+                        int messageID = Convert.ToInt32(((Xceed.Grid.DataRow)grdEmailGrid.CurrentRow).Cells[(int)gridColumns.colMessageID].Value);
+                        EmailServiceWrapper.deleteMessage(this.SdiParent.Server, messageID, (int)this.currentStatus);
                         isDeleting = true;//Prevent unnecessary row changes after the delete
                         // This yields null when no loaded message has that ID, and SingleOrDefault
                         // throws if more than one matches.
-                        var toRemove = messages.SingleOrDefault(m => m.MessageID == currentMessage.messageID);
+                        var toRemove = messages.SingleOrDefault(m => m.MessageID == messageID);
                         messages.Remove(toRemove);
                         BindGrid(currentMessageType);
                         //Clear text in text box
@@ -1222,7 +1225,7 @@ namespace Tortara.Framework.Forms {
                         isDeleting = false;
                         // Called only after isDeleting is cleared, so that the row now current
                         // gets its body shown.
-                        rowChange();
+                        await rowChange();
                         //Buttons here need to be reset in case all items have been deleted from the current screen
                         //Setting these always to true covers all bases for now.
                         tsBtnDelete.Enabled = true;
@@ -1339,11 +1342,18 @@ namespace Tortara.Framework.Forms {
                         progressBar1.Value = v;
                     });
                     // With no folder selected, index 0 (inbox) is used.
-                    await DeleteSelectedMessaged(progress, (treeNodeIndex)(this.treeMessageFolders.SelectedNode == null ? 0 : this.treeMessageFolders.SelectedNode.Index));
+                    try {
+                        await DeleteSelectedMessaged(progress, (treeNodeIndex)(this.treeMessageFolders.SelectedNode == null ? 0 : this.treeMessageFolders.SelectedNode.Index));
+                    }
+                    catch {
+                        isDeleting = false;
+                        progressBar1.Visible = false;
+                        throw;
+                    }
                     progressBar1.Visible = false;
 
-                    // Removed only after every delete call has returned. If a delete throws, the
-                    // catch below leaves isDeleting set and the progress bar visible.
+                    // Removed only after every delete call has returned. If a delete throws,
+                    // isDeleting is cleared and the progress bar hidden before the catch below.
                     messages.RemoveAll(m=>m.Selected);
                     BindGrid(currentMessageType);
                     if(grdEmailGrid.DataRows.Count > 0) {
@@ -1356,7 +1366,7 @@ namespace Tortara.Framework.Forms {
                     }
 
                     isDeleting = false;
-                    rowChange();
+                    await rowChange();
                 }
             }
             catch (TortaraException ne) {
@@ -1484,6 +1494,7 @@ namespace Tortara.Framework.Forms {
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 nstbMessageText.Text = "";
+                string searchText = this.txtSearch.Text;
 
                 // A null selection happens before the user first clicks a folder, and it is
                 // treated as the inbox.
@@ -1493,9 +1504,9 @@ namespace Tortara.Framework.Forms {
                     currentMessageType = (int)BaseEmailForm.messageTypes.ReceivedMessage;
 
                     // DoSearch blocks the UI thread until this load finishes, so the bind below
-                    // always sees the new message list. The search text is read inside the lambda
-                    // on the pool thread.
-                    Task.Run(() => LoadData(this.txtSearch.Text)).Wait();
+                    // always sees the new message list. The search text is read on the UI thread
+                    // before the load starts.
+                    Task.Run(() => LoadData(searchText)).Wait();
                     BindGrid((int)messageTypes.ReceivedMessage);
 
                     tsBtnNew.Enabled = true;
@@ -1508,7 +1519,7 @@ namespace Tortara.Framework.Forms {
                 {
                     currentMessageType = (int)BaseEmailForm.messageTypes.SentMessage;
 
-                    Task.Run(() => LoadData(this.txtSearch.Text)).Wait();
+                    Task.Run(() => LoadData(searchText)).Wait();
                     BindGrid((int)messageTypes.SentMessage);
 
                     tsBtnNew.Enabled = false;
@@ -1522,7 +1533,7 @@ namespace Tortara.Framework.Forms {
                 {
                     currentMessageType = (int)BaseEmailForm.messageTypes.DeletedMessage;
 
-                    Task.Run(() => LoadData(this.txtSearch.Text)).Wait();
+                    Task.Run(() => LoadData(searchText)).Wait();
                     BindGrid((int)messageTypes.DeletedMessage);
 
                     tsBtnNew.Enabled = false;
