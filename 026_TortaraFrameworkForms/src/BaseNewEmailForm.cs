@@ -525,8 +525,12 @@ namespace Tortara.Framework.Forms
                 if(nstbExternalMail.Text != "")
                 {
                     // Must run before validateFields, which reads smtpAddresses; when the box is
-                    // empty the array keeps its earlier value.
+                    // empty the array is cleared.
                     getsmtpMailAddys();
+                }
+                else
+                {
+                    smtpAddresses = null;
                 }
                 if (validateFields() == true)
                 {
