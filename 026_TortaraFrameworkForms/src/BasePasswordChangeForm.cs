@@ -200,7 +200,9 @@ namespace Tortara.Framework.Forms {
 								return false;
 
 							default:
-									break;
+								MessageBox.Show("Your password could not be reset.  " +
+									"Please try again.", "Error");
+								return false;
 							}
 						}
 					return true;
