@@ -263,8 +263,6 @@ namespace Tortara.Framework.Forms
 				this.RetrieveData(MainSDIForm.appObject.UserID);
 
 				InitGrid();
-
-				base.Display (arguments);
 			}
 			catch (TortaraException ne)
 			{
