@@ -702,7 +702,7 @@ namespace Tortara.Framework.Forms
                     // The PIN dialog is keyed by the current row's "id" cell, but the guard above
                     // checks SelectedRows, so the current row and the selected row are assumed to
                     // be the same; a non-numeric or null id makes Convert.ToInt32 or ToString
-                    // throw, which is wrapped and rethrown.
+                    // throw, which is wrapped and shown to the user.
                     PinEntryForm pEntry = new PinEntryForm(Convert.ToInt32(((Xceed.Grid.DataRow)this.grdDetails.CurrentRow).Cells["id"].Value.ToString()),
                         MainSDIForm.Server, true, true);
                     pEntry.ShowDialog();
@@ -710,18 +710,18 @@ namespace Tortara.Framework.Forms
             }
             catch (TortaraException ex)
             {
-                // This handler rethrows rather than showing the error, so any failure here goes to
-                // whatever handles exceptions raised from UI events.
+                // This handler shows the error rather than rethrowing, because there is no caller
+                // above an event to catch it.
                 ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw ex;
+                Error.Show(ex);
             }
             catch (SqlException ex)
             {
-                throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
             }
             catch (Exception ex)
             {
-                throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
