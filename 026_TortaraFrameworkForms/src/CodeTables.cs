@@ -1569,11 +1569,6 @@ namespace Tortara.Framework.Forms
 
                     SaveData(currentMode);
 
-                    // The item is built from the current row after SaveData has already reloaded
-                    // the type. It is then published on a background task that is never awaited,
-                    // so a failure to publish is not seen here and does not undo the save.
-                    CodeTableItem codeTableItem = CurrentRowToWebAPISharedCodeTableItem();
-
                     CommonMethods.LockControls(pnlDetails, true);
                     grdDetails.Enabled = true;
 
@@ -1584,6 +1579,12 @@ namespace Tortara.Framework.Forms
                     {
                         cm.Position = iTempPosition;
                     }
+
+                    // The item is built from the current row once the position has been restored
+                    // after SaveData reloaded the type. It is then published on a background task
+                    // that is never awaited, so a failure to publish is not seen here and does not
+                    // undo the save.
+                    CodeTableItem codeTableItem = CurrentRowToWebAPISharedCodeTableItem();
                     SetButtonState();
 
                     bReturn = true;
@@ -1675,7 +1676,7 @@ namespace Tortara.Framework.Forms
                         // Only the first element is used as the extra field value. Every branch of
                         // CreateStoredProcedureParam writes its result into slot 0.
                         object[] Params = CreateStoredProcedureParam();
-                        ExtraValue = Params[0].ToString();
+                        ExtraValue = Convert.ToString(Params[0]);
                     }
                     int type = Convert.ToInt32(cboCodeTableType.SelectedValue);
                     int id = Convert.ToInt32(dataSet.Tables[0].Rows[cm.Position]["id"]);
@@ -1803,7 +1804,7 @@ namespace Tortara.Framework.Forms
                             {
                                 if (parameters[iParamIndex].DisplayParameter)
                                 {
-                                    if (((Tortara.Framework.Controls.NStandardCombo)controlArray[iParamIndex + 1]).SelectedValue == null || ((Tortara.Framework.Controls.NStandardCombo)controlArray[iParamIndex + 1]).SelectedValue == System.DBNull.Value)
+                                    if (((Tortara.Framework.Controls.NStandardCombo)controlArray[parameters[iParamIndex].Location]).SelectedValue == null || ((Tortara.Framework.Controls.NStandardCombo)controlArray[parameters[iParamIndex].Location]).SelectedValue == System.DBNull.Value)
                                     {
                                         intParams[0] = null;
                                     }
@@ -1843,8 +1844,8 @@ namespace Tortara.Framework.Forms
                         {
                             string strMessage = "";
                             int iItemCount = 1;
-                            object[] iCheckedItems = new object[((Tortara.Framework.Controls.NCheckedListBox)controlArray[iParamIndex]).CheckedItems.Count];
-                            maxItems = ((Tortara.Framework.Controls.NCheckedListBox)controlArray[iParamIndex + 1]).CheckedItems.Count;
+                            object[] iCheckedItems = new object[((Tortara.Framework.Controls.NCheckedListBox)controlArray[parameters[iParamIndex].Location]).CheckedItems.Count];
+                            maxItems = ((Tortara.Framework.Controls.NCheckedListBox)controlArray[parameters[iParamIndex].Location]).CheckedItems.Count;
                             if (maxItems == 0)
                             {
                                 intParams[0] = System.DBNull.Value;
@@ -1854,18 +1855,18 @@ namespace Tortara.Framework.Forms
                                 int iIndex;
                                 if (parameters[iParamIndex].DisplayParameter && parameters[iParamIndex].DisplayParameter)
                                 {
-                                    ((Tortara.Framework.Controls.NCheckedListBox)controlArray[iParamIndex + 1]).CheckedItems.CopyTo(iCheckedItems, 0);
+                                    ((Tortara.Framework.Controls.NCheckedListBox)controlArray[parameters[iParamIndex].Location]).CheckedItems.CopyTo(iCheckedItems, 0);
                                     foreach (object item in iCheckedItems)
                                     {
-                                        iIndex = ((Tortara.Framework.Controls.NCheckedListBox)controlArray[iParamIndex + 1]).Items.IndexOf(item);
-                                        ((Tortara.Framework.Controls.NCheckedListBox)controlArray[iParamIndex + 1]).SelectedIndex = iIndex;
+                                        iIndex = ((Tortara.Framework.Controls.NCheckedListBox)controlArray[parameters[iParamIndex].Location]).Items.IndexOf(item);
+                                        ((Tortara.Framework.Controls.NCheckedListBox)controlArray[parameters[iParamIndex].Location]).SelectedIndex = iIndex;
                                         if (iItemCount == maxItems)
                                         {
-                                            strMessage = strMessage + ((Tortara.Framework.Controls.NCheckedListBox)controlArray[iParamIndex + 1]).SelectedValue.ToString();
+                                            strMessage = strMessage + ((Tortara.Framework.Controls.NCheckedListBox)controlArray[parameters[iParamIndex].Location]).SelectedValue.ToString();
                                         }
                                         else
                                         {
-                                            strMessage = strMessage + ((Tortara.Framework.Controls.NCheckedListBox)controlArray[iParamIndex + 1]).SelectedValue.ToString() + ",";
+                                            strMessage = strMessage + ((Tortara.Framework.Controls.NCheckedListBox)controlArray[parameters[iParamIndex].Location]).SelectedValue.ToString() + ",";
                                         }
                                         iItemCount++;
                                     }
@@ -1944,11 +1945,11 @@ namespace Tortara.Framework.Forms
                         {
                             if (parameters[iParamIndex].DisplayParameter)
                             {
-                                if (((Tortara.Framework.Controls.NJanusCalendar)controlArray[iParamIndex]).Value.ToString().Length > 0)
+                                if (((Tortara.Framework.Controls.NJanusCalendar)controlArray[parameters[iParamIndex].Location]).Value.ToString().Length > 0)
                                 {
                                     // A year of 1800 is treated like an empty date and sent as
                                     // null.
-                                    if (((Tortara.Framework.Controls.NJanusCalendar)controlArray[iParamIndex]).Value.Year != 1800)
+                                    if (((Tortara.Framework.Controls.NJanusCalendar)controlArray[parameters[iParamIndex].Location]).Value.Year != 1800)
                                     {
                                         intParams[0] = System.Convert.ToDateTime((((Tortara.Framework.Controls.NJanusCalendar)controlArray[parameters[iParamIndex].Location]).Value.ToString()));
                                     }
