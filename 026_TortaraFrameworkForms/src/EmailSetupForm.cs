@@ -413,9 +413,12 @@ namespace Tortara.Framework.Forms
                 string encryptedPassword = CryptoService.Encrypt(RemoteServices.GetEncryptionKey(Server), dirtyPassword);
                 // The returned DataSet is disposed at once; the call is made only for its side
                 // effect of saving.
+                string smtpServer = nstbSMTPServer.Text;
+                string userName = nstbUserName.Text;
+                string address = nstbAddress.Text;
                 using (System.Threading.Tasks.Task.Run(() => {
-                    return RemoteDataAccessServiceWrapper.GetData("common_employee_save_email_info_p", false, userId, nstbSMTPServer.Text
-                        , encryptedPassword, nstbUserName.Text, nstbAddress.Text);
+                    return RemoteDataAccessServiceWrapper.GetData("common_employee_save_email_info_p", false, userId, smtpServer
+                        , encryptedPassword, userName, address);
                 }).Result)
                 {
                 }
