@@ -112,7 +112,8 @@ namespace Tortara.Framework.Forms
 				mapArguments(ArgumentsForm);
 
                 initForm(targetUriOrHtml);                
-                Navigate(targetUriOrHtml);
+                Task navigation = Navigate(targetUriOrHtml);
+                if (navigation.IsFaulted) navigation.GetAwaiter().GetResult();
             }
 			catch (TortaraException exc)
 			{
@@ -153,7 +154,8 @@ namespace Tortara.Framework.Forms
 
                 // Must follow mapArguments, because initForm and Navigate both read IsHtml.
                 initForm(targetUriOrHtml);
-                Navigate(targetUriOrHtml);
+                Task navigation = Navigate(targetUriOrHtml);
+                if (navigation.IsFaulted) navigation.GetAwaiter().GetResult();
             }
 			catch (TortaraException exc)
 			{
