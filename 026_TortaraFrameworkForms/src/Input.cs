@@ -294,6 +294,10 @@ namespace Tortara.Framework.Forms
                 InitTextboxObjects();
                 lblInput.Text = msInputCaption;
                 txtInputValue.Text = msInputValue;
+                if (mbNumericInput == true)
+                {
+                    txtNumericInput.Text = msInputValue;
+                }
                 this.Text = msTitleCaption;
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException NtEx)
