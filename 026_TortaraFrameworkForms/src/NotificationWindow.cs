@@ -685,9 +685,12 @@ namespace Tortara.Framework.Forms
 				// reset the form opacity and location to the full location as determined when
 				// the fade in began
 				this.Opacity = 1;
-				// fullLocation is set only when fade-in completes. This is reached only from the
-				// fade-down state, which comes after that.
-				this.Location = fullLocation;
+				// fullLocation is set only when fade-in completes. Fade-down can begin before that,
+				// in which case it is still empty and the form stays where it is.
+				if (fullLocation != Point.Empty)
+				{
+					this.Location = fullLocation;
+				}
 			}
 			
 			catch(TortaraException ex)
