@@ -99,13 +99,12 @@ namespace Tortara.Framework.Forms
 				int parentWidth = ParentForm.Width;
 
 				StartPosition = FormStartPosition.Manual;
-				// Pins the window to the top-right of the working area; for example, a right edge
-				// of 1920 and formWidth 600 give x = 1320.
-				this.Location = new Point(screenRectangle.Right - formWidth, screenRectangle.Top);
-				
 				childDoc.SecurityObjectID = securityID;
 				
 				ResizeOwnedForm(childDoc);
+				// Pins the window to the top-right of the working area; for example, a right edge
+				// of 1920 and a form width of 600 give x = 1320.
+				this.Location = new Point(screenRectangle.Right - this.Width, screenRectangle.Top);
 				childDoc.Display(arguments);
 
                 this.Show(parent.FindForm());
