@@ -516,10 +516,10 @@ namespace Tortara.Framework.Forms
 
                         if( result == DialogResult.Yes)
                         {
-                            // e.Cancel is left as it was, so the close goes ahead after saving. If
-                            // validation fails inside SavePreferences, nothing is saved and the
-                            // dialog still closes.
+                            // The close goes ahead after a successful save. If validation fails
+                            // inside SavePreferences, nothing is saved and the dialog stays open.
                             this.SavePreferences();
+                            e.Cancel = this.isDirty;
                         }
                         else if( result == DialogResult.No)
                         {
@@ -1080,12 +1080,13 @@ namespace Tortara.Framework.Forms
                                         k++;
                                 }
 
-                                ((NStandardColorCombo)this.controlArray[j]).SelectedIndex = k;
+                                ((NStandardColorCombo)this.controlArray[j]).SelectedIndex = (k < ((NStandardColorCombo)this.controlArray[j]).Items.Count) ? k : -1;
 
                                 break;
                             }
                         case "Tortara.Framework.Controls.NCheckBox":
-                            ((NCheckBox)this.controlArray[j]).Checked = Convert.ToBoolean(sPreferenceValue);
+                            if (sPreferenceValue != "")
+                                ((NCheckBox)this.controlArray[j]).Checked = Convert.ToBoolean(sPreferenceValue);
                             break;
                         case "Tortara.Framework.Controls.NStandardCombo":
                             ((NStandardCombo)this.controlArray[j]).SelectedValue = sPreferenceValue;
@@ -1105,10 +1106,12 @@ namespace Tortara.Framework.Forms
                             break;
 
                         case "Tortara.Framework.Controls.NJanusCalendar":
-                            ((NJanusCalendar)this.controlArray[j]).Value = Convert.ToDateTime(sPreferenceValue);
+                            if (sPreferenceValue != "")
+                                ((NJanusCalendar)this.controlArray[j]).Value = Convert.ToDateTime(sPreferenceValue);
                             break;
                         case "Tortara.Framework.Controls.NNumericUpDown":
-                            ((NNumericUpDown)this.controlArray[j]).Value = Convert.ToInt32(sPreferenceValue);
+                            if (sPreferenceValue != "")
+                                ((NNumericUpDown)this.controlArray[j]).Value = Convert.ToInt32(sPreferenceValue);
                         
                             break;
                         default:
@@ -1694,6 +1697,8 @@ namespace Tortara.Framework.Forms
                         if( result == DialogResult.Yes)
                         {
                             this.SavePreferences();
+                            if (this.isDirty)
+                                return;
                         }
                         else
                         {
@@ -1787,6 +1792,8 @@ namespace Tortara.Framework.Forms
                         if (result == DialogResult.Yes)
                         {
                                 this.SavePreferences();
+                                if (this.isDirty)
+                                    return;
                         }
                         else
                         {
@@ -1815,13 +1822,18 @@ namespace Tortara.Framework.Forms
                         // SetControlValues, so that filling stored values fires no dirty marks.
                         this.bIsLoading = true;
 
-                        this.AddControl();
+                        try
+                        {
+                            this.AddControl();
 
-                        this.pnlMain.Visible = true;
+                            this.pnlMain.Visible = true;
 
-                        this.SetControlValues();
-
-                        this.bIsLoading = false;
+                            this.SetControlValues();
+                        }
+                        finally
+                        {
+                            this.bIsLoading = false;
+                        }
 
                     }
                     this.setSaveButtonState();
