@@ -1009,9 +1009,10 @@ namespace Tortara.Framework.Forms
 						if (element.ItemStatus == CommonEnumerators.UpsellItemStatus.enuHidden)
 						{
 							//first make the label invisible if linked
-							if (((Tortara.Framework.Controls.ITortaraControlBase)control).AssociatedLabel != null)
+							Tortara.Framework.Controls.ITortaraControlBase tortaraControl = control as Tortara.Framework.Controls.ITortaraControlBase;
+							if (tortaraControl != null && tortaraControl.AssociatedLabel != null)
 							{
-								((Tortara.Framework.Controls.ITortaraControlBase)control).AssociatedLabel.Visible = false;
+								tortaraControl.AssociatedLabel.Visible = false;
 							}
 
 							control.Visible = false;
