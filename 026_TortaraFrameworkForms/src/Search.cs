@@ -304,12 +304,14 @@ namespace Tortara.Framework.Forms
 		private void BindGrid()
 		{
 			string CALLING_METHOD = "BindGrid()";
+			bool bGridInInit = false;
 
 			try
 			{
 				// This BeginInit encloses the BeginInit/EndInit pair inside ResetGrid, so layout
 				// is held until the EndInit at the end of this method.
 				grdItemSearchResults.BeginInit();
+				bGridInInit = true;
 
 				// ResetGrid clears DataSource and Columns. The columns read below are the ones
 				// generated again from the new result set.
@@ -535,6 +537,7 @@ namespace Tortara.Framework.Forms
 				// EndInit comes before the resize, so widths are calculated on the finished column
 				// set.
 				grdItemSearchResults.EndInit();
+				bGridInInit = false;
 				Grid.ResizeGridColumns(columnInfo, grdItemSearchResults, iFillColumn);
 			}
 			catch (TortaraException ne)
@@ -549,6 +552,13 @@ namespace Tortara.Framework.Forms
 			catch (Exception e)
 			{
 				throw new TortaraException("", CLASS_NAME, CALLING_METHOD, e);
+			}
+			finally
+			{
+				if (bGridInInit)
+				{
+					grdItemSearchResults.EndInit();
+				}
 			}
 		}
 
