@@ -405,6 +405,7 @@ namespace Tortara.Framework.Forms
 										DateTime tomorrowDate = System.DateTime.Today;
 										tomorrowDate = tomorrowDate.AddDays(1);
 										parameters[i].DefaultValue = tomorrowDate.ToString();
+										((Janus.Windows.CalendarCombo.CalendarCombo)controlArray[parameters[i].Location]).Value = tomorrowDate;
 									}
 									//get current month - set start value and start as first day of month
 									else if (parameters[i].DefaultValue == "Begin Current Month") 
@@ -687,13 +688,13 @@ namespace Tortara.Framework.Forms
 								if ( parameters[j].DisplayParameter )
 								{
 									//Check for no value selected
-									if (((NStandardCombo)controlArray[j]).SelectedValue == System.DBNull.Value)
+									if (((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue == null || ((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue == System.DBNull.Value)
 									{
 										paramArray[i] = System.DBNull.Value;
 									}
 									else
 									{
-										paramArray[i] = Convert.ToInt32(((NStandardCombo)controlArray[j]).SelectedValue);
+										paramArray[i] = Convert.ToInt32(((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue);
 									}
 								}
 								else
@@ -711,7 +712,7 @@ namespace Tortara.Framework.Forms
 							if(parameters[j].DisplayParameter)
 							{								
 								if ( parameters[j].DisplayParameter )
-									paramArray[i] = Convert.ToInt16(((NStandardCombo)controlArray[j]).SelectedValue);
+									paramArray[i] = Convert.ToInt16(((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue);
 								else
 									paramArray[i] = Convert.ToInt16(parameters[j].DefaultValue);
 							}
@@ -725,7 +726,7 @@ namespace Tortara.Framework.Forms
 							if(parameters[j].DisplayParameter)
 							{								
 								if ( parameters[j].DisplayParameter )
-									paramArray[i] = Convert.ToSingle(((NStandardCombo)controlArray[j]).SelectedValue);
+									paramArray[i] = Convert.ToSingle(((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue);
 								else
 									paramArray[i] = Convert.ToSingle(parameters[j].DefaultValue);
 							}
@@ -742,14 +743,14 @@ namespace Tortara.Framework.Forms
 								{
 									// An unselected value may be either null or DBNull, and both
 									// are sent as null.
-									if (((NStandardCombo)controlArray[j]).SelectedValue == null || 
-											((NStandardCombo)controlArray[j]).SelectedValue == System.DBNull.Value)
+									if (((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue == null || 
+											((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue == System.DBNull.Value)
 									{
 										paramArray[i] = null;
 									}
 									else
 									{
-										paramArray[i] = Convert.ToString(((NStandardCombo)controlArray[j]).SelectedValue);
+										paramArray[i] = Convert.ToString(((NStandardCombo)controlArray[parameters[j].Location]).SelectedValue);
 									}
 								}
 								else
@@ -769,7 +770,7 @@ namespace Tortara.Framework.Forms
 						{
 							if(parameters[j].DefaultValue != null)
 							{
-								paramArray[i] = Convert.ToBoolean(((NCheckBox)controlArray[j]).Checked);
+								paramArray[i] = Convert.ToBoolean(((NCheckBox)controlArray[parameters[j].Location]).Checked);
 							}
 							else
 							{
@@ -794,10 +795,10 @@ namespace Tortara.Framework.Forms
 						object[] validValues;
 				
 						//find out the number of selected items
-						maxItems = ((NCheckedListBox)controlArray[j]).CheckedItems.Count;
+						maxItems = ((NCheckedListBox)controlArray[parameters[j].Location]).CheckedItems.Count;
 				
 						//dimension array to hold selected values
-						validValues = new object[((NCheckedListBox)controlArray[j]).CheckedItems.Count];
+						validValues = new object[((NCheckedListBox)controlArray[parameters[j].Location]).CheckedItems.Count];
 				
 						// No checked items sends DBNull, whatever the data type.
 						if(maxItems == 0)
@@ -811,26 +812,26 @@ namespace Tortara.Framework.Forms
 								if ( parameters[j].DisplayParameter )
 								{
 									//get the data values
-									((NCheckedListBox)controlArray[j]).CheckedItems.CopyTo(validValues,0);
+									((NCheckedListBox)controlArray[parameters[j].Location]).CheckedItems.CopyTo(validValues,0);
 								
 									//loop through the checked items
 									foreach(object valid in validValues)
 									{	
 										//get the index of the value
-										int index = ((NCheckedListBox)controlArray[j]).Items.IndexOf(valid);
+										int index = ((NCheckedListBox)controlArray[parameters[j].Location]).Items.IndexOf(valid);
 										
 										//set the list value
-										((NCheckedListBox)controlArray[j]).SelectedIndex = index;
+										((NCheckedListBox)controlArray[parameters[j].Location]).SelectedIndex = index;
 													
 										// Only the last checked item gets no trailing comma. Three
 										// checked items with values a, b and c give "a,b,c".
 										if(count == maxItems)
 										{
-											strValues +=  ((NCheckedListBox)controlArray[j]).SelectedValue.ToString();
+											strValues +=  ((NCheckedListBox)controlArray[parameters[j].Location]).SelectedValue.ToString();
 										}
 										else
 										{
-											strValues += ((NCheckedListBox)controlArray[j]).SelectedValue.ToString() + ",";
+											strValues += ((NCheckedListBox)controlArray[parameters[j].Location]).SelectedValue.ToString() + ",";
 										}
 														
 										count++;
@@ -845,9 +846,9 @@ namespace Tortara.Framework.Forms
 						if(parameters[j].DisplayParameter)
 						{
 							// Empty text is sent as null rather than as an empty string.
-							if(((NSimpleTextBox)controlArray[j]).Text != "")
+							if(((NSimpleTextBox)controlArray[parameters[j].Location]).Text != "")
 							{
-								paramArray[i] = Convert.ToString(((NSimpleTextBox)controlArray[j]).Text);
+								paramArray[i] = Convert.ToString(((NSimpleTextBox)controlArray[parameters[j].Location]).Text);
 							}
 							else
 							{
@@ -867,7 +868,7 @@ namespace Tortara.Framework.Forms
 							{
 								// An empty or non-numeric entry throws FormatException here, and
 								// the caller receives it as a TortaraException.
-								paramArray[i] = Convert.ToInt32(((NNumericTextBox)controlArray[j]).Text);
+								paramArray[i] = Convert.ToInt32(((NNumericTextBox)controlArray[parameters[j].Location]).Text);
 							}
 							else
 							{
@@ -886,7 +887,7 @@ namespace Tortara.Framework.Forms
 						{
 							if(parameters[j].DisplayParameter)
 							{
-								paramArray[i] = Convert.ToInt16(((NNumericTextBox)controlArray[j]).Text);
+								paramArray[i] = Convert.ToInt16(((NNumericTextBox)controlArray[parameters[j].Location]).Text);
 							}
 							else
 							{
@@ -897,7 +898,7 @@ namespace Tortara.Framework.Forms
 						{
 							if(parameters[j].DisplayParameter)
 							{
-								paramArray[i] = Convert.ToSingle(((NNumericTextBox)controlArray[j]).Text);
+								paramArray[i] = Convert.ToSingle(((NNumericTextBox)controlArray[parameters[j].Location]).Text);
 							}
 							else
 							{
@@ -911,10 +912,10 @@ namespace Tortara.Framework.Forms
 						{
 							// A value whose year is 1800 is sent as null, the same as an empty
 							// one.
-							if ((((NJanusCalendar)controlArray[j]).Value.ToString().Length > 0)
-								&& (((NJanusCalendar)controlArray[j]).Value.Year != 1800))
+							if ((((NJanusCalendar)controlArray[parameters[j].Location]).Value.ToString().Length > 0)
+								&& (((NJanusCalendar)controlArray[parameters[j].Location]).Value.Year != 1800))
 							{
-								paramArray[i] = Convert.ToDateTime(((NJanusCalendar)controlArray[j]).Value.ToString());
+								paramArray[i] = Convert.ToDateTime(((NJanusCalendar)controlArray[parameters[j].Location]).Value.ToString());
 							}
 							else
 							{
