@@ -137,7 +137,10 @@ namespace Tortara.Framework.Forms
 
 				// Returns OK or Cancel from the buttons' DialogResult; read OptionSelection
 				// afterwards for the choice itself.
-				return ShowDialog();
+				DialogResult result = ShowDialog();
+				if (result != DialogResult.OK)
+					optionSelection = 0;
+				return result;
 			}
 			catch(TortaraException exp)
 			{
@@ -197,6 +200,7 @@ namespace Tortara.Framework.Forms
 				optOption1.Text = option1Text;
 				optOption2.Text = option2Text;
 				optOption3.Text = option3Text;
+				optOption3.Visible = true;
 
 			
 				// Values other than 1, 2 or 3 fall back to option 1, so the dialog always opens
@@ -221,7 +225,10 @@ namespace Tortara.Framework.Forms
 						break;
 				}
 
-				return ShowDialog();
+				DialogResult result = ShowDialog();
+				if (result != DialogResult.OK)
+					optionSelection = 0;
+				return result;
 			}
 			catch(TortaraException exp)
 			{
