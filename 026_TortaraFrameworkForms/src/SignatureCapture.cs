@@ -271,6 +271,9 @@ namespace Tortara.Framework.Forms
             try
             {
                 this.WriteDebug("In Display", true);
+                this.ButtonPressed = DialogResult.None;
+                this.msSignature = "";
+                this.mSignatureImage = null;
                 // Resets to the LCD pad on every call, so the type only changes when six or more
                 // arguments are given.
                 this.miSigPadType = 1;
@@ -642,11 +645,9 @@ namespace Tortara.Framework.Forms
 
                 this.Timer.Enabled = false;
 
-                // The pad reset runs on a worker thread, so the form is not held up by slow pad
-                // calls. Close1 and the close continue without waiting for it. A failure is
-                // reported only through the faulted continuation, which asks the user to unplug
-                // the pad.
-                Task.Run(() =>
+                // The pad reset runs on the UI thread and finishes before the close continues. A
+                // failure asks the user to unplug the pad.
+                try
                 {
                     this.SigPlusNET.ClearTablet();
                     this.SigPlusNET.SetTabletState(0);
@@ -655,12 +656,13 @@ namespace Tortara.Framework.Forms
                     // is skipped.
                     if (this.miSigPadType != 2)
                         this.SigPlusNET.LCDClear();
-                }).ContinueWith(t =>
-                    MessageBox.Show("The signature pad encountered an error while trying to reset. Please unplug the unit to reset it.\n\n" + t.Exception.ToString()),
-                TaskContinuationOptions.OnlyOnFaulted).ConfigureAwait(false);
+                }
+                catch (Exception padEx)
+                {
+                    MessageBox.Show("The signature pad encountered an error while trying to reset. Please unplug the unit to reset it.\n\n" + padEx.ToString());
+                }
 
-                // Set as soon as the reset has been queued, not when it finishes, so the form may
-                // close before the pad is idle.
+                // Set once the reset has finished, so the pad is idle when the form closes.
                 this.FormClose = true;
 
                 this.WriteDebug("Leaving Close1", true);
