@@ -316,6 +316,18 @@ namespace Tortara.Framework.Forms
         }
 
         /// <summary>
+        /// The space bar toggles the check of the selected item without changing the selection,
+        /// so the combo is rebuilt here as well.
+        /// </summary>
+        private void chklstSites_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Space)
+            {
+                this.chklstSites_SelectedIndexChanged(sender, e);
+            }
+        }
+
+        /// <summary>
         /// Refills the location combo from the checked sites. It runs after every change to the
         /// checks, so the combo only ever offers checked sites.
         /// </summary>
@@ -569,6 +581,7 @@ namespace Tortara.Framework.Forms
             this.chklstSites.Size = new System.Drawing.Size(406, 169);
             this.chklstSites.TabIndex = 2;
             this.chklstSites.SelectedIndexChanged += new System.EventHandler(this.chklstSites_SelectedIndexChanged);
+            this.chklstSites.KeyUp += new System.Windows.Forms.KeyEventHandler(this.chklstSites_KeyUp);
             // 
             // lblText
             // 
