@@ -27,6 +27,7 @@ namespace Tortara.Framework.Forms
         System.Drawing.Color _backgroundTop;
         System.Drawing.Color _backgroundBottom;
         Xceed.SmartUI.Controls.ExplorerTaskPane.Task NewTask;
+        private Bitmap _gradientBitmap;
 
         #endregion
 
@@ -72,7 +73,11 @@ namespace Tortara.Framework.Forms
                 // _backgroundBottom at the bottom.
                 System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(gradient_rectangle, _backgroundTop, _backgroundBottom, 90);
                 g.FillRectangle(brush, new Rectangle(0, 0, paneWeblinks.Width, paneWeblinks.Height));
+                brush.Dispose();
+                g.Dispose();
                 paneWeblinks.BackgroundImage = bmp;
+                if (_gradientBitmap != null) _gradientBitmap.Dispose();
+                _gradientBitmap = bmp;
                 paneWeblinks.BackgroundImageLayout = ImageLayout.Stretch;
             }
             }
