@@ -242,7 +242,7 @@ namespace Tortara.Framework.Forms
             this.btnNext.AssociatedMenuName = null;
             this.btnNext.BackColor = System.Drawing.Color.Transparent;
             this.btnNext.ButtonFunction = default(NButton.ButtonType);
-            this.btnNext.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnNext.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnNext.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnNext.Location = new System.Drawing.Point(499, 9);
             this.btnNext.Name = "btnNext";
@@ -259,7 +259,7 @@ namespace Tortara.Framework.Forms
             this.btnPrevious.AssociatedMenuName = null;
             this.btnPrevious.BackColor = System.Drawing.Color.Transparent;
             this.btnPrevious.ButtonFunction = default(NButton.ButtonType);
-            this.btnPrevious.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnPrevious.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnPrevious.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnPrevious.Location = new System.Drawing.Point(417, 9);
             this.btnPrevious.Name = "btnPrevious";
