@@ -251,10 +251,14 @@ namespace ObteTo
                 MessageBox.Show ("Please place calibration sheet on scanner.\n\nThen click OK", "Scanner Calibration");
             }
 
-            if (BCR_CalibrateScanner (ScannerCode) > 0)
-                return (true);
-            else
+            if (BCR_InitScanner (ScannerCode) != 0)
+            {
+                MessageBox.Show ("Unable to initialize scanner: " + sScannerCode, "ObteTo");
                 return (false);
+            }
+            bool CalOk = BCR_CalibrateScanner (ScannerCode) > 0;
+            BCR_TerminateScanner (ScannerCode);
+            return (CalOk);
         }
         public bool IsScannerConnected ()
         {
