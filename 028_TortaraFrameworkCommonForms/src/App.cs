@@ -113,7 +113,7 @@ namespace Tortara.Framework.Common.Forms
 		public App(System.String server, System.Int32 userID, System.String password, System.String databaseName)
 		{
 			Server = server;
-			ServerName = server.Substring(7);
+			ServerName = server.Contains("://") ? server.Substring(server.IndexOf("://", StringComparison.Ordinal) + 3) : server;
 			string[] sN = ServerName.Split('/');
 			ServerName = sN[0];
 			UserID = userID;
