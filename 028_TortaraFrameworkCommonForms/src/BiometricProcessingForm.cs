@@ -482,7 +482,13 @@ namespace Tortara.Framework.Common.Forms
                     }
                     catch(Exception)
                     {
+                        // A failed load leaves the document unusable, so a fresh one is built
+                        // before the next attempt.
+                        ds = new DataSet();
+                        ds.ReadXmlSchema(biometricSpecFilePath);
+                        xmlDoc = new XmlDataDocument(ds);
                         Application.DoEvents();
+                        Thread.Sleep(pollingInterval);
                     }
                 }
 
