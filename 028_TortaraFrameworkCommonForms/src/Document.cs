@@ -104,7 +104,7 @@ namespace Tortara.Framework.Common.Forms
 
         public bool IsComplete
         {
-            get { return this.CompletedOn.HasValue; }
+            get { return this.CompletedOn.HasValue && this.CompletedOn.Value != DateTime.MinValue; }
         }
         #endregion
 
@@ -463,8 +463,8 @@ namespace Tortara.Framework.Common.Forms
                 this.Deleted = Convert.ToBoolean(documentInformation.Tables[0].Rows[0]["deleted"]);
                 this.SubtypeId = Convert.ToInt32(documentInformation.Tables[0].Rows[0]["document_subtype_id"]);
 
-                // A null completed_on is stored as DateTime.MinValue, not null, so IsComplete
-                // reads true for every loaded document.
+                // A null completed_on is stored as DateTime.MinValue, not null, which IsComplete
+                // reads as not completed.
                 this.CompletedOn = (DateTime?)((documentInformation.Tables[0].Rows[0]["completed_on"] == DBNull.Value) ? DateTime.MinValue : Convert.ToDateTime(documentInformation.Tables[0].Rows[0]["completed_on"]));
                 this.CompletedBy = (documentInformation.Tables[0].Rows[0]["completed_by"] == DBNull.Value) ? 0 : Convert.ToInt32(documentInformation.Tables[0].Rows[0]["completed_by"]);
                 // The same column feeds both the numeric storage id and its string form,
