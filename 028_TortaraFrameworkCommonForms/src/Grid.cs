@@ -753,9 +753,12 @@ namespace Tortara.Framework.Common.Forms
                       }
                       if (test != null)
                       {
-                         // m_image is a field. When a value has no entry, the image from the last
-                         // painted cell is drawn instead.
+                         // m_image is a field. When a value has no entry, no image is drawn.
                          m_image = (Image)(itemsHash[Convert.ToInt32(data)]);
+                      }
+                      else
+                      {
+                         m_image = null;
                       }
 
                       if (m_image != null)
@@ -763,10 +766,10 @@ namespace Tortara.Framework.Common.Forms
                          ix = m_image.Width;
                          iy = m_image.Height;
 
-                         // Offsets come from the cell size alone. For example, a 40x20 cell with a
-                         // 16x16 image gives (12, 2).
-                         int new_x = ((VisualGridElement)cell).DisplayRectangle.Width / 2 - ix / 2;
-                         int new_y = ((VisualGridElement)cell).DisplayRectangle.Height / 2 - iy / 2;
+                         // Offsets are relative to the painted area's origin. For example, a 40x20
+                         // area with a 16x16 image is offset by (12, 2).
+                         int new_x = e.DisplayRectangle.X + e.DisplayRectangle.Width / 2 - ix / 2;
+                         int new_y = e.DisplayRectangle.Y + e.DisplayRectangle.Height / 2 - iy / 2;
 
                          e.Graphics.DrawImage(m_image, new_x, new_y, ix, iy);
                          // Returning true tells the grid the value was painted, so it skips its
