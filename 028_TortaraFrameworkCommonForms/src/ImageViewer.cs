@@ -98,8 +98,8 @@ namespace Tortara.Framework.Common.Forms
 
 		/// <summary>
 		/// Int32 values look up an image by key as text, Booleans use index 1 for true and 0 for
-		/// false, and enums use their numeric value as an index. m_image is a field, so a cell
-		/// whose value matches none of these cases repaints the image from the previous cell.
+		/// false, and enums use their numeric value as an index. A cell whose value matches none
+		/// of these cases paints no image.
 		/// </summary>
 		bool ICellViewer.PaintCellValue( GridPaintEventArgs e, Cell cell )
 		{
@@ -109,7 +109,7 @@ namespace Tortara.Framework.Common.Forms
 				//Width of the image to be drawn
 				int startPoint = 0;
 				//Horizontal position where the image is drawn
-				int endPoint = cell.GetFittedWidth() / 2;
+				int endPoint = e.DisplayRectangle.X + cell.GetFittedWidth() / 2;
 				//depending on the type of the image, it is selected from the imagelist collection
 				if(imgCellViewer!=null && cell.Value is System.Int32)
 					m_image = imgCellViewer.Images[cell.Value.ToString()];
@@ -126,6 +126,8 @@ namespace Tortara.Framework.Common.Forms
                     // rethrown as a TortaraException.
                     m_image = imgCellViewer.Images[Convert.ToInt32(cell.Value)];
 				}
+				else
+					m_image = null;
 				
 				
 				//If the resulting image is valid
@@ -133,9 +135,9 @@ namespace Tortara.Framework.Common.Forms
 				{
 					//compute the length of the image and drwa using graphics object
 					startPoint = m_image.Width;
-					// The image is drawn starting at half the fitted cell width, at its own width
-					// and stretched to the row height; for a fitted width of 80 and a 32 pixel
-					// image it spans x 40 to 72.
+					// The image is drawn starting at half the fitted cell width from the cell's left
+					// edge, at its own width and stretched to the row height; for a fitted width of
+					// 80 and a 32 pixel image it spans 40 to 72 past that edge.
 					e.Graphics.DrawImage( m_image, endPoint, e.DisplayRectangle.Y, startPoint, e.DisplayRectangle.Height );
 					return true;
 				}
