@@ -162,14 +162,14 @@ namespace Tortara.Framework.Common.Forms
                                 case "phone":
                                 {
                                     // Ten characters are turned into "(123)456-7890": dashes go in
-                                    // first at 3 and 7, then the parentheses shift everything
-                                    // right by one.
+                                    // first at 3 and 7, then the opening parenthesis shifts
+                                    // everything right by one and the first dash becomes ")".
                                     if (data.Length == 10)
                                     {
                                         data = data.Insert(3, "-");
                                         data = data.Insert(7, "-");
                                         data = data.Insert(0, "(");
-                                        data = data.Insert(4, ")");
+                                        data = data.Remove(4, 1).Insert(4, ")");
                                         control.Text = data;
                                     }
                                     else
