@@ -198,9 +198,9 @@ namespace Tortara.Framework.Common.Forms
         // Validate Email address using Regular Expression Object
         public static bool IsValidEmailAddress(string emailAddress)
         {
-            // Allows only letters, digits, underscores and dots before the @, and a domain ending
-            // in a 2–3 letter suffix.
-            return Regex.IsMatch(emailAddress, "^([a-z_0-9\\.]+)@([a-z\\.]+[\\.][a-z]{2,3})$", RegexOptions.IgnoreCase);
+            // Allows only letters, digits, underscores, dots, plus signs and hyphens before the @,
+            // and a domain of letters, digits, hyphens and dots ending in a suffix of two or more letters.
+            return Regex.IsMatch(emailAddress, "^([a-z_0-9\\.\\+\\-]+)@([a-z0-9\\-\\.]+[\\.][a-z]{2,})$", RegexOptions.IgnoreCase);
         }
 
         // AttributeString is expected to be formatted as "key1=value1;key2=value2;...."
@@ -211,9 +211,11 @@ namespace Tortara.Framework.Common.Forms
             string[] attributes = attributeString.Split(new Char[] { ';' });
             foreach (string currentAttribute in attributes)
             {
-                // Each pair is split on '='; a segment with no '=' (including an empty trailing
-                // segment after a final ';') throws IndexOutOfRangeException, and text after a
+                // Each pair is split on '='; empty segments are skipped, a non-empty segment with
+                // no '=' throws IndexOutOfRangeException, and text after a
                 // second '=' is dropped.
+                if (currentAttribute.Length == 0)
+                    continue;
                 string[] normalizedAttribute = currentAttribute.Split(new Char[] { '=' });
                 attributeList.Add(normalizedAttribute[0], normalizedAttribute[1]);
             }
