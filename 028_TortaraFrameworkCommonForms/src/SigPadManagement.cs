@@ -190,6 +190,7 @@ namespace Tortara.Framework.Common.Forms
 
                 //gets the y height to set the location of the sigpad window(yPos) and the text to write to the pad(textToWrite)
                 GetPositionAndDataForSigPadTextWrite(sigPlusNET, writeData, out textToWrite, out yPos,out xPos);
+                int textYPos = yPos;
 
                 // yPos stays 0 when no wrap happened, meaning all the text fit on one line. The
                 // window must still start below that line, so its height is measured here.
@@ -202,7 +203,11 @@ namespace Tortara.Framework.Common.Forms
                 // centred at xPos, and the signature window starts just below all the text lines.
                 if (textToWrite != "")
                 {
-                    sigPlusNET.LCDWriteString(0, 2, xPos, 0, fFont, textToWrite);
+                    if (textYPos > 0)
+                    {
+                        yPos = textYPos + sigPlusNET.LCDStringHeight(fFont, textToWrite);
+                    }
+                    sigPlusNET.LCDWriteString(0, 2, xPos, textYPos, fFont, textToWrite);
                     sigPlusNET.LCDSetWindow(0, (short)yPos, (short)width, (short)(height - yPos));
                     sigPlusNET.SetSigWindow(1, 0, (short)yPos, (short)width, (short)(height - yPos));
                 }
@@ -277,6 +282,12 @@ namespace Tortara.Framework.Common.Forms
                     }
                     else
                     {
+                        // A single word wider than the LCD is drawn on its own line and not retried.
+                        if (writeData == "")
+                        {
+                            writeData = strToTest;
+                            i++;
+                        }
                         strYPos = sigPlusNET.LCDStringHeight(fFont, strToTest);
                         sigPlusNET.LCDWriteString(0, 2, 0, yPos, fFont, writeData);
                         
@@ -669,7 +680,7 @@ namespace Tortara.Framework.Common.Forms
             string METHOD_NAME = "WriteDebug";
             try
             {
-                if (ClientSettings.WriteDebugValues)
+                if (ClientSettings.WriteDebugValues && debugWriter != null)
                 {
                     debugWriter.WriteLogEntry("SIGNATURECAPTURE-- " + DebugText, appendMemUsage, "Tortara.Framework.Forms");
                 }
