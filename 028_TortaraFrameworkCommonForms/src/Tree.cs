@@ -295,11 +295,15 @@ namespace Tortara.Framework.Common.Forms
             {
                 string[] nodeKey = node.Tag.ToString().Split('-');
                 // Part 5 carries the closing '>' of the key. Convert.ToBoolean accepts only "True"
-                // or "False" text, so a "0" flag is mapped to "False" first; any other text, such
-                // as "1", must already be "True" or "False" or the conversion throws.
+                // or "False" text, so a "0" flag is mapped to "False" and a "1" flag to "True"
+                // first; any other text must already be "True" or "False" or the conversion throws.
                 if (nodeKey[5].TrimEnd('>') == "0")
                 {
                     nodeKey[5] = "False";
+                }
+                else if (nodeKey[5].TrimEnd('>') == "1")
+                {
+                    nodeKey[5] = "True";
                 }
                 return Convert.ToBoolean(nodeKey[5].TrimEnd('>'));
      		}
