@@ -218,9 +218,9 @@ namespace Tortara.Framework.Report.Rendering {
 				// read in that format.
 				_reportServerExecutionService.SetExecutionParameters(execHeader, null, execReportParameters.ToArray(), "en-us", out execInfo);
 
-				// The format name sent is the enum member name, so each ReportRenderingExtensions
-				// name must equal a rendering extension name on the server.
-				_reportServerExecutionService.Render(execHeader, null, RenderParameters.RenderingFormat.ToString(),
+				// The format name sent is the HTML5 format requested in the device info, whichever
+				// HTML enum value was chosen.
+				_reportServerExecutionService.Render(execHeader, null, reportFormat,
 																			reportPath, out bytes, out fileNameExtension, out mimeType, out encoding, out warnings, out streamIDs);
 				string _Result = string.Empty;
 				_Result = Encoding.Default.GetString(bytes);
