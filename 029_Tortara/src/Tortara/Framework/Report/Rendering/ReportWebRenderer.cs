@@ -33,11 +33,11 @@ namespace Tortara.Framework.Report.Rendering
                 {
                     string val = "";
                     // Null, empty string and DBNull are all sent as the literal text "null";
-                    // values are appended without URL encoding.
+                    // other values are URL encoded before being appended.
                     if (item.ParameterValue == null || (item.ParameterValue as string) == "" || item.ParameterValue == DBNull.Value)
                         val = "null";
                     else
-                        val = item.ParameterValue.ToString();
+                        val = Uri.EscapeDataString(item.ParameterValue.ToString());
 
                     url = url + "&" + item.ParameterName + "=" + val;
                 }
