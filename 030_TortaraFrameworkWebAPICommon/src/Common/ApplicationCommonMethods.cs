@@ -207,12 +207,12 @@ namespace Tortara.Framework.WebAPI.Common.Common
 						hasHolidayTakeoutDate = Convert.ToBoolean(Task.Run(()=>RemoteDataAccessServiceWrapper.GetOutputParameterValues("is_patient_holiday_eligible_p", new object[] { patientID, 0 })).Result["@is_eligible"].Value);
 					}
 				}
-				// When the weekday is closed both flags stay false, so the weekday result is
+				// When the weekday is closed this check is skipped, so the weekday result is
 				// returned unchanged.
-				if (isHolidayEligible)
+				if (clinicOpen && !isHolidayEligible)
 				{
-					// An open result from the per-patient procedure is turned to closed when a
-					// takeout date applies, and left open otherwise.
+					// A closed result from the per-patient procedure stays closed when a
+					// takeout date applies, and is turned to open otherwise.
 					if (!hasHolidayTakeoutDate)
 					{
 						clinicOpen = true;
