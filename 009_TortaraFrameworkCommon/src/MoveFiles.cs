@@ -169,9 +169,8 @@ namespace Tortara.Framework.Common
 				foreach (XmlNode node in docXML.GetElementsByTagName("configuration").Item(0).ChildNodes)
 				{
 					oXMLAttributes = node.Attributes;
-					// This uses the same BaseURI matching as FTPDownload, so the keys only match
-					// when BaseURI equals a key name.
-					switch (node.BaseURI)
+					// Cases are matched against the node's key attribute.
+					switch (oXMLAttributes != null && oXMLAttributes.GetNamedItem("key") != null ? oXMLAttributes.GetNamedItem("key").Value : null)
 					{
 						case "ftp_url":
 							msFTPUrl = oXMLAttributes.GetNamedItem("value").InnerXml.ToString();
@@ -183,7 +182,7 @@ namespace Tortara.Framework.Common
 							msFTPPassword = oXMLAttributes.GetNamedItem("value").InnerXml.ToString();
 							break;
 						case "source_directory":
-							msSourceDirectory = oXMLAttributes.GetNamedItem("value").ToString();
+							msSourceDirectory = oXMLAttributes.GetNamedItem("value").InnerXml.ToString();
 							break;
 						case "destination_directory":
 							msDestinationDirectory = oXMLAttributes.GetNamedItem("value").InnerXml.ToString();
