@@ -301,9 +301,21 @@ namespace Tortara.Framework.Common
 		public Parameter this[string key]
 		{
 			get{return (Parameter)hash[key];}
-			// Setting by key changes only the hashtable; the list keeps the earlier object, so the
-			// two views can drift apart.
-			set{hash[key]=value;}
+			// Setting by key replaces the earlier object in the list too, so the two views stay
+			// in step.
+			set
+			{
+				int index = hash[key] != null ? List.IndexOf(hash[key]) : -1;
+				if(index >= 0)
+					List.RemoveAt(index);
+				if(value == null)
+					hash.Remove(key);
+				else
+				{
+					hash[key]=value;
+					List.Insert(index >= 0 ? index : List.Count, value);
+				}
+			}
 		}
 		/// <summary>
 		/// Overridden
