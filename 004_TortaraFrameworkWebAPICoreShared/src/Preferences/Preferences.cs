@@ -235,7 +235,7 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Preferences
                 // No match leaves the cache unchanged without reporting it, so the public setters
                 // still return true. A null value throws NullReferenceException from ToString.
                 Preference preferenceToUpdate = this.Where(p =>
-                    p.PreferenceName.ToLower() == preferenceName.ToLower()
+                    p.PreferenceName.TrimEnd().ToLower() == preferenceName.TrimEnd().ToLower()
                     ).SingleOrDefault();
 
                 if (preferenceToUpdate != null)
@@ -316,7 +316,7 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Preferences
             try
             {
                 // Trailing spaces are trimmed on both sides, so "Name " matches "Name"; leading
-                // spaces and the update-by-name path do not trim.
+                // spaces are not.
                 Preference preference = this.Where(p =>
                     p.PreferenceName.TrimEnd().ToLower() == preferenceName.TrimEnd().ToLower()
                     ).SingleOrDefault();
@@ -815,8 +815,8 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Preferences
         {
             try
             {
-                // Same type dispatch as the ID overload; the name matches case-insensitively but
-                // is not trimmed.
+                // Same type dispatch as the ID overload; the name matches case-insensitively,
+                // ignoring trailing spaces.
                 string valueType = preferenceValue.GetType().ToString();
 
                 switch (valueType)
