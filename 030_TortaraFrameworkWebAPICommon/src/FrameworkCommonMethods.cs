@@ -116,9 +116,9 @@ namespace Tortara.Framework.WebAPI.Common
 						// EndDate gives a negative count.
 						return Convert.ToDouble(StartDate.Year - EndDate.Year);
 					case "q":
-						// Integer division by 4 happens before Math.Abs and truncates: 14 months
-						// gives 3, 7 months gives 1.
-						return Convert.ToDouble(Math.Abs((12 * (StartDate.Year - EndDate.Year) + StartDate.Month - EndDate.Month) / 4));
+						// Integer division by 3 happens before Math.Abs and truncates: 14 months
+						// gives 4, 7 months gives 2.
+						return Convert.ToDouble(Math.Abs((12 * (StartDate.Year - EndDate.Year) + StartDate.Month - EndDate.Month) / 3));
 					default:
 						// Any other code, including null, counts whole calendar days with the time
 						// of day dropped; the round trip through the short date string relies on
