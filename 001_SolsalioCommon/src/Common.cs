@@ -132,20 +132,13 @@ namespace Solsalio.Common
 
                 foreach (DataRow dr in ids.Tables[0].Rows)
                 {
-                    // The Image is created from this stream and the stream is then disposed, so
-                    // anything that later needs to read the image data again from the stream can
-                    // fail.
-                    using (MemoryStream ims = new MemoryStream((byte[])dr[1]))
-                    {
-                        //get the previous signature into an 'Image' type
-                        Image img = Image.FromStream(ims);
+                    // The Image is created from this stream, which stays open, because the image
+                    // reads its data from it again later.
+                    MemoryStream ims = new MemoryStream((byte[])dr[1]);
+                    //get the previous signature into an 'Image' type
+                    Image img = Image.FromStream(ims);
 
-                        SIGNATURE_IMAGES.Add(img);
-
-                        // Close the stream
-                        ims.Close();
-
-                    }
+                    SIGNATURE_IMAGES.Add(img);
                 }
                 return SIGNATURE_IMAGES;
             }
