@@ -64,10 +64,12 @@ namespace Tortara.Framework.Common
 				}
 				else
 				{
-					// Any exception other than the aggregate-message case is cast to
-					// TortaraException here; a different type throws InvalidCastException, which
-					// the catch below turns into a plain message box showing the cast error.
-					Show((TortaraException)e, "Tortara System Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					// Any exception other than the aggregate-message case is shown: a
+					// TortaraException with its details, any other type by its message.
+					if (e is TortaraException)
+						Show((TortaraException)e, "Tortara System Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					else
+						ShowAppMsg(e.Message, "Tortara System Message", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
