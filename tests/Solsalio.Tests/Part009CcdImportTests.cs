@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Tortara.Framework.Common;
+using Tortara.Framework.Controls;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -76,6 +78,21 @@ namespace Solsalio.Tests
                 Assert.Equal("Carla", Field<Control>(screen, "txtFirstName").Text);
                 Assert.Equal("Dosewell", Field<Control>(screen, "txtLastName").Text);
             }
+        }
+
+        [Fact]
+        public void ACcdWithoutMedicationsStillFillsThePatientsNames()
+        {
+            // the same patient's document without its medications section, so without dosing notes
+            int start = Ccd.IndexOf("<component>"), end = Ccd.LastIndexOf("</component>") + "</component>".Length;
+            File.WriteAllText(file, Ccd.Remove(start, end - start));
+            var panel = new Panel();
+            var firstName = new NSimpleTextBox { PDFMappingName = "firstName" };
+            panel.Controls.Add(firstName);
+
+            new CCDFileImport(file).ImportToFields(panel);
+
+            Assert.Equal("Carla", firstName.Text);
         }
     }
 }
