@@ -771,5 +771,34 @@ namespace Solsalio.Tests
                 }
             }
         }
+
+        [Fact]
+        public void A_profile_edit_cancelled_keeps_the_patients_status_for_the_next_save()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                Control screen = OpenMenu(window, "mnuPatientProfile");
+                Click(screen, "btnNew");
+                Enter(screen, "Cal", "Stone", "PS100", new DateTime(1980, 1, 2), "3 Elm St");
+                Click(screen, "btnSave");
+                int patient = window.Form.CurrentPatientID;
+                // a status set for the patient
+                PatientInfo kept = Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result;
+                kept.PatientStatusID = 2;
+                Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, kept)).Wait();
+
+                // opened again: an edit cancelled, then an edit saved
+                CloseScreens(window);
+                screen = OpenMenu(window, "mnuPatientProfile");
+                Click(screen, "btnEdit");
+                Click(screen, "btnClose");
+                Click(screen, "btnEdit");
+                Click(screen, "btnSave");
+                Assert.Equal("Patient Info Saved: The patient record for PS100 has been saved.", dialogs.Shown.Last());
+                Assert.Equal(2, Task.Run(() => PatientInfoServiceWrapper.GetPatient(server.Url, patient)).Result.PatientStatusID);
+            }
+        }
     }
 }
