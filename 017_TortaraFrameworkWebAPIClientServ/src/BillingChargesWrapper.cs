@@ -64,8 +64,8 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         {
             try
             {
-                // Issued as a GET even though it names a delete; it returns 0 regardless of the
-                // response.
+                // Issued as a GET even though it names a delete; it returns 0 once the server
+                // reports success.
                 string url = string.Format("api/BillingCharges/DeleteChargeForServiceInstance?ServiceInstanceId={0}&ServiceInstanceHdr={1}&UserId={2}",
                                             ServiceInstanceId, ServiceInstanceHdr, UserId);
 
@@ -74,6 +74,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 using (HttpResponseMessage httpresponse =
                             await httpclient.GetAsync(url))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -100,6 +101,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 using (HttpResponseMessage httpresponse =
                         await httpclient.PostAsync(url, new StringContent(JsonConvert.SerializeObject(BillableServiceDefs), System.Text.Encoding.UTF8, "application/json")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -199,7 +201,8 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         {
             try
             {
-                // The audit result is not read; the method returns 0 once the call completes.
+                // The audit result is not read; the method returns 0 once the server reports
+                // success.
                 string url = "api/BillingCharges/AuditCharges";
                 var httpclient = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
 
@@ -211,6 +214,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                                                    )
                       )
                 {
+                    httpResponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -286,6 +290,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                             url, new StringContent(JsonConvert.SerializeObject(charge),
                             System.Text.Encoding.UTF8, "application/json")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -308,6 +313,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                             url, new StringContent(JsonConvert.SerializeObject(charges),
                                 System.Text.Encoding.UTF8, "application/json")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -404,6 +410,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                                                        )
                        )
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -446,6 +453,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                                                        )
                        )
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -486,6 +494,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                                                        )
                        )
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -547,6 +556,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                                                 new StringContent(""))
                   )
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -593,6 +603,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 using (HttpResponseMessage httpresponse =
                             await httpclient.PostAsync(url, new StringContent("")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -616,6 +627,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 using (HttpResponseMessage httpresponse =
                         await httpclient.PostAsync(url, new StringContent("")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -652,6 +664,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                 // All the parameters are in the query, so the body is empty.
                 using (HttpResponseMessage httpresponse =  await httpclient.PostAsync(url,new StringContent("")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
@@ -678,6 +691,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
                         new StringContent(JsonConvert.SerializeObject(basicDosingChargeInfo),
                         System.Text.Encoding.UTF8, "application/json")))
                 {
+                    httpresponse.EnsureSuccessStatusCode();
                     return 0;
                 }
             }
