@@ -81,6 +81,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         var route = string.Format("api/{0}/SendDoseCollectionWithoutLabels/{1}/{2}/{3}/{4}/{5}", ServiceName, originProgramArea, userId, machineName, includeInHouseLabels, zingId);
         using (HttpResponseMessage response = (await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(pharmacySDC), Encoding.UTF8, "application/json"))))
         {
+          response.EnsureSuccessStatusCode();
           var list = JsonConvert.DeserializeObject<Opio.Shared.SingleDoseCollection>(response.Content.ReadAsStringAsync().Result);
 
           if (list != null)
