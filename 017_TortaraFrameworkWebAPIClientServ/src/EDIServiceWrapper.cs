@@ -76,14 +76,14 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         }
 
         /// <summary>
-        /// filePath is put in the query unescaped. Backslashes, spaces or '&amp;' in a path change
-        /// what the service receives.
+        /// filePath is escaped before it is put in the query, so the service receives the path as
+        /// given.
         /// </summary>
         public static async Task<EDI835TransmissionInfo> Process835Data(string server, string ediStr, string filePath, int userId, int receiverFormatNaturalId)
         {
             try
             {
-                var route = string.Format("api/EDI835/Process835Data?filePath={0}&userId={1}&receiverFormatId={2}", filePath, userId, receiverFormatNaturalId);
+                var route = string.Format("api/EDI835/Process835Data?filePath={0}&userId={1}&receiverFormatId={2}", Uri.EscapeDataString(filePath ?? string.Empty), userId, receiverFormatNaturalId);
 
                 using (var httpresponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(route, new StringContent(JsonConvert.SerializeObject(ediStr), Encoding.UTF8, "application/json")))
                     return JsonConvert.DeserializeObject<EDI835TransmissionInfo>(await httpresponse.Content.ReadAsStringAsync());
