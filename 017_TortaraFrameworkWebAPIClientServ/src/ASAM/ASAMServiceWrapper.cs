@@ -115,10 +115,9 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.ASAM {
 
 			try {
 
-				// Both names are concatenated into the query as given. A name containing & or #
-				// would split or cut off the query, so callers must pass values without such
-				// characters.
-				string serviceRoute = "api/ASAM/CheckForDocSubtype?wellKnownName=" + wellKnownName + "&currentDisplayName=" + currentDisplayName;
+				// Both names are escaped before they are placed in the query, so a name containing
+				// & or # reaches the service as given.
+				string serviceRoute = "api/ASAM/CheckForDocSubtype?wellKnownName=" + Uri.EscapeDataString(wellKnownName ?? "") + "&currentDisplayName=" + Uri.EscapeDataString(currentDisplayName ?? "");
 
 				var httpClientInstance = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
 
@@ -190,14 +189,13 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.ASAM {
 		}
 
 		/// <summary>
-		/// displayName and wellKnownName go into the query unescaped, so the same character limits
-		/// as CheckForDocSubtype apply.
+		/// displayName and wellKnownName are escaped into the query, as in CheckForDocSubtype.
 		/// </summary>
 		public static async Task<Guid> MapAssessment(int patientID, Guid assessmentId, string wellKnownName, string displayName) {
 
 			try {
 
-				string serviceRoute = string.Format("api/ASAM/MapAssessment?patientId={0}&assessmentId={1}&wellKnownName={2}&displayName={3}", patientID, assessmentId, wellKnownName, displayName);
+				string serviceRoute = string.Format("api/ASAM/MapAssessment?patientId={0}&assessmentId={1}&wellKnownName={2}&displayName={3}", patientID, assessmentId, Uri.EscapeDataString(wellKnownName ?? ""), Uri.EscapeDataString(displayName ?? ""));
 
 				var httpClientInstance = HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL);
 
