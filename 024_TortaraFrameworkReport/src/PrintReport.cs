@@ -189,7 +189,7 @@ namespace Tortara.Framework.Report
                             {
                                 // The order is forced to 0 when the sort value in arguments[4] is
                                 // empty, whatever arguments[5] holds.
-                                _defaultOrder = (arguments[4].ToString() == "") ? 0 : Convert.ToInt32(arguments[5]);
+                                _defaultOrder = (Convert.ToString(arguments[4]) == "") ? 0 : Convert.ToInt32(arguments[5]);
                             }
                             if (arguments[6] != null)
                             {
