@@ -1024,7 +1024,7 @@ namespace Tortara.Framework.Report
                 
                 // Entries named "dynamicparam…" are kept in order for positional matching; all
                 // other entries are passed by their own names.
-                foreach (WebAPI.Shared.ReportParameterInfo dp in _reportParms)
+                foreach (WebAPI.Shared.ReportParameterInfo dp in _reportParms ?? new List<WebAPI.Shared.ReportParameterInfo>())
                 {
                     if (!dp.ParameterName.ToLower().StartsWith("dynamicparam"))
                     {
@@ -1081,7 +1081,7 @@ namespace Tortara.Framework.Report
                 ReportViewer1.ServerReport.SetParameters(calcParms);
                 // The 17th entry (index 16) is kept as _RptOther3 and written to the audit record.
                 // With 16 or fewer entries an empty string is written.
-                if (_reportParms.Count >= 17)
+                if (_reportParms != null && _reportParms.Count >= 17)
                 {
                     _RptOther3 = _reportParms[16].ParameterValue.ToString();
                 }
