@@ -5,8 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Serialization;
 using Tortara.Framework.Compression;
 using Tortara.Framework.ExceptionManagement;
@@ -175,6 +178,30 @@ namespace Solsalio.Tests
 
             Assert.IsType<OverflowException>(ex.InnerException);
             Assert.Equal(new[] { "CreateReportParameter", "ReportParameters" }, ex.CallStack.Frames.Select(f => f.SourceMethod));
+        }
+
+        [Fact]
+        public void ADateDefaultSavedAsNullOpensOnTheNullChoiceAndTheDefaultsSaveAgain()
+        {
+            // Report Preferences' Default Parameters (ReportParameterPreferences), on a date whose default was saved as Null
+            lock (end.Rows)
+            {
+                end.Rows["common_parameter_retrieve_p"] = ParameterRows(
+                    new object[] { false, 150, 21, "Tortara.Framework.Controls.NJanusCalendar", 0, 0, "DateTime", "Census Date:", true, true, "", "", "", "", "", null, "" });
+                end.Rows["report_save_default_parameters_p"] = new DataTable("Table");
+            }
+            Type type = typeof(ReportParameters).Assembly.GetType("Tortara.Framework.Report.ReportParameterPreferences");
+            const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (var popup = new Tortara.Framework.Forms.PopupDialog())
+            {
+                var screen = (Tortara.Framework.Forms.SdiChildDoc)Activator.CreateInstance(type);
+                popup.Controls.Add(screen);
+                screen.Display(11, "Daily Census", FormatterServices.GetUninitializedObject(typeof(Tortara.Framework.Common.Forms.App)));
+
+                var date = (ComboBox)((Control[])type.GetField("controlArray", own).GetValue(screen))[0];
+                Assert.Equal("Null", date.SelectedItem);
+                type.GetMethod("saveData", own).Invoke(screen, null);
+            }
         }
     }
 }
