@@ -142,11 +142,11 @@ namespace Tortara.Framework.Common
 									continue;
 								}
 								// Insert positions account for the characters already added;
-								// "5551234567" becomes "555-123-4567" and then "(555)-123-4567".
+								// "5551234567" becomes "555-123-4567" and then "(555)123-4567".
 								importValue = importValue.Insert(3, "-");
 								importValue = importValue.Insert(7, "-");
 								importValue = importValue.Insert(0, "(");
-								importValue = importValue.Insert(4, ")");
+								importValue = importValue.Remove(4, 1).Insert(4, ")");
 								ctrl.Text = importValue;
 								continue;
 							case "zip":

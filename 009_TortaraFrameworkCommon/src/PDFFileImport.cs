@@ -142,11 +142,11 @@ namespace Tortara.Framework.Common
 										{
 											// For example, "5551234567" becomes "555-1234567",
 											// then "555-123-4567", then "(555-123-4567", and
-											// finally "(555)-123-4567".
+											// finally "(555)123-4567".
 											s = s.Insert(3, "-");
 											s = s.Insert(7, "-");
 											s = s.Insert(0, "(");
-											s = s.Insert(4, ")");
+											s = s.Remove(4, 1).Insert(4, ")");
 											textBox.Text = s;
 											break;
 										}
