@@ -42,7 +42,7 @@ namespace Solsalio.Tests
                 probe.Start();
                 string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
                 probe.Stop();
-                // The XML client is one per process and keeps the first base address it was given.
+                // The XML client is one per base address: its address, as it keeps it, is the one the calls go to.
                 MasterAuthTokenSingleton.Instance.BaseURL = url;
                 url = HttpClientHelper.GetHttpClientXml(url).BaseAddress.ToString();
                 MasterAuthTokenSingleton.Instance.BaseURL = url;

@@ -36,7 +36,7 @@ namespace Solsalio.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            // The XML client is one per process and keeps the first base address it was given.
+            // The XML client is one per base address: its address, as it keeps it, is the one the calls go to.
             Url = HttpClientHelper.GetHttpClientXml("http://127.0.0.1:" + port).BaseAddress.ToString().TrimEnd('/');
 
             string root = AppDomain.CurrentDomain.BaseDirectory;
