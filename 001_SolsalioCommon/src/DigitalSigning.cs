@@ -307,7 +307,7 @@ namespace Solsalio.Common
                                      sdiForm.Server, appObject,
                                      docInfo.documentStorageDocumentId,
                                      docInfo.documentStorageDbName.ToString(),
-                                     docInfo.originalDocumentId);
+                                     docInfo.documentStorageDocumentId);
             }
             catch (TortaraException ne)
             {
@@ -410,10 +410,9 @@ namespace Solsalio.Common
                     docx.Load(docInfo.TemplateDocumentFullPath);
 
                     String fdfDocumentPath = docInfo.FDFFullPathName;
-                    // FileMode.Append adds to any FDF file left at this path, so a file from an
-                    // earlier run must be removed first (CleanUpDocuments does this) or the import
-                    // reads both.
-                    FileStream fs = new FileStream(fdfDocumentPath, FileMode.Append, FileAccess.Write);
+                    // FileMode.Create replaces any FDF file left at this path, so a file from an
+                    // earlier run is not read along with the new data.
+                    FileStream fs = new FileStream(fdfDocumentPath, FileMode.Create, FileAccess.Write);
                     // The FDF bytes are stored encrypted, so they are decrypted before being
                     // written out for ImportData.
                     byte[] file = CryptoService.DecryptByteArray((byte[])dsFinalizedDocumentInfo.Tables[0].Rows[0]["document_data"]);
