@@ -291,7 +291,7 @@ namespace Solsalio.Client.Pump
 
 
 
-                    commandByte = Common.Common.CDecode(IVEK_COMMAND_VOLUME + piStrokes.ToString() + "\r");
+                    commandByte = Common.Common.CDecode(IVEK_COMMAND_VOLUME + piStrokes.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r");
                     moCOMControl.Write(commandByte, 0, commandByte.Length);
                     WriteDebug("Dispense Command:" + Common.Common.CEncode(commandByte), false);
 
@@ -819,7 +819,7 @@ namespace Solsalio.Client.Pump
                 ipos = responseString.IndexOf(IVEK_RESPONSE_PRIME_TIME);
 
 
-                if (ipos > 0)
+                if (ipos >= 0)
                     return System.Convert.ToInt32(responseString.Substring(ipos + IVEK_RESPONSE_PRIME_TIME.Length, 3));
                 else
                     return 0;
@@ -860,7 +860,7 @@ namespace Solsalio.Client.Pump
             {
                 string responseString = GetStatus();
 
-                if (responseString.IndexOf(IVEK_RESPONSE_PUMP_BUSY) > 0)
+                if (responseString.IndexOf(IVEK_RESPONSE_PUMP_BUSY) >= 0)
                     return false;
                 else
                     return true;
@@ -992,7 +992,7 @@ namespace Solsalio.Client.Pump
             string METHOD_NAME = "GetStatusId";
             try
             {
-                if (GetStatus().IndexOf("READY") > 0)
+                if (GetStatus().IndexOf("READY") >= 0)
                     return Solsalio.Common.MethEnumerators.PumpStatuses.READY;
                 else
                     return Solsalio.Common.MethEnumerators.PumpStatuses.ERROR;
