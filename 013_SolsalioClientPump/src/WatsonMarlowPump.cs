@@ -136,7 +136,7 @@ namespace Solsalio.Client.Pump
                     ClearInputBuffer();
                     // Sends the measured amount to the pump; the reply is read and dropped, and 0
                     // is always returned.
-                    byte[] temp = Common.Common.CDecode("M" + amountMeasured.ToString() + "\r");
+                    byte[] temp = Common.Common.CDecode("M" + amountMeasured.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r");
                     moCOMControl.Write(temp, 0, temp.Length);
 
                     GetInputBuffer();
@@ -600,9 +600,9 @@ namespace Solsalio.Client.Pump
         {
             get
             {
-                // Any reply without "PUMP BUSY" past index 0, including an empty reply, counts as
-                // ready.
-                if (GetStatus().IndexOf(WATSONMARLOW_RESPONSE_PUMP_BUSY) > 0)
+                // Any reply without "PUMP BUSY" anywhere in it, including an empty reply, counts
+                // as ready.
+                if (GetStatus().IndexOf(WATSONMARLOW_RESPONSE_PUMP_BUSY) >= 0)
                 {
                     return false;
                 }
@@ -750,9 +750,9 @@ namespace Solsalio.Client.Pump
             string METHOD_NAME = "GetStatusId";
             try
             {
-                // The reverse of PumpIsReady: here a reply must contain "PUMP READY" past index 0
-                // to count as ready, so an empty reply gives busy.
-                if (GetStatus().IndexOf("PUMP READY") > 0)
+                // The reverse of PumpIsReady: here a reply must contain "PUMP READY" to count as
+                // ready, so an empty reply gives busy.
+                if (GetStatus().IndexOf("PUMP READY") >= 0)
                 {
                     return MethEnumerators.PumpStatuses.enuStatusReady;
                 }
