@@ -155,7 +155,7 @@ namespace Solsalio.Client.Pump
                     //Clear Input Buffer...
                     ClearInputBuffer();
 
-                    byte[] CommandByteArray = Common.CDecode(SCILOG_COMMAND_VOLUME + pdDispenseVolume + '\r');
+                    byte[] CommandByteArray = Common.CDecode(SCILOG_COMMAND_VOLUME + pdDispenseVolume.ToString(System.Globalization.CultureInfo.InvariantCulture) + '\r');
                     moCOMControl.Write(CommandByteArray, 0, CommandByteArray.Length);
 
                     WriteDebug("Dispense Command:" + Common.CEncode(CommandByteArray),false);
@@ -513,7 +513,7 @@ namespace Solsalio.Client.Pump
                 // Look for the status response.
                 intIndex = strPumpResponse.IndexOf(SCILOG_RESPONSE_PRIME_TIME);
 
-                if (intIndex > 0)
+                if (intIndex >= 0)
                 {
                     return Convert.ToInt32(strPumpResponse.Substring(intIndex + SCILOG_RESPONSE_PRIME_TIME.Length, 3));
                 }
@@ -556,7 +556,7 @@ namespace Solsalio.Client.Pump
                 
                 if (intIndex >= 0)
                 {
-                    return Convert.ToDouble(strPumpResponse.Substring(intIndex + SCILOG_RESPONSE_VOLUME.Length, 3));
+                    return Convert.ToDouble(strPumpResponse.Substring(intIndex + SCILOG_RESPONSE_VOLUME.Length, 3), System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                 {
