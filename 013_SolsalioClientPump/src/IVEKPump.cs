@@ -555,8 +555,8 @@ namespace Solsalio.Client.Pump
                 resString = this.GetStatus();
                 idx = resString.IndexOf(IVEKPump.IVEK_RESPONSE_PRIME_TIME);
                 // The value is taken as the three characters right after the label; a shorter tail
-                // makes Substring throw, and a match at index 0 returns 0.
-                if (idx > 0)
+                // makes Substring throw.
+                if (idx >= 0)
                 {
                     // For example, a reply holding the label followed by "045" returns 45.
                     return Convert.ToInt32(resString.Substring(idx + IVEKPump.IVEK_RESPONSE_PRIME_TIME.Length, 3));
@@ -591,11 +591,11 @@ namespace Solsalio.Client.Pump
                 int idx = 0;
                 resString = this.GetStatus();
                 idx = resString.IndexOf(IVEKPump.IVEK_RESPONSE_VOLUME);
-                if (idx > 0)
+                if (idx >= 0)
                 {
                     // Same three-character rule as PrimeTime: "1.5" after the label gives 1.5,
                     // while a longer number is cut to its first three characters.
-                    return Convert.ToDouble(resString.Substring(idx + IVEKPump.IVEK_RESPONSE_VOLUME.Length, 3));
+                    return Convert.ToDouble(resString.Substring(idx + IVEKPump.IVEK_RESPONSE_VOLUME.Length, 3), System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                 {
