@@ -299,15 +299,14 @@ namespace Solsalio.Client.Pump
                 long lllTimeStart = 0;
                 long lllTimeout = 10000;
 
-                // This is a busy loop that gives up after 10 empty polls by setting mbCancelPump.
-                // The flag stays set, so later calls skip the wait and any loop that checks it
-                // also exits, until CancelPump is set back to false.
+                // This is a busy loop that gives up after 10 empty polls without changing
+                // mbCancelPump, so later calls and the loops that check it still wait.
                 while ((moCOMControl.BytesToRead == 0) & (mbCancelPump == false))
                 {
                     lllTimeStart = lllTimeStart + 1;
                     if (lllTimeStart == 10)
                     {
-                        mbCancelPump = true;
+                        break;
                     }
                 }
 
