@@ -591,15 +591,14 @@ namespace Solsalio.Client.Pump
 				string rslt = "";
 				long start = 0;
 				long delayTime = 10000;
-				// The wait loop gives up after 10 passes with no bytes by setting mbCancelPump.
-				// Nothing in this class clears it again, so once it is set, later calls skip this
-				// wait and only rely on the delay below.
+				// The wait loop gives up after 10 passes with no bytes without setting
+				// mbCancelPump, so later calls wait as well before the delay below.
 				while (this.moCOMControl.BytesToRead == 0 && !this.mbCancelPump)
 				{
 					start = start + 1;
 					if (start == 10)
 					{
-						this.mbCancelPump = true;
+						break;
 					}
 				}
 				// The delay gives the pump time to finish replying. The read loop then keeps
