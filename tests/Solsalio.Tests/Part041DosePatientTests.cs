@@ -383,5 +383,21 @@ namespace Solsalio.Tests
             box.Focus();
             box.SelectedIndex = Enumerable.Range(0, box.Items.Count).Single(i => box.GetItemText(box.Items[i]) == text);
         }
+
+        [Fact]
+        public void TheDoseSummaryTotalsADoseOfTheSecondColumnsStockInThatColumn()
+        {
+            // Dose Patient's summary tab: a dose split over liquid and film stock, then a dose all of film stock
+            var split = new Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose { DoseNumber = 1, DoseAmount = 40 };
+            split.splitInventoryCollection.Add(new Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory(1) { PrimaryDoseTypeId = Liquid, PrimaryDoseTypeDesc = "Liquid", PrimaryAmount = 30, SecondaryDoseTypeId = Film, SecondaryDoseTypeDesc = "Film", SecondaryAmount = 10 });
+            var film = new Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose { DoseNumber = 1, DoseAmount = 20 };
+            film.splitInventoryCollection.Add(new Tortara.Framework.WebAPI.Inventory.Shared.SplitInventory(1) { PrimaryDoseTypeId = Film, PrimaryDoseTypeDesc = "Film", PrimaryAmount = 20 });
+            var summary = new Solsalio.Controls.DosingSummaryCtrl();
+
+            summary.Display(window.Form, new Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection { split, film }, Methadone, Liquid, 1, window.Form.inventoryDispenseCollection);
+
+            // the film column holds both doses' film: 10 + 20 mg
+            Assert.Equal(new[] { "Liquid", "30 mgs", "Film", "30 mgs" }, new[] { "lblInventory1Display", "lblInventory1", "lblInventory2Display", "lblInventory2" }.Select(l => Find<Control>(summary, l).Text));
+        }
     }
 }
