@@ -278,6 +278,21 @@ namespace Tortara.Framework.Controls.Extensions
                 {
                     value = (T)Convert.ChangeType(Convert.ToBoolean(dataRow.Cells[columnName].Value), typeof(T));
                 }
+                else if (Nullable.GetUnderlyingType(typeof(T)) != null)
+                {
+                    // Nullable types are converted to their underlying type and boxed as T.
+                    Type underlyingType = Nullable.GetUnderlyingType(typeof(T));
+                    object cellValue = dataRow.Cells[columnName].Value;
+
+                    if (underlyingType.Equals(typeof(Guid)))
+                    {
+                        value = (T)(object)Guid.Parse(Convert.ToString(cellValue));
+                    }
+                    else
+                    {
+                        value = (T)Convert.ChangeType(cellValue, underlyingType);
+                    }
+                }
             }
             catch (ArgumentException e)
             {
