@@ -773,9 +773,8 @@ namespace Tortara.Framework.Forms
                                     }
                                     else if (parameters[iCount].DefaultValue == "Null")
                                     {
-                                        // "Null" and "Tomorrow" only rewrite the stored default
-                                        // string. The calendar's value is not set in these
-                                        // branches.
+                                        // "Null" only rewrites the stored default string. The
+                                        // calendar's value is not set in this branch.
                                         parameters[iCount].DefaultValue = System.DBNull.Value.ToString();
                                     }
                                     else if (parameters[iCount].DefaultValue == "Tomorrow")
@@ -783,6 +782,7 @@ namespace Tortara.Framework.Forms
                                         DateTime tomorrow = System.DateTime.Today;
                                         tomorrow = tomorrow.AddDays(1);
                                         parameters[iCount].DefaultValue = tomorrow.ToString();
+                                        ((Tortara.Framework.Controls.NJanusCalendar)controlArray[parameters[iCount].Location]).Value = tomorrow;
                                     }
                                     else if (parameters[iCount].DefaultValue == "Begin Current Month")
                                     {
