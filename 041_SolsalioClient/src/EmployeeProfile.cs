@@ -2419,15 +2419,15 @@ namespace Solsalio.Client
 			catch(TortaraException n)
 			{
 				n.CallStack.Push(CLASS_NAME,METHOD_NAME);
-				throw n;
+				Error.Show(n);
 			}
 			catch(SqlException s)
 			{
-				throw new TortaraException("",CLASS_NAME,METHOD_NAME,s);
+				Error.Show(new TortaraException("",CLASS_NAME,METHOD_NAME,s));
 			}
 			catch(Exception e1)
 			{
-				throw new TortaraException("",CLASS_NAME,METHOD_NAME,e1);
+				Error.Show(new TortaraException("",CLASS_NAME,METHOD_NAME,e1));
 			}
 		}
 
