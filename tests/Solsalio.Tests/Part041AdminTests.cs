@@ -541,5 +541,33 @@ namespace Solsalio.Tests
             });
             Assert.Equal(new[] { fixture.Server.Url, "testuser", "Solsalio" }, shown);
         }
+
+        [Fact]
+        public void PreferenceStoredWithoutAValueIsShownUntickedInItsCategory()
+        {
+            // a check box preference stored without a value (the screen reads a null one as empty)
+            var stored = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PreferenceServiceWrapper.GetPreferences(fixture.Server.Url)).Result
+                .Single(p => p.PreferenceName == "ShowAttendeesOnCalander");
+            stored.PreferenceValue = "";
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PreferenceServiceWrapper.SavePreference(fixture.Server.Url, stored)).Wait();
+
+            var shown = new List<string>();
+            fixture.OpenDialog("mnuPreferences", f => f is Tortara.Framework.Forms.PopupDialog, dialog =>
+            {
+                var preferences = All(dialog).OfType<Tortara.Framework.Forms.Preferences>().Single();
+                Fill(preferences, "cboPreferenceType=General");
+                Fill(preferences, "cboPreferenceCategory=Scheduling");
+                var labels = Get<Label[]>(preferences, "labelArray");
+                foreach (string row in new[] { ". Show attendees on the calendar", ". Clinic open on Saturday" })
+                {
+                    int index = Array.FindIndex(labels, l => l.Text.EndsWith(row));
+                    shown.Add(labels[index].Text + " " + ((CheckBox)Get<Control[]>(preferences, "controlArray")[index]).Checked);
+                }
+            });
+            // the category's rows are filled, the ones after it too, and none is refused with an error
+            Assert.DoesNotContain(fixture.Dialogs, d => d.Contains("Exception"));
+            Assert.EndsWith("Show attendees on the calendar False", shown[0]);
+            Assert.EndsWith("Clinic open on Saturday True", shown[1]);
+        }
     }
 }
