@@ -96,9 +96,7 @@ namespace Tortara.Framework.WebAPI.Inventory.Shared
         {
             try
             {
-                // The int argument binds to this[long id], so Index is looked up as an id value,
-                // not as a list position.
-                return this[Index];
+                return base[Index];
             }
             catch (Exception)
             {
