@@ -47,8 +47,6 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
         /// <summary>
         /// A shallow copy. singleDoseAmounts and splitInventoryCollection are the same list
         /// instances as the source, so editing them through the clone also changes the original.
-        /// PrimaryInvDispenseId and ExceptionTypeID are handled differently: only ExceptionTypeID
-        /// is copied, and PrimaryInvDispenseId stays 0.
         /// </summary>
         public Object Clone()
         {
@@ -71,6 +69,7 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared
                 InventoryUnitTypeId = this.InventoryUnitTypeId,
                 PatientID = this.PatientID,
                 PrimaryDoseTypeId = this.PrimaryDoseTypeId,
+                PrimaryInvDispenseId = this.PrimaryInvDispenseId,
                 ID = this.ID,
                 TransactionHdrId = this.TransactionHdrId,
                 CurrentPhase = this.CurrentPhase,
