@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -44,6 +45,31 @@ namespace Solsalio.Tests
         {
             Assert.True(Orders().Contains(0L));
             Assert.Throws<InvalidOperationException>(() => Orders(7, 7)[7L]);
+        }
+
+        [Fact]
+        public void CancellingAPrescriptionsEditKeepsItsDrugAndDoseTypesAndSecondaryAmount()
+        {
+            var rx = new PharmacyPrescription { DrugTypeID = 3, DoseTypeID = 7, Current_secondary_dose_amount = 20 };
+
+            rx.BeginEdit();
+            rx.DrugTypeID = 4;
+            rx.CancelEdit();
+
+            Assert.Equal("3-7", rx.DrugDoseGrouping);
+            Assert.Equal(20, rx.Current_secondary_dose_amount);
+        }
+
+        [Fact]
+        public void DoseChangesFillFromTheFirstDatedEntryWhenTheStartHasNone()
+        {
+            var rx = new PharmacyPrescription { Start_date = new DateTime(2026, 12, 1), End_date = new DateTime(2026, 12, 4) };
+            rx.PrescriptionDoseChangeDtl.Add(new OrderDoseChangeDtl { sProcessingDate = new DateTime(2026, 12, 2).ToShortDateString(), dblDose1Amount = 60 });
+
+            rx.EnlargeDoseChanges();
+
+            Assert.Equal(new[] { 2, 3, 4 }, rx.PrescriptionDoseChangeDtl.Select(d => Convert.ToDateTime(d.sProcessingDate).Day));
+            Assert.All(rx.PrescriptionDoseChangeDtl, d => Assert.Equal(60, d.dblDose1Amount));
         }
     }
 }
