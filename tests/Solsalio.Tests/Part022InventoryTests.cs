@@ -98,5 +98,18 @@ namespace Solsalio.Tests
             open.Add(new BulkBottleInfo { Id = 13, UnitTypeId = 1, DrugTypeId = 3, DoseTypeId = 7, SiteId = 2 });
             Assert.Throws<InvalidOperationException>(() => open.GetBulkBottleInfo(1, 3, 7, 2));   // two open bottles for one key
         }
+
+        [Fact]
+        public void ADoseNoFormsSplitExactlyKeepsTheLargerGreedySplit()
+        {
+            DoseTypeCollection forms = new DoseTypeCollection();
+            forms.Add(new DoseType(1, "Tablet", "T", 5, 2));
+            forms.Add(new DoseType(2, "Half", "H", 2, 0));
+
+            SplitInventory split = forms.CalculateSplitInventory(7.3, 1, 3, 1);
+
+            Assert.Equal(5, split.PrimaryAmount);
+            Assert.Equal(2, split.SecondaryAmount);   // 5 + 2 = 7, not 0 + 6
+        }
     }
 }
