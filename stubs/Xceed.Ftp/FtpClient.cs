@@ -109,12 +109,7 @@ namespace Xceed.Ftp
             }
         }
 
-        // Sends the local file to the current folder under its own name.
-        public void SendFile(string localFileName)
-        {
-            SendFile(localFileName, Path.GetFileName(localFileName));
-        }
-
+        // Sends the local file to the server under the remote name (from the current folder).
         public void SendFile(string localFileName, string remoteFileName)
         {
             EnsureLoggedIn();
