@@ -79,6 +79,8 @@ namespace Tortara.Framework.Scanning.DriversLicenseScanning
                 // Only the first side is deskewed and saved; image2 is filled and then dropped.
                 image1.DeskewImage();
                 image1.SaveImageToFile(tempImageFileName, ImageVal.JPEG_QF032);
+                image1.ReleaseImage();
+                image2.ReleaseImage();
                 
                 return Image.FromFile(tempImageFileName);
             }
