@@ -86,6 +86,8 @@ namespace Tortara.Framework.Scanning.DriversLicenseScanning
                 // ScanDocument is not used here.
                 image1.DeskewImage();
                 image1.SaveImageToFile(tempImageFileName, ImageVal.JPEG_QF032);
+                image1.ReleaseImage();
+                image2.ReleaseImage();
 
                 // Image.FromFile keeps the file open until the returned Image is disposed, so the
                 // caller must dispose it before the next scan can write.
