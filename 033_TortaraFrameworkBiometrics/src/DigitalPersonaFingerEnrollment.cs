@@ -489,7 +489,10 @@ namespace Tortara.Framework.Biometrics {
 							_ = Task.Run(() => { return DigitalPersonaBiometricsServiceWrapper.DeleteFinger(Server, success.EnrolledClientID, success.ClientTypeID, success.EnrolledFingerID); }).Result;
 							success = Task.Run(() => { return DigitalPersonaBiometricsServiceWrapper.Enroll(Server, serializedTemplace, serializedFeatureSet, ClientID, ClientTypeID, getSelectedFinger()); }).Result;
 							Invoke(new Function(delegate () {
-								MessageBox.Show("Finger Enrolled Successfully.");
+								if (success.ErrorCode == 1)
+									MessageBox.Show("Finger Enrolled Successfully.");
+								else
+									MessageBox.Show("The finger could not be enrolled.");
 								clearFingers();
 							}));
 						}
