@@ -561,7 +561,14 @@ namespace Tortara.Framework.Biometrics
                             {
                                 //bad picture or no match?
                                 SetSpecialMessageText("No matching patient found");
-                                nPictureBox1.Image = null;
+                                this.Invoke(new Function(delegate ()
+                                {
+                                    if (nPictureBox1.Image != null)
+                                    {
+                                        nPictureBox1.Image.Dispose();
+                                        nPictureBox1.Image = null;
+                                    }
+                                }));
                             }
                             else
                             {
@@ -575,10 +582,15 @@ namespace Tortara.Framework.Biometrics
                         }
                     }
                 }
+                catch (AggregateException)
+                {
+                    // Server call failures arrive wrapped by Task.Result and are passed on to be
+                    // shown.
+                    throw;
+                }
                 catch (Exception) // Can't Generate Template
                 {
-                    // Every failure in extraction or in the server call ends here, including
-                    // network errors. None of them propagate.
+                    // Other failures in extraction end here and do not propagate.
                     SetSpecialMessageText("The captured image is not high enough quality, please try again.");
                 }
             }
