@@ -120,7 +120,7 @@ namespace Tortara.Framework.WebAPI.Billing.Shared.BatchPayments
                         chargeIds.Remove(item.ChargeHdrId);
                         break;
                     case Types.ThirdPartyBalance:
-                        patientIds.Remove(item.PatientId);
+                        RemovePatientRow(item);
                         break;
                 }
                 base.Remove(item);
@@ -155,7 +155,7 @@ namespace Tortara.Framework.WebAPI.Billing.Shared.BatchPayments
                         chargeIds.Remove(row.ChargeHdrId);
                         break;
                     case Types.ThirdPartyBalance:
-                        patientIds.Remove(row.PatientId);
+                        RemovePatientRow(row);
                         break;
                 }
                 base.RemoveAt(index);
@@ -163,6 +163,22 @@ namespace Tortara.Framework.WebAPI.Billing.Shared.BatchPayments
             catch (Exception)
             {
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// Drops the patient entry for a row and points it at another row of that patient, if any.
+        /// </summary>
+        private void RemovePatientRow(BatchPaymentRow row)
+        {
+            patientIds.Remove(row.PatientId);
+            foreach (BatchPaymentRow other in this)
+            {
+                if (!Object.ReferenceEquals(other, row) && Object.Equals(other.PatientId, row.PatientId))
+                {
+                    patientIds.Add(other.PatientId, other);
+                    break;
+                }
             }
         }
 
@@ -189,7 +205,7 @@ namespace Tortara.Framework.WebAPI.Billing.Shared.BatchPayments
                         chargeIds.Remove(row.ChargeHdrId);
                         break;
                     case Types.ThirdPartyBalance:
-                        patientIds.Remove(row.PatientId);
+                        RemovePatientRow(row);
                         break;
                 }
                 base.RemoveItem(index);
