@@ -134,8 +134,8 @@ namespace Tortara.Framework.WebAPI.Billing.Shared.Extensions
                     results = definitions
                         .Where(
                             def =>
-                                (def.BillableServiceHdrId == (byte)service &&
-                                def.ParentServiceHdrId == (byte)parentService ||
+                                def.BillableServiceHdrId == (byte)service &&
+                                (def.ParentServiceHdrId == (byte)parentService ||
                                 def.ParentServiceHdrId == (byte)alternateParentService) &&
                                 def.RegenAllName.Equals("WS", StringComparison.InvariantCultureIgnoreCase));
                 }
@@ -144,8 +144,8 @@ namespace Tortara.Framework.WebAPI.Billing.Shared.Extensions
                     results = definitions
                         .Where(
                             def =>
-                                (def.BillableServiceHdrId == (byte)service &&
-                                def.ParentServiceHdrId == (byte)parentService ||
+                                def.BillableServiceHdrId == (byte)service &&
+                                (def.ParentServiceHdrId == (byte)parentService ||
                                 def.ParentServiceHdrId == (byte)alternateParentService) &&
                                 def.GenerateName.Equals("WS", StringComparison.InvariantCultureIgnoreCase));
                 }
