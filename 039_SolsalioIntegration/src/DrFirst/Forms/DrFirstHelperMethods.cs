@@ -52,9 +52,9 @@ namespace Solsalio.Integration.DrFirst.Forms
 
                         if (solsalioScriptID > 0)
                         {
-                            // This delete is started without being awaited, so its failures are
-                            // not seen here and it may finish after the loop moves on.
-                            Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("rx_delete_prescription_p", new object[] { solsalioScriptID, 3 }));
+                            // This delete is waited on, so its failures surface here and it
+                            // finishes before the loop moves on.
+                            Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("rx_delete_prescription_p", new object[] { solsalioScriptID, 3 })).Wait();
                         }
 
                         //Note: there is no point in doing anything else here since this Rx is deleted.
