@@ -77,7 +77,7 @@ namespace Solsalio.Integration.SystmOne
         private void GetData()
         {
             // An empty path leaves resultList null; until a file is loaded, typing in the search
-            // box will throw.
+            // box does nothing.
             if(txtFilePath.Text.Length > 0)
             {
                 var xDocument = XDocument.Load(txtFilePath.Text);
@@ -123,6 +123,10 @@ namespace Solsalio.Integration.SystmOne
         {
             try
             {
+                if (resultList == null)
+                {
+                    return;
+                }
                 if (txtSearch.Text.Length > 0)
                 {
                     // The match is a case-insensitive prefix on NM. Items with an empty NM match
