@@ -165,14 +165,14 @@ namespace Solsalio.Integration.SystmOne
             try
             {
                 // SingleOrDefault throws if an element name occurs more than once anywhere below
-                // the entry. Descendants searches every level, so a StartDate nested inside
-                // AdministrationInformation also counts here.
+                // the entry. Descendants searches every level; for StartDate and EndDate, elements
+                // nested inside AdministrationInformation are skipped.
                 var type = xml.Descendants().Where(e => e.Name == "MedicationType").SingleOrDefault();
                 var drug = xml.Descendants().Where(e => e.Name == "Drug").SingleOrDefault();
                 var dose = xml.Descendants().Where(e => e.Name == "Dose").SingleOrDefault();
                 var quantity = xml.Descendants().Where(e => e.Name == "Quantity").SingleOrDefault();
-                var startDate = xml.Descendants().Where(e => e.Name == "StartDate").SingleOrDefault();
-                var endDate = xml.Descendants().Where(e => e.Name == "EndDate").SingleOrDefault();
+                var startDate = xml.Descendants().Where(e => e.Name == "StartDate" && !e.Ancestors().TakeWhile(a => a != xml).Any(a => a.Name == "AdministrationInformation")).SingleOrDefault();
+                var endDate = xml.Descendants().Where(e => e.Name == "EndDate" && !e.Ancestors().TakeWhile(a => a != xml).Any(a => a.Name == "AdministrationInformation")).SingleOrDefault();
                 var doseUnits = xml.Descendants().Where(e => e.Name == "DoseUnits").SingleOrDefault();
                 var adminInfo = xml.Descendants().Where(e => e.Name == "AdministrationInformation").SingleOrDefault();
                 var ended = xml.Descendants().Where(e => e.Name == "IsEnded").SingleOrDefault();
@@ -227,10 +227,10 @@ namespace Solsalio.Integration.SystmOne
                         else
                         {
                             // The whole text, unit included, is stored as DoseAmt, so "5 ml" gives
-                            // DoseAmt "5 ml" and DoseUnits "ml". A dose with no space makes the
-                            // index [1] throw.
+                            // DoseAmt "5 ml" and DoseUnits "ml". A dose with no space leaves the
+                            // unit empty.
                             item.DoseAmt = dose != null ? dose.Value : "";
-                            item.DoseUnits = item.DoseAmt.Split(' ')[1];
+                            item.DoseUnits = item.DoseAmt.Contains(" ") ? item.DoseAmt.Split(' ')[1] : "";
                         }
                     }
                 }
@@ -256,7 +256,7 @@ namespace Solsalio.Integration.SystmOne
                         else
                         {
                             item.DoseAmt = dose != null ? dose.Value : "";
-                            // Unlike the regular branch, this branch tolerates a dose with no
+                            // As in the regular branch, this branch tolerates a dose with no
                             // space and leaves the unit empty.
                             if (item.DoseAmt.Length > 0 && item.DoseAmt.Contains(" "))
                             {
