@@ -77,7 +77,7 @@ namespace Solsalio.Integration.SystmOne
 							// The doctor name is the DoneBy text before the first "(", with
 							// trailing spaces trimmed. For example, "Smith J (GP)" becomes "Smith
 							// J".
-							string drName = DoneBy.Substring(0, DoneBy.IndexOf("(")).TrimEnd();
+							string drName = (DoneBy.IndexOf("(") >= 0 ? DoneBy.Substring(0, DoneBy.IndexOf("(")) : DoneBy).TrimEnd();
 							SolsalioID = GetSolsalioIDfromS1UserName(UserName, drName);
 						}
 						//get UID key identifier
@@ -266,7 +266,7 @@ namespace Solsalio.Integration.SystmOne
 
 					// MaritalStatus always gets an entry. When there is no Code element or no Code
 					// attribute, the entry holds an empty code and term.
-					XElement xEl1 = xElMaritalStatus.Descendants().Where(e => e.Name == "Code").SingleOrDefault();
+					XElement xEl1 = xElMaritalStatus?.Descendants().Where(e => e.Name == "Code").SingleOrDefault();
 					if (xEl1 != null)
 					{
 						XAttribute xAttCode = xEl1.Attributes().Where(a => a.Name == "Code").SingleOrDefault();
@@ -274,7 +274,7 @@ namespace Solsalio.Integration.SystmOne
 						if (xAttCode != null)
 						{
 							MaritalStatus = xAttCode.Value.ToString();
-							collParams.Add(new SystmOneCodeItem("MaritalStatus", MaritalStatus, xAttTerm.Value.ToString()));
+							collParams.Add(new SystmOneCodeItem("MaritalStatus", MaritalStatus, xAttTerm == null ? "" : xAttTerm.Value.ToString()));
 						}
 						else
 						{
@@ -289,7 +289,7 @@ namespace Solsalio.Integration.SystmOne
 					}
 					// Ethnicity follows the same rule as MaritalStatus: an entry is always added,
 					// with empty values when no code is present.
-					xEl1 = xElEthnicity.Descendants().Where(e => e.Name == "Code").SingleOrDefault();
+					xEl1 = xElEthnicity?.Descendants().Where(e => e.Name == "Code").SingleOrDefault();
 					if (xEl1 != null)
 					{
 						XAttribute xAttCode = xEl1.Attributes().Where(a => a.Name == "Code").SingleOrDefault();
@@ -297,7 +297,7 @@ namespace Solsalio.Integration.SystmOne
 						if (xAttCode != null)
 						{
 							Ethnicity = xAttCode.Value.ToString();
-							collParams.Add(new SystmOneCodeItem("Ethnicity", Ethnicity, xAttTerm.Value.ToString()));
+							collParams.Add(new SystmOneCodeItem("Ethnicity", Ethnicity, xAttTerm == null ? "" : xAttTerm.Value.ToString()));
 						}
 						else
 						{
