@@ -99,13 +99,13 @@ namespace Solsalio.Integration.SystmOne {
 					int mgPerMl = Solsalio.Common.Forms.AppSettings.MgPerMl;
 
 					// A bracketed dose such as "[1-30;2-20]" is turned into the amounts 30 and 20.
-					// Amounts of zero or less are dropped, so this branch needs at least two
-					// positive amounts to reach index 1.
+					// Amounts of zero or less are dropped, so a missing second amount is taken
+					// as 0.
 					if(systmOneMedicationItem.DoseAmt.StartsWith("["))
 					{
 						List<double> doseAmts = GetDoseAmountsFromSplitArray(SplitDoseString(systmOneMedicationItem.DoseAmt));
 						Decimal doseAmt1 = Convert.ToDecimal(doseAmts[0]);
-						Decimal doseAmt2 = Convert.ToDecimal(doseAmts[1]);
+						Decimal doseAmt2 = doseAmts.Count > 1 ? Convert.ToDecimal(doseAmts[1]) : 0;
 						if (doseAmt2 > 0)
 							resultRX.Split_dose = true;
 
@@ -114,10 +114,10 @@ namespace Solsalio.Integration.SystmOne {
 						resultRX.Start_date = systmOneMedicationItem.StartDate.Value.Date < DateTime.Now.Date ? DateTime.Now.Date : systmOneMedicationItem.StartDate.Value.Date;
 						resultRX.Entry_date = DateTime.Now;
 						resultRX.Last_modified = DateTime.Now;
-						// The dates are compared as short date strings. An end date equal to
-						// DateTime.MaxValue is read as "no end" and replaced by now, which gives a
-						// schedule of a single day.
-						resultRX.End_date = DateTime.MaxValue.ToShortDateString() == systmOneMedicationItem.EndDate.Value.ToShortDateString() ? DateTime.Now : systmOneMedicationItem.EndDate.Value;
+						// The dates are compared as short date strings. A missing end date, or one
+						// equal to DateTime.MaxValue, is read as "no end" and replaced by now, which
+						// gives a schedule of a single day.
+						resultRX.End_date = !systmOneMedicationItem.EndDate.HasValue || DateTime.MaxValue.ToShortDateString() == systmOneMedicationItem.EndDate.Value.ToShortDateString() ? DateTime.Now : systmOneMedicationItem.EndDate.Value;
 						resultRX.Dose_type_desc = dispensingRule.DoseTypeDesc;
 						resultRX.Drug_type_desc = dispensingRule.DrugTypeDesc;
 						resultRX.DrugTypeID = dispensingRule.DrugType;
@@ -137,7 +137,7 @@ namespace Solsalio.Integration.SystmOne {
 						resultRX.Start_date = systmOneMedicationItem.StartDate.Value.Date < DateTime.Now.Date ? DateTime.Now.Date : systmOneMedicationItem.StartDate.Value.Date;
 						resultRX.Entry_date = DateTime.Now;
 						resultRX.Last_modified = DateTime.Now;
-						resultRX.End_date = DateTime.MaxValue.ToShortDateString() == systmOneMedicationItem.EndDate.Value.ToShortDateString() ? DateTime.Now : systmOneMedicationItem.EndDate.Value;
+						resultRX.End_date = !systmOneMedicationItem.EndDate.HasValue || DateTime.MaxValue.ToShortDateString() == systmOneMedicationItem.EndDate.Value.ToShortDateString() ? DateTime.Now : systmOneMedicationItem.EndDate.Value;
 						resultRX.Dose_type_desc = dispensingRule.DoseTypeDesc;
 						resultRX.Drug_type_desc = dispensingRule.DrugTypeDesc;
 						resultRX.DrugTypeID = dispensingRule.DrugType;
@@ -670,8 +670,8 @@ namespace Solsalio.Integration.SystmOne {
 		}
 
 		/// <summary>
-		/// Groups future administrations by Day. The second OrderBy replaces the first, so the list
-		/// is sorted by time of day only, and groups appear in the order of their earliest time.
+		/// Groups future administrations by Day. The list is sorted by day and then by time of
+		/// day, so groups appear in day order.
 		/// Within each group, entries stay in time order. A Time value that TimeSpan.Parse cannot
 		/// read throws.
 		/// </summary>
@@ -681,7 +681,7 @@ namespace Solsalio.Integration.SystmOne {
 				return systmOneMedicationItem.AdministrationInformation.IndividualAdministrations
 					.Where(a => a.CalculatedDate >= DateTime.Now.Date)
 					.OrderBy(a => a.Day)
-					.OrderBy(d => TimeSpan.Parse(d.Time))
+					.ThenBy(d => TimeSpan.Parse(d.Time))
 					.GroupBy(item => item.Day)
 					.Select(group => group.ToList())
 					.ToList();
@@ -993,9 +993,12 @@ namespace Solsalio.Integration.SystmOne {
 					var map = GetMappingForMedicationItem(keyPair.Value,thirdPartyDrugMappings);
 					// An existing prescription is rebuilt only when SystmOne now ends it later. A
 					// null SystmOne end date converts to the minimum date, so no rebuild happens.
-					// A rebuild that fails validation adds null to the list.
-					if(keyPair.Key.End_date.Date < Convert.ToDateTime(keyPair.Value.EndDate).Date)
-					    addedList.Add(CheckAndBuildCurrentRX(map,keyPair.Value,DispensingRules.Where(d => d.ID == map.InventoryDispensingRuleID).Single(),false));
+					// A rebuild that fails validation is not added to the list.
+					if(keyPair.Key.End_date.Date < Convert.ToDateTime(keyPair.Value.EndDate).Date) {
+					    var rebuiltRx = CheckAndBuildCurrentRX(map,keyPair.Value,DispensingRules.Where(d => d.ID == map.InventoryDispensingRuleID).Single(),false);
+					    if(rebuiltRx != null)
+					        addedList.Add(rebuiltRx);
+					}
 				}
 				//NEW SCRIPTS
 				foreach (KeyValuePair<SystmOneMedicationItem,ThirdPartyDrugMapping> item in newRxMappingDictionary) {
@@ -1269,9 +1272,8 @@ namespace Solsalio.Integration.SystmOne {
 				List<PharmacyPrescription> removedModList = new List<PharmacyPrescription>();
 				foreach (var rx in _AllRxForPatient)
 				{
-					// The SystmOne identifier is compared with the lower-cased local number, so it
-					// matches only if the SystmOne identifier is lower case. A second match makes
-					// SingleOrDefault throw.
+					// The SystmOne identifier (RXIdentifier is lower case) is compared with the
+					// lower-cased local number. A second match makes SingleOrDefault throw.
 					if (validMeds.Where(m => m.RXIdentifier == rx.Pharmacy_prescription_number.ToLower() && rx.Valid && !rx.Suspended.HasValue && rx.Suspended_By_User_ID == 0).SingleOrDefault() == null) {
 						removedModList.Add(rx);
 					}
@@ -1325,7 +1327,7 @@ namespace Solsalio.Integration.SystmOne {
 		}
 		private ThirdPartyDrugMapping GetMappingForMedicationItem(SystmOneMedicationItem medicationItem,List<ThirdPartyDrugMapping> thirdPartyDrugMappings) {
 			try {
-				return thirdPartyDrugMappings.Where(m => m.ThirdPartyDrugCode == medicationItem.ProductID).SingleOrDefault();
+				return thirdPartyDrugMappings.Where(m => m.ThirdPartyDrugCode == medicationItem.ProductID && m.DrugCodeIsDeleted == false).SingleOrDefault();
 			} catch (Exception) {
 				throw;
 			}
