@@ -102,7 +102,7 @@ namespace Solsalio.Integration
                 // Page names are matched case-insensitively and Single throws if no page or more
                 // than one page matches. The ts ticks value changes on every call, so each built
                 // address is unique. Page parameters are appended after tz and ts.
-                return new Uri($"{TortaraCloudPageInfos.Where(m => m.Name.ToLower() == pageToLoadName.ToLower()).Single().CombinedURL}?embed=true&tz={ TimeZoneOffset }&ts={DateTime.Now.Ticks.ToString()}{ (pageSpecificUrlParameters != null && pageSpecificUrlParameters.Count > 0 ? BuildPageSpecificParamString(pageSpecificUrlParameters) : "")}");
+                return new Uri($"{TortaraCloudPageInfos.Where(m => m.Name.ToLower() == pageToLoadName.ToLower()).Single().CombinedURL}?embed=true&tz={ Uri.EscapeDataString(TimeZoneOffset) }&ts={DateTime.Now.Ticks.ToString()}{ (pageSpecificUrlParameters != null && pageSpecificUrlParameters.Count > 0 ? BuildPageSpecificParamString(pageSpecificUrlParameters) : "")}");
             }
             catch (Exception)
             {
@@ -115,11 +115,11 @@ namespace Solsalio.Integration
             try
             {
                 StringBuilder builder = new StringBuilder();
-                // Parameters are sorted by Order and each is appended as "&name=value" without URL
-                // encoding. For example, Order 2 b=y and Order 1 a=x produce "&a=x&b=y".
+                // Parameters are sorted by Order and each is appended as "&name=value" with the value
+                // URL encoded. For example, Order 2 b=y and Order 1 a=x produce "&a=x&b=y".
                 foreach (var i in pageSpecificUrlParameters.OrderBy(o => o.Order))
                 {
-                    builder.Append($"&{i.ParameterName}={i.ParameterValue}");
+                    builder.Append($"&{i.ParameterName}={Uri.EscapeDataString($"{i.ParameterValue}")}");
                 }
                 return builder.ToString();
             }
