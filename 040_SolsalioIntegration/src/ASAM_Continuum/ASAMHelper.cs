@@ -302,7 +302,7 @@ namespace Solsalio.Integration.ASAM_Continuum
                     // deserialized.
                     var asyncResult = await Task.Run(() => client.GetAsync(endpoint)).Result.Content.ReadAsStringAsync();
 
-                    dto = JsonConvert.DeserializeObject<PatientDto>(asyncResult);
+                    dto = JsonConvert.DeserializeObject<PatientDto>(asyncResult) ?? new PatientDto();
                     // Keeps the raw response text alongside the parsed fields.
                     dto.Json = asyncResult;
 
