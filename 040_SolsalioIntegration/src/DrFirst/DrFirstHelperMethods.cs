@@ -207,7 +207,7 @@ namespace Solsalio.Integration.DrFirst
                     var parms = Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("dr_first_lookup_solsalio_dr_from_rcopia_id_p",
                                                                              externalID, null, null)).Result;
 
-                    return new KeyValuePair<int, string>(Convert.ToInt32(parms["@solsalio_user_id"].Value), parms["@dr_name"].Value.ToString());
+                    return new KeyValuePair<int, string>(parms["@solsalio_user_id"].Value == DBNull.Value ? 0 : Convert.ToInt32(parms["@solsalio_user_id"].Value), parms["@dr_name"].Value.ToString());
                 }
                 catch (Exception ex)
                 {
