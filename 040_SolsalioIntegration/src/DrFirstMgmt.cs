@@ -932,7 +932,7 @@ namespace Solsalio.Integration
                 // This Prescription element is first appended to Request and then moved into
                 // PrescriptionList below.
                 XmlNode prescriptionNode = CreateAppendSimpleChildLeafNode(doc, request, "Prescription", "");
-                CreateAppendSimpleChildLeafNode(doc, request, "ExternalID", prescriptionID.ToString());
+                CreateAppendSimpleChildLeafNode(doc, prescriptionNode, "ExternalID", prescriptionID.ToString());
 
                 CreateAppendSimpleChildLeafNode(doc, request, "Status", "all");
 
