@@ -95,9 +95,8 @@ namespace Solsalio.Integration
                     // The refresh token stands in as the access token until the renewal below
                     // writes a new one.
                     this.AccessToken = this.RefreshToken;
-                    // Not awaited: the link below is built at once, so it carries the token held
-                    // at this moment, not the one the renewal fetches.
-                    GetValidTokenAsync(hostname, APIEndpointPath, clientID, clientSecret);
+                    // Waits for the renewal, so the link below carries the token it fetches.
+                    Task.Run(() => GetValidTokenAsync(hostname, APIEndpointPath, clientID, clientSecret)).GetAwaiter().GetResult();
                 }
 
                 if (clientID.Length > 0)
