@@ -1268,6 +1268,9 @@ namespace Solsalio.Integration.SystmOne
                     {
                         PharmacyPrescription newRx = CheckAndBuildCurrentRX(map, link.Value,
                             DispensingRules.Where(d => d.ID == map.InventoryDispensingRuleID).Single());
+                        if (newRx == null)
+                            //the medication failed validation
+                            return 0;
                         rxToSave.Add(newRx);
                     }
                 }
@@ -1629,8 +1632,8 @@ namespace Solsalio.Integration.SystmOne
 
                 foreach (PharmacyPrescription rx in _AllPatientRxs)
                 {
-                    // Compares the SystmOne identifier as given against the lower-cased Solsalio
-                    // number.
+                    // Compares the SystmOne identifier (RXIdentifier is lower case) against the
+                    // lower-cased Solsalio number.
                     if (
                         validMeds.Where(m => m.RXIdentifier == rx.Pharmacy_prescription_number.ToLower()).
                             SingleOrDefault() == null)
