@@ -1314,15 +1314,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
 
@@ -1351,15 +1351,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
 
@@ -1395,7 +1395,7 @@ namespace Solsalio.Client
             string sCurrentMethod = "btnGetData_Click";
             try
             {
-                if (_currentRow != null || (int)_currentRow.Cells["AssessmentDataPresent"].Value > 0)
+                if (_currentRow != null)
                 {
                     var completedAssessment = LoadCurrentAssessment();
                     var patientId = Task.Run(() => ASAMHelper.GetPatientIdFromGuid(completedAssessment.PatientKey)).Result;
@@ -1445,15 +1445,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
 
@@ -1526,7 +1526,7 @@ namespace Solsalio.Client
             string sCurrentMethod = "ViewAssessmentData";
             try
             {
-                if (_currentRow != null || (int)_currentRow.Cells["AssessmentDataPresent"].Value > 0)
+                if (_currentRow != null && (int)_currentRow.Cells["AssessmentDataPresent"].Value > 0)
                 {
                     var completedAssessment = LoadCurrentAssessment();
                     var patientId = Task.Run(() => ASAMHelper.GetPatientIdFromGuid(completedAssessment.PatientKey)).Result;
@@ -1555,15 +1555,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
         #endregion
@@ -1599,15 +1599,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
         #endregion
@@ -1618,7 +1618,7 @@ namespace Solsalio.Client
             string sCurrentMethod = "btnScoreSummary_Click";
             try
             {
-                if (_currentRow != null || (int)_currentRow.Cells["ScoreSummaryPresent"].Value > 0)
+                if (_currentRow != null)
                 {
                     var completedAssessment = LoadCurrentAssessment();
                     var patientId = Task.Run(() => ASAMHelper.GetPatientIdFromGuid(completedAssessment.PatientKey)).Result;
@@ -1663,15 +1663,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
 
@@ -1702,7 +1702,7 @@ namespace Solsalio.Client
             string sCurrentMethod = "btnViewScore_Click";
             try
             {
-                if (_currentRow != null || (int)_currentRow.Cells["ScoreSummaryPresent"].Value > 0)
+                if (_currentRow != null && (int)_currentRow.Cells["ScoreSummaryPresent"].Value > 0)
                 {
                     var completedAssessment = LoadCurrentAssessment();
                     var patientId = Task.Run(() => ASAMHelper.GetPatientIdFromGuid(completedAssessment.PatientKey)).Result;
@@ -1730,15 +1730,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
         #endregion
@@ -1749,7 +1749,7 @@ namespace Solsalio.Client
             string sCurrentMethod = "btnGetScoreDetail_Click";
             try
             {
-                if (_currentRow != null || (int)_currentRow.Cells["ScoreDetailPresent"].Value > 0)
+                if (_currentRow != null)
                 {
                     var completedAssessment = LoadCurrentAssessment();
                     var patientId = Task.Run(() => ASAMHelper.GetPatientIdFromGuid(completedAssessment.PatientKey)).Result;
@@ -1793,15 +1793,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
 
@@ -1832,7 +1832,7 @@ namespace Solsalio.Client
             string sCurrentMethod = "btnViewScore_Click";
             try
             {
-                if (_currentRow != null || (int)_currentRow.Cells["ScoreDetailPresent"].Value > 0)
+                if (_currentRow != null && (int)_currentRow.Cells["ScoreDetailPresent"].Value > 0)
                 {
                     var completedAssessment = LoadCurrentAssessment();
                     var patientId = Task.Run(() => ASAMHelper.GetPatientIdFromGuid(completedAssessment.PatientKey)).Result;
@@ -1852,15 +1852,15 @@ namespace Solsalio.Client
             catch (TortaraException NetaExc)
             {
                 NetaExc.CallStack.Push(CLASS_NAME, sCurrentMethod);
-                throw NetaExc;
+                Error.Show(NetaExc);
             }
             catch (Microsoft.Data.SqlClient.SqlException SqlExc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, SqlExc));
             }
             catch (System.Exception Exc)
             {
-                throw new TortaraException("", CLASS_NAME, sCurrentMethod, Exc);
+                Error.Show(new TortaraException("", CLASS_NAME, sCurrentMethod, Exc));
             }
         }
         #endregion
