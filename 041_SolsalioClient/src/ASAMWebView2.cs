@@ -57,7 +57,7 @@ namespace Solsalio.Client
                 // Both tokens travel as extra request headers, one per line separated by CRLF, so
                 // the page is signed in without putting the tokens in the query string. The header
                 // text must end in CRLF.
-                string additionalHeaders = "AuthToken:" + ((RemotePrincipal)Thread.CurrentPrincipal).AuthenticationToken + "\r\n Authorization:Bearer " + MasterAuthTokenSingleton.Instance.AuthToken + "\r\n";
+                string additionalHeaders = "AuthToken:" + ((RemotePrincipal)Thread.CurrentPrincipal).AuthenticationToken + "\r\nAuthorization:Bearer " + MasterAuthTokenSingleton.Instance.AuthToken + "\r\n";
 
                 // CoreWebView2 is null until this await completes, so the request cannot be built
                 // before it.
