@@ -722,9 +722,22 @@ namespace Solsalio.Client
 
         private void btnViewHotFixes_Click(object sender, EventArgs e)
         {
-            // The version comes from the executing assembly, the same value shown under App
-            // Version.
-            ViewHotFixes(System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
+            string METHOD_NAME = "btnViewHotFixes_Click";
+            try
+            {
+                // The version comes from the executing assembly, the same value shown under App
+                // Version.
+                ViewHotFixes(System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
+            }
+            catch (TortaraException ex)
+            {
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Error.Show(ex);
+            }
+            catch (Exception ex)
+            {
+                Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
+            }
         }
 
 
