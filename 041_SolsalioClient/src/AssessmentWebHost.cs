@@ -577,7 +577,7 @@ namespace Solsalio.Client
                 if (navigateToUrl != null && navigateToUrl.ToString().Contains("assessmentlist") && NeedsPatientRefresh
                     && !navigateToUrl.ToString().Contains("entitytype=2") && !assessmentInProgress)
                 {
-                    var url = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd(new char[] { '/' }) + "/assessmentlist?entityid=" + MainSDIForm.CurrentPatientID.ToString() + "&entitytype=" + "1&userID=" + ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID.ToString() + "&token=" + MasterAuthTokenSingleton.Instance.AuthToken;
+                    var url = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd(new char[] { '/' }) + "/assessmentlist?entityid=" + MainSDIForm.CurrentPatientID.ToString() + "&entitytype=" + "1&userID=" + ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID.ToString() + "&token=" + MasterAuthTokenSingleton.Instance.GetUrlEncodedAuthToken();
                     webView21.Source = new Uri(url);
                     webView21.Refresh();
                     // The flag is cleared only after a reload, so a skipped refresh stays pending.
