@@ -475,8 +475,8 @@ namespace Solsalio.Client
                 {
                     lstGoals.SetItemCheckState(i, System.Windows.Forms.CheckState.Checked);
                 }
-                // Save starts disabled in the designer, and this is the only place the shown code
-                // enables it.
+                // Save starts disabled in the designer. It is enabled here and when the user picks
+                // a goal in the list.
                 btnSave.Enabled = true;
             }
             catch (TortaraException exc)
@@ -622,6 +622,7 @@ namespace Solsalio.Client
 
 		private void lstGoals_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			btnSave.Enabled = true;
              
 		}
 	}
