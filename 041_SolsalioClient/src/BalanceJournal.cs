@@ -148,7 +148,7 @@ namespace Solsalio.Client
 				columnInfo[(int)gridColumns.colServiceFrom].columnVisible = true;
 				columnInfo[(int)gridColumns.colServiceFrom].parameterType = System.Data.SqlDbType.Date;
 
-				columnInfo[(int)gridColumns.colServiceTo].columnDBName = "min_service_date";
+				columnInfo[(int)gridColumns.colServiceTo].columnDBName = "max_service_date";
 				columnInfo[(int)gridColumns.colServiceTo].columnDisplayIndex = 6;
 				columnInfo[(int)gridColumns.colServiceTo].columnDisplayWidth = 90;
 				columnInfo[(int)gridColumns.colServiceTo].columnDisplayWidthPercent = 0;
