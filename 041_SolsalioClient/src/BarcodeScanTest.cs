@@ -100,6 +100,7 @@ namespace Solsalio.Client
 				else if (aChar == 3)
 				{
 					e.Handled = true;
+					mbScannerOperation = false;
 					int length = lblScannerValue.Text.Length;
 					// Parsing drops leading zeros from the scanned value. For example, "00042"
 					// becomes "42" and can match a typed "42". Empty, non-numeric or out-of-range
@@ -113,8 +114,6 @@ namespace Solsalio.Client
 						MessageBox.Show("Barcode Printed and Scanned Values Match. \nLabelWriter has been configured correctly.");
 					else
 						MessageBox.Show("Barcode Printed and Scanned Value DO NOT Match.  \nLabelWriter has NOT BEEN Configured Correctly.  \nPlease Check the value typed and Feed the labels properly and try Printing again.");
-
-					mbScannerOperation = false;
 				}// ending character.
 				else if (mbScannerOperation == true)
 				{
