@@ -1924,7 +1924,10 @@ namespace Solsalio.Client
                             currentRow.IsUserSelectable = false;
 
                             // For a rule-based link, the existing ConditionalRuleId is sent with
-                            // the rule. The min, max, dose and drug values are always sent as 0.
+                            // the rule, or 0 for a new link so the rule is saved as a new record.
+                            // The min, max, dose and drug values are always sent as 0.
+                            if (currentMode == mode.New)
+                                currentRow.ConditionalRuleId = 0;
                             serviceRule.ID = currentRow.ConditionalRuleId;
                             serviceRule.BillableServiceRuleTypeId = Convert.ToInt32(cboRuleTypes.SelectedValue);
                             serviceRule.InventoryDispenseId = Convert.ToInt32(cboRules.SelectedValue);
