@@ -235,7 +235,7 @@ namespace Solsalio.Client
 
                 // A group header row has no payment behind it, so all payment actions are disabled
                 // while one is current.
-                if (grdMain.CurrentRow.GetType() == typeof(GroupManagerRow))
+                if (grdMain.CurrentRow != null && grdMain.CurrentRow.GetType() == typeof(GroupManagerRow))
                 {
                     btnApplyPayment.Enabled = false;
                     btnCancelPayment.Enabled = false;
