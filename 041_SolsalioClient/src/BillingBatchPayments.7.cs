@@ -629,6 +629,7 @@ namespace Solsalio.Client
                 batchPaymentRow.Discounts = payment835ServiceLine.Discount;
                 batchPaymentRow.Transfers = payment835ServiceLine.Transfer;
 
+                int firstLinePaymentIndex = appliedPayments.Count;
                 appliedPayments.Add(appliedPayment);
 
                 //There exists the possibility that there are 835 detail discounts and transfers
@@ -655,10 +656,9 @@ namespace Solsalio.Client
                     }
                 }
 
-                // This scans all of appliedPayments, not just the entries added for this line. A
-                // claim-level adjustment added while loading an earlier line is matched again
-                // here, so its events can be attached to later rows as well.
-                List<BatchPayment> cloa = appliedPayments.Where(s => s.IsClaimLevelAdjustment).ToList();
+                // This scans only the entries of appliedPayments added for this line, so a
+                // claim-level adjustment from an earlier line is not attached to later rows.
+                List<BatchPayment> cloa = appliedPayments.Skip(firstLinePaymentIndex).Where(s => s.IsClaimLevelAdjustment).ToList();
                 foreach (BatchPayment payment in cloa)
                 {
                     // Each nonzero amount gets its own event, and a payment with a zero amount
