@@ -151,10 +151,10 @@ namespace Solsalio.Client
 
 
                             ChargeParamsDTO newValues = new ChargeParamsDTO();
-                            newValues.PayerId = (int)cboPayer.SelectedValue;
+                            newValues.PayerId = payerId_;
                             newValues.FromDate = (DateTime)dteFromDate.BindableValue;
                             newValues.ToDate = (DateTime)dteToDate.BindableValue;
-                            newValues.BillableServiceIds = clbServices.SelectedIndicesList;
+                            newValues.BillableServiceIds = serviceIds;
                             newValues.UserId = MainSDIForm.appObject.UserID;
                             newValues.PatientId = txtPatientID.Text;
 
