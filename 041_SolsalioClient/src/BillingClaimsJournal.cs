@@ -2029,8 +2029,11 @@ namespace Solsalio.Client
             try
             {
                 ClearCriteria();
-                Claims.Clear();
-                BindGrid();
+                if (Claims != null)
+                {
+                    Claims.Clear();
+                    BindGrid();
+                }
                 if (OwnedForm != null)
                 {
                     ClearOwnedForm();
