@@ -254,7 +254,7 @@ namespace Solsalio.Client
                     if (this._selectedClaim.Submitted)
                     {
                         // Reset Selected follows the Submitted flag of the focused claim.
-                        this.btnResetSelected.Enabled = true;
+                        this.btnResetSelected.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)7, 43);
                     }
                     else
                     {
