@@ -2411,16 +2411,24 @@ namespace Solsalio.Client
 				{
 					// Each copied pair has its Id and ModifierRulesId reset and gets OpCode 1, so
 					// it is sent as a new pair tied to the new rule, not to the rule it was copied
-					// from. This changes the objects in the bound list in place.
+					// from. Copies are bound to the grid so the listed rule's own pairs stay as they are.
 					if (grdPhaseValue.DataSource != null)
 					{
 						List<PhaseValuePair> curPhaseValueLst = (List<PhaseValuePair>)grdPhaseValue.DataSource;
+						List<PhaseValuePair> clonedPhaseValueLst = new List<PhaseValuePair>();
 						foreach (var curPhaseValue in curPhaseValueLst)
 						{
-							curPhaseValue.Id = 0;
-							curPhaseValue.ModifierRulesId = 0;
-							curPhaseValue.OpCode = 1;
+							PhaseValuePair clonedPair = new PhaseValuePair();
+							clonedPair.Id = 0;
+							clonedPair.ModifierRulesId = 0;
+							clonedPair.PhaseId = curPhaseValue.PhaseId;
+							clonedPair.PhaseDescription = curPhaseValue.PhaseDescription;
+							clonedPair.Value = curPhaseValue.Value;
+							clonedPair.OpCode = 1;
+							clonedPhaseValueLst.Add(clonedPair);
 						}
+						InitPhaseValueGrid();
+						BindPhaseValueGrid(clonedPhaseValueLst);
 					}
 					SetMode(mode.Clone);
 					this.cboPayer.Focus();
@@ -2741,10 +2749,11 @@ namespace Solsalio.Client
                             rule => (rule.PayerId == Convert.ToInt32(cboPayer.SelectedValue)
                             && rule.ServiceTypeId == Convert.ToInt32(cboServiceType.SelectedValue)
                             && rule.Position == nudPosition.Value
+                            && (this.currentMode != mode.Edit || rule.RuleId != Convert.ToInt32(((CellRow)grdMain.CurrentRow).Cells["RuleId"].Value))
                             ))
                         .Count();
 
-                    if (this.currentMode == mode.Clone || this.currentMode == mode.New)
+                    if (this.currentMode == mode.Clone || this.currentMode == mode.New || this.currentMode == mode.Edit)
                     {
                         if (existingRuleCount > 0)
                         {
