@@ -515,7 +515,10 @@ namespace Solsalio.Client
                     // nothing, the grid stays bound to that now-empty list and shows no rows
                     // instead of the previous results.
                     if (GridRows != null)
+                    {
                         GridRows.Clear();
+                        BindGrid();
+                    }
 
                     if (matchServiceLines.Payment835ServiceLines.Count > 0)
                     {
@@ -523,10 +526,11 @@ namespace Solsalio.Client
                         BindGrid();
                     }
 
-                    // The Cancel/Close caption and the Match button mirror whether a search with
-                    // status 1 has run. btnClear_Click resets both to the state InitForm leaves.
+                    // The Cancel/Close caption mirrors whether a search with status 1 has run, and
+                    // the Match button whether it left rows to match. btnClear_Click resets both
+                    // to the state InitForm leaves.
                     btnCancel.Text = "Cancel";
-                    btnMatch.Enabled = true;
+                    btnMatch.Enabled = GridRows != null && GridRows.Count > 0;
                 }
                 else
                 {
