@@ -1084,6 +1084,7 @@ namespace Solsalio.Client
                         cm.Position = tempPosition;
                     }
                     SetButtonState();
+                    SetSecurity();
                     saveOK = true;
                 }
                 else
@@ -1363,9 +1364,9 @@ namespace Solsalio.Client
                     {
                         currentMode = modes.noneMode;
                         index = cm.Position;
-                        // currentRowView can be null before the first position change. In that
-                        // case the current row of the CurrencyManager is used.
-                        if ((currentRowView == null) && (cm != null) && (cm.Position >= 0))
+                        // currentRowView can be null or point at a table that was since reloaded,
+                        // so the current row of the CurrencyManager is used.
+                        if ((cm != null) && (cm.Position >= 0))
                         {
                             currentRowView = (DataRowView)cm.Current;
                         }
@@ -1544,6 +1545,7 @@ namespace Solsalio.Client
                         currentMode = modes.noneMode;
                         RetrieveData();                      
                         SetButtonState();
+                        SetSecurity();
                     }
                 }
             }
@@ -1855,7 +1857,10 @@ namespace Solsalio.Client
 		    string strProcName = "btnEdit_Click";		
 		    try
 		    {					
-			    EditRow();
+			    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, this.SecurityObjectID))
+			    {
+				    EditRow();
+			    }
 		    }
 		    catch (TortaraException ex) 
 		    {
