@@ -113,6 +113,7 @@ namespace Solsalio.Client
     private NLabel lblTotalAdjustments;
     private CodeTable ctCodeTables;
     private string _icdVersion = string.Empty;
+    private bool _undoPaymentApplied;
 
     public enum FormMode
     {
@@ -1887,8 +1888,11 @@ namespace Solsalio.Client
           // Outstanding and Remaining by 25.
           amount = Convert.ToDecimal(((DataRow)grdMain.CurrentRow).Cells["PaymentAdjustmentTransferAmount"].Value);
 
-          _serviceLine.Outstanding = _serviceLine.Outstanding + amount;
-          _serviceLine.Remaining = _serviceLine.Remaining + amount;
+          if (_undoPaymentApplied)
+          {
+            _serviceLine.Outstanding = _serviceLine.Outstanding + amount;
+            _serviceLine.Remaining = _serviceLine.Remaining + amount;
+          }
 
           // The calling screen is given the updated row so that it can refresh its own copy of it.
           if (ParentControlType == "BillingBatchPayments")
@@ -2013,8 +2017,10 @@ namespace Solsalio.Client
 
         // A result of 1 means the transaction was already voided, so nothing is undone. The caller
         // still goes on to reload and refresh.
+        _undoPaymentApplied = true;
         if (Task.Run(() => PaymentServiceWrapper.UndoPayment(MainSDIForm.Server, serviceLinePaymentUndo)).Result == 1)
         {
+          _undoPaymentApplied = false;
           System.Windows.Forms.MessageBox.Show("The selected Transaction has been voided in a previous operation. No Undo will occur.");
         }
         
