@@ -505,6 +505,7 @@ namespace Solsalio.Client
                 // The selection moves to the row above the deleted one. For example, deleting
                 // index 3 selects index 2, while deleting index 0 selects the new first row if any
                 // remain.
+                index = Math.Min(index, grdDetails.DataRows.Count);
                 if (index > 0)
                 {
                     grdDetails.SelectedRows.Add(grdDetails.DataRows[index - 1]);
