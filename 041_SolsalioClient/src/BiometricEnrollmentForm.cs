@@ -15,8 +15,8 @@ using Tortara.Framework.WebAPI.Shared;
 
 namespace Solsalio.Client {
 	/// <summary>
-	/// This is a modal dialog. Enroll returns DialogResult.OK and Cancel returns
-	/// DialogResult.Cancel, whatever the save outcome.
+	/// This is a modal dialog. Enroll returns DialogResult.OK once the entry passes validation,
+	/// whatever the save outcome, and Cancel returns DialogResult.Cancel.
 	/// </summary>
 	public class BiometricEnrollmentForm : Form {
 
@@ -258,6 +258,8 @@ namespace Solsalio.Client {
                     } else {
 						MessageBox.Show("There was an error saving the biometric information.");
 					}
+				} else {
+					this.DialogResult = DialogResult.None;
 				}
 
 			} catch (TortaraException nEx) {
