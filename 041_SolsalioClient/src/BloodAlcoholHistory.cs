@@ -838,9 +838,12 @@ public class BloodAlcoholHistory : MethCenteredSDIChildDoc
 
 			ToggleDeleteButton();
 
-			// This runs after FillControlsFromCurrentRow, so the date box shows today rather than
-			// the selected row's test date.
-			dteTestDate.Value = DateTime.Now;
+			// With no selected row, the date box shows today. Otherwise it keeps the selected
+			// row's test date.
+			if (grdDetails.SelectedRows.Count == 0)
+			{
+				dteTestDate.Value = DateTime.Now;
+			}
 
 		}
 		catch (Tortara.Framework.ExceptionManagement.TortaraException tortaraException)
@@ -1625,14 +1628,15 @@ public class BloodAlcoholHistory : MethCenteredSDIChildDoc
 			// save of a row shown under Include Deleted therefore saves it with Deleted = false.
 			current.Deleted = false;
 
-			// The EnteredBy fields are written only when adding, so an edit keeps the original
-			// author. ModifiedBy is written on every save.
+			// The EnteredBy fields and EntryDate are written only when adding, so an edit keeps
+			// the original author and entry date. ModifiedBy is written on every save.
 			if (this._currentMode == Tortara.Framework.Remote.Shared.Enumerators.FormModes.Add)
 			{
 				// Audit fields
 
 				current.EnteredBy = MainSDIForm.appObject.UserID;
 				current.EnteredByDisplay = MainSDIForm.appObject.UserDisplayID;
+				current.EntryDate = DateTime.Now;
 			}
 			else if (delete)
 			{
@@ -1641,8 +1645,8 @@ public class BloodAlcoholHistory : MethCenteredSDIChildDoc
 
 			current.ModifiedBy = MainSDIForm.appObject.UserID;
 
-			// EntryDate is overwritten with the current time on every save, deletes included.
-			current.EntryDate = DateTime.Now;
+			// ModifiedDate is set on every save, deletes included.
+			current.ModifiedDate = DateTime.Now;
 			current.PatientID = PatientID;
 			// Convert.ToDecimal throws FormatException on empty text. On a normal save,
 			// ValidateDetails rejects an empty required field before this point. The box allows 0
