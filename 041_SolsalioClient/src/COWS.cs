@@ -122,7 +122,7 @@ namespace Solsalio.Client
             const string RoutineName = "InitForm";
             try
             {
-                IsPatientAware = true;
+                IsPatientAware = !LoadedForBatchSigning;
                 int hdrID = 0;
                 // This permission is read before InitCellImageViewer and InitGrid, which both
                 // depend on it.
@@ -524,7 +524,8 @@ namespace Solsalio.Client
                 foreach (Xceed.Grid.DataCell dc in grdDetails.DataRowTemplate.Cells)
                 {
                     // Clicking the Signed cell opens signature management only for users with COWS
-                    // edit-signing permission. Double-clicking any cell always starts an edit.
+                    // edit-signing permission. Double-clicking any cell starts an edit when the
+                    // Edit button is enabled.
                     if (dc.FieldName == "Signed" && _hasEditSigningPermission)
                     {
                         // Set dataCell click events for the new/updated dataCell
@@ -915,7 +916,8 @@ namespace Solsalio.Client
 
             try
             {
-                EditRow();
+                if (btnEdit.Enabled)
+                    EditRow();
             }
             catch (TortaraException ex)
             {
@@ -986,16 +988,16 @@ namespace Solsalio.Client
             catch (TortaraException ex)
             {
                 ex.CallStack.Push(CLASS_NAME, RoutineName);
-                throw ex;
+                Error.Show(ex);
             }
 
             catch (SqlException ex)
             {
-                throw new TortaraException("", CLASS_NAME, RoutineName, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, RoutineName, ex));
             }
             catch (Exception ex)
             {
-                throw new TortaraException("", CLASS_NAME, RoutineName, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, RoutineName, ex));
             }
         }
         #endregion
@@ -1797,7 +1799,7 @@ namespace Solsalio.Client
             // 
             // dteCOWSDate
             // 
-            this.dteCOWSDate.AssociatedLabel = null;
+            this.dteCOWSDate.AssociatedLabel = this.lblDate;
             this.dteCOWSDate.BindableValue = new System.DateTime(2022, 3, 7, 0, 0, 0, 0);
             this.dteCOWSDate.DropDownCalendar.Location = new System.Drawing.Point(0, 0);
             this.dteCOWSDate.DropDownCalendar.Name = "";
@@ -1809,7 +1811,7 @@ namespace Solsalio.Client
             this.dteCOWSDate.MinDate = new System.DateTime(1800, 1, 1, 0, 0, 0, 0);
             this.dteCOWSDate.Name = "dteCOWSDate";
             this.dteCOWSDate.Nullable = true;
-            this.dteCOWSDate.Required = false;
+            this.dteCOWSDate.Required = true;
             this.dteCOWSDate.Size = new System.Drawing.Size(84, 20);
             this.dteCOWSDate.TabIndex = 4;
             this.dteCOWSDate.Value = new System.DateTime(2022, 3, 7, 0, 0, 0, 0);
