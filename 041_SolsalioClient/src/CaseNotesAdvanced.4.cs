@@ -405,9 +405,9 @@ namespace Solsalio.Client
 				if(blnValid)
 				{
                     AdvancedCaseNote cnh = (AdvancedCaseNote)this.bs.Current;
-					// This runs last, after every local check has passed. decimal.Parse throws on
-					// blank units, and the outer handler wraps that as a TortaraException.
-					blnValid = MainSDIForm.AllowChange(cnh.NoteHeaderID, 0, 0, 0, 0, 0, this.dteNoteDate.Value, decimal.Parse(this.ntxtBillableUnits.Text), false, false);
+					// This runs last, after every local check has passed. Blank units are sent
+					// as zero.
+					blnValid = MainSDIForm.AllowChange(cnh.NoteHeaderID, 0, 0, 0, 0, 0, this.dteNoteDate.Value, string.IsNullOrWhiteSpace(this.ntxtBillableUnits.Text) ? 0m : decimal.Parse(this.ntxtBillableUnits.Text), false, false);
 				}
 				return blnValid;
 			}
