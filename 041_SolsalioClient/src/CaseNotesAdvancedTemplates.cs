@@ -999,6 +999,8 @@ namespace Solsalio.Client {
                                 // CancelAddorEdit removes the right number of trailing entries.
                                 decrementCounters();
                                 bs.EndEdit();
+                            } else {
+                                return;
                             }
                         } else {
                             item.TemplateNoteDetailCollection.RemoveAt(indexToRemove);
