@@ -1067,15 +1067,15 @@ namespace Solsalio.Client
             catch (Tortara.Framework.ExceptionManagement.TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, strMethodName);
-                throw nex;
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (Microsoft.Data.SqlClient.SqlException sex)
             {
-                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, strMethodName, sex);
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, strMethodName, sex));
             }
             catch (Exception ex)
             {
-                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, strMethodName, ex);
+                Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, strMethodName, ex));
             }
         }
 
