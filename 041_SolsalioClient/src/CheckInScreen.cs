@@ -663,12 +663,12 @@ namespace Solsalio.Client
             string methodName = "ToggleControls";
             try
             {
-                btnCheckIn.Enabled = b;
+                btnCheckIn.Enabled = b && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(1, 97);
                 fraDosingFlag.Enabled = b;
 
                 tsbtnAddNewEvent.Enabled = b;
-                tsbtnDrugScreenLabels.Enabled = b;
-                tsbtnPrintID.Enabled = b;
+                tsbtnDrugScreenLabels.Enabled = b && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission(1, SecurityObjectID);
+                tsbtnPrintID.Enabled = b && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission(1, 56);
                 tsbtnShowFlags.Enabled = b;                
 
             }
