@@ -774,6 +774,7 @@ namespace Solsalio.Client
                 // Sorting by ClientDisplayID gives the selected grid its initial order. Patients
                 // moved later are appended at the end of either list.
                 notificationsForUser = System.Threading.Tasks.Task.Run(() => CheckInNotificationServiceWrapper.GetNotificationRequestsForUser(MainSDIForm.Server, workingUserId)).Result.OrderBy(p => p.ClientDisplayID).ToList();
+                isDirty = false;
                 selectedCollection = new List<PatientSelectionEntry>();
                 foreach (CheckInNotificationEntry entry in notificationsForUser)
                 {
@@ -852,6 +853,7 @@ namespace Solsalio.Client
                     // Remove runs before Add, so the entry is never in both lists at once.
                     bsAvailible.Remove(entryToRemove);
                     bsSelected.Add(entryToRemove);
+                    isDirty = true;
                    
                     grdAvailiblePatients.EndInit();
                     grdSelectedPatients.EndInit();
@@ -913,6 +915,7 @@ namespace Solsalio.Client
                     PatientSelectionEntry entryToReturn = selectedCollection.Where(a => a.PatientID == workingPatientID).SingleOrDefault();
                     bsAvailible.Add(entryToReturn);
                     bsSelected.Remove(entryToReturn);
+                    isDirty = true;
 
                     grdAvailiblePatients.EndInit();
                     grdSelectedPatients.EndInit();
@@ -949,6 +952,7 @@ namespace Solsalio.Client
                     bsSelected.Add(entry);
 
                 bsAvailible.Clear();
+                isDirty = true;
                 grdAvailiblePatients.EndInit();
                 grdSelectedPatients.EndInit();
                 grdSelectedPatients.Refresh();
@@ -1041,6 +1045,7 @@ namespace Solsalio.Client
                 // The cursor is reset before the message box so the wait cursor is not shown while
                 // the user reads it.
                 this.Cursor = WinForms.Cursors.Arrow;
+                isDirty = false;
                 WinForms.MessageBox.Show("Notification Request Saved.");
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException appException)
@@ -1072,6 +1077,7 @@ namespace Solsalio.Client
                     bsAvailible.Add(entry);
 
                 bsSelected.Clear();
+                isDirty = true;
                 grdAvailiblePatients.EndInit();
                 grdSelectedPatients.EndInit();
                 grdSelectedPatients.Refresh();
