@@ -143,8 +143,8 @@ namespace Solsalio.Client
         }
 
         /// <summary>
-        /// This hides Component.Dispose rather than overriding it. It only unhooks the cell click
-        /// handlers, and it runs only when called through the class type.
+        /// This hides Component.Dispose rather than overriding it. It unhooks the cell click
+        /// handlers and then calls the base Dispose, and it also runs when called through IDisposable.
         /// </summary>
         public new void Dispose()
         {
@@ -152,6 +152,7 @@ namespace Solsalio.Client
             {
                 cell.Click -= new EventHandler(Cell_Click);
             }
+            base.Dispose();
         }
 
         /// <summary>
@@ -692,7 +693,7 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Handles the Click event of the Delete Button, toggles the Deleted flag of the checked patients
-        /// (or of the current patient when no more than one is checked) and refreshes the grid.
+        /// (or of the current patient when none is checked) and refreshes the grid.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -707,11 +708,9 @@ namespace Solsalio.Client
                 // hidden it from the grid.
                 var selectedPatients = _patientList.Where(p => p.IsSelected).ToList();
 
-                // Only two or more checked rows take the batch path. With exactly one checked row,
-                // the current grid row is toggled instead, and the checked row may be a different
-                // one. That single check mark is also left set, because only the batch path clears
-                // it.
-                if (selectedPatients.Count > 1)
+                // Any checked rows take the batch path, which also clears their check marks. With
+                // no checked row, the current grid row is toggled instead.
+                if (selectedPatients.Count > 0)
                 {
                     var numberDeleted = 0;
                     var numberUndeleted = 0;
