@@ -1118,7 +1118,7 @@ namespace Solsalio.Client
 				columnInfo[(int)gridColumns.colSolsalioUserID].parameterDirection = ParameterDirection.Input;
                 columnInfo[(int)gridColumns.colSolsalioUserID].parameterSize = 4;
                 columnInfo[(int)gridColumns.colSolsalioUserID].parameterType = System.Data.SqlDbType.Int;
-                columnInfo[(int)gridColumns.colSolsalioUserID].columnSaveIndex = 15;
+                columnInfo[(int)gridColumns.colSolsalioUserID].columnSaveIndex = 16;
                 columnInfo[(int)gridColumns.colSolsalioUserID].columnDeleteIndex = 0;
 
                 columnInfo[(int)gridColumns.colWaiverLevelID].columnDBName = "data_2000_waiver_level_id";
@@ -1135,7 +1135,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colWaiverLevelID].parameterDirection = ParameterDirection.Input;
                 columnInfo[(int)gridColumns.colWaiverLevelID].parameterSize = 4;
                 columnInfo[(int)gridColumns.colWaiverLevelID].parameterType = System.Data.SqlDbType.Int;
-                columnInfo[(int)gridColumns.colWaiverLevelID].columnSaveIndex = 16;
+                columnInfo[(int)gridColumns.colWaiverLevelID].columnSaveIndex = 17;
                 columnInfo[(int)gridColumns.colWaiverLevelID].columnDeleteIndex = 0;
                 columnInfo[(int)gridColumns.colWaiverLevelID].columnSpecialType = 1;
                 // New doctors start at waiver level 0, which BindControls never colours.
@@ -1153,9 +1153,9 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colSaasGuid].bindableProperty = "SelectedValue";
                 columnInfo[(int)gridColumns.colSaasGuid].bindableDBParameter = "@saas_guid";
                 columnInfo[(int)gridColumns.colSaasGuid].parameterDirection = ParameterDirection.Input;
-                columnInfo[(int)gridColumns.colSaasGuid].parameterSize = 4;
+                columnInfo[(int)gridColumns.colSaasGuid].parameterSize = 36;
                 columnInfo[(int)gridColumns.colSaasGuid].parameterType = System.Data.SqlDbType.VarChar;
-                columnInfo[(int)gridColumns.colSaasGuid].columnSaveIndex = 17;
+                columnInfo[(int)gridColumns.colSaasGuid].columnSaveIndex = 18;
                 columnInfo[(int)gridColumns.colSaasGuid].columnDeleteIndex = 0;
 
 
