@@ -488,7 +488,7 @@ namespace Solsalio.Client
                         else if(comment_type_id1 != 0 && comment_type_id2 == 0)
                             base.RetrieveData(new object[] {null, PatientID, comment_type_id1, null });
                         else
-                            base.RetrieveData(new object[] {null, PatientID, comment_type_id1, comment_type_id2 });
+                            base.RetrieveData(new object[] {null, PatientID, comment_type_id1 != 0 ? (object)comment_type_id1 : null, comment_type_id2 });
                     }
                 }
             }
@@ -542,14 +542,14 @@ namespace Solsalio.Client
                 InitForm();
 
                 // With no filter, rows come from the form's PatientID. With a filter, the patient
-                // comes from arguments[0] instead. That is why [0] has to be a number whenever [1]
-                // is given.
+                // comes from arguments[0] when it is given, else from PatientID. That is why [0]
+                // has to be a number whenever [1] is given.
                 if(this.comment_type_id1 == 0 && this.comment_type_id2 == 0)
                     base.RetrieveData(new object[] { null, PatientID, null, null });
                 else if(this.comment_type_id1 != 0 && this.comment_type_id2 == 0)
                     base.RetrieveData(new object[] {null, Convert.ToInt32(arguments[0]), comment_type_id1, null });
                 else
-                    base.RetrieveData(new object[] {null, Convert.ToInt32(arguments[0]), comment_type_id1, comment_type_id2 });
+                    base.RetrieveData(new object[] {null, arguments[0] != null ? Convert.ToInt32(arguments[0]) : PatientID, comment_type_id1 != 0 ? (object)comment_type_id1 : null, comment_type_id2 });
 
                 // The grid is set up after the first retrieve, once the data is there.
                 base.InitGrid();
@@ -684,7 +684,7 @@ namespace Solsalio.Client
                     else if (comment_type_id1 != 0 && comment_type_id2 == 0)
                         base.RetrieveData(new object[] { null, PatientID, comment_type_id1, null });
                     else
-                        base.RetrieveData(new object[] { null, PatientID, comment_type_id1, comment_type_id2 });
+                        base.RetrieveData(new object[] { null, PatientID, comment_type_id1 != 0 ? (object)comment_type_id1 : null, comment_type_id2 });
                 }
             }
             catch (TortaraException ex)
