@@ -433,9 +433,9 @@ namespace Solsalio.Client
             {
                 if (profile != null)
                 {
-                    lblMerchantId.Text = (profile.MerchantCustomerID.ToString() ?? "");
-                    txtEmail.Text = profile.Email.ToString() ?? "";
-                    txtDescription.Text = profile.Description.ToString() ?? "";
+                    lblMerchantId.Text = (profile.MerchantCustomerID?.ToString() ?? "");
+                    txtEmail.Text = profile.Email?.ToString() ?? "";
+                    txtDescription.Text = profile.Description?.ToString() ?? "";
                     chkEnabled.Checked = profile.Active;
                 }
                 else
@@ -506,6 +506,11 @@ namespace Solsalio.Client
                     {
                         profileResponse = System.Threading.Tasks.Task.Run(() => 
                             CreditCardPaymentProcessingServiceWrapper.UpdateCustomerProfile(MainSDIForm.Server, profile)).Result;
+                        if (!string.IsNullOrEmpty(profileResponse.ErrorCode))
+                        {
+                            DisplayAuthnetError(profileResponse);
+                            return;
+                        }
                         SetFormState(FormState.viewProfile);
                         this.AcceptButton = btnClose;
                     }
