@@ -171,16 +171,16 @@ namespace Solsalio.Client {
                     btnComplete.Enabled = true;
                     btnDelete.Enabled = true;
                     btnDeleteDrugScreen.Enabled = true;
-                    btnDeleteEvent.Enabled = true;
+                    btnDeleteEvent.Enabled = grdScheduledEvents.DataRows.Count > 0;
                     btnDeleteFlag.Enabled = true;
                     btnDeletOrder.Enabled = true;
                     btnEditDrugScreen.Enabled = true;
-                    btnEditEvent.Enabled = true;
+                    btnEditEvent.Enabled = grdScheduledEvents.DataRows.Count > 0;
                     btnEditFlag.Enabled = true;
                     btnEditOrder.Enabled = true;
                     btnEditPlan.Enabled = true;
                     btnEditTxPlan.Enabled = true;
-                    btnUpdateStatus.Enabled = true;
+                    btnUpdateStatus.Enabled = grdScheduledEvents.DataRows.Count > 0;
                 }
                 // Runs after every enable above, so security rules get the last word on which
                 // buttons stay enabled.
