@@ -181,6 +181,23 @@ namespace Solsalio.Client
                                 txtCurrentPhase.Text = ctCodeTables.GetCodeDescFromID(currentPhase, 30);
                             }
                         }
+                        else
+                        {
+                            dteIntakeDate.DataBindings.Clear();
+                            dteIntakeDate.Text = "";
+                            txtIntakeDose.DataBindings.Clear();
+                            txtIntakeDose.Text = "";
+                            dteLatestReadmitDate.DataBindings.Clear();
+                            dteLatestReadmitDate.Text = "";
+                            dteTimeInTreatment.DataBindings.Clear();
+                            dteTimeInTreatment.Text = "";
+                            txtCurrentDose.DataBindings.Clear();
+                            txtCurrentDose.Text = "";
+                            txtMaxDose.DataBindings.Clear();
+                            txtMaxDose.Text = "";
+                            txtCurrentPhase.Text = "";
+                            dteNextPhysicalDate.Text = "";
+                        }
 
 
                         if (ds.Tables[2].Rows.Count > 0)
@@ -340,26 +357,27 @@ namespace Solsalio.Client
                         lblCurrentPayerVal.DataBindings.Add(objBindingCurrentPayerOBAC);
 
 
+                        bool bindWeekdays = ds.Tables[1].Rows.Count == 0 || Convert.ToInt32(ds.Tables[1].Rows[0]["schedule_type_id"]) != 341;
                         chkSunday.DataBindings.Clear();
-                        chkSunday.DataBindings.Add("Checked", ds.Tables[1], "dd_sunday");
+                        if (bindWeekdays) chkSunday.DataBindings.Add("Checked", ds.Tables[1], "dd_sunday");
 
                         chkMonday.DataBindings.Clear();
-                        chkMonday.DataBindings.Add("Checked", ds.Tables[1], "dd_monday");
+                        if (bindWeekdays) chkMonday.DataBindings.Add("Checked", ds.Tables[1], "dd_monday");
 
                         chkTuesday.DataBindings.Clear();
-                        chkTuesday.DataBindings.Add("Checked", ds.Tables[1], "dd_tuesday");
+                        if (bindWeekdays) chkTuesday.DataBindings.Add("Checked", ds.Tables[1], "dd_tuesday");
 
                         chkWednesday.DataBindings.Clear();
-                        chkWednesday.DataBindings.Add("Checked", ds.Tables[1], "dd_wednesday");
+                        if (bindWeekdays) chkWednesday.DataBindings.Add("Checked", ds.Tables[1], "dd_wednesday");
 
                         chkThursday.DataBindings.Clear();
-                        chkThursday.DataBindings.Add("Checked", ds.Tables[1], "dd_thursday");
+                        if (bindWeekdays) chkThursday.DataBindings.Add("Checked", ds.Tables[1], "dd_thursday");
 
                         chkFriday.DataBindings.Clear();
-                        chkFriday.DataBindings.Add("Checked", ds.Tables[1], "dd_friday");
+                        if (bindWeekdays) chkFriday.DataBindings.Add("Checked", ds.Tables[1], "dd_friday");
 
                         chkSaturday.DataBindings.Clear();
-                        chkSaturday.DataBindings.Add("Checked", ds.Tables[1], "dd_saturday");
+                        if (bindWeekdays) chkSaturday.DataBindings.Add("Checked", ds.Tables[1], "dd_saturday");
 
                         imgPhoto.Image = null;
 
