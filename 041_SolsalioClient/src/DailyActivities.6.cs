@@ -593,6 +593,8 @@ namespace Solsalio.Client
                     liResult = Task.Run(() => SchedEventItemInfoServiceWrapper.Complete(eventItem.EventItemQueueId, 3, base.SdiParent.appObject.UserID, eventItem.FollowupScheduleEventObjectId)).Result;
                     this.Cursor = Cursors.Default;
                 }
+                else
+                    return false;
 
                 if (liResult == 0)
                 {
