@@ -129,6 +129,10 @@ namespace Solsalio.Client
             {
                 throw new TortaraException(String.Empty, CLASS_NAME, METHOD_NAME, ex);
             }
+            finally
+            {
+                this.isLoading = false;
+            }
         }
 
 
