@@ -206,6 +206,8 @@ namespace Solsalio.Client
                 // once.
                 this.grdParameters.BeginInit();
 
+                this.grdParameters.Columns.Clear();
+
                 Xceed.Grid.Column column1 = new Xceed.Grid.Column("ParameterDisplayName", typeof(string));
                 Xceed.Grid.Column column2 = new Xceed.Grid.Column("Condition", typeof(string));
                 Xceed.Grid.Column column3 = new Xceed.Grid.Column("Value", typeof(string));
@@ -385,14 +387,14 @@ namespace Solsalio.Client
                     lblParameter.Name = "lbl" + parameter.Name;
                     lblParameter.Width = 120;
 
-                    // Parameters whose label mentions a user or workstation id are filled from the
-                    // session and hidden. The user never enters them.
+                    // Parameters whose label mentions a user or workstation id or the site list are
+                    // filled from the session and hidden. The user never enters them.
                     var isHiddenControl = false;
                     object hiddenValue = null;
 
                     if (lblParameter.Text.ToLower().Contains("user id")
                         || lblParameter.Text.ToLower().Contains("workstation id")
-                        || lblParameter.Text.ToLower().Contains("siteList"))
+                        || lblParameter.Text.ToLower().Contains("sitelist"))
                     {
                         lblParameter.Visible = false;
                         isHiddenControl = true;
@@ -405,7 +407,7 @@ namespace Solsalio.Client
                         {
                             hiddenValue = ((App)MainSDIForm.appObject).MachineName;
                         }
-                        else if (lblParameter.Text.ToLower().Contains("siteList"))
+                        else if (lblParameter.Text.ToLower().Contains("sitelist"))
                         {
                             hiddenValue = ((App)MainSDIForm.appObject).SiteList.UserActiveSites.ToString();
                         }                      
