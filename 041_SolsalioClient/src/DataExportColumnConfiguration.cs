@@ -421,6 +421,7 @@ namespace Solsalio.Client
                         this.btnIncludeAll.Enabled = true;
                         this.btnRemove.Enabled = true;
                         this.btnEdit.Enabled = true;
+                        this.UpdateGridControls();
                         break;
                     case FormModes.Update:
                         CommonMethods.LockControls(this.pnlDetails, false);
@@ -1326,6 +1327,7 @@ namespace Solsalio.Client
                     this.templateGridCurrentRow = indexVal;
 
                     this.RefreshTemplateColumnGrid();
+                    this.BindColumnControls();
                     this.UpdateGridControls();
                 }
             }
