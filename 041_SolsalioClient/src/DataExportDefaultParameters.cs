@@ -300,10 +300,7 @@ namespace Solsalio.Client
                             for (int i = 0; i < ((NCheckedListBox)_currentValueControl).Items.Count; i++)
                             {
                                 string value = ((NComboBoxItem)((NCheckedListBox)_currentValueControl).Items[i]).Value.ToString();
-                                if (checkList.Find(x => x == value) != null)
-                                {
-                                    ((NCheckedListBox)_currentValueControl).SetItemChecked(i, true);
-                                }
+                                ((NCheckedListBox)_currentValueControl).SetItemChecked(i, checkList.Find(x => x == value) != null);
                             }
 
                             break;
@@ -518,7 +515,8 @@ namespace Solsalio.Client
                             value = CleanString(((NSimpleTextBox)_currentValueControl).Text.ToString());
                             break;
                         case ParameterControlType.NumericTextBox:
-                            value = CleanString(((NNumericTextBox)_currentValueControl).Text.ToString());
+                            string numericText = ((NNumericTextBox)_currentValueControl).Text.ToString();
+                            value = (numericText.StartsWith("-") ? "-" : "") + CleanString(numericText);
                             break;
                         case ParameterControlType.ComboBox:
                             value = ((NComboBoxItem)((NStandardCombo)_currentValueControl).SelectedItem).Value.ToString();
