@@ -2209,6 +2209,14 @@ namespace Solsalio.Client
                         else
                         {
                             doUpdate = false;
+                            foreach (var o in this.cboDataSource.Items)
+                            {
+                                if (Convert.ToInt32(((Tortara.Framework.Common.NComboBoxItem)o).Value) == currentTemplate.DataSource.Id)
+                                {
+                                    cboDataSource.SelectedItem = o;
+                                    break;
+                                }
+                            }
                         }
                     }
                     if (doUpdate)
