@@ -689,7 +689,7 @@ namespace Solsalio.Client
 
                     if (existingDefParam != null)
                     {
-                        if(_currentMode == FormModes.New)
+                        if(_currentMode == FormModes.New || existingDefParam != DefaultParameters[grdParameters.DataRows.IndexOf(grdParameters.CurrentRow)])
                         {
                             paramExists = true;
                             MessageBox.Show("There is already a default parameter of this type defined. Please edit the existing default value, or choose another parameter.",
@@ -931,7 +931,7 @@ namespace Solsalio.Client
         }
 
         /// <summary>
-        /// Adds the selected parameter's options to the control. Only DropDownList and
+        /// Adds the selected parameter's options to the control. Only DropDownList, ListOfValues and
         /// CheckedListBox controls receive them.
         /// </summary>
         private void LoadOptions(Control ctrl)
@@ -947,6 +947,7 @@ namespace Solsalio.Client
                     switch (this._selectedParameter.ParameterControlType)
                     {
                         case ParameterControlType.DropDownList:
+                        case ParameterControlType.ListOfValues:
                             ((NStandardCombo)ctrl).Items.Add(nitem);
                             break;
                         case ParameterControlType.CheckedListBox:
@@ -996,6 +997,7 @@ namespace Solsalio.Client
                         switch (this._selectedParameter.ParameterControlType)
                         {
                             case ParameterControlType.TextBox:
+                            case ParameterControlType.HashedTextBox:
                                 theControl = new NSimpleTextBox();
                                 break;
                             case ParameterControlType.CheckBox:
@@ -1020,6 +1022,7 @@ namespace Solsalio.Client
                                 theControl = new NSimpleTextBox();
                                 break;
                             case ParameterControlType.DropDownList:
+                            case ParameterControlType.ListOfValues:
                                 theControl = new NStandardCombo();
                                 LoadOptions(theControl);
                                 break;
