@@ -1332,12 +1332,12 @@ namespace Solsalio.Client
                 selectedIndex = GetStartingIndex();
 
                 // Collecting the items and showing the batch dialog run on the UI thread because
-                // the grid rows are read inside. Parallel workers started in GetObjectsToSign
-                // still read the grid cells from pool threads.
+                // the grid rows are read inside. GetObjectsToSign is asked for a sequential scan,
+                // so the grid cells are read on this thread only.
                 this.Invoke((MethodInvoker)delegate
                 {
                     objectsToSign =
-                        new List<DigitalSigningBatchItem>(GetObjectsToSign(grdSigningObjects, selectedIndex, false,
+                        new List<DigitalSigningBatchItem>(GetObjectsToSign(grdSigningObjects, selectedIndex, true,
                             out itemsRequiringExternalSignature,
                             out startingIndex));
 
@@ -1399,19 +1399,16 @@ namespace Solsalio.Client
                 {
                     Cursor = Cursors.WaitCursor;
                     StartingIndex = GetStartingIndex();
-                    // The starting index is counted in sorted order but is used to index DataRows.
-                    // It picks the selected row only while the sorted order and the bound order
-                    // are the same.
-                    digitalSignedOBject = GetObjectToSign(grdSigningObjects.DataRows[StartingIndex]);
+                    // The starting index is counted in sorted order, so it indexes the sorted rows.
+                    digitalSignedOBject = GetObjectToSign(grdSigningObjects.GetSortedDataRows(false)[StartingIndex]);
                     if (digitalSignedOBject != null)
                     {
                         digitalSigningBatchForm = new DigitalSigningBatch();
                         digitalSigningBatchForm.MainSdiForm = (MainForm)this.ParentForm;
                         digitalSigningBatchForm.SignableObjects =
                             new List<DigitalSigningBatchItem>(new DigitalSigningBatchItem[] {digitalSignedOBject});
-                        // The dialog gets a one-item list, yet CurrentIndex is set to the grid
-                        // position rather than 0.
-                        digitalSigningBatchForm.CurrentIndex = StartingIndex;
+                        // The dialog gets a one-item list, so CurrentIndex is 0.
+                        digitalSigningBatchForm.CurrentIndex = 0;
                         digitalSigningBatchForm.CanBatchSign = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)WorkplaceSections.Home, (short)SecurityAssignments.BatchSignDigitalObjects);
                         digitalSigningBatchForm.StartPosition = FormStartPosition.CenterParent;
                         digitalSigningBatchForm.Top = 0;
@@ -1518,8 +1515,7 @@ namespace Solsalio.Client
                             DigitalSigningBatchItem ipis = null;
 
                             if (!state.IsStopped && !state.ShouldExitCurrentIteration &&
-                                (String.IsNullOrWhiteSpace(rows[currentRowIndex].Cells["signed_date"].Value.ToString())
-                                    || rows[currentRowIndex].Cells["cancelled"].Value == DBNull.Value ||
+                                (rows[currentRowIndex].Cells["cancelled"].Value == DBNull.Value ||
                                  !Convert.ToBoolean(rows[currentRowIndex].Cells["cancelled"].Value)))
                             {
                                 ipis = GetDigitalSigningBatchItemFromRow(rows[currentRowIndex], treatmentPlanTable);
@@ -1613,10 +1609,9 @@ namespace Solsalio.Client
                         {
                             DigitalSigningBatchItem ipis = null;
 
-                            // A row is skipped only when it is both signed and cancelled. A row
-                            // with an empty signed_date, a null cancelled value or cancelled =
-                            // false is considered.
-                            if ((String.IsNullOrWhiteSpace(rows[currentRowIndex].Cells["signed_date"].Value.ToString()) || rows[currentRowIndex].Cells["cancelled"].Value == DBNull.Value || !Convert.ToBoolean(rows[currentRowIndex].Cells["cancelled"].Value)))
+                            // A cancelled row is skipped, whether signed or not. A row with a
+                            // null cancelled value or cancelled = false is considered.
+                            if ((rows[currentRowIndex].Cells["cancelled"].Value == DBNull.Value || !Convert.ToBoolean(rows[currentRowIndex].Cells["cancelled"].Value)))
                             {
                                 ipis = GetDigitalSigningBatchItemFromRow(rows[currentRowIndex], treatmentPlanTable);
                                 if (currentRowIndex == selectedIndex && ipis.SignedByUserPatient == 1)
@@ -1704,7 +1699,7 @@ namespace Solsalio.Client
                     }
                 }
                 else {
-                    startingIndex = selectedIndex;
+                    startingIndex = 0;
                 }
                 return objectsToSignList;
             }
@@ -1747,7 +1742,7 @@ namespace Solsalio.Client
                         Action = DigitalSigningBatchItem.UserAction.None,
                         ObjectType = ((SignatureObjectTypes) objectTypeID),
                         ObjectTypeID = objectTypeID,
-                        MenuID = _menuID,
+                        MenuID = row.Cells["menu_id"].Value.ToString() != "" ? Convert.ToInt32(row.Cells["menu_id"].Value) : 0,
                         PatientID = patientID,
                         ObjectKeyID = objectKeyID,
                         ObjectSubTypeID = menuID,
@@ -1775,7 +1770,7 @@ namespace Solsalio.Client
                     retval.URL =
                         $"{MainSDIForm.appObject.Preferences.GetPreference("AssessmentsURl").TrimEnd('/')}/assessment?instance={objectKeyID}" +
                         $"&assessment={menuID}" +
-                        $"&entityid ={ patientID}" +
+                        $"&entityid={patientID}" +
                         "&entitytype=1" +
                         $"&userID={MainSDIForm.appObject.UserID}" +
                         "&actionType=2" +
