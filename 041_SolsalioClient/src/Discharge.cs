@@ -626,9 +626,12 @@ namespace Solsalio.Client
 				// runs: no problem closing, no printing, no refresh.
 				if(!requiredFieldIsNull)
 				{
-                    // Open problems are closed on every successful save, edits included, before
+                    // Open problems are closed when the save is an actual discharge, before
                     // any print prompt.
-                    SetMasterListProblemsToInactive(patientID);
+                    if(askDischarge.Text == "1")
+                    {
+                        SetMasterListProblemsToInactive(patientID);
+                    }
 
                     //print
 					if(askDischarge.Text == "1")
