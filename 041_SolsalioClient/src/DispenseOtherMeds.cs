@@ -511,11 +511,11 @@ namespace Solsalio.Client
 					if ((otherMedsRow.last_date_given != "") && (otherMedsRow.frequency > 0))
 					{
 						// Ticks a row when CommonMethods.DateDiff in days between the current date
-						// and the due date is positive. The due date is the last date given plus
+						// and the due date is zero or negative. The due date is the last date given plus
 						// frequency days, so a dose last given on the 1st with a frequency of 7 is
 						// due on the 8th. This only ever sets dispense to true and never clears a
 						// tick already on the row.
-						if((CommonMethods.DateDiff(MainSDIForm.CurrentDate, (Convert.ToDateTime(otherMedsRow.last_date_given).AddDays(otherMedsRow.frequency)), "d")) > 0)
+						if((CommonMethods.DateDiff(MainSDIForm.CurrentDate, (Convert.ToDateTime(otherMedsRow.last_date_given).AddDays(otherMedsRow.frequency)), "d")) <= 0)
 						{
 							otherMedsRow.dispense = true;
 						}
