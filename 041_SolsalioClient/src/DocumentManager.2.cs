@@ -580,6 +580,10 @@ namespace Solsalio.Client
                         using (DataSet ds = Task.Run(() => { return RemoteDataAccessServiceWrapper.GetData("document_check_for_data_use_count_p", false, parms); }).Result)
                         {
                             int numRelatedDocs = Convert.ToInt32(ds.Tables[0].Rows[0]["data_use_count"]);
+                            if (numRelatedDocs > 0)
+                            {
+                                throw new TortaraAppException("This template is used as data by other templates and cannot be deleted.");
+                            }
                         }
                     }
 
