@@ -149,7 +149,7 @@ namespace Solsalio.Client
                 // The trailing space is needed because the subtype clause is appended directly
                 // after it, starting with "AND".
                 _filteredGridData.RowFilter = string.Format(
-                    "create_date >= #{0}# AND create_date <= #{1}# ", dteFromDate.Value.Date.ToString(),    dteToDate.Value.Date.ToString());
+                    "create_date >= #{0}# AND create_date < #{1}# ", dteFromDate.Value.Date.ToString(),    dteToDate.Value.Date.AddDays(1).ToString());
                 // A null or DBNull selection means no subtype filter, so every subtype in the date
                 // range is shown.
                 if (cboDocSubtype.SelectedValue != null && cboDocSubtype.SelectedValue != DBNull.Value)
