@@ -117,6 +117,7 @@ namespace Solsalio.Client
         /// it.
         /// </summary>
         private MemoryStream signatureDocumentStream = new MemoryStream();
+        private ChartItem signatureViewerItem;
 
         #endregion
 
@@ -148,6 +149,8 @@ namespace Solsalio.Client
 
             if (components != null)
                 components.Dispose();
+
+            base.Dispose(disposing);
         }
 
         #region Component Designer generated code
@@ -313,7 +316,7 @@ namespace Solsalio.Client
         /// Must run before any tree selection, since the handlers rely on MainSDIForm, the patient
         /// id and the chart dates stored here.
         /// </summary>
-        public async void Display(SdiForm SdiForm, int tabID, int patientID, string chartPeriodFromDate, string chartPeriodToDate)
+        public void Display(SdiForm SdiForm, int tabID, int patientID, string chartPeriodFromDate, string chartPeriodToDate)
         {
             string methodName = "Display";
             try
@@ -884,15 +887,15 @@ namespace Solsalio.Client
             catch (TortaraException ne)
             {
                 ne.CallStack.Push(CLASS_NAME, methodName);
-                throw ne;
+                Error.Show(ne);
             }
             catch (SqlException se)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, se);
+                Error.Show(new TortaraException("", CLASS_NAME, methodName, se));
             }
             catch (Exception ex)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, methodName, ex));
             }
         }
 
@@ -912,13 +915,14 @@ namespace Solsalio.Client
                 }).Result;
 
                 // step 2: Create the signature document PDF document which will hold the signature elements
-                using (O2S.Components.PDFView4NET.PDFDocument pdfSignatureDocument = new O2S.Components.PDFView4NET.PDFDocument())
+                O2S.Components.PDFView4NET.PDFDocument pdfSignatureDocument = new O2S.Components.PDFView4NET.PDFDocument();
                 {
                     MemoryStream signatureStream = CreateSignatureDocument(chartItem.ChartItemSignatures);
                     signatureStream = CreateSignatureDocument(chartItem.ChartItemSignatures);
 
                     pdfSignatureDocument.Load(signatureStream);
                     pdfSignatureViewer.Document = pdfSignatureDocument;
+                    signatureViewerItem = chartItem;
                 }
             }
             catch (TortaraException ne)
@@ -985,10 +989,10 @@ namespace Solsalio.Client
                     if (node != null && node.Tag.GetType() == typeof(Tortara.Framework.WebAPI.Shared.DocumentManagement.PatientChart.ChartItem))
                     {
                         chartItem = (ChartItem)node.Tag;
-                        // When the user switches tabs, signatures are fetched only if this item
-                        // has none cached. Selecting the item in the tree refetches them every
+                        // When the user switches tabs, signatures are fetched unless this item's
+                        // are already cached and showing. Selecting the item in the tree refetches them every
                         // time.
-                        if (chartItem.ChartItemSignatures == null)
+                        if (chartItem.ChartItemSignatures == null || chartItem != signatureViewerItem)
                             PrepareSignatureDocument(chartItem);
                     }
                 }
@@ -1103,7 +1107,9 @@ namespace Solsalio.Client
                 nameFont.Italic = true;
                 // The page is saved into the field stream that Dispose releases, not into a local
                 // stream.
+                signatureDocumentStream.SetLength(0);
                 document.Save(signatureDocumentStream);
+                signatureDocumentStream.Position = 0;
                 return (signatureDocumentStream);
             }
             catch (TortaraException ne)
@@ -1375,15 +1381,15 @@ namespace Solsalio.Client
             catch (TortaraException ne)
             {
                 ne.CallStack.Push(CLASS_NAME, methodName);
-                throw ne;
+                Error.Show(ne);
             }
             catch (SqlException se)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, se);
+                Error.Show(new TortaraException("", CLASS_NAME, methodName, se));
             }
             catch (Exception ex)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, methodName, ex));
             }
         }
 
@@ -1399,7 +1405,7 @@ namespace Solsalio.Client
                 // initialised control.
                 await SetWebBrowserVisibleAndInitWebView2();
                 url = MainSDIForm.appObject.Preferences.GetPreference("AssessmentsURl").TrimEnd(new char[] { '/' }) + "/assessment?instance=" + chartItem.ChartItemKeyID.ToString() +
-                                     string.Format("&assessment={0}", chartItem.SectionTypeKeyID)  + "&entityid =" + chartItem.PatientID.ToString() + "&entitytype=1&userID=" + MainSDIForm.appObject.UserID.ToString() +
+                                     string.Format("&assessment={0}", chartItem.SectionTypeKeyID)  + "&entityid=" + chartItem.PatientID.ToString() + "&entitytype=1&userID=" + MainSDIForm.appObject.UserID.ToString() +
                                      "&actionType=2&token=" + MasterAuthTokenSingleton.Instance.GetUrlEncodedAuthToken() + "&viewMode=true";
                 webBrowser.Source = new Uri(url);
 
@@ -1408,15 +1414,15 @@ namespace Solsalio.Client
             catch (TortaraException ne)
             {
                 ne.CallStack.Push(CLASS_NAME, methodName);
-                throw ne;
+                Error.Show(ne);
             }
             catch (SqlException se)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, se);
+                Error.Show(new TortaraException("", CLASS_NAME, methodName, se));
             }
             catch (Exception ex)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, methodName, ex));
             }
         }
 
