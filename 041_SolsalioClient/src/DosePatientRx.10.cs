@@ -193,10 +193,10 @@ namespace Solsalio.Client
 												// Walks the collection from the end backwards so
 												// that removing an entry and appending a replacement
 												// through AddSingleDose does not shift the indexes
-												// still to be visited. The counter starts at 1 and
-												// stops before Count, so the entry at index 0 is
-												// never examined.
-												for(int iCounter = 1; iCounter < singleDoseCollection.Count; iCounter++)
+												// still to be visited. The counter runs from 1 up to
+												// Count, so every entry down to index 0 is
+												// examined.
+												for(int iCounter = 1; iCounter <= singleDoseCollection.Count; iCounter++)
 												{
 													if(singleDoseCollection[singleDoseCollection.Count - iCounter].InventoryUnitTypeId == 2 && singleDoseCollection[singleDoseCollection.Count - iCounter].DoseAmount == dblDoseAmount)
 													{
@@ -281,6 +281,7 @@ namespace Solsalio.Client
 													singleDose.SkipDose,
 													singleDose.ExceptionTypeID,
 													singleDose.TakeOut);
+												iCounter--;
 											}
 										}
 									}
