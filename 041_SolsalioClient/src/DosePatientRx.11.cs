@@ -266,7 +266,7 @@ namespace Solsalio.Client
 
                 if (CheckBeforeDosing(bIgnoreReturnEarly, bApplyCharges))
                 {
-                    if (lblAverageDailyDose.Text.Length > 0 && lblDailyDose.Text.Length > 0 && (Convert.ToDouble(lblAverageDailyDose.Text) - Convert.ToDouble(lblDailyDose.Text) > ((App)MainSDIForm.appObject).Preferences.GetDoublePreference("DoseChangeWarningLimit")))
+                    if (lblLastDoseDate.Text.Length > 0 && lblAverageDailyDose.Text.Length > 0 && lblDailyDose.Text.Length > 0 && (Math.Abs(Convert.ToDouble(lblAverageDailyDose.Text) - Convert.ToDouble(lblDailyDose.Text)) > ((App)MainSDIForm.appObject).Preferences.GetDoublePreference("DoseChangeWarningLimit")))
                     {
                         string doseChangeMessage = "The current Daily Dose being given to this patient (" + lblDailyDose.Text + " mgs) is more than "
                             + ((App)MainSDIForm.appObject).Preferences.GetDoublePreference("DoseChangeWarningLimit").ToString()
