@@ -106,15 +106,11 @@ namespace Solsalio.Client
                     // added twice if this runs more than once.
                     if (!singleDoseCollection.Contains(sd))
                     {
-                        // Each Zing dose is put back at the position of the last non-Zing dose
+                        // Each Zing dose is put back just after the last non-Zing dose
                         // dated before it. For example, with non-Zing doses on days 1, 3 and 5 and
-                        // a Zing dose on day 4, the index found is that of day 3. No earlier
-                        // non-Zing dose gives -1, which is clamped to 0.
-                        int index = singleDoseCollection.FindLastIndex(s => s.DoseDate < sd.DoseDate && !isZingSingleDoseTakeout(s));
-                        if (index == -1)
-                        {
-                            index = 0;
-                        }
+                        // a Zing dose on day 4, the index found is the one after day 3. No earlier
+                        // non-Zing dose gives 0.
+                        int index = singleDoseCollection.FindLastIndex(s => s.DoseDate < sd.DoseDate && !isZingSingleDoseTakeout(s)) + 1;
                         singleDoseCollection.AddAtIndex(index, sd);
                     }
                 }
