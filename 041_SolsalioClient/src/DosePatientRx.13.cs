@@ -151,6 +151,7 @@ namespace Solsalio.Client {
 
 												//Get the next batch of splits and bottles now
 												while (dblRemainingAmount > 0) {
+													bool bBottleFound = false;
 													SplitInventory newSplitInventory;
 													newSplitInventory = new SplitInventory(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
 													newSplitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(dblRemainingAmount, splitInventory.PrimaryDoseTypeId, splitInventory.DrugTypeId, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
@@ -180,9 +181,14 @@ namespace Solsalio.Client {
 															// Every extra split is appended after the first one,
 															// so index 0 always stays the original split. The
 															// all-skipped branch below reads index 0.
+															bBottleFound = true;
 															splitInventoryCollection.Add(newSplitInventory);
 															break;
 														}
+													}
+													if (!bBottleFound) {
+														MessageBox.Show("There is not enough stock in the source bottles to give this dose.", "Unable to dose", MessageBoxButtons.OK, MessageBoxIcon.Error);
+														return;
 													}
 												}
 											}
@@ -213,6 +219,7 @@ namespace Solsalio.Client {
 												// recorded as the secondary part of the dose, with
 												// the original primary and third descriptions kept.
 												while (dblRemainingAmount > 0) {
+													bool bBottleFound = false;
 													SplitInventory newSplitInventory = new SplitInventory(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
 													newSplitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(dblRemainingAmount, splitInventory.SecondaryDoseTypeId, splitInventory.DrugTypeId, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
 													SplitInventory newSplitInventoryWithPrimaryDoseType = new SplitInventory(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
@@ -247,9 +254,14 @@ namespace Solsalio.Client {
 																newSplitInventoryWithPrimaryDoseType.SecondarySourceBulkBottleId = newBottle.Id;
 																newBottle.CurrentAmount = 0;
 															}
+															bBottleFound = true;
 															splitInventoryCollection.Add(newSplitInventoryWithPrimaryDoseType);
 															break;
 														}
+													}
+													if (!bBottleFound) {
+														MessageBox.Show("There is not enough stock in the source bottles to give this dose.", "Unable to dose", MessageBoxButtons.OK, MessageBoxIcon.Error);
+														return;
 													}
 												}
 											}
@@ -276,6 +288,7 @@ namespace Solsalio.Client {
 												// the overflow stays recorded as the third part of
 												// the dose.
 												while (dblRemainingAmount > 0) {
+													bool bBottleFound = false;
 													SplitInventory newSplitInventory = new SplitInventory(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
 													newSplitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(dblRemainingAmount, splitInventory.ThirdDoseTypeId, splitInventory.DrugTypeId, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
 													SplitInventory newSplitInventoryWithPrimaryDoseType = new SplitInventory(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);
@@ -308,9 +321,14 @@ namespace Solsalio.Client {
 																newSplitInventoryWithPrimaryDoseType.ThirdSourceBulkBottleId = newBottle.Id;
 																newBottle.CurrentAmount = 0;
 															}
+															bBottleFound = true;
 															splitInventoryCollection.Add(newSplitInventoryWithPrimaryDoseType);
 															break;
 														}
+													}
+													if (!bBottleFound) {
+														MessageBox.Show("There is not enough stock in the source bottles to give this dose.", "Unable to dose", MessageBoxButtons.OK, MessageBoxIcon.Error);
+														return;
 													}
 												}
 											}
@@ -326,6 +344,11 @@ namespace Solsalio.Client {
                         // chosen drug and dose type.
                         if (ZingBatchTakeoutsDosing && isZingSingleDoseTakeout(singleDose))
                         {
+                            if (first_zing_bottle == null)
+                            {
+                                MessageBox.Show("There is no open Zing bottle for the selected drug and dose type.", "Unable to dose", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
+                            }
                             foreach (var singleDoseAmount in singleDose.singleDoseAmounts)
                             {
                                 singleDoseAmount.SourceBottleId = (int)first_zing_bottle.Id;
@@ -364,10 +387,10 @@ namespace Solsalio.Client {
 						}
 					}
 
-					// The rebuilt list, including any overflow splits, replaces the dose's own
-					// list. The bottle ids set here are what the all-skipped branch and the dose
-					// confirmation read.
-					if (splitInventoryCollection != null) {
+					// For a dose that is not skipped, the rebuilt list, including any overflow
+					// splits, replaces the dose's own list. The bottle ids set here are what the
+					// dose confirmation reads.
+					if (splitInventoryCollection != null && !singleDose.SkipDose) {
 						singleDose.splitInventoryCollection = splitInventoryCollection;
 					}
 				}
