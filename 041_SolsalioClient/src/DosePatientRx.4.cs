@@ -505,7 +505,7 @@ namespace Solsalio.Client
 					lblDaysEarly.ForeColor = Color.Red;
                     // Days early counts from the current date to the stored return date. For
                     // example, a return date of the 12th seen on the 9th shows 3.
-                    lblDaysEarly.Text = Tortara.Framework.Common.CommonMethods.DateDiff(MainSDIForm.CurrentDate, Convert.ToDateTime(dose.doseInfo.sReturnDate), "d").ToString();
+                    lblDaysEarly.Text = Tortara.Framework.Common.CommonMethods.DateDiff(MainSDIForm.CurrentDate, strReturnDate.Length > 0 ? Convert.ToDateTime(strReturnDate) : Convert.ToDateTime(dose.dteReturnDate), "d").ToString();
 
                     TSbtnExceptions.Enabled = true;
                     TSbtnUndoDose.Enabled = false;
@@ -514,7 +514,7 @@ namespace Solsalio.Client
 
 					lblExcepetion.Visible = true;
 
-                    lblExceptionDateEarly.Text = Convert.ToDateTime(dose.doseInfo.sReturnDate).ToShortDateString();
+                    lblExceptionDateEarly.Text = (strReturnDate.Length > 0 ? Convert.ToDateTime(strReturnDate) : Convert.ToDateTime(dose.dteReturnDate)).ToShortDateString();
 
 					lblExceptionDaysEarly.Text = lblDaysEarly.Text;
 					
