@@ -78,14 +78,16 @@ namespace Solsalio.Client
                         // SecondaryDoseType is never read. SingleOrDefault throws if two dose
                         // types share an Id, and that exception is wrapped by the catch blocks
                         // below.
+                        iSecDoseTypeID = 0;
+                        iThirdDoseTypeID = 0;
                         Tortara.Framework.WebAPI.Inventory.Shared.DoseType oDoseType2 = MainSDIForm.doseTypeCollection.Where(d => d.Id == iDoseTypeID).SingleOrDefault();
                         if (oDoseType2 != null)
                         {
                             if (oDoseType2.SecondaryDoseType > 0)
                             {
                                 // These IDs are assigned only when a link is greater than zero.
-                                // They are not cleared in this method, so a value left from an
-                                // earlier call remains when the current dose type has no link.
+                                // They are cleared to zero above, so no value from an earlier
+                                // call remains when the current dose type has no link.
                                 iSecDoseTypeID = oDoseType2.SecondaryDoseType;
                                 Tortara.Framework.WebAPI.Inventory.Shared.DoseType oDoseType3 = MainSDIForm.doseTypeCollection.Where(d => d.Id == iSecDoseTypeID).SingleOrDefault();
                                 if (oDoseType3 != null)
