@@ -514,19 +514,13 @@ namespace Solsalio.Client
                                 htNewDoses.Add(Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString(), dsHistoryForToday.Tables[0].Rows[i]["dose_amount"]);
                         }
 
-                        // Per date, the first dose sets the value to the current daily dosage, not
-                        // to that dose's amount; only later doses on the same date add their own
-                        // DoseAmount. For example, with a daily dosage of 80 and doses of 50 and
-                        // 30 on one day, the total is 80 + 30 = 110.
+                        // Per date, the planned total is the current daily dosage, however many
+                        // doses the date holds. For example, a daily dosage of 80 given as 50 and
+                        // 30 on one day gives 80. It stays 80 after the first dose box is rewritten
+                        // with the remaining amount below.
                         for (int i = 0; i < singleDoseCollection.Count; i++)
                         {
-                            if (htRegularDoses.ContainsKey(Convert.ToDateTime(singleDoseCollection[i].TakeOnDate).ToShortDateString()))
-                            {
-                                double test = Convert.ToDouble(htRegularDoses[Convert.ToDateTime(singleDoseCollection[i].TakeOnDate).ToShortDateString()]) + Convert.ToDouble(singleDoseCollection[i].DoseAmount);
-                                htRegularDoses.Remove(Convert.ToDateTime(singleDoseCollection[i].TakeOnDate).ToShortDateString());
-                                htRegularDoses.Add(Convert.ToDateTime(singleDoseCollection[i].TakeOnDate).ToShortDateString(), test);
-                            }
-                            else
+                            if (!htRegularDoses.ContainsKey(Convert.ToDateTime(singleDoseCollection[i].TakeOnDate).ToShortDateString()))
                                 htRegularDoses.Add(Convert.ToDateTime(singleDoseCollection[i].TakeOnDate).ToShortDateString(), dose.doseInfo.dblCurrentDosage);
                         }
 
@@ -537,8 +531,8 @@ namespace Solsalio.Client
                             if (htNewDoses.ContainsKey(de.Key))
                             {
                                 // The amount still owed for the date is the planned total minus
-                                // what history already shows, e.g. 110 planned and 60 already
-                                // recorded leaves 50.
+                                // what history already shows, e.g. 80 planned and 60 already
+                                // recorded leaves 20.
                                 double diff = Convert.ToDouble(de.Value) - Convert.ToDouble(htNewDoses[de.Key]);
 
                                 if (diff > 0)
