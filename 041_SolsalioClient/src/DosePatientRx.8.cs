@@ -517,6 +517,9 @@ namespace Solsalio.Client
                         // lower the count but never raise it past those limits.
                         if (dose.bGuestDosingHere)
                         {
+                            bIsLoading = true;
+                            nudTODays.Value = iRecalwedTakeouts;
+                            bIsLoading = false;
                             iRecalwedTakeouts = AdjustTakeoutsForGuestDoseSchedule();
                         }
 
