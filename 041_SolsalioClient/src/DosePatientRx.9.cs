@@ -317,10 +317,12 @@ namespace Solsalio.Client
 					if (dblTotalTakeouts == 0)
 					{
 						MessageBox.Show("The Special Takeouts order cannot be processed because the total number of takeouts = 0.  This can be caused by:\n\n 1. Incorrect order setup.\n2. Drug type does not support takeouts.\nPlease check the order and drug type and try again.", "Special Takeouts Order", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
 					}
 					else if (dblTotalTakeouts < this.STOOrder.oOrderSpecialTakeoutsDtl.iSpecialTakeouts)
 					{
 						MessageBox.Show("The Special Takeouts order cannot be processed because the total number of takeouts is less than the number of special takeouts.  This is usually caused by incorrect order setup.\n\nPlease check the order and try again.", "Special Takeout Order", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
 					}
 
 					// The takeout day count shows red when above zero and royal blue at zero.
