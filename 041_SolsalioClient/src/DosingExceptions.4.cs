@@ -29,6 +29,8 @@ namespace Solsalio.Client
                     System.Collections.Hashtable htDoseUnits = new System.Collections.Hashtable();
                     foreach (Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose sd in singleDoseCollection)
                     {
+                        if (sd.SkipDose || (!sd.TakeOut && inventoryDispense.iInhouseDispenseUnitType == (int)Tortara.Framework.WebAPI.Inventory.Shared.InhouseDispenseUnitType.Package))
+                            continue;
                         //PD-6798 : Track multiple doses of the same dose amount.
                         if (htDoseUnits.Contains(sd.DoseAmount))
                         {
@@ -127,17 +129,17 @@ namespace Solsalio.Client
                             {
                                 // If there are more units on hand than doses needing them, nothing
                                 // is moved for this amount.
-                                if (System.Convert.ToInt32(ds.Tables[0].Rows.Count) <= iTakeoutCount)
+                                if (System.Convert.ToInt32(ds.Tables[0].Rows.Count) < iTakeoutCount)
                                 {
                                     int iReceivedUnits = System.Convert.ToInt32(ds.Tables[0].Rows.Count);
                                     // Shortfall, for example 5 doses and 3 units gives 2. The loop
                                     // still handles at least one matching dose before it checks
-                                    // the count, so equal counts (3 and 3) still replace one dose.
+                                    // the count; equal counts (3 and 3) do not reach this branch.
                                     int iCountCount = System.Math.Abs(iTakeoutCount - iReceivedUnits);
 
                                     // Walks from the end of the list (index Count - i), so the
                                     // doses moved are the latest ones with this amount.
-                                    for (int i = 1; i < singleDoseCollection.Count; i++)
+                                    for (int i = 1; i <= singleDoseCollection.Count; i++)
                                     {
                                         if (((System.Collections.Generic.List<Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose>)singleDoseCollection)[((System.Collections.Generic.List<Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose>)singleDoseCollection).Count - i].InventoryUnitTypeId == (int)Tortara.Framework.WebAPI.Inventory.Shared.InhouseDispenseUnitType.Dose
                                             && ((System.Collections.Generic.List<Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose>)singleDoseCollection)[((System.Collections.Generic.List<Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose>)singleDoseCollection).Count - i].DoseAmount == dDoseAmount)
@@ -210,6 +212,7 @@ namespace Solsalio.Client
                                             sd.SkipDose,
                                             sd.ExceptionTypeID,
                                             sd.TakeOut);
+                                        i--;
                                     }
                                 }
                             }
