@@ -583,8 +583,8 @@ namespace Solsalio.Client
                                 {
                                     // This branch runs when no units of this amount are available
                                     // at all, so every matching unit type 2 dose is switched. The
-                                    // index still advances after a remove, so the dose that slides
-                                    // into the removed slot is skipped on this pass.
+                                    // index is stepped back after a remove, so the dose that slides
+                                    // into the removed slot is checked on this pass.
                                     for (int sds = 0; sds < singleDoseCollection.Count; sds++)
                                     {
 
@@ -592,6 +592,7 @@ namespace Solsalio.Client
                                         {
                                             SingleDose sdose = (SingleDose)singleDoseCollection[sds].Clone();
                                             singleDoseCollection.Remove(singleDoseCollection[sds]);
+                                            sds--;
 
                                             AddSingleDose(sdose.DoseAmount, sdose.DrugTypeId, sdose.PrimaryDoseTypeId, 1, sdose.PatientID, sdose.DoseNumber, sdose.DoseDate.ToString(), sdose.TakeOnDate.ToShortDateString(), sdose.Void, sdose.CurrentPhase, sdose.DosedBy, sdose.SpecialTakeout, sdose.DosesReturned, sdose.EmptiesReturned, bHasSplitDose, sdose.SkipDose, sdose.ExceptionTypeID, sdose.TakeOut);
 
