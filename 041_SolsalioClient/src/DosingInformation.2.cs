@@ -477,6 +477,25 @@ namespace Solsalio.Client
                             {
                                 if (MainSDIForm.isInactive)
                                 {
+                                    exists = Exists();
+
+                                    if (exists)
+                                    {
+                                        ClearControls();
+                                        doseInfo = RetrieveData();
+                                        BindControls();
+                                        loadInitialValues();
+                                        isDirty = false;
+                                    }
+                                    else
+                                    {
+                                        DoesNotExistOption();
+                                    }
+
+                                    prescriptionInfo = RxRetrieveData();
+                                    clinicDrInfoCollection = RxDrRetrieveData();
+                                    loadInitialRxValues();
+
                                     LockControls();
                                 }
                                 else if (MainSDIForm.isInvalid)
