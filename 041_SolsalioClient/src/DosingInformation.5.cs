@@ -171,8 +171,11 @@ namespace Solsalio.Client
             try
             {
                 if (!btnSave.Enabled)
+                {
                     MessageBox.Show(
                         "You do not have security to save dose information.");
+                    return false;
+                }
 
                 // A patient id of 0 means the record has not yet been tied to a patient. Both the
                 // dose record and its schedule take the current patient.
