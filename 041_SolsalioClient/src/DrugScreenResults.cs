@@ -1075,7 +1075,7 @@ namespace Solsalio.Client
                     x++; //this is how we will name the drugs in the table
                 }
                 //This fills in all the unused drug# columns with blanks
-                for(int n=x; n<= 31; n++)
+                for(int n=x; n<= 30; n++)
                 {
                     this.columnInfo[y].columnDBName = "drug" + x.ToString();
                     this.columnInfo[y].columnPrimaryKey = false;
