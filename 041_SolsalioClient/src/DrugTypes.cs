@@ -297,7 +297,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colCountsAgainstWaiver].parameterDirection = System.Data.ParameterDirection.Input;
                 columnInfo[(int)gridColumns.colCountsAgainstWaiver].parameterSize = 0;
                 columnInfo[(int)gridColumns.colCountsAgainstWaiver].parameterType = System.Data.SqlDbType.Bit;
-                columnInfo[(int)gridColumns.colCountsAgainstWaiver].columnSaveIndex = 15;
+                columnInfo[(int)gridColumns.colCountsAgainstWaiver].columnSaveIndex = 16;
                 columnInfo[(int)gridColumns.colCountsAgainstWaiver].columnDeleteIndex = 0;
                 columnInfo[(int)gridColumns.colCountsAgainstWaiver].columnSpecialType = 1;
                 columnInfo[(int)gridColumns.colCountsAgainstWaiver].columnDefaultValue = "False";
