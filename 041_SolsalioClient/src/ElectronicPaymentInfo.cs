@@ -48,6 +48,8 @@ namespace Solsalio.Client
         private string patientDisplayId;
         // check server if updated data is needed
         private bool needsRefresh;
+        // result of the last credit processing service check
+        private bool serviceAvailable;
 
         private System.ComponentModel.IContainer components;
         private NPanel nPanel2;
@@ -418,8 +420,7 @@ namespace Solsalio.Client
                     CommonMethods.RestoreLabels(pnlDetails, Color.Empty);
                     SetFormState();
                     // The fields are rebound from CurrentPaymentProfile, which discards unsaved
-                    // typing. After a failed add, that profile may be the unsaved one built by the
-                    // last save attempt.
+                    // typing. After a failed add, that profile is still the last selected one.
                     BindPaymentProfileFields();
                 }
             }
@@ -489,6 +490,10 @@ namespace Solsalio.Client
                 LoadListAndCombos();
                 LoadData();
                 SetFormState();
+                if (!serviceAvailable)
+                {
+                    DisableControls();
+                }
                 isLoading = false;  // Initialization complete
             }
             catch (TortaraException ex)
@@ -666,6 +671,7 @@ namespace Solsalio.Client
                 // needsRefresh is set to true on every load, whether or not the service is
                 // available.
                 needsRefresh = true;
+                serviceAvailable = bResult;
                 if (!bResult)
                 {
                     // When the service is unavailable, the grid is not bound and the
@@ -843,14 +849,15 @@ namespace Solsalio.Client
 
                 if (CurrentMode == FormModes.Add)
                 {
-                    CurrentPaymentProfile = this.MapFieldsToPaymentProfile(AuthorizeNet.Api.Contracts.V1.customerTypeEnum.individual);
-                    CurrentPaymentProfile.CustomerProfileId = CurrentCustomerProfile.CustomerProfileID;
-                    PaymentProfileResponse paymentProfileResponse = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.CreateCustomerPaymentProfile(MainSDIForm.Server, CurrentPaymentProfile)).Result;
+                    PaymentProfile newPaymentProfile = this.MapFieldsToPaymentProfile(AuthorizeNet.Api.Contracts.V1.customerTypeEnum.individual);
+                    newPaymentProfile.CustomerProfileId = CurrentCustomerProfile.CustomerProfileID;
+                    PaymentProfileResponse paymentProfileResponse = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.CreateCustomerPaymentProfile(MainSDIForm.Server, newPaymentProfile)).Result;
                     // In Add mode, true is returned only when the service reports no error. The
                     // new ID is then copied back so the created profile can be identified.
                     if (paymentProfileResponse.ErrorCode.Length == 0)
                     {
-                        CurrentPaymentProfile.PaymentProfileID = paymentProfileResponse.PaymentProfile.PaymentProfileID;
+                        newPaymentProfile.PaymentProfileID = paymentProfileResponse.PaymentProfile.PaymentProfileID;
+                        CurrentPaymentProfile = newPaymentProfile;
                         return true;
                     }
                     else
