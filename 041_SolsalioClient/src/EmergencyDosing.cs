@@ -704,13 +704,15 @@ namespace Solsalio.Client
                         workingDates.Add(Convert.ToDateTime(dteTakeOn.BindableValue).AddDays(i));
                     }
 
+                    bool paymentApplied = false;
+
                     foreach (DateTime workingDate in workingDates)
                     {
                         if (!(checkDoseExistsForPatientOnDate(workingDate)))
                         {
                             DoSaveWork(ptID, workingDate);
 
-                            ApplyPayment(ptID);
+                            if (!paymentApplied) { ApplyPayment(ptID); paymentApplied = true; }
                         }
                         else
                         {
@@ -726,7 +728,7 @@ namespace Solsalio.Client
 
                                 //Save the dose
                                 DoSaveWork(ptID, workingDate);
-                                ApplyPayment(ptID);
+                                if (!paymentApplied) { ApplyPayment(ptID); paymentApplied = true; }
 
                             }
                             else if (answer == DialogResult.No && txtPaymentAmount.Text.Length > 0)
@@ -735,7 +737,7 @@ namespace Solsalio.Client
 
                                 if (pymtQuestion == DialogResult.Yes)
                                 {
-                                    ApplyPayment(ptID);
+                                    if (!paymentApplied) { ApplyPayment(ptID); paymentApplied = true; }
                                 }
                                 else
                                 {
