@@ -2045,6 +2045,10 @@ namespace Solsalio.Client
 									}
 									this.MainSDIForm.appObject.CodeTables.Clear();
 								}
+								else
+								{
+									txtPassword.Text = unencryptedPassword;
+								}
       							
 							}
 						} 
