@@ -158,14 +158,14 @@ namespace Solsalio.Client
                 // Only the first row is read. An empty result leaves every count at 0.
                 if (dsEmptyReturns.Tables[0].Rows.Count > 0)
                 {
-                    if (dsEmptyReturns.Tables[0].Rows[0]["total_outstanding"] != null)
+                    if (dsEmptyReturns.Tables[0].Rows[0]["total_outstanding"] != null && dsEmptyReturns.Tables[0].Rows[0]["total_outstanding"] != DBNull.Value)
                     {
                         // A value that isn't an integer throws here, and the general catch wraps
                         // it.
                         iTotalOutstanding = Convert.ToInt32(dsEmptyReturns.Tables[0].Rows[0]["total_outstanding"].ToString());
                     }
 
-                    if (dsEmptyReturns.Tables[0].Rows[0]["total_last_visit"] != null)
+                    if (dsEmptyReturns.Tables[0].Rows[0]["total_last_visit"] != null && dsEmptyReturns.Tables[0].Rows[0]["total_last_visit"] != DBNull.Value)
                     {
                         iTotalLastVisit = Convert.ToInt32(dsEmptyReturns.Tables[0].Rows[0]["total_last_visit"].ToString());
                     }
