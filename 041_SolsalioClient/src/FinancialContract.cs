@@ -425,7 +425,8 @@ public partial class FinancialContract : MethCenteredSDIChildDoc, ISolsalioForm
                 if (!this.ValidateGenerator())
                 {
                     this._generatedOrAdded = true;
-                    this.InitGrid();
+                    if (this.grdContractItems.Columns.Count == 0)
+                        this.InitGrid();
                     double balance = Convert.ToDouble(this.txtCurrentBalance.Text.TrimStart(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol.ToCharArray(0, 1)));
                     double paymentAmounts = Convert.ToDouble(this.txtPaymentAmounts.Text.TrimStart(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol.ToCharArray(0, 1)));
                     int number_days_interval = Convert.ToInt32(this.txtPaymentDueEvery.Text);
@@ -966,9 +967,9 @@ public partial class FinancialContract : MethCenteredSDIChildDoc, ISolsalioForm
             try
             {
                 // Loads the patient named in the first argument before refreshing or displaying.
-                // The value is converted with Convert.ToInt16, so IDs are limited to that range.
+                // The value is converted with Convert.ToInt32, matching the patient ID type.
                 if (arguments.Length > 0)
-                    MainSDIForm.DisplayLoadedPatient(Convert.ToInt16(arguments[0]));
+                    MainSDIForm.DisplayLoadedPatient(Convert.ToInt32(arguments[0]));
 
                 // handle the case in which, there is already a display open that needs to be refreshed, in which case, the optional parameters
                 // of a patient ID may or may not be in the arguments
@@ -1707,6 +1708,12 @@ public partial class FinancialContract : MethCenteredSDIChildDoc, ISolsalioForm
                     }
                     else if (dr == DialogResult.Yes)
                     {
+                        if (this.cboConsequences.SelectedIndex == -1)
+                        {
+                            this.lblError.Text = "Consequences are a required field.";
+                            this.lblError.Visible = true;
+                            return true;
+                        }
                         this.SaveData();
                         return false;
                     }
