@@ -331,9 +331,9 @@ namespace Solsalio.Client
                 // isLoading is true only while the initial bind and the first selection sync run.
                 isLoading = true;
                 _tip = new ToolTip();
-                // This is an exact type match, so a form derived from PopupDialog takes the else
-                // branch, and popupForm stays null.
-                if (typeof(PopupDialog) == this.ParentForm.GetType())
+                // A PopupDialog parent, or a form derived from it, sets popupForm; any other parent
+                // takes the else branch, and popupForm stays null.
+                if (this.ParentForm is PopupDialog)
                 {
                     this.popupForm = (PopupDialog) this.ParentForm;
                     this.MainSDIForm = (MainForm)this.popupForm.SdiParent;
@@ -627,7 +627,7 @@ namespace Solsalio.Client
                 grdFlags.Columns["EnteredByFullName"].Width = 90;
 
                 DataBoundColumn displaySequence = new DataBoundColumn("DisplaySequence");
-                grdFlags.Columns.Add(colenteredbyFull);
+                grdFlags.Columns.Add(displaySequence);
                 grdFlags.Columns["DisplaySequence"].Visible = false;
                 grdFlags.Columns["DisplaySequence"].Title = "Entered By";
                 grdFlags.Columns["DisplaySequence"].VisibleIndex = 0;
@@ -737,7 +737,10 @@ namespace Solsalio.Client
 			try
 			{
 				// popupForm is set only when Display found a PopupDialog parent.
-				popupForm.Close();
+				if (popupForm != null)
+					popupForm.Close();
+				else
+					this.Close(this.Tag.ToString());
 			}
 			catch(TortaraException e)
 			{	e.CallStack.Push(CLASS_NAME, PROCEDURE_NAME); throw(e);		}
@@ -801,7 +804,8 @@ namespace Solsalio.Client
                     if (this.grdFlags.DataRows.Count > 0 && this.cm.Position < this.grdFlags.DataRows.Count)
                         this.grdFlags.SelectedRows.Add(this.grdFlags.DataRows[this.cm.Position]);
                 }
-                this.currentFlagMessage = (Tortara.Framework.WebAPI.Shared.FlagMessage)this.cm.List[this.cm.Position];
+                if (this.cm.Position >= 0)
+                    this.currentFlagMessage = (Tortara.Framework.WebAPI.Shared.FlagMessage)this.cm.List[this.cm.Position];
                 this.SetIconState();
             }
             catch (TortaraException ne)
@@ -951,15 +955,15 @@ namespace Solsalio.Client
 
                 }).Result;
 
-                // The item is dropped from the local list whatever result2 is, so it leaves the
+                // The item is dropped from the local list only when result2 is 0, so it leaves the
                 // grid on the next rebind.
-                this.SchedEventItemInfoCollection.Remove(this.SchedEventItemInfoCollection.GetSchedEventItem(eventItem.EventItemQueueId));
-                this.holdFlags = this.FlagsCollection;
-                this.holdSched = this.SchedEventItemInfoCollection;
-
                 // 0 is the service's success value.
                 if (result2 == 0)
                 {
+                    this.SchedEventItemInfoCollection.Remove(this.SchedEventItemInfoCollection.GetSchedEventItem(eventItem.EventItemQueueId));
+                    this.holdFlags = this.FlagsCollection;
+                    this.holdSched = this.SchedEventItemInfoCollection;
+
                     if (eventItem.FollowupScheduleEventObjectId > 0)
                     {
                         if (MessageBox.Show("This event has a Followup event. Do you want to schedule the Follow-up event?", "Confirm Follow-up?", MessageBoxButtons.YesNo) == DialogResult.Yes)
