@@ -183,7 +183,7 @@ namespace Solsalio.Client
                 // as an int.
                 this.DocumentSubtype = (int)cboDocSubtype.SelectedValue;
                 this.TemplateDescription = txtDescription.Text;
-                this.Name = txtName.Text;
+                this.TemplateName = txtName.Text;
 
                 // Only this path reports OK; closing through Cancel leaves the dialog result as
                 // Cancel.
