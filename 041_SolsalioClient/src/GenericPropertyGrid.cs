@@ -1098,6 +1098,10 @@ namespace Solsalio.Client
                 {
                     components.Dispose();
                 }
+                if (this.messageFilter != null)
+                {
+                    Application.RemoveMessageFilter(this.messageFilter);
+                }
                 // Cached panels that are not currently shown are not children of the group box, so
                 // they are disposed here explicitly.
                 if (generalPanels.Count > 0)
