@@ -32,6 +32,8 @@ namespace Solsalio.Client
 
         private int ItemIdentifierID;
 
+        private Type parentControlType;
+
         private NNicePanel nPnlTopButtons;
         private Button btnSave;
         private Button btnCancel;
@@ -71,7 +73,7 @@ namespace Solsalio.Client
                     // reports that the patient has changed.
                     if (this.IsPatientAware && this.NeedsPatientRefresh)
                     {
-                        RetrieveDataAndDisplay();
+                        RetrieveDataAndDisplay(parentControlType);
                     }
 
                 }
@@ -133,6 +135,7 @@ namespace Solsalio.Client
                     }
                    
 
+                    parentControlType = parentControl;
                     InitForm(parentControl);
                 }
                 else
@@ -635,7 +638,7 @@ namespace Solsalio.Client
                         // After a successful save the form reloads from the service, but
                         // ItemIdentifierID is not updated here. If a new record was saved, the
                         // reload still asks for ID 0 and gets an empty tree.
-                        RetrieveDataAndDisplay();
+                        RetrieveDataAndDisplay(parentControlType);
 
                         if (currentMode == Mode.enuNew)
                         {
@@ -685,7 +688,7 @@ namespace Solsalio.Client
                         // keeps the deleted record's ID. The reload below therefore still takes
                         // the nonzero branch and asks for the property tree of that ID.
                         currentMode = Mode.enuNew; 
-                        RetrieveDataAndDisplay();
+                        RetrieveDataAndDisplay(parentControlType);
                         SetButtonState();
                     }
                 }
