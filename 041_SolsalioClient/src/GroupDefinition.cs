@@ -893,9 +893,9 @@ namespace Solsalio.Client
 					{
 						currentMode = modes.noneMode;
 						currPosition = cm.Position;
-						// currentRowView is refreshed only when it is null, so it may still refer
-						// to the row that cm_PositionChanged last stored.
-						if ((currentRowView == null) && (cm != null) && (cm.Position >= 0)) 
+						// currentRowView is refreshed from the current position, so it refers to
+						// the row of the DataSet now bound.
+						if ((cm != null) && (cm.Position >= 0)) 
 						{
 							currentRowView = (DataRowView)cm.Current;
 						}
