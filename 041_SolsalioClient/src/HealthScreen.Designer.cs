@@ -239,7 +239,7 @@ namespace Solsalio.Client
             {
                 if (arguments.Length != 0)
                 {
-                    MainSDIForm.DisplayLoadedPatient(Convert.ToInt16(arguments[0]));
+                    MainSDIForm.DisplayLoadedPatient(Convert.ToInt32(arguments[0]));
                 }
                 if (RefreshDisplay)
                 {
@@ -247,7 +247,7 @@ namespace Solsalio.Client
                 }
                 else
                 {
-                    Display(arguments);
+                    Display(new object[0]);
                 }
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException netEx)
@@ -293,9 +293,11 @@ namespace Solsalio.Client
                         pnlDetails.Enabled = true;
                         pnlNewEditDelete.Enabled = true;
                         pnlGrid.Enabled = true;
-                        btnNew.Enabled = mbHasAddPermission;
-                        btnEdit.Enabled = mbHasEditPermission;
-                        btnDelete.Enabled = mbHasDeletePermission;
+                        SetButtonState();
+                        if (this.IsChartMode)
+                        {
+                            btnNew.Enabled = btnEdit.Enabled = btnDelete.Enabled = btnSave.Enabled = btnCancel.Enabled = false;
+                        }
                     }
                 }
 				base.RefreshScreen();
