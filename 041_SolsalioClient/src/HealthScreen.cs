@@ -226,9 +226,16 @@ namespace Solsalio.Client
                 }
 
                 arrayParameters.Add(CommonMethods.CreateParamObject("@test_id", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, iDataID));
-                // The patient is always taken from MainSDIForm.CurrentPatientID, even when Reset
-                // loaded the screenings with PatientID for batch signing.
-                arrayParameters.Add(CommonMethods.CreateParamObject("@patient_id", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, MainSDIForm.CurrentPatientID));
+                // The patient is taken the same way as in Reset: PatientID for batch signing,
+                // otherwise MainSDIForm.CurrentPatientID.
+                if (LoadedForBatchSigning)
+                {
+                    arrayParameters.Add(CommonMethods.CreateParamObject("@patient_id", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, PatientID));
+                }
+                else
+                {
+                    arrayParameters.Add(CommonMethods.CreateParamObject("@patient_id", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, MainSDIForm.CurrentPatientID));
+                }
 
 
                 // Uses the same stored procedure as Reset, this time with a test id. Only the
