@@ -305,7 +305,13 @@ namespace Solsalio.Client
 
             try
             {
-                // Only the document type is checked here. The subtype is optional.
+                // The ID type and document type are checked here. The subtype is optional.
+                if(cboIDType.SelectedIndex < 0)
+                {
+                    MessageBox.Show($"Please select an ID type.", "Required Fields");
+                    return false;
+                }
+
                 if(cboDocumentType.SelectedIndex < 0)
                 {
                     MessageBox.Show($"Please select a document type.", "Required Fields");
