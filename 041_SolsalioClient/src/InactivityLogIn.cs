@@ -119,7 +119,9 @@ namespace Solsalio.Client
                     // thread until it returns, so the screen does not repaint while the server
                     // answers. Any failure comes back wrapped in an AggregateException, which is
                     // why the catch below prefers the InnerException message.
-                    RemotePrincipal response = System.Threading.Tasks.Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(this.MainSDIForm.Server, txtUserName.Text.ToLower(), txtPassword.Text, Environment.MachineName, true)).Result;
+                    string userName = txtUserName.Text.ToLower();
+                    string password = txtPassword.Text;
+                    RemotePrincipal response = System.Threading.Tasks.Task.Run(() => RemoteServices.LoginWithActiveDirectoryCheck(this.MainSDIForm.Server, userName, password, Environment.MachineName, true)).Result;
                     lblError.Text = "";
                     // The error text is cleared before unlocking, so a stale message is not left
                     // on the form if it is shown again after a later period of inactivity.
