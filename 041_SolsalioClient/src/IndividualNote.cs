@@ -468,7 +468,7 @@ namespace Solsalio.Client
                         String url = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd('/')
                             + "/assessment?instance=" + row["assess_instance_id"].ToString()
                             + "&assessment=" + row["assess_id"].ToString()
-                            + "&entityid =" + row["patient_id"].ToString()
+                            + "&entityid=" + row["patient_id"].ToString()
                             + "&entitytype=3"
                             + "&userID=" + ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID
                             + "&actionType=2" + "&guid=" + rand_gen.NextAlphanumeric(15)
