@@ -310,6 +310,9 @@ namespace Solsalio.Client
 			try
 			{
 				ClearControls();
+				CheckSecurity();
+				if (MainSDIForm.isInactive)
+					btnSave.Enabled = false;
 				chkReturningPatient.Checked = false;
 				// Setting Checked to false when it is already false raises no CheckedChanged
 				// event, so the returning-patient fields are disabled and made optional by this
@@ -1209,7 +1212,8 @@ namespace Solsalio.Client
 					}
 					doseInfo.bBlindDose = false;
 					doseInfo.bDoseInClinic = false;
-					doseInfo.sLatestReturnDate = DateTime.Now.ToShortDateString();
+					if (chkReturningPatient.Checked == false)
+						doseInfo.sLatestReturnDate = DateTime.Now.ToShortDateString();
 					doseInfo.sNextReturnDate = DateTime.Now.ToShortDateString();
 					doseInfo.sReturnDate = DateTime.Now.ToShortDateString();
 					doseInfo.sDosingMsg1 = "";
