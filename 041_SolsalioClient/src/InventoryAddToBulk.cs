@@ -169,8 +169,8 @@ namespace Solsalio.Client
                     btnBarcodeLabel.Visible = true;
                 }
 
-                // Button access comes from the user's permissions. SetButtonState later overrides
-                // New and Edit using ButtonNewEnabled and the current selection.
+                // Button access comes from the user's permissions. SetButtonState later also
+                // needs ButtonNewEnabled for New and a selected row for Edit and Delete.
                 btnNew.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)1, 87);
                 btnEdit.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, 87);
                 btnDeleteBottle.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 87);
@@ -227,8 +227,8 @@ namespace Solsalio.Client
                 }
 
                 // This overload shows the barcode button based on the UseBarcodeScanner
-                // preference, while the string overload uses UseBulkBarcoding. It also leaves
-                // button permissions unchanged.
+                // preference, while the string overload uses UseBulkBarcoding. Button
+                // permissions are applied as in the string overload.
                 if (!((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseBarcodeScanner"))
                 {
                     btnBarcodeLabel.Visible = false;
@@ -237,6 +237,11 @@ namespace Solsalio.Client
                 {
                     btnBarcodeLabel.Visible = true;
                 }
+
+                btnNew.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)1, 87);
+                btnEdit.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, 87);
+                btnDeleteBottle.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 87);
+                btnDeleteLot.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 87);
 
                 base.Show();
             }
@@ -2081,12 +2086,12 @@ namespace Solsalio.Client
             {
                 if (currentMode == modes.noneMode)
                 {
-                    btnNew.Enabled = ButtonNewEnabled;
+                    btnNew.Enabled = ButtonNewEnabled && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)1, 87);
                     // These buttons need a selected row. In new and edit modes all of them are off
                     // until Save or Cancel.
-                    btnEdit.Enabled = grdDetails.SelectedRows.Count > 0;
-                    btnDeleteBottle.Enabled = grdDetails.SelectedRows.Count > 0;
-                    btnDeleteLot.Enabled = grdDetails.SelectedRows.Count > 0;
+                    btnEdit.Enabled = grdDetails.SelectedRows.Count > 0 && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, 87);
+                    btnDeleteBottle.Enabled = grdDetails.SelectedRows.Count > 0 && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 87);
+                    btnDeleteLot.Enabled = grdDetails.SelectedRows.Count > 0 && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 87);
                     btnBarcodeLabel.Enabled = grdDetails.SelectedRows.Count > 0;
 
                     chkShowAllBottles.Enabled = true;
