@@ -878,9 +878,9 @@ BulkBottleInfoServiceWrapper.GetBottleInfo(mlPrimarySplitBottleId)).Result;
 
                     if (MainSDIForm.openBottleCollection.Contains(moSplitInventory.SecondaryBulkBottleKey))
                     {
-                        // The secondary lookup uses the user's current location, while the primary
-                        // and third lookups use the site filter combo.
-                        oBottleInfo = this.bcCollection.GetBulkBottleInfo(moSplitInventory.UnitTypeId, moSplitInventory.DrugTypeId, moSplitInventory.SecondaryDoseTypeId, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID);
+                        // The secondary lookup uses the site filter combo, like the primary
+                        // and third lookups.
+                        oBottleInfo = this.bcCollection.GetBulkBottleInfo(moSplitInventory.UnitTypeId, moSplitInventory.DrugTypeId, moSplitInventory.SecondaryDoseTypeId, Convert.ToInt32(cboSiteFilter.SelectedValue));
 
                         if (oBottleInfo != null)
                         {
