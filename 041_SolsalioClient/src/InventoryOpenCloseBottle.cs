@@ -1678,16 +1678,17 @@ namespace Solsalio.Client
             catch (TortaraException doExc)
 			{
 				doExc.CallStack.Push(CLASS_NAME, methodName);
-				throw doExc;
+				Error.Show(doExc);
 			}
 			catch (SqlException doExc)
 			{
-				throw new TortaraException("", CLASS_NAME,methodName, doExc);
+				Error.Show(new TortaraException("", CLASS_NAME,methodName, doExc));
 			}
 			catch (Exception ex)
 			{
-				throw new TortaraException("", CLASS_NAME, methodName, ex);
+				Error.Show(new TortaraException("", CLASS_NAME, methodName, ex));
 			}
+			return false;
 		}
 
 		private void BarcodeKeyPress(int p)
