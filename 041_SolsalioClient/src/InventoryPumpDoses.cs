@@ -390,6 +390,7 @@ namespace Solsalio.Client
             this.chkShowAllBottles.IsDirty = false;
             this.chkShowAllBottles.Name = "chkShowAllBottles";
             this.chkShowAllBottles.Required = false;
+            this.chkShowAllBottles.CheckedChanged += new System.EventHandler(this.chkShowAllBottles_CheckedChanged);
             // 
             // pnlTop
             // 
@@ -423,6 +424,7 @@ namespace Solsalio.Client
             resources.ApplyResources(this.cboSiteFilter, "cboSiteFilter");
             this.cboSiteFilter.Name = "cboSiteFilter";
             this.cboSiteFilter.Required = false;
+            this.cboSiteFilter.SelectedIndexChanged += new System.EventHandler(this.RetrieveBottles);
             // 
             // nLabel1
             // 
@@ -1227,7 +1229,8 @@ namespace Solsalio.Client
                         else
                         {
                             int iDoseCount = oSingleDoseCollection.Count;
-                            MessageBox.Show("No doses were taken out of inventory. If you dispensed doses you will need to pour them back into the bulk bottle for accurate inventory counts.", "Application Message");
+                            MessageBox.Show(iDoseCount.ToString() + " doses were taken out of inventory.", "Application Message");
+                            RetrieveBottles();
                         }
                     }
                 }
