@@ -640,7 +640,7 @@ namespace Solsalio.Client
 		public DialogResult Display(ref Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection poSingleDoses, int pDrugTypeId, int pDoseTypeId, int pPatientId, Tortara.Framework.Forms.SdiForm SDIForm, int siteID)
 		{
 			string METHOD_NAME = "Display";
-            SiteID = SiteID;
+            SiteID = siteID;
             oSingleDoseCollection = poSingleDoses;
             iDoseTypeId = pDoseTypeId;
             iDrugTypeId = pDrugTypeId;
