@@ -1316,7 +1316,7 @@ namespace Solsalio.Client
 
                 //Refresh the Validation Log with db generated ID
                 using (DataSet dsResults = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("update_common_validation_log_values_p", false,
-                    new object[]{Convert.ToInt32(Enumerators.ValidationRequestTypes.StudyAdjustment), 
+                    new object[]{Convert.ToInt32(Enumerators.Forms.InventoryAddBulkBottle), 
                         Convert.ToInt32(parameterCollection[9].Value),
                         ((App)MainSDIForm.appObject).UserID})).Result)
                 {}
