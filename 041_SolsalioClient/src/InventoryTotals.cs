@@ -1108,7 +1108,7 @@ namespace Solsalio.Client
                     MainSDIForm.CurrentDate.ToString(),
                     MainSDIForm.CurrentDate.ToString(),
                     MethEnumerators.LabelOptions.NewDose,
-                    1,
+                    Convert.ToInt32(((CellRow)this.grdDetail.DataRows[iCurrentRow]).Cells[(int)gridDetailColumns.colSiteId].Value.ToString()),
                     ((App)MainSDIForm.appObject).UserID,
                     ((App)MainSDIForm.appObject).MachineName,
                     "INVENTORY_TOTALS_LABEL",
