@@ -747,7 +747,7 @@ namespace Solsalio.Client
         }
         
         /// <summary>
-        /// Detaches the checkboxes from their panels. The controlArray slots are kept.
+        /// Detaches the checkboxes from their panels and empties their controlArray slots.
         /// </summary>
         private void ClearControls()
         {
@@ -765,6 +765,7 @@ namespace Solsalio.Client
                         // type's options. The label text is blanked as well so no stale
                         // description is left showing.
                         panelArray[i].Controls.Remove(controlArray[i]);
+                        controlArray[i] = null;
                     }
                 }
             }
