@@ -1513,6 +1513,7 @@ namespace Solsalio.Client
 			try
 			{
 				MainSDIForm = poMainForm;
+				miPatientId = piPatientID;
 				miSiteId = piSiteId;
 				mbDeletePreparation = pbDeletePreparation;
 				miUserId = piUserId;
@@ -2003,7 +2004,7 @@ namespace Solsalio.Client
 							piSiteId);
 						break;                                                                                         
 
-					case MethEnumerators.LabelOptions.DrugScreenLabels:
+					case MethEnumerators.LabelOptions.BagLabels:
 						PrintBagLabels(psWorkstationId,
 							psProgramArea, 
 							piUserId,
@@ -2752,8 +2753,8 @@ namespace Solsalio.Client
 
 				
 				// Only the dosing tab shows the patient's dose fields, so they are looked up again
-				// only when that tab becomes active.
-				if (meLabelOptions == MethEnumerators.LabelOptions.NormalDosingLabels)
+				// only when that tab becomes active with individual labels selected.
+				if (meLabelOptions == MethEnumerators.LabelOptions.NormalDosingLabels && radIndividualPatientLabel.Checked)
 					LookupFieldsPostPatientSearch(miPatientId);
 
 			}
@@ -3249,14 +3250,13 @@ namespace Solsalio.Client
 				TCLabelPreparation.SelectedTab = tbpDosingLabels;
 				if (loDoseInfo != null)
 				{
+					InitForm();
 					cboDoseType.SelectedValue = loDoseInfo.iDoseType;
 					cboDrugType.SelectedValue = loDoseInfo.iDrugType;
 					dteDispenseStartDate.Value= MainSDIForm.CurrentDate;
 					dteTakeOnAfterDate.Value  = MainSDIForm.CurrentDate;
-					// This starts the dose number at 0. It is set before InitForm, which does not
-					// reset it.
+					// This starts the dose number at 0.
 					txtDoseNumber.Text        = "0";
-					InitForm();
 					FillLabelSheet();
 					Show();
 				}
