@@ -232,10 +232,10 @@ namespace Solsalio.Client
                     "id");
 
                 //Ensure the specified association has been selected:
-                if (this.docAssociationType > 0)
+                if (associationType > 0)
                 {
-                    this.cboDocAssociationType.SelectedValue = this.docAssociationType;
-                    subTypeParam[0] = this.docAssociationType;
+                    this.cboDocAssociationType.SelectedValue = associationType;
+                    subTypeParam[0] = associationType;
                     subTypeParam[1] = 0;
                 }
                 else
@@ -437,7 +437,8 @@ namespace Solsalio.Client
         /// <summary>
         /// This splits the chosen path. For "C:\scans\lab report.v2.pdf" the extension is ".pdf"
         /// (from the last dot, dot included), the name is "lab report.v2" and fileName is "lab
-        /// report.v2.pdf". With no dot, LastIndexOf returns -1 and Substring throws. e.Cancel is
+        /// report.v2.pdf". With no extension, the extension is empty and the name is the whole file
+        /// name. e.Cancel is
         /// never set, so the file dialog still closes with OK.
         /// </summary>
         private void fldOpen_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
@@ -449,7 +450,7 @@ namespace Solsalio.Client
                 string myFullFileName = "";
                 int myStringPosition = 0;
                 myStringPosition = fldOpen.FileName.LastIndexOf('\\') + 1;
-                this.docMIMEType = fldOpen.FileName.Substring(fldOpen.FileName.LastIndexOf('.'));
+                this.docMIMEType = System.IO.Path.GetExtension(fldOpen.FileName);
                 myFullFileName = fldOpen.FileName.Substring(myStringPosition);						
                 // Setting docName fires txtDocName_TextChanged, which is what enables btnAttach.
                 this.docName = myFullFileName.Substring(0,myFullFileName.Length - this.docMIMEType.Length);
