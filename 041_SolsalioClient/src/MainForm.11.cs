@@ -910,7 +910,7 @@ namespace Solsalio.Client
                             string displayid = tmpArray[1].Substring(startIndex + 1, tmpArray[1].Length - startIndex - 2);
                             displayID = displayid;
 
-                            tmpArray[1] = tmpArray[1].Substring(0, startIndex).Trim();
+                            tmpArray[1] = tmpArray[1].Substring(0, startIndex);
                             tmpArray[1] = tmpArray[1].Substring(0, tmpArray[1].Length - 1);
                             sFirstName = tmpArray[1].Trim();
                         }
