@@ -74,11 +74,17 @@ namespace Solsalio.Client
                 if (!this.bisLoading)
                 {
                     this.bisLoading = true;
-                    this.bPatientSearchLoad = true;
-                    this.LoadPatientInfo(false);
-                    // The flag is cleared only on success; if LoadPatientInfo throws, bisLoading
-                    // stays true and later selection, leave and key events are ignored.
-                    this.bisLoading = false;
+                    try
+                    {
+                        this.bPatientSearchLoad = true;
+                        this.LoadPatientInfo(false);
+                    }
+                    finally
+                    {
+                        // The flag is cleared even if LoadPatientInfo throws, so later selection,
+                        // leave and key events are still handled.
+                        this.bisLoading = false;
+                    }
                 }
                 
             }
@@ -110,9 +116,15 @@ namespace Solsalio.Client
                 if (!this.bisLoading)
                 {
                     this.bisLoading = true;
-                    this.bPatientSearchLoad = true;
-                    this.LoadPatientInfo(false);
-                    this.bisLoading = false;
+                    try
+                    {
+                        this.bPatientSearchLoad = true;
+                        this.LoadPatientInfo(false);
+                    }
+                    finally
+                    {
+                        this.bisLoading = false;
+                    }
                 }
             }
             catch (TortaraException ex)
@@ -395,15 +407,21 @@ namespace Solsalio.Client
                 if (!bisLoading && cboPatientSearch.Text.Length == 0)
                 {
                     bisLoading = true;
-                    bPatientSearchLoad = true;
-                    LoadPatientInfo(false);
-                    // After Backspace clears the text and no patient is loaded, focus goes back to
-                    // the combo so the user can keep typing a new search.
-                    if (e.KeyValue == (int)Keys.Back && CurrentPatientID == 0)
+                    try
                     {
-                        cboPatientSearch.Focus();
+                        bPatientSearchLoad = true;
+                        LoadPatientInfo(false);
+                        // After Backspace clears the text and no patient is loaded, focus goes back to
+                        // the combo so the user can keep typing a new search.
+                        if (e.KeyValue == (int)Keys.Back && CurrentPatientID == 0)
+                        {
+                            cboPatientSearch.Focus();
+                        }
                     }
-                    bisLoading = false;
+                    finally
+                    {
+                        bisLoading = false;
+                    }
                 }
             }
             catch (TortaraException ex)
