@@ -717,9 +717,12 @@ public partial class MainForm : SdiForm, IMessageFilter, IReloginProvider
                 // Show a popup BroadcastAlertViewer form if we have Critical (system level users) or Emergency alerts to show
                 if ((countCriticalAlerts > 0 && IsSystemLevelUser) || countEmergencyAlerts > 0)
                 {
-                    var av = new BroadcastAlertViewer(this, null) { StartPosition = FormStartPosition.CenterParent };
-                    av.ShowDialog();
-                    av.Dispose();
+                    Invoke((MethodInvoker)(() =>
+                    {
+                        var av = new BroadcastAlertViewer(this, null) { StartPosition = FormStartPosition.CenterParent };
+                        av.ShowDialog();
+                        av.Dispose();
+                    }));
                 }
             }
 
