@@ -368,7 +368,7 @@ namespace Solsalio.Client
                     if (n == DialogResult.Yes)
                     {
                         var webclient = new WebClient();
-                        webclient.DownloadFile(base.Server + "/update/setup.exe", "setup.exe");
+                        webclient.DownloadFile(base.Server + "/update/setup.exe", Application.StartupPath + "\\setup.exe");
                         Process.Start(Application.StartupPath + "\\setup.exe", " /s /v\"/qb INSTALLDIR=\\\"" + Application.StartupPath + "\"\"");
                     }
                     base.Close();
