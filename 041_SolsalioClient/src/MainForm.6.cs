@@ -79,6 +79,7 @@ namespace Solsalio.Client
                     }
                     else if (tbToolStip.Items[i].GetType().ToString().IndexOf("ToolStripSplitButton") > 0)
                     {
+                        ToolStripItem splitItem = tbToolStip.Items[i];
                         // Split buttons use the same four-character name prefix and the same Tag
                         // layout as plain buttons.
                         TempMenuItem = appObject.MenuItemCollection[tbToolStip.Items[i].Name.Substring(4), appObject.MenuItemCollection];
@@ -103,7 +104,7 @@ namespace Solsalio.Client
 
                         //Check Child Menu Items inside ToolStripSplitButtons
                         //-------------------------
-                        if (tbToolStip.Items[i].GetType().ToString().IndexOf("ToolStripSplitButton") > 0)
+                        if (tbToolStip.Items.Contains(splitItem))
                         {
                             System.Windows.Forms.ToolStripSplitButton toolStrip = ((System.Windows.Forms.ToolStripSplitButton)tbToolStip.Items[i]);
 
@@ -138,6 +139,8 @@ namespace Solsalio.Client
                             }
 
                             //Adjust Toolstip for Child Menu Items
+                            if (toolStrip.Tag == null)
+                                continue;
                             string[] parentActiavateTag = toolStrip.Tag.ToString().Split(';');
                             // The parent's upsell status is read only after its children are
                             // processed, so a parent removed here takes its already-filtered
