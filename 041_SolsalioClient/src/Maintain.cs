@@ -1002,6 +1002,14 @@ namespace Solsalio.Client
                             if (currentPres.PrescriptionDoseChangeDtl == null)
                             {
                                 this.bindingSourceCurrentChanging = true;
+                                try
+                                {
+                                    GetCompletePrescription();
+                                }
+                                finally
+                                {
+                                    this.bindingSourceCurrentChanging = false;
+                                }
                                 return;
                             }
                             {
