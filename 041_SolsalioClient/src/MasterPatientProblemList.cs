@@ -491,6 +491,7 @@ namespace Solsalio.Client
             this.dteDateResolved.Required = false;
             this.dteDateResolved.Size = new System.Drawing.Size(84, 20);
             this.dteDateResolved.TabIndex = 3;
+            this.dteDateResolved.TextChanged += new System.EventHandler(this.Details_Changed);
             this.dteDateResolved.Value = new System.DateTime(2017, 7, 21, 0, 0, 0, 0);
             // 
             // lblDateResolved
@@ -517,6 +518,7 @@ namespace Solsalio.Client
             this.cboStatus.Required = true;
             this.cboStatus.Size = new System.Drawing.Size(172, 21);
             this.cboStatus.TabIndex = 1;
+            this.cboStatus.SelectedIndexChanged += new System.EventHandler(this.Details_Changed);
             // 
             // lblStatus
             // 
@@ -550,6 +552,7 @@ namespace Solsalio.Client
             this.dteDateIdentified.Required = true;
             this.dteDateIdentified.Size = new System.Drawing.Size(84, 20);
             this.dteDateIdentified.TabIndex = 2;
+            this.dteDateIdentified.TextChanged += new System.EventHandler(this.Details_Changed);
             this.dteDateIdentified.Value = new System.DateTime(2017, 7, 21, 0, 0, 0, 0);
             // 
             // lblDateIdentified
@@ -588,6 +591,7 @@ namespace Solsalio.Client
             this.cboProblem.Required = true;
             this.cboProblem.Size = new System.Drawing.Size(668, 21);
             this.cboProblem.TabIndex = 0;
+            this.cboProblem.SelectedIndexChanged += new System.EventHandler(this.Details_Changed);
             // 
             // lblProblem
             // 
@@ -614,6 +618,7 @@ namespace Solsalio.Client
             this.txtComment.ShowCutCopyPasteContextMenu = false;
             this.txtComment.Size = new System.Drawing.Size(668, 72);
             this.txtComment.TabIndex = 4;
+            this.txtComment.TextChanged += new System.EventHandler(this.Details_Changed);
             this.txtComment.TextBoxType = Tortara.Framework.Controls.NSimpleTextBox.Type.Standard;
             this.txtComment.UnderlineYOffset = 0;
             // 
@@ -1311,6 +1316,34 @@ namespace Solsalio.Client
         /// <param name="e"></param>
         private void chkShowDeleted_CheckedChanged(object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Details controls change event
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Details_Changed(object sender, EventArgs e)
+        {
+            const string METHOD_NAME = "Details_Changed";
+
+            try
+            {
+                SetDirty();
+            }
+            catch (Tortara.Framework.ExceptionManagement.TortaraException ne)
+            {
+                ne.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                Tortara.Framework.Common.Error.Show(ne);
+            }
+            catch (Exception e1)
+            {
+                Tortara.Framework.Common.Error.Show(
+                    new Tortara.Framework.ExceptionManagement.TortaraException(string.Empty,
+                    CLASS_NAME,
+                    METHOD_NAME,
+                    e1));
+            }
         }
 
         /// <summary>
