@@ -258,9 +258,9 @@ namespace Solsalio.Client{
 		/// is useful because this will free up unnecessary resources in order to save room.
 		/// </summary>
 		public virtual void UnRegisterPatientListener() {
-                // There is no null check here. The main form is resolved through MainSDIForm, and
-                // a removal with no matching handler has no effect on the event.
-                MainSDIForm.PatientChanged -= new System.EventHandler(this.PatientChangedListener);
+                // The main form is resolved through MainSDIForm and may be null, and a removal
+                // with no matching handler has no effect on the event.
+                if (MainSDIForm != null) { MainSDIForm.PatientChanged -= new System.EventHandler(this.PatientChangedListener); }
 		}
 
 		/// <summary>
@@ -269,7 +269,7 @@ namespace Solsalio.Client{
 		/// is useful because this will free up unnecessary resources in order to save room.
 		/// </summary>
 		public virtual void UnRegisterPaymentInfoListener() {
-                MainSDIForm.PaymentInfoChanged -= new System.EventHandler(this.PaymentInfoChangedListener);
+                if (MainSDIForm != null) { MainSDIForm.PaymentInfoChanged -= new System.EventHandler(this.PaymentInfoChangedListener); }
 		}
 
 		/// <summary>
@@ -278,7 +278,7 @@ namespace Solsalio.Client{
 		/// is useful because this will free up unnecessary resources in order to save room.
 		/// </summary>
 		public virtual void UnRegisterDoseInfoListener() {
-                MainSDIForm.DoseInfoChanged -= new System.EventHandler(this.DoseInfoChangedListener);
+                if (MainSDIForm != null) { MainSDIForm.DoseInfoChanged -= new System.EventHandler(this.DoseInfoChangedListener); }
 		}
 
 		/// <summary>
@@ -287,7 +287,7 @@ namespace Solsalio.Client{
 		/// is useful because this will free up unnecessary resources in order to save room.
 		/// </summary>
 		public virtual void UnRegisterInventoryListener() {
-                MainSDIForm.InventoryChanged -= new System.EventHandler(this.InventoryChangedListener);
+                if (MainSDIForm != null) { MainSDIForm.InventoryChanged -= new System.EventHandler(this.InventoryChangedListener); }
 		}
 
 		/// <summary>
