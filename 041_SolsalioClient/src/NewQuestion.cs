@@ -221,6 +221,7 @@ namespace Solsalio.Client
 			this.btnCancel.Size = new System.Drawing.Size(75, 23);
 			this.btnCancel.TabIndex = 15;
 			this.btnCancel.Text = "Cance&l";
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// NewQuestion
 			// 
