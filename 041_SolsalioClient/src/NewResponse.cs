@@ -328,6 +328,7 @@ namespace Solsalio.Client
             this.nButton6.Size = new System.Drawing.Size(75, 23);
             this.nButton6.TabIndex = 16;
             this.nButton6.Text = "&Cancel";
+            this.nButton6.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // lblRequired
             // 
