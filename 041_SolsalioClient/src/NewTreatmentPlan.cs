@@ -669,7 +669,7 @@ namespace Solsalio.Client
 						// in an AggregateException and is handled by the general catch.
 						NetSqlParameterCollection output = Task.Run(() => 
 							RemoteDataAccessServiceWrapper.GetOutputParameterValues("tx_get_active_tx_plan_id_p",
-							mlPatientId, mlTypeId, 0)).Result;
+							mlPatientId, Convert.ToInt64(cboTxPlanType.SelectedValue), 0)).Result;
 						// The lookup runs only while mlPlanId is 0. Choosing the active-plan
 						// option resets it to 0, so the first Create looks it up and later
 						// attempts reuse the cached id. The third parameter, index 2, holds the
