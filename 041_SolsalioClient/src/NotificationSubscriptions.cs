@@ -414,11 +414,11 @@ namespace Solsalio.Client
                         this.Close(this.Tag.ToString());
                         break;
                     case formMode.enuEdit:
-                        // Cancel only leaves edit mode. The checklist keeps whatever was ticked
-                        // until the grid row changes and BindSubscribers rebinds from the stored
-                        // notification.
+                        // Cancel leaves edit mode and rebinds the checklist from the stored
+                        // notification, so unsaved ticks are discarded.
                         this._currentMode = formMode.enuNone;
                         SetFormState();
+                        this.BindSubscribers();
                         break;
                 }
             }
