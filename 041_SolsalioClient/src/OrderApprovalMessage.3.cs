@@ -277,9 +277,14 @@ namespace Solsalio.Client
 
                 hideGridColumns();
 
-                // The position handler is attached on every bind, so each reload adds one more
-                // subscription to the same currency manager.
+                // The position handler is detached from the previous currency manager before it
+                // is attached again, so each bind leaves exactly one subscription.
+                if (cm != null)
+                {
+                    cm.PositionChanged -= new System.EventHandler(this.cm_PositionChanged);
+                }
                 cm = (CurrencyManager)this.BindingContext[dsAllOrders.Tables[0]];
+                cm.PositionChanged -= new System.EventHandler(this.cm_PositionChanged);
                 cm.PositionChanged += new System.EventHandler(this.cm_PositionChanged);
 
                 Tortara.Framework.Common.Forms.Grid.ResizeGridColumns(columnInfo, grdDetails);
@@ -371,7 +376,7 @@ namespace Solsalio.Client
 
 
                         //hide unused columns for Drug Screening(max 31)
-                        for (int x = iCount; x <= 31; x++)
+                        for (int x = iCount; x < 31; x++)
                         {
                             grdDetails.DataRows[i].DetailGrids[0].Columns[y].Visible = false;
                             y += 1;
