@@ -211,7 +211,8 @@ namespace Solsalio.Client
                         chkDisplayDaily.DataBindings.Clear();
                         // A DBNull in display_daily cannot be shown as a Checked value.
                         // FormatHandler converts it to false when a binding is given that handler.
-                        chkDisplayDaily.DataBindings.Add("Checked", dsOrderDetail.Tables[0], "display_daily");
+                        System.Windows.Forms.Binding bndDisplayDaily = chkDisplayDaily.DataBindings.Add("Checked", dsOrderDetail.Tables[0], "display_daily");
+                        bndDisplayDaily.Format += new System.Windows.Forms.ConvertEventHandler(FormatHandler);
                         break;
 
                     case Tortara.Framework.WebAPI.Pharmacy.Shared.OrderTypes.DOSE_TYPE_CHANGE:
@@ -223,7 +224,7 @@ namespace Solsalio.Client
                         // The binding sets the picker from the current row. The assignment below
                         // then overrides it from currentRowView when that view has a non-null
                         // date.
-                        dteDoseTypeProcessDate.DataBindings.Add("Value", dsOrderDetail.Tables[0], "next_processing_date");
+                        dteDoseTypeProcessDate.DataBindings.Add("BindableValue", dsOrderDetail.Tables[0], "next_processing_date");
                          if (currentRowView != null && currentRowView["next_processing_date"] != DBNull.Value)
                             {
                                 dteDoseTypeProcessDate.BindableValue = currentRowView["next_processing_date"];
