@@ -383,10 +383,15 @@ namespace Solsalio.Client
 			}
 			catch(Microsoft.Data.SqlClient.SqlException sql)
 			{
-				// Pending edits are rolled back only for SqlException. Other failures leave the
-				// cancelled values in the DataSet.
+				// Pending edits are rolled back when the update fails. A failure of the remote
+				// call arrives wrapped in an AggregateException, caught below.
 				dsAllOrders.RejectChanges();
 				throw new TortaraException(string.Empty,CLASS_NAME,METHOD_NAME,sql);
+			}
+			catch(AggregateException ae)
+			{
+				dsAllOrders.RejectChanges();
+				throw new TortaraException(string.Empty,CLASS_NAME,METHOD_NAME,ae.InnerException);
 			}
 			catch(Exception e)
 			{
@@ -482,6 +487,11 @@ namespace Solsalio.Client
 			{
 				dsAllOrders.RejectChanges();
 				throw new TortaraException(string.Empty,CLASS_NAME,METHOD_NAME,sql);
+			}
+			catch(AggregateException ae)
+			{
+				dsAllOrders.RejectChanges();
+				throw new TortaraException(string.Empty,CLASS_NAME,METHOD_NAME,ae.InnerException);
 			}
 			catch(Exception e)
 			{
