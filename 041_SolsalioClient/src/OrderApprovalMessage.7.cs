@@ -229,7 +229,9 @@ namespace Solsalio.Client
                 if (grdDetails.DataRows.Count > 0)
                 {
                     // The index was taken before rebinding. If the rebind removed rows so the
-                    // index is now past the end, this throws and the error is shown.
+                    // index is now past the end, the last row is used instead.
+                    if (index >= grdDetails.DataRows.Count)
+                        index = grdDetails.DataRows.Count - 1;
                     grdDetails.CurrentRow = grdDetails.DataRows[index];
                     grdDetails.FirstVisibleRow = grdDetails.DataRows[index];
                 }
