@@ -210,7 +210,8 @@ namespace Solsalio.Client
             // nothing is sent to the service.
             if (validated.Where(result => result.Success).Any())
             {
-                foreach (var result in validated)
+                results.AddRange(validated.Where(or => !or.Success));
+                foreach (var result in validated.Where(or => or.Success))
                 {
                     // Every order in the batch gets the same screen values. The date is stored as
                     // a short date string in the current culture.
