@@ -173,17 +173,15 @@ namespace Solsalio.Client
                 if (results.Where(cr => cr.Success).Any())
                 {
                     //check to see if the next processing date is on a day the clinic is closed
-                    if (IsScheduleOrderScheduledForDayClinicIsClosed(Convert.ToDateTime(dtePhaseChangeProcessDate.BindableValue)))
-                    {
-                        // Answering Yes leaves orderResults empty, so the save goes on to the
-                        // same-date check. Only No turns the closed-clinic warning into a failure.
-                        if (MessageBox.Show("You are trying to save a schedule change order with a processing date" + Environment.NewLine
+                    // Answering Yes goes on to the remaining checks below. Only No turns the
+                    // closed-clinic warning into a failure.
+                    if (IsScheduleOrderScheduledForDayClinicIsClosed(Convert.ToDateTime(dtePhaseChangeProcessDate.BindableValue))
+                        && MessageBox.Show("You are trying to save a schedule change order with a processing date" + Environment.NewLine
                             + "that the clinic is closed. This could cause preparation issues." + Environment.NewLine
                             + "Do you want to continue?", "Clinic closed on processing date.", MessageBoxButtons.YesNo) == DialogResult.No)
-                        {
-                            /*Add a failed result for each order saying they failed because the clinic is closed*/
-                            orderResults.AddRange(orders.Select(order => new OrderResult(order, true)));
-                        }
+                    {
+                        /*Add a failed result for each order saying they failed because the clinic is closed*/
+                        orderResults.AddRange(orders.Select(order => new OrderResult(order, true)));
                     }
                     else if (CommonMethods.ResetLabel(tabPhaseChange, RequiredFieldColor))
                     {
@@ -398,12 +396,17 @@ namespace Solsalio.Client
                 throw new ArgumentNullException(nameof(orders));
             }
 
-            CheckDoctorRequired(orders);
+            IEnumerable<OrderResult> results = CheckDoctorRequired(orders);
+            if (!results.Where(cr => cr.Success).Any())
+            {
+                return results;
+            }
             List<OrderResult> orderResults = new List<OrderResult>();
             int orderCount = orders.Count();
-            // This direct cast throws when no preselected order is chosen, and the throw happens
-            // before the try block, so the error is not wrapped.
-            int renewalType = (int)cboPreselectedOrders.SelectedValue;
+            // When no preselected order is chosen this is 0; it is only used for renewals.
+            int renewalType = Convert.ToInt32(cboPreselectedOrders.SelectedValue);
+            int endOrderId = 0;
+            DateTime endExpiryDate = DateTime.MinValue;
 
             CommonMethods.RestoreLabels(tabCustom);
             try
@@ -467,13 +470,10 @@ namespace Solsalio.Client
                             }
                             while (expiryDate == DateTime.MinValue);
 
-                            DataSet dRs = Task.Run(() =>
-                            {
-                                // This ends the old renewal on the server with the confirmed
-                                // expiry date, before the new order has passed the remaining
-                                // checks.
-                                return RemoteDataAccessServiceWrapper.GetData("ord_end_custom_renewal_order_p", false, ordId, expiryDate);
-                            }).Result;
+                            // The old renewal is ended on the server with the confirmed expiry
+                            // date only once the new order has passed the remaining checks.
+                            endOrderId = ordId;
+                            endExpiryDate = expiryDate;
                         }
                     }
                 }
@@ -500,6 +500,13 @@ namespace Solsalio.Client
                     else
                     {
                         orderResults.AddRange(orders.Select(order => new OrderResult(order, false)));
+                        if (endOrderId != 0)
+                        {
+                            DataSet dRs = Task.Run(() =>
+                            {
+                                return RemoteDataAccessServiceWrapper.GetData("ord_end_custom_renewal_order_p", false, endOrderId, endExpiryDate);
+                            }).Result;
+                        }
                     }
                 }
             }
