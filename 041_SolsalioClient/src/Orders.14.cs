@@ -308,12 +308,14 @@ namespace Solsalio.Client
                 throw ex as TortaraException;
             }
             
-            // Any failure marks every order with the true marker and adds to entries already in
-            // the list. On success, orders get the false marker only if no earlier step added
+            // Any failure drops the passing entries an earlier step added and marks with the true
+            // marker each order that has no failure entry yet, so every order ends with one failed
+            // result. On success, orders get the false marker only if no earlier step added
             // results, so per-order batch results are kept.
             if (!result)
             {
-                processResult.AddRange(orders.Select(@or => new OrderResult(@or, true)));
+                processResult.RemoveAll(@or => @or.Success);
+                processResult.AddRange(orders.Where(o => !processResult.Any(@or => @or.Order == o)).Select(@or => new OrderResult(@or, true)).ToList());
             }
             else
             {
