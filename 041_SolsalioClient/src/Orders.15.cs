@@ -426,14 +426,14 @@ namespace Solsalio.Client
                 {
                     strReturn += ";" + 0 + "," + 1 + "," +
                                  Convert.ToDateTime(dteDC2ProcessDate.BindableValue.ToString()).ToShortDateString() +
-                                 "," + (txt1.Text == "" ? 0 : Convert.ToInt32(txt1.Text)) + "," +
-                                 (txt2.Text == "" ? 0 : Convert.ToInt32(txt2.Text)) + "," +
-                                 (txt3.Text == "" ? 0 : Convert.ToInt32(txt3.Text)) + "," +
-                                 (txt4.Text == "" ? 0 : Convert.ToInt32(txt4.Text)) + "," +
-                                 (txtDC2NewDose1.Text == "" ? 0 : Convert.ToInt32(txtDC2NewDose1.Text)) + "," +
-                                 (txtDC2NewDose2.Text == "" ? 0 : Convert.ToInt32(txtDC2NewDose2.Text)) + "," +
-                                 (txtDC2NewDose3.Text == "" ? 0 : Convert.ToInt32(txtDC2NewDose3.Text)) + "," +
-                                 (txtDC2NewDose4.Text == "" ? 0 : Convert.ToInt32(txtDC2NewDose4.Text)) + "," +
+                                 "," + (txt1.Text == "" ? 0 : Convert.ToDouble(txt1.Text)) + "," +
+                                 (txt2.Text == "" ? 0 : Convert.ToDouble(txt2.Text)) + "," +
+                                 (txt3.Text == "" ? 0 : Convert.ToDouble(txt3.Text)) + "," +
+                                 (txt4.Text == "" ? 0 : Convert.ToDouble(txt4.Text)) + "," +
+                                 (txtDC2NewDose1.Text == "" ? 0 : Convert.ToDouble(txtDC2NewDose1.Text)) + "," +
+                                 (txtDC2NewDose2.Text == "" ? 0 : Convert.ToDouble(txtDC2NewDose2.Text)) + "," +
+                                 (txtDC2NewDose3.Text == "" ? 0 : Convert.ToDouble(txtDC2NewDose3.Text)) + "," +
+                                 (txtDC2NewDose4.Text == "" ? 0 : Convert.ToDouble(txtDC2NewDose4.Text)) + "," +
                                  (0) + "," + (0) + "," + (0) + "," + 0;
                 }
 
@@ -441,14 +441,14 @@ namespace Solsalio.Client
                 {
                     strReturn += ";" + 0 + "," + 1 + "," +
                                  Convert.ToDateTime(dteDC3ProcessDate.BindableValue.ToString()).ToShortDateString() +
-                                 "," + (txt1.Text == "" ? 0 : Convert.ToInt32(txt1.Text)) + "," +
-                                 (txt2.Text == "" ? 0 : Convert.ToInt32(txt2.Text)) + "," +
-                                 (txt3.Text == "" ? 0 : Convert.ToInt32(txt3.Text)) + "," +
-                                 (txt4.Text == "" ? 0 : Convert.ToInt32(txt4.Text)) + "," +
-                                 (txtDC3NewDose1.Text == "" ? 0 : Convert.ToInt32(txtDC3NewDose1.Text)) + "," +
-                                 (txtDC3NewDose2.Text == "" ? 0 : Convert.ToInt32(txtDC3NewDose2.Text)) + "," +
-                                 (txtDC3NewDose3.Text == "" ? 0 : Convert.ToInt32(txtDC3NewDose3.Text)) + "," +
-                                 (txtDC3NewDose4.Text == "" ? 0 : Convert.ToInt32(txtDC3NewDose4.Text)) + "," +
+                                 "," + (txt1.Text == "" ? 0 : Convert.ToDouble(txt1.Text)) + "," +
+                                 (txt2.Text == "" ? 0 : Convert.ToDouble(txt2.Text)) + "," +
+                                 (txt3.Text == "" ? 0 : Convert.ToDouble(txt3.Text)) + "," +
+                                 (txt4.Text == "" ? 0 : Convert.ToDouble(txt4.Text)) + "," +
+                                 (txtDC3NewDose1.Text == "" ? 0 : Convert.ToDouble(txtDC3NewDose1.Text)) + "," +
+                                 (txtDC3NewDose2.Text == "" ? 0 : Convert.ToDouble(txtDC3NewDose2.Text)) + "," +
+                                 (txtDC3NewDose3.Text == "" ? 0 : Convert.ToDouble(txtDC3NewDose3.Text)) + "," +
+                                 (txtDC3NewDose4.Text == "" ? 0 : Convert.ToDouble(txtDC3NewDose4.Text)) + "," +
                                  (0) + "," + (0) + "," + (0) + "," + 0;
                 }
 
@@ -456,14 +456,14 @@ namespace Solsalio.Client
                 {
                     strReturn += ";" + 0 + "," + 1 + "," +
                                  Convert.ToDateTime(dteDC4ProcessDate.BindableValue.ToString()).ToShortDateString() +
-                                 "," + (txt1.Text == "" ? 0 : Convert.ToInt32(txt1.Text)) + "," +
-                                 (txt2.Text == "" ? 0 : Convert.ToInt32(txt2.Text)) + "," +
-                                 (txt3.Text == "" ? 0 : Convert.ToInt32(txt3.Text)) + "," +
-                                 (txt4.Text == "" ? 0 : Convert.ToInt32(txt4.Text)) + "," +
-                                 (txtDC4NewDose1.Text == "" ? 0 : Convert.ToInt32(txtDC4NewDose1.Text)) + "," +
-                                 (txtDC4NewDose2.Text == "" ? 0 : Convert.ToInt32(txtDC4NewDose2.Text)) + "," +
-                                 (txtDC4NewDose3.Text == "" ? 0 : Convert.ToInt32(txtDC4NewDose3.Text)) + "," +
-                                 (txtDC4NewDose4.Text == "" ? 0 : Convert.ToInt32(txtDC4NewDose4.Text)) + "," +
+                                 "," + (txt1.Text == "" ? 0 : Convert.ToDouble(txt1.Text)) + "," +
+                                 (txt2.Text == "" ? 0 : Convert.ToDouble(txt2.Text)) + "," +
+                                 (txt3.Text == "" ? 0 : Convert.ToDouble(txt3.Text)) + "," +
+                                 (txt4.Text == "" ? 0 : Convert.ToDouble(txt4.Text)) + "," +
+                                 (txtDC4NewDose1.Text == "" ? 0 : Convert.ToDouble(txtDC4NewDose1.Text)) + "," +
+                                 (txtDC4NewDose2.Text == "" ? 0 : Convert.ToDouble(txtDC4NewDose2.Text)) + "," +
+                                 (txtDC4NewDose3.Text == "" ? 0 : Convert.ToDouble(txtDC4NewDose3.Text)) + "," +
+                                 (txtDC4NewDose4.Text == "" ? 0 : Convert.ToDouble(txtDC4NewDose4.Text)) + "," +
                                  (0) + "," + (0) + "," + (0) + "," + 0;
                 }
 
@@ -557,7 +557,7 @@ namespace Solsalio.Client
             {
                 NJanusCalendar calTemp = (NJanusCalendar)sender;
 
-                if (calTemp.IsDirty = true)
+                if (calTemp.IsDirty == true)
                 {
                     calTemp.IsDirty = false;
                 }
