@@ -767,11 +767,12 @@ namespace Solsalio.Client
                 // is not -1. The bLoading check appears twice; one of them is enough. bLoading is
                 // set to true for the body so that the handlers fired by LoadTabControl and the
                 // Clear* methods leave isDirty alone and skip DaysChange. If an exception is
-                // thrown before the reset below, bLoading stays true, and every later handler that
-                // checks it does nothing.
+                // thrown, the finally block below still resets bLoading.
                 if (!bLoading && Convert.ToInt32(this.cboOrder.SelectedValue) != -1 && !bLoading && !this.bBinding)
                 {
                     bLoading = true;
+                    try
+                    {
                     // Maps the order value from the combo to the internal tab type. Stop opens the
                     // Custom tab, Change_Qty the DrugFree (detox) tab and New the DoseType tab. A
                     // value with no case leaves miOrderType as it was, and the tab for that
@@ -828,7 +829,11 @@ namespace Solsalio.Client
                         ClearSchedulePhaseChangeTab();
                         ClearSTOTab();
                     }
-                    bLoading = false;
+                    }
+                    finally
+                    {
+                        bLoading = false;
+                    }
                 }
 
             }
