@@ -203,12 +203,12 @@ namespace Solsalio.Client
 
                             if (arTitInfo[4].ToString() == "0")
                             {
-                                txtStopDoseAt3.Text = "";
+                                txtChangeBy3.Text = "";
                             }
 
                             else
                             {
-                                txtStopDoseAt3.Text = arTitInfo[4].ToString();
+                                txtChangeBy3.Text = arTitInfo[4].ToString();
                             }
 
                             if (arTitInfo[5].ToString() == "0")
@@ -222,12 +222,12 @@ namespace Solsalio.Client
 
                             if (arTitInfo[6].ToString() == "0")
                             {
-                                txtStopDoseAt4.Text = "";
+                                txtChangeBy4.Text = "";
                             }
 
                             else
                             {
-                                txtStopDoseAt4.Text = arTitInfo[6].ToString();
+                                txtChangeBy4.Text = arTitInfo[6].ToString();
                             }
 
                             if (arTitInfo[7].ToString() == "0")
