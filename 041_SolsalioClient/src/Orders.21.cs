@@ -772,6 +772,8 @@ namespace Solsalio.Client
                       // ProcessTitrateGeneration, and mlOrderId below gets it too.
                       objOrder.lOrderID = ProcessTitrateGeneration();
                     }
+                    else
+                      bReturnValue = false;
                   }
                   else
                   {
@@ -795,9 +797,9 @@ namespace Solsalio.Client
                                       txtFixedInterval.Text;
 
                         Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderDoseChangeDtlCollection oOrderDoseChangeCollection = new Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderDoseChangeDtlCollection();
-                        // The status here is read from newOrder, not from the objOrder just set to
+                        // The status here is read from objOrder, which was just set to
                         // SCHEDULED.
-                        Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderDoseChangeDtl oOrderDoseChangeDtl = new Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderDoseChangeDtl(0, 0, newOrder.eOrderStatusID, "", Convert.ToDateTime(dteTDProcessDate.BindableValue).ToShortDateString(), txt1.Text == "" ? 0 : Convert.ToDouble(txt1.Text), txt2.Text == "" ? 0 : Convert.ToDouble(txt2.Text), txt3.Text == "" ? 0 : Convert.ToDouble(txt3.Text), txt4.Text == "" ? 0 : Convert.ToDouble(txt4.Text), txtChangeBy1.Text == "" ? 0 : Convert.ToDouble(txtChangeBy1.Text), txtChangeBy2.Text == "" ? 0 : Convert.ToDouble(txtChangeBy2.Text), txtChangeBy3.Text == "" ? 0 : Convert.ToDouble(txtChangeBy3.Text), txtChangeBy4.Text == "" ? 0 : Convert.ToDouble(txtChangeBy4.Text), 0, 0, 0, 0);
+                        Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderDoseChangeDtl oOrderDoseChangeDtl = new Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderDoseChangeDtl(0, 0, objOrder.eOrderStatusID, "", Convert.ToDateTime(dteTDProcessDate.BindableValue).ToShortDateString(), txt1.Text == "" ? 0 : Convert.ToDouble(txt1.Text), txt2.Text == "" ? 0 : Convert.ToDouble(txt2.Text), txt3.Text == "" ? 0 : Convert.ToDouble(txt3.Text), txt4.Text == "" ? 0 : Convert.ToDouble(txt4.Text), txtChangeBy1.Text == "" ? 0 : Convert.ToDouble(txtChangeBy1.Text), txtChangeBy2.Text == "" ? 0 : Convert.ToDouble(txtChangeBy2.Text), txtChangeBy3.Text == "" ? 0 : Convert.ToDouble(txtChangeBy3.Text), txtChangeBy4.Text == "" ? 0 : Convert.ToDouble(txtChangeBy4.Text), 0, 0, 0, 0);
 
                         oOrderDoseChangeCollection.AddNew(oOrderDoseChangeDtl);
                         objOrder.sNextProcessingDate = dteTDProcessDate.BindableValue.ToString();
@@ -822,8 +824,8 @@ namespace Solsalio.Client
 
               mlOrderId = objOrder.lOrderID;
               // Signatures are voided only on modify, using the document type ORDERS and the
-              // order's final type and id. This happens even when a validation step above failed.
-              if (bVoidSignatures)
+              // order's final type and id. This is skipped when a validation step above failed.
+              if (bVoidSignatures && bReturnValue)
               {
                 DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.Order, objOrder.eOrderTypeID, (int)objOrder.lOrderID, ((App)MainSDIForm.appObject).UserID);
               }
