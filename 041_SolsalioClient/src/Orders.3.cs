@@ -211,7 +211,7 @@ namespace Solsalio.Client
                     if (dose3 == 0 && dose4 > 0) strDose = strDose.Insert(0, "/0");
                     else if (dose3 > 0) strDose = strDose.Insert(0, string.Format("/{0}", dose3));
 
-                    if (dose2 == 0 && dose3 > 0) strDose = strDose.Insert(0, "/0");
+                    if (dose2 == 0 && (dose3 > 0 || dose4 > 0)) strDose = strDose.Insert(0, "/0");
                     else if (dose2 > 0) strDose = strDose.Insert(0, string.Format("/{0}", dose2));
 
                     // dose1 is always emitted. The two branches differ only when dose1 is 0, and
