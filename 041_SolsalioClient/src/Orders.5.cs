@@ -194,7 +194,9 @@ namespace Solsalio.Client
 				if ( cboScheduleType.SelectedIndex > -1 )
 				{
 					//if the doseFrequency is enabled it should be greater that 0
-					if ( ! this.txtDoseFrequency.Enabled && ! error )
+					if ( ! this.txtDoseFrequency.Enabled && ! error
+						&& ( this.chkSunday.Enabled || this.chkMonday.Enabled || this.chkTuesday.Enabled || this.chkWednesday.Enabled
+							|| this.chkThursday.Enabled || this.chkFriday.Enabled || this.chkSaturday.Enabled ) )
 					{
 						if ( ! this.chkSunday.Checked && ! this.chkMonday.Checked && ! this.chkTuesday.Checked
 							&& ! this.chkWednesday.Checked && ! this.chkThursday.Checked && ! this.chkFriday.Checked && ! this.chkSaturday.Checked )
