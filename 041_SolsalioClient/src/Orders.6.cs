@@ -268,8 +268,8 @@ namespace Solsalio.Client
                         }
                     }
 
-                    // Reset so the next loop starts with no passing result.
-                    bCheck = false;
+                    // Reset so the next loop starts with a passing result.
+                    bCheck = true;
 
                     for (int i = 1; i <= 4; i++)
                     {
@@ -280,8 +280,8 @@ namespace Solsalio.Client
                                 sStopDoseAt = txtStopDoseAt1.Text;
 
                                 // When a row's Stop Dose At is empty, bCheck keeps the value from
-                                // the previous row. Because it starts false, an empty Dose #1 Stop
-                                // Dose At ends validation at the bCheck test below.
+                                // the previous row. Because it starts true, an empty Dose #1 Stop
+                                // Dose At does not end validation at the bCheck test below.
                                 if (txtStopDoseAt1.Text.Length > 0)
                                     bCheck = CheckScheduleValues(Convert.ToDouble(txtStopDoseAt1.Text), iDose1, bIncrease);
                                 break;
@@ -332,7 +332,7 @@ namespace Solsalio.Client
                             {
                                 MessageBox.Show("The Current 'Change Dose by XX mgs' value is not correct.  The Dose Type (" + strDoseTypeName + ") " +
                                     "that this patient is on does not allow his or her dose to change by this increment.  " +
-                                    "The change amount must be in increments of " + currentDoseType.SmallestAmount + " mgs.  " +
+                                    "The change amount must be in increments of " + currentDoseType?.SmallestAmount + " mgs.  " +
                                     "Please adjust the change amount accordingly.");
 
                                 return false;
