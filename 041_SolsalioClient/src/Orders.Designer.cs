@@ -89,7 +89,8 @@ namespace Solsalio.Client
 
             if (validationResults == null || !validationResults.Any()) {
                 validationResults = new List<OrderResult>(orders.Select(order => new OrderResult(order, true)));
-            } else {
+            }
+            {
                 processDateControls = GetProcessDateControls(1, 4);
                 doseTextBoxControls = GetDoseTextBoxControls(1, 4);
                 dtlResults = new OrderDoseChangeDtlCollection();
@@ -168,7 +169,8 @@ namespace Solsalio.Client
 
             if (validationResults == null || !validationResults.Any()) {
                 validationResults = new List<OrderResult>(orders.Select(order => new OrderResult(order, true)));
-            } else {
+            }
+            {
                 processDateControls = GetProcessDateControls(1, 4);
                 doseTextBoxControls = GetDoseTextBoxControls(1, 4);
                 dtlResults = new OrderDoseChangeDtlCollection();
@@ -213,7 +215,7 @@ namespace Solsalio.Client
                             }
                         }
 
-                        validationResult.Order.sDoseParameter = dtlResults.BuildSPParameter();
+                        validationResult.Order.sDoseParameter = validationResult.Order.oOrderDoseChangeDtlCollection.BuildSPParameter();
 
                         try {
                             validationResult.Order.lOrderID = (long)Task.Run(() => OrderServiceWrapper.SaveDoseChangeOrder(validationResult.Order)).Result;
