@@ -55,9 +55,11 @@ namespace Tortara.Framework.Common
 					else
 					{
 						// Unlike the AggregateException branch, this path does not check
-						// UseAzureInsightsForExceptionLogging and casts the principal directly, so
-						// a non-RemotePrincipal ends in the catch below.
-						SendExceptionTelemetry(e, ((RemotePrincipal)System.Threading.Thread.CurrentPrincipal).AzureInsightsResourceKey);
+						// UseAzureInsightsForExceptionLogging.
+						if (Thread.CurrentPrincipal is RemotePrincipal)
+						{
+							SendExceptionTelemetry(e, ((RemotePrincipal)System.Threading.Thread.CurrentPrincipal).AzureInsightsResourceKey);
+						}
 
 					}
 
@@ -144,7 +146,10 @@ namespace Tortara.Framework.Common
 			try
 			{
 				//send exception telemetry
-				SendExceptionTelemetry(e, ((RemotePrincipal)Thread.CurrentPrincipal).AzureInsightsResourceKey);
+				if (Thread.CurrentPrincipal is RemotePrincipal)
+				{
+					SendExceptionTelemetry(e, ((RemotePrincipal)Thread.CurrentPrincipal).AzureInsightsResourceKey);
+				}
 
 				// Custom SQL errors (a stored procedure set, number 50000 or above, severity 15)
 				// are business messages: they get a plain message box and are neither shown in the
