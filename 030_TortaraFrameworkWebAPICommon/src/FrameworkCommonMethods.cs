@@ -148,10 +148,11 @@ namespace Tortara.Framework.WebAPI.Common
 					// Only the time of day of the parsed value is used; any date part in the
 					// string is dropped and fractional seconds are lost.
 					TimeSpan parsedTime = DateTime.Parse(time).TimeOfDay;
-					// The fixed 1900-01-01 date makes Kind unspecified, so the conversion treats
-					// the time as local server time; a shift past midnight wraps, so only the
-					// clock time survives.
-					return TimeZoneInfo.ConvertTime(new DateTime(1900, 1, 1, parsedTime.Hours, parsedTime.Minutes, parsedTime.Seconds), TimeZoneInfo.Utc).TimeOfDay.ToString();
+					// Today's date gives the offset in force now, and Kind stays unspecified, so
+					// the conversion treats the time as local server time; a shift past midnight
+					// wraps, so only the clock time survives.
+					DateTime today = DateTime.Today;
+					return TimeZoneInfo.ConvertTime(new DateTime(today.Year, today.Month, today.Day, parsedTime.Hours, parsedTime.Minutes, parsedTime.Seconds), TimeZoneInfo.Utc).TimeOfDay.ToString();
 				}
 				// Null or empty input returns an empty string rather than throwing.
 				return "";
