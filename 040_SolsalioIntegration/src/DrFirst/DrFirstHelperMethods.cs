@@ -52,9 +52,9 @@ namespace Solsalio.Integration.DrFirst
                         // there is nothing to delete.
                         if (scriptID > 0)
                         {
-                            // The delete call is started but not awaited, so it can still be
-                            // running when the loop continues and when the method returns.
-                            Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("rx_delete_prescription_p", scriptID, 3));
+                            // The delete call is waited on, so its failures surface here and it
+                            // finishes before the loop continues.
+                            Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("rx_delete_prescription_p", scriptID, 3)).Wait();
                         }
                     }
                     else
