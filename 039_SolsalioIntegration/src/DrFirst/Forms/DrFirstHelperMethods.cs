@@ -217,7 +217,7 @@ namespace Solsalio.Integration.DrFirst.Forms
                     //Lookup the Doctor in Solsalio by their RcopiaID
                     NetSqlParameterCollection outputParams = Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("dr_first_lookup_solsalio_dr_from_rcopia_id_p", new object[] { externalID,null, null })).Result;
 
-                    return new KeyValuePair<int, string>(Convert.ToInt32(outputParams["@solsalio_user_id"].Value), ((outputParams["@dr_name"].Value).ToString()));
+                    return new KeyValuePair<int, string>(outputParams["@solsalio_user_id"].Value == DBNull.Value ? 0 : Convert.ToInt32(outputParams["@solsalio_user_id"].Value), ((outputParams["@dr_name"].Value).ToString()));
                 }
                 catch (Exception ex)
                 {
