@@ -47,8 +47,8 @@ namespace Solsalio.Integration.SystmOne {
                 XElement drug = xml.Descendants().Where(e => e.Name == "Drug").SingleOrDefault();
                 XElement dose = xml.Descendants().Where(e => e.Name == "Dose").SingleOrDefault();
                 XElement quantity = xml.Descendants().Where(e => e.Name == "Quantity").SingleOrDefault();
-                XElement startDate = xml.Descendants().Where(e => e.Name == "StartDate").SingleOrDefault();
-                XElement endDate = xml.Descendants().Where(e => e.Name == "EndDate").SingleOrDefault();
+                XElement startDate = xml.Descendants().Where(e => e.Name == "StartDate" && !e.Ancestors().TakeWhile(a => a != xml).Any(a => a.Name == "AdministrationInformation")).SingleOrDefault();
+                XElement endDate = xml.Descendants().Where(e => e.Name == "EndDate" && !e.Ancestors().TakeWhile(a => a != xml).Any(a => a.Name == "AdministrationInformation")).SingleOrDefault();
                 XElement doseUnits = xml.Descendants().Where(e => e.Name == "DoseUnits").SingleOrDefault();
                 var indivAdminList = xml.Descendants().Where(e => e.Name == "IndividualAdministration");
                 XAttribute scheme = drug.Attributes().Where(a => a.Name == "Scheme").SingleOrDefault();
@@ -79,9 +79,9 @@ namespace Solsalio.Integration.SystmOne {
                     }
                     else {
                         // A plain dose such as "2 tablet" keeps the whole text as the amount and
-                        // the second word as the unit; a dose with no space throws.
+                        // the second word as the unit; a dose with no space leaves the unit empty.
                         medItem.DoseAmt = dose != null ? dose.Value : "";
-                        medItem.DoseUnits = medItem.DoseAmt.Split(' ')[1];
+                        medItem.DoseUnits = medItem.DoseAmt.Contains(" ") ? medItem.DoseAmt.Split(' ')[1] : "";
                     }
                 }
                 else if (medItem.MedicationType.ToLower().Contains("Variable dose".ToLower())) {
