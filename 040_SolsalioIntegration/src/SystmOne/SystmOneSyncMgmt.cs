@@ -149,10 +149,10 @@ namespace Solsalio.Integration.SystmOne
                         //this is a split dose
                         List<double> doses = GetDoseAmountsFromSplitArray(SplitDoseString(systmOneMedicationItem.DoseAmt));
 
-                        // Zero amounts are dropped when the string is parsed, so this needs at
-                        // least two positive amounts, otherwise doses[1] throws.
+                        // Zero amounts are dropped when the string is parsed, so a missing
+                        // second amount is taken as 0.
                         doseAmt = Convert.ToDecimal(doses[0]);
-                        doseAmt2 = Convert.ToDecimal(doses[1]);
+                        doseAmt2 = doses.Count > 1 ? Convert.ToDecimal(doses[1]) : 0;
                         if (doseAmt2 > 0)
                         {
                             resultRX.Split_dose = true;
@@ -169,7 +169,7 @@ namespace Solsalio.Integration.SystmOne
                         resultRX.Last_modified = DateTime.Now;
 
                         //Set the end date to today if the SystmOne end date is MaxDate (i.e. no end date has been provided).
-                        resultRX.End_date = ((DateTime.MaxValue.ToShortDateString() ==
+                        resultRX.End_date = ((!systmOneMedicationItem.EndDate.HasValue || DateTime.MaxValue.ToShortDateString() ==
                                             systmOneMedicationItem.EndDate.Value.ToShortDateString()) ? DateTime.Now : systmOneMedicationItem.EndDate.Value); 
 
 
@@ -199,7 +199,7 @@ namespace Solsalio.Integration.SystmOne
                         resultRX.Last_modified = DateTime.Now;
 
                         //Set the end date to today if the SystmOne end date is MaxDate (i.e. no end date has been provided).
-                        resultRX.End_date = ((DateTime.MaxValue.ToShortDateString() == systmOneMedicationItem.EndDate.Value.ToShortDateString()) ? DateTime.Now : systmOneMedicationItem.EndDate.Value);
+                        resultRX.End_date = ((!systmOneMedicationItem.EndDate.HasValue || DateTime.MaxValue.ToShortDateString() == systmOneMedicationItem.EndDate.Value.ToShortDateString()) ? DateTime.Now : systmOneMedicationItem.EndDate.Value);
                         resultRX.Dose_type_desc = dispensingRule.DoseTypeDesc;
                         resultRX.Drug_type_desc = dispensingRule.DrugTypeDesc;
                         resultRX.DrugTypeID = dispensingRule.DrugType;
