@@ -152,9 +152,12 @@ namespace Solsalio.Tests
         }
 
         [Fact]
-        public void A_regular_dose_without_a_unit_is_refused()
+        public void A_regular_dose_without_a_unit_is_read_with_no_unit()
         {
-            Assert.Throws<TortaraException>(() => Medication("Regular", "5", null));
+            var med = Medication("Regular", "5", null);
+
+            Assert.Equal("5", med.DoseAmt);
+            Assert.Equal("", med.DoseUnits);
         }
 
         [Theory]
