@@ -102,6 +102,19 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void A_paid_third_party_row_removed_leaves_its_patient_found_by_the_row_left()
+        {
+            var rows = new BatchPaymentRowCollection { Type = BatchPaymentRowCollection.Types.ThirdPartyBalance };
+            rows.Add(Row(1, 30m, patientId: 9));
+            var left = Row(2, 20m, patientId: 9);
+            rows.Add(left);
+
+            rows.RemoveAt(0);
+
+            Assert.Same(left, rows.GetPatient(9));
+        }
+
+        [Fact]
         public void Applied_payments_add_up_payments_discounts_and_transfers_separately()
         {
             var applied = new BatchPaymentCollection
