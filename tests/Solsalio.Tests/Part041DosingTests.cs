@@ -532,6 +532,29 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void ABloodAlcoholTestEditedKeepsItsTestDate()
+        {
+            Part041Patients.AddAndSelect(window, server, "Ted", "Tested", "C-1093");
+            Control screen = Open("mnuBloodAlcoholHistory");
+            Click(screen, "btnAdd");
+            SetDate(screen, "dteTestDate", DateTime.Today.AddDays(-3));
+            Get<ComboBox>(screen, "cboTestType").SelectedValue = 2;
+            Get<Control>(screen, "nTxtResult").Text = "0.010";
+            Click(screen, "btnSave");
+
+            // reopened, the test is edited and only its comment changed
+            screen = Open("mnuBloodAlcoholHistory");
+            Click(screen, "btnEdit");
+            Get<Control>(screen, "txtComment").Text = "Rechecked";
+            Click(screen, "btnSave");
+
+            screen = Open("mnuBloodAlcoholHistory");
+            var result = Get<IEnumerable>(screen, "_results").Cast<Tortara.Framework.WebAPI.Shared.DrugScreen.BloodAlcoholHistory.BloodAlcoholTestResult>().Single();
+            Assert.Equal("Rechecked", result.Comment);
+            Assert.Equal(DateTime.Today.AddDays(-3), result.TestDate.Date);
+        }
+
+        [Fact]
         public void APatientCheckedInIsListedInTheDosingQueueOpenedFromItOnDosePatientAndDosedWithAnOtherMedicationListedInItsHistory()
         {
             // Check-In and Dose Patient take a patient with a modality, as Patient Profile saves it
