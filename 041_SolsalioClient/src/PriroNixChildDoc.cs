@@ -383,9 +383,9 @@ namespace Solsalio.Client{
         /// </summary>
         public virtual void UnRegisterPatientListener()
         {
-            // The main form is resolved through MainSDIForm, which may run LoadFormType. Removing
-            // a handler that is not attached has no effect on the event.
-            MainSDIForm.PatientChanged -= new System.EventHandler(this.PatientChangedListener);
+            // The main form is resolved through MainSDIForm, which may run LoadFormType and may be
+            // null. Removing a handler that is not attached has no effect on the event.
+            if (MainSDIForm != null) { MainSDIForm.PatientChanged -= new System.EventHandler(this.PatientChangedListener); }
         }
 
         /// <summary>
@@ -394,7 +394,7 @@ namespace Solsalio.Client{
         /// </summary>
         public virtual void UnRegisterPaymentInfoListener()
         {
-            MainSDIForm.PaymentInfoChanged -= new System.EventHandler(this.PaymentInfoChangedListener);
+            if (MainSDIForm != null) { MainSDIForm.PaymentInfoChanged -= new System.EventHandler(this.PaymentInfoChangedListener); }
         }
 
         /// <summary>
@@ -403,7 +403,7 @@ namespace Solsalio.Client{
         /// </summary>
         public virtual void UnRegisterDoseInfoListener()
         {
-            MainSDIForm.DoseInfoChanged -= new System.EventHandler(this.DoseInfoChangedListener);
+            if (MainSDIForm != null) { MainSDIForm.DoseInfoChanged -= new System.EventHandler(this.DoseInfoChangedListener); }
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace Solsalio.Client{
         /// </summary>
         public virtual void UnRegisterInventoryListener()
         {
-            MainSDIForm.InventoryChanged -= new System.EventHandler(this.InventoryChangedListener);
+            if (MainSDIForm != null) { MainSDIForm.InventoryChanged -= new System.EventHandler(this.InventoryChangedListener); }
         }
 
         /// <summary>
