@@ -230,6 +230,10 @@ namespace Solsalio.Client
             {
                 throw new TortaraException("", CLASS_NAME, current_method, e);
             }
+            finally
+            {
+                bisLoading = false;
+            }
         }
         public void FireUserEvents()
         {
@@ -294,6 +298,10 @@ namespace Solsalio.Client
             {
                 throw new TortaraException("", CLASS_NAME, current_method, e);
             }
+            finally
+            {
+                bisLoading = false;
+            }
         }
 
         public void SetPatientForBiometrics(int patientID)
@@ -335,6 +343,10 @@ namespace Solsalio.Client
             catch (Exception e)
             {
                 throw new TortaraException("", CLASS_NAME, current_method, e);
+            }
+            finally
+            {
+                bisLoading = false;
             }
         }
 
