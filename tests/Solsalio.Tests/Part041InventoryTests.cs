@@ -532,6 +532,23 @@ namespace Solsalio.Tests
             Assert.False(Find<Control>(pump, "txtDoseAmount").Enabled);
             Assert.False(Find<Button>(pump, "btnPumpDoses").Enabled);
         }
+
+        [Fact]
+        public void PumpDosesListsABulkBottleLeftEmptyOnlyWhenAllBottlesAreShown()
+        {
+            AddBulkBottle("LOT-E", "E-1", "1000");
+            AddBulkBottle("LOT-E", "E-2", "1000");
+            Control transfer = Open("mnuTransferBulk");
+            SelectRow(transfer, "grdSourceBottle", "bottle_number", "E-1");
+            SelectRow(transfer, "grdDestinationBottle", "bottle_number", "E-2");
+            Type(transfer, "txtTransferAmount", "1000");
+            Click(transfer, "btnTransfer");
+
+            Control pump = Open("mnuPumpDoses");
+            Assert.DoesNotContain("E-1", Column(pump, "grdDetails", "bottle_number"));
+            Find<CheckBox>(pump, "chkShowAllBottles").Checked = true;
+            Assert.Contains("E-1", Column(pump, "grdDetails", "bottle_number"));
+        }
     }
 
     /// <summary>
