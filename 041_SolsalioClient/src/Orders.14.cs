@@ -257,7 +257,7 @@ namespace Solsalio.Client
                                                                                                                 ) != ParseDouble(this.GetField<NNumericTextBox>(string.Format("txtChangeBy{0}", i)).Text))
                                                             {
                                                                 this.ShowChangeDoseByXXValueIncorrect(repeatDosetype, 
-                                                                                                      currentDosetype.SmallestAmount);
+                                                                                                      (currentDosetype ?? repeatDosetype).SmallestAmount);
                                                                 result = false;
                                                                 break;
                                                             }
