@@ -201,11 +201,11 @@ namespace Solsalio.Client
                     else if (cboScheduleType.SelectedIndex > -1)
                     {
                         // A disabled frequency box means the schedule is day-of-week based, so at
-                        // least one day checkbox must be ticked. Otherwise a visit frequency is
-                        // required.
+                        // least one day checkbox must be ticked when any day can be ticked.
+                        // Otherwise a visit frequency is required.
                         if (!txtDoseFrequency.Enabled)
                         {
-                            if (dayCheckBoxes.Count(control => !control.Checked) == dayCheckBoxes.Count())
+                            if (dayCheckBoxes.Any(control => control.Enabled) && dayCheckBoxes.Count(control => !control.Checked) == dayCheckBoxes.Count())
                             {
                                 ShowSelectAtLeastOneDayMessage();
                                 orderResults.AddRange(orders.Select(order => new OrderResult(order, true)));
