@@ -251,6 +251,34 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void AScheduleChangeToDailyIsSavedAndOneForAPastClosedDayIsRefusedEvenWhenContinued()
+        {
+            Part041Patients.AddAndSelect(window, server, "Sam", "Schedule", "C-1015");
+            EnterDoseInformation(45);
+            // yesterday the clinic was closed: continuing past the closed-day warning still meets the past-date check
+            DateTime past = DateTime.Today.AddDays(-1);
+            window.Form.appObject.Preferences.SetBoolPreference("ClinicOpen" + past.DayOfWeek, false);
+            inDialog["Clinic closed on processing date."] = box => box.DialogResult = DialogResult.Yes;
+            EnterScheduleChange(past, "Closed");
+            Assert.Contains(messages, m => m.StartsWith("Date cannot be in the past:"));
+            // Daily leaves no day to tick and no frequency to give: saved
+            EnterScheduleChange(DateTime.Today.AddDays(1), "Steady");
+            Assert.Contains(messages, m => m.Contains("Order saved successfully."));
+            Assert.Equal(new[] { "Steady" }, Get<DataSet>(Open("mnuOrderHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => r["reason"]));
+        }
+
+        private void EnterScheduleChange(DateTime date, string reason)
+        {
+            Control screen = Open("mnuOrders");
+            Pick(screen, "cboOrder", "Schedule/Phase Change");
+            Pick(screen, "cboDoctor", "Dr. Ada Seed");
+            Pick(screen, "cboScheduleType", "Daily");
+            SetDate(screen, "dtePhaseChangeProcessDate", date);
+            Get<Control>(screen, "txtReason").Text = reason;
+            Click(screen, "btnSave");
+        }
+
+        [Fact]
         public void ASpecialTakeOutOrderSavedUnapprovedIsApprovedOnOrderApprovalsAndListedAndPrintedOnPrintOrders()
         {
             int patient = Part041Patients.AddAndSelect(window, server, "Ada", "Approve", "C-1010");
