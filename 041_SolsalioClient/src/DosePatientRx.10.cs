@@ -68,9 +68,11 @@ namespace Solsalio.Client
 				
 					foreach(SingleDose singledose in singleDoseCollection)
 					{
-						// Tally of how many doses need each distinct dose amount. An amount seen
-						// again is counted no matter the takeout or in-clinic test below; that
-						// test only governs whether an amount first enters the table.
+						// Tally of how many doses need each distinct dose amount. A dose the
+						// takeout or in-clinic test below leaves out is not counted, whether or
+						// not its amount is already in the table.
+						if(inventoryDispense.iInhouseDispenseUnitType == 1 && !singledose.TakeOut && !dose.doseInfo.bDoseInClinic)
+							continue;
 						if(htDoseAmounts.Contains(singledose.DoseAmount))
 						{
 							int iCurrentDoseAmountCount = Convert.ToInt32(htDoseAmounts[singledose.DoseAmount]);
