@@ -479,6 +479,8 @@ namespace Solsalio.Client
 
                     foreach (SingleDose d in singleDoseCollection)
                     {
+                        if (inventoryDispense.iInhouseDispenseUnitType == 1 && !d.TakeOut)
+                            continue;
                         // The Hashtable is keyed by the boxed double amount, so only exactly equal
                         // amounts are counted together. For example, 80 and 80.0 group together,
                         // but 80.05 forms its own group.
@@ -492,8 +494,7 @@ namespace Solsalio.Client
                         else
                         {
                             // When in-house dispensing uses unit type 1, only take-out doses start
-                            // a new amount group. Later doses of an amount that is already grouped
-                            // are counted whether or not they are take-out.
+                            // a new amount group or are counted in one (see the skip above).
                             if (inventoryDispense.iInhouseDispenseUnitType == 1)
                             {
                                 if (d.TakeOut)
