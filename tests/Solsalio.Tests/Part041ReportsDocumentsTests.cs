@@ -495,6 +495,7 @@ namespace Solsalio.Tests
                     "MessageBoxForm:  Object was signed successfully." }, dialogs.Others.Skip(1));
                 // no longer listed with Include Signed unticked; listed signed with it ticked
                 Assert.DoesNotContain(grid.DataRows.Cast<Xceed.Grid.DataRow>(), r => (string)r.Cells["object_combined_description"].Value == "Case Note - Intake note");
+                // signed ones listed too, so the case note is listed whether or not another test signed it
                 Part041Screens.Field<NCheckBox>(signing, "chkIncludeSignedObjects").Checked = true;
                 Part041Screens.Field<NButton>(signing, "btnRefresh").PerformClick();
                 Assert.NotEqual(DBNull.Value, Signature(signing, "Case Note - Intake note").Cells["signed_date"].Value);
@@ -510,6 +511,38 @@ namespace Solsalio.Tests
                     new Tortara.Framework.WebAPI.Shared.SignableEntity { SignatureObjectType = Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.CaseNote, KeyId = 5 });
                 Assert.True(signature.Signed);
                 Assert.Equal("1", signature.SignedById);
+            }
+        }
+
+        [Fact]
+        public void With_view_before_signing_a_double_click_on_a_row_of_the_sorted_list_presents_that_rows_object()
+        {
+            using (var dialogs = new Part041DialogActions())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.appObject.Preferences.Single(p => p.PreferenceName == "RequireViewBeforeSigning").PreferenceValue = "True";
+                var signing = (DigitalSigning)Part041Screens.Open(window, "mnuDigitalSigning");
+                var grid = Part041Screens.Field<NGrid>(signing, "grdSigningObjects");
+                // signed ones listed too, so the case note is listed whether or not another test signed it
+                Part041Screens.Field<NCheckBox>(signing, "chkIncludeSignedObjects").Checked = true;
+                Part041Screens.Field<NButton>(signing, "btnRefresh").PerformClick();
+                // sorted by description: the case note above the linked document
+                grid.Columns["object_combined_description"].SortDirection = Xceed.Grid.SortDirection.Ascending;
+                int presented = 0;
+                dialogs.On<DigitalSigningBatch>(batch =>
+                {
+                    presented = batch.SignableObjects[batch.CurrentIndex].ObjectKeyID;
+                    batch.DialogResult = DialogResult.Cancel;
+                });
+                // a user's double-click on the linked document's row (down, up, double-click, up)
+                Xceed.Grid.Cell cell = Signature(signing, "Linked Document - Clinic policy").Cells["object_combined_description"];
+                Part041Screens.Until(() => cell.DisplayRectangle.Top > Signature(signing, "Case Note - Intake note").Cells["object_combined_description"].DisplayRectangle.Top);
+                var at = (IntPtr)((cell.DisplayRectangle.Top + 2) << 16 | (cell.DisplayRectangle.Left + 2));
+                foreach (int message in new[] { 0x201, 0x202, 0x203, 0x202 })
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { Message.Create(grid.Handle, message, (IntPtr)(message & 1), at) });
+
+                Assert.Equal(1, presented);
+                Assert.Empty(dialogs.Others);
             }
         }
 
