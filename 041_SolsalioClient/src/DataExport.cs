@@ -692,7 +692,7 @@ namespace Solsalio.Client
                             {
                                 // Typed text goes through CleanString before it is stored.
                                 // Calendar and combo values are stored as they are.
-                                par.Value = this.CleanString(numeric_text_parameter_control.Text);
+                                par.Value = (numeric_text_parameter_control.Text.StartsWith("-") ? "-" : "") + this.CleanString(numeric_text_parameter_control.Text);
                             }
 
                             break;
@@ -1466,7 +1466,7 @@ namespace Solsalio.Client
 
                         case ParameterControlType.NumericTextBox:
                             var numeric_control = _currentValueControl as Tortara.Framework.Controls.NNumericTextBox;
-                            convertedValue = this.CleanString(numeric_control.Text.ToString());
+                            convertedValue = (numeric_control.Text.StartsWith("-") ? "-" : "") + this.CleanString(numeric_control.Text.ToString());
                             break;
 
                         case ParameterControlType.ComboBox:
