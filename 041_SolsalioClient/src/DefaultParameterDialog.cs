@@ -646,7 +646,7 @@ namespace Solsalio.Client
                             // for it.
                             break;
                         case ParameterControlType.NumericTextBox:
-                            val = CleanString(((NNumericTextBox)_currentValueControl).Text.ToString());
+                            val = (((NNumericTextBox)_currentValueControl).Text.StartsWith("-") ? "-" : "") + CleanString(((NNumericTextBox)_currentValueControl).Text.ToString());
                             disp = val;
                             break;
                         case ParameterControlType.DropDownList:
