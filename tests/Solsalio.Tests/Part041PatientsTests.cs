@@ -377,6 +377,31 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void Client_id_administration_deletes_the_patient_checked_though_another_row_is_current()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Cady", "Checked", "CHK1");
+                Part041Patients.AddAndSelect(window, server, "Cole", "Current", "CUR1");
+                Control screen = OpenMenu(window, "mnuClientIDAdministration");
+                var grid = Find<Xceed.Grid.GridControl>(screen, "grdDetails");
+                Func<string, Xceed.Grid.DataRow> row = id => grid.DataRows.Cast<Xceed.Grid.DataRow>().Single(r => Convert.ToString(r.Cells["DisplayID"].Value) == id);
+                // the first patient's check box clicked, then the second patient's row chosen
+                grid.Refresh();
+                var check = row("CHK1").Cells["IsSelected"];
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid,
+                    new object[] { new MouseEventArgs(MouseButtons.Left, 1, check.DisplayRectangle.X + 2, check.DisplayRectangle.Y + 2, 0) });
+                grid.CurrentRow = row("CUR1");
+                Click(screen, "btnDelete");
+                Assert.Equal(new[] { ": 1 patients were deleted successfully, 0 patients were undeleted" }, dialogs.Shown);
+                var listed = Listed(screen, "DisplayID");
+                Assert.DoesNotContain("CHK1", listed);
+                Assert.Contains("CUR1", listed);
+            }
+        }
+
+        [Fact]
         public void Intake_info_saved_for_the_patient_is_shown_again()
         {
             using (var dialogs = new Part041Dialogs())
