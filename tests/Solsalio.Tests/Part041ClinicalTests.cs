@@ -179,6 +179,15 @@ namespace Solsalio.Tests
             Assert.Equal(saved.COWS.Sum(c => c.Score), saved.ScoreTotal);
             // its score, 13 (1 on ten items, 3 on the last), reads the withdrawal severity of its band
             Assert.Equal("Moderate", saved.WithdrawalSeverity);
+
+            // one whose date is emptied is refused with the screen's message, as any required field left empty
+            Click(screen, "btnNew_Click");
+            for (int i = 1; i <= 11; i++)
+                Get<ComboBox>(screen, "cboResponseBox" + i).SelectedIndex = 0;
+            Get<ComboBox>(screen, "cboReason").SelectedValue = 1;
+            Enter(Get<Control>(screen, "dteCOWSDate"), "Text", "");
+            Click(screen, "btnSave_Click");
+            Assert.Equal(new[] { "Required Items: One or more required fields are missing or invalid. Update the highlighted fields and try again." }, messages);
         }
 
         [Fact]
