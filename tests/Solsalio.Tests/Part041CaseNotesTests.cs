@@ -66,6 +66,37 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void ADetailRemovedFromASavedTemplateTakesItsTabAlong()
+        {
+            using (var dialogs = new Part041Dialogs { Answer = DialogResult.Yes })
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var templates = (CaseNotesAdvancedTemplates)window.Open(window.Leaf("mnuAdvCaseNoteTemplates"));
+                dialogs.Use = f => f is BaseTextInputForm;
+                NewTemplate(templates, "Two Part Session", "Opening", false);
+                AreaF.Click(templates, "btnEdit_Click");
+                var input = AreaF.When<BaseTextInputForm>(f =>
+                {
+                    AreaF.Get<Control>(f, "txtInput").Text = "Closing";
+                    AreaF.Click(f, "btnOk_Click");
+                });
+                AreaF.Click(templates, "btnAddDetail_Click");
+                input.Check();
+                AreaF.Click(templates, "btnSave_Click");
+
+                // the saved second detail removed (its confirmation answered Yes): its tab and its detail both go
+                AreaF.Click(templates, "btnEdit_Click");
+                var tabs = AreaF.Get<TabControl>(templates, "tabNoteText");
+                tabs.SelectedIndex = 1;
+                AreaF.Click(templates, "btnRemoveCurrentDetail_Click");
+                var template = (AdvancedCaseNoteTemplate)AreaF.Get<BindingSource>(templates, "bs").Current;
+                Assert.Equal(new[] { "Opening" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
+                Assert.Equal(new[] { "Opening" }, template.TemplateNoteDetailCollection.Select(d => d.Name));
+                Assert.Equal(new[] { "Confirm Delete: This will completely remove this detail item, are you sure?" }, dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void ATemplateAndItsGroupVariantAreListedAndTwoNotesWrittenFromItAreListedAndReopenedEachWithItsOwnText()
         {
             using (var messages = AreaF.Messages())
