@@ -249,12 +249,12 @@ namespace Solsalio.Client
 				//Stick arguments into PatientID;
                 if (arguments.Length > 0)
                 {
-                    // Argument 1 holds the patient id here, converted to a 16-bit integer.
-                    if (arguments[1] != null) this.PatientID = Convert.ToInt16(arguments[1]);
+                    // Argument 1 holds the patient id here.
+                    if (arguments[1] != null) this.PatientID = Convert.ToInt32(arguments[1]);
                 }
 
                 //Stick patientID into SDI form, will be used to see if form has changed.
-                this.MainSDIForm.SetPatient(Convert.ToInt16(arguments[1]));
+                this.MainSDIForm.SetPatient(Convert.ToInt32(arguments[1]));
 
 				//Refresh Screen
                 RetrieveData(PatientID, null);
@@ -352,7 +352,7 @@ namespace Solsalio.Client
 			try
 			{
                 //Stick patientID into SDI form, will be used to see if form has changed.
-                if (arguments.Length > 0) this.MainSDIForm.SetPatient(Convert.ToInt16(arguments[1]));
+                if (arguments.Length > 0) this.MainSDIForm.SetPatient(Convert.ToInt32(arguments[1]));
 
                 //when user clicks on an arrow button above patients column in a showalldata grid, we want to refresh the search results
                 if (RefreshDisplay) this.RefreshScreen();
@@ -1461,11 +1461,11 @@ namespace Solsalio.Client
                 //Stick arguments into PatientID
                 if (arguments.Length > 0)
                 {
-                    if (arguments[1] != null) this.PatientID = Convert.ToInt16(arguments[1]);
+                    if (arguments[1] != null) this.PatientID = Convert.ToInt32(arguments[1]);
                 }
 
                 //Stick patientID into SDI form, will be used to see if form has changed.
-                this.MainSDIForm.SetPatient(Convert.ToInt16(arguments[1]));
+                this.MainSDIForm.SetPatient(Convert.ToInt32(arguments[1]));
 
                 RetrieveData(PatientID, null);
 
