@@ -902,7 +902,7 @@ namespace Solsalio.Client
 				string url = ((App)MainSDIForm.appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd('/')
 					+ "/assessment?instance=" + (note == null ? 0 : note.AssessInstanceID)
 					+ "&assessment=" + assessID
-					+ "&entityid =" + base.PatientID
+					+ "&entityid=" + base.PatientID
 					+ "&entitytype=3"
 					+ "&userID=" + ((App)MainSDIForm.appObject).UserID
 					+ "&actionType=2"
