@@ -1043,6 +1043,7 @@ namespace Solsalio.Client
 				if (!btnSave.Enabled)
 				{
 					MessageBox.Show("You do not have security to save intake information.");
+					return false;
 				}
 
 				//-set patient ID
