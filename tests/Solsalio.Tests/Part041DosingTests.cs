@@ -36,7 +36,7 @@ namespace Solsalio.Tests
         {
             this.server = server;
             // the leaves these tests open, set paid as only a test may
-            foreach (int id in new[] { 1010, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1038, 1037, 1040 }.Concat(Enumerable.Range(1128, 16)))
+            foreach (int id in new[] { 1010, 1012, 1027, 1028, 1029, 1033, 1034, 1031, 1032, 1044, 1045, 1046, 1118, 1119, 1144, 1036, 1030, 1038, 1037, 1040 }.Concat(Enumerable.Range(1128, 16)))
                 server.SetUpsellPaid(id);
             window = new Part041MainWindow(server.Url);
             closer.Tick += (s, e) =>
@@ -506,12 +506,27 @@ namespace Solsalio.Tests
             Assert.Empty(Get<IEnumerable>(screen, "AllRecordsForDosedDate"));
         }
 
-        /// <summary>An emergency dose for today on Emergency Dosing Record, as a user enters it.</summary>
-        private void EnterEmergencyDose(Control screen, int dose)
+        [Fact]
+        public void AnEmergencyDoseWithATakeoutDayAndAPaymentPostsThePaymentOnce()
         {
-            Get<Control>(screen, "txtPatientID").Text = "C-1012";
+            int patient = Part041Patients.AddAndSelect(window, server, "Tilda", "Takeout", "C-1016");
+            EnterDoseInformation(45);
+            Control screen = Open("mnuEmergencyDosingRecord");
+            EnterEmergencyDose(screen, 45, "C-1016", "Takeout, Tilda", takeoutDays: 1, payment: "12.00");
+
+            // a dose for today and the takeout for tomorrow, the payment posted once for the patient
+            var records = Get<IEnumerable>(screen, "AllRecordsForDosedDate").Cast<Tortara.Framework.WebAPI.Pharmacy.Shared.EmergencyDosing.EmergencyDosingRecord>();
+            Assert.Equal(new[] { DateTime.Today, DateTime.Today.AddDays(1) }, records.Where(r => r.PatientID == patient).Select(r => r.TakeOnDate.Date).OrderBy(d => d));
+            DataTable journal = Get<DataSet>(Open("mnuBalanceJournal"), "dataSet").Tables[0];
+            Assert.Equal(new[] { -12m }, journal.Rows.Cast<DataRow>().Where(r => (int)r["patient_id"] == patient).Select(r => (decimal)r["amount"]));
+        }
+
+        /// <summary>An emergency dose for today on Emergency Dosing Record, as a user enters it (with takeout days and a payment, if given).</summary>
+        private void EnterEmergencyDose(Control screen, int dose, string patient = "C-1012", string name = "Emergency, Emil", int takeoutDays = 0, string payment = null)
+        {
+            Get<Control>(screen, "txtPatientID").Text = patient;
             screen.GetType().GetMethod("txtPatientID_Leave", Any).Invoke(screen, new object[] { null, EventArgs.Empty });
-            Assert.Equal("Emergency, Emil", Get<Control>(screen, "lblPatientNameVal").Text);
+            Assert.Equal(name, Get<Control>(screen, "lblPatientNameVal").Text);
             SetDate(screen, "dteDoseDate", DateTime.Today);
             SetDate(screen, "dteTakeOn", DateTime.Today);
             Pick(screen, "cboDrugType", "Methadone");
@@ -519,6 +534,9 @@ namespace Solsalio.Tests
             Get<ComboBox>(screen, "cboInvUnitTypeWindow").SelectedIndex = 0;
             Get<ComboBox>(screen, "cboDosedBy").SelectedIndex = 0;
             Get<Control>(screen, "txtDose1").Text = dose.ToString();
+            Get<NumericUpDown>(screen, "nudTODays").Value = takeoutDays;
+            if (payment != null)
+                Get<Control>(screen, "txtPaymentAmount").Text = payment;
             Click(screen, "btnSave");
         }
 
