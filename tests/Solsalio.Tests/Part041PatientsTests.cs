@@ -414,6 +414,10 @@ namespace Solsalio.Tests
                 {
                     Date(box, "dteIntakeDate", new DateTime(2026, 5, 4));
                     Date(box, "dteTimeInTreatmentDate", new DateTime(2026, 5, 4));
+                    // a returning patient, with the latest readmission entered
+                    Find<CheckBox>(box, "chkReturningPatient").Checked = true;
+                    Find<Control>(box, "txtNumberOfReturns").Text = "2";
+                    Date(box, "dteLatestReturnDate", new DateTime(2026, 4, 1));
                     Click(box, "btnSave");
                     Click(box, "btnClose");
                 };
@@ -424,6 +428,7 @@ namespace Solsalio.Tests
                     box.BeginInvoke(new Action(() =>
                     {
                         shown.Add(Find<Control>(box, "dteIntakeDate").Text);
+                        shown.Add(Find<Control>(box, "dteLatestReturnDate").Text);
                         if (enter != null)
                             enter(box);
                         else
@@ -435,7 +440,7 @@ namespace Solsalio.Tests
                 enter = null;
                 OpenMenu(window, "mnuIntakeInfo");
 
-                Assert.Equal(new[] { "", "05/04/2026" }, shown);
+                Assert.Equal(new[] { "", "", "05/04/2026", "04/01/2026" }, shown);
                 Assert.Equal(new[] { "Intake Information: Intake Information Saved Successfully" }, dialogs.Shown);
             }
         }
