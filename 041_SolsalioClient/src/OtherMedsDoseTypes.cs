@@ -269,7 +269,6 @@ namespace Solsalio.Client
 			string METHOD_NAME = "btnSave_Click()";
 			string currentAbbreviation;
 			string currentDescription;
-			int rowIndex = 0;
 
 			try {
 				// Duplicate check runs over every row currently in the grid, so when inactive rows
@@ -281,11 +280,10 @@ namespace Solsalio.Client
 					currentDescription = thisRow.Cells["description"].Value.ToString();                                 
 					currentAbbreviation = thisRow.Cells["abbreviation"].Value.ToString();
 
-					// rowIndex counts grid rows in order and is matched against cm.Position, so
-					// the row being edited is skipped and is not reported as a duplicate of
-					// itself. This relies on grid row order matching the currency manager's
-					// position order.
-					if (currentDescription.ToUpper() == txtDescription.Text.ToUpper().ToString() && cm.Position != rowIndex){
+					// The grid row bound to the currency manager's current item is skipped, so
+					// the row being edited is not reported as a duplicate of itself, whatever
+					// order the grid displays its rows in.
+					if (currentDescription.ToUpper() == txtDescription.Text.ToUpper().ToString() && !IsCurrentRow(thisRow)){
 						// Two desctiptions are the same.
 						MessageBox.Show(
 							"This Other Medication Dose Type Description already currently exists. Please enter a unique description and try again.", 
@@ -295,14 +293,13 @@ namespace Solsalio.Client
 						return;
 					}
 
-					if (currentAbbreviation.ToUpper() == txtAbbreviation.Text.ToUpper().ToString()  && cm.Position != rowIndex){
+					if (currentAbbreviation.ToUpper() == txtAbbreviation.Text.ToUpper().ToString()  && !IsCurrentRow(thisRow)){
 						// Two abbreviations are the same.
 						MessageBox.Show(
 							"This Other Medication Dose Type Abbreviation already currently exists. Please enter a unique abbreviation and try again.", 
 							"Unique Abbreviation Required", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return;
 					} 
-					rowIndex ++;
 				}
 				
 				
@@ -328,6 +325,15 @@ namespace Solsalio.Client
 
 		}
 
+
+		private bool IsCurrentRow(Xceed.Grid.DataRow gridRow)
+		{
+			System.Data.DataRowView gridView = gridRow.SourceObject as System.Data.DataRowView;
+			System.Data.DataRowView currentView = cm.Current as System.Data.DataRowView;
+			if (gridView != null && currentView != null)
+				return gridView.Row == currentView.Row;
+			return gridRow.SourceObject == cm.Current;
+		}
 
 		protected override void chkViewDeleted_CheckedChanged(object sender, System.EventArgs e)
 		{
