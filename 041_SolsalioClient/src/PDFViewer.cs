@@ -58,7 +58,8 @@ namespace Solsalio.Client {
         private bool dirty;
         private Tortara.Framework.Report.ReportInfo rptInfo;
         /// <summary>
-        /// Set only by the object-argument Display overload. Print reads it in nonDocumentPDF mode,
+        /// Set by the object-argument Display overload, and from the file in the string overload's
+        /// nonDocumentPDF mode. Print reads it in nonDocumentPDF mode,
         /// and Save PDF and Save And Link read it as well. Dispose releases it, so the caller must
         /// not reuse the stream after handing it over.
         /// </summary>
@@ -176,7 +177,7 @@ namespace Solsalio.Client {
                     btnSaveAndLink.Visible = false;
                     // Converts the remaining arguments to strings and routes them to the string
                     // overload, which holds the mode-specific setup.
-                    Display(arguments[0].ToString(), arguments[1].ToString(), ((arguments.Length == 3) ? arguments[2].ToString() : string.Empty), ((arguments.Length == 4) ? arguments[3].ToString() : string.Empty));
+                    Display(arguments[0].ToString(), arguments[1].ToString(), ((arguments.Length >= 3) ? arguments[2].ToString() : string.Empty), ((arguments.Length == 4) ? arguments[3].ToString() : string.Empty));
                 }
             }
             catch (TortaraException tortaraException) {
@@ -328,6 +329,7 @@ namespace Solsalio.Client {
                             btnComplete.Visible = false;
                             btnSaveComplete.Visible = false;
                             
+                            this.documentStream = new MemoryStream(File.ReadAllBytes(arguments[1]));
                             pdfDocument.Load(arguments[1]);
                             this.PrepareViewDocument();
                             break;
@@ -981,7 +983,7 @@ namespace Solsalio.Client {
             string CURRENT_METHOD = "CheckUncomplete";
             try {
                 if (autoComplete) {
-                    if (_doc.CompletedOn != null) {
+                    if (_doc.CompletedOn != DateTime.MinValue && _doc.CompletedBy != 0) {
                         UpdateCompletionStatus(CompletionStatus.Uncomplete);
                     }                    
                 }
