@@ -70,6 +70,7 @@ namespace Solsalio.Client
                      // Unregistering stops patient changes on the main form from calling back into
                      // this closed screen.
                      UnRegisterPatientListener();
+                     base.Dispose(disposing);
               }
 
               #endregion
