@@ -803,7 +803,7 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Validates the entry, saves it, then reloads the grid and returns the form to View mode.
-        /// If validation fails, the form stays in edit mode with Save enabled again.
+        /// If validation or the save fails, the form stays in edit mode with Save enabled again.
         /// </summary>
         private void SaveRowChange()
         {
@@ -851,6 +851,8 @@ namespace Solsalio.Client
             finally
             {
                 Cursor = Cursors.Default;
+                if (_currentMode != Enumerators.FormModes.View)
+                    btnSave.Enabled = true;
             }
         }
 
@@ -1099,6 +1101,8 @@ namespace Solsalio.Client
             string METHOD_NAME = MethodBase.GetCurrentMethod().Name;
             try
             {
+                if (!btnEdit.Enabled)
+                    return;
                 EditRow();
             }
             catch (TortaraException ex)
