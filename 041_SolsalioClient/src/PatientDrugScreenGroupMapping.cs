@@ -37,6 +37,7 @@ namespace Solsalio.Client
         /// </summary>
         public PatientDrugScreenGroupMapping()
         {
+            InitializeComponent();
             HasFilter = false;
         }
         #endregion
