@@ -128,8 +128,8 @@ namespace Solsalio.Client
         }
 
         /// <summary>
-        /// Copies gPeriod into the controls. When no record exists (patient id 0), nothing is
-        /// written and the controls keep whatever they already showed.
+        /// Copies gPeriod into the controls. When no record exists (patient id 0), the fields are
+        /// emptied and the date is cleared.
         /// </summary>
         private void LoadPatientInfo()
         {
@@ -137,7 +137,14 @@ namespace Solsalio.Client
             try
             {
                
-                    if (gPeriod.iPatientID != 0)
+                    if (gPeriod.iPatientID == 0)
+                    {
+                        ntbGracePeriodDays.Text = "";
+                        ntbAmountToStart.Text = "";
+                        ntbAmountToReverse.Text = "";
+                        dteGracePeriodUntil.BindableValue = DBNull.Value;
+                    }
+                    else
                     {
                         ntbGracePeriodDays.Text = gPeriod.iGraceDays.ToString();
                         ntbAmountToStart.Text = gPeriod.dblStartingAmount.ToString();
@@ -321,6 +328,7 @@ namespace Solsalio.Client
                 {
                     if (editMode)
                     {
+                        gPeriod.iPatientID = Convert.ToInt32(PatientID);
                         gPeriod.iGraceDays = Convert.ToInt32(ntbGracePeriodDays.Text);
                         gPeriod.dblStartingAmount = Convert.ToDouble(ntbAmountToStart.Text.TrimStart('$'));
                         gPeriod.dblReverseAmount = Convert.ToDouble(ntbAmountToReverse.Text.TrimStart('$'));
