@@ -64,9 +64,12 @@ namespace Solsalio.Client
                     }
                     else
                     {
-                        // SavePrompt's return value is not checked here. Clearing and the switch
-                        // to AddRecord always happen, whatever the user answers.
-                        this.SavePrompt();
+                        // Clearing and the switch to AddRecord happen only when SavePrompt
+                        // returns true.
+                        if (!this.SavePrompt())
+                        {
+                            return;
+                        }
                         ClearPatient();
                         // In this branch formMode is set and NewPatient runs before LockControls.
                         // The clean-form branch above runs them in the reverse order.
@@ -204,12 +207,8 @@ namespace Solsalio.Client
                     this.picPatientPhoto.Image = i;
                     this.photoChanged = true;
                 }
-                else
-                {
-                    // If the dialog is cancelled, photoChanged is reset even when an earlier pick
-                    // in this session had set it. setIsDirty below still runs either way.
-                    this.photoChanged = false;
-                }
+                // If the dialog is cancelled, photoChanged keeps the value an earlier pick in
+                // this session gave it. setIsDirty still runs either way.
                 this.setIsDirty();
             }
             catch (TortaraException ex)
