@@ -122,8 +122,14 @@ namespace Solsalio.Client
                 // The form stays locked for the whole enrollment dialog so that other controls
                 // cannot change the patient while it runs.
                 this.lockForm(sender);
-                this.BioEnrollPatient();
-                this.unlockForm();
+                try
+                {
+                    this.BioEnrollPatient();
+                }
+                finally
+                {
+                    this.unlockForm();
+                }
 			}
 			catch(TortaraException ex)
 			{
