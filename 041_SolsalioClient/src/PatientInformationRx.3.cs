@@ -655,6 +655,9 @@ namespace Solsalio.Client
                     return Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.ClearProperties(MainSDIForm.Server, this.patientInfo);
                 }).Result;
 
+				if (this._isDrFirstEnabled)
+					this.patientInfo.DrFirstPatient = true;
+
 				//for the version control checker.
 				this.patientInfo.ChangeCounter = 0;
 				this.patientInfo.Deleted = false;
