@@ -68,7 +68,7 @@ namespace Solsalio.Client
                     // case-insensitively makes SingleOrDefault throw.
                     DataRow researchCode = System.Threading.Tasks.Task.Run(() => RemoteDataAccessServiceWrapper.GetData("common_retrieve_states_p", false)).Result.Tables[0]
                         .AsEnumerable()
-                        .Where(r => r.Field<string>("state_description").ToLower() == systmOne_Address.State.ToLower()).SingleOrDefault();
+                        .Where(r => r.Field<string>("state_description").ToLower() == systmOne_Address.State?.ToLower()).SingleOrDefault();
 
                     txtFirstLinePatientAddress.Text = systmOne_Address.Address_string1;
                     patientAddress.Street_address1 = systmOne_Address.Address_string1;
@@ -111,9 +111,10 @@ namespace Solsalio.Client
                     }
                     else
                     {
-                        // When the state text has no row in the states table, only the combo
-                        // selection is cleared; patientAddress.State is not touched here.
+                        // When the state text has no row in the states table, the combo
+                        // selection and patientAddress.State are both cleared.
                         cboCountyPatientAddress.SelectedIndex = -1;
+                        patientAddress.State = "";
                     }
                 }
             }
