@@ -1192,7 +1192,7 @@ namespace Solsalio.Client
             this.txtDisplayID.Name = "txtDisplayID";
             this.txtDisplayID.Required = true;
             this.txtDisplayID.ShowCutCopyPasteContextMenu = false;
-            this.txtDisplayID.TextBoxType = Tortara.Framework.Controls.NSimpleTextBox.Type.Email_Only;
+            this.txtDisplayID.TextBoxType = Tortara.Framework.Controls.NSimpleTextBox.Type.ID;
             this.txtDisplayID.UnderlineYOffset = 0;
             this.txtDisplayID.TextChanged += new System.EventHandler(this.txtDisplayID_TextChanged);
             // 
