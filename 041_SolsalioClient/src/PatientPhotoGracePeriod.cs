@@ -100,7 +100,7 @@ public class PatientPhotoGracePeriod : System.Windows.Forms.Form
 
         try
         {
-            if (photoItem.GracePeriod != null && photoItem.GracePeriod != null)
+            if (photoItem.GracePeriod == null)
                 chkUseClinicDefault.Checked = true;
             else
                 chkUseClinicDefault.Checked = false;
@@ -111,6 +111,8 @@ public class PatientPhotoGracePeriod : System.Windows.Forms.Form
 
             if (chkUseClinicDefault.Checked)
                 ntbIndividualDefault.Enabled = false;
+
+            ntbIndividualDefault.Required = !chkUseClinicDefault.Checked;
 
             ntbGracePeriodRemaining.Text = photoItem.VisitsRemaining.ToString();
             
@@ -169,8 +171,11 @@ public class PatientPhotoGracePeriod : System.Windows.Forms.Form
 
         try
         {
-            // Stops the save when validation fails; the dialog stays open with nothing changed.
-            if (this.Validate() == false)
+            // Stops the save when validation fails or a required box is empty; the dialog stays
+            // open with nothing changed and "* Required" shown.
+            bool missing = (ntbIndividualDefault.Required && ntbIndividualDefault.Text.Trim() == "") || ntbGracePeriodRemaining.Text.Trim() == "";
+            lblRequired.Visible = missing;
+            if (this.Validate() == false || missing)
                 return;
 
             if (chkUseClinicDefault.Checked)
@@ -181,8 +186,8 @@ public class PatientPhotoGracePeriod : System.Windows.Forms.Form
             }
             else
             {
-                // The box accepts only non-negative integers up to 99999, so the value always fits
-                // in an int.
+                // The box accepts only non-negative integers up to 99999 and is not empty here, so
+                // the value always fits in an int.
                 photoItem.GracePeriod = Convert.ToInt32(ntbIndividualDefault.Text);
                 
             }
