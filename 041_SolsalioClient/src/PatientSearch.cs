@@ -350,7 +350,7 @@ namespace Solsalio.Client
 				grdResults.DataSource = dsPatientSearch.Tables[0];
 				InitGrid();
 				// The currency manager for the bound table drives which grid row is selected.
-				// Select reads its Position.
+				// Select reads the grid's selected row.
 				cm = (CurrencyManager)this.BindingContext[grdResults.DataSource, grdResults.DataMember];
 				cm.PositionChanged += new EventHandler(cm_PositionChanged);
 				// With no rows, nothing is selected and currentRowView is left as it was.
@@ -470,8 +470,8 @@ namespace Solsalio.Client
 				{
 					iCurrentPosition = cm.Position;
 					// Cell index colActualPatientID (0) must stay the hidden "id" column, which
-					// InitGrid adds first. The row is taken at the currency manager's position.
-					ipatientid = int.Parse((((Xceed.Grid.CellRow)grdResults.DataRows[iCurrentPosition]).Cells[(int)gridColumns.colActualPatientID].Value.ToString()));
+					// InitGrid adds first. The row is taken from the grid's selected row.
+					ipatientid = int.Parse((((Xceed.Grid.CellRow)grdResults.SelectedRows[0]).Cells[(int)gridColumns.colActualPatientID].Value.ToString()));
 					ButtonPressed = DialogResult.OK;
 					Close();
 				}
