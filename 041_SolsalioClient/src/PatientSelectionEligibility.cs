@@ -103,6 +103,7 @@ namespace Solsalio.Client
         protected NStandardCombo cboSiteGroup;
         protected NLabel lblSiteGroup;
         private bool ShowPatientSearchBox;
+        private int lastReceiverFormatIndex = 0;
         public bool HasFilter
         {
             get { return hasFilter; }
@@ -326,6 +327,7 @@ namespace Solsalio.Client
                     cboReceiverFormat.ValueMember = "ID";
                     cboReceiverFormat.DisplayMember = "Description";
                     cboReceiverFormat.SelectedIndex = 0;
+                    lastReceiverFormatIndex = 0;
                     cboReceiverFormat.SelectedIndexChanged += new EventHandler(this.cboReceiverFormat_SelectedIndexChanged);
                     cboReceiverFormat.DropDownWidth = CommonMethods.GetDropDownWidth(this.cboReceiverFormat);
                 }
@@ -381,8 +383,12 @@ namespace Solsalio.Client
                         if (selectedCollection.Count > 0)
                         {
                             MessageBox.Show("Only one Receiver Format can be selected per Batch. Please clear any selections on the Right Hand Side before changing the Receiver Format.", "Only one Receiver Format allowed.");
+                            cboReceiverFormat.SelectedIndexChanged -= new EventHandler(this.cboReceiverFormat_SelectedIndexChanged);
+                            cboReceiverFormat.SelectedIndex = lastReceiverFormatIndex;
+                            cboReceiverFormat.SelectedIndexChanged += new EventHandler(this.cboReceiverFormat_SelectedIndexChanged);
                             return;
                         }
+                        lastReceiverFormatIndex = cboReceiverFormat.SelectedIndex;
 
                         // While a DataSource is being assigned, ValueMember may not be set yet.
                         // SelectedValue then returns the ComboItem itself rather than its int ID,
