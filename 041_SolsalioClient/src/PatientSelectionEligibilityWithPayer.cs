@@ -118,6 +118,7 @@ namespace Solsalio.Client
 		protected NLabel lblSiteGroup;
 		private bool hasFilter = true;
 		private bool ShowPatientSearchBox = false;
+		private int receiverFormatIndex = 0;
 		public bool HasFilter
 		{
 			get
@@ -386,6 +387,7 @@ namespace Solsalio.Client
 					cboReceiverFormat.ValueMember = "ID";
 					cboReceiverFormat.DisplayMember = "Desc";
 					cboReceiverFormat.SelectedIndex = 0;
+					receiverFormatIndex = 0;
 					cboReceiverFormat.SelectedIndexChanged += cboReceiverFormat_SelectedIndexChanged;
 				}
 				else
@@ -437,8 +439,12 @@ namespace Solsalio.Client
 					{
 						MessageBox.Show("Only one Receiver Format can be selected per Batch. Please clear any " +
 							"selections on the Right Hand Side before changing the Receiver Format.", "Only one Receiver Format allowed.");
+						cboReceiverFormat.SelectedIndexChanged -= cboReceiverFormat_SelectedIndexChanged;
+						cboReceiverFormat.SelectedIndex = receiverFormatIndex;
+						cboReceiverFormat.SelectedIndexChanged += cboReceiverFormat_SelectedIndexChanged;
 						return;
 					}
+					receiverFormatIndex = cboReceiverFormat.SelectedIndex;
 					// Once ValueMember applies, SelectedValue is the boxed int ID. Otherwise it is
 					// the whole anonymous item, and its ID property is read by reflection. The
 					// same two-way read is repeated wherever a combo value is needed.
