@@ -108,6 +108,7 @@ namespace Solsalio.Client
         protected NStandardCombo cboSiteGroup;
         protected NLabel lblSiteGroup;
         private bool ShowPatientSearchBox;
+        private int lastReceiverFormatIndex = 0;
 
         public string CLASS_NAME = "PatientSelectionPriorAuthReview";
 
@@ -308,6 +309,7 @@ namespace Solsalio.Client
                     cboReceiverFormat.ValueMember = "ID";
                     cboReceiverFormat.DisplayMember = "Desc";
                     cboReceiverFormat.SelectedIndex = 0;
+                    lastReceiverFormatIndex = 0;
 
                     cboReceiverFormat.SelectedIndexChanged += cboReceiverFormat_SelectedIndexChanged;
                 }
@@ -364,8 +366,13 @@ namespace Solsalio.Client
                         // A batch carries one receiver format, so the format cannot change while
                         // any patient is selected. The user must empty the Selected list first.
                         MessageBox.Show("Only one Receiver Format can be selected per Batch. Please clear any selections on the Right Hand Side before changing the Receiver Format.", "Only one Receiver Format allowed.");
+                        cboReceiverFormat.SelectedIndexChanged -= cboReceiverFormat_SelectedIndexChanged;
+                        cboReceiverFormat.SelectedIndex = lastReceiverFormatIndex;
+                        cboReceiverFormat.SelectedIndexChanged += cboReceiverFormat_SelectedIndexChanged;
                         return;
                     }
+
+                    lastReceiverFormatIndex = cboReceiverFormat.SelectedIndex;
 
                     // Once ValueMember is set, SelectedValue is the ID. After DataSource is
                     // assigned but before ValueMember is set, it can be the list item itself, and
@@ -706,7 +713,7 @@ namespace Solsalio.Client
             {
                 if (cboPhase.SelectedIndex > -1)
                 {
-                    if (cboCounselor.SelectedValue.GetType().Name == typeof(Int32).Name)
+                    if (cboPhase.SelectedValue.GetType().Name == typeof(Int32).Name)
                     {
                         selPhaseId = (int?)cboPhase.SelectedValue;
                     }
@@ -764,7 +771,7 @@ namespace Solsalio.Client
             {
                 if (cboPhase.SelectedIndex > -1)
                 {
-                    if (cboCounselor.SelectedValue.GetType().Name == typeof(Int32).Name)
+                    if (cboPhase.SelectedValue.GetType().Name == typeof(Int32).Name)
                     {
                         selPhaseId = (int?)cboPhase.SelectedValue;
                     }
