@@ -158,7 +158,7 @@ namespace Solsalio.Client
                 this.LoadListsAndCombos();
 
                 // Call retrieval method to search the grid
-                this.RetrieveData(new object[] { PatientID, cboTransactionType.SelectedIndex, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).MachineName, "TRANSACTION_HISTORY" });
+                this.RetrieveData(new object[] { PatientID, cboTransactionType.SelectedValue, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).MachineName, "TRANSACTION_HISTORY" });
 
                 // initialize the grid and bind objects
                 this.InitGrid();
@@ -201,7 +201,7 @@ namespace Solsalio.Client
                 this.LoadListsAndCombos();
 
                 // Call retrieval method to search the grid
-                this.RetrieveData(new object[] { PatientID, cboTransactionType.SelectedIndex, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).MachineName, "TRANSACTION_HISTORY" });
+                this.RetrieveData(new object[] { PatientID, cboTransactionType.SelectedValue, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).MachineName, "TRANSACTION_HISTORY" });
 
                 // initialize the grid and bind objects
                 this.InitGrid();
