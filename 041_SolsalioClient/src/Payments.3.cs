@@ -149,10 +149,10 @@ namespace Solsalio.Client
                 // Check if there is a contiguous range of dates betwen --
                 if (all_dates.Count > 0)
                 {
-                    // The count test compares against (toDate - fromDate).Days, which is one less
-                    // than the number of days in the inclusive range. Example: the 1st to the 5th
-                    // holds 5 days but the test needs only 4 dates, so one uncovered day can pass.
-                    // Overlapping episodes add the same date twice and can also make up the count.
+                    // The count test compares against (toDate - fromDate).Days + 1, the number of
+                    // days in the inclusive range. Example: the 1st to the 5th holds 5 days, so 5
+                    // dates are needed. Dates are counted once each, so overlapping episodes do
+                    // not make up the count.
                     raiseHumanVerificationFlag =
 
                         // Check if the last details billing date is earlier than today
@@ -169,7 +169,7 @@ namespace Solsalio.Client
                         ||
 
                         all_dates.Where(date => date >= fromDate && date <= toDate)
-                        .Count() < ((toDate - fromDate).Days);
+                        .Distinct().Count() < ((toDate - fromDate).Days + 1);
                 }
 
                 else
