@@ -98,9 +98,12 @@ namespace Solsalio.Client
 						if (lBottleId > 0)
 						{
 							// OpenBottle can decline (bottle already open) or fail on the stored
-							// procedure without throwing; the source id below is still recorded in
-							// either case.
+							// procedure without throwing; the source id below is only recorded when
+							// the reloaded collection shows this bottle as open.
 							OpenBottle(long.Parse(cboDrugType.SelectedValue.ToString()), oSplitInventory.PrimaryDoseTypeId, lBottleId, "");
+							oBulkBottleInfo = bcCollection.GetBulkBottleInfo(oSplitInventory.UnitTypeId, oSplitInventory.DrugTypeId, oSplitInventory.PrimaryDoseTypeId, System.Convert.ToInt32(cboSiteFilter.SelectedValue));
+							if (oBulkBottleInfo == null || System.Convert.ToInt64(oBulkBottleInfo.Id) != lBottleId)
+								return false;
 							oSplitInventory.PrimarySourceBulkBottleId = lBottleId;
 						}
 						else
@@ -131,6 +134,9 @@ namespace Solsalio.Client
 						if (lBottleId > 0)
 						{
 							OpenBottle(long.Parse(cboDrugType.SelectedValue.ToString()), oSplitInventory.SecondaryDoseTypeId, lBottleId, "");
+							oBulkBottleInfo = bcCollection.GetBulkBottleInfo(oSplitInventory.UnitTypeId, oSplitInventory.DrugTypeId, oSplitInventory.SecondaryDoseTypeId, System.Convert.ToInt32(cboSiteFilter.SelectedValue));
+							if (oBulkBottleInfo == null || System.Convert.ToInt64(oBulkBottleInfo.Id) != lBottleId)
+								return false;
 							oSplitInventory.SecondarySourceBulkBottleId = lBottleId;
 						}
 						else
@@ -161,6 +167,9 @@ namespace Solsalio.Client
 						if (lBottleId > 0)
 						{
 							OpenBottle(long.Parse(cboDrugType.SelectedValue.ToString()), oSplitInventory.ThirdDoseTypeId, lBottleId, "");
+							oBulkBottleInfo = bcCollection.GetBulkBottleInfo(oSplitInventory.UnitTypeId, oSplitInventory.DrugTypeId, oSplitInventory.ThirdDoseTypeId, System.Convert.ToInt32(cboSiteFilter.SelectedValue));
+							if (oBulkBottleInfo == null || System.Convert.ToInt64(oBulkBottleInfo.Id) != lBottleId)
+								return false;
 							oSplitInventory.ThirdSourceBulkBottleId = lBottleId;
 						}
 						else
