@@ -205,9 +205,8 @@ namespace Solsalio.Client
                                                   Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
                                 }
                                 // Once a multi-dose-bottle row has been expanded into its quantity
-                                // of doses, the loop stops, so rows after it in the result set add
-                                // no doses. Rows before it still add one dose each.
-                                break;
+                                // of doses, the loop moves on to the next row in the result set.
+                                continue;
                             }
                             else
                             {
