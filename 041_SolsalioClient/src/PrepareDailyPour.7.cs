@@ -147,7 +147,8 @@ namespace Solsalio.Client
                     {
                       
                         if (oBulkBottleInfo.DoseTypeId == istDoseTypeID &&
-                            oBulkBottleInfo.DrugTypeId == iDrugTypeID)
+                            oBulkBottleInfo.DrugTypeId == iDrugTypeID &&
+                            oBulkBottleInfo.SiteId == ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID)
                         {
                             // The dispense settings are reloaded for the secondary dose type, so
                             // the bar scale and unit size below match that strength rather than
@@ -212,7 +213,8 @@ namespace Solsalio.Client
                     {
                     
                         if (oBulkBottleInfo.DoseTypeId == iThirdDoseTypeID &&
-                            oBulkBottleInfo.DrugTypeId == iDrugTypeID)
+                            oBulkBottleInfo.DrugTypeId == iDrugTypeID &&
+                            oBulkBottleInfo.SiteId == ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID)
                         {
                             // The dispense settings are reloaded for the third dose type,
                             // replacing those used for the second panel.
