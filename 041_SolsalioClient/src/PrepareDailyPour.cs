@@ -266,9 +266,8 @@ namespace Solsalio.Client
 							sAddedIDList = sAddedIDList + ";" + ssResult[15].Value.ToString();
 						}
 
-						// Each dose overwrites the flag, so the return value reflects only the
-						// last dose in the collection; an earlier failure is not carried forward.
-						result = true;
+						// An earlier failure is carried forward, so the return value is false
+						// when any dose in the collection failed.
 					}
 				}
 				return result;
@@ -328,8 +327,11 @@ namespace Solsalio.Client
 						""
 						)).Result;
 
-				// Unlike PrepareUnits, the status in output parameter 14 is not checked here, and
-				// the returned ID list replaces any earlier one.
+				// A negative status in output parameter 14 raises an error, and otherwise the
+				// returned ID list replaces any earlier one.
+				int iStatus = int.Parse(ssResult[14].Value.ToString());
+				if (iStatus < 0)
+					throw new Exception("inv_transfer_bulk_to_new_unit_p returned status " + iStatus.ToString());
 				sAddedIDList = ssResult[15].Value.ToString();
 
 				// The split bottle IDs are reset so the next preparation does not reuse split
