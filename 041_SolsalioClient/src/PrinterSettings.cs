@@ -665,15 +665,15 @@ namespace Solsalio.Client
             catch (TortaraException ex)
             {
                 ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                throw ex;
+                Error.Show(ex);
             }
             catch (SqlException ex)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, FUNCTION_NAME, ex);
+                Error.Show(new TortaraException(string.Empty, CLASS_NAME, FUNCTION_NAME, ex));
             }
             catch (Exception ex)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, FUNCTION_NAME, ex);
+                Error.Show(new TortaraException(string.Empty, CLASS_NAME, FUNCTION_NAME, ex));
             }
         }
 
