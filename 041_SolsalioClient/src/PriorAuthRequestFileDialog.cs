@@ -1063,6 +1063,7 @@ namespace Solsalio.Client
                 // Fields are cleared before the search, so values from a previous patient do not
                 // stay on screen when the new lookup fails.
                 InitializeFields();
+                SaveButtonEnableDisable(false);
                 txtPatientID.Text = "";
                 PatientSearch searchDialog = new PatientSearch(MainSDIForm);
                 int selectedPatientId = searchDialog.Display();
@@ -1121,6 +1122,7 @@ namespace Solsalio.Client
 
                 if (txtPatientID.Text != "" || !txtPatientID.Text.All(char.IsWhiteSpace))
                 {
+                    SaveButtonEnableDisable(false);
                     // The typed display ID is turned into the internal patient id. Only a positive
                     // result counts as a match.
                     patientId = int.Parse(Solsalio.Common.Common.GetClientIdActual(MainSDIForm.Server, this.txtPatientID.Text).ToString());
