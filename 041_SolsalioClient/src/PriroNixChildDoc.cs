@@ -689,12 +689,9 @@ namespace Solsalio.Client{
                 }
                 this.WasActiveAtRefresh = false;
 
-                // Each top-level control is passed in, but only its children are examined. A
-                // button directly on the form is skipped.
-                foreach (Control c in this.Controls)
-                {
-                    this.SetInactivePatientButtonState(c);
-                }
+                // The form itself is passed in, so buttons placed directly on the form and
+                // those in nested controls are both examined.
+                this.SetInactivePatientButtonState(this);
 
             }
             catch (TortaraException ie)
