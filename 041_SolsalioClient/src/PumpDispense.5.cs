@@ -134,15 +134,16 @@ namespace Solsalio.Client
 								}
 								else
 								{
-									// Disabling the screen leaves Continue unchanged. The bubble
-									// clear and "Pump Ready" message below still run when Continue
-									// came in true.
+									// Disabling the screen also sets Continue false, so the bubble
+									// clear and "Pump Ready" message below are skipped.
 									DisableScreen();
+									Continue = false;
 								}
 							}
 							else
 							{
 								DisableScreen();
+								Continue = false;
 							}
 						}
 						else
@@ -254,8 +255,8 @@ namespace Solsalio.Client
 
 					int totalizerValue = oIPump.GetCurrentTotalizerValue();
 
-					// A non-positive totalizer only sets Continue false and warns. The calculation
-					// and stock debit below still run with that value.
+					// A non-positive totalizer sets Continue false, warns and returns before the
+					// calculation and stock debit below.
 					if (totalizerValue <= 0)
 					{
 						Continue = false;
@@ -264,6 +265,7 @@ namespace Solsalio.Client
 							"Totalizer Value Error",
 							MessageBoxButtons.OK,
 							MessageBoxIcon.Error);
+						return Continue;
 					}
 
 					// The arguments are given in a different order from the weight-fault path:
@@ -355,11 +357,13 @@ namespace Solsalio.Client
 								else
 								{
 									DisableScreen();
+									Continue = false;
 								}
 							}
 							else
 							{
 								DisableScreen();
+								Continue = false;
 							}
 						}
 						else
