@@ -185,8 +185,17 @@ namespace Solsalio.Client
             });
 
             // The start is not awaited. Notices sent before the connection is open are not
-            // received, and a failure to connect is not surfaced here.
-            hubConnection.StartAsync();
+            // received, and a failure to connect is shown once the start task ends.
+            hubConnection.StartAsync().ContinueWith(t =>
+            {
+                if (t.IsFaulted)
+                {
+                    this.Invoke(new Action(() =>
+                    {
+                        Error.Show(new TortaraException("", CLASS_NAME, "RunSignalRStatusListener", t.Exception.GetBaseException()));
+                    }));
+                }
+            });
 
         }
 
