@@ -1390,8 +1390,8 @@ namespace Solsalio.Client
                                 System.Windows.Forms.Application.DoEvents();
                             }
 
-                            // One measurement is taken for all doses. It is compared against a
-                            // single calibration amount, not the total dispensed.
+                            // One measurement is taken for all doses. It is compared against the
+                            // total dispensed.
                             CreateInputFormForValidation();
                         }
                     }
@@ -1432,10 +1432,9 @@ namespace Solsalio.Client
                 string pumpSelection = cboPumpSelection.Text;                    
 
                 int maxDiff = MainSDIForm.appObject.Preferences.GetIntPreference("MaxCalibrationAmountDifference");
-                // The difference is taken against the configured calibration amount stored in
-                // CPumpInfo, not the amount in the text box. If the user edited the box, the two
-                // can disagree.
-                double difference = System.Math.Abs(Convert.ToDouble(pdblactualamt) - Convert.ToDouble(CPumpInfo.PumpCalibrationAmount));
+                // The difference is taken against the total dispensed, which is the amount in the
+                // text box times the number of doses.
+                double difference = System.Math.Abs(Convert.ToDouble(pdblactualamt) - (pdblcalibrationamt * Convert.ToInt32(txtCalibrationDoses.Text)));
 
                 // The tolerance warning is shown before validation and logging, and shown even if
                 // validation is later refused.
@@ -1530,7 +1529,7 @@ namespace Solsalio.Client
                         pdblactualamt = Convert.ToDouble(frminput.InputValue);
 
                         int maxDiff = MainSDIForm.appObject.Preferences.GetIntPreference("MaxCalibrationAmountDifference");
-                        double difference = System.Math.Abs(Convert.ToDouble(pdblactualamt) - Convert.ToDouble(CPumpInfo.PumpCalibrationAmount));
+                        double difference = System.Math.Abs(Convert.ToDouble(pdblactualamt) - pdblCalibrationAmount);
 
                         // A zero reading is refused before any validation, logging or
                         // recalibration.
