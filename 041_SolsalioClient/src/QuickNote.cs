@@ -224,7 +224,16 @@ namespace Solsalio.Client
                     }).Result;
                     // Signature requests use the ids returned by the save, so this must follow it.
                     // If the save throws, no requests are created.
-                    DigitalSigning.GenerateSignatures(this._server, 1, response.NoteTypeID, response.NoteHeaderID);
+                    // The note is already stored here, so a signature failure is shown but still
+                    // counts as a saved note and the form can close.
+                    try
+                    {
+                        DigitalSigning.GenerateSignatures(this._server, 1, response.NoteTypeID, response.NoteHeaderID);
+                    }
+                    catch (Exception signError)
+                    {
+                        Error.Show(new TortaraException("", CLASS_NAME, thisMethodName, signError));
+                    }
                     saveSuccess = true;
                 }
 				return saveSuccess;
