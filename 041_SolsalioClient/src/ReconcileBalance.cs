@@ -121,8 +121,8 @@ namespace Solsalio.Client
                 this.patientID = Convert.ToInt32(arguments[0]);
                 GetBalances();
 
-                // This runs after GetBalances and sets btnReconcile from save permission, so it
-                // overrides the enabled state GetBalances chose.
+                // This runs after GetBalances and combines save permission with the enabled state
+                // GetBalances chose for btnReconcile.
                 applySecurity();
 
                 this.MainSDIForm.AcceptButton = this.btnReconcile;
@@ -155,7 +155,7 @@ namespace Solsalio.Client
             try
             {
                 //Save Button
-                btnReconcile.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(1, SecurityObjectID);
+                btnReconcile.Enabled = btnReconcile.Enabled && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission(1, SecurityObjectID);
             }
             catch (TortaraException nex)
             {
