@@ -1685,7 +1685,7 @@ namespace Solsalio.Client
 
 						
                 // If there's a problem...
-				if (Convert.ToInt32(outputParams[5].Value.ToString()) < 0) 
+				if (Convert.ToInt32(outputParams[6].Value.ToString()) < 0) 
                 {
 					System.Windows.Forms.MessageBox.Show("Could not delete the bottle successfully.", "Delete Failed");
 				}
