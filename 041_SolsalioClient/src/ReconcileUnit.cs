@@ -752,9 +752,8 @@ namespace Solsalio.Client
 			const string METHOD_NAME = "ValidateSubtractUnit";
 			try
 			{
-				// When comments are not required, the method returns right away with the current
-				// requiredFieldIsNull value. The action and selection checks below run only when
-				// comments are required.
+				// When comments are not required, the required-field check is skipped. The action
+				// and selection checks below run in both cases.
 				if (pbrequiredComments == true)
 				{
 					txtComments.Required = true;
@@ -769,7 +768,7 @@ namespace Solsalio.Client
 				else
 				{
 					txtComments.Required = false;
-					return !requiredFieldIsNull;
+					requiredFieldIsNull = false;
 				}
 				if(cboReconcileAction.SelectedIndex==-1)
 				{

@@ -485,6 +485,7 @@ namespace Solsalio.Tests
         {
             AddUnit("30");
             Control reconcile = ShowUnits("mnuReconcileUnits", "30");
+            SelectRow(reconcile, "grdDetail", "current_amount", Column(reconcile, "grdDetail", "current_amount")[0]);
             Type(reconcile, "txtComments", "broken");
             Choose(reconcile, "cboReconcileAction", 2);
             Click(reconcile, "btnSave");
