@@ -104,10 +104,12 @@ namespace Solsalio.Client
                     lblState.Text = "County:";
                     lblZip.Text = "P.C.:";
 
-                    // European mode keeps the phone-with-extension mask for phone and fax but
-                    // clears the zip mask, so postal codes are free text.
-                    txtPhone.Type = Tortara.Framework.Controls.NMaskedTextBox.MaskType.NUMERIC_PHONE_EXT;
-                    txtFax.Type = Tortara.Framework.Controls.NMaskedTextBox.MaskType.NUMERIC_PHONE_EXT;
+                    // European mode clears the phone, fax and zip masks, so phone, fax and postal
+                    // codes are free text.
+                    txtPhone.Type = Tortara.Framework.Controls.NMaskedTextBox.MaskType.NORMAL;
+                    txtPhone.MaskString = "";
+                    txtFax.Type = Tortara.Framework.Controls.NMaskedTextBox.MaskType.NORMAL;
+                    txtFax.MaskString = "";
                     txtZip.Type = Tortara.Framework.Controls.NMaskedTextBox.MaskType.NORMAL;
                     txtZip.MaskString = "";
                 }
