@@ -1293,9 +1293,19 @@ namespace Solsalio.Client
 			{
                 // Each pass relies on Add leaving a row selected in grdAvailable, because Add only
                 // moves the current, selected row.
+                if (this.grdAvailable.SelectedRows.Count == 0 && this.grdAvailable.DataRows.Count > 0)
+                {
+                    this.grdAvailable.SelectedRows.Add(this.grdAvailable.DataRows[0]);
+                    this.cmAvailable.Position = 0;
+                }
                 while (available.Count > 0)
                 {
+                    int countBefore = available.Count;
                     Add();
+                    if (available.Count == countBefore)
+                    {
+                        break;
+                    }
                 }
 				BindAvailableGrid();
 				BindSelectedGrid();
@@ -1349,9 +1359,19 @@ namespace Solsalio.Client
 			{
                 // Each pass relies on Remove leaving a row selected in grdSelected, because Remove
                 // only moves the current, selected row.
+                if (this.grdSelected.SelectedRows.Count == 0 && this.grdSelected.DataRows.Count > 0)
+                {
+                    this.grdSelected.SelectedRows.Add(this.grdSelected.DataRows[0]);
+                    this.cmSelected.Position = 0;
+                }
                 while (selected.Count > 0)
                 {
+                    int countBefore = selected.Count;
                     Remove();
+                    if (selected.Count == countBefore)
+                    {
+                        break;
+                    }
                 }
                 LoadAvailableGrid();
                 BindAvailableGrid();
@@ -1405,8 +1425,6 @@ namespace Solsalio.Client
 				// list is sent: added with true, removed with false. The two lists go out as
 				// separate calls in that order, and each .Result waits for its call before the
 				// next step.
-				this.DialogResult = DialogResult.OK;
-				
 				foreach (Tortara.Framework.WebAPI.Shared.PatientPhotos.PatientPhotoItem item in added)
                 {
 					item.PhotoRequired = true;
@@ -1418,6 +1436,7 @@ namespace Solsalio.Client
                 }
 				_ = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Patient.PatientPhotos.PatientPhotoCollectionServiceWrapper.UpdatePatientPhotos(removed)).Result;
 
+				this.DialogResult = DialogResult.OK;
 				this.Close();
 			}
 			catch (TortaraException ne)
