@@ -229,9 +229,9 @@ namespace Solsalio.Client
                     }
                 }
 
-                // This check is outside the null test above. A null AttendeeCollection therefore
-                // throws here, and the error is wrapped into a TortaraException.
-                if (schedEventItemInfo.AttendeeCollection.Count == 0)
+                // This check is outside the test above. A null or empty AttendeeCollection
+                // leaves the summary text empty.
+                if (schedEventItemInfo.AttendeeCollection == null || schedEventItemInfo.AttendeeCollection.Count == 0)
                 {
                     schedEventItemInfo.DisplayAttendeeList = "";
                 }
