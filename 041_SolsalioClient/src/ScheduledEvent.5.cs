@@ -307,6 +307,7 @@ namespace Solsalio.Client
 
                     this.cboStartTime.SelectedIndex = 0;
                     this.cboEndTime.SelectedIndex = 0;
+                    this.loadingAllDayEvent = false;
                 }
                 else
                 {
