@@ -1250,10 +1250,9 @@ namespace Solsalio.Client
 				{
 					btnEdit.Enabled = btnComplete.Enabled = btnReschedule.Enabled = btnDelete.Enabled = btnUpdateStatus.Enabled = false;
 
-					// For a scope 2 row owned by the current user that reached this branch (so its
-					// status is 3 to 6), history is disabled. For every other locked row, history
-					// stays available.
-					if (Convert.ToInt32(currentRowView[(int)gridColumns.colEventScopeId]) == 2 && Convert.ToInt32(currentRowView[(int)gridColumns.colUserId]) == MainSDIForm.appObject.UserID)
+					// For a scope 2 row owned by another user, history is disabled. For every
+					// other locked row, history stays available.
+					if (Convert.ToInt32(currentRowView[(int)gridColumns.colEventScopeId]) == 2 && Convert.ToInt32(currentRowView[(int)gridColumns.colUserId]) != MainSDIForm.appObject.UserID)
 						btnShowHistory.Enabled = false;
 					else
 						btnShowHistory.Enabled = true;
