@@ -2676,9 +2676,10 @@ namespace Solsalio.Client
 				PatientSearch patientsearch = new PatientSearch(this.MainSDIForm);
 				// Display returns 0 or less when no patient is chosen. In that case the text box
 				// keeps its old value.
-				pipatientid = patientsearch.Display();
-				if (pipatientid>0)
+				int selectedid = patientsearch.Display();
+				if (selectedid>0)
 				{
+					pipatientid = selectedid;
 					long actId;
 					actId = Convert.ToInt64(pipatientid.ToString());
 					string displayid;
