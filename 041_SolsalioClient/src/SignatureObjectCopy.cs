@@ -283,7 +283,7 @@ namespace Solsalio.Client
                             OriginalObjectID = originalObjectId,
                             SignatureObject = newSignatureObject,
                         });
-                    });
+                    }).Wait();
 
                     isSaved = true;
                 }
@@ -786,10 +786,10 @@ namespace Solsalio.Client
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Error);
                     }
+                    // This line runs inside the if block, so it is reached only when validation
+                    // returns true.
+                    this.ParentForm.Close();
                 }
-                // This line runs after the if block, so it is reached even when validation returns
-                // false.
-                this.ParentForm.Close();
             }
             catch (TortaraException ne)
             {
