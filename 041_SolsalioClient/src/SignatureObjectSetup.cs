@@ -1672,7 +1672,7 @@ namespace Solsalio.Client
                         // the end date is moved earlier. In both cases signatures after the new
                         // end would be voided. For example, an end moved from 12/31 to 06/30
                         // counts the signatures after 06/30.
-                        if ((this.currentEpisodeEnd == null && newEpisodeEnd.HasValue) || this.currentEpisodeEnd.Value > newEpisodeEnd.Value) {
+                        if (displaySignatureAlert && ((this.currentEpisodeEnd == null && newEpisodeEnd.HasValue) || this.currentEpisodeEnd.Value > newEpisodeEnd.Value)) {
                             displaySignatureAlert = false;
                             //Get Signatures After new End Date
                             signatureCount = System.Threading.Tasks.Task.Run(() => {
