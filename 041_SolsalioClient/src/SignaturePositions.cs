@@ -744,11 +744,6 @@ namespace Solsalio.Client
                 RetrieveSignatureLineData();
                 BindGrid();
                 SelectRowById(signatureObjectDetailId);
-                // After SelectRowById picks the saved row, this adds the first data row to the
-                // selection as well. The grid uses SelectionMode.One, so what the selection ends
-                // up holding depends on how the grid handles a second add. This line also throws
-                // if the reloaded table has no rows.
-                grdSignatureDetails.SelectedRows.Add(grdSignatureDetails.DataRows[0]);
             }
             catch (TortaraException nex)
             {
