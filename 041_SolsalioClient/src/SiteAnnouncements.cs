@@ -338,7 +338,7 @@ namespace Solsalio.Client
                     }
                     this.txtAnnouncementText.Text = oAnnouncement.AnnouncementText;
                     // 0001-01-01 means no end date is stored, so blank it out
-                    if (oAnnouncement.EndDate != Convert.ToDateTime("1/1/0001 12:00:00 AM"))
+                    if (oAnnouncement.EndDate != DateTime.MinValue)
                     { 
                         this.dteEndDate.BindableValue = oAnnouncement.EndDate;
                     }
@@ -779,9 +779,12 @@ namespace Solsalio.Client
                     }
 
                     ((Announcement)this.bs.Current).ModifiedBy = ((App)MainSDIForm.appObject).UserID;
-                    ((Announcement)this.bs.Current).EnteredBy = ((App)MainSDIForm.appObject).UserID;
                     ((Announcement)this.bs.Current).ModifiedDate= System.DateTime.Now;
-                    ((Announcement)this.bs.Current).EntryDate= System.DateTime.Now;
+                    if (this.currentMode == FormModes.New)
+                    {
+                        ((Announcement)this.bs.Current).EnteredBy = ((App)MainSDIForm.appObject).UserID;
+                        ((Announcement)this.bs.Current).EntryDate= System.DateTime.Now;
+                    }
                     ((Announcement)this.bs.Current).AnnouncementText = txtAnnouncementText.Text;
                     // Type IDs are 1 for static and 2 for scrolling. UpdateControlValues reads
                     // them with the same mapping.
@@ -794,12 +797,15 @@ namespace Solsalio.Client
                         ((Announcement)this.bs.Current).AnnouncementTypeID = 1;
                     }
                     ((Announcement)this.bs.Current).StartDate = Convert.ToDateTime(dteStartDate.BindableValue);
-                    // When no end date is chosen, EndDate is left as it already was on the object.
-                    // On a new record that is the default 0001-01-01, which UpdateControlValues
-                    // treats as "no end date".
+                    // When no end date is chosen, EndDate is set to 0001-01-01, which
+                    // UpdateControlValues treats as "no end date".
                     if (this.dteEndDate.BindableValue != System.DBNull.Value)
                     {
                         ((Announcement)this.bs.Current).EndDate = Convert.ToDateTime(dteEndDate.BindableValue);
+                    }
+                    else
+                    {
+                        ((Announcement)this.bs.Current).EndDate = DateTime.MinValue;
                     }
                     ((Announcement)this.bs.Current).SiteDisplayType = (this.rdoSiteAll.Checked) ? AnnouncmentSiteDisplayType.enuAllSites : AnnouncmentSiteDisplayType.enuSpecificSite;
                     ((Announcement)this.bs.Current).SiteID = Convert.ToInt32(this.cboSite.SelectedValue);
