@@ -119,6 +119,7 @@ namespace Solsalio.Client
 		{
 			//load the images that we need	
 			imgLogo.Image = ResourceManagment.GetIcon("solsalio").ToBitmap();
+			tmrProgressBar.Start();
 		}
 
 		private void tmrProgressBar_Tick(object sender, System.EventArgs e)
