@@ -1023,8 +1023,8 @@ namespace Solsalio.Client
                 {
                     ScheduledTask current = (ScheduledTask)this._bs.Current;
                     this.cboTaskType.SelectedValue = current.TaskTypeID;
-                    this.cboDayOfWeek.SelectedValue = current.DayOfWeek;
                     this.cboScheduleType.SelectedValue = current.ScheduleTypeID;
+                    this.cboDayOfWeek.SelectedValue = current.DayOfWeek;
                     this.cboScheduledItem.SelectedValue = current.ScheduledItemID;
                     this.cboOutputType.SelectedValue = current.OutputTypeID;
 
@@ -1308,7 +1308,8 @@ namespace Solsalio.Client
                 foreach (ScheduledTask Task in _AllTasks)
                 {
                     // Each task is cloned, so edits made through the grid touch only the filtered
-                    // copy and never the master list that CreateFilter rebuilds from.
+                    // copy until they are saved, when SaveData copies them into the master list
+                    // that CreateFilter rebuilds from.
                     _FilteredTasks.Add((ScheduledTask)Task.Clone());
                 }
                 return 0;
@@ -1664,7 +1665,7 @@ namespace Solsalio.Client
                         // lists only after it succeeds. A failed delete therefore leaves the grid
                         // unchanged.
                         await TaskSchedulerServiceWrapper.DeleteTask(MainSDIForm.Server, ((ScheduledTask)this._bs.Current).ID);
-                        _AllTasks.Remove((ScheduledTask)this._bs.Current);
+                        _AllTasks.RemoveAll(t => t.ID == ((ScheduledTask)this._bs.Current).ID);
                         // BeginInit and EndInit wrap the removal, so the grid redraws once instead
                         // of during the removal.
                         this.grdMain.BeginInit();
@@ -2349,6 +2350,17 @@ namespace Solsalio.Client
                             currentSchedule.OutputSettings =
                                 await Task.Run(() => TaskSchedulerServiceWrapper.SaveOutputSettingsForTask(MainSDIForm.Server, currentSchedule.OutputSettings));
 
+                            // The saved task is copied into the master list, so filtering keeps it.
+                            int masterIndex = _AllTasks.FindIndex(t => t.ID == currentSchedule.ID);
+                            if (masterIndex >= 0)
+                            {
+                                _AllTasks[masterIndex] = (ScheduledTask)currentSchedule.Clone();
+                            }
+                            else
+                            {
+                                _AllTasks.Add((ScheduledTask)currentSchedule.Clone());
+                            }
+
                             _currentMode = FormModes.None;
                             SetFormState();
                         }
@@ -2544,7 +2556,15 @@ namespace Solsalio.Client
                 }
                 else
                 {
-                    ((ScheduledTask)_bs.Current).OutputSettings = new Tortara.Framework.WebAPI.Shared.TaskScheduler.ScheduledTaskOutputSettings();
+                    // A saved task's stored settings are loaded first, so they are not replaced by blank ones.
+                    if (currentTask.ID > 0)
+                    {
+                        currentTask.OutputSettings = Task.Run(() => TaskSchedulerServiceWrapper.GetOutputSettingsForTask(MainSDIForm.Server, currentTask.ID)).Result;
+                    }
+                    if (currentTask.OutputSettings == null)
+                    {
+                        ((ScheduledTask)_bs.Current).OutputSettings = new Tortara.Framework.WebAPI.Shared.TaskScheduler.ScheduledTaskOutputSettings();
+                    }
                     ((ScheduledTask)_bs.Current).OutputSettings.OutputTypeID = Convert.ToInt32(cboOutputType.SelectedValue);
 
                     using (var dialog = new TaskSchedulerOutputConfig(
