@@ -306,6 +306,10 @@ namespace Solsalio.Client
 
                     case FormModes.Add:
                     case FormModes.Edit:
+                        if (_currentMode == FormModes.Add)
+                        {
+                            _bs.CancelEdit();
+                        }
                         _currentMode = FormModes.View;
                         SetFormState();
                         break;
@@ -334,6 +338,7 @@ namespace Solsalio.Client
             {
                 // This detaches the CurrentChanged handler that BindGrid attached.
                 _bs.CurrentChanged -= new EventHandler(_bs_CurrentChanged);
+                base.Dispose();
             }
             catch (TortaraException ex)
             {
@@ -591,7 +596,7 @@ namespace Solsalio.Client
             }
         }
 
-        private async void SaveData()
+        private void SaveData()
         {
             const string METHOD_NAME = "SaveData";
             try
