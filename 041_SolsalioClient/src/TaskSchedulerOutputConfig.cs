@@ -452,10 +452,10 @@ namespace Solsalio.Client
                 this.cboDocType.SelectedValue = _outputSettings.DocumentTypeID;
                 this.cboDocSubtype.SelectedValue = _outputSettings.DocumentSubtypeID;
                 // The date 1900-01-01 works as the "no date" marker. Save writes that value when
-                // the calendar is empty. Any stored date on or after it is shown, and anything
-                // earlier clears the calendar. The designer default of 1800-01-01 therefore always
+                // the calendar is empty. Any stored date after it is shown, and the marker or
+                // anything earlier clears the calendar. The designer default of 1800-01-01 therefore always
                 // loads as blank.
-                if (_outputSettings.DocumentExpiresOn >= Convert.ToDateTime("01/01/1900"))
+                if (_outputSettings.DocumentExpiresOn > Convert.ToDateTime("01/01/1900"))
                 {
                     this.dteExpirationDate.BindableValue = _outputSettings.DocumentExpiresOn;
                 }
