@@ -1222,6 +1222,7 @@ namespace Solsalio.Client
                         MainSDIForm.Server, item)).Result;
 
                     item.ID = tixDrugMapID;
+                    this.bs.EndEdit();
                 }
 
                 // clean the dirty flag
