@@ -197,8 +197,8 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Checks run in order: preference rule, then clinic maximum dose, then, for mode 1 only,
-        /// the date prompts. A Yes on a later date prompt sets bContinue back to true, so answering
-        /// Yes can override a failure from the earlier dose checks.
+        /// the date prompts. The date prompts are shown only while bContinue is still true, so
+        /// answering Yes cannot override a failure from the earlier checks.
         /// </summary>
         private void btnGenerate_Click(object sender, EventArgs e)
         {
@@ -217,7 +217,7 @@ namespace Solsalio.Client
                     // example, a start of today at 09:00 is not treated as a past date.
                     if (dteFixedScheduleStart.BindableValue != DBNull.Value)
                     {
-                        if (Convert.ToDateTime(Convert.ToDateTime(dteFixedScheduleStart.BindableValue)) < Convert.ToDateTime(DateTime.Now.ToShortDateString()))
+                        if (bContinue && Convert.ToDateTime(Convert.ToDateTime(dteFixedScheduleStart.BindableValue)) < Convert.ToDateTime(DateTime.Now.ToShortDateString()))
                         {
                             if (MessageBox.Show("Warning, You have selected a start date that is in the past. Do you wish to continue?", "Warning", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                 bContinue = true;
@@ -237,7 +237,7 @@ namespace Solsalio.Client
                             // first scheduled change could then stack onto a dose already given.
                             if (dteLastDose.ToShortDateString() == DateTime.Now.ToShortDateString())
                             {
-                                if (Convert.ToDateTime(Convert.ToDateTime(dteFixedScheduleStart.BindableValue).ToShortDateString()) <= Convert.ToDateTime(DateTime.Now.ToShortDateString()))
+                                if (bContinue && Convert.ToDateTime(Convert.ToDateTime(dteFixedScheduleStart.BindableValue).ToShortDateString()) <= Convert.ToDateTime(DateTime.Now.ToShortDateString()))
                                 {
                                     if (MessageBox.Show("Warning, this patient has already dosed today. Entering a schedule to start on this date may cause a larger first dose change that you expect. Do you wish to continue?", "Warning", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         bContinue = true;
