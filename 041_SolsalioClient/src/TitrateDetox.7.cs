@@ -619,7 +619,7 @@ namespace Solsalio.Client
                 const int PARM_OFFSET = 3;
 
                 // Build the parameter collection
-                List<Tortara.Framework.WebAPI.Shared.ReportParameterInfo> parameterInfoCollection = Tortara.Framework.Report.Rendering.ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteID, reportID, "");
+                List<Tortara.Framework.WebAPI.Shared.ReportParameterInfo> parameterInfoCollection = Tortara.Framework.Report.Rendering.ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteID, ReportID, "");
 
                 {
                     // Add the rest of the required report parameters
