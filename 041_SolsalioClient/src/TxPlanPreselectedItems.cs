@@ -223,7 +223,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colPreselectedItemTypeId].columnSaveIndex = 6;
                 columnInfo[(int)gridColumns.colPreselectedItemTypeId].columnDeleteIndex = 0;
                 columnInfo[(int)gridColumns.colPreselectedItemTypeId].columnSpecialType = 1;
-                columnInfo[(int)gridColumns.colPreselectedItemTypeId].columnDefaultValue = "0";
+                columnInfo[(int)gridColumns.colPreselectedItemTypeId].columnDefaultValue = "2";
 
                 columnInfo[(int)gridColumns.colModBy].columnDBName = "modified_by";
                 columnInfo[(int)gridColumns.colModBy].columnPrimaryKey = false;
@@ -726,10 +726,6 @@ namespace Solsalio.Client
 				{
 					currentRowView["related_item_ids"] = chklstRelatedItems.SelectedIndicesList;
 				}
-				// Single quotes are doubled in the bound text box before the base save reads it,
-				// so the saved text carries the doubled quotes.
-				txtItemText.Text = txtItemText.Text.ToString().Replace("'", "''"); 
-
 				// Suppresses the level combo's change handler while the base saves, as while New creates the row: the
 				// save's reload takes out the new row currentRowView names and rebinds the grid, which moves to its first
 				// row; the combo shows that row's level before the position handler changes currentRowView.
