@@ -192,7 +192,7 @@ namespace Solsalio.Client
 
             try
             {
-                lstProblems.DataSource = null;
+                lstGoals.DataSource = null;
                 CommonMethods.FillBoundListControl(MainSDIForm.Server,
                                                    "id",
                                                    "goal_desc",
