@@ -335,6 +335,8 @@ namespace Solsalio.Client
                     // re-entering this handler and the combo box handlers that check the same
                     // flag.
                     bIsLoading = true;
+                    try
+                    {
 
                     TreeNode tNode2 = e.Node;
 
@@ -378,7 +380,11 @@ namespace Solsalio.Client
 
                     tNode2.ExpandAll();
 
-                    bIsLoading = false;
+                    }
+                    finally
+                    {
+                        bIsLoading = false;
+                    }
                 }
 
                 // Controls stay locked while the form is open for batch signing or as a modeless
