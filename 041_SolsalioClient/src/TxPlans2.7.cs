@@ -114,6 +114,7 @@ namespace Solsalio.Client
 							{
 								return TxPlanServiceWrapper.SaveTxPlan(MainSDIForm.Server, this._currentPlan);
 							}).Result;
+							this._currentPlan.ID = results.ID;
 						}
 						else if (CurrentMode == Mode.enuEditMode)
 						{
