@@ -50,6 +50,10 @@ namespace Solsalio.Client
                         // When a node type is set but no tree node is selected, there is no
                         // position to insert into, so the add is aborted.
                         MessageBox.Show("Addition of New Node Failed. Please close the Form and Try again.");
+                        if (IsLocked)
+                        {
+                            MainSDIForm.toolmnuLockUnlockScreen_Click(null, null);
+                        }
                         return;
                     }
                 }
@@ -78,6 +82,10 @@ namespace Solsalio.Client
                             {
                                 MessageBox.Show("Please Select the Treatment Plan Type and try again", "Application Message");
                                 CurrentMode = Mode.enuBrowseMode;
+                                if (IsLocked)
+                                {
+                                    MainSDIForm.toolmnuLockUnlockScreen_Click(null, null);
+                                }
                                 return;
                             }
                             else
