@@ -1162,9 +1162,10 @@ namespace Solsalio.Client
                                     EnableAllButtons(false);
 
                                     // The blanket disable above also turned off Delete, so Restore
-                                    // is brought back here. This lets a deleted node under an
-                                    // inactive plan still be recovered. Delete itself stays off.
-                                    if (Tree.GetDeletedFromNode(trvTxPlanItems.SelectedNode))
+                                    // is brought back here. This lets a user with the delete
+                                    // permission still recover a deleted node under an inactive
+                                    // plan. Delete itself stays off.
+                                    if (mbHasDeletePermission && Tree.GetDeletedFromNode(trvTxPlanItems.SelectedNode))
                                     {
                                         EnableButton(btnDelete, true, "&Restore");
                                     }
