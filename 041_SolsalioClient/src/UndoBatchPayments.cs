@@ -1219,15 +1219,15 @@ namespace Solsalio.Client
 				parmList.Add(dteServiceTo.Value);
 
 				Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(cboPayer, MainSDIForm.Server,
-					"billing_payers_combo_p", "payer_name", "natural_id", false, false, true, parmList.ToArray());
+					"billing_payers_combo_p", "payer_name", "natural_id", false, true, true, parmList.ToArray());
 
 				// Reapplies the remembered payer when the refill left a different one selected.
-				// Otherwise it falls back to the first entry.
-				if (Convert.ToInt32(cboPayer.SelectedValue) != selectedPayerId)
+				// If that payer is no longer in the list, it falls back to the first entry (none).
+				if (!Equals(cboPayer.SelectedValue, selectedPayerId))
 				{
 					cboPayer.SelectedValue = selectedPayerId;
 				}
-				else
+				if (cboPayer.SelectedIndex < 0)
 				{
 					cboPayer.SelectedIndex = 0;
 				}
