@@ -631,6 +631,7 @@ namespace Solsalio.Client
 				_patientCommentID = iCommentID;
 				
 				//Insert an ADJUSTMENT journal entry that references both the common_comment and common_code
+				if (retVal == 0)
 			    using (var dsAdjustmentJournal = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("adjustment_journal_insert_p", false,
 					3, currentPatientId, lTransactionHdrID, 0, 
 					adjustmentReasonSelectedValue, _patientCommentID, ((App)this.MainSDIForm.appObject).UserID.ToString(), validated, _validatedByUserID, 0)).Result)
@@ -749,7 +750,11 @@ namespace Solsalio.Client
 			
 			try
 			{	
-				if (this.validateUndo())
+				if (this.currentRowView == null)
+				{
+					MessageBox.Show("There is no dose to undo.", "Undo Dose", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				}
+				else if (this.validateUndo())
 				{
 					// This is set before Undo runs, so ButtonPressed stays OK even if Undo throws
 					// and the error is shown instead.
