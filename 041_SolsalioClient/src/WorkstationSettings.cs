@@ -71,7 +71,7 @@ namespace Solsalio.Client
                 // Registration only runs when the "UseSystmOne" preference converts to true. It
                 // happens here, on every opening of the screen, before the grid and combos are set
                 // up.
-                if (Convert.ToBoolean(((App)MainSDIForm.appObject).Preferences.Where(p => p.PreferenceName == "UseSystmOne").SingleOrDefault().PreferenceValue))
+                if (Convert.ToBoolean(((App)MainSDIForm.appObject).Preferences.Where(p => p.PreferenceName == "UseSystmOne").SingleOrDefault()?.PreferenceValue))
                 {
                     // A non-blank "SystmOneDeviceID" client setting counts as already registered,
                     // so the service is not called again for this workstation.
