@@ -439,14 +439,21 @@ namespace Solsalio.Client
                                     //if both are null, then neither one will overlap - we cannot do a date comparision on a null date
                                     valid = false;
                                 }
+                                else if(System.Convert.ToDateTime(this.dteEndDate.BindableValue) >= (DateTime)this.grdDetails.DataRows[rowPos].Cells["episode_start_date"].Value)
+                                    valid = false;
                             }
                             displayString = "This patient already has a treatment episode for this modality that overlaps another time period.  Please select another time period or modality and try again!";
                         }
                         else
                         {
                             // Without the preference, every stored row is compared regardless of
-                            // modality, and its end-date cell is cast directly to DateTime.
-                            if(this.dteEndDate.BindableValue != System.DBNull.Value)
+                            // modality, and an open-ended stored row is compared by its start date.
+                            if(this.grdDetails.DataRows[rowPos].Cells["episode_end_date"].Value == System.DBNull.Value)
+                            {
+                                if(this.dteEndDate.BindableValue == System.DBNull.Value || System.Convert.ToDateTime(this.dteEndDate.BindableValue) >= (DateTime)this.grdDetails.DataRows[rowPos].Cells["episode_start_date"].Value)
+                                    valid = false;
+                            }
+                            else if(this.dteEndDate.BindableValue != System.DBNull.Value)
                                 valid = IsValidTimeSpan(System.Convert.ToDateTime(this.dteStartDate.BindableValue), System.Convert.ToDateTime(this.dteEndDate.BindableValue),(DateTime)this.grdDetails.DataRows[rowPos].Cells["episode_start_date"].Value,(DateTime)this.grdDetails.DataRows[rowPos].Cells["episode_end_date"].Value);
                             else
                             {
