@@ -29,7 +29,7 @@ namespace Tortara.Framework.Controls
         [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.I4)]
         int Save([In] UCOMIStream pstm, [In, MarshalAs(UnmanagedType.Bool)] bool fClearDirty);
-        void GetSizeMax([Out] long pcbSize);
+        void GetSizeMax([Out] out long pcbSize);
         [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.I4)]
         int InitNew();
