@@ -41,9 +41,9 @@ namespace Tortara.Framework.Controls
         private LinkNavigation _linkNavigation = LinkNavigation.Remote;
 
         /// <summary>
-        /// Starts at 1 and is increased after the first handled DocumentComplete. Only that first
-        /// completed document gets pending HTML loaded and click interception; later ones are
-        /// ignored.
+        /// Set to 1 before each navigation and increased after the first handled DocumentComplete.
+        /// Only that first completed document gets pending HTML loaded and click interception;
+        /// later ones are ignored.
         /// </summary>
         private int _documentComplete = 1;
         #endregion
@@ -136,7 +136,9 @@ namespace Tortara.Framework.Controls
                     {
                         // Only in Local mode. The wrapper passes the window's current event to
                         // ClickEventHandler whenever its Call method is invoked.
-                        new DHTMLEventHandler(htmlDocument).Handler = new DHTMLEvent(this.ClickEventHandler);
+                        DHTMLEventHandler clickHandler = new DHTMLEventHandler(htmlDocument);
+                        clickHandler.Handler = new DHTMLEvent(this.ClickEventHandler);
+                        ((DispHTMLDocument)htmlDocument).onclick = clickHandler;
                     }
 
                     // Increase the _documentComplete because next time I dont need to load the page
@@ -213,6 +215,8 @@ namespace Tortara.Framework.Controls
             {
                 // Navigate to a URL
                 object objectNull = new object();
+
+                this._documentComplete = 1;
 
                 // The same placeholder object is passed for flags, target frame, post data and
                 // headers.

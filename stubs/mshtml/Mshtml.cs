@@ -35,6 +35,7 @@ namespace mshtml
     public interface DispHTMLDocument
     {
         IHTMLWindow2 parentWindow { get; }
+        object onclick { get; set; }
     }
 
     /// <summary>The document of a browser control.</summary>
@@ -74,6 +75,9 @@ namespace mshtml
         public string url { get; }
 
         public IHTMLWindow2 parentWindow => window;
+
+        /// <summary>The click handler the host attaches; nothing clicks here, so it is only kept.</summary>
+        public object onclick { get; set; }
 
         private class HTMLWindow2Class : IHTMLWindow2
         {
