@@ -369,20 +369,19 @@ namespace Solsalio.Client
 
             try
             {
-                int intRowPassed = 0;
-
                 if (txtSmallestDose.Text.Length > 0 && Convert.ToDouble(txtSmallestDose.Text) <= 0)
                 {
                     MessageBox.Show("The Smallest Dose Type must be greater than 0 mgs.", "Smallest Dose Type Invalid", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
+                // The row being edited is the currency manager's current row, whatever order the
+                // grid shows its rows in.
+                DataRow editedRow = ((DataRowView)cm.Current).Row;
                 foreach (Xceed.Grid.DataRow dr in grdDetails.DataRows)
                 {
                     // Uniqueness is checked case-insensitively through ToUpper, so "Tab" and "TAB"
-                    // clash. intRowPassed counts rows in DataRows order and is compared with
-                    // cm.Position so the row being edited is not matched against itself. This
-                    // relies on grid row order matching the currency manager's positions.
-                    if (dr.Cells["description"].Value.ToString().ToUpper() == txtDescription.Text.ToUpper() && cm.Position != intRowPassed)
+                    // clash. The row being edited is skipped so it is not matched against itself.
+                    if (dr.Cells["description"].Value.ToString().ToUpper() == txtDescription.Text.ToUpper() && ((DataRowView)dr.SourceObject).Row != editedRow)
                     {
                         MessageBox.Show("This Dose Type Description already currently exists. Please enter a unique description and try again.", "Unique Description Required", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -390,12 +389,11 @@ namespace Solsalio.Client
                     // The abbreviation gets the same case-insensitive, skip-the-current-row rule
                     // as the description. A description clash is reported first and stops the save
                     // before the abbreviation is checked.
-                    if (dr.Cells["abbreviation"].Value.ToString().ToUpper() == txtAbbreviation.Text.ToUpper() && cm.Position != intRowPassed)
+                    if (dr.Cells["abbreviation"].Value.ToString().ToUpper() == txtAbbreviation.Text.ToUpper() && ((DataRowView)dr.SourceObject).Row != editedRow)
                     {
                         MessageBox.Show("This Dose Type Abbreviation already currently exists. Please enter a unique abbreviation and try again.", "Unique Abbreviation Required", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    intRowPassed = intRowPassed + 1;
                 }
                 base.btnSave_Click(sender, e);
                 // After the base save, an enabled Edit button is taken to mean the form is back in

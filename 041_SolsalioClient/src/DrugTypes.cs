@@ -378,19 +378,17 @@ namespace Solsalio.Client
 
             try
             {
-                int index = 0;
+                // The row being edited is the currency manager's current row, whatever order the
+                // grid shows its rows in.
+                DataRow editedRow = ((DataRowView)this.cm.Current).Row;
 
-                // index counts data rows in grid order and is compared with cm.Position. The check
-                // therefore relies on the grid's row order matching the binding manager's
-                // positions.
                 foreach (Xceed.Grid.DataRow gridExRow in this.grdDetails.DataRows)
                 {
-                    // The comparison is case-insensitive, and the row whose index equals the
-                    // current binding position is skipped so a record can be saved under its own
-                    // description. For example, when editing row 2 "Opioid" and typing "opioid",
-                    // row 2 is skipped and the save goes ahead. If row 0 already holds "OPIOID",
-                    // the save is refused.
-                    if (gridExRow.Cells["description"].Value.ToString().ToUpper() == this.txtDescription.Text.ToUpper() && this.cm.Position != index)
+                    // The comparison is case-insensitive, and the row being edited is skipped so a
+                    // record can be saved under its own description. For example, when editing
+                    // "Opioid" and typing "opioid", the save goes ahead. If another row already
+                    // holds "OPIOID", the save is refused.
+                    if (gridExRow.Cells["description"].Value.ToString().ToUpper() == this.txtDescription.Text.ToUpper() && ((DataRowView)gridExRow.SourceObject).Row != editedRow)
                     {
                         MessageBox.Show("This Drug Type Description already currently exists. Please enter a unique description and try again.", "Unique Description Required", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // Returning here leaves the form in edit mode with the typed values
@@ -398,7 +396,6 @@ namespace Solsalio.Client
                         // other flags.
                         return;
                     }
-                    index++;
                 }
 
                 base.btnSave_Click(sender, e);

@@ -487,7 +487,7 @@ namespace Solsalio.Client
 				if (this.dteCloseDate.BindableValue != System.DBNull.Value)
 				{
 					// Keep track of the current row being edited.
-					int current_Row = this.currentRowPosition;
+					System.Data.DataRow current_Row = ((DataRowView)cm.Current).Row;
 
 					// Every row is checked, even after a match is found; the result is the same,
 					// since isValid only ever goes from true to false.
@@ -495,11 +495,11 @@ namespace Solsalio.Client
 					{
 						// Dates are compared by their short date string, so any time-of-day part
 						// is ignored and two entries on the same calendar day count as duplicates.
-						// Skipping the row at currentRowPosition lets an edited row keep its own
-						// date without clashing with itself.
+						// Skipping the currency manager's current row lets an edited row keep its
+						// own date without clashing with itself, whatever order the grid shows.
 						if ((Convert.ToDateTime(row.Cells["holiday_date"].Value).ToShortDateString() ==
 							this.dteCloseDate.Value.ToShortDateString()) &&
-							(row.Index != current_Row))
+							(((DataRowView)row.SourceObject).Row != current_Row))
 						{
 							isValid = false;
 						}

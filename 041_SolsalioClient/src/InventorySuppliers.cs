@@ -1318,12 +1318,12 @@ namespace Solsalio.Client
                 {
                     for (int row = this.grdDetails.DataRows.Count - 1; row > -1; row--) //loop through the rows backwards
                     {
-                        // The row at cm.Position is skipped so that the record being edited never
-                        // conflicts with itself. Any other row whose is_default_supplier cell
-                        // converts to true fails the check. The scan only covers rows loaded in
-                        // grdDetails, so the rule holds just as far as the grid reflects the
-                        // stored data.
-                        if (row != cm.Position && Convert.ToBoolean(this.grdDetails.DataRows[row].Cells["is_default_supplier"].Value)) //is default supplier is true
+                        // The currency manager's current row is skipped so that the record being
+                        // edited never conflicts with itself, whatever order the grid shows. Any
+                        // other row whose is_default_supplier cell converts to true fails the
+                        // check. The scan only covers rows loaded in grdDetails, so the rule holds
+                        // just as far as the grid reflects the stored data.
+                        if (((DataRowView)this.grdDetails.DataRows[row].SourceObject).Row != ((DataRowView)cm.Current).Row && Convert.ToBoolean(this.grdDetails.DataRows[row].Cells["is_default_supplier"].Value)) //is default supplier is true
                         {
                             isValid = false;
                             // One conflicting row is enough to reject the save, so the scan stops

@@ -331,24 +331,23 @@ namespace Solsalio.Client
 
 			try
 			{
-				var row = 0;
+				// The row being edited is the currency manager's current row, whatever order the
+				// grid shows its rows in.
+				DataRow editedRow = ((DataRowView)cm.Current).Row;
 
 				foreach (Xceed.Grid.DataRow detailRow in grdDetails.DataRows)
 				{
 					// Comparison is case-insensitive on the upper-cased text, so "Aspirin" and
-					// "ASPIRIN" count as duplicates. The row counter tracks the grid's data row
-					// order and is compared with the currency manager's position so the row being
-					// edited is not matched against itself; this relies on the grid rows and the
-					// bound list sharing the same order.
+					// "ASPIRIN" count as duplicates. The row being edited is skipped so it is not
+					// matched against itself.
 					if (detailRow.Cells["description"].Value.ToString().ToUpper() == txtDescription.Text.ToUpper() &&
-					    cm.Position != row)
+					    ((DataRowView)detailRow.SourceObject).Row != editedRow)
 					{
 						MessageBox.Show("This Drug Type already currently exists. Please enter a unique drug type and try again.", "Unique Drug Type Required",  MessageBoxButtons.OK, MessageBoxIcon.Error);
 						// Returning here skips the base save entirely, so nothing is written and
 						// the edit stays open for correction.
 						return;
 					}
-					row++;
 				}
 				// Base save runs only after every grid row has been checked without a name match.
 				base.btnSave_Click( sender, e );

@@ -675,9 +675,9 @@ public class SNAPNotes : BaseNewEditForm, ISolsalioForm
             // already saved.
             for (var indx = grdDetails.DataRows.Count - 1; indx > -1; indx--)
             {
-                // cm.Position is the row bound to the detail controls, so skipping it lets an edit
-                // keep its own date.
-                if (indx == cm.Position)
+                // The currency manager's current row is the one bound to the detail controls, so
+                // skipping it lets an edit keep its own date, whatever order the grid shows.
+                if (((DataRowView)grdDetails.DataRows[indx].SourceObject).Row == ((DataRowView)cm.Current).Row)
                 {
                     continue;
                 }
