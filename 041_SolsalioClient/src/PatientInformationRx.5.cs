@@ -324,10 +324,10 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                 }
                 else
                 {
-                    // This runs after SavePrompt whatever it returns, so the form is cleared even
-                    // if the prompt does not save. Unlike the other branch, the height and weight
-                    // preference is not applied here.
-                    SavePrompt();
+                    // The form is cleared only when SavePrompt returns true. Unlike the other
+                    // branch, the height and weight preference is not applied here.
+                    if (!SavePrompt())
+                        return;
                     ClearPatient();
                     this.formMode = FormModes.NewMode;
                     NewPatient();
@@ -394,10 +394,6 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                 Image image = new Bitmap(this.dlgOpenFile.FileName);
                 this.picPatientPhoto.Image = image;
                 this.photoChanged = true;
-            }
-            else
-            {
-                this.photoChanged = false;
             }
             setIsDirty();
         }
