@@ -583,11 +583,16 @@ namespace Solsalio.Client
 
             try
             {
-                // The form is locked while enrolling. If BioEnrollPatient throws, unlockForm is
-                // skipped and the error is only shown.
+                // The form is locked while enrolling and unlocked even if BioEnrollPatient throws.
                 lockForm(sender);
-                BioEnrollPatient();
-                unlockForm();
+                try
+                {
+                    BioEnrollPatient();
+                }
+                finally
+                {
+                    unlockForm();
+                }
             }
             catch (TortaraException tortaraException)
             {
