@@ -894,6 +894,8 @@ namespace Solsalio.Client
 
             try
             {
+                if (!btnEdit.Enabled)
+                    return;
                 CurrentMode = GenericPropertyGrid.Modes.editMode;
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException exp)

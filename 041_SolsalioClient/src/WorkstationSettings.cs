@@ -869,6 +869,8 @@ namespace Solsalio.Client
 
             try
             {
+                if (!btnEdit.Enabled)
+                    return;
                 EditRow();
             }
             catch (TortaraException ex)
