@@ -589,6 +589,47 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void A_grace_period_entered_for_a_patient_without_one_is_kept_for_that_patient_only()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int other = Part041Patients.AddAndSelect(window, server, "Ola", "Other", "GR3");
+                Part041Patients.AddAndSelect(window, server, "Gia", "Grace", "GR2");
+                var shown = new List<string>();
+                bool enter = true;
+                dialogs.Use = box =>
+                {
+                    if (box.Controls.Find("ntbGracePeriodDays", true).Length == 0)
+                        return false;
+                    box.BeginInvoke(new Action(() =>
+                    {
+                        shown.Add(Find<Control>(box, "ntbGracePeriodDays").Text);
+                        if (enter)
+                        {
+                            Click(box, "btnEdit");
+                            Type(box, "ntbGracePeriodDays", "4");
+                            Type(box, "ntbAmountToStart", "100");
+                            Type(box, "ntbAmountToReverse", "50");
+                            Date(box, "dteGracePeriodUntil", new DateTime(2026, 6, 1));
+                            Click(box, "btnSave");
+                        }
+                        Click(box, "btnClose");
+                    }));
+                    return true;
+                };
+                OpenMenu(window, "mnuPatientGracePeriod");
+                enter = false;
+                OpenMenu(window, "mnuPatientGracePeriod");
+                window.Form.SetPatient(other);
+                OpenMenu(window, "mnuPatientGracePeriod");
+
+                Assert.Equal(new[] { "", "4", "" }, shown);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void An_id_card_scanned_for_the_patient_is_kept_under_the_document_type_its_id_type_maps_to()
         {
             using (var dialogs = new Part041Dialogs())
