@@ -750,7 +750,7 @@ namespace Solsalio.Client
             {
                 if (cboPhase.SelectedIndex > -1)
                 {
-                    if (cboCounselor.SelectedValue.GetType().Name == "Int32")
+                    if (cboPhase.SelectedValue.GetType().Name == "Int32")
                     {
                         selPhaseId = (int)cboPhase.SelectedValue;
                     }
@@ -809,7 +809,7 @@ namespace Solsalio.Client
             {
                 if (cboPhase.SelectedIndex > -1)
                 {
-                    if (cboCounselor.SelectedValue.GetType().Name == "Int32")
+                    if (cboPhase.SelectedValue.GetType().Name == "Int32")
                     {
                         selPhaseId = (int)cboPhase.SelectedValue;
                     }
