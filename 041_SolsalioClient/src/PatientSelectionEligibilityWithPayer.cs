@@ -821,7 +821,7 @@ namespace Solsalio.Client
 				if (cboPhase.SelectedIndex > -1)
 				{
 					// Get Selected Phase Id
-					if (cboCounselor.SelectedValue.GetType().Name == "Int32")
+					if (cboPhase.SelectedValue.GetType().Name == "Int32")
 					{
 						selPhaseId = (int?)cboPhase.SelectedValue;
 					}
@@ -886,7 +886,7 @@ namespace Solsalio.Client
 				if (cboPhase.SelectedIndex > -1)
 				{
 					// Get Selected Phase Id
-					if (cboCounselor.SelectedValue.GetType().Name == "Int32")
+					if (cboPhase.SelectedValue.GetType().Name == "Int32")
 					{
 						selPhaseId = (int?)cboPhase.SelectedValue;
 					}
