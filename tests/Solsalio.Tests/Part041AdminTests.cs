@@ -531,6 +531,40 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void PatientsOwnPhotoGracePeriodIsShownAgainAndKeptWhenSavedUnchanged()
+        {
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(fixture.Server.Url, new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo
+                { FirstName = "Gia", LastName = "Grace", DisplayID = "GP-600", Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "5/6/1982" })).Wait();
+            var shown = new List<string>();
+            for (int round = 0; round < 2; round++)
+                fixture.OpenDialog("mnuRequiredKioskPhotos", f => f.GetType().Name == "RequiredPhotosSelection", photos =>
+                {
+                    if (round == 0)
+                    {
+                        Get<CurrencyManager>(photos, "cmAvailable").Position = Get<Tortara.Framework.WebAPI.Shared.PatientPhotos.PatientPhotoCollection>(photos, "available").FindIndex(p => p.DisplayID == "GP-600");
+                        Click(photos, "btnAdd_Click");
+                    }
+                    var selected = Get<Tortara.Framework.WebAPI.Shared.PatientPhotos.PatientPhotoCollection>(photos, "selected");
+                    Get<CurrencyManager>(photos, "cmSelected").Position = selected.FindIndex(p => p.DisplayID == "GP-600");
+                    // the first time an own grace period of 7 is entered; the second time the dialog is saved as shown
+                    fixture.WorkIn(f => f is Solsalio.Client.PatientPhotoGracePeriod, grace =>
+                    {
+                        if (round == 0)
+                        {
+                            Get<CheckBox>(grace, "chkUseClinicDefault").Checked = false;
+                            Type(grace, "ntbIndividualDefault", "7");
+                            Type(grace, "ntbGracePeriodRemaining", "3");
+                        }
+                        shown.Add(Get<CheckBox>(grace, "chkUseClinicDefault").Checked + " " + Get<Control>(grace, "ntbIndividualDefault").Text);
+                        Click(grace, "btnSave_Click");
+                    }, () => Click(photos, "btnEdit_Click"));
+                    Click(photos, "btnOK_Click");
+                    shown.Add(selected.Single(p => p.DisplayID == "GP-600").GracePeriod.ToString());
+                });
+            Assert.Equal(new[] { "False 7", "7", "False 7", "7" }, shown);
+        }
+
+        [Fact]
         public void AboutUsShowsTheServerUserAndDatabase()
         {
             string[] shown = null;
