@@ -251,12 +251,11 @@ namespace Solsalio.Client
                         {
                             sAddedIDList = sAddedIDList + ";" + outputParameterCollection[15].Value.ToString();
                         }
-                        bSuccess = true;
                     }
                 }
 
-                // The result is whatever the last processed dose set, and it is true when the
-                // collection is empty.
+                // The result is false when any dose failed, and it is true when the collection is
+                // empty.
                 return bSuccess;
             }
             catch (TortaraException nex)
