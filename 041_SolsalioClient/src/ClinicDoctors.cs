@@ -1332,15 +1332,15 @@ namespace Solsalio.Client
 			catch (TortaraException ex)
 			{
 				ex.CallStack.Push(CLASS_NAME,METHOD_NAME);
-				throw ex;
+				Error.Show(ex);
 			}
 			catch (SqlException sqlEx)
 			{
-				throw new TortaraException("", CLASS_NAME, METHOD_NAME, sqlEx);
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, sqlEx));
 			}
 			catch (Exception sysEx)
 			{
-				throw new TortaraException("", CLASS_NAME, METHOD_NAME, sysEx);
+				Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, sysEx));
 			}
 		}
 
