@@ -312,15 +312,15 @@ namespace Solsalio.Client
             catch (TortaraException ne)
             {
                 ne.CallStack.Push(CLASS_NAME, CURRENT_METHOD);
-                throw ne;
+                Error.Show(ne);
             }
             catch (Microsoft.Data.SqlClient.SqlException sqle)
             {
-                throw new TortaraException("", CLASS_NAME, CURRENT_METHOD, sqle);
+                Error.Show(new TortaraException("", CLASS_NAME, CURRENT_METHOD, sqle));
             }
             catch (Exception ex)
             {
-                throw new TortaraException("", CLASS_NAME, CURRENT_METHOD, ex);
+                Error.Show(new TortaraException("", CLASS_NAME, CURRENT_METHOD, ex));
             }
         }
 
