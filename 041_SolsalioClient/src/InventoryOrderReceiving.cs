@@ -1237,20 +1237,17 @@ namespace Solsalio.Client
             }
             catch (TortaraException netEx)
             {
-                //TortaraException is always rethrown to be handled by Global Error Logging
                 // DO NOT edit or remove these two lines of code
                 netEx.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw netEx;
+                Tortara.Framework.Common.Error.Show(netEx);
             }
             catch (SqlException sqlEx)
             {
-                //DB Exceptions wrapped and rethrown to be handled by Global Error Logging
-                throw new TortaraException("", CLASS_NAME, METHOD_NAME, sqlEx);
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, sqlEx));
             }
             catch (Exception ex)
             {
-                //General exceptions wrapped and rethrown to be handled by Global Error Logging
-                throw new TortaraException("", CLASS_NAME, METHOD_NAME, ex);
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, METHOD_NAME, ex));
             }
         }
 
