@@ -1341,6 +1341,8 @@ namespace Solsalio.Client
                         if (plNewBottleId > 0)
                         {
                             this.OpenBottle(long.Parse(this.cboDrugType.SelectedValue.ToString()), this.moSplitInventory.PrimaryDoseTypeId, plNewBottleId, "");
+                            if (!MainSDIForm.openBottleCollection.Contains((int)plNewBottleId))
+                                return false;
                             // The newly opened bottle becomes this part's source, so the later
                             // open-bottle checks and BuildSourceInfoString use it.
                             this.moSplitInventory.PrimarySourceBulkBottleId = plNewBottleId;
@@ -1388,6 +1390,8 @@ namespace Solsalio.Client
                         if (plNewBottleId > 0)
                         {
                             this.OpenBottle(long.Parse(this.cboDrugType.SelectedValue.ToString()), this.moSplitInventory.SecondaryDoseTypeId, plNewBottleId, "");
+                            if (!MainSDIForm.openBottleCollection.Contains((int)plNewBottleId))
+                                return false;
                             this.moSplitInventory.SecondarySourceBulkBottleId = plNewBottleId;
                         }
                         else
@@ -1418,6 +1422,8 @@ namespace Solsalio.Client
                         if (plNewBottleId > 0)
                         {
                             this.OpenBottle(long.Parse(this.cboDrugType.SelectedValue.ToString()), this.moSplitInventory.ThirdDoseTypeId, plNewBottleId, "");
+                            if (!MainSDIForm.openBottleCollection.Contains((int)plNewBottleId))
+                                return false;
                             this.moSplitInventory.ThirdSourceBulkBottleId = plNewBottleId;
                         }
                         else
