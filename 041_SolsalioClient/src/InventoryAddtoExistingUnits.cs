@@ -746,6 +746,8 @@ BulkBottleInfoServiceWrapper.GetBottleInfo(mlPrimarySplitBottleId)).Result;
                         if (plBulkBottleId > 0)
                         {
                             this.OpenBottle(long.Parse(this.cboDrugType.SelectedValue.ToString()), moSplitInventory.PrimaryDoseTypeId, plBulkBottleId, "");
+                            if (!MainSDIForm.openBottleCollection.Contains((int)plBulkBottleId))
+                                return false;
                             this.moSplitInventory.PrimarySourceBulkBottleId = plBulkBottleId;
                         }
                         else { return false; }
@@ -769,6 +771,8 @@ BulkBottleInfoServiceWrapper.GetBottleInfo(mlPrimarySplitBottleId)).Result;
                         if (plBulkBottleId > 0)
                         {
                             this.OpenBottle(long.Parse(this.cboDrugType.SelectedValue.ToString()), this.moSplitInventory.SecondaryDoseTypeId, plBulkBottleId, "");
+                            if (!MainSDIForm.openBottleCollection.Contains((int)plBulkBottleId))
+                                return false;
                             this.moSplitInventory.SecondarySourceBulkBottleId = plBulkBottleId;
                         }
                         else { return false; }
@@ -792,6 +796,8 @@ BulkBottleInfoServiceWrapper.GetBottleInfo(mlPrimarySplitBottleId)).Result;
                         if (plBulkBottleId > 0)
                         {
                             this.OpenBottle(long.Parse(this.cboDrugType.SelectedValue.ToString()), moSplitInventory.ThirdDoseTypeId, plBulkBottleId, "");
+                            if (!MainSDIForm.openBottleCollection.Contains((int)plBulkBottleId))
+                                return false;
                             this.moSplitInventory.ThirdSourceBulkBottleId = plBulkBottleId;
                         }
                         else
