@@ -2465,12 +2465,13 @@ namespace Solsalio.Client
                     "inv_delete_bottle_p", site, int.Parse(currentRowView["bulk_bottle_id"].ToString()), ((App)MainSDIForm.appObject).UserID,
                     ((App)MainSDIForm.appObject).MachineName, "", 0, 0)).Result;
 
-                // Slot 5 is the delete result and slot 2 is the user id passed in. The log update
-                // happens before the result is checked, so failed deletes are logged too.
+                // Slot 5 is the validation log id, slot 6 the delete result and slot 2 the user id
+                // passed in. The log update happens before the result is checked, so failed deletes
+                // are logged too.
                 using (Task.Run(() => RemoteDataAccessServiceWrapper.GetData("update_common_validation_log_values_p", false, (int)Solsalio.Common.MethEnumerators.ValidationProgramAreas.BULK_INVENTORY_DELETE,
                     Convert.ToInt32(outputParameters[5].Value), Convert.ToInt32(outputParameters[2].Value))).Result) { }
 
-                iReturn = Convert.ToInt32(outputParameters[5].Value.ToString());
+                iReturn = Convert.ToInt32(outputParameters[6].Value.ToString());
 
                 // A negative result means failure and zero means success. Any positive value
                 // neither reports anything nor refreshes the grid.
