@@ -755,7 +755,14 @@ namespace Solsalio.Client
                 connection.On<QueuedOrderExpirationNotification>(nameof(QueuedOrderExpirationNotification),
                     this.HandleQueuedOrderExpiration);
 
-                connection.StartAsync();
+                // A failure to connect is shown once the start task ends.
+                connection.StartAsync().ContinueWith(t =>
+                {
+                    if (t.IsFaulted)
+                    {
+                        this.Invoke(new Action(() => Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, methodName, t.Exception.GetBaseException()))));
+                    }
+                });
             }
             catch (TortaraException tortaRaException)
             {
