@@ -510,6 +510,14 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void UnitReconcileWithNoActionChosenIsRefused()
+        {
+            AddUnit("24");
+            Click(ShowUnits("mnuReconcileUnits", "24"), "btnSave");
+            Assert.Contains(dialogs.Shown, d => d.Contains("Please select reconcile action type"));
+        }
+
+        [Fact]
         public void AmountAddedToAnExistingUnitIsTakenFromTheOpenBulkBottle()
         {
             AddUnit("20");
