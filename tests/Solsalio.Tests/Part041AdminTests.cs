@@ -565,6 +565,22 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void AddAllWithNoPatientSelectedMovesEveryPatientToPhotoRequired()
+        {
+            Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.PatientInfoServiceWrapper.SavePatient(fixture.Server.Url, new Tortara.Framework.WebAPI.Shared.PatientProfile.PatientInfo
+                { FirstName = "Dee", LastName = "Waiting", DisplayID = "AA-600", Active = true, SiteID = 1, HomeClinicID = 1, BirthDate = "5/6/1982" })).Wait();
+            int left = -1;
+            fixture.OpenDialog("mnuRequiredKioskPhotos", f => f.GetType().Name == "RequiredPhotosSelection", photos =>
+            {
+                Get<Xceed.Grid.GridControl>(photos, "grdAvailable").SelectedRows.Clear();
+                Click(photos, "btnAddAll_Click");
+                left = Get<Tortara.Framework.WebAPI.Shared.PatientPhotos.PatientPhotoCollection>(photos, "available").Count;
+                photos.Close();
+            });
+            Assert.Equal(0, left);
+        }
+
+        [Fact]
         public void AboutUsShowsTheServerUserAndDatabase()
         {
             string[] shown = null;
