@@ -1681,9 +1681,9 @@ namespace Solsalio.Client
 						BtnCancelEvent.Visible = false;
 
 					// This branch is reached only for closed items or for scope 2 items owned by
-					// someone else. Here, History is withheld when the current user is the
-					// responsible staff on a scope 2 item.
-					if(item.EventScopeId == (short)2 && item.ResponsibleUserId == ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID)
+					// someone else. Here, History is withheld on a scope 2 item owned by someone
+					// else.
+					if(item.EventScopeId == (short)2 && item.ResponsibleUserId != ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID)
 						btnShowHistory.Enabled = false;
 					else
 						btnShowHistory.Enabled = true;
