@@ -160,6 +160,50 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void APrivateEventCompletedByItsOwnerKeepsItsHistoryOnReviewEvents()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
+                var dialog = AreaF.When<ScheduledEvent>(e =>
+                {
+                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 2; // Private
+                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "11:00 AM";
+                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "11:30 AM";
+                    AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Own private review";
+                    AreaF.Get<NButton>(e, "btnSave").PerformClick();
+                });
+                AreaF.Click(calendar, "mnuAddEvent_Click");
+                dialog.Check();
+
+                // completed by its owner, then chosen again: History stays offered
+                var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
+                Action choose = () =>
+                {
+                    var cm = AreaF.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
+                    cm.Position = Enumerable.Range(0, cm.Count).Single(i => (string)((DataRowView)cm.List[i])["comment_text"] == "Own private review");
+                };
+                choose();
+                var status = AreaF.When<SchedulerUpdateStatus>(s =>
+                {
+                    AreaF.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
+                    AreaF.Get<NButton>(s, "btnSave").PerformClick();
+                });
+                AreaF.Click(review, "btnUpdateStatus_Click");
+                status.Check();
+                AreaF.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
+                choose();
+                Assert.False(AreaF.Get<NButton>(review, "btnEdit").Enabled);
+                Assert.True(AreaF.Get<NButton>(review, "btnShowHistory").Enabled);
+                messages.None();
+            }
+        }
+
+        [Fact]
         public void AnEventSavedWithAPatientAttendeeIsShownInTheDayViewOnItsDayAndTimeWithItsTypesName()
         {
             using (var messages = AreaF.Messages())
