@@ -474,6 +474,27 @@ namespace Solsalio.Tests
             Assert.Equal("Step down", Get<Control>(screen, "txtReason").Text);
         }
 
+        [Fact]
+        public void ATitrateScheduleAboveThePatientsMaxDoseIsRefusedWhenItsPastStartDateIsAccepted()
+        {
+            Part041Patients.AddAndSelect(window, server, "Mae", "Titrate", "F-1001", modalityID: 1);
+            EnterDoseInformation(80, maxDose: 85);
+            Control screen = Open("mnuTitrateDetox");
+            Pick(screen, "cboTitrateUpDownType", "Titrate Up");
+            Get<RadioButton>(screen, "radFixedSchedule").Checked = true;
+            Get<RadioButton>(screen, "radFixedAmount").Checked = true;
+            foreach (var (box, text) in new[] { ("txtFChangeBy1", "5"), ("txtStop1", "95"), ("txtApplyChanges", "3") })
+                Get<Control>(screen, box).Text = text;
+            SetDate(screen, "dteFixedScheduleStart", DateTime.Today.AddDays(-1));
+            // every warning answered Yes, the past start date's among them
+            Action<Form> yes = null;
+            yes = box => { inDialog["Warning"] = yes; box.DialogResult = DialogResult.Yes; };
+            inDialog["Warning"] = yes;
+            Click(screen, "btnGenerate");
+            Assert.Contains(messages, m => m.Contains("maximum dose above what is allowed"));
+            Assert.Empty(Schedule(screen));
+        }
+
         /// <summary>The change dates and first doses Titrate/Detox's schedule grid lists.</summary>
         private static Tuple<DateTime, string>[] Schedule(Control screen)
         {
@@ -768,7 +789,7 @@ namespace Solsalio.Tests
 
         /// <summary>Dosing Information as a user fills it for a new patient: liquid (Methadone unless given), daily on the days given (every day unless given) or every few days given, intake 40, the doctor given,
         /// other medications tracked or not.</summary>
-        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed", string days = "SMTWRFA", string drug = "Methadone", bool trackOtherMeds = false, int everyDays = 0)
+        private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed", string days = "SMTWRFA", string drug = "Methadone", bool trackOtherMeds = false, int everyDays = 0, int maxDose = 0)
         {
             Control screen = Open("mnuDosingInformation");
             Pick(screen, "cboDrugType", drug);
@@ -784,6 +805,8 @@ namespace Solsalio.Tests
             SetDate(screen, "dteSetReturnDate", DateTime.Today.AddDays(everyDays > 0 ? 0 : 1));
             Get<Control>(screen, "txtIntakeDosage").Text = "40";
             Get<Control>(screen, "txtDose1").Text = dose.ToString();
+            if (maxDose > 0)
+                Get<Control>(screen, "txtMaxDose").Text = maxDose.ToString();
             Pick(screen, "cboRxDoctor", doctor);
             Get<Control>(screen, "txtRxNum").Text = "RX-" + dose;
             Get<CheckBox>(screen, "chkTrackOtherMeds").Checked = trackOtherMeds;
