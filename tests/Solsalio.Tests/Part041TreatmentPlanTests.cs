@@ -337,5 +337,25 @@ namespace Solsalio.Tests
                 messages.None();
             }
         }
+
+        [Fact]
+        public void APreselectedProblemWithAnApostropheIsListedAsTypedWhenTheScreenOpensAgain()
+        {
+            using (var messages = AreaF.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
+                AreaF.Click(items, "btnNew_Click");
+                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Patient's back pain");
+                AreaF.Click(items, "btnSave_Click");
+
+                window.Form.dwManager.ActiveDocument.Hide();
+                items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
+                Assert.Contains(AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>(), r => r["item_text"].Equals("Patient's back pain"));
+                messages.None();
+            }
+        }
     }
 }
