@@ -220,6 +220,27 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void A_treatment_episode_ended_before_an_open_ended_one_is_saved_and_one_overlapping_it_is_refused()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Ema", "Episodes", "TE1");
+                Action<Control> Episode(DateTime start, DateTime end) => screen =>
+                {
+                    Pick(screen, "cboModality", "Maintenance");
+                    Date(screen, "dteStartDate", start);
+                    Date(screen, "dteEndDate", end);
+                };
+                AddAndReopen(window, "mnuTreatmentEpisodes", screen => { Pick(screen, "cboModality", "Maintenance"); Date(screen, "dteStartDate", new DateTime(2026, 1, 5)); }, "modality_desc");
+                Assert.Equal(2, AddAndReopen(window, "mnuTreatmentEpisodes", Episode(new DateTime(2025, 3, 1), new DateTime(2025, 6, 30)), "modality_desc").Count);
+                Assert.Empty(dialogs.Shown);
+                Assert.Equal(2, AddAndReopen(window, "mnuTreatmentEpisodes", Episode(new DateTime(2025, 12, 1), new DateTime(2026, 2, 1)), "modality_desc").Count);
+                Assert.Equal(new[] { "Treatment Overlap: This patient already has a treatment episode that overlaps another time period.  Please select another time period and try again!" }, dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void A_home_address_added_on_the_addresses_screen_is_listed_and_is_the_profiles_address()
         {
             using (var dialogs = new Part041Dialogs())
