@@ -85,5 +85,18 @@ namespace Solsalio.Tests
             Assert.Equal(new object[] { 1, "B-77", "CHK-5", 40m }, new object[] { row.BatchId, row.BatchNumber, row.CheckNumber, row.CheckAmount });
             Assert.Equal(1, Get<ComboBox>(batch, "cboBatchID").SelectedValue);
         }
+
+        [Fact]
+        public void Undo_batch_payments_keeps_no_payer_when_a_service_date_is_set_and_searches()
+        {
+            UndoBatchPayments undo = billing.Open<UndoBatchPayments>("mnuUndoBatchPayments");
+            var shown = Dialogs(() =>
+            {
+                Get<Tortara.Framework.Controls.NJanusCalendar>(undo, "dteServiceFrom").Value = new DateTime(2026, 1, 1);
+                Assert.True(Click(undo, "btnSearch"));
+            });
+            Assert.Empty(shown);
+            Assert.Equal(DBNull.Value, Get<ComboBox>(undo, "cboPayer").SelectedValue);
+        }
     }
 }
