@@ -1,5 +1,5 @@
 // Stand-in for Actipro's DockableWindow library, written from the project's callers (the
-// framework's SdiForm and SdiChildDoc, 026, and the client's MainForm, 041): the manager that is
+// framework's SdiForm and SdiChildDoc, Tortara.Framework.Forms, and the client's MainForm, Solsalio.Client): the manager that is
 // the main window's whole workspace. Document windows are tabs of its document area (with a close
 // button for the active one); tool windows sit in containers docked to its sides, which pin and
 // unpin (auto-hide strip); with no document open, the workspace shows its colour, the manager's

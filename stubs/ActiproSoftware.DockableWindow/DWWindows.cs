@@ -1,5 +1,5 @@
 // Stand-in for Actipro's DockableWindow library, written from the project's callers (the
-// framework's SdiForm and SdiChildDoc, 026, and the client's MainForm, 041): the windows a
+// framework's SdiForm and SdiChildDoc, Tortara.Framework.Forms, and the client's MainForm, Solsalio.Client): the windows a
 // DWManager hosts, their events and collections. A window's child control sits in a tab page of
 // the manager: document windows in the document tabs, tool windows in a container docked to a side.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Actipro's DockableWindow library, written from the project's callers (the
-// framework's SdiForm, 026, and the client's MainForm, 041): the container that docks tool
+// framework's SdiForm, Tortara.Framework.Forms, and the client's MainForm, Solsalio.Client): the container that docks tool
 // windows to a side of the manager: a title bar (caption, pin and close buttons), a tab per tool
 // window and a splitter to resize it. Unpinned, it folds into a strip of tabs at its side and
 // slides out over the workspace when one of them is clicked.

@@ -1,5 +1,5 @@
 // Stand-in for Actipro's UIStudio library, written from the project's callers: the client's
-// MainForm (041) imports the two themed tree view namespaces but uses no type of them, so each
+// MainForm (Solsalio.Client) imports the two themed tree view namespaces but uses no type of them, so each
 // holds only its tree view, a plain WinForms TreeView.
 namespace ActiproSoftware.UIStudio.ThemedTreeView
 {

@@ -1,6 +1,6 @@
 // Stand-in for the AuthorizeNet SDK, written from the project's callers. The client sends all
 // gateway traffic through its own server; it uses only these contract types of the SDK:
-// customerTypeEnum (041 ElectronicPaymentInfo) and customerAddressType (010 Accounting/CreditProcessing/Billing.cs).
+// customerTypeEnum (Solsalio.Client ElectronicPaymentInfo) and customerAddressType (src/Tortara/Framework/WebAPI/Shared/Accounting/CreditProcessing/Billing.cs).
 namespace AuthorizeNet.Api.Contracts.V1
 {
     public enum customerTypeEnum

@@ -1,5 +1,5 @@
 // Stand-in for the Griaule GrFingerX ActiveX control interop (AxGrFingerXLib), written from the
-// project's caller (009 BiometricIdentificationForm, which only places it on the form). A
+// project's caller (Tortara.Framework.Common BiometricIdentificationForm, which only places it on the form). A
 // fingerprint reader is a device: this plain stand-in hosts no ActiveX control and finds no
 // reader; it keeps the designer's saved control state and shows an empty area.
 using System.ComponentModel;

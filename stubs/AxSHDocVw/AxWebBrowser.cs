@@ -1,5 +1,5 @@
 // Stand-in for the AxSHDocVw interop assembly (the IE WebBrowser ActiveX control), written from
-// the project's callers (the framework's WebBrowser control, 045). No IE engine is hosted: the
+// the project's callers (the framework's WebBrowser control, Tortara.Framework.Controls). No IE engine is hosted: the
 // control shows the address it was sent to, hands out a plain document object for it, and raises
 // DocumentComplete once the navigation is "done", so the caller's code runs as it would.
 using System;

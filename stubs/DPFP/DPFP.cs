@@ -1,5 +1,5 @@
 // Stand-in for the DigitalPersona One Touch SDK (DPFP), written from the project's callers
-// (033 DigitalPersonaFingerEnrollment, DigitalPersonaFingerIdentify, DigitalPersonaFingerprintUserControl).
+// (Tortara.Framework.Biometrics DigitalPersonaFingerEnrollment, DigitalPersonaFingerIdentify, DigitalPersonaFingerprintUserControl).
 // A fingerprint reader is a device: this plain stand-in finds no reader, so a started capture
 // never delivers a sample and the code's own "no scan yet" paths run. The data objects and the
 // enrollment count work on whatever features they are given.

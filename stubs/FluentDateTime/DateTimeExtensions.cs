@@ -1,5 +1,5 @@
 // Stand-in for the FluentDateTime library, written from the project's callers
-// (010 DataExport/Parameter.cs): the DateTime extension methods it calls, computing for real.
+// (src/Tortara/Framework/WebAPI/Shared/DataExport/Parameter.cs): the DateTime extension methods it calls, computing for real.
 // The time of day of the given date is kept.
 using System;
 

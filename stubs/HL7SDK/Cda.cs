@@ -1,4 +1,4 @@
-// Stand-in for the HL7SDK library, written from the project's callers (009 CCDFileImport,
+// Stand-in for the HL7SDK library, written from the project's callers (Tortara.Framework.Common CCDFileImport,
 // ItemGetter): a CCD (HL7 CDA R2 XML, namespace urn:hl7-org:v3) is loaded and the parts the
 // callers read are given: the record target's patient role (addresses, telecoms, patient name,
 // gender, birth time, marital status, race) and the medications section's narrative text.

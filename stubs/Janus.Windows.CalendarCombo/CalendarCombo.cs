@@ -1,5 +1,5 @@
 // Stand-in for the Janus CalendarCombo library (no registry serves it), written from the project's
-// callers (the framework's NJanusCalendar / NTimeControl wrappers, 026 SearchCriteria, 041 screens):
+// callers (the framework's NJanusCalendar / NTimeControl wrappers, Tortara.Framework.Forms SearchCriteria, Solsalio.Client screens):
 // a text box that shows the date in the chosen format, a drop-down button that opens a MonthCalendar,
 // an optional null ("empty") value with its button, and the ValueChanged event.
 using System;

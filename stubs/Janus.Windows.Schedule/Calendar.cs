@@ -1,5 +1,5 @@
 // Stand-in for the Janus Schedule library (no registry serves it), written from the project's
-// callers (041 Scheduler.cs): the month calendar beside the schedule. It shows months in a
+// callers (src/Solsalio/Client/Scheduler.cs): the month calendar beside the schedule. It shows months in a
 // MonthCalendar, tells the range of dates it shows (DatesRange) and raises DatesChanged when that
 // range moves, raises SelectionChanged when the picked days change, and makes its Schedule show the
 // picked days (following the schedule's date in turn).

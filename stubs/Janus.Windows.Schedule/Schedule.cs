@@ -1,5 +1,5 @@
 // Stand-in for the Janus Schedule library (no registry serves it), written from the project's
-// callers (041 Scheduler.cs, SchedulerDateNavigator.cs): a schedule that reads its appointments
+// callers (Solsalio.Client Scheduler.cs, SchedulerDateNavigator.cs): a schedule that reads its appointments
 // from a bound list (start, end and text members), shows them by day, work week, week (and the
 // timeline, drawn as the week) in half-hour rows or by month in a grid, selects appointments and
 // time spans, moves an appointment by dragging it, and raises the events the screens handle.

@@ -1,5 +1,5 @@
 // Stand-in for the Janus Schedule library (no registry serves it), written from the project's
-// callers (041 Scheduler.cs and SchedulerDateNavigator.cs): the enums, appointment, event argument
+// callers (Solsalio.Client Scheduler.cs and SchedulerDateNavigator.cs): the enums, appointment, event argument
 // and delegate types they name. Enum values are the ones the code names; where the code needs an
 // unnamed default (no border, no italic) it is the value 0.
 using System;
@@ -246,7 +246,7 @@ namespace Janus.Windows.Schedule
 
 namespace Janus.Windows.SchedulerCommon
 {
-    // Only imported by the project (041 Orders.7.cs); no type of it is used.
+    // Only imported by the project (src/Solsalio/Client/Orders.7.cs); no type of it is used.
     internal static class NamespaceImportedByCallers
     {
     }

@@ -1,5 +1,5 @@
 // Stand-in for Keyoti's RapidSpell library, written from the project's callers (the framework's
-// TextBoxBase, 045, derives from AYTTextBox; BaseNewEmailForm, 026, uses AYTRichTextBox): the
+// TextBoxBase, Tortara.Framework.Controls, derives from AYTTextBox; BaseNewEmailForm, Tortara.Framework.Forms, uses AYTRichTextBox): the
 // text boxes the as-you-type checker works in. A box attached to a RapidSpellAsYouType underlines
 // its misspelt words and offers suggestions, Ignore All and Add on a right click on one.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Keyoti's RapidSpell library, written from the project's callers (the framework's
-// SdiChildDoc and BaseNewEmailForm, 026): the coupler that makes the dialog and the as-you-type
+// SdiChildDoc and BaseNewEmailForm, Tortara.Framework.Forms): the coupler that makes the dialog and the as-you-type
 // checker work together: the dialog checks with the as-you-type checker's engine (so words added
 // or ignored in one count in the other), and the boxes are checked again when a dialog check ends.
 using System;

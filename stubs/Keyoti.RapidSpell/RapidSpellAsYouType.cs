@@ -1,5 +1,5 @@
 // Stand-in for Keyoti's RapidSpell library, written from the project's callers (the framework's
-// SdiChildDoc and BaseNewEmailForm, 026): the as-you-type checker. The boxes given to it
+// SdiChildDoc and BaseNewEmailForm, Tortara.Framework.Forms): the as-you-type checker. The boxes given to it
 // (TextComponents) are checked on every change of their text; misspelt words are underlined,
 // and a right click on one offers suggestions, Ignore All and Add.
 using System;

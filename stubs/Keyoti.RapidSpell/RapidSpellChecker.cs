@@ -1,5 +1,5 @@
 // Stand-in for Keyoti's RapidSpell library, written from the project's callers (the framework's
-// SdiChildDoc and BaseNewEmailForm, 026, and TextBoxBase, 045): the checking engine behind the
+// SdiChildDoc and BaseNewEmailForm, Tortara.Framework.Forms, and TextBoxBase, Tortara.Framework.Controls): the checking engine behind the
 // as-you-type checker and the dialog. Words are looked up in the English word list this assembly
 // ships (words.txt, from Debian's wamerican-small; see words-copyright.txt), plus the words of a
 // plain-text DictFilePath and user dictionary file when those exist; suggestions are the list's

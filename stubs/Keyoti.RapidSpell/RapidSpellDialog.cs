@@ -1,5 +1,5 @@
 // Stand-in for Keyoti's RapidSpell library, written from the project's callers (the framework's
-// SdiChildDoc and BaseNewEmailForm, 026): the spelling dialog. Check() walks the misspelt (and,
+// SdiChildDoc and BaseNewEmailForm, Tortara.Framework.Forms): the spelling dialog. Check() walks the misspelt (and,
 // with WarnDuplicates, doubled) words of the boxes to check, selecting each in its box and
 // offering the word's suggestions with Ignore, Ignore All, Add, Change, Change All and Cancel.
 using System;

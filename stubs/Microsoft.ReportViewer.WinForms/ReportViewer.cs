@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft ReportViewer WinForms control (Microsoft.Reporting.WinForms),
-// written from the project's callers (024 PrintPreview, PrintReport; 009/028 App). The report
+// written from the project's callers (Tortara.Framework.Report PrintPreview, PrintReport; Tortara.Framework.Common/Tortara.Framework.Common.Forms App). The report
 // server (remote processing) is a host that is not rebuilt (the server stand-in answers for it):
 // ServerReport calls its execution web service (SOAP, ReportExecution2005.asmx under
 // ReportServerUrl) to learn the report's parameters and to render the report with the values

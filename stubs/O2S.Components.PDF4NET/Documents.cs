@@ -1,5 +1,5 @@
-// Stand-in for the O2S PDF4NET library, written from the project's callers (010/028 Document,
-// 015 DigitalSigning, 028 PDFFileImport, 041 DocumentViewerCtrl): a PDF document that is opened
+// Stand-in for the O2S PDF4NET library, written from the project's callers (Tortara.Framework.WebAPI.Shared/Tortara.Framework.Common.Forms Document,
+// Solsalio.Common.Forms DigitalSigning, Tortara.Framework.Common.Forms PDFFileImport, Solsalio.Client DocumentViewerCtrl): a PDF document that is opened
 // or created, drawn on, its form filled or flattened, merged and saved, through PDFsharp.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
-// Stand-in for the O2S PDF4NET library, written from the project's callers (015 DigitalSigning,
-// 028 Document, 041 DocumentViewerCtrl): fonts, brushes, images and a page canvas that draws
+// Stand-in for the O2S PDF4NET library, written from the project's callers (Solsalio.Common.Forms DigitalSigning,
+// Tortara.Framework.Common.Forms Document, Solsalio.Client DocumentViewerCtrl): fonts, brushes, images and a page canvas that draws
 // text and images on a PDF page through PDFsharp. Positions are points from the page's top left.
 using System;
 using System.Drawing;

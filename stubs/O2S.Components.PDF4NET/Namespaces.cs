@@ -1,5 +1,5 @@
 // Stand-in for the O2S PDF4NET library: namespaces the project's files import without using a
-// type from them (028 Document, 041 DocumentViewerCtrl, MainForm.2, BillingClaimsMgmt,
+// type from them (Tortara.Framework.Common.Forms Document, Solsalio.Client DocumentViewerCtrl, MainForm.2, BillingClaimsMgmt,
 // BillingBatchPayments.3). Each holds one internal marker so that it exists.
 namespace O2S.Components.PDF4NET.Utilities
 {

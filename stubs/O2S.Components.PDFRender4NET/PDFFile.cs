@@ -1,5 +1,5 @@
 // Stand-in for the O2S PDFRender4NET library, written from the project's callers
-// (024 PrintReportAsPDF, 041 PDFViewer): opens a PDF file (through the PDF4NET stand-in),
+// (Tortara.Framework.Report PrintReportAsPDF, Solsalio.Client PDFViewer): opens a PDF file (through the PDF4NET stand-in),
 // renders its pages to bitmaps (handed on to Docnet.Core / PDFium) and prints them on a printer.
 using System;
 using System.Drawing;
@@ -176,6 +176,6 @@ namespace O2S.Components.PDFRender4NET
 
 namespace O2S.Components.PDFRender4NET.Printing
 {
-    // Imported by 024 PrintReportAsPDF and 041 PDFViewer without using a type from it.
+    // Imported by Tortara.Framework.Report PrintReportAsPDF and Solsalio.Client PDFViewer without using a type from it.
     internal static class NamespaceMarker { }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the O2S PDFView4NET library, written from the project's callers (001/015
-// DigitalSigning, 009 PDFFileImport, 028 Document, 041 PDFViewer, DocumentViewerCtrl): the
+// Stand-in for the O2S PDFView4NET library, written from the project's callers (Solsalio.Common/Solsalio.Common.Forms
+// DigitalSigning, Tortara.Framework.Common PDFFileImport, Tortara.Framework.Common.Forms Document, Solsalio.Client PDFViewer, DocumentViewerCtrl): the
 // form of a viewer document, its fields (text, check box, lists, buttons) and FDF import/export.
 using System;
 using System.Collections;

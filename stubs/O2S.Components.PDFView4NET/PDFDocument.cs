@@ -1,5 +1,5 @@
-// Stand-in for the O2S PDFView4NET library, written from the project's callers (001/015
-// DigitalSigning, 009 PDFFileImport, 028 Document, 041 PDFViewer, DocumentViewerCtrl,
+// Stand-in for the O2S PDFView4NET library, written from the project's callers (Solsalio.Common/Solsalio.Common.Forms
+// DigitalSigning, Tortara.Framework.Common PDFFileImport, Tortara.Framework.Common.Forms Document, Solsalio.Client PDFViewer, DocumentViewerCtrl,
 // DigitalSigning): the viewer's document component. It loads a PDF file, gives its form
 // fields and pages, imports/exports FDF form data and saves, through the PDF4NET stand-in.
 using System;

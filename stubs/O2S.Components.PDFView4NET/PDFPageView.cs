@@ -1,4 +1,4 @@
-// Stand-in for the O2S PDFView4NET library, written from the project's callers (041 PDFViewer,
+// Stand-in for the O2S PDFView4NET library, written from the project's callers (Solsalio.Client PDFViewer,
 // DocumentViewerCtrl): the page view control. It shows the pages of its PDFDocument (drawn by
 // the PDFRender4NET stand-in; a blank page where no page picture can be drawn) in the chosen
 // layout and zoom, and, with UseWinFormsControlsForFormFields, the form fields as WinForms

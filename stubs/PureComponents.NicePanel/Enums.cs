@@ -231,7 +231,7 @@ namespace PureComponents.NicePanel
 
 namespace PureComponents.NicePanel.fw11
 {
-    // Only imported by the project (041 RandomizeScheduledEvent.cs); no type of it is used.
+    // Only imported by the project (src/Solsalio/Client/RandomizeScheduledEvent.cs); no type of it is used.
     internal static class NamespaceImportedByCallers
     {
     }
@@ -239,7 +239,7 @@ namespace PureComponents.NicePanel.fw11
 
 namespace PureComponents.NiceGrid
 {
-    // A namespace of PureComponents' grid the project only imports (041 PrepareDailyPour.3.cs) without
+    // A namespace of PureComponents' grid the project only imports (src/Solsalio/Client/PrepareDailyPour.3.cs) without
     // using a type of it; declared here, next to the panel, so that using line binds.
     internal static class NamespaceImportedByCallers
     {

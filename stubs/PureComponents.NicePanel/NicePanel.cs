@@ -1,5 +1,5 @@
 // Stand-in for the PureComponents NicePanel library (no registry serves it), written from the
-// project's callers (the framework's NPanelBase / NNicePanel in 045, and the designer code of the
+// project's callers (the framework's NPanelBase / NNicePanel in Tortara.Framework.Controls, and the designer code of the
 // screens that place them): a panel that paints its body, header and footer from its PanelStyle
 // (colours, fill, outline, border), shows the captions and pictures, and collapses to its header
 // when IsExpanded is cleared or the header's button is clicked.

@@ -1,5 +1,5 @@
 // Stand-in for the SHDocVw interop assembly (the IE WebBrowser COM types), written from the
-// project's callers. The framework's WebBrowser control (045) imports the namespace and uses the
+// project's callers. The framework's WebBrowser control (Tortara.Framework.Controls) imports the namespace and uses the
 // ActiveX wrapper from AxSHDocVw; this holds the browser interface that wrapper implements.
 using System;
 

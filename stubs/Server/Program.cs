@@ -18,8 +18,8 @@
 // - Bodies: JSON with Newtonsoft's default settings ("$type"/"$values" of TypeNameHandling.All are accepted and
 //   dropped); api/RemoteDataAccess takes the DataContract XML of RemoteDataAccessDTO and answers the
 //   XmlSerializer XML of a DataSet (see RemoteDataAccess.cs). Errors: HTTP 500 with a NetWebAPIException JSON
-//   body, written by the project's own ExceptionHandlerMiddleware (part 002, linked with its NetWebAPIException and
-//   TortaraException from part 032).
+//   body, written by the project's own ExceptionHandlerMiddleware (Tortara.Framework.WebAPI.ExceptionManagement, linked with its NetWebAPIException and
+//   TortaraException from Tortara.Framework.ExceptionManagement).
 using System;
 using System.IO;
 using System.IO.Compression;

@@ -1,9 +1,9 @@
 // Stand-in for the server the Solsalio client talks to: the clinic server's own work of the dosing area, a stand-in. An order's
 // change processed sets the patient's dose (and completes the order with none left); the dose Dose Patient reads has its return
-// date, the next day the patient is due in clinic, by the first commit's own rule (011 DoseInfoHelper, linked), and its take-outs
-// to that date, by the first commit's rule too (011 IDoseMgrExtensions, linked); a dose given takes from inventory what its dose
+// date, the next day the patient is due in clinic, by the first commit's own rule (Tortara.Framework.WebAPI.Pharmacy.Shared DoseInfoHelper, linked), and its take-outs
+// to that date, by the first commit's rule too (Tortara.Framework.WebAPI.Pharmacy.Shared IDoseMgrExtensions, linked); a dose given takes from inventory what its dose
 // strings say it used, and keeps a row of each dose it gave, by which Med Count, Dose Patient and Discharge / Transfer read the
-// patient's last dose (Dose Patient by the first commit's own rule, 011 LastDoseExtensions, linked) and Empty Returns the empties
+// patient's last dose (Dose Patient by the first commit's own rule, Tortara.Framework.WebAPI.Pharmacy.Shared LastDoseExtensions, linked) and Empty Returns the empties
 // the patient owes; Undo Dose lists the patient's doses of today and undoes one, what it took given back.
 using System;
 using System.Collections.Generic;
@@ -201,7 +201,7 @@ namespace Solsalio.ServerStandIn
             return answer;
         }
 
-        /// <summary>Dose/GetDose: the patient's last visit, by the first commit's own rule (011 LastDoseExtensions, linked) on the row
+        /// <summary>Dose/GetDose: the patient's last visit, by the first commit's own rule (Tortara.Framework.WebAPI.Pharmacy.Shared LastDoseExtensions, linked) on the row
         /// of its last dose (LastDoseRow), with its take-outs; the highest dose number of the patient's rows taken on today, by
         /// which Dose Patient tells a visit after all of today's doses were given; and whether the patient's dose receipt kept
         /// (retrieve_dose_receipt_p: its last, Payments') is dated today.</summary>
@@ -256,7 +256,7 @@ namespace Solsalio.ServerStandIn
         /// <summary>A dose's rows marked a take-out.</summary>
         static int TakeOutRows(JObject dose) => (dose["doses"] as JArray ?? new JArray()).Count(r => (bool)r["is_takeout"]);
 
-        /// <summary>A dose's take-outs: those from the start date (the dose's day) to the return date, by the first commit's rule (011
+        /// <summary>A dose's take-outs: those from the start date (the dose's day) to the return date, by the first commit's rule (Tortara.Framework.WebAPI.Pharmacy.Shared
         /// IDoseMgrExtensions.CalculateTakeouts, linked) on the drug types kept.</summary>
         static int TakeOuts(Store store, int drugType, int frequency, DateTime start, DateTime returnDate) =>
             IDoseMgrExtensions.CalculateTakeouts(null, drugType, frequency, start, returnDate, (procedure, values) => store.Retrieve(procedure, new Dictionary<string, object>()));
@@ -266,6 +266,6 @@ namespace Solsalio.ServerStandIn
 namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Interfaces
 {
     /// <summary>The dose manager the linked take-out rule (IDoseMgrExtensions) is an extension of, by name only: the rule reads
-    /// none of it (011 IDoseMgr names the whole manager, with the dose types it answers).</summary>
+    /// none of it (Tortara.Framework.WebAPI.Pharmacy.Shared IDoseMgr names the whole manager, with the dose types it answers).</summary>
     public interface IDoseMgr { }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the server the Solsalio client talks to: the clinic server's own work of Titrate/Detox, a stand-in. A kept
 // order's fixed schedule is read out of its misc info, and a template is made into a patient's schedule rows, each by the
-// first commit's own code (part 011, linked in Server.csproj): TitrateDetoxOrder.ProcessMiscInfo and
+// first commit's own code (Tortara.Framework.WebAPI.Pharmacy.Shared, linked in Server.csproj): TitrateDetoxOrder.ProcessMiscInfo and
 // TitrateDetoxDtlOrderCollection.FillTitrateDetoxDtlOrderCollection.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the Topaz SigPlusNET signature pad control, written from the project's callers
-// (026 SignatureCapture, 028 SigPadManagement, 041 PumpDispense). A signature pad is a device:
+// (Tortara.Framework.Forms SignatureCapture, Tortara.Framework.Common.Forms SigPadManagement, Solsalio.Client PumpDispense). A signature pad is a device:
 // this plain stand-in finds no pad, so no pen point, key-pad hot spot or LCD ever reports
 // anything (no points, an empty signature, an LCD of size 0) and the code's own paths for that
 // run. Settings are kept as set; text sizes are measured for real.

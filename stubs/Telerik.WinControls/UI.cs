@@ -1,6 +1,6 @@
 // Stand-in for the Telerik WinControls UI controls (no registry serves them), written from the
-// project's callers: RadSplitButton with its RadMenuItem items (041 PatientInformationRx), and
-// RadProgressBar with its indicator element (041 DocumentManager); the Windows8 theme is only named.
+// project's callers: RadSplitButton with its RadMenuItem items (Solsalio.Client PatientInformationRx), and
+// RadProgressBar with its indicator element (Solsalio.Client DocumentManager); the Windows8 theme is only named.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // Stand-in for the Telerik WPF grid (no registry serves it), written from the project's callers
-// (041 ThirdPartyDrugDoseMappings.xaml: a grid under the vendor's XAML namespace whose ItemsSource
+// (Solsalio.Client ThirdPartyDrugDoseMappings.xaml: a grid under the vendor's XAML namespace whose ItemsSource
 // is set to a list). WPF's own DataGrid does the work: it makes a column of each property.
 using System.Windows.Markup;
 

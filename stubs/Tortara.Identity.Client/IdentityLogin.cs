@@ -1,5 +1,5 @@
 // Stand-in for the identity client library's sign-in control, written from the project's callers
-// (041 IAMLogin, IAMInactivityLogin): it shows the identity server's sign-in page at LoginUrl in a
+// (Solsalio.Client IAMLogin, IAMInactivityLogin): it shows the identity server's sign-in page at LoginUrl in a
 // browser and raises Authenticated once the page has signed the user in. The page ends by going to
 // its "next" address (LoginUrl's next=..., e.g. /iam/solsalio) with the result in the address'
 // fragment or query: access_token, refresh_token, expires_in (seconds), app_server, site_id,

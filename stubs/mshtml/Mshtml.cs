@@ -1,6 +1,6 @@
 // Stand-in for the mshtml interop assembly (the IE document object model), written from the
-// project's callers: the framework's WebBrowser control (045) and the report viewer's zoom
-// extension (024). There is no IE engine here: a document is a plain object that holds no page,
+// project's callers: the framework's WebBrowser control (Tortara.Framework.Controls) and the report viewer's zoom
+// extension (Tortara.Framework.Report). There is no IE engine here: a document is a plain object that holds no page,
 // its window runs no script, and no DHTML events fire.
 using System;
 
