@@ -10,7 +10,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 009 CCDFileImport as Patient Profile joins it: a new patient's Import, "Import From CCD" and
+    /// Tortara.Framework.Common CCDFileImport as Patient Profile joins it: a new patient's Import, "Import From CCD" and
     /// a CCD file fill the fields the importer maps from the document's patient.
     /// </summary>
     public class Part009CcdImportTests : IDisposable

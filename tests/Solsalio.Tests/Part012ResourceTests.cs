@@ -5,7 +5,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 012 Images: the toolbar strips are cut into the square tiles the toolbars show.
+    /// Tortara.Framework.Resource Images: the toolbar strips are cut into the square tiles the toolbars show.
     /// </summary>
     public class Part012ResourceTests
     {

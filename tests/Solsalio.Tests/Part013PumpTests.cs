@@ -1,7 +1,3 @@
-// Waiting test of issue 9: the 013 pump drivers and 001 Common are not in the build yet (they wait
-// for 009 Tortara.Framework.Common, 009 CommonMethods/038 RemoteServices and 028 ClientSettings).
-// Checked passing (18 cases) on a local build with those parts in; move it to
-// tests/Solsalio.Tests/ when the drivers' exclusion lines go.
 using Solsalio.Client.Pump;
 using Xunit;
 
@@ -10,8 +6,8 @@ namespace Solsalio.Tests
     using Common = Solsalio.Common.Common;
 
     /// <summary>
-    /// What the pump drivers (013) send and reckon without a pump attached: the C-style command
-    /// text they turn into port bytes (001 Common.CDecode/CEncode), and the dose arithmetic
+    /// What the pump drivers (Solsalio.Client.Pump) send and reckon without a pump attached: the C-style command
+    /// text they turn into port bytes (Solsalio.Common Common.CDecode/CEncode), and the dose arithmetic
     /// (mg to volume, strokes, what a partial dose still owes).
     /// </summary>
     public class Part013PumpTests

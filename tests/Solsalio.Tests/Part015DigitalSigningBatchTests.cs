@@ -4,7 +4,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Who may sign a batch entry (015 DigitalSigningBatchItem.IsSignableByUser): the first
+    /// Who may sign a batch entry (Solsalio.Common.Forms DigitalSigningBatchItem.IsSignableByUser): the first
     /// matching rule decides.
     /// </summary>
     public class Part015DigitalSigningBatchTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// The inventory rules the 041 inventory screens (daily pour, units from bulk, open/close and
+    /// The inventory rules the Solsalio.Client inventory screens (daily pour, units from bulk, open/close and
     /// switch bottles) rest on: which dispensing rule a drug/dose/phase finds at a site, how a dose
     /// split over up to three dose forms is checked and shown, and which open bottle a
     /// unit/drug/dose/site draws from.

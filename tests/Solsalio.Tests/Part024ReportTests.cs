@@ -21,7 +21,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// A report's parameter list as 024 ReportParameters builds it from the rows of
+    /// A report's parameter list as Tortara.Framework.Report ReportParameters builds it from the rows of
     /// common_parameter_retrieve_p, answered here by an in-process end on 127.0.0.1 that plays
     /// the data service.
     /// </summary>

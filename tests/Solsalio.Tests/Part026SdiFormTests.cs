@@ -30,7 +30,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// The main window's document rules (026 SdiForm): the document key "type;title;instance;id",
+    /// The main window's document rules (Tortara.Framework.Forms SdiForm): the document key "type;title;instance;id",
     /// opening a screen once and reusing it for another instance of the same type and title, and
     /// finding the screen's class by its type name in the one product assembly or in the
     /// assembly its namespace names.

@@ -7,7 +7,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// What 028 checks and imports for the screens: an e-mail address as the address and employee screens check it
+    /// What Tortara.Framework.Common.Forms checks and imports for the screens: an e-mail address as the address and employee screens check it
     /// (ServerUtility), and a document's phone field imported into a phone box (PDFFileImport, its rows from
     /// documents_get_element_data_p answered by the data end of Part024ReportTests).
     /// </summary>

@@ -10,7 +10,7 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// The menu rows (proc common_menu_access_p) the main window builds its menus, toolbar and
-    /// menu tags "assembly;caption;ID;lockable" from (028 MenuItem/MenuItemCollection): the row's
+    /// menu tags "assembly;caption;ID;lockable" from (Tortara.Framework.Common.Forms MenuItem/MenuItemCollection): the row's
     /// fields, the shortcut keys, and the lookups by ID, by name and by parent.
     /// </summary>
     public class Part028MenuItemTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 030 ApplicationCommonMethods against the server stand-in: a return date is the last dose's
+    /// Tortara.Framework.WebAPI.Common ApplicationCommonMethods against the server stand-in: a return date is the last dose's
     /// date and the days the drug type's frequency gives the dose and its take-outs, moved past the
     /// days the clinic is closed.
     /// </summary>

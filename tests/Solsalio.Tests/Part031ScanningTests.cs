@@ -6,7 +6,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// The barcode reader's no-image branch and the native-memory helpers of 027/042 the ID-card
+    /// The barcode reader's no-image branch and the native-memory helpers of ObteTo the ID-card
     /// readers rest on.
     /// </summary>
     public class Part031ScanningTests

@@ -81,7 +81,7 @@ namespace Solsalio.Tests
         [Fact]
         public void AServerErrorReachesTheClientWithItsSqlFields()
         {
-            // server: the error middleware (002) turns the exception into the response body
+            // server: the error middleware (Tortara.Framework.WebAPI.ExceptionManagement) turns the exception into the response body
             var serverError = new TortaraException("", "PatientRepository", "Get", ServerError());
             var context = new DefaultHttpContext();
             context.Response.Body = new MemoryStream();

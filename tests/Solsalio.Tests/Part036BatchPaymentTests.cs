@@ -5,7 +5,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// The batch-payment arithmetic the Batch Payments screen (041 BillingBatchPayments) rests on:
+    /// The batch-payment arithmetic the Batch Payments screen (Solsalio.Client BillingBatchPayments) rests on:
     /// what is left on a row after payments, discounts and transfers, the rows the grid finds by
     /// claim, service line, charge or patient, and the totals of the grid and of the applied payments.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// The messages exchanged with the SystmOne agent (039): the request the client builds, and
+    /// The messages exchanged with the SystmOne agent (Solsalio.Integration.SystmOne): the request the client builds, and
     /// the reply it reads (record state, demographics, medications and their dose texts).
     /// </summary>
     public class Part039SystmOneMessageTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Reading a DrFirst prescription (040 DrFirstPrescription.FromXML) and the dose text it
+    /// Reading a DrFirst prescription (Solsalio.Integration.DrFirst DrFirstPrescription.FromXML) and the dose text it
     /// turns into a number (PrescriptionSig.ConvertFractionDose).
     /// </summary>
     public class Part040DrFirstPrescriptionTests

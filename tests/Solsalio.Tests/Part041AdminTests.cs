@@ -106,7 +106,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// 041 administration (area B's admin screens and 026's admin forms), opened from their menus
+    /// Solsalio.Client administration (area B's admin screens and Tortara.Framework.Forms' admin forms), opened from their menus
     /// behind the licence check against the server stand-in.
     /// </summary>
     public class Part041AdminTests : IClassFixture<Part041AdminFixture>

@@ -11,7 +11,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 Batch Payments screen (built without its window; the fields a search would fill are
+    /// Solsalio.Client Batch Payments screen (built without its window; the fields a search would fill are
     /// set): a payment applied to a claim goes into the batch keyed by the claim and moves the
     /// claim's remaining and status; a wrong entry is refused with a message and nothing applied.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area F, case loads: the patients Case Load Transfer moves to another counselor, as the screen lists
+    /// Solsalio.Client area F, case loads: the patients Case Load Transfer moves to another counselor, as the screen lists
     /// that counselor's case load again.
     /// </summary>
     public class Part041CaseLoadTransferTests : IClassFixture<Part041ServerStandIn>

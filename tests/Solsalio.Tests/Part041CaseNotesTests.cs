@@ -11,7 +11,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area F, case notes: a template made on Case Note Templates and a note written from it on
+    /// Solsalio.Client area F, case notes: a template made on Case Note Templates and a note written from it on
     /// Case Notes, as the screens list them again.
     /// </summary>
     public class Part041CaseNotesTests : IClassFixture<Part041ServerStandIn>

@@ -10,7 +10,7 @@ using static Solsalio.Tests.AreaF;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area C, clinical screens: each opened from its menu behind the licence check on a patient
+    /// Solsalio.Client area C, clinical screens: each opened from its menu behind the licence check on a patient
     /// saved and selected, its main action, and the records read back in the screen that lists them.
     /// </summary>
     public class Part041ClinicalTests : IClassFixture<Part041ServerStandIn>, IDisposable

@@ -8,7 +8,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area F, groups: a group defined on Group Definition, as the screen lists it again.
+    /// Solsalio.Client area F, groups: a group defined on Group Definition, as the screen lists it again.
     /// </summary>
     public class Part041GroupsTests : IClassFixture<Part041ServerStandIn>
     {

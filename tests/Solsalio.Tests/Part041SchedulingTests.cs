@@ -14,7 +14,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area F, scheduling: an event made on the calendar, as the screens that list events read it back.
+    /// Solsalio.Client area F, scheduling: an event made on the calendar, as the screens that list events read it back.
     /// </summary>
     public class Part041SchedulingTests : IClassFixture<Part041ServerStandIn>
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// 041 area F, treatment planning: a plan template (printed as the template report) and a patient's plan (added,
+    /// Solsalio.Client area F, treatment planning: a plan template (printed as the template report) and a patient's plan (added,
     /// renamed) as Treatment Plan Templates and Treatment Plans list them again, a plan activated with a problem, goal,
     /// method and outcome added shown under it again, a SNAP note (strengths, needs, abilities, preferences) saved for
     /// the patient, and preselected plan items of each kind, as their screens list them again.

@@ -10,7 +10,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// The rules of the framework's controls (045) the screens rest on: the delimited selection
+    /// The rules of the framework's controls (Tortara.Framework.Controls) the screens rest on: the delimited selection
     /// lists, the required-field marking of the panels, the combo's security map and the date
     /// combo's bindable value.
     /// </summary>

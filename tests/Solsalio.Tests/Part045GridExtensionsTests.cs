@@ -10,7 +10,7 @@ using GridDataRow = Xceed.Grid.DataRow;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// The grid helpers of 045 (NGridExtensions) the screens rest on: the selection that follows
+    /// The grid helpers of Tortara.Framework.Controls (NGridExtensions) the screens rest on: the selection that follows
     /// the bound position, the copy of a grid row into a table row and the typed cell reads.
     /// </summary>
     public class Part045GridExtensionsTests
