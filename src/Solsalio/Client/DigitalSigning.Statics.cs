@@ -4,9 +4,9 @@ namespace Solsalio.Client
 {
     /// <summary>
     /// The signing helpers the screens call through this form's name (inside Solsalio.Client the
-    /// name DigitalSigning is this form): voiding and generating an object's signatures (009
-    /// Tortara.Framework.Common.DigitalSigning does the work), the chart tree's images (015
-    /// Solsalio.Common.Forms.DigitalSigning) and the signature state codes the signing image
+    /// name DigitalSigning is this form): voiding and generating an object's signatures
+    /// (Tortara.Framework.Common.DigitalSigning does the work), the chart tree's images
+    /// (Solsalio.Common.Forms.DigitalSigning) and the signature state codes the signing image
     /// lists are keyed by ("-5" blank, "-1" dash, "0" unsigned, "4" red dash).
     /// </summary>
     public partial class DigitalSigning

@@ -144,7 +144,7 @@ namespace Solsalio.Common
         }
 
         /// <summary>
-        /// Signed object types of the document family (the 010 SignatureObjectTypes ids): forms,
+        /// Signed object types of the document family (the Tortara.Framework.WebAPI.Shared SignatureObjectTypes ids): forms,
         /// saved documents, prescriptions and linked documents. Documents are finalized again
         /// after signing.
         /// </summary>

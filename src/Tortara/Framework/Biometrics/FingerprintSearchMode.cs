@@ -14,8 +14,8 @@ namespace Tortara.Framework.Biometrics
         Identify = 0,
         Verify = 1,
         /// <summary>
-        /// The callers' other names: 041 MainForm searches every patient (Patient, with no id),
-        /// 015 Common checks one given patient or user (ByPrimaryKey, with that id).
+        /// The callers' other names: Solsalio.Client MainForm searches every patient (Patient, with no id),
+        /// Solsalio.Common.Forms Common checks one given patient or user (ByPrimaryKey, with that id).
         /// </summary>
         Patient = Identify,
         ByPrimaryKey = Verify

@@ -25,11 +25,11 @@ using Preference = Tortara.Framework.WebAPI.Core.Shared.Preferences.Preference;
 using ReportParameterInfo = Tortara.Framework.WebAPI.Shared.ReportParameterInfo;
 namespace Tortara.Framework.Report
 {
-    // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
+    // Tortara.Framework.App (src/Tortara/Framework/Resource) would otherwise take the name App inside this namespace.
     using App = Tortara.Framework.Common.Forms.App;
     // The report viewer's parameters, not this namespace's ReportParameter (a report's parameter definition).
     using ViewerReportParameter = Microsoft.Reporting.WinForms.ReportParameter;
-    // Both Common namespaces are imported; GetServerShortName is 009's.
+    // Both Common namespaces are imported; GetServerShortName is Tortara.Framework.Common's.
     using CommonMethods = Tortara.Framework.Common.CommonMethods;
     public class PrintReport : IDisposable
     {

@@ -16,7 +16,7 @@ using Tortara.Framework.Report.Rendering;
 
 namespace Tortara.Framework.Report
 {
-    // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
+    // Tortara.Framework.App (src/Tortara/Framework/Resource) would otherwise take the name App inside this namespace.
     using App = Tortara.Framework.Common.Forms.App;
     /// <summary>
     /// Prints a PDF already rendered in memory to a named printer, applying the orientation and

@@ -14,7 +14,7 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 
 namespace Tortara.Framework.Report
 {
-    // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
+    // Tortara.Framework.App (src/Tortara/Framework/Resource) would otherwise take the name App inside this namespace.
     using App = Tortara.Framework.Common.Forms.App;
     /// <summary>
     /// Popup screen that lays out one labelled input per displayed report parameter in twelve fixed

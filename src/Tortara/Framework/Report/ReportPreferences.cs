@@ -16,7 +16,7 @@ using Microsoft.Data.SqlClient;
 
 namespace Tortara.Framework.Report
 {
-    // Both Common namespaces are imported; FillBoundCombo is 028's.
+    // Both Common namespaces are imported; FillBoundCombo is Tortara.Framework.Common.Forms'.
     using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
     public partial class ReportPreferences : Tortara.Framework.Forms.BaseEditForm
     {

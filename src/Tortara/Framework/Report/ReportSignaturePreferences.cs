@@ -5,7 +5,7 @@ using Tortara.Framework.ExceptionManagement;
 
 namespace Tortara.Framework.Report
 {
-    // Tortara.Framework.App (012) would otherwise take the name App inside this namespace.
+    // Tortara.Framework.App (src/Tortara/Framework/Resource) would otherwise take the name App inside this namespace.
     using App = Tortara.Framework.Common.Forms.App;
 
     /// <summary>

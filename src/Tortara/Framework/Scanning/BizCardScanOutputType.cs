@@ -9,7 +9,7 @@ namespace Tortara.Framework.Scanning
         SingleSided = 1,
         DoubleSidedVertical = 2,
         DoubleSidedHorizontal = 3,
-        // The names the scan screen (041 ScanIDCards) uses.
+        // The names the scan screen (Solsalio.Client ScanIDCards) uses.
         VerticalDoubleSided = DoubleSidedVertical,
         HorizontalDoubleSided = DoubleSidedHorizontal
     }

@@ -7,7 +7,7 @@ namespace Tortara.Framework.Scanning
     {
         BizCardReader901 = 1,
         BizCardReaderDP1210 = 2,
-        // The names the scan screen (041 ScanIDCards) uses, after the ClientSettings values.
+        // The names the scan screen (Solsalio.Client ScanIDCards) uses, after the ClientSettings values.
         BCR901 = BizCardReader901,
         DPX1210 = BizCardReaderDP1210
     }

@@ -15,7 +15,7 @@ namespace Tortara.Framework.Azure.TelemetryTracking
         Trace = 4,
         Dependency = 5,
         DialogOpened = 6,
-        // the kinds the report runs (015 Common) and the menu handler (041 MainForm) send; the code
+        // the kinds the report runs (Solsalio.Common.Forms Common) and the menu handler (Solsalio.Client MainForm) send; the code
         // gives them no number, so they follow the others
         ReportRan = 7,
         Method = 8

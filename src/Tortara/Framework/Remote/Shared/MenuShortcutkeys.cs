@@ -1,7 +1,7 @@
 namespace Tortara.Framework.Remote.Shared.Enumerators
 {
 	/// <summary>
-	/// The menu rows' shortcut_key_id: 0 for none, then Ctrl+A to Ctrl+Z (028 MenuItem maps
+	/// The menu rows' shortcut_key_id: 0 for none, then Ctrl+A to Ctrl+Z (Tortara.Framework.Common.Forms MenuItem maps
 	/// these onto Windows Forms shortcuts).
 	/// </summary>
 	public enum MenuShortcutkeys
