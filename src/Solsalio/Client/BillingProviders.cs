@@ -1161,7 +1161,7 @@ namespace Solsalio.Client
 
                     // Only added rows are sent. The empty row that NewRow made with AddNew is what
                     // carries this insert.
-                    DataTable dtChanges = ((DataTable)dsBillingProviders.Tables[0]).GetChanges(DataRowState.Added);
+                    DataTable dtChanges = dsBillingProviders.Tables[0].GetChanges(DataRowState.Added);
                     if (dtChanges != null)
                     {
                         dsChanges.Tables.Add(dtChanges);

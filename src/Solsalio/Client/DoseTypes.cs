@@ -231,7 +231,7 @@ namespace Solsalio.Client
 
                 columnInfo[(int)gridColumns.colModifiedBy].columnDBName = "modified_by";
                 columnInfo[(int)gridColumns.colModifiedBy].columnPrimaryKey = false;
-                columnInfo[(int)gridColumns.colModifiedBy].columnDisplayIndex = (int)0;
+                columnInfo[(int)gridColumns.colModifiedBy].columnDisplayIndex = 0;
                 columnInfo[(int)gridColumns.colModifiedBy].columnDisplayWidthPercent = 0;
                 columnInfo[(int)gridColumns.colModifiedBy].columnLabel = "Modified By";
                 columnInfo[(int)gridColumns.colModifiedBy].columnVisible = false;
@@ -253,7 +253,7 @@ namespace Solsalio.Client
 
                 columnInfo[(int)gridColumns.colSaaSGuid].columnDBName = "saas_guid";
                 columnInfo[(int)gridColumns.colSaaSGuid].columnVisible = false;
-                columnInfo[(int)gridColumns.colSaaSGuid].columnDisplayIndex = (int)0;
+                columnInfo[(int)gridColumns.colSaaSGuid].columnDisplayIndex = 0;
                 columnInfo[(int)gridColumns.colSaaSGuid].columnDisplayWidth = 0;
                 columnInfo[(int)gridColumns.colSaaSGuid].columnDisplayWidthPercent = 0;
                 columnInfo[(int)gridColumns.colSaaSGuid].parameterDirection = ParameterDirection.InputOutput;

@@ -88,7 +88,7 @@ namespace Tortara.Framework.Forms
 			try
 			{
 				LockDocEventArgs eventArgs = null;
-				eventArgs = new LockDocEventArgs("", (int)0);
+				eventArgs = new LockDocEventArgs("", 0);
 
 				//Synchronize the events.
 				this.SdiParent.OnSystemLockDoc(this, eventArgs);

@@ -198,7 +198,7 @@ namespace Tortara.Framework.Report
                             if (arguments[7] != null)
                             {
                                 _dsReport = (DataSet)arguments[7];
-                                _dtReportMaster = (DataTable)_dsReport.Tables[0];
+                                _dtReportMaster = _dsReport.Tables[0];
 
                             }
                             if (arguments[8] != null) { _reportMTop = (float)Convert.ToDouble(arguments[8]); }
@@ -381,7 +381,7 @@ namespace Tortara.Framework.Report
                 using (DataTable dtSigInfoRows = _dsReportSignatures.Tables[0])
                 using (dsRptSignatures ds = new dsRptSignatures())
                 {
-                    _dtSignatures = (DataTable)ds.Tables[0];
+                    _dtSignatures = ds.Tables[0];
 
                     foreach (DataRow dr in _dtReportMaster.Rows)
                     {
