@@ -154,8 +154,7 @@ namespace Tortara.Framework.Common
                 codeType = codeTableTypeID;
 
                 string index = keyValue.ToString() + "-" + codeTableTypeID.ToString();
-                CodeTableItem myItem = CurrentCodeTableItemCollection[index];
-                return myItem;
+                return CurrentCodeTableItemCollection[index];
             }
             catch (TortaraException except)
             {

@@ -1636,8 +1636,7 @@ namespace Tortara.Framework.Common.Forms
                 }
                 else
                 {
-                    Image tmpImage = ResourceManagment.GetImage("NoPatient");
-                    return tmpImage;
+                    return ResourceManagment.GetImage("NoPatient");
                 }
             }
             catch (TortaraException expt)
@@ -1688,8 +1687,7 @@ namespace Tortara.Framework.Common.Forms
                 }
                 else
                 {
-                    Image tmpImage = ResourceManagment.GetImage("NoPatient");
-                    return tmpImage;
+                    return ResourceManagment.GetImage("NoPatient");
                 }
             }
             catch (TortaraException expt)

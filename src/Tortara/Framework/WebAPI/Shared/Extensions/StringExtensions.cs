@@ -14,8 +14,7 @@ namespace Tortara.Framework.WebAPI.Shared.Extensions
         {
             try
             {
-                var encodedText = (value.Length > 0 ? System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(value)) : "");
-                return encodedText;
+                return (value.Length > 0 ? System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(value)) : "");
             }
             catch (Exception ex)
             {
@@ -32,8 +31,7 @@ namespace Tortara.Framework.WebAPI.Shared.Extensions
         {
             try
             {
-                var decodedText = (value.Length > 0 ? System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(value)) : "");
-                return decodedText;
+                return (value.Length > 0 ? System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(value)) : "");
             }
             catch (Exception ex)
             {

@@ -26,8 +26,7 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
         {
             get
             {
-                var tOrder = this.Where(o => o.lOrderID == lOrderId).SingleOrDefault<Order>();
-                return tOrder;
+                return this.Where(o => o.lOrderID == lOrderId).SingleOrDefault<Order>();
             }
             // The assigned value is discarded; the list does not change.
             set

@@ -23,8 +23,7 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Preparation
             {
                 // Returns null when no item has the ID. SingleOrDefault throws
                 // InvalidOperationException if two items share it.
-                var tResult = this.Where(p => p.lID == lID).SingleOrDefault<Preparation>();
-                return tResult;
+                return this.Where(p => p.lID == lID).SingleOrDefault<Preparation>();
             }
             set
             {
