@@ -605,7 +605,7 @@ namespace Tortara.Framework.Forms
 
 					labelArray[i] = new NLabel();
 					labelArray[i].Location = new System.Drawing.Point(20, (panelArray[i].Height - lblHeight)/2);
-					labelArray[i].Size = new System.Drawing.Size(lblWidth,16);					
+					labelArray[i].Size = new System.Drawing.Size(lblWidth,lblHeight);					
 					panelArray[i].Controls.Add(labelArray[i]);	
 				}
 				

@@ -123,10 +123,10 @@ public class ReportForm : SdiChildDoc
     private int dynamicControlCount = 12;
     private Parameters? parameters;
     private Image ReportImage;
-    private Control[] controlArray = new Control[13];
+    private Control[] controlArray = new Control[MAX_CONTROLS];
     private bool setCurrencyManagerPositionChangedEvent;
-    private NPanel?[] panelArray = new NPanel[13];
-    private NLabel[] labelArray = new NLabel[13];
+    private NPanel?[] panelArray = new NPanel[MAX_CONTROLS];
+    private NLabel[] labelArray = new NLabel[MAX_CONTROLS];
     private DataSet? dsReport;
     private bool requiredFieldIsNull;
     private string reportCriteria = "";

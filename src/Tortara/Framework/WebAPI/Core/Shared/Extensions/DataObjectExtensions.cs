@@ -118,7 +118,7 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Extensions
         /// <param name="tableIndex">
         /// Optional paramerter for specific table in a DataSet
         /// </param>
-        public static void ForEach(this DataTableCollection tableCollection, Action<DataRow> row, bool enableParallelProcessing = false, int parallelThreshold = 50, int? tableIndex = 0)
+        public static void ForEach(this DataTableCollection tableCollection, Action<DataRow> row, bool enableParallelProcessing = false, int parallelThreshold = PARALLEL_THRESHOLD, int? tableIndex = 0)
         {
             if (tableCollection == null)
             {
@@ -181,7 +181,7 @@ namespace Tortara.Framework.WebAPI.Core.Shared.Extensions
         /// <param name="parallelThreshold">
         /// the number of iterations to start with parallel processing (default 50)
         /// </param>
-        public static void ForEach(this DataRowCollection rowCollection, Action<DataRow> row, bool enableParallelProcessing = false, int parallelThreshold = 50)
+        public static void ForEach(this DataRowCollection rowCollection, Action<DataRow> row, bool enableParallelProcessing = false, int parallelThreshold = PARALLEL_THRESHOLD)
         {
             if (rowCollection == null)
             {
