@@ -1124,7 +1124,7 @@ namespace Solsalio.Client
             try
             {
                 dsChanges = new DataSet();
-                DataSet dsHmm = null;
+                DataSet dsResult = null;
                 // This is read before the mode branches. When the external mapping list is in use,
                 // the selected item must be a DataRowView with "ID" and "name" columns, or the
                 // casts and lookups below fail.
@@ -1165,10 +1165,10 @@ namespace Solsalio.Client
                     if (dtChanges != null)
                     {
                         dsChanges.Tables.Add(dtChanges);
-                        dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.InsertData("billing_providers_save_p", dsChanges, this.arrayParameters)).Result;
+                        dsResult = Task.Run(() => RemoteDataAccessServiceWrapper.InsertData("billing_providers_save_p", dsChanges, this.arrayParameters)).Result;
                         // The first cell of the first returned row is read as the new key. An
                         // empty result table would throw here.
-                        int newKeyID = Convert.ToInt32(dsHmm.Tables[0].Rows[0][0]);
+                        int newKeyID = Convert.ToInt32(dsResult.Tables[0].Rows[0][0]);
 
                         // RejectChanges drops the local placeholder row that has a negative id.
                         // The server copy merged in next then takes its place, so the same row
@@ -1176,7 +1176,7 @@ namespace Solsalio.Client
                         dsBillingProviders.Tables[0].RejectChanges();
                         dsBillingProviders.Tables[0].AcceptChanges();
                         // Merge matches rows on the primary key that RetrieveData set on column 0.
-                        this.dsBillingProviders.Merge(dsHmm);
+                        this.dsBillingProviders.Merge(dsResult);
                         InitGrid();
                     }
                 }
@@ -1213,12 +1213,12 @@ namespace Solsalio.Client
                     dsChanges = this.dsBillingProviders.GetChanges(DataRowState.Modified);
                     if (dsChanges != null)
                     {
-                        dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.UpdateData("billing_providers_save_p", dsChanges, this.arrayParameters)).Result;
+                        dsResult = Task.Run(() => RemoteDataAccessServiceWrapper.UpdateData("billing_providers_save_p", dsChanges, this.arrayParameters)).Result;
                         // Changes are accepted before the merge, so the rows the server returns
                         // overwrite the current values and the rows are not marked as modified
                         // again.
                         dsBillingProviders.AcceptChanges();
-                        this.dsBillingProviders.Merge(dsHmm);
+                        this.dsBillingProviders.Merge(dsResult);
                         InitGrid();
                     }
 
@@ -1231,7 +1231,7 @@ namespace Solsalio.Client
                         this.arrayParameters.Clear();
                         this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.Input));
                         this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.InputOutput, ((App)MainSDIForm.appObject).UserID));
-                        dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", dsChanges, this.arrayParameters)).Result;
+                        dsResult = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", dsChanges, this.arrayParameters)).Result;
                         masterDelete = true;
                     }
                     dsChanges = this.dsBillingProviders.GetChanges(DataRowState.Added);
@@ -1447,7 +1447,7 @@ namespace Solsalio.Client
                     this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
                     // The whole dataset is passed in. The wrapper is given the "id" column mapping
                     // so it can pick up the id from each deleted row.
-                    DataSet dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", this.dsBillingProviders, this.arrayParameters)).Result;
+                    DataSet dsResult = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", this.dsBillingProviders, this.arrayParameters)).Result;
                 }
             }
             catch (TortaraException ex)
@@ -1484,7 +1484,7 @@ namespace Solsalio.Client
                     this.arrayParameters.Clear();
                     this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@id", SqlDbType.Int, 4, "id", ParameterDirection.Input));
                     this.arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@deleted_by", SqlDbType.Int, 4, ParameterDirection.Input, ((App)MainSDIForm.appObject).UserID));
-                    DataSet dsHmm = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", this.dsBillingProviders, this.arrayParameters)).Result;
+                    DataSet dsResult = Task.Run(() => RemoteDataAccessServiceWrapper.DeleteData("billing_providers_delete_p", this.dsBillingProviders, this.arrayParameters)).Result;
                 }
             }
             catch (TortaraException ex)
