@@ -311,7 +311,7 @@ namespace Solsalio.Client
                 }
                 else
                 {
-                    propertyTree = Task.Run(() => GenericPropertyServiceWrapper.GetPropertyTree((int) ItemIdentifierID, CommonPropertyRootTypeID)).Result;
+                    propertyTree = Task.Run(() => GenericPropertyServiceWrapper.GetPropertyTree(ItemIdentifierID, CommonPropertyRootTypeID)).Result;
                 }
 
 

@@ -839,7 +839,7 @@ namespace Solsalio.Client
                 // before startDate are kept.
                 for (int i = currentPres.PrescriptionDoseChangeDtl.Count - 1; i >= 0; i--)
                 {
-                    OrderDoseChangeDtl dd = ((PharmacyPrescription)bindingSource.Current).PrescriptionDoseChangeDtl[(int)i];
+                    OrderDoseChangeDtl dd = ((PharmacyPrescription)bindingSource.Current).PrescriptionDoseChangeDtl[i];
                     if (Convert.ToDateTime(dd.sProcessingDate) >= startDate)
                     {
                         currentPres.PrescriptionDoseChangeDtl.Remove(dd);

@@ -1430,7 +1430,7 @@ namespace Tortara.Framework.Forms
                         var npd = new NightlyProcessDTO
                         {
                             AssemblyName = ((Xceed.Grid.DataRow)this.grdNPSchedule.DataRows[i]).Cells["assembly_name"].Value.ToString(),
-                            ProcessID = (int)ProcessId,
+                            ProcessID = ProcessId,
                             Debug = System.Convert.ToBoolean(((Xceed.Grid.DataRow)this.grdNPSchedule.DataRows[i]).Cells["debug"].Value),
                             NPParams = null,
                             ConnectionString = ""
