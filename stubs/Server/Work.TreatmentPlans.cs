@@ -95,7 +95,7 @@ namespace Solsalio.ServerStandIn
             JObject copied = plans.LastOrDefault(p => Is(p, "Plan_Description", Sent(values, "plan_desc")) && Is(p, "Patient_Id", Sent(values, "patient_id")));
             JObject from = plans.FirstOrDefault(p => Is(p, "ID", Sent(values, "tx_plan_id_to_copy_from")));
             string[] ticked = Sent(values, "problem_ids").Split(',', StringSplitOptions.RemoveEmptyEntries);
-            // a template is kept active, as the screen's own add keeps a new plan (TxPlans2.7.cs): it has no activation, and an
+            // a template is kept active, as the screen's own add keeps a new plan (TxPlans2.Saving.cs): it has no activation, and an
             // inactive plan is offered nothing to add
             if (copied != null && IsTemplate(copied))
                 store.Keep("TxPlan", new JObject { ["ID"] = copied["ID"], ["Status_Id"] = 1 }, true);
