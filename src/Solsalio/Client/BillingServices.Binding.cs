@@ -332,7 +332,7 @@ namespace Solsalio.Client
         {
             string STR_METHOD_NAME = "BindDetails";
             int cbServices = 0;
-            bool nothing = false;
+            bool noneListed = false;
             bool hospitalbill = false;
             try
             {
@@ -408,7 +408,7 @@ namespace Solsalio.Client
                     hospitalbill = true;
                 }
                     
-                // Ticket#2015080904000153 : Add "None" account to the combo if it's not previausly added - start
+                // Add "None" account to the combo if it's not previausly added - start
                 if(!hospitalbill)
                 {
                     // Outside that case NONE must be offered. The combo is scanned for it and
@@ -420,16 +420,16 @@ namespace Solsalio.Client
                         // by FillBoundCombo.
                         if (Convert.ToInt32(((System.Data.DataRowView)(row)).Row["id"]) == (int)Tortara.Framework.WebAPI.Billing.Shared.ThirdPartyTypes.Unspecified)
                         {
-                            nothing = true;
+                            noneListed = true;
                             break;
                         }
                     }
-                    if (!nothing)
+                    if (!noneListed)
                     {
                         Tortara.Framework.Common.Forms.CommonMethods.FillBoundCombo(MainSDIForm.Server, "id", "description", "third_party_billing_types_t", cboRenderingProviderType, (string)null, false, false, "description");
                     }
                 }
-                // Ticket#2015080904000153 : Add "None" account to the combo if it's not previausly added - End
+                // Add "None" account to the combo if it's not previausly added - End
 
                 RefreshPayerCombo(_selectedBillableService);
             }
