@@ -271,11 +271,11 @@ namespace Solsalio.Client
                 // The cast throws if no receiver format is selected, and the outer catch reports
                 // the exception.
                 int receiverFormatNID = (int)cboReceiverFormat.SelectedValue;
-                string result2 = Task.Run(() => EDIServiceWrapper.Get835Formatted(
+                string formatted835 = Task.Run(() => EDIServiceWrapper.Get835Formatted(
                     MainSDIForm.Server, transmissionString, receiverFormatNID)).Result;
 
                 var custDialog = new SearchableText() { StartPosition = FormStartPosition.CenterScreen };
-                custDialog.Display(result2, "Formatted 835 File", 440, 660);
+                custDialog.Display(formatted835, "Formatted 835 File", 440, 660);
 
             }
             catch (TortaraException ex)
@@ -658,8 +658,8 @@ namespace Solsalio.Client
 
                 // This scans only the entries of appliedPayments added for this line, so a
                 // claim-level adjustment from an earlier line is not attached to later rows.
-                List<BatchPayment> cloa = appliedPayments.Skip(firstLinePaymentIndex).Where(s => s.IsClaimLevelAdjustment).ToList();
-                foreach (BatchPayment payment in cloa)
+                List<BatchPayment> claimLevelAdjustments = appliedPayments.Skip(firstLinePaymentIndex).Where(s => s.IsClaimLevelAdjustment).ToList();
+                foreach (BatchPayment payment in claimLevelAdjustments)
                 {
                     // Each nonzero amount gets its own event, and a payment with a zero amount
                     // gets none. For example, Payment 50 with Discount 0 and Transfer -10 produces

@@ -316,8 +316,8 @@ namespace Solsalio.Client
                     // the UI thread waits for it without resuming on its own synchronisation
                     // context. A failure comes back as an AggregateException and is wrapped by the
                     // general catch below.
-                    var gridRows1 = Task.Run(async () => await Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingPaymentsServiceWrapper.GetBatchPaymentBalances(MainSDIForm.Server, getBatchPaymentBalancesDTO)).Result;
-                    foreach (BatchPaymentRow row in gridRows1)
+                    var balanceRows = Task.Run(async () => await Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingPaymentsServiceWrapper.GetBatchPaymentBalances(MainSDIForm.Server, getBatchPaymentBalancesDTO)).Result;
+                    foreach (BatchPaymentRow row in balanceRows)
                     {
                         this.gridRows.Add(row);
                     }
@@ -441,8 +441,8 @@ namespace Solsalio.Client
                             ServiceTo = ServiceMax,
                             ClaimId = ClaimId
                         };
-                        var gridRows0 = Task.Run(async () => await Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingPaymentsServiceWrapper.GetBatchPaymentClaims(MainSDIForm.Server, getBatchPaymentDTO)).Result;
-                        foreach (BatchPaymentRow row in gridRows0)
+                        var claimRows = Task.Run(async () => await Tortara.Framework.WebAPI.Client.ServiceWrappers.BillingPaymentsServiceWrapper.GetBatchPaymentClaims(MainSDIForm.Server, getBatchPaymentDTO)).Result;
+                        foreach (BatchPaymentRow row in claimRows)
                         {
                             gridRows.Add(row);
                         }

@@ -78,7 +78,7 @@ namespace Solsalio.Client
                     else
                     {
                         // rbtnCategory
-                        List<int> PayerIdss = new List<int>();
+                        List<int> payerIds = new List<int>();
 
                         // Each checked service is mapped to its payer through Filter, and each
                         // payer is kept once. For example, services 10 and 11 under payer 3 and
@@ -94,17 +94,17 @@ namespace Solsalio.Client
                             int payerId = Filter.Where(item => item.BillableServiceId == billableServiceId).Select(item => item.PayerId).SingleOrDefault();
 
                             // Check if the payer ID is already in the list
-                            if (!PayerIdss.Contains(payerId))
+                            if (!payerIds.Contains(payerId))
                             {
                                 // If the payer ID is not in the list, add it
-                                PayerIdss.Add(payerId);
+                                payerIds.Add(payerId);
                             }
                         }
 
                         string bsIdString = "";
 
                         // Iterate through the list to get unique payer IDs
-                        foreach (int payerId in PayerIdss)
+                        foreach (int payerId in payerIds)
                         {
                             // Reset for each payer, so one payer's services never carry into the
                             // next payer's call.
@@ -639,7 +639,7 @@ namespace Solsalio.Client
 
                     int payerId = (int)cboPayer.SelectedValue;
                     string serviceIds = clbServices.SelectedIndicesList;
-                    string pis = txtPatientID.Text;
+                    string patientDisplayId = txtPatientID.Text;
                     DateTime fromDate = dteFromDate.Value;
                     DateTime toDate = dteToDate.Value;
 
@@ -648,7 +648,7 @@ namespace Solsalio.Client
                     string missingChargeList = Task.Run(() =>
                         BillingChargesWrapper.GetMissingAndInvalidChargesStr(
                             MainSDIForm.Server,
-                            pis,
+                            patientDisplayId,
                             payerId,
                             serviceIds,
                             fromDate,

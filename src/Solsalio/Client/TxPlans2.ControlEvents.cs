@@ -338,11 +338,11 @@ namespace Solsalio.Client
                     try
                     {
 
-                    TreeNode tNode2 = e.Node;
+                    TreeNode expandedNode = e.Node;
 
                     // The node tag is a dash-separated key (the plan's Key_ID); field 1 holds the
                     // node type and field 4 the plan's id, by which txPlanCol is looked up.
-                    var g = tNode2.Tag.ToString().Split('-');
+                    var g = expandedNode.Tag.ToString().Split('-');
 
                     var planIndex = Convert.ToInt32(g[4]);
 
@@ -351,7 +351,7 @@ namespace Solsalio.Client
                             // A plan node with two or fewer children is treated as not yet fully
                             // downloaded, so its items are fetched from the server only on first
                             // expansion.
-                            if (tNode2.Nodes.Count <= 2)
+                            if (expandedNode.Nodes.Count <= 2)
                             {
                                 var planToDownload = txPlanCol[(long)planIndex];
 
@@ -374,11 +374,11 @@ namespace Solsalio.Client
                                 // The lookup relies on the tag staying the same across the rebind;
                                 // if it changed, the node found here would differ from the one
                                 // expanded.
-                                tNode2 = Tree.FindNode(trvTxPlanItems.Nodes, tNode2.Tag.ToString());
+                                expandedNode = Tree.FindNode(trvTxPlanItems.Nodes, expandedNode.Tag.ToString());
                             }
                         }
 
-                    tNode2.ExpandAll();
+                    expandedNode.ExpandAll();
 
                     }
                     finally
@@ -441,18 +441,18 @@ namespace Solsalio.Client
                                 // cancels; an empty OK shows a warning and asks again.
                                 while (!promptPassed)
                                 {
-                                    TextZoom complZm = new TextZoom();
+                                    TextZoom completionNoteZoom = new TextZoom();
 
-                                    if (complZm.Display("", "Treatment Plan Completion Note",
+                                    if (completionNoteZoom.Display("", "Treatment Plan Completion Note",
                                             "Please enter your treatment plan completion note below.", true) ==
                                         System.Windows.Forms.DialogResult.OK)
                                     {
-                                        if (complZm.NoteText.Length > 0)
+                                        if (completionNoteZoom.NoteText.Length > 0)
                                         {
                                             var advCaseNote = new AdvancedCaseNote();
                                             var caseNoteDetails = new CaseNoteDetailItem();
                                             caseNoteDetails.DetailTypeName = "Treatment Plan Completion";
-                                            caseNoteDetails.NoteText = complZm.NoteText;
+                                            caseNoteDetails.NoteText = completionNoteZoom.NoteText;
                                             caseNoteDetails.Required = false;
                                             caseNoteDetails.Sequence = 1;
 
@@ -638,16 +638,16 @@ namespace Solsalio.Client
                         currentLevel = 1;
                     }
 
-                    TreeNode node1 = new TreeNode("Intervention: ");
+                    TreeNode interventionNode = new TreeNode("Intervention: ");
                     // The tag uses the same dash-separated layout the tree reads elsewhere; the
                     // trailing zeros mark an item not yet saved.
-                    node1.Tag = currentGroup.ToString() + "-" + currentLevel.ToString() + "-" +
+                    interventionNode.Tag = currentGroup.ToString() + "-" + currentLevel.ToString() + "-" +
                                 ((int) (CommonEnumerators.TxPlanNodeTypes.nodeIntervention)).ToString() + "-0-0-0";
 
-                    node1.ImageIndex = 0;
+                    interventionNode.ImageIndex = 0;
 
-                    this.trvTxPlanItems.SelectedNode.Nodes.Add(node1);
-                    this.trvTxPlanItems.SelectedNode = node1;
+                    this.trvTxPlanItems.SelectedNode.Nodes.Add(interventionNode);
+                    this.trvTxPlanItems.SelectedNode = interventionNode;
 
                     this._currentTxPlanNodeType = CommonEnumerators.TxPlanNodeTypes.nodeIntervention;
 

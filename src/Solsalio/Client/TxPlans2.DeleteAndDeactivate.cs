@@ -126,7 +126,7 @@ namespace Solsalio.Client
                             //Void Digital Signature, if any Signatures exist
                             Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 
-                            TxPlanGoal currentTxPlanGoal1 = GetGoalOnCurrentPlan(lParentId);
+                            TxPlanGoal methodParentGoal = GetGoalOnCurrentPlan(lParentId);
 
                             currentTxPlanMethod.Modified_By = iLoggedInUserId;
                             currentTxPlanMethod.Modified_Date = ModifyDateTime;
@@ -143,7 +143,7 @@ namespace Solsalio.Client
                             _currentPlan.Change_Counter += 1;
 
                             if (!chkViewDeleted.Checked)
-                                currentTxPlanGoal1.Methods.Remove(currentTxPlanMethod);
+                                methodParentGoal.Methods.Remove(currentTxPlanMethod);
 
                         break;
                     #endregion
@@ -207,7 +207,7 @@ namespace Solsalio.Client
                             //Void Digital Signature, if any Signatures exist
                             Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
 
-                            TxPlanGoal currentTxPlanGoal2 = GetGoalOnCurrentPlan(lParentId);
+                            TxPlanGoal outcomeParentGoal = GetGoalOnCurrentPlan(lParentId);
                             currentTxPlanOutcome.Modified_By = iLoggedInUserId;
                             currentTxPlanOutcome.Modified_Date = ModifyDateTime;
 
@@ -224,7 +224,7 @@ namespace Solsalio.Client
                             _currentPlan.Change_Counter += 1;
 
                             if (!chkViewDeleted.Checked)
-                                currentTxPlanGoal2.Outcomes.Remove(currentTxPlanOutcome);
+                                outcomeParentGoal.Outcomes.Remove(currentTxPlanOutcome);
 
                         break;
                         #endregion

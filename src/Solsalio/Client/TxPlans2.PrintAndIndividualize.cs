@@ -65,8 +65,8 @@ namespace Solsalio.Client
                             // The dialog edits the items through the shared collection; the save
                             // loop below walks the original goal collection, so it relies on the
                             // dialog changing the same goal objects rather than replacing them.
-                            TxPlanQuickIndividualize quickIndo = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Goals);
-                            quickIndo.ShowDialog();
+                            TxPlanQuickIndividualize quickIndividualizeGoals = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Goals);
+                            quickIndividualizeGoals.ShowDialog();
                             // Every goal is saved even if the dialog was cancelled, because the
                             // ShowDialog result is not consulted.
                             foreach (TxPlanGoal goal in goals)
@@ -90,8 +90,8 @@ namespace Solsalio.Client
                                 txItems.Add(method);
                             }
 
-                            TxPlanQuickIndividualize quickIndm = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Methods);
-                            quickIndm.ShowDialog();
+                            TxPlanQuickIndividualize quickIndividualizeMethods = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Methods);
+                            quickIndividualizeMethods.ShowDialog();
                             foreach (TxPlanMethod method in methods)
                             {
                                 var result = System.Threading.Tasks.Task.Run(() =>
@@ -110,8 +110,8 @@ namespace Solsalio.Client
                                 txItems.Add(outC);
                             }
 
-                            TxPlanQuickIndividualize quickOuto = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Outcomes);
-                            quickOuto.ShowDialog();
+                            TxPlanQuickIndividualize quickIndividualizeOutcomes = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Outcomes);
+                            quickIndividualizeOutcomes.ShowDialog();
                             foreach (TxPlanOutcome outC in outcomes)
                             {
                                 var result = System.Threading.Tasks.Task.Run(() =>
@@ -130,8 +130,8 @@ namespace Solsalio.Client
                                 txItems.Add(prob);
                             }
 
-                            TxPlanQuickIndividualize quickIndp = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Problems);
-                            quickIndp.ShowDialog();
+                            TxPlanQuickIndividualize quickIndividualizeProblems = new TxPlanQuickIndividualize(ref txItems, Solsalio.Common.MethEnumerators.TxPlanItems.Problems);
+                            quickIndividualizeProblems.ShowDialog();
                             foreach (TxPlanProblem prob in probs)
                             {
                                 var result = System.Threading.Tasks.Task.Run(() =>
@@ -331,8 +331,8 @@ namespace Solsalio.Client
                 }
                 else
                 {
-                    SelectOption selec = new SelectOption();
-                    if (selec.Display("What would you like to print?",
+                    SelectOption printOption = new SelectOption();
+                    if (printOption.Display("What would you like to print?",
                                       "Would you like to print the detailed plan, the summary, or both?",
                                       "Detailed Treatment Plan", "Treatment Plan Summary", "Both") ==
                         System.Windows.Forms.DialogResult.OK)
@@ -340,7 +340,7 @@ namespace Solsalio.Client
                         // The option numbers follow the order of the labels passed to Display: 1
                         // is detailed, 2 is summary, 3 prints both, detailed first. If the first
                         // print throws, the summary is not printed.
-                        switch (selec.OptionSelection)
+                        switch (printOption.OptionSelection)
                         {
                             case 1:
                                 PrintTxPlan();
