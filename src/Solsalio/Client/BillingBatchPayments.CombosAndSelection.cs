@@ -40,7 +40,7 @@ namespace Solsalio.Client
                 // order shown in the list. Cases 2 and 3 offer the same two modes and differ only
                 // in which comes first. Any other value, including an unset preference, falls to
                 // the default with every mode.
-                switch (((App)MainSDIForm.appObject).Preferences.GetIntPreference("AvailableBatchPaymentModes"))
+                switch (MainSDIForm.appObject.Preferences.GetIntPreference("AvailableBatchPaymentModes"))
                 {
                     case 1: // ...AccountLines; Claims; TPB
                         cboPaymentMode.Items.Add(HARDCODED_MODE_ACCOUNT_LINES);

@@ -165,7 +165,7 @@ namespace Solsalio.Client
             {
                 Cursor = Cursors.WaitCursor;
 
-                int userId = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID;
+                int userId = MainSDIForm.appObject.UserID;
                 string result = Task.Run(() => EDIServiceWrapper.MigrateTransMetaData(
                     MainSDIForm.Server, userId)).Result;
 
@@ -395,7 +395,7 @@ namespace Solsalio.Client
 
                 int receiverFormatNID = (int)cboReceiverFormat.SelectedValue;
                 EDI835TransmissionInfo ediTransmissionInfo = Task.Run(() => EDIServiceWrapper.Process835Data(
-                    MainSDIForm.Server, transmissionString, filePath, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID, receiverFormatNID)).Result;
+                    MainSDIForm.Server, transmissionString, filePath, MainSDIForm.appObject.UserID, receiverFormatNID)).Result;
 
                 BillingBatchTransDialog fileTransDialog = new BillingBatchTransDialog();
                 fileTransDialog.Display(new object[] { ediTransmissionInfo });

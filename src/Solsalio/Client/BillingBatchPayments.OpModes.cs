@@ -397,7 +397,7 @@ namespace Solsalio.Client
 
                 // Runs after every stage branch and overrides what they set for btnMigrate.
                 // Non-system users never see it, whatever the stage.
-                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).IsSystemUser)
+                if (MainSDIForm.appObject.IsSystemUser)
                 {
                     btnMigrate.Visible = true;
                     btnMigrate.Enabled = true;

@@ -293,7 +293,7 @@ namespace Solsalio.Client
       {
         // Needs both edit permission and an enabled Edit button, so calling this directly cannot
         // go around the button state.
-        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(1, SecurityObjectID) &&
+        if (MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission(1, SecurityObjectID) &&
             btnEdit.Enabled)
         {
           // Only charges flagged AllowEdit may enter edit mode; the message names the Per Charge
@@ -362,7 +362,7 @@ namespace Solsalio.Client
         // Task.Run(...).Result blocks the UI thread until the save finishes; a failure inside
         // arrives wrapped in an AggregateException, so it reaches the general Exception handler,
         // not the TortaraException one, and the responsibilities are not restored.
-        var res = Task.Run(() => BillingChargesWrapper.SaveCharge(MainSDIForm.Server, charge, ((App)MainSDIForm.appObject).UserID)).Result;
+        var res = Task.Run(() => BillingChargesWrapper.SaveCharge(MainSDIForm.Server, charge, MainSDIForm.appObject.UserID)).Result;
         
         // Reloads the list, so the grid rows are rebuilt; the saved row is then found again by
         // NaturalId only, and the first match wins if several charges share it.
@@ -435,7 +435,7 @@ namespace Solsalio.Client
           rowIndex++;
         }
 
-        var res = Task.Run(() => BillingChargesWrapper.DeleteCharge(MainSDIForm.Server, CurrentCharge, ((App)MainSDIForm.appObject).UserID)).Result;
+        var res = Task.Run(() => BillingChargesWrapper.DeleteCharge(MainSDIForm.Server, CurrentCharge, MainSDIForm.appObject.UserID)).Result;
 
         // Removing through the BindingSource updates the grid without a reload. Only the first
         // matching item is removed.
@@ -506,7 +506,7 @@ namespace Solsalio.Client
         Cursor = Cursors.WaitCursor;
         
         // Sends the whole loaded Charges list, not just the selected rows, then reloads.
-        var res = Task.Run(() => BillingChargesWrapper.DeleteCharges(MainSDIForm.Server, Charges, ((App)MainSDIForm.appObject).UserID)).Result;
+        var res = Task.Run(() => BillingChargesWrapper.DeleteCharges(MainSDIForm.Server, Charges, MainSDIForm.appObject.UserID)).Result;
 
         ViewExisting();
         

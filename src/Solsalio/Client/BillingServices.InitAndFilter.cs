@@ -30,7 +30,7 @@ namespace Solsalio.Client
             {
                 pnlMain.Visible = false;
 
-                ctCodeTables = ((App)MainSDIForm.appObject).CodeTables;
+                ctCodeTables = MainSDIForm.appObject.CodeTables;
 
                 // Order matters. InitForm sets MainSDIForm and display mode, which the later steps
                 // read. The grid columns must exist before BindGrid supplies data.

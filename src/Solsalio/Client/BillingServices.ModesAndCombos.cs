@@ -29,7 +29,7 @@ namespace Solsalio.Client
                 {
                     case OpModes.View:
                     case OpModes.ViewLinkable:
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAddPermission((short)1, SecurityObjectID))
+                        if (MainSDIForm.appObject.SecurityAccessCollection.HasAddPermission((short)1, SecurityObjectID))
                         {
                             btnNew.Enabled = true;
 
@@ -48,7 +48,7 @@ namespace Solsalio.Client
                             btnClone.Enabled = false;
                             btnLinkService.Enabled = false;
                         }
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, SecurityObjectID))
+                        if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)1, SecurityObjectID))
                         {
                             btnDelete.Enabled = grdDetails.SelectedRows.Count > 0;
                         }
@@ -56,7 +56,7 @@ namespace Solsalio.Client
                         {
                             btnDelete.Enabled = false;
                         }
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasPrintPermission((short)1, SecurityObjectID))
+                        if (MainSDIForm.appObject.SecurityAccessCollection.HasPrintPermission((short)1, SecurityObjectID))
                         {
                             btnPrint.Enabled = grdDetails.DataRows.Count > 0;
                         }
@@ -67,7 +67,7 @@ namespace Solsalio.Client
                         // btnMore is set here from save permission and then overwritten by the
                         // edit-permission check below. Only edit permission decides its final
                         // state.
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)1, SecurityObjectID))
+                        if (MainSDIForm.appObject.SecurityAccessCollection.HasSavePermission((short)1, SecurityObjectID))
                         {
                             btnMore.Enabled = grdDetails.SelectedRows.Count > 0;
                         }
@@ -76,7 +76,7 @@ namespace Solsalio.Client
                             btnMore.Enabled = false;
                         }
 
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, SecurityObjectID))
+                        if (MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission((short)1, SecurityObjectID))
                         {
                             btnEdit.Enabled = grdDetails.SelectedRows.Count > 0;
                             btnMore.Enabled = grdDetails.SelectedRows.Count > 0;
@@ -138,7 +138,7 @@ namespace Solsalio.Client
                         btnCancel.Text = "&Cancel";
                         // Without save permission, btnSave keeps whatever Visible and Enabled
                         // state it had before. It is not hidden here.
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasSavePermission((short)1, SecurityObjectID))
+                        if (MainSDIForm.appObject.SecurityAccessCollection.HasSavePermission((short)1, SecurityObjectID))
                         {
                             btnSave.Visible = true;
                             btnSave.Enabled = true;

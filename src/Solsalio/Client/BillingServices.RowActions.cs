@@ -447,7 +447,7 @@ namespace Solsalio.Client
         {
             this.Cursor = Cursors.WaitCursor;
 
-            List<ReportParameterInfo> globalParameters = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteID, ReportID, "", (string)null);
+            List<ReportParameterInfo> globalParameters = ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, MainSDIForm.appObject.SiteID, ReportID, "", (string)null);
 
             // Seven dynamic parameters are added after the global ones. Each takes the next
             // position because Count grows with every Add. For example, with 5 global parameters
@@ -462,7 +462,7 @@ namespace Solsalio.Client
             globalParameters.Add(new ReportParameterInfo($"dynamicParam{7}", null, globalParameters.Count + 1));
 
             // The selector is disposed as soon as Print returns, even if printing throws.
-            using (PrintReportSelector psrSelector = new Tortara.Framework.Report.PrintReportSelector(MainSDIForm, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"), ReportID, 3, globalParameters))
+            using (PrintReportSelector psrSelector = new Tortara.Framework.Report.PrintReportSelector(MainSDIForm, MainSDIForm.appObject.Preferences.GetBoolPreference("UsePDFPrintForReports"), ReportID, 3, globalParameters))
             {
                 psrSelector.Print();
             }
@@ -504,7 +504,7 @@ namespace Solsalio.Client
             }     
 
             //The user that clones a service is the new user
-            _selectedBillableService.EnteredBy = ((App)MainSDIForm.appObject).UserID;
+            _selectedBillableService.EnteredBy = MainSDIForm.appObject.UserID;
         }
         catch (TortaraException excep)
         {

@@ -234,7 +234,7 @@ namespace Solsalio.Client
                 billableService.FacilityNaturalId = Convert.ToInt32(cboSrvFacility.SelectedValue);
                 billableService.ClaimServiceLineNote = txtLineNote.Text;
                 // The user and server date are stamped at save time, not when the form was loaded.
-                billableService.EnteredBy = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID;
+                billableService.EnteredBy = MainSDIForm.appObject.UserID;
                 billableService.EntryDate = Tortara.Framework.Common.CommonMethods.GetSystemDate(MainSDIForm.Server); ;
                 billableService.RevenueCode = txtRevenueCode.Text;
 
@@ -477,7 +477,7 @@ namespace Solsalio.Client
 
                     var output = System.Threading.Tasks.Task.Run(() =>
                     {
-                        return BillableServiceWrapper.DeleteBillableServices(MainSDIForm.Server, billableServices, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID);
+                        return BillableServiceWrapper.DeleteBillableServices(MainSDIForm.Server, billableServices, MainSDIForm.appObject.UserID);
                     }).Result;
 
                     if (output != "")
@@ -489,7 +489,7 @@ namespace Solsalio.Client
                 {
                     var deletedBillableServiceJid = System.Threading.Tasks.Task.Run(() =>
                     {
-                        return BillableServiceWrapper.DeleteBillableService(MainSDIForm.Server, journalId, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID);
+                        return BillableServiceWrapper.DeleteBillableService(MainSDIForm.Server, journalId, MainSDIForm.appObject.UserID);
                     }).Result;
                 }
 

@@ -659,7 +659,7 @@ namespace Solsalio.Client
                 PatientID = (int)mlPatientId;
                 // Print's report: the template report (128) for templates, the detailed plan (31) for a patient's plans
                 ReportID = PlanType == TxPlanTypes.TxPlanTemplates ? 128 : 31;
-                ctCodeTables = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).CodeTables;
+                ctCodeTables = MainSDIForm.appObject.CodeTables;
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboType, 44);
                 // a problem's lists: its types (the preselected problems Treatment Plan Preselected Items keeps), its
                 // status, severity and category (their code tables)
@@ -692,7 +692,7 @@ namespace Solsalio.Client
                 _txPlanReportDefinition = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.ReportingServiceWrapper.GetReportDefinition(MainSDIForm.Server, 31)).Result;
                 // a plan's case notes and reviews are added and edited in Case Notes (its security object, 155, as Add Case Note
                 // opens it), by its rights
-                var rights = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection;
+                var rights = MainSDIForm.appObject.SecurityAccessCollection;
                 mbCaseNotesAddPermission = rights.HasAddPermission(Tortara.Framework.Remote.Shared.SecuritySubSystems.SubSystem.Counseling, 155);
                 mbCaseNotesEditPermission = rights.HasEditPermission(Tortara.Framework.Remote.Shared.SecuritySubSystems.SubSystem.Counseling, 155);
                 ChangeLabels();

@@ -10,7 +10,6 @@ using Tortara.Framework.Forms;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Counseling;
 using Tortara.Framework.WebAPI.Shared;
-using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
@@ -32,7 +31,7 @@ namespace Solsalio.Client
                 // goal or method.
                 long lId = Tree.GetIdFromNode(trvTxPlanItems.SelectedNode);
                 lParentId = Tree.GetParentIdFromNode(trvTxPlanItems.SelectedNode);
-                int iLoggedInUserId = ((App)MainSDIForm.appObject).UserID;
+                int iLoggedInUserId = MainSDIForm.appObject.UserID;
                 DateTime ModifyDateTime = DateTime.Now;
 
                 switch (_currentTxPlanNodeType)
@@ -49,7 +48,7 @@ namespace Solsalio.Client
                         iRetVal = RetVal.Result;
 
                         //Void Digital Signature, if any Signatures exist
-                        Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID, true);
+                        Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, MainSDIForm.appObject.UserID, true);
 
                         //Increment Change counter
                         _currentPlan.Change_Counter += 1;
@@ -67,7 +66,7 @@ namespace Solsalio.Client
                         // failed delete still leaves the plan unsigned.
                         TxPlanProblem currentTxPlanProblem = GetProblemOnCurrentPlan(lId);
                         //Void Digital Signature, if any Signatures exist
-                        Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
+                        Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, MainSDIForm.appObject.UserID);
 
                         currentTxPlanProblem.Modified_By = iLoggedInUserId;
                         currentTxPlanProblem.Modified_Date = ModifyDateTime;
@@ -96,7 +95,7 @@ namespace Solsalio.Client
                             TxPlanGoal currentTxPlanGoal = GetGoalOnCurrentPlan(lId);
 
                             //Void Digital Signature, if any Signatures exist
-                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, MainSDIForm.appObject.UserID);
 
                             TxPlanProblem currentTxPlanProblem1 = GetProblemOnCurrentPlan(lParentId);
 
@@ -124,7 +123,7 @@ namespace Solsalio.Client
                             TxPlanMethod currentTxPlanMethod = GetMethodOnCurrentPlan(lId);
 
                             //Void Digital Signature, if any Signatures exist
-                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, MainSDIForm.appObject.UserID);
 
                             TxPlanGoal methodParentGoal = GetGoalOnCurrentPlan(lParentId);
 
@@ -150,7 +149,7 @@ namespace Solsalio.Client
                     #region Case TxPlanNodeTypes.nodeIntervention
                     case CommonEnumerators.TxPlanNodeTypes.nodeIntervention:
                             //Void Digital Signature, if any Signatures exist
-                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, MainSDIForm.appObject.UserID);
 
                             // An intervention can hang off a plan, problem, goal, method or
                             // outcome, so the parent node's type decides which collection it is
@@ -205,7 +204,7 @@ namespace Solsalio.Client
                             TxPlanOutcome currentTxPlanOutcome = GetOutcomeOnCurrentPlan(lId);
 
                             //Void Digital Signature, if any Signatures exist
-                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
+                            Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)SignatureObjectTypes.TreatmentPlan, _currentPlan.Type_Id, _currentPlan.ID, MainSDIForm.appObject.UserID);
 
                             TxPlanGoal outcomeParentGoal = GetGoalOnCurrentPlan(lParentId);
                             currentTxPlanOutcome.Modified_By = iLoggedInUserId;
@@ -529,7 +528,7 @@ namespace Solsalio.Client
                             _currentPlan.Status_Id = (int)TxPlanStatusCodes.Active;
                             _currentPlan.Status_Description = ctCodeTables.GetCodeDescFromID(_currentPlan.Status_Id, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTxPlanStatuses);
 
-                            _currentPlan.Modified_By = ((App)MainSDIForm.appObject).UserID;
+                            _currentPlan.Modified_By = MainSDIForm.appObject.UserID;
                             _currentPlan.Modified_Date = DateTime.Now;
                             // Activation goes through its own service call before the general save
                             // below; .Result blocks the UI thread until it finishes, and any
@@ -580,7 +579,7 @@ namespace Solsalio.Client
                     trvTxPlanItems.CollapseAll();
 
                     //Save the changed plan.
-                    _currentPlan.Modified_By = ((App)MainSDIForm.appObject).UserID;
+                    _currentPlan.Modified_By = MainSDIForm.appObject.UserID;
                     _currentPlan.Modified_Date = DateTime.Now;
                     // The plan is saved again after the tree labels are rebuilt, so both the
                     // deactivate and activate paths end with the same save, change counter

@@ -240,7 +240,7 @@ namespace Solsalio.Client
 
 				// The permission test decides between refusing and asking. Only the branch with
 				// access can return true for a signed plan.
-				if(!((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)7, 23))
+				if(!MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)7, 23))
 				{
 					if(plan.IsSigned != 0 && plan.IsSigned != (int)DigitalSigning.SignatureStates.NotSigned
 						&& plan.IsSigned != (int)DigitalSigning.SignatureStates.SignatureNotSupported
@@ -428,7 +428,7 @@ namespace Solsalio.Client
 								// With the DefaultMethodDateToGoalTarget preference set, a new
 								// method starts with its goal's target date. Otherwise the date is
 								// blank and must be entered, because the field is required.
-								if(((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("DefaultMethodDateToGoalTarget"))
+								if(MainSDIForm.appObject.Preferences.GetBoolPreference("DefaultMethodDateToGoalTarget"))
 								{
 									DateTime dateDefault = GetTargetDateFromGoal((int)iPrevNodeTxID);
 

@@ -111,7 +111,7 @@ namespace Solsalio.Client
 						// The review date follows the ReviewDate security permission rather than
 						// pbEnable, so it can be enabled while the rest of the goal tab is
 						// disabled, or the reverse.
-						dteNextReview.Enabled = ((Tortara.Framework.Common.Forms.App)(MainSDIForm.appObject)).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.FeatureAreasEnum.CounselingTabs, (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SecurityGroupCounselingPermissions.ReviewDate);
+						dteNextReview.Enabled = MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Shared.CommonEnumerators.FeatureAreasEnum.CounselingTabs, (int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.SecurityGroupCounselingPermissions.ReviewDate);
 						break;
 					case Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeMethod:
 						foreach (Control thisControl in tabMethod.Controls)

@@ -20,7 +20,6 @@ using Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans;
 using Tortara.Framework.WebAPI.Shared;
 using CommonEnumerators = Tortara.Framework.WebAPI.Shared.CommonEnumerators;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
-using App = Tortara.Framework.Common.Forms.App;
 
 
 namespace Solsalio.Client
@@ -416,7 +415,7 @@ namespace Solsalio.Client
                     // therefore has to match what the report expects.
                     List<ReportParameterInfo> parameters = ReportRenderingHelperMethods.GetGlobalReportParameters(
                         MainSDIForm.Server,
-                        ((App)MainSDIForm.appObject).SiteID,
+                        MainSDIForm.appObject.SiteID,
                         31, "", null);
                     parameters.Add(new ReportParameterInfo($"dynamicParam{1}", Solsalio.Common.Common.GetClientDisplayId(MainSDIForm.Server, PatientID), parameters.Count + 1));
                     parameters.Add(new ReportParameterInfo($"dynamicParam{2}", vDefaultReviewer, parameters.Count + 1));
@@ -427,14 +426,14 @@ namespace Solsalio.Client
                     parameters.Add(new ReportParameterInfo($"dynamicParam{7}", _currentPlan.Status_Id, parameters.Count + 1));
                     parameters.Add(new ReportParameterInfo($"dynamicParam{8}", vStatus, parameters.Count + 1));
                     parameters.Add(new ReportParameterInfo($"dynamicParam{9}", btxPlan_confidentiality_level, parameters.Count + 1));
-                    parameters.Add(new ReportParameterInfo($"dynamicParam{10}", ((App)MainSDIForm.appObject).SiteID, parameters.Count + 1));
+                    parameters.Add(new ReportParameterInfo($"dynamicParam{10}", MainSDIForm.appObject.SiteID, parameters.Count + 1));
                     // The creation date and the following midnight bound the plan's creation day.
                     // For example, a plan created at 14:00 on a given day gives that day's 00:00
                     // and the next day's 00:00.
                     parameters.Add(new ReportParameterInfo($"dynamicParam{11}", _currentPlan.Created_Date.Date, parameters.Count + 1));
                     parameters.Add(new ReportParameterInfo($"dynamicParam{12}", _currentPlan.Created_Date.Date.AddDays(1), parameters.Count + 1));
                     using (var printReportSelector = new PrintReportSelector(MainSDIForm,
-                               ((App)MainSDIForm.appObject).Preferences.GetBoolPreference(
+                               MainSDIForm.appObject.Preferences.GetBoolPreference(
                                    "UsePDFPrintForReports"), 31,
                                3, parameters))
                     {
@@ -475,11 +474,11 @@ namespace Solsalio.Client
                 {
                     List<ReportParameterInfo> parameters = ReportRenderingHelperMethods.GetGlobalReportParameters(
                         MainSDIForm.Server,
-                        ((App)MainSDIForm.appObject).SiteID,
+                        MainSDIForm.appObject.SiteID,
                         128, "", null);
                     parameters.Add(new ReportParameterInfo($"dynamicParam{1}", _currentPlanID, parameters.Count + 1));
                     using (var printReportSelector = new PrintReportSelector(MainSDIForm,
-                               ((App)MainSDIForm.appObject).Preferences.GetBoolPreference(
+                               MainSDIForm.appObject.Preferences.GetBoolPreference(
                                    "UsePDFPrintForReports"), 128,
                                3, parameters))
                     {
@@ -528,7 +527,7 @@ namespace Solsalio.Client
 
                     List<ReportParameterInfo> parameters = ReportRenderingHelperMethods.GetGlobalReportParameters(
                         MainSDIForm.Server,
-                        ((App)MainSDIForm.appObject).SiteID, 174, "", null);
+                        MainSDIForm.appObject.SiteID, 174, "", null);
                     parameters.Add(new ReportParameterInfo($"dynamicParam{1}", Solsalio.Common.Common.GetClientDisplayId(MainSDIForm.Server, PatientID), parameters.Count + 1));
                     parameters.Add(new ReportParameterInfo($"dynamicParam{2}", vDefaultReviewer, parameters.Count + 1));
                     parameters.Add(new ReportParameterInfo($"dynamicParam{3}", vOutcome, parameters.Count + 1));
@@ -537,7 +536,7 @@ namespace Solsalio.Client
                     // The sixth dynamic parameter is always passed as 0.
                     parameters.Add(new ReportParameterInfo($"dynamicParam{6}", 0, parameters.Count + 1));
                     using (var printReportSelector = new PrintReportSelector(MainSDIForm,
-                               ((App)MainSDIForm.appObject).Preferences.GetBoolPreference(
+                               MainSDIForm.appObject.Preferences.GetBoolPreference(
                                    "UsePDFPrintForReports"), 174,
                                3, parameters))
                     {

@@ -14,7 +14,6 @@ using Tortara.Framework.Controls;
 using Tortara.Framework;
 using System.Threading.Tasks;
 using CommonMethods = Tortara.Framework.Common.Forms.CommonMethods;
-using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
@@ -96,15 +95,15 @@ namespace Solsalio.Client
 							this._currentPlan.Frequency_Id = this.cboFrequencyTypes.SelectedValue.ToString();
 							this._currentPlan.Deleted = false;
 							this._currentPlan.Change_Counter = 0;
-							this._currentPlan.Created_By = ((App)MainSDIForm.appObject).UserID;
+							this._currentPlan.Created_By = MainSDIForm.appObject.UserID;
 							this._currentPlan.Created_Date = MainSDIForm.CurrentDate;
-							this._currentPlan.Full_Name = ((App)MainSDIForm.appObject).UserName;
+							this._currentPlan.Full_Name = MainSDIForm.appObject.UserName;
 							this._currentPlan.ID = 0;
 							this._currentPlan.Type_Id = Convert.ToInt32(this.cboType.SelectedValue);
 							// New plans always start with status 1.
 							this._currentPlan.Status_Id = 1;
 							this._currentPlan.CounselingTypeID = Convert.ToInt32(this.cboCounselingType.SelectedValue);
-							this._currentPlan.Modified_By = (int)((Tortara.Framework.Common.Forms.App)(MainSDIForm.appObject)).UserID;
+							this._currentPlan.Modified_By = MainSDIForm.appObject.UserID;
 							this._currentPlan.Modified_Date = DateTime.Now;
 							// The wait on Result holds this method until the server has answered,
 							// so later steps see the saved state. A service failure arrives
@@ -137,7 +136,7 @@ namespace Solsalio.Client
 								else { this._currentPlan.CounselingTypeID = null; }
 							}
 							else { this._currentPlan.CounselingTypeID = null; }
-							this._currentPlan.Modified_By = (int)((Tortara.Framework.Common.Forms.App)(MainSDIForm.appObject)).UserID;
+							this._currentPlan.Modified_By = MainSDIForm.appObject.UserID;
 							this._currentPlan.Modified_Date = DateTime.Now;
 							TxPlan results = Task.Run(() =>
 							{
@@ -184,7 +183,7 @@ namespace Solsalio.Client
 							problem.Date_Created = Convert.ToDateTime(this.dteAdded.BindableValue);
 
 							problem.Tx_Plan_Id = this._currentPlan.ID;
-							problem.Modified_By = (int)((Tortara.Framework.Common.Forms.App)(MainSDIForm.appObject)).UserID;
+							problem.Modified_By = MainSDIForm.appObject.UserID;
 							problem.Modified_Date = DateTime.Now;
 							// Every child save also bumps the plan's own counter, because a change
 							// to any item counts as a change to the plan.
@@ -241,8 +240,8 @@ namespace Solsalio.Client
 							// that problem, and the same problem object receives the new goal
 							// below.
 							goal.Tx_Plan_Problem_Id = Tree.GetIdFromNode(this.trvTxPlanItems.SelectedNode.Parent);
-							goal.User_ID = ((App)MainSDIForm.appObject).UserID;
-							goal.Modified_By = (int)(((App)MainSDIForm.appObject).UserID);
+							goal.User_ID = MainSDIForm.appObject.UserID;
+							goal.Modified_By = MainSDIForm.appObject.UserID;
 							goal.Modified_Date = DateTime.Now;
 							this._currentPlan.Change_Counter++;
 							// The parent problem is fetched before the save so that a new goal can
@@ -293,7 +292,7 @@ namespace Solsalio.Client
 							method.Target_Date = this.dteMethodTargetDate.BindableValue == DBNull.Value || this.dteMethodTargetDate.BindableValue == null ?
 								DateTime.Now : Convert.ToDateTime(this.dteMethodTargetDate.BindableValue);
 							method.Tx_Plan_Goal_Id = tempGoal.ID;
-							method.Modified_By = (int)(((App)MainSDIForm.appObject).UserID);
+							method.Modified_By = MainSDIForm.appObject.UserID;
 							method.Modified_Date = DateTime.Now;
 							this._currentPlan.Change_Counter++;
 							method.ID = Task.Run(() =>
@@ -346,7 +345,7 @@ namespace Solsalio.Client
 							outcome.Outcome_Type_Description = this.cboOutcomeType.Text;
 							outcome.Outcome_Type_Id = Convert.ToInt32(this.cboOutcomeType.SelectedValue);
 							outcome.Tx_Plan_Goal_Id = tempGoal.ID;
-							outcome.Modified_By = (int)(((App)MainSDIForm.appObject).UserID);
+							outcome.Modified_By = MainSDIForm.appObject.UserID;
 							outcome.Modified_Date = DateTime.Now;
 							this._currentPlan.Change_Counter++;
 							outcome.ID = Task.Run(() =>
@@ -390,7 +389,7 @@ namespace Solsalio.Client
 							intervention.Intervention_Type_Description = this.cboInterventionType.Text;
 							intervention.Intervention_Type_Id = Convert.ToInt32(this.cboInterventionType.SelectedValue);
 							intervention.Tx_Plan_Parent_Id = Tree.GetParentIdFromNode(this.trvTxPlanItems.SelectedNode);
-							intervention.Modified_By = (int)(((App)MainSDIForm.appObject).UserID);
+							intervention.Modified_By = MainSDIForm.appObject.UserID;
 							intervention.Modified_Date = DateTime.Now;
 							this._currentPlan.Change_Counter++;
 
@@ -452,7 +451,7 @@ namespace Solsalio.Client
 				}
 				// Void plan signature
 				Tortara.Framework.Common.DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.TreatmentPlan,
-                    this._currentPlan.Type_Id, this._currentPlan.ID, ((App)MainSDIForm.appObject).UserID);
+                    this._currentPlan.Type_Id, this._currentPlan.ID, MainSDIForm.appObject.UserID);
 				// The stored signature state is reset to NotSigned only when it was an actual
 				// signature. NotSigned, SignatureNotSupported and Voided are left alone, so an
 				// unsigned or unsupported plan keeps its state and no tree icon changes.
