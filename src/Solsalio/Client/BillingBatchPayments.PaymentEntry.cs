@@ -183,7 +183,7 @@ namespace Solsalio.Client
 				// The 835 payment is stored with its sign flipped: a service-line payment of 40.00
 				// becomes -40.00 on the batch payment.
 				batchPayment.Payment = paymentServiceLine.Payment * (-1);
-				batchPayment.PaymentJournalTypeId = 32;
+				batchPayment.PaymentJournalTypeId = PAYMENT_JOURNAL_TYPE_ID;
 				batchPayment.ServiceLineId = paymentServiceLine.ServiceLineId;
 				batchPayment.ServiceLineJournalId = paymentServiceLine.ServiceLineJournalId;
 				batchPayment.Transfer = 0;
