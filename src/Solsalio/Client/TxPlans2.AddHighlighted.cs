@@ -477,11 +477,11 @@ namespace Solsalio.Client
         }
 
         /// <summary>
-        /// Sets the quick individualize button for the current node type. When p is true, the
+        /// Sets the quick individualize button for the current node type. When enable is true, the
         /// button is enabled only if words exist for that type. It is always disabled for other
-        /// types or when p is false.
+        /// types or when enable is false.
         /// </summary>
-        private void EnableQuickIndividualize(bool p)
+        private void EnableQuickIndividualize(bool enable)
         {
             const string ProcedureName = "EnableQuickIndividualize";
             try
@@ -490,7 +490,7 @@ namespace Solsalio.Client
                 {
                     case CommonEnumerators.TxPlanNodeTypes.nodeGoal:
                         {
-                            if (!p)
+                            if (!enable)
                             {
                                 btnQuickIndividualize.Enabled = false;
                             }
@@ -503,7 +503,7 @@ namespace Solsalio.Client
                         break;
                     case CommonEnumerators.TxPlanNodeTypes.nodeMethod:
                         {
-                            if (!p)
+                            if (!enable)
                             {
                                 btnQuickIndividualize.Enabled = false;
                             }
@@ -517,7 +517,7 @@ namespace Solsalio.Client
 
                     case CommonEnumerators.TxPlanNodeTypes.nodeOutcome:
                         {
-                            if (!p)
+                            if (!enable)
                             {
                                 btnQuickIndividualize.Enabled = false;
                             }
@@ -531,7 +531,7 @@ namespace Solsalio.Client
 
                     case CommonEnumerators.TxPlanNodeTypes.nodeProblem:
                         {
-                            if (!p)
+                            if (!enable)
                             {
                                 btnQuickIndividualize.Enabled = false;
                             }
