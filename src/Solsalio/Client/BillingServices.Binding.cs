@@ -262,13 +262,13 @@ namespace Solsalio.Client
 
                 CaptureGridEvents(true);
             }
-            catch (TortaraException npe)
+            catch (TortaraException ex)
             {
                 // Framework exceptions keep their original object, and this method's name is
                 // pushed onto their call stack. Any other exception, SQL errors included, is
                 // wrapped in a new TortaraException.
-                npe.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
-                throw npe;
+                ex.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
+                throw ex;
             }
             catch (SqlException sqlex)
             {
@@ -309,10 +309,10 @@ namespace Solsalio.Client
                     }
                 }
             }
-            catch (TortaraException npe)
+            catch (TortaraException ex)
             {
-                npe.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
-                throw npe;
+                ex.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
+                throw ex;
             }
             catch (SqlException sqlex)
             {
@@ -433,10 +433,10 @@ namespace Solsalio.Client
 
                 RefreshPayerCombo(_selectedBillableService);
             }
-            catch (TortaraException npe)
+            catch (TortaraException ex)
             {
-                npe.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
-                throw npe;
+                ex.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
+                throw ex;
             }
             catch (SqlException sqlex)
             {
@@ -484,10 +484,10 @@ namespace Solsalio.Client
                 // selection in the combo.
                 cboDiagnosisCode.SelectedValue = selectedDxCode;
             }
-            catch (TortaraException npe)
+            catch (TortaraException ex)
             {
-                npe.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
-                throw npe;
+                ex.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
+                throw ex;
             }
             catch (SqlException sqlex)
             {
@@ -532,10 +532,10 @@ namespace Solsalio.Client
                 }
                 return newDxCodeType;
             }
-            catch (TortaraException npe)
+            catch (TortaraException ex)
             {
-                npe.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
-                throw npe;
+                ex.CallStack.Push(CLASS_NAME, STR_METHOD_NAME);
+                throw ex;
             }
             catch (SqlException sqlex)
             {

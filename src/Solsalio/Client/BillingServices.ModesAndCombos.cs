@@ -288,10 +288,10 @@ namespace Solsalio.Client
                 chkPerVisitCopay.Enabled = false;
                 #endregion
             }
-            catch (TortaraException ntlytExc)
+            catch (TortaraException ex)
             {
-                ntlytExc.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw ntlytExc;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (Microsoft.Data.SqlClient.SqlException sqlEx)
             {
@@ -344,10 +344,10 @@ namespace Solsalio.Client
                     SetServiceTypeCombo(opMode);
                 }
             }
-            catch (TortaraException ntlytExc)
+            catch (TortaraException ex)
             {
-                ntlytExc.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw ntlytExc;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (Microsoft.Data.SqlClient.SqlException sqlEx)
             {
@@ -444,10 +444,10 @@ namespace Solsalio.Client
                     }
                 }
             }
-            catch (TortaraException ntlytExc)
+            catch (TortaraException ex)
             {
-                ntlytExc.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw ntlytExc;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (Microsoft.Data.SqlClient.SqlException sqlEx)
             {
@@ -559,10 +559,10 @@ namespace Solsalio.Client
 
                 }
             }
-            catch (TortaraException ntlytExc)
+            catch (TortaraException ex)
             {
-                ntlytExc.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw ntlytExc;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (Microsoft.Data.SqlClient.SqlException sqlEx)
             {
@@ -605,10 +605,10 @@ namespace Solsalio.Client
                     cboThirdPartyProviders.Enabled = false;
                 }
             }
-            catch (TortaraException ntlytExc)
+            catch (TortaraException ex)
             {
-                ntlytExc.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw ntlytExc;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (Microsoft.Data.SqlClient.SqlException sqlEx)
             {

@@ -160,8 +160,8 @@ namespace Solsalio.Client {
                 nex.CallStack.Push(CLASS_NAME, CURRENT_METHOD);
                 Error.Show(nex);
                 return;
-            } catch (SqlException sex) {
-                Error.Show(new TortaraException(string.Empty, CLASS_NAME, CURRENT_METHOD, sex));
+            } catch (SqlException sqlEx) {
+                Error.Show(new TortaraException(string.Empty, CLASS_NAME, CURRENT_METHOD, sqlEx));
                 return;
             } catch (Exception ex) {
                 Error.Show(new TortaraException(string.Empty, CLASS_NAME, CURRENT_METHOD, ex));

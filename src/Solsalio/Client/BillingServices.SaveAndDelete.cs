@@ -84,12 +84,12 @@ namespace Solsalio.Client
                     returnValue = false;
                 }
             }
-            catch (TortaraException NetaEx)
+            catch (TortaraException ex)
             {
                 // A TortaraException only gains this frame on its call stack and is rethrown. Any
                 // other exception is wrapped once with this class and procedure name.
-                NetaEx.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
-                throw NetaEx;
+                ex.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
+                throw ex;
             }
             catch (SqlException SqlEx)
             {
@@ -117,10 +117,10 @@ namespace Solsalio.Client
             {
                 return true;
             }
-            catch (TortaraException NetaEx)
+            catch (TortaraException ex)
             {
-                NetaEx.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
-                throw NetaEx;
+                ex.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
+                throw ex;
             }
             catch (SqlException SqlEx)
             {
@@ -288,10 +288,10 @@ namespace Solsalio.Client
                     }).Result;
                 }
             }
-            catch (TortaraException NetaEx)
+            catch (TortaraException ex)
             {
-                NetaEx.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
-                throw NetaEx;
+                ex.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
+                throw ex;
             }
             catch (SqlException SqlEx)
             {
@@ -394,10 +394,10 @@ namespace Solsalio.Client
 
                 return !requiredFieldIsNull;
             }
-            catch (TortaraException NetaEx)
+            catch (TortaraException ex)
             {
-                NetaEx.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
-                throw NetaEx;
+                ex.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
+                throw ex;
             }
             catch (SqlException SqlEx)
             {
@@ -443,10 +443,10 @@ namespace Solsalio.Client
                     MessageBox.Show("Please select the rows from the grid and try again.", "No Rows Selected");
 
             }
-            catch (TortaraException NetaEx)
+            catch (TortaraException ex)
             {
-                NetaEx.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
-                throw NetaEx;
+                ex.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
+                throw ex;
             }
             catch (SqlException SqlEx)
             {
@@ -519,10 +519,10 @@ namespace Solsalio.Client
                         grdDetails.SelectedRows.Add(grdDetails.DataRows[0]);
                 }
             }
-            catch (TortaraException NetaEx)
+            catch (TortaraException ex)
             {
-                NetaEx.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
-                throw NetaEx;
+                ex.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
+                throw ex;
             }
             catch (SqlException SqlEx)
             {
@@ -555,10 +555,10 @@ namespace Solsalio.Client
                 else
                     SetOpMode(OpModes.ViewOnly);
             }
-            catch (TortaraException NetaEx)
+            catch (TortaraException ex)
             {
-                NetaEx.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
-                throw NetaEx;
+                ex.CallStack.Push(CLASS_NAME, PROCEDURE_NAME);
+                throw ex;
             }
             catch (SqlException SqlEx)
             {

@@ -52,14 +52,14 @@ namespace Solsalio.Client
 
                 toolTip1.SetToolTip(this.btnLaunchSNAP, "Launch SNAP");               
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -83,14 +83,14 @@ namespace Solsalio.Client
 
                 toolTip1.SetToolTip(this.btnEditSignatures, "Manage Signatures");
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -121,14 +121,14 @@ namespace Solsalio.Client
 
                 LoadTextBoxArray();
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -153,14 +153,14 @@ namespace Solsalio.Client
 
                 LoadTextBoxArray();
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -197,14 +197,14 @@ namespace Solsalio.Client
                     RefreshScreen();
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -248,14 +248,14 @@ namespace Solsalio.Client
                     }
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -297,14 +297,14 @@ namespace Solsalio.Client
                 // changing when it is selected.
                 _currentNode.SelectedImageIndex = _currentNode.ImageIndex;
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -393,14 +393,14 @@ namespace Solsalio.Client
 
                 DisableControlsForChartOrBatchSigning(blnUnlockControls);
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -590,14 +590,14 @@ namespace Solsalio.Client
                 cboType.SelectedIndex = refreshToIndex;
 
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -669,14 +669,14 @@ namespace Solsalio.Client
                     ClearDetail();
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -714,14 +714,14 @@ namespace Solsalio.Client
                     }
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -755,14 +755,14 @@ namespace Solsalio.Client
                     }
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -798,14 +798,14 @@ namespace Solsalio.Client
                     }
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -839,14 +839,14 @@ namespace Solsalio.Client
                     }
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {
@@ -866,14 +866,14 @@ namespace Solsalio.Client
                     FilterDuration();
                 }
             }
-            catch (TortaraException nee)
+            catch (TortaraException ex)
             {
-                nee.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
-                Error.Show(nee);
+                ex.CallStack.Push(CLASS_NAME, FUNCTION_NAME);
+                Error.Show(ex);
             }
-            catch (SqlException sex)
+            catch (SqlException sqlEx)
             {
-                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sex));
+                Error.Show(new TortaraException("", CLASS_NAME, FUNCTION_NAME, sqlEx));
             }
             catch (Exception ex)
             {

@@ -230,10 +230,10 @@ namespace Solsalio.Client
                 }
                 return true;
             }
-            catch (TortaraException eNfe)
+            catch (TortaraException ex)
             {
-                eNfe.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw eNfe;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (SqlException e)
             {
@@ -463,10 +463,10 @@ namespace Solsalio.Client
                 }
                 return retVal;
             }
-            catch (TortaraException eNfe)
+            catch (TortaraException ex)
             {
-                eNfe.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw eNfe;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (SqlException e)
             {
@@ -602,10 +602,10 @@ namespace Solsalio.Client
 
                 }
             }
-            catch (TortaraException eNfe)
+            catch (TortaraException ex)
             {
-                eNfe.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw eNfe;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (SqlException e)
             {
@@ -658,10 +658,10 @@ namespace Solsalio.Client
                     trvTxPlanItems.SelectedNode.ExpandAll();
                 }
             }
-            catch (TortaraException eNfe)
+            catch (TortaraException ex)
             {
-                eNfe.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw eNfe;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (SqlException e)
             {
@@ -698,10 +698,10 @@ namespace Solsalio.Client
                 btnPrint.Enabled = btnPrint.Visible && !LoadedForBatchSigning && FormDisplayMode != FormDisplayModeEnum.Signing;
                 
             }
-            catch (TortaraException eNfe)
+            catch (TortaraException ex)
             {
-                eNfe.CallStack.Push(CLASS_NAME, METHOD_NAME);
-                throw eNfe;
+                ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
+                throw ex;
             }
             catch (SqlException e)
             {

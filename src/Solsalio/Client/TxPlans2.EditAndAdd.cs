@@ -197,9 +197,9 @@ namespace Solsalio.Client
 
 				throw nex; 
 			}
-            catch(SqlException sex) 
+            catch(SqlException sqlEx) 
             {
-                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sex);
+                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sqlEx);
             }
             catch(Exception ex)
             {
@@ -283,9 +283,9 @@ namespace Solsalio.Client
 
 				throw nex; 
 			}
-			catch(SqlException sex) 
+			catch(SqlException sqlEx) 
 			{
-				throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sex);
+				throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sqlEx);
 			}
 			catch(Exception ex)
 			{
@@ -483,9 +483,9 @@ namespace Solsalio.Client
 				nex.CallStack.Push( CLASS_NAME, STR_METHOD_NAME ); 
 				Tortara.Framework.Common.Error.Show(nex);
 			}
-			catch(SqlException sex) 
+			catch(SqlException sqlEx) 
 			{
-				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sex));
+				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sqlEx));
 			}
 			catch(Exception ex)
 			{
@@ -570,9 +570,9 @@ namespace Solsalio.Client
 				nex.CallStack.Push( CLASS_NAME, STR_METHOD_NAME ); 
 				Tortara.Framework.Common.Error.Show(nex);
 			}
-			catch(SqlException sex) 
+			catch(SqlException sqlEx) 
 			{
-				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sex));
+				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sqlEx));
 			}
 			catch(Exception ex)
 			{
@@ -602,9 +602,9 @@ namespace Solsalio.Client
 				nex.CallStack.Push( CLASS_NAME, STR_METHOD_NAME ); 
 				Tortara.Framework.Common.Error.Show(nex);
 			}
-			catch(SqlException sex) 
+			catch(SqlException sqlEx) 
 			{
-				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sex));
+				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sqlEx));
 			}
 			catch(Exception ex)
 			{
@@ -630,9 +630,9 @@ namespace Solsalio.Client
 				nex.CallStack.Push( CLASS_NAME, STR_METHOD_NAME ); 
 				Tortara.Framework.Common.Error.Show(nex);
 			}
-			catch(SqlException sex) 
+			catch(SqlException sqlEx) 
 			{
-				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sex));
+				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sqlEx));
 			}
 			catch(Exception ex)
 			{
@@ -656,9 +656,9 @@ namespace Solsalio.Client
 				nex.CallStack.Push( CLASS_NAME, STR_METHOD_NAME ); 
 				Tortara.Framework.Common.Error.Show(nex);
 			}
-			catch(SqlException sex) 
+			catch(SqlException sqlEx) 
 			{
-				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sex));
+				Tortara.Framework.Common.Error.Show(new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, STR_METHOD_NAME, sqlEx));
 			}
 			catch(Exception ex)
 			{
