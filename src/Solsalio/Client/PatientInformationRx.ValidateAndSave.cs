@@ -46,8 +46,8 @@ namespace Solsalio.Client
 			GenericRootType genericRootType = null;
 			GenericProperty genericProperty = null;
 
-			bool flag = true;
-			string text = string.Empty;
+			bool isValid = true;
+			string columnName = string.Empty;
 			try
 			{
 				if (ptInfo.PatientID > 0)
@@ -71,64 +71,64 @@ namespace Solsalio.Client
 							{
 								if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference(genericPropertyTreeArgs.GetPreferenceID(genericProperty2).Value))
 								{
-									int value = genericPropertyTreeArgs.GetPreferenceID(genericProperty2).Value;
+									int preferenceID = genericPropertyTreeArgs.GetPreferenceID(genericProperty2).Value;
 									// Only preference IDs 3644 to 3647 map to a property and its
 									// column name. Any other enabled preference clears both, so
 									// the node is skipped.
-									if (value != 3644)
+									if (preferenceID != 3644)
 									{
-										if (value != 3645)
+										if (preferenceID != 3645)
 										{
-											if (value != 3646)
+											if (preferenceID != 3646)
 											{
-												if (value != 3647)
+												if (preferenceID != 3647)
 												{
 													genericProperty = null;
-													text = string.Empty;
+													columnName = string.Empty;
 												}
 												else
 												{
 													genericProperty = GenericPropertyExtensions.GetProperty(genericProperty2, PatientInformationRx.PROP_ID_CENTRALREG);
-													text = PatientInformationRx.PROP_COL_CENTRALREG;
+													columnName = PatientInformationRx.PROP_COL_CENTRALREG;
 												}
 											}
 											else
 											{
 												genericProperty = GenericPropertyExtensions.GetProperty(genericProperty2, PatientInformationRx.PROP_ID_CHECKINGRP);
-												text = PatientInformationRx.PROP_COL_CHECKINGRP;
+												columnName = PatientInformationRx.PROP_COL_CHECKINGRP;
 											}
 										}
 										else
 										{
 											genericProperty = GenericPropertyExtensions.GetProperty(genericProperty2, PatientInformationRx.PROP_ID_EMAILADDRESS);
-											text = PatientInformationRx.PROP_COL_EMAILADDRESS;
+											columnName = PatientInformationRx.PROP_COL_EMAILADDRESS;
 										}
 									}
 									else
 									{
 										genericProperty = GenericPropertyExtensions.GetProperty(genericProperty2, PatientInformationRx.PROP_ID_PRICELLPHONE);
-										text = PatientInformationRx.PROP_COL_PRICELLPHONE;
+										columnName = PatientInformationRx.PROP_COL_PRICELLPHONE;
 									}
 								}
 								else
 								{
-									// A disabled preference leaves text as it was but clears the
+									// A disabled preference leaves columnName as it was but clears the
 									// property, which is enough to skip the node.
 									genericProperty = null;
 								}
-								if (genericProperty != null && !string.IsNullOrWhiteSpace(text))
+								if (genericProperty != null && !string.IsNullOrWhiteSpace(columnName))
 								{
 									// A property counts as missing when there is no stored row at
 									// all or when its column in the first row is blank or
 									// whitespace.
-									if (dataSet == null || !dataSet.Any() || !dataSet.FirstTable().Any() || (dataSet.Any() && dataSet.FirstTable().Any() && string.IsNullOrWhiteSpace(Convert.ToString(dataSet.FirstTable().FirstRow()[text]))))
+									if (dataSet == null || !dataSet.Any() || !dataSet.FirstTable().Any() || (dataSet.Any() && dataSet.FirstTable().Any() && string.IsNullOrWhiteSpace(Convert.ToString(dataSet.FirstTable().FirstRow()[columnName]))))
 									{
 										// For a saved patient the user may be prompted to fill the
 										// value in. For an unsaved patient (ID 0) there is no
 										// record to attach a value to, so the check simply fails.
 										if (patientInfo.PatientID > 0)
 										{
-											flag = false;
+											isValid = false;
 											if (!promptForEntry)
 											{
 												// With prompting off, the first missing property
@@ -147,10 +147,10 @@ namespace Solsalio.Client
 													// After the popup the check runs again with
 													// prompting off, so a value that is still missing
 													// returns false instead of prompting again.
-													flag = ValidatePatientMoreScreen(ptInfo, false, false);
+													isValid = ValidatePatientMoreScreen(ptInfo, false, false);
 													break;
 												}
-												flag = false;
+												isValid = false;
 												break;
 											}
 											else
@@ -164,10 +164,10 @@ namespace Solsalio.Client
 													// Same re-check as the Yes path. If Cancel is chosen
 													// or the re-check fails, SaveData treats the result
 													// as a rejection and hard-deletes the new record.
-													flag = ValidatePatientMoreScreen(ptInfo, false, false);
+													isValid = ValidatePatientMoreScreen(ptInfo, false, false);
 													break;
 												}
-												flag = false;
+												isValid = false;
 												break;
 											}
 										}
@@ -180,7 +180,7 @@ namespace Solsalio.Client
 													':'
 												}) + " under Additional Patient Information requires a value.", "Error", MessageBoxButtons.OK);
 											}
-											flag = false;
+											isValid = false;
 											break;
 										}
 									}
@@ -212,7 +212,7 @@ namespace Solsalio.Client
 					dataSet = null;
 				}
 			}
-			return flag;
+			return isValid;
 		}
 
 		/// <summary>
@@ -222,16 +222,16 @@ namespace Solsalio.Client
 		/// </summary>
 		private bool validateFields()
 		{
-			string text = "validateFields";
-			bool flag = true;
+			string methodName = "validateFields";
+			bool isValid = true;
 			try
 			{
-				string preference = ((App)MainSDIForm.appObject).Preferences.GetPreference("PatientIdAllowedSpecialCharacters");
+				string allowedSpecialChars = ((App)MainSDIForm.appObject).Preferences.GetPreference("PatientIdAllowedSpecialCharacters");
 				CommonMethods.RestoreLabels(pnlMain, Color.Empty);
-				flag = CommonMethods.ResetLabel(pnlMain, Color.Firebrick);
-				// ResetLabel's result is negated and stored in one step, so from here on flag is
+				isValid = CommonMethods.ResetLabel(pnlMain, Color.Firebrick);
+				// ResetLabel's result is negated and stored in one step, so from here on isValid is
 				// true only when no required label was marked missing.
-				if (!(flag = !flag))
+				if (!(isValid = !isValid))
 				{
 					MessageBox.Show("Required Fields Missing", "Required Field");
 				}
@@ -244,9 +244,9 @@ namespace Solsalio.Client
 						MessageBox.Show("The Birth Date field may not be GREATER than or equal to today!", "Invalid Birth Date", MessageBoxButtons.OK);
 						return false;
 					}
-					string text2 = txtFirstName.Text + txtLastName.Text;
+					string fullName = txtFirstName.Text + txtLastName.Text;
 					// The two names are joined only to test both for these separators at once.
-					if (text2.Contains(",") || text2.Contains(";") || text2.Contains(":"))
+					if (fullName.Contains(",") || fullName.Contains(";") || fullName.Contains(":"))
 					{
 						MessageBox.Show("The First Name and Last Name fields cannot contain a comma, colon, or semicolon.", "Invalid Name", MessageBoxButtons.OK);
 						return false;
@@ -266,12 +266,12 @@ namespace Solsalio.Client
 						MessageBox.Show("The Patient ID you entered already exists.  Patient IDs must be unique in the system.  If you wish to reuse this Patient ID for this patient, you must first load the original patient  on the Patient ID Administration Screen and change their Patient ID.", "Unique Patient ID Needed");
 						return false;
 					}
-					string[] array = null;
-					if (!string.IsNullOrWhiteSpace(preference))
+					string[] allowedChars = null;
+					if (!string.IsNullOrWhiteSpace(allowedSpecialChars))
 					{
 						// The preference is a comma-separated list. Empty entries are dropped, so
 						// "#,,-" allows '#' and '-'.
-						array = preference.Split((new char[]
+						allowedChars = allowedSpecialChars.Split((new char[]
 						{
 							','
 						}), StringSplitOptions.RemoveEmptyEntries);
@@ -307,20 +307,20 @@ namespace Solsalio.Client
 									{
 										// With no allowed list configured, any character other
 										// than a letter or digit makes the ID invalid.
-										if (array == null || !array.Any<string>())
+										if (allowedChars == null || !allowedChars.Any<string>())
 										{
-											flag = false;
+											isValid = false;
 											break;
 										}
 										// Each allowed entry is compared to a single character as
 										// a string, so multi-character entries in the preference
 										// never match.
-										if (array.Contains(c2.ToString(), StringComparer.InvariantCultureIgnoreCase))
+										if (allowedChars.Contains(c2.ToString(), StringComparer.InvariantCultureIgnoreCase))
 										{
 											i++;
 											continue;
 										}
-										flag = false;
+										isValid = false;
 										break;
 									}
 								}
@@ -328,31 +328,31 @@ namespace Solsalio.Client
 							i++;
 						}
 					}
-					if (!flag)
+					if (!isValid)
 					{
 						MessageBox.Show("The Patient ID entered is invalid. Please remove the invalid special character(s) and try again.", "Invalid Patient Display ID");
 						return false;
 					}
 					if (formMode == FormModes.NewMode)
 					{
-						string text3 = checkPatientDuplicate();
+						string possibleMatches = checkPatientDuplicate();
 						// checkPatientDuplicate returns "Not Found" or a list of matches, where a
 						// comma means more than one match.
-						if (text3 != "Not Found")
+						if (possibleMatches != "Not Found")
 						{
 							DialogResult dialogResult = DialogResult.No;
-							if (text3.Contains(','))
+							if (possibleMatches.Contains(','))
 							{
-								dialogResult = MessageBox.Show("More than one patient record has been found that may match the record you are trying to create. The potential matches are " + text3 + ".\n\nDo you want to continue with saving this new patient record?", "Existing Patient Record Found", MessageBoxButtons.YesNo);
+								dialogResult = MessageBox.Show("More than one patient record has been found that may match the record you are trying to create. The potential matches are " + possibleMatches + ".\n\nDo you want to continue with saving this new patient record?", "Existing Patient Record Found", MessageBoxButtons.YesNo);
 							}
 							else
 							{
-								dialogResult = MessageBox.Show("A patient record has been found that may match the record you are trying to create. The potential match is " + text3 + ".\n\nDo you want to continue with saving this new patient record?", "Existing Patient Record Found", MessageBoxButtons.YesNo);
+								dialogResult = MessageBox.Show("A patient record has been found that may match the record you are trying to create. The potential match is " + possibleMatches + ".\n\nDo you want to continue with saving this new patient record?", "Existing Patient Record Found", MessageBoxButtons.YesNo);
 							}
-							flag = (dialogResult == DialogResult.Yes);
+							isValid = (dialogResult == DialogResult.Yes);
 						}
 					}
-					if (flag)
+					if (isValid)
 					{
 						// For a new patient the extra-field result is not used here. SaveData
 						// repeats the check with forced entry once the record exists.
@@ -362,30 +362,30 @@ namespace Solsalio.Client
 						}
 						else
 						{
-							flag = ValidatePatientMoreScreen(patientInfo, true, false);
+							isValid = ValidatePatientMoreScreen(patientInfo, true, false);
 						}
 					}
 				}
-				return flag;
+				return isValid;
 			}
 			catch (TortaraException ex)
 			{
-				ex.CallStack.Push(CLASS_NAME, text);
+				ex.CallStack.Push(CLASS_NAME, methodName);
 				throw ex;
 			}
 			catch (SqlException ex2)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex2);
+				throw new TortaraException("", CLASS_NAME, methodName, ex2);
 			}
 			catch (Exception ex3)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex3);
+				throw new TortaraException("", CLASS_NAME, methodName, ex3);
 			}
 		}
 
 		private void ClearPatient()
 		{
-			string text = "ClearPatient";
+			string methodName = "ClearPatient";
 			try
 			{
 				unlockForm();
@@ -394,37 +394,37 @@ namespace Solsalio.Client
 			}
 			catch (TortaraException ex)
 			{
-				ex.CallStack.Push(CLASS_NAME, text);
+				ex.CallStack.Push(CLASS_NAME, methodName);
 				throw ex;
 			}
 			catch (SqlException ex2)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex2);
+				throw new TortaraException("", CLASS_NAME, methodName, ex2);
 			}
 			catch (Exception ex3)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex3);
+				throw new TortaraException("", CLASS_NAME, methodName, ex3);
 			}
 		}
 
 		private void LinkImportDocument(int patientId)
 		{
-			string text = "LinkImportDocument";
+			string methodName = "LinkImportDocument";
 			try
 			{
-				string preference = ((App)MainSDIForm.appObject).Preferences.GetPreference("DocumentSqlInstanceName");
-				string preference2 = ((App)MainSDIForm.appObject).Preferences.GetPreference("CurrentDocumentDBName");
+				string sqlInstanceName = ((App)MainSDIForm.appObject).Preferences.GetPreference("DocumentSqlInstanceName");
+				string documentDBName = ((App)MainSDIForm.appObject).Preferences.GetPreference("CurrentDocumentDBName");
 				((App)MainSDIForm.appObject).Preferences.GetBoolPreference("StoreLinkDocumentsInDB");
 				((App)MainSDIForm.appObject).Preferences.GetDoublePreference("LinkDocumentDatabaseSizeLimit");
 				// The whole PDF is read into memory and sent as RawData. A missing file surfaces
 				// as a wrapped TortaraException.
-				byte[] array = File.ReadAllBytes(_pdfFilePath);
+				byte[] fileBytes = File.ReadAllBytes(_pdfFilePath);
 
 				Tortara.Framework.WebAPI.Shared.DocumentManagement.Document document;
 				document = new Tortara.Framework.WebAPI.Shared.DocumentManagement.Document
 				{
 
-					RawData = array,
+					RawData = fileBytes,
 					FileName = _linkPdfFileName,
 					Active = true,
 					PatientId = patientId,
@@ -436,8 +436,8 @@ namespace Solsalio.Client
 					LinkedById = ((App)MainSDIForm.appObject).UserID,
 					TypeId = _linkPdfDocType,
 					SubtypeId = _linkPdfDocSubtype,
-					StorageDatabaseName = preference2,
-					SQLInstanceName = preference,
+					StorageDatabaseName = documentDBName,
+					SQLInstanceName = sqlInstanceName,
 					Deleted = false
 				};
 				_ = Task.Run(() => DocumentManagementServiceWrapper.LinkDocumentsToSolsalioAndSaveInDB(MainSDIForm.Server, document, null)).Result;
@@ -445,16 +445,16 @@ namespace Solsalio.Client
 			}
 			catch (TortaraException ex)
 			{
-				ex.CallStack.Push(CLASS_NAME, text);
+				ex.CallStack.Push(CLASS_NAME, methodName);
 				throw ex;
 			}
 			catch (SqlException ex2)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex2);
+				throw new TortaraException("", CLASS_NAME, methodName, ex2);
 			}
 			catch (Exception ex3)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex3);
+				throw new TortaraException("", CLASS_NAME, methodName, ex3);
 			}
 		}
 
@@ -465,17 +465,17 @@ namespace Solsalio.Client
 		/// </summary>
 		private bool SaveData()
 		{
-			string text = "SaveData";
-			bool flag = false;
-			bool flag2 = true;
+			string methodName = "SaveData";
+			bool isValid = false;
+			bool saveAccepted = true;
 			int patientID = 0;
 			int companyID;
 			try
 			{
 				Cursor = Cursors.WaitCursor;
-				flag = validateFields();
+				isValid = validateFields();
 				int currentClientID = ((App)MainSDIForm.appObject).currentClientID;
-				if (flag)
+				if (isValid)
 				{
 					if (patientInfo.IsGuestDoser)
 					{
@@ -525,9 +525,9 @@ namespace Solsalio.Client
 					{
 						// This runs with forced entry, after the save, because the extra-field
 						// popup needs an existing patient ID.
-						flag2 = ValidatePatientMoreScreen(patientInfo, true, true);
+						saveAccepted = ValidatePatientMoreScreen(patientInfo, true, true);
 					}
-					if (flag2)
+					if (saveAccepted)
 					{
 						if (photoChanged)
 						{
@@ -539,7 +539,7 @@ namespace Solsalio.Client
 						{
 							BioEnrollPatient();
 						}
-						flag2 = true;
+						saveAccepted = true;
 						// Addresses come either from the inline panel or, when it is hidden, from
 						// the address popup, which may delete the patient itself.
 						if (pnlPatientAddress.Visible)
@@ -550,7 +550,7 @@ namespace Solsalio.Client
 						}
 						else
 						{
-							flag2 = launchAddress();
+							saveAccepted = launchAddress();
 						}
 					}
 					else
@@ -561,7 +561,7 @@ namespace Solsalio.Client
 					}
 					isDirty = false;
 					patientID = patientInfo.PatientID;
-					if (flag2)
+					if (saveAccepted)
 					{
 						// New patients fire trigger 1, or trigger 17 if they are guest dosers.
 						// Edits fire no trigger.
@@ -577,7 +577,7 @@ namespace Solsalio.Client
 						{
 							if (CommonMethods.CheckDrFirstUserMapped(MainSDIForm.Server, ((App)MainSDIForm.appObject).UserID, 3, false))
 							{
-								int num = 0;
+								int drFirstResult = 0;
 								// The DrFirst manager is created lazily and shared through the
 								// main form.
 								if (MainSDIForm.drFirstMgr == null)
@@ -586,14 +586,14 @@ namespace Solsalio.Client
 								}
 								if (patientInfo.DrFirstPatient)
 								{
-									num = MainSDIForm.drFirstMgr.SubmitPatient(patientInfo);
+									drFirstResult = MainSDIForm.drFirstMgr.SubmitPatient(patientInfo);
 									// Only results 0 and 1 show a message. Other return codes pass
 									// silently.
-									if (num == 0)
+									if (drFirstResult == 0)
 									{
 										MessageBox.Show("The patient record for " + patientInfo.DisplayID + " has been saved. Also, this patient record has been successfully synchronized with DrFirst. ", "Patient Info Saved");
 									}
-									else if (num == 1)
+									else if (drFirstResult == 1)
 									{
 										MessageBox.Show("The patient record for " + patientInfo.DisplayID + " Could not be synchronized with DrFirst. There was a problem connecting to the server.", "Patient Info Not Synced");
 									}
@@ -636,20 +636,20 @@ namespace Solsalio.Client
 					SetButtonState();
 					isDirty = false;
 				}
-				return flag;
+				return isValid;
 			}
 			catch (TortaraException ex)
 			{
-				ex.CallStack.Push(CLASS_NAME, text);
+				ex.CallStack.Push(CLASS_NAME, methodName);
 				throw ex;
 			}
 			catch (SqlException ex2)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex2);
+				throw new TortaraException("", CLASS_NAME, methodName, ex2);
 			}
 			catch (Exception ex3)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex3);
+				throw new TortaraException("", CLASS_NAME, methodName, ex3);
 			}
 			finally
 			{
@@ -664,10 +664,10 @@ namespace Solsalio.Client
 		/// </summary>
 		private bool launchAddress()
 		{
-			string text = "launchAddress";
+			string methodName = "launchAddress";
 			try
 			{
-				bool flag = true;
+				bool isValid = true;
 				if (formMode == FormModes.NewMode)
 				{
 					PopupDialog popupDialog = new PopupDialog();
@@ -683,51 +683,51 @@ namespace Solsalio.Client
 					});
 					// The popup returns an array: [0] says whether all required types were
 					// entered, [1] is a Stack of the names still missing.
-					bool flag2 = Convert.ToBoolean(((Array)popupDialog.FormReturnValue).GetValue(0));
-					string text2 = "";
+					bool allTypesEntered = Convert.ToBoolean(((Array)popupDialog.FormReturnValue).GetValue(0));
+					string missingTypes = "";
 					Stack stack = (Stack)((Array)popupDialog.FormReturnValue).GetValue(1);
 					// The count is taken first because each Pop shrinks the stack.
 					int count = stack.Count;
 					for (int i = 0; i < count; i++)
 					{
-						text2 = text2 + stack.Pop().ToString() + " address\n";
+						missingTypes = missingTypes + stack.Pop().ToString() + " address\n";
 					}
-					if (!flag2)
+					if (!allTypesEntered)
 					{
-						if (MessageBox.Show("Warning, you did not enter all required address types for the patient.\nIf you do not enter the required address types the patient you just entered\nWILL be PERMANENTLY DELETED.\nThe following address types are required but have not been entered.\n----------\n" + text2 + "----------Do you want to enter the address types?", "Required address types missing", MessageBoxButtons.YesNo) == DialogResult.Yes)
+						if (MessageBox.Show("Warning, you did not enter all required address types for the patient.\nIf you do not enter the required address types the patient you just entered\nWILL be PERMANENTLY DELETED.\nThe following address types are required but have not been entered.\n----------\n" + missingTypes + "----------Do you want to enter the address types?", "Required address types missing", MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
 							// The popup recurses until the user either completes the addresses or
 							// accepts deletion.
-							flag = launchAddress();
+							isValid = launchAddress();
 						}
 						else
 						{
 							_ = Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("patient_hard_delete_p", new object[] { patientInfo.PatientID })).Result;
 							MessageBox.Show("Patient has been deleted");
-							flag = false;
+							isValid = false;
 						}
 					}
 				}
-				return flag;
+				return isValid;
 			}
 			catch (TortaraException ex)
 			{
-				ex.CallStack.Push(CLASS_NAME, text);
+				ex.CallStack.Push(CLASS_NAME, methodName);
 				throw ex;
 			}
 			catch (SqlException ex2)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex2);
+				throw new TortaraException("", CLASS_NAME, methodName, ex2);
 			}
 			catch (Exception ex3)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex3);
+				throw new TortaraException("", CLASS_NAME, methodName, ex3);
 			}
 		}
 
 		private bool checkDisplayID()
 		{
-			string text = "checkDisplayID";
+			string methodName = "checkDisplayID";
 			try
 			{
 				string txtDisplayIDVal = txtDisplayID.Text;
@@ -736,16 +736,16 @@ namespace Solsalio.Client
 			}
 			catch (TortaraException ex)
 			{
-				ex.CallStack.Push(CLASS_NAME, text);
+				ex.CallStack.Push(CLASS_NAME, methodName);
 				throw ex;
 			}
 			catch (SqlException ex2)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex2);
+				throw new TortaraException("", CLASS_NAME, methodName, ex2);
 			}
 			catch (Exception ex3)
 			{
-				throw new TortaraException("", CLASS_NAME, text, ex3);
+				throw new TortaraException("", CLASS_NAME, methodName, ex3);
 			}
 		}
 	}
