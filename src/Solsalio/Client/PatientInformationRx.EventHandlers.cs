@@ -160,7 +160,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             }
             // ShowDialogDoc is modal, so the code after it runs only once the address form has
             // closed.
-            base.SdiParent.ShowDialogDoc("Tortara.Framework.Forms.BaseAddress", "Patient Addresses-" + MainSDIForm.CurrentPatientDisplayName, 26, false, 0, 0, myArray);
+            base.SdiParent.ShowDialogDoc("Tortara.Framework.Forms.BaseAddress", "Patient Addresses-" + MainSDIForm.CurrentPatientDisplayName, (int)Entities.PatientAddress, false, 0, 0, myArray);
 
             if (patientInfo.DrFirstPatient)
             {

@@ -56,8 +56,8 @@ namespace Solsalio.Client
 					// dataSet stays null, so every enabled property counts as missing.
 					dataSet = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("patient_profile_more_retrieve_p",false, new object[] { patientInfo.PatientID })).Result;
 				}
-				genericRootType = Task.Run(() => GenericPropertyServiceWrapper.GetRootType( 12)).Result;
-				genericPropertyTree = Task.Run(() => GenericPropertyServiceWrapper.GetPropertyTree( 1100, 12)).Result;
+				genericRootType = Task.Run(() => GenericPropertyServiceWrapper.GetRootType( GENERIC_SCREEN_ROOT_TYPE)).Result;
+				genericPropertyTree = Task.Run(() => GenericPropertyServiceWrapper.GetPropertyTree( GENERIC_SCREEN_PATIENT_PROPERTY_TREE, GENERIC_SCREEN_ROOT_TYPE)).Result;
 				if (genericPropertyTree != null)
 				{
 					GenericPropertyTreeArgs genericPropertyTreeArgs = new GenericPropertyTreeArgs(genericRootType, genericRootType.GetPropertyTreePreferences(GetType()), GetType());
@@ -75,13 +75,13 @@ namespace Solsalio.Client
 									// Only preference IDs 3644 to 3647 map to a property and its
 									// column name. Any other enabled preference clears both, so
 									// the node is skipped.
-									if (preferenceID != 3644)
+									if (preferenceID != PREF_GS_REQ_PRICELLPHONE)
 									{
-										if (preferenceID != 3645)
+										if (preferenceID != PREF_GS_REQ_EMAILADDRESS)
 										{
-											if (preferenceID != 3646)
+											if (preferenceID != PREF_GS_REQ_CHECKINGRP)
 											{
-												if (preferenceID != 3647)
+												if (preferenceID != PREF_GS_REQ_CENTRALREG)
 												{
 													genericProperty = null;
 													columnName = string.Empty;
@@ -226,7 +226,7 @@ namespace Solsalio.Client
 			bool isValid = true;
 			try
 			{
-				string allowedSpecialChars = ((App)MainSDIForm.appObject).Preferences.GetPreference("PatientIdAllowedSpecialCharacters");
+				string allowedSpecialChars = ((App)MainSDIForm.appObject).Preferences.GetPreference(PREF_NAME_ALLOWED_SPECIAL_CHARS);
 				CommonMethods.RestoreLabels(pnlMain, Color.Empty);
 				isValid = CommonMethods.ResetLabel(pnlMain, Color.Firebrick);
 				// ResetLabel's result is negated and stored in one step, so from here on isValid is
@@ -567,11 +567,11 @@ namespace Solsalio.Client
 						// Edits fire no trigger.
 						if (formMode == FormModes.NewMode && !chkGuestDoser.Checked)
 						{
-							Solsalio.Common.Common.ProcessSolsalioTrigger(1, patientID, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
+							Solsalio.Common.Common.ProcessSolsalioTrigger((int)TriggerIDs.PatientProfileCreatePatientNO, patientID, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
 						}
 						else if (formMode == FormModes.NewMode && chkGuestDoser.Checked)
 						{
-							Solsalio.Common.Common.ProcessSolsalioTrigger(17, patientID, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
+							Solsalio.Common.Common.ProcessSolsalioTrigger((int)TriggerIDs.PatientProfileCreatePatientYES, patientID, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
 						}
 						if (_isDrFirstEnabled && patientInfo.DrFirstPatient && !_isSystmOneEnabled)
 						{
@@ -671,7 +671,7 @@ namespace Solsalio.Client
 				if (formMode == FormModes.NewMode)
 				{
 					PopupDialog popupDialog = new PopupDialog();
-					popupDialog.Display("Tortara.Framework.Forms.BaseAddress", "Patient Addresses-" + MainSDIForm.CurrentPatientDisplayName, MainSDIForm, 26, false, 0, 0, new object[]
+					popupDialog.Display("Tortara.Framework.Forms.BaseAddress", "Patient Addresses-" + MainSDIForm.CurrentPatientDisplayName, MainSDIForm, (int)Entities.PatientAddress, false, 0, 0, new object[]
 					{
 						0,
 						49,
