@@ -475,11 +475,11 @@ namespace Solsalio.Client
                             // Edits fire no trigger.
                             if ((formMode == Enumerators.FormModes.Add) && (chkGuestDoser.Checked == false))
                             {
-                                Solsalio.Common.Common.ProcessSolsalioTrigger((short)(int)Enumerators.TriggerIDs.PatientProfileCreatePatientNO, patientIDForTrigger, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
+                                Solsalio.Common.Common.ProcessSolsalioTrigger((int)Enumerators.TriggerIDs.PatientProfileCreatePatientNO, patientIDForTrigger, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
                             }
                             else if ((formMode == Enumerators.FormModes.Add) && (chkGuestDoser.Checked == true))
                             {
-                                Solsalio.Common.Common.ProcessSolsalioTrigger((short)(int)Enumerators.TriggerIDs.PatientProfileCreatePatientYES, patientIDForTrigger, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
+                                Solsalio.Common.Common.ProcessSolsalioTrigger((int)Enumerators.TriggerIDs.PatientProfileCreatePatientYES, patientIDForTrigger, ((App)MainSDIForm.appObject).UserID, MainSDIForm.Server);
                             }
 
                             MessageBox.Show("The patient record for " + this.patientInfo.DisplayID + " has been saved.", "Patient Info Saved");
