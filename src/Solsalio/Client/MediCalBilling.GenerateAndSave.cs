@@ -415,7 +415,7 @@ namespace Solsalio.Client
                 // Temp records are kept per user and machine name, so the same user on two
                 // machines sees two separate draft sets.
                 this.dsMain = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("billing_retrieve_temp_billing_history_p", false,
-                                        (object)((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID,
+                                        ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID,
                                         ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).MachineName)).Result;                
 
                 // The selection is cleared before the grid is rebuilt so no selected row points
@@ -689,7 +689,7 @@ namespace Solsalio.Client
                                       Convert.ToInt32(updDaysService2.Value),
                                       dischargeReason,
                                       Convert.ToInt32(updUnitsService.Value),
-                                      Convert.ToDouble(dollarsClaimed),
+                                      dollarsClaimed,
                                       this.txtGoodCause.Text,
                                       this.txtDuplicate.Text,
                                       this.txtCounselorId.Text,
