@@ -319,7 +319,7 @@ namespace Solsalio.Client
                         // This uses the same date-overlap rule as the category branch, grouped by
                         // payer instead. Every entry qualifies here, whether or not it has a
                         // category.
-                        List<h<int, string>> categories = this.billingFilter
+                        List<h<int, string>> payers = this.billingFilter
                                                         .Where(item => item.FromDate.Date <= this.dteToDate.Value.Date
                                                             && (item.ToDate == null || item.ToDate.Value.Date >= this.dteFromDate.Value.Date))
                                                         .GroupBy(item => item.PayerId)
@@ -331,7 +331,7 @@ namespace Solsalio.Client
                         this.cboPayer.SelectedIndexChanged -= new System.EventHandler(cboPayer_SelectedIndexChanged);
 
                         // load the data source
-                        this.cboPayer.DataSource = categories;
+                        this.cboPayer.DataSource = payers;
 
                         // set the member properties
                         this.cboPayer.ValueMember = "ID";
