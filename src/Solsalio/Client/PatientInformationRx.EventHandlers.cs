@@ -146,7 +146,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
         {
             // The fifth element hands the main form to the address dialog, and 49 matches the
             // first argument of GetClientOrUserAddress below.
-            object[] myArray = new object[5] { 0, 49, null, PatientID, MainSDIForm };
+            object[] addressFormArgs = new object[5] { 0, 49, null, PatientID, MainSDIForm };
             string zip = "";
             string street = "";
 
@@ -160,7 +160,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             }
             // ShowDialogDoc is modal, so the code after it runs only once the address form has
             // closed.
-            base.SdiParent.ShowDialogDoc("Tortara.Framework.Forms.BaseAddress", "Patient Addresses-" + MainSDIForm.CurrentPatientDisplayName, (int)Entities.PatientAddress, false, 0, 0, myArray);
+            base.SdiParent.ShowDialogDoc("Tortara.Framework.Forms.BaseAddress", "Patient Addresses-" + MainSDIForm.CurrentPatientDisplayName, (int)Entities.PatientAddress, false, 0, 0, addressFormArgs);
 
             if (patientInfo.DrFirstPatient)
             {
