@@ -743,9 +743,9 @@ namespace Solsalio.Client
                 // front, and the rest is parsed with the current culture. "$125.50" gives 125.50.
                 // The text must not be empty on this path.
                 double holdDollars = Convert.ToDouble(txtDollarsClaimed.Text.TrimStart(CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol.ToCharArray(0, 1)));
-                var BillingProvider = Convert.ToInt32(cboBillingProvider.SelectedValue);
-                var BillingProgram = Convert.ToInt32(cboBillingProgram.SelectedValue);
-                var ServiceFunction = Convert.ToInt32(cboServiceFunction.SelectedValue);
+                var billingProvider = Convert.ToInt32(cboBillingProvider.SelectedValue);
+                var billingProgram = Convert.ToInt32(cboBillingProgram.SelectedValue);
+                var serviceFunction = Convert.ToInt32(cboServiceFunction.SelectedValue);
                 var yearService = Convert.ToInt32(ntxtYearService.Text);
                 var monthService = Convert.ToInt32(cboMonthsService.SelectedValue);
                 var claimID = Convert.ToInt32(txtClaimId.Text);
@@ -755,7 +755,7 @@ namespace Solsalio.Client
                 var goodCause = txtGoodCause.Text;
                 var duplicate = txtDuplicate.Text;
                 var counselorID = txtCounselorId.Text;
-                var DiagnosticCode = Convert.ToInt32(cboDiagnosticCode.SelectedValue);
+                var diagnosticCode = Convert.ToInt32(cboDiagnosticCode.SelectedValue);
                 // resultCode is sent as 0, and any value returned for it is not read.
                 var resultCode = 0;
 
@@ -769,7 +769,7 @@ namespace Solsalio.Client
                 // true marks a temporary (draft) record. The output values are discarded, and the
                 // call blocks until the save ends. currentPatientInfo must already be set by a
                 // patient lookup.
-                _ = Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues(@"billing_insert_billing_record_p", ((App) MainSDIForm.appObject).UserID, ((App) MainSDIForm.appObject).MachineName, BillingProvider, BillingProgram, ServiceFunction, yearService, monthService, claimID, currentPatientInfo.PatientID, daysService, daysService2, dischargeReason, unitsService, holdDollars, goodCause, duplicate, counselorID, DiagnosticCode, resultCode, true, id, 0, "", gender, race, cid)).Result;
+                _ = Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues(@"billing_insert_billing_record_p", ((App) MainSDIForm.appObject).UserID, ((App) MainSDIForm.appObject).MachineName, billingProvider, billingProgram, serviceFunction, yearService, monthService, claimID, currentPatientInfo.PatientID, daysService, daysService2, dischargeReason, unitsService, holdDollars, goodCause, duplicate, counselorID, diagnosticCode, resultCode, true, id, 0, "", gender, race, cid)).Result;
             }
             catch (TortaraException ne)
             {
@@ -852,7 +852,7 @@ namespace Solsalio.Client
                 var goodCause = txtGoodCause.Text;
                 var duplicate = txtDuplicate.Text;
                 var counselorID = txtCounselorId.Text;
-                var diagonsticCode = Convert.ToInt32(cboDiagnosticCode.SelectedValue);
+                var diagnosticCode = Convert.ToInt32(cboDiagnosticCode.SelectedValue);
                 var resultCode = 0;
 
                 gender = Convert.ToInt32(cboGender.SelectedValue);
@@ -862,7 +862,7 @@ namespace Solsalio.Client
                 // false marks a final record. The argument order must match
                 // billing_insert_billing_record_p exactly, because the values are passed by
                 // position.
-                _ = Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues(@"billing_insert_billing_record_p", ((App) MainSDIForm.appObject).UserID, ((App) MainSDIForm.appObject).MachineName, billingProvider, billingProgram, serviceFunction, yearService, monthService, claimID, currentPatientInfo.PatientID, daysService, daysService2, dischargeReason, unitsService, holdDollars, goodCause, duplicate, counselorID, diagonsticCode, resultCode, false, id, 0, "", gender, race, cid)).Result;
+                _ = Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues(@"billing_insert_billing_record_p", ((App) MainSDIForm.appObject).UserID, ((App) MainSDIForm.appObject).MachineName, billingProvider, billingProgram, serviceFunction, yearService, monthService, claimID, currentPatientInfo.PatientID, daysService, daysService2, dischargeReason, unitsService, holdDollars, goodCause, duplicate, counselorID, diagnosticCode, resultCode, false, id, 0, "", gender, race, cid)).Result;
             }
             catch (TortaraException ne)
             {
