@@ -64,7 +64,7 @@ namespace Solsalio.Client
                     // leaves them off even for users with full rights.
                     this.btnDeleteAll.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 182) && _Claims.Count > 0;
                     this.btnDeleteSelected.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 182) && _Claims.Count > 0;
-                    this.btnEditSLs.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, 182) && _Claims.Count > 0;
+                    this.btnEditSLs.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.Client, 182) && _Claims.Count > 0;
                     // Reset uses a different permission pair from the other actions. It also needs
                     // at least one claim with Submitted set, since only submitted claims have
                     // anything to reset.

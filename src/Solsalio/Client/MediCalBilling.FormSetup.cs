@@ -70,7 +70,7 @@ namespace Solsalio.Client
                     this.btnDeleteItem.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, 120);
                 
                 if (this.btnEdit.Enabled)
-                    this.btnEdit.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, 120);
+                    this.btnEdit.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.Client, 120);
 
                 // Generate is governed by the add permission, not by a permission of its own.
                 if (this.btnGenerate.Enabled)

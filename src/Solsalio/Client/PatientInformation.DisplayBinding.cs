@@ -464,7 +464,7 @@ namespace Solsalio.Client
                 {
                     btnGDSchedule.Enabled = false;
                 }
-                else if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)1, 19))
+                else if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                 {
                     btnGDSchedule.Enabled = true;
                 }
@@ -628,7 +628,7 @@ namespace Solsalio.Client
                 {
                     btnActivate.Visible = false;
                 }
-                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)1, 26))
+                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(SecurityModules.Client, 26))
                 {
                     btnActivate.Enabled = true;
                 }
@@ -683,7 +683,7 @@ namespace Solsalio.Client
                 // non-numeric value throws, and the catch below wraps that failure.
                 typeOfBiometricsToUse = (Tortara.Framework.WebAPI.Shared.CommonEnumerators.BiometricTypes)Convert.ToInt32(((App)MainSDIForm.appObject).Preferences.GetPreference("TypeofBiometricBeingUsedonDosing"));
 
-                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)1, 55))
+                if (!((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 55))
                 {
                     cmdClinic.Enabled = false;
                 }

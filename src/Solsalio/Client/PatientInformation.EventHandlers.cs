@@ -50,7 +50,7 @@ namespace Solsalio.Client
                         // used on the new record. The same check is repeated in every branch. The
                         // id 19 is the same one btnGDSchedule_Click passes when it opens the
                         // schedule.
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(1, 19))
+                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                         {
                             btnGDSchedule.Enabled = true;
                         }
@@ -76,7 +76,7 @@ namespace Solsalio.Client
                         formMode = Tortara.Framework.Remote.Shared.Enumerators.FormModes.AddRecord;
                         this.NewPatient();
                         this.LockControls(false);
-                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(1, 19))
+                        if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                         {
                             btnGDSchedule.Enabled = true;
                         }
@@ -99,7 +99,7 @@ namespace Solsalio.Client
                 {
                     ClearPatient();
                     this.LockControls(false);
-                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(1, 19))
+                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                     {
                         btnGDSchedule.Enabled = true;
                     }

@@ -492,7 +492,7 @@ namespace Solsalio.Client
                 // permission, because there is no patient record to schedule against.
                 if (patientInfo.PatientID == 0)
                     btnGDSchedule.Enabled = false;
-                else if(MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission(1, 19))
+                else if(MainSDIForm.appObject.SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                 {
                     btnGDSchedule.Enabled = true;
                 }

@@ -310,7 +310,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
 
                     // Permission (1, 19) controls access to the guest dose schedule; 19 also
                     // appears as the argument passed when that dialog is opened.
-                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(1, 19))
+                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                     {
                         btnGDSchedule.Enabled = true;
                     }
@@ -332,7 +332,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
                     this.formMode = FormModes.NewMode;
                     NewPatient();
                     LockControls(false);
-                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(1, 19))
+                    if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                     {
                         btnGDSchedule.Enabled = true;
                     }
@@ -354,7 +354,7 @@ public partial class PatientInformationRx : MethCenteredSDIChildDoc, ISolsalioFo
             {
                 ClearPatient();
                 LockControls(false);
-                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(1, 19))
+                if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(SecurityModules.Client, 19))
                 {
                     btnGDSchedule.Enabled = true;
                 }
