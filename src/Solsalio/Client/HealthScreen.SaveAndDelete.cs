@@ -410,12 +410,12 @@ namespace Solsalio.Client
             try {
                 // Only the local row is removed from the binding. The server-side delete happens
                 // later, when SaveData sends the Deleted rows.
-                if ((int)grdOtherResults.DataRows.Count > 0
-                    && (int)grdOtherResults.SelectedRows.Count > 0) {
+                if (grdOtherResults.DataRows.Count > 0
+                    && grdOtherResults.SelectedRows.Count > 0) {
 
                     // These values are read before RemoveAt, while the row still exists.
-                    int tiTestType = (int)(Convert.ToInt32(grdOtherResults.DataRows[cmOther.Position].Cells[1].Value.ToString()));
-                    int tiId = (int)(Convert.ToInt32(grdOtherResults.DataRows[cmOther.Position].Cells[0].Value.ToString()));
+                    int tiTestType = Convert.ToInt32(grdOtherResults.DataRows[cmOther.Position].Cells[1].Value.ToString());
+                    int tiId = Convert.ToInt32(grdOtherResults.DataRows[cmOther.Position].Cells[0].Value.ToString());
                     this.cmOther.RemoveAt(this.cmOther.Position);
 
                 }
