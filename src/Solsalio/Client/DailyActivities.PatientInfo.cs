@@ -178,7 +178,7 @@ namespace Solsalio.Client
                             if (ds.Tables[0].Rows[0]["phase_Type_id"].ToString().Length > 0)
                             {
                                 currentPhase = Convert.ToInt32(ds.Tables[0].Rows[0]["phase_Type_id"].ToString());
-                                txtCurrentPhase.Text = ctCodeTables.GetCodeDescFromID(currentPhase, 30);
+                                txtCurrentPhase.Text = ctCodeTables.GetCodeDescFromID(currentPhase, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPhaseTypes);
                             }
                         }
                         else
@@ -234,8 +234,8 @@ namespace Solsalio.Client
                             // the weekday of return_date. Any other id leaves the checkboxes as
                             // they are.
                             int id = Convert.ToInt32(ds.Tables[1].Rows[0]["schedule_type_id"]);
-                            MainSDIForm.appObject.CodeTables.codeType = 41;
-                            txtDosingScheduleType.Text = MainSDIForm.appObject.CodeTables.GetCodeDescFromID(id, 41);
+                            MainSDIForm.appObject.CodeTables.codeType = (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDosingScheduleTypes;
+                            txtDosingScheduleType.Text = MainSDIForm.appObject.CodeTables.GetCodeDescFromID(id, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDosingScheduleTypes);
                             switch (id)
                             {
                                 case 339:

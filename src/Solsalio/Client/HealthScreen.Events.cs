@@ -96,7 +96,7 @@ namespace Solsalio.Client
                         int testId = -1, listTestId = miListTestId;
                         // Code table 94 supplies the test type description shown in the results
                         // grid; editing maps it back to an id through the same table.
-                        string tType = ctCodeTables.GetCodeDescFromID(frmHealthScreenTestAddEdit.TestType, 94);
+                        string tType = ctCodeTables.GetCodeDescFromID(frmHealthScreenTestAddEdit.TestType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHealthScreenTestTypes);
 
                         dsOtherResults.Tables[0].Rows.Add(testId, listTestId, frmHealthScreenTestAddEdit.TestType, tType,
                             frmHealthScreenTestAddEdit.mdblMinValue, frmHealthScreenTestAddEdit.mdblMaxValue,
@@ -107,7 +107,7 @@ namespace Solsalio.Client
                 {
                     if (frmHealthScreenTestAddEdit.TestType != 0)
                     {
-                        string tType = ctCodeTables.GetCodeDescFromID(frmHealthScreenTestAddEdit.TestType, 94);
+                        string tType = ctCodeTables.GetCodeDescFromID(frmHealthScreenTestAddEdit.TestType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHealthScreenTestTypes);
 
                         dsOtherResults.Tables[0].Rows.Add(-1, -1, frmHealthScreenTestAddEdit.TestType, tType, frmHealthScreenTestAddEdit.mdblMinValue,
                             frmHealthScreenTestAddEdit.mdblMaxValue, frmHealthScreenTestAddEdit.TestValue, frmHealthScreenTestAddEdit.OutofRange);
@@ -162,7 +162,7 @@ namespace Solsalio.Client
                     mdblPopValue = Convert.ToDouble(grdOtherResults.DataRows[cmOther.Position].Cells[6].Value.ToString());
                     OtherResultstestId=Convert.ToInt32(grdOtherResults.DataRows[cmOther.Position].Cells[0].Value.ToString());
                     String tType = grdOtherResults.DataRows[cmOther.Position].Cells[3].Value.ToString();
-                    pmiTestId = ctCodeTables.GetCodeIDFromDesc(tType, 94);
+                    pmiTestId = ctCodeTables.GetCodeIDFromDesc(tType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHealthScreenTestTypes);
                 }
                 else
                     return;

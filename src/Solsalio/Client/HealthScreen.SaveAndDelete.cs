@@ -224,7 +224,7 @@ namespace Solsalio.Client
                     for (int i = 0; i < grdOtherResults.DataRows.Count; i++) {
                         
                         string strTestType = grdOtherResults.DataRows[i].Cells[3].Value.ToString();
-                        int piTestTypeId = ctCodeTables.GetCodeIDFromDesc(strTestType, 94);
+                        int piTestTypeId = ctCodeTables.GetCodeIDFromDesc(strTestType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctHealthScreenTestTypes);
                         bool pbOutofRange = Convert.ToBoolean(grdOtherResults.DataRows[i].Cells[7].Value.ToString());
                         double pdbleTestValue = Convert.ToDouble(grdOtherResults.DataRows[i].Cells[6].Value.ToString());
 

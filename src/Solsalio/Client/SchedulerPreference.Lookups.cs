@@ -23,22 +23,22 @@ namespace Solsalio.Client
             try
             {
                 // Each combo gets its own new collection, so no two combos share an item list.
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboEventCategory, 85);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboEventScope, 86);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboFollowupEvent, 87);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboEventCategory, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerEventCategories);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboEventScope, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerEventScope);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboFollowupEvent, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerEvents);
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboWhenToCharge, 88);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboChargeType, 89);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlySpecificDayOfTheWeek, 104);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboChargeType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerChargeTypes);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlySpecificDayOfTheWeek, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerSpecificDayofWeek);
                 // Same code table as the monthly combo, but bound to a separate collection so each
                 // keeps its own selection.
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlySpecificDayOfTheWeek, 104);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlyDayOfTheWeek, 90);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyDayOfTheWeek, 90);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth1, 25);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth2, 25);
-                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPatientReminderSeverity, 48);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlySpecificDayOfTheWeek, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerSpecificDayofWeek);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboMonthlyDayOfTheWeek, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerWeeks);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyDayOfTheWeek, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSchedulerWeeks);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth1, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctMonthsOfYear);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboYearlyMonth2, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctMonthsOfYear);
+                ctCodeTables.BindComboBox(new CodeTableItemCollection(), cboPatientReminderSeverity, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctSeverityTypes);
                 // The checklist binds through a DataView instead of a CodeTableItemCollection.
-                ctCodeTables.BindListControl(new DataView(), clstReminderTypes, 15);
+                ctCodeTables.BindListControl(new DataView(), clstReminderTypes, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctFlagTypes);
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException nexc)
             {
