@@ -258,8 +258,7 @@ namespace Solsalio.Client
                 CommonMethods.FillBoundCombo(cboStartTime, popupForm.SdiParent.Server, "sched_times_list_retreive_p", "description", "time");
                 CommonMethods.FillBoundCombo(cboEndTime, popupForm.SdiParent.Server, "sched_times_list_retreive_p", "description", "time");
                 myArguments[0] = ((App)MainSDIForm.appObject).UserID;
-                bool myFalse = false;
-                myArguments[1] = myFalse;
+                myArguments[1] = false;
                 // New and edit modes list only event objects with add_permission = 1 and load
                 // staff for the current user.
                 if (eventMode == MethEnumerators.ScheduledEventModes.newMode || eventMode == MethEnumerators.ScheduledEventModes.editMode)
