@@ -271,10 +271,9 @@ namespace Solsalio.Client {
 
             try {
                 // Needs a selected patient row. CreateNewEvent gets the current time as both of
-                // its date arguments and 0 as the pending order id.
+                // its date arguments and 0 as the event type.
                 if (grdPatients.SelectedRows.Count > 0 && grdPatients.DataRows.Count > 0) {
-                    int liPendingOrderId = 0;
-                    CreateNewEvent(DateTime.Now, DateTime.Now, liPendingOrderId);
+                    CreateNewEvent(DateTime.Now, DateTime.Now, 0);
                     // Reloaded straight away so the new event shows without waiting for a refresh.
                     InitScheduledEventsGrid();
                 }
