@@ -195,11 +195,11 @@ namespace Solsalio.Client
                             //Get the index to a specific element of the DataRowCollection
                             for (int i = 0; i < this.grdPatients.DataRows.Count; i++)
                             {
-                                Int32 ldCurrentPAtientID = System.Convert.ToInt32(this.grdPatients.DataRows[i].Cells[0].Value.ToString());
-                                if (ldCurrentPAtientID == MainSDIForm.CurrentPatientID)
+                                Int32 rowPatientId = System.Convert.ToInt32(this.grdPatients.DataRows[i].Cells[0].Value.ToString());
+                                if (rowPatientId == MainSDIForm.CurrentPatientID)
                                 {
-                                    liCurrentPatientID = ldCurrentPAtientID;
-                                    mlPatientId = ldCurrentPAtientID;
+                                    liCurrentPatientID = rowPatientId;
+                                    mlPatientId = rowPatientId;
                                     this.grdPatients.SelectedRows.Add(this.grdPatients.DataRows[i]);
                                 }
                             }
