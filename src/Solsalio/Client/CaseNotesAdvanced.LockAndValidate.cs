@@ -207,8 +207,8 @@ namespace Solsalio.Client
 			{
                 // Whole days between entry and now; at the limit itself editing is still allowed,
                 // since the test is less than or equal.
-                double dt = Tortara.Framework.Common.CommonMethods.DateDiff(Convert.ToDateTime(((AdvancedCaseNote)bs.Current).EntryDate), System.DateTime.Now, "d");             
-                if ( dt <= MaxDaysToAllowCounselorToEditOwnNote || ((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) )
+                double daysSinceEntry = Tortara.Framework.Common.CommonMethods.DateDiff(Convert.ToDateTime(((AdvancedCaseNote)bs.Current).EntryDate), System.DateTime.Now, "d");             
+                if ( daysSinceEntry <= MaxDaysToAllowCounselorToEditOwnNote || ((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) )
 					return true;
 				else
 					return false;
@@ -285,11 +285,11 @@ namespace Solsalio.Client
 				}
 				if (blnValid)
 				{
-                    double dt = Tortara.Framework.Common.CommonMethods.DateDiff(Convert.ToDateTime(dteNoteDate.BindableValue), System.DateTime.Now, "d");
+                    double daysBeforeToday = Tortara.Framework.Common.CommonMethods.DateDiff(Convert.ToDateTime(dteNoteDate.BindableValue), System.DateTime.Now, "d");
 					// In edit mode the limit is measured from the entry date rather than today: a
 					// note entered on the 10th and dated the 1st gives 9 days, however long ago it
 					// was entered.
-					double dt2 = Tortara.Framework.Common.CommonMethods.DateDiff(Convert.ToDateTime(dteNoteDate.BindableValue), Convert.ToDateTime(((AdvancedCaseNote)bs.Current).EntryDate), "d");
+					double daysBeforeEntry = Tortara.Framework.Common.CommonMethods.DateDiff(Convert.ToDateTime(dteNoteDate.BindableValue), Convert.ToDateTime(((AdvancedCaseNote)bs.Current).EntryDate), "d");
                     
                     //Days Back Customized in Note Maintenance
                     if (_currentTemplate.DaysBack > 0)
@@ -299,12 +299,12 @@ namespace Solsalio.Client
 
                     // New notes are measured from today; edits are checked by the following
                     // condition instead, so each note meets exactly one of the two limits.
-                    if(dt > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode != FormModes.EditMode)
+                    if(daysBeforeToday > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode != FormModes.EditMode)
 					{
 						blnValid = false;
 						System.Windows.Forms.MessageBox.Show("The case note date selected is too far back into the past. You may not backdate a note by more than " + this.MaxDaysToAllowBackdateOfCaseNote.ToString() + " days.", "Date too far in past");
 					}
-					if(dt2 > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode == FormModes.EditMode)
+					if(daysBeforeEntry > MaxDaysToAllowBackdateOfCaseNote && !((App)this.MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)ClientEnumerators.SecurityObject.CASE_NOTE_EDIT,(short)ClientEnumerators.CaseNoteEditSecurity.Edit_Old_Notes) && currentMode == FormModes.EditMode)
 					{
 						blnValid = false;
 						System.Windows.Forms.MessageBox.Show("The case note date selected is too far back into the past. You may not backdate a note by more than " + this.MaxDaysToAllowBackdateOfCaseNote.ToString() + " days.", "Date too far in past");
