@@ -650,7 +650,7 @@ namespace Solsalio.Client
         }
         #endregion
 
-        #region Written from their callers
+        #region Opening, binding and viewing
 
         public override void Display(params string[] arguments)
         {
