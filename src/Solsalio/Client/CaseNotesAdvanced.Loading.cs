@@ -579,8 +579,8 @@ namespace Solsalio.Client
       {
         if ((this.bs != null) && (this.bs.Current != null) && (!this.bsChanging) && (!((NSimpleTextBox)sender).ReadOnly))
         {
-        int index1 = ((NTabControl)((CaseNoteAdvancedTabItem)((NSimpleTextBox)sender).Parent).Parent).SelectedIndex;
-        ((AdvancedCaseNote)this.bs.Current).NoteDetailCollection[index1].NoteText = ((NSimpleTextBox)sender).Text;
+        int tabIndex = ((NTabControl)((CaseNoteAdvancedTabItem)((NSimpleTextBox)sender).Parent).Parent).SelectedIndex;
+        ((AdvancedCaseNote)this.bs.Current).NoteDetailCollection[tabIndex].NoteText = ((NSimpleTextBox)sender).Text;
         }
       }
       catch (TortaraException nex)
