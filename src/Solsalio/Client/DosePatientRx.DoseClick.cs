@@ -28,7 +28,6 @@ using App = Tortara.Framework.Common.Forms.App;
 
 namespace Solsalio.Client
 {
-    // J-2562 CR: Solsalio - Add TDD Package
     public partial class DosePatientRx : MethCenteredSDIChildDoc, ISolsalioForm
     {
         /// <summary>
@@ -100,19 +99,18 @@ namespace Solsalio.Client
                         // on workstation or not from the inventory side, always send regardless
                         pumpInfo.IgnoreZingConfiguration = false;
                     }
-                    // J-3380
                     double totalMgs = singleDoseCollection.Where(isZingDose).Sum(a => a.DoseAmount);
                     if (AppSettings.ZingMode == "Batch Takeouts")
                     {
-                        // J-3380 - exclude skip dose - CR 846
-                        totalMgs = singleDoseCollection.Where(sd => isZingTakeout(sd) && !sd.SkipDose).Sum(a => a.DoseAmount); // J-3280
+                        // exclude skip dose
+                        totalMgs = singleDoseCollection.Where(sd => isZingTakeout(sd) && !sd.SkipDose).Sum(a => a.DoseAmount);
                     }
                     // A zero total skips the whole inventory check, so a patient with no Zing
                     // doses in the current mode goes straight on.
                     if (totalMgs > 0)
                     {
                         // send batch all to zing
-                        if (ZingBatchAllDosing || AppSettings.ZingMode == "All Doses" || ZingBatchTakeoutsDosing) // J-3380 - include batch takeouts, which without this, causes it to hit the else if
+                        if (ZingBatchAllDosing || AppSettings.ZingMode == "All Doses" || ZingBatchTakeoutsDosing) // include batch takeouts, which without this, causes it to hit the else if
                         {
                             // check inventory
                             OpenBottleCollection zingWSOpenBottles = ((MainForm)MainSDIForm).LoadOpenBottleCollection(AppSettings.ZingWorkstationName);
@@ -125,14 +123,12 @@ namespace Solsalio.Client
                                 .Where(bbi => bbi.DoseTypeId == Convert.ToInt16(cboDoseType.SelectedValue) && bbi.DrugTypeId == Convert.ToInt16(cboDrugType.SelectedValue))
                                 .FirstOrDefault();
 
-                                // J-3380
                                 bool zingInventorySuffice = pertinentOpenBottle != null ? (pertinentOpenBottle.CurrentAmount >= totalMgs) : false;
                                 string zingInventoryBottleErrorMessage = "Solsalio was unable to find a bottle matching the current dose and drug type assigned to the Zing workstation. " +
                                                                         $"Verify Zing {AppSettings.ZingDeviceID} with workstation name {AppSettings.ZingWorkstationName} has a bottle open that matches the current patient's drug and dose type.";
                                 string zingMgsErrorMessage = $"The bottle opened on Zing {AppSettings.ZingDeviceID} with workstation name {AppSettings.ZingWorkstationName} does not have enough inventory.\r\n" +
                                                           $"Current amount: {pertinentOpenBottle?.CurrentAmount}mg\r\n" +
                                                           $"Amount needed for current patient: {totalMgs}mg";
-                                // J-3420
                                 if (pertinentOpenBottle == null)
                                 {
                                     MessageBox.Show(zingInventoryBottleErrorMessage, "Zing Workstation Bottle Error");
@@ -185,7 +181,6 @@ namespace Solsalio.Client
                                            _openBottleCollection.Remove(batchBottleToRemove);
 
                                         // show dosing confirmation split and mgs
-                                        // J-3420
                                         dosingConfirmationZing = ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("ZingDosingConfirmation");
                                         if (dosingConfirmationZing)
                                         {
@@ -197,7 +192,7 @@ namespace Solsalio.Client
                                                 double zingSplitCount = singleDoseCollection.Where(isZingDose).Count();
                                                 if (ZingBatchTakeoutsDosing)
                                                 {
-                                                    // J-3628 exclude skip doses
+                                                    // exclude skip doses
                                                     zingSplitCount = singleDoseCollection.Where(sdc => isZingTakeout(sdc) && !sdc.SkipDose).Count();
                                                 }
                                                 string zingMessage = "";
@@ -232,7 +227,7 @@ namespace Solsalio.Client
                                             }
                                         }            
 
-                                        //J-3313 - Zing 2.0 - Set the Zing Max Dose Amount Flag to true (if fresh dose) or false (if not) here - (before the dose has been sent)
+                                        // Zing 2.0 - Set the Zing Max Dose Amount Flag to true (if fresh dose) or false (if not) here - (before the dose has been sent)
                                         SetZingMaxDoseAmountFlagState();
                                         zingBottlesVerified = true;
                                     }
@@ -255,7 +250,7 @@ namespace Solsalio.Client
                     }
                     // This only blocks modes other than the three known ones. A known mode with a
                     // zero total passes through with zingBottlesVerified still false.
-                    if (!zingBottlesVerified && AppSettings.ZingMode != "All Doses" && AppSettings.ZingMode != "Batch All" && AppSettings.ZingMode != "Batch Takeouts") // J-3380
+                    if (!zingBottlesVerified && AppSettings.ZingMode != "All Doses" && AppSettings.ZingMode != "Batch All" && AppSettings.ZingMode != "Batch Takeouts")
                     {
                         MessageBox.Show("Unsupported Zing mode. Verify this value is set properly in workstation settings.", "Unsupported Zing Mode");
                         return;
@@ -488,7 +483,7 @@ namespace Solsalio.Client
                             }
                         }
                     }
-                    // J-3380 - send batch collection to zing
+                    // send batch collection to zing
                     if (ZingBatchAllDosing || ZingBatchTakeoutsDosing)
                     {
                         Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection singleDoseCollectionToZing = null;
@@ -497,7 +492,7 @@ namespace Solsalio.Client
                         // configured Zing drug and dose type, and skip doses are removed.
                         if(AppSettings.ZingMode == "Batch Takeouts")
                         {
-                            // J-3380 - send only takeouts to zing 
+                            // send only takeouts to zing 
                             singleDoseCollectionToZing = zingBatchTakeoutsSingleDoseCollection.Clone();
                             // remove non-zing doses
                             singleDoseCollectionToZing.RemoveAll(sd => sd.DrugTypeId != AppSettings.ZingDrugTypeID || sd.PrimaryDoseTypeId != AppSettings.ZingDoseTypeID);
@@ -577,7 +572,6 @@ namespace Solsalio.Client
                                 // status bar entry.
                                 transactionHeaderId = singleDoseCollectionResponse.TransactionHeaderId;
 
-                                // J-3419
                                 OpioAsyncStatus opioAsyncStatus = new OpioAsyncStatus(singleDoseCollectionResponse, MainSDIForm.CurrentDisplayID);
                                 string statusLabelText = $"Doses sent to Zing {AppSettings.ZingDeviceID} for {MainSDIForm.CurrentDisplayID}";
                                 MainSDIForm.AddAsyncStatusSingleDoseCollectionAndUpdateDisplayValue(opioAsyncStatus, statusLabelText);
@@ -611,13 +605,12 @@ namespace Solsalio.Client
                             {
                                 return;
                             }
-                            // J-3419
                             MainSDIForm.UpdateAsyncStatusBarDisplayValue(dGuid, $"Doses Skipped. Nothing Sent to Zing {AppSettings.ZingDeviceID} for {MainSDIForm.CurrentDisplayID}");
                         }
                     }
-                    // J-3380 END - send batch collection to zing
+                    // END - send batch collection to zing
 
-                    if (DoseRequiresPumping() && !ZingBatchAllDosing)   // J-3380   
+                    if (DoseRequiresPumping() && !ZingBatchAllDosing)
                     {
 
                         WriteDebug("In DosePatientClick() After foreach (SingleDose singleDose in singleDoseCollection)", true);
@@ -699,7 +692,7 @@ namespace Solsalio.Client
                         pumpDispense.Dispose();
                     }
 
-                    // J-3380 - Zing 2.0 - restore values removed from singleDoseCollection after zing batch dosing
+                    // Zing 2.0 - restore values removed from singleDoseCollection after zing batch dosing
                     AddBackZingDosesToSingleDoseCollection();
 
                     if (!isDoseReturnedEarly)
@@ -735,7 +728,7 @@ namespace Solsalio.Client
                 // being thrown.
                 try 
                 {
-                    // J-3380 - Zing 2.0 - restore values removed from singleDoseCollection after zing batch dosing
+                    // Zing 2.0 - restore values removed from singleDoseCollection after zing batch dosing
                     AddBackZingDosesToSingleDoseCollection();
                 }
                 catch(Exception) { }
