@@ -31,7 +31,7 @@ namespace Solsalio.Client
                     {
                         if (sd.SkipDose || (!sd.TakeOut && inventoryDispense.iInhouseDispenseUnitType == (int)Tortara.Framework.WebAPI.Inventory.Shared.InhouseDispenseUnitType.Package))
                             continue;
-                        //PD-6798 : Track multiple doses of the same dose amount.
+                        // Track multiple doses of the same dose amount.
                         if (htDoseUnits.Contains(sd.DoseAmount))
                         {
                             // Hashtable keeps one entry per key, so the count is replaced by
@@ -368,7 +368,7 @@ namespace Solsalio.Client
             }
 
         }
-        //PD-6323 Return new return date
+        // Return new return date
         public string NewReturnDate
         {
             // Only set by btnNext_Click for Redose or ReturnedEarly. For other exception types it
@@ -515,7 +515,7 @@ namespace Solsalio.Client
                     }
                     _PrintLabels = chkPrintLabels.Checked;
 
-                    //PD-6323 Return return date
+                    // Return return date
                     if (iCurrentDetailTab == (int)Solsalio.Common.MethEnumerators.ExceptionTypes.enuReDose)
                     {
                         // The redose return date is the start date plus the entered days, so a
@@ -558,8 +558,7 @@ namespace Solsalio.Client
                 }
                 else if (iCurrentTab == 4)
                 {
-                    //Solsalio.C2.2668 - Dosing Exceptions should only be added or deleted by Pharmacist. 
-                    //PTR-V11-1281 - 11/04/2018
+                    // Dosing Exceptions should only be added or deleted by Pharmacist. 
                     if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("SecondUserValidationForDoseExceptions"))
                     {
                         if (SecondUserValidationCheck())
@@ -597,8 +596,7 @@ namespace Solsalio.Client
 
         }
 
-        //Solsalio.C2.2668 - Dosing Exceptions should only be added or deleted by Pharmacist.  This method validates 2nd user. 
-        //PTR-V11-1281 - 11/04/2018
+        // Dosing Exceptions should only be added or deleted by Pharmacist.  This method validates 2nd user. 
         private bool SecondUserValidationCheck()
         {
             string CLASS_METHOD = "SecondUserValidationCheck";
