@@ -169,7 +169,7 @@ namespace Solsalio.Client
 
                     bSkipDose = false;
 
-                    AddSingleDose(dGetDose1, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                    AddSingleDose(dGetDose1, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                    MaininventoryDispense.iInhouseDispenseUnitType, MainSDIForm.CurrentPatientID, 1, strCurrentDate, strCurrentDate,
                                    false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, false, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, bSkipDose);
                     iCurrDose--;
@@ -185,7 +185,7 @@ namespace Solsalio.Client
                     else
                         bSkipDose = true;
 
-                    AddSingleDose(dGetDose2, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                    AddSingleDose(dGetDose2, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                    MaininventoryDispense.iInhouseSplitDispenseUnitType, MainSDIForm.CurrentPatientID, 2, strCurrentDate, strCurrentDate,
                                    false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, false, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, bSkipDose);
                     iCurrDose--;
@@ -198,7 +198,7 @@ namespace Solsalio.Client
                     else
                         bSkipDose = true;
 
-                    AddSingleDose(dGetDose3, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                    AddSingleDose(dGetDose3, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                    MaininventoryDispense.iInhouseSplitDispenseUnitType, MainSDIForm.CurrentPatientID, 3, strCurrentDate, strCurrentDate,
                                    false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, false, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, bSkipDose);
                     iCurrDose--;
@@ -211,7 +211,7 @@ namespace Solsalio.Client
                     else
                         bSkipDose = true;
 
-                    AddSingleDose(dGetDose4, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                    AddSingleDose(dGetDose4, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                    MaininventoryDispense.iInhouseSplitDispenseUnitType, MainSDIForm.CurrentPatientID, 4, strCurrentDate, strCurrentDate,
                                    false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, false, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, bSkipDose);
                     iCurrDose--;
@@ -247,7 +247,7 @@ namespace Solsalio.Client
                         // not applied to it.
                         if (dose.doseInfo.bSplitClinicOnly == true)
                         {
-                            AddSingleDose((dGetDose1 + dGetDose2 + dGetDose3 + dGetDose4), Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue), 
+                            AddSingleDose((dGetDose1 + dGetDose2 + dGetDose3 + dGetDose4), Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue), 
                                 MaininventoryDispense.iTakeoutDispenseUnitType, MainSDIForm.CurrentPatientID, 1, strCurrentDate, Convert.ToDateTime(strCurrentDate).AddDays(i).ToShortDateString(),
                                 false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, false, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, true);
                             iCurrDose--;
@@ -256,22 +256,22 @@ namespace Solsalio.Client
                         {
                             // Otherwise four doses are added per day, even when an amount is 0.
                             // The zero-amount ones are removed further down.
-                            AddSingleDose(dGetDose1, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                            AddSingleDose(dGetDose1, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                         MaininventoryDispense.iTakeoutDispenseUnitType, MainSDIForm.CurrentPatientID, 1, strCurrentDate, Convert.ToDateTime(strCurrentDate).AddDays(i).ToShortDateString(),
                                         false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, bSpecialTakeOut, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, true);
                             iCurrDose--;
 
-                            AddSingleDose(dGetDose2, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                            AddSingleDose(dGetDose2, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                         MaininventoryDispense.iTakeoutDispenseUnitType, MainSDIForm.CurrentPatientID, 2, strCurrentDate, Convert.ToDateTime(strCurrentDate).AddDays(i).ToShortDateString(),
                                         false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, bSpecialTakeOut, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, true);
                             iCurrDose--;
 
-                            AddSingleDose(dGetDose3, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                            AddSingleDose(dGetDose3, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                         MaininventoryDispense.iTakeoutDispenseUnitType, MainSDIForm.CurrentPatientID, 3, strCurrentDate, Convert.ToDateTime(strCurrentDate).AddDays(i).ToShortDateString(),
                                         false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, bSpecialTakeOut, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, true);
                             iCurrDose--;
 
-                            AddSingleDose(dGetDose4, Convert.ToInt16(cboDrugType.SelectedValue), (short)Convert.ToInt16(cboDoseType.SelectedValue),
+                            AddSingleDose(dGetDose4, Convert.ToInt16(cboDrugType.SelectedValue), Convert.ToInt16(cboDoseType.SelectedValue),
                                         MaininventoryDispense.iTakeoutDispenseUnitType, MainSDIForm.CurrentPatientID, 4, strCurrentDate, Convert.ToDateTime(strCurrentDate).AddDays(i).ToShortDateString(),
                                         false, lblCurrentPhaseLevel.Text, ((App)MainSDIForm.appObject).UserID, bSpecialTakeOut, iExceptionTypeID, iDaysEarly, bIsSplitDose, (iCurrDose > 0), 0, true);
                             iCurrDose--;

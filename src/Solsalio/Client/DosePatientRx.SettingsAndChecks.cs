@@ -556,7 +556,7 @@ namespace Solsalio.Client
             {
                 if (txtDose1.Text.Length > 0)
                 {
-                    splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory((double)Convert.ToDouble(txtDose1.Text),
+                    splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDose1.Text),
                                                                                             (int)Convert.ToInt16(cboDoseType.SelectedValue),
                                                                                             (int)Convert.ToInt16(cboDrugType.SelectedValue),
                                                                                             ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID
@@ -578,7 +578,7 @@ namespace Solsalio.Client
                 {
                     if (txtDose2.Text.Length > 0)
                     {
-                        splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory((double)Convert.ToDouble(txtDose2.Text),
+                        splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDose2.Text),
                                                                       (int)Convert.ToInt16(cboDoseType.SelectedValue),
                                                                       (int)Convert.ToInt16(cboDrugType.SelectedValue),
                                                                       ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID
@@ -596,7 +596,7 @@ namespace Solsalio.Client
                     
                     if (txtDose3.Text.Length > 0)
                     {
-                        splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory((double)Convert.ToDouble(txtDose3.Text),
+                        splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDose3.Text),
                                                                       (int)Convert.ToInt16(cboDoseType.SelectedValue),
                                                                       (int)Convert.ToInt16(cboDrugType.SelectedValue),
                                                                       ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID
@@ -614,7 +614,7 @@ namespace Solsalio.Client
 
                     if (txtDose4.Text.Length > 0)
                     {
-                        splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory((double)Convert.ToDouble(txtDose4.Text),
+                        splitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(Convert.ToDouble(txtDose4.Text),
                                                                                                 (int)Convert.ToInt16(cboDoseType.SelectedValue),
                                                                                                 (int)Convert.ToInt16(cboDrugType.SelectedValue),
                                                                                                 ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID
@@ -750,22 +750,22 @@ namespace Solsalio.Client
 
                 if ((txtDose1.Text.Length > 0) && (txtDose1.Text != "."))
                 {
-                    dblDailyDosage += (double)Convert.ToDouble(txtDose1.Text);
+                    dblDailyDosage += Convert.ToDouble(txtDose1.Text);
                 }
 
                 if ((txtDose2.Text.Length > 0) && (txtDose2.Text != "."))
                 {
-                    dblDailyDosage += (double)Convert.ToDouble(txtDose2.Text);
+                    dblDailyDosage += Convert.ToDouble(txtDose2.Text);
                 }
 
                 if ((txtDose3.Text.Length > 0) && (txtDose3.Text != "."))
                 {
-                    dblDailyDosage += (double)Convert.ToDouble(txtDose3.Text);
+                    dblDailyDosage += Convert.ToDouble(txtDose3.Text);
                 }
 
                 if ((txtDose4.Text.Length > 0) && (txtDose4.Text != "."))
                 {
-                    dblDailyDosage += (double)Convert.ToDouble(txtDose4.Text);
+                    dblDailyDosage += Convert.ToDouble(txtDose4.Text);
                 }
 
                 return dblDailyDosage;
