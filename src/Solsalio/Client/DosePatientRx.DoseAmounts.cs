@@ -506,9 +506,9 @@ namespace Solsalio.Client
                         {
                             if (htNewDoses.ContainsKey(Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString()))
                             {
-                                double test = Convert.ToDouble(htNewDoses[Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString()]) + Convert.ToDouble(dsHistoryForToday.Tables[0].Rows[i]["dose_amount"]);
+                                double dblDayTotal = Convert.ToDouble(htNewDoses[Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString()]) + Convert.ToDouble(dsHistoryForToday.Tables[0].Rows[i]["dose_amount"]);
                                 htNewDoses.Remove(Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString());
-                                htNewDoses.Add(Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString(), test);
+                                htNewDoses.Add(Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString(), dblDayTotal);
                             }
                             else
                                 htNewDoses.Add(Convert.ToDateTime(dsHistoryForToday.Tables[0].Rows[i]["take_on_date"]).ToShortDateString(), dsHistoryForToday.Tables[0].Rows[i]["dose_amount"]);

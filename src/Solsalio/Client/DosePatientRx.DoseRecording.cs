@@ -68,7 +68,7 @@ namespace Solsalio.Client {
 				string sDoseDayTakeOutInfo = "";
 				string sTakeoutDoseInfo = "";
 				string sOtherMedsDoseInfo = "";
-				int t;
+				int iTakeoutDayOffset;
 
 				string key;
 
@@ -381,9 +381,9 @@ namespace Solsalio.Client {
 							}
 
 							// Other takeouts are kind 3 and carry their day offset from the
-							// take-on date. Example: dose date 3 days after take-on gives t = 3.
-							t = Convert.ToInt16(CommonMethods.DateDiff(Convert.ToDateTime(singleDose.DoseDate), Convert.ToDateTime(singleDose.TakeOnDate), "d"));
-							sTakeoutDoseInfo += BuildInfoString(splitInventoryCollection, 3, t, singleDose.DoseNumber, singleDose.SpecialTakeout, singleDose.TakeOut);
+							// take-on date. Example: dose date 3 days after take-on gives iTakeoutDayOffset = 3.
+							iTakeoutDayOffset = Convert.ToInt16(CommonMethods.DateDiff(Convert.ToDateTime(singleDose.DoseDate), Convert.ToDateTime(singleDose.TakeOnDate), "d"));
+							sTakeoutDoseInfo += BuildInfoString(splitInventoryCollection, 3, iTakeoutDayOffset, singleDose.DoseNumber, singleDose.SpecialTakeout, singleDose.TakeOut);
 						}
 					}
 
@@ -442,10 +442,10 @@ namespace Solsalio.Client {
 					else {
 						// Zero-amount doses are still recorded. Window doses end in -1-0 and
 						// day-of takeouts in -1-1. Other takeouts keep their amount and get a
-						// running number t1 starting at 1 instead of a day offset. Entries start
+						// running number iTakeoutNumber starting at 1 instead of a day offset. Entries start
 						// with ';', and the leading one is trimmed below.
 						string sSkipDose = "";
-						int t1 = 1;
+						int iTakeoutNumber = 1;
 						foreach (SingleDose singleDose in singleDoseCollection) {
 							if (singleDose.TakeOut == false) {
 								sDoseDayWindowInfo += ";0-" + singleDose.splitInventoryCollection[0].PrimaryDoseTypeId.ToString() + "-" + singleDose.splitInventoryCollection[0].PrimarySourceBulkBottleId.ToString() + "-1-0";
@@ -455,9 +455,9 @@ namespace Solsalio.Client {
 							}
 							else {
 								sSkipDose = ";" + singleDose.splitInventoryCollection[0].PrimaryAmount.ToString() + "-" + singleDose.splitInventoryCollection[0].PrimaryDoseTypeId.ToString() + "-" + singleDose.splitInventoryCollection[0].PrimarySourceBulkBottleId.ToString()
-									+ "-" + singleDose.splitInventoryCollection[0].UnitTypeId.ToString() + "-" + Convert.ToInt16(singleDose.TakeOut).ToString() + "-" + t1.ToString() + "-" + singleDose.DoseNumber.ToString() + "-" + Convert.ToInt16(singleDose.SpecialTakeout).ToString();
+									+ "-" + singleDose.splitInventoryCollection[0].UnitTypeId.ToString() + "-" + Convert.ToInt16(singleDose.TakeOut).ToString() + "-" + iTakeoutNumber.ToString() + "-" + singleDose.DoseNumber.ToString() + "-" + Convert.ToInt16(singleDose.SpecialTakeout).ToString();
 								sTakeoutDoseInfo += sSkipDose;
-								t1++;
+								iTakeoutNumber++;
 							}
 						}
 

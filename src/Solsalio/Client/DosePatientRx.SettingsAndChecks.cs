@@ -428,9 +428,9 @@ namespace Solsalio.Client
                     ngrpCurrentDoseingInfo.Top = grpLastVisit.Top;
                     ngrpCurrentDoseingInfo.Left = grpLastVisit.Left;
 
-                    int iOldoseInfoBottom = ngrpCurrentDoseingInfo.Size.Height + ngrpCurrentDoseingInfo.Top;
+                    int iDoseInfoBottom = ngrpCurrentDoseingInfo.Size.Height + ngrpCurrentDoseingInfo.Top;
                     grpDoseComments.Left = ngrpCurrentDoseingInfo.Left;
-                    grpDoseComments.Top = iOldoseInfoBottom + 3;
+                    grpDoseComments.Top = iDoseInfoBottom + 3;
 
                     TCInfo.TabPages.Remove(tabPhoto);
                     TCInfo.TabPages.Remove(tabDoseSummary);

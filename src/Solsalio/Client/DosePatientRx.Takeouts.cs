@@ -295,7 +295,7 @@ namespace Solsalio.Client
         /// </summary>
         private void SelectPatientAsDefaultCollector()
         {
-            string sCurrMehodName = "SelectPatientAsDefaultCollector";
+            string sCurrMethodName = "SelectPatientAsDefaultCollector";
 
             try
             {
@@ -303,16 +303,16 @@ namespace Solsalio.Client
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
             {
-                exc.CallStack.Push(CLASS_NAME, sCurrMehodName);
+                exc.CallStack.Push(CLASS_NAME, sCurrMethodName);
                 throw exc;
             }
             catch (Microsoft.Data.SqlClient.SqlException sqlExc)
             {
-                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, sCurrMehodName, sqlExc);
+                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, sCurrMethodName, sqlExc);
             }
             catch (System.Exception sysExc)
             {
-                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, sCurrMehodName, sysExc);
+                throw new Tortara.Framework.ExceptionManagement.TortaraException("", CLASS_NAME, sCurrMethodName, sysExc);
             }
         }
 
@@ -414,12 +414,12 @@ namespace Solsalio.Client
                 this.Cursor = Cursors.WaitCursor;
                 if (bIsLoading == false)
                 {
-                    int iRecalwedTakeouts;
+                    int iRecalculatedTakeouts;
                     int iFrequency;
                     System.DateTime curReturnDate;
                     short primDrugType;
 
-                    iRecalwedTakeouts = 0;
+                    iRecalculatedTakeouts = 0;
                     // When the selected drug type differs from the cached one, only the cached
                     // allow-takeouts flag is checked here. The return-date validation and remote
                     // recalculation below run only when the types match.
@@ -454,7 +454,7 @@ namespace Solsalio.Client
                             MessageBox.Show("You cannot select a return date less than or equal to today. Please select a return date in the future.",
                                 "Invalid Return Date", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             dteReturnDate.BindableValue = dose.dteReturnDate;
-                            iRecalwedTakeouts = 0;
+                            iRecalculatedTakeouts = 0;
                             return;
                         }
 
@@ -476,14 +476,14 @@ namespace Solsalio.Client
                         primDrugType = Convert.ToInt16(cboDrugType.SelectedValue);
                         // The takeout count is worked out remotely from the chosen return date,
                         // the drug type, today's date and the frequency in hours.
-                        iRecalwedTakeouts = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing.DoseServiceWrapper.CalculateTakeOuts(curReturnDate, primDrugType, MainSDIForm.CurrentDate, iFrequency)).Result; //remote call
+                        iRecalculatedTakeouts = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.Dosing.DoseServiceWrapper.CalculateTakeOuts(curReturnDate, primDrugType, MainSDIForm.CurrentDate, iFrequency)).Result; //remote call
 
                         // The limits are checked in this order: the system maximum preference,
                         // then the control's own maximum, then its minimum. Only the first check
                         // that fails is reported.
-                        if (iRecalwedTakeouts > ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetIntPreference("MaximumTakeoutsAllowed"))
+                        if (iRecalculatedTakeouts > ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetIntPreference("MaximumTakeoutsAllowed"))
                         {
-                            MessageBox.Show("You have selected a date that would produce a number of takeouts (" + iRecalwedTakeouts.ToString() + ") greater than the system allows (" + ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetIntPreference("MaximumTakeoutsAllowed").ToString() + ").\n\n" +
+                            MessageBox.Show("You have selected a date that would produce a number of takeouts (" + iRecalculatedTakeouts.ToString() + ") greater than the system allows (" + ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetIntPreference("MaximumTakeoutsAllowed").ToString() + ").\n\n" +
                                 "Please update the preference or select a return date that will produce less than the maximum number of allowed takeouts.",
                                 "Invalid Number of Takeouts", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             iTOLoopBreak = 0;
@@ -494,9 +494,9 @@ namespace Solsalio.Client
                             RecalcReturnDate();
                             return;
                         }
-                        else if (iRecalwedTakeouts > nudTODays.Maximum)
+                        else if (iRecalculatedTakeouts > nudTODays.Maximum)
                         {
-                            MessageBox.Show("You have selected a date that would produce a number of takeouts (" + iRecalwedTakeouts.ToString() + ") greater than the system allows based on the preference limiting the increase in the number of takeouts. " +
+                            MessageBox.Show("You have selected a date that would produce a number of takeouts (" + iRecalculatedTakeouts.ToString() + ") greater than the system allows based on the preference limiting the increase in the number of takeouts. " +
                                 "Please update the preference or select a return date that will produce less than the maximum number of allowed takeouts.",
                                 "Invalid Number of Takeouts", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             // The takeout days are left unchanged, so recomputing the return date
@@ -504,9 +504,9 @@ namespace Solsalio.Client
                             RecalcReturnDate();
                             return;
                         }
-                        else if (iRecalwedTakeouts < nudTODays.Minimum)
+                        else if (iRecalculatedTakeouts < nudTODays.Minimum)
                         {
-                            MessageBox.Show("You have selected a date that would produce a number of takeouts (" + iRecalwedTakeouts.ToString() + ") less than the system allows based on the preference limiting the decrease in the number of takeouts. " +
+                            MessageBox.Show("You have selected a date that would produce a number of takeouts (" + iRecalculatedTakeouts.ToString() + ") less than the system allows based on the preference limiting the decrease in the number of takeouts. " +
                                 "Please update the preference or select a return date that will produce more than the minimum number of allowed takeouts.",
                                 "Invalid Number of Takeouts", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             RecalcReturnDate();
@@ -518,15 +518,15 @@ namespace Solsalio.Client
                         if (dose.bGuestDosingHere)
                         {
                             bIsLoading = true;
-                            nudTODays.Value = iRecalwedTakeouts;
+                            nudTODays.Value = iRecalculatedTakeouts;
                             bIsLoading = false;
-                            iRecalwedTakeouts = AdjustTakeoutsForGuestDoseSchedule();
+                            iRecalculatedTakeouts = AdjustTakeoutsForGuestDoseSchedule();
                         }
 
                         // The flag stops the value change from triggering another recalculation
                         // through this same method.
                         bIsLoading = true;
-                        nudTODays.Value = iRecalwedTakeouts;
+                        nudTODays.Value = iRecalculatedTakeouts;
                         bIsLoading = false;
                     }
 
@@ -565,7 +565,7 @@ namespace Solsalio.Client
             try
             {
                 // The starting count is the value currently in the takeout control.
-                int iRecalwedTakeouts = Convert.ToInt32(nudTODays.Value);
+                int iRecalculatedTakeouts = Convert.ToInt32(nudTODays.Value);
 
                 // Get the number of takeouts between the return date and the end guest dosing
                 if ((dsCurrentPtGuestDoseSchedule.Tables[0] != null) && (dsCurrentPtGuestDoseSchedule.Tables[0].Rows.Count > 0))
@@ -578,9 +578,9 @@ namespace Solsalio.Client
                     // guest dosing end. For example, an end date 3 days away with 5 takeouts gives
                     // 3, and the special message flag is set. An end date already past gives zero
                     // or a negative count.
-                    if (iRecalwedTakeouts > GuestDoseEndDate.Subtract(reference).Days)
+                    if (iRecalculatedTakeouts > GuestDoseEndDate.Subtract(reference).Days)
                     {
-                        iRecalwedTakeouts = GuestDoseEndDate.Subtract(reference).Days;
+                        iRecalculatedTakeouts = GuestDoseEndDate.Subtract(reference).Days;
                         bGuestDoseTakeoutsAdjustedSpecialMessage = true;
                     }
                     else
@@ -589,7 +589,7 @@ namespace Solsalio.Client
                     }
                 }
 
-                return iRecalwedTakeouts;
+                return iRecalculatedTakeouts;
             }
             catch (Tortara.Framework.ExceptionManagement.TortaraException exc)
             {
