@@ -732,11 +732,10 @@ namespace Solsalio.Client
 				Tortara.Framework.Forms.Input newInput = new Tortara.Framework.Forms.Input();
 				if (newInput.Display("Please enter the dosing notification", dose.doseInfo.sDosingMsg1, "Special Dosing Notification", false, false))
 				{
-					string temp = newInput.InputValue;
 					// The old message is taken off the list by value before it changes. If the
 					// list holds the same text twice, only the first copy goes.
 					lbSpecialNotifications.Items.Remove(dose.doseInfo.sDosingMsg1);
-					dose.doseInfo.sDosingMsg1 = temp;
+					dose.doseInfo.sDosingMsg1 = newInput.InputValue;
 					// The save blocks on the UI thread. Its result code is not checked.
 					var task = Task.Run(() => DoseInfoServiceWrapper.SaveDoseInfo(dose.doseInfo));
 					int saveCode = task.Result;
