@@ -431,9 +431,9 @@ namespace Solsalio.Client
                 double iDoseAmount = 0;
                 bool bRedose = false;
 
-                int one = 1;
-                int two = 1;
-                int three = 1;
+                int iDose1Blank = 1;
+                int iDose2Blank = 1;
+                int iDose3Blank = 1;
                 int iDoseIndex = 0;
 
                 // The max() aggregate keeps only the row or rows holding the highest dose_number.
@@ -450,7 +450,7 @@ namespace Solsalio.Client
 
                 singleDoseCollection.Clear();
                 // The flag arithmetic below relies on these rows arriving in ascending dose_number
-                // order. A later slot reads the one, two and three flags, so they must already be
+                // order. A later slot reads the iDose1Blank, iDose2Blank and iDose3Blank flags, so they must already be
                 // set by the earlier slots before it runs.
                 foreach (DataRow drDoseRecord in dsDoseRecords.Tables[0].Rows)
                 {
@@ -467,10 +467,10 @@ namespace Solsalio.Client
                                 iDoseAmount = Convert.ToDouble(this.txtDose1.Text);
 
                             if (iDoseAmount > 0)
-                                one = 0;
+                                iDose1Blank = 0;
 
                             // Dose numbers for the new takeouts continue after the highest
-                            // existing dose. Each one, two and three flag starts at 1 and drops to
+                            // existing dose. Each iDose1Blank, iDose2Blank and iDose3Blank flag starts at 1 and drops to
                             // 0 once that slot holds a positive amount. Subtracting the flags of
                             // the earlier slots that are still 1 closes the gaps left by blank
                             // slots. For example, with iPrevDoseNum = 4 and only Dose #1 and Dose
@@ -482,24 +482,24 @@ namespace Solsalio.Client
                                 iDoseAmount = Convert.ToDouble(this.txtDose2.Text);
 
                             if (iDoseAmount > 0)
-                                two = 0;
+                                iDose2Blank = 0;
 
-                            iDoseIndex = iDoseNum + iPrevDoseNum - one;
+                            iDoseIndex = iDoseNum + iPrevDoseNum - iDose1Blank;
                             break;
                         case 3:
                             if (this.txtDose3.Text.Length > 0)
                                 iDoseAmount = Convert.ToDouble(this.txtDose3.Text);
 
                             if (iDoseAmount > 0)
-                                three = 0;
+                                iDose3Blank = 0;
 
-                            iDoseIndex = iDoseNum + iPrevDoseNum - one - two;
+                            iDoseIndex = iDoseNum + iPrevDoseNum - iDose1Blank - iDose2Blank;
                             break;
                         case 4:
                             if (this.txtDose4.Text.Length > 0)
                                 iDoseAmount = Convert.ToDouble(this.txtDose4.Text);
 
-                            iDoseIndex = iDoseNum + iPrevDoseNum - one - two - three;
+                            iDoseIndex = iDoseNum + iPrevDoseNum - iDose1Blank - iDose2Blank - iDose3Blank;
                             break;
                     }
 

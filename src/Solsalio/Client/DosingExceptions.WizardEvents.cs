@@ -135,7 +135,7 @@ namespace Solsalio.Client
                                     // Shortfall, for example 5 doses and 3 units gives 2. The loop
                                     // still handles at least one matching dose before it checks
                                     // the count; equal counts (3 and 3) do not reach this branch.
-                                    int iCountCount = System.Math.Abs(iTakeoutCount - iReceivedUnits);
+                                    int iShortfallCount = System.Math.Abs(iTakeoutCount - iReceivedUnits);
 
                                     // Walks from the end of the list (index Count - i), so the
                                     // doses moved are the latest ones with this amount.
@@ -173,8 +173,8 @@ namespace Solsalio.Client
                                                 sd.TakeOut);
                                             // Stops once the shortfall is covered. Doses not
                                             // reached keep their unit tracking.
-                                            iCountCount -= 1;
-                                            if (iCountCount <= 0)
+                                            iShortfallCount -= 1;
+                                            if (iShortfallCount <= 0)
                                                 break;
                                         }
                                     }
