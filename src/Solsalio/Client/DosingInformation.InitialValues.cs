@@ -297,20 +297,20 @@ namespace Solsalio.Client
                     {
                         // The date part 1900-01-01 is fixed and only the time is meaningful. For
                         // example, a start time of 07:30:00 becomes 1900-01-01 07:30:00.
-                        DateTime selectedTim = new DateTime(1900, 1, 1, doseInfo.oSchedule.DosingTimeStart.Value.Hours,
+                        DateTime selectedTime = new DateTime(1900, 1, 1, doseInfo.oSchedule.DosingTimeStart.Value.Hours,
                                                               doseInfo.oSchedule.DosingTimeStart.Value.Minutes,
                                                               doseInfo.oSchedule.DosingTimeStart.Value.Seconds);
-                        nTimeStart.BindableValue = selectedTim;
+                        nTimeStart.BindableValue = selectedTime;
                     }
                     else
                         nTimeStart.BindableValue = null;
 
                     if (doseInfo.oSchedule.DosingTimeEnd.HasValue)
                     {
-                        DateTime selectedTim = new DateTime(1900, 1, 1, doseInfo.oSchedule.DosingTimeEnd.Value.Hours,
+                        DateTime selectedTime = new DateTime(1900, 1, 1, doseInfo.oSchedule.DosingTimeEnd.Value.Hours,
                                                               doseInfo.oSchedule.DosingTimeEnd.Value.Minutes,
                                                               doseInfo.oSchedule.DosingTimeEnd.Value.Seconds);
-                        nTimeEnd.BindableValue = selectedTim;
+                        nTimeEnd.BindableValue = selectedTime;
                     }
                     else
                     {
