@@ -234,7 +234,7 @@ namespace Solsalio.Client
 				// The patient goes back to the dosing queue only when both the queue preference
 				// and the return-on-close preference are on. This runs before the form closes,
 				// whether or not the form then closes.
-				if ((bool)((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseDosingQueue") == true && (bool)((App)MainSDIForm.appObject).Preferences.GetBoolPreference("ReturnToQueueOnDosePatientClose") == true)
+				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseDosingQueue") == true && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("ReturnToQueueOnDosePatientClose") == true)
 				{
 					ReturnToQueue(MainSDIForm.CurrentPatientID, true, false);
 				}
@@ -440,7 +440,7 @@ namespace Solsalio.Client
 
 				// The quick note button depends on access to the task type stored in this
 				// preference.
-				int iTaskTypeID = (int)((App)MainSDIForm.appObject).Preferences.GetIntPreference(268);
+				int iTaskTypeID = ((App)MainSDIForm.appObject).Preferences.GetIntPreference(268);
 				this.TSBtnQuickNote.Enabled = ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission(5, iTaskTypeID);
 
 				// SecuritySetting runs after the blanket enabling, so its permission checks can
@@ -483,7 +483,7 @@ namespace Solsalio.Client
 				PatientInfo patientData = dose.patientInfo;
 				// For SystmOne patients with open warning flags, a dose comment is required to
 				// dose despite those flags.
-				if ((bool)((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne") == true && patientData.DrFirstPatient == true && this._systmOneSyncMgmt.NotificationFlags.Count > 0)
+				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseSystmOne") == true && patientData.DrFirstPatient == true && this._systmOneSyncMgmt.NotificationFlags.Count > 0)
 				{
 					if (string.IsNullOrWhiteSpace(this.cboDoseComment.Text))
 					{
@@ -506,7 +506,7 @@ namespace Solsalio.Client
 				this.lblIDType.ForeColor = Color.Empty;
 				this.lblIDNumber.ForeColor = Color.Empty;
 
-				if ((bool)((App)MainSDIForm.appObject).Preferences.GetBoolPreference("DoseCollectorRequired"))
+				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("DoseCollectorRequired"))
 				{
 					// Index 0 counts as nothing chosen, not just -1.
 					if (this.cboCollectedBy.SelectedIndex <= 0)
@@ -531,7 +531,7 @@ namespace Solsalio.Client
 						return false;
 					}
 
-					if ((bool)((App)MainSDIForm.appObject).Preferences.GetBoolPreference("DoseCollectorIDRequired"))
+					if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("DoseCollectorIDRequired"))
 					{
 						if (this.cboIDType.SelectedIndex <= 0)
 						{
