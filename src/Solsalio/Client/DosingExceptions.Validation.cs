@@ -51,9 +51,9 @@ namespace Solsalio.Client
 
                         if (!CheckValidDoseAmount(Convert.ToDouble(this.txtAddDoseTodayAmount.Text), iDrugType, iDoseType))
                         {
-                            String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                            String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                            MessageBox.Show("The Dose Amount that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose Amount you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                            String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                            MessageBox.Show("The Dose Amount that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose Amount you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return false;
                         }
                         break;
@@ -71,9 +71,9 @@ namespace Solsalio.Client
                         {
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose1.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #1 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #1 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #1 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #1 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
                             if (Convert.ToDouble(this.txtDose1.Text) <= 0)
@@ -87,9 +87,9 @@ namespace Solsalio.Client
                         {
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose2.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #2 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #2 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #2 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #2 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
                             if (Convert.ToDouble(this.txtDose2.Text) <= 0)
@@ -103,9 +103,9 @@ namespace Solsalio.Client
                         {
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose3.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #3 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #3 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #3 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #3 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
                             if (Convert.ToDouble(this.txtDose3.Text) <= 0)
@@ -119,9 +119,9 @@ namespace Solsalio.Client
                         {
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose4.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #4 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #4 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #4 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #4 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
                             if (Convert.ToDouble(this.txtDose4.Text) <= 0)
@@ -200,36 +200,36 @@ namespace Solsalio.Client
                         if (this.txtDose1A.Text.Length > 0)
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose1A.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #1 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #1 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #1 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #1 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
 
                         if (this.txtDose2A.Text.Length > 0)
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose2A.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #2 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #2 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #2 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #2 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
 
                         if (this.txtDose3A.Text.Length > 0)
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose3A.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #3 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #3 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #3 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #3 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
 
                         if (this.txtDose4A.Text.Length > 0)
                             if (!CheckValidDoseAmount(Convert.ToDouble(this.txtDose4A.Text), iDrugType, iDoseType))
                             {
-                                String TmpString = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
-                                String TmpDoseType = doseTypeCollection.GetDescriptionByID(iDoseType);
-                                MessageBox.Show("The Dose #4 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + TmpString + ") and Dose Type (" + TmpDoseType + "), the Dose #4 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                String sDrugTypeDesc = this.MainSDIForm.appObject.CodeTables.GetCodeDescFromID(iDrugType, 7);
+                                String sDoseTypeDesc = doseTypeCollection.GetDescriptionByID(iDoseType);
+                                MessageBox.Show("The Dose #4 that you are planning on giving this patient must be a valid Dose Amount.  Based on this patient's Drug Type (" + sDrugTypeDesc + ") and Dose Type (" + sDoseTypeDesc + "), the Dose #4 you entered is not valid.  Please check the dose amount again.", "Invalid Dose Amount", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 return false;
                             }
 
