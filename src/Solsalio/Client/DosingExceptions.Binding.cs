@@ -255,13 +255,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                TortaraException ne = new TortaraException("", CLASS_NAME, methodName, sqlEx);
-                throw ne;
+                throw new TortaraException("", CLASS_NAME, methodName, sqlEx);
             }
             catch (Exception ex)
             {
-                TortaraException ne = new TortaraException("", CLASS_NAME, methodName, ex);
-                throw ne;
+                throw new TortaraException("", CLASS_NAME, methodName, ex);
             }
 
 		}
@@ -291,13 +289,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                TortaraException ne = new TortaraException("", CLASS_NAME, methodName, sqlEx);
-                throw ne;
+                throw new TortaraException("", CLASS_NAME, methodName, sqlEx);
             }
             catch (Exception ex)
             {
-                TortaraException ne = new TortaraException("", CLASS_NAME, methodName, ex);
-                throw ne;
+                throw new TortaraException("", CLASS_NAME, methodName, ex);
             }
         }
         protected virtual bool ValidateDetails()
@@ -342,13 +338,11 @@ namespace Solsalio.Client
             }
             catch (SqlException sqlEx)
             {
-                TortaraException ne = new TortaraException("", CLASS_NAME, methodName, sqlEx);
-                throw ne;
+                throw new TortaraException("", CLASS_NAME, methodName, sqlEx);
             }
             catch (Exception ex)
             {
-                TortaraException ne = new TortaraException("", CLASS_NAME, methodName, ex);
-                throw ne;
+                throw new TortaraException("", CLASS_NAME, methodName, ex);
             }
         }
     }
