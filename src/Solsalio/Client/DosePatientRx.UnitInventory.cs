@@ -176,9 +176,9 @@ namespace Solsalio.Client
 									// (needed minus rows) is what must come from bulk; e.g. 5
 									// doses of one amount with 3 unit rows adds 2 to the total. If
 									// rows meet or exceed the need, nothing is added.
-									if(Convert.ToInt32(dsUnits.Tables[0].Rows.Count) <= pIntNumber_Units_Needed)
+									if(dsUnits.Tables[0].Rows.Count <= pIntNumber_Units_Needed)
 									{
-										int iAddToTotalCount = Convert.ToInt32(dsUnits.Tables[0].Rows.Count);
+										int iAddToTotalCount = dsUnits.Tables[0].Rows.Count;
 										int iNumberNeededFromBulk = Math.Abs(pIntNumber_Units_Needed - iAddToTotalCount);
 
 										iTotal_Units_Needed += iNumberNeededFromBulk;
