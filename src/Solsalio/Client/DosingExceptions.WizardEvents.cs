@@ -129,9 +129,9 @@ namespace Solsalio.Client
                             {
                                 // If there are more units on hand than doses needing them, nothing
                                 // is moved for this amount.
-                                if (System.Convert.ToInt32(ds.Tables[0].Rows.Count) < iTakeoutCount)
+                                if (ds.Tables[0].Rows.Count < iTakeoutCount)
                                 {
-                                    int iReceivedUnits = System.Convert.ToInt32(ds.Tables[0].Rows.Count);
+                                    int iReceivedUnits = ds.Tables[0].Rows.Count;
                                     // Shortfall, for example 5 doses and 3 units gives 2. The loop
                                     // still handles at least one matching dose before it checks
                                     // the count; equal counts (3 and 3) do not reach this branch.
