@@ -106,7 +106,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// Solsalio.Client administration (area B's admin screens and Tortara.Framework.Forms' admin forms), opened from their menus
+    /// Solsalio.Client administration (its admin screens and Tortara.Framework.Forms' admin forms), opened from their menus
     /// behind the licence check against the server stand-in.
     /// </summary>
     public class Part041AdminTests : IClassFixture<Part041AdminFixture>

@@ -11,7 +11,7 @@ using static Solsalio.Tests.Part041BillingWindow;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area E, lists of what another screen sends: a batch eligibility check sent for a
+    /// Solsalio.Client lists of what another screen sends: a batch eligibility check sent for a
     /// patient's payer is listed by Billing Eligibility as sent, and a batch of payments saved on
     /// Batch Payments is listed by Undo Batch Payments and found by Batch ID Selection.
     /// </summary>

@@ -9,7 +9,7 @@ using Tortara.Framework.Forms;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Test-only helpers for the billing screens (Solsalio.Client area E): the stand-in and the main window
+    /// Test-only helpers for the billing screens (Solsalio.Client): the stand-in and the main window
     /// once per test class with the billing menus paid, a screen opened from its menu, its
     /// controls by field name, a value typed or picked and a button clicked as a user does, and
     /// the dialogs that show meanwhile (recorded and answered; a dialog screen acted on first).

@@ -9,7 +9,7 @@ using static Solsalio.Tests.Part041BillingWindow;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area E, billing setup: a billing provider added on Billing Providers is listed again
+    /// Solsalio.Client billing setup: a billing provider added on Billing Providers is listed again
     /// and offered by Billable Services, whose service saved for it is listed again; a payment
     /// rate change and a patient's billing authorization are saved and listed again; a service
     /// rate changed is listed with its new rate; a rendering provider is refused without its

@@ -10,7 +10,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area E (billing): the billing web-service proxies send every request with the user's
+    /// Solsalio.Client (billing): the billing web-service proxies send every request with the user's
     /// AuthToken header and refuse to build one without it; the card picker of the Payments
     /// screen offers only the patient's cards of the chosen payment method.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area F, case loads: the patients Case Load Transfer moves to another counselor, as the screen lists
+    /// Solsalio.Client case loads: the patients Case Load Transfer moves to another counselor, as the screen lists
     /// that counselor's case load again.
     /// </summary>
     public class Part041CaseLoadTransferTests : IClassFixture<Part041ServerStandIn>
@@ -25,7 +25,7 @@ namespace Solsalio.Tests
         [Fact]
         public void PatientsTransferredToAnotherCounselorAreListedInThatCounselorsCaseLoad()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 Task.Run(() => PatientInfoServiceWrapper.SavePatient(server.Url, new PatientInfo
@@ -35,19 +35,19 @@ namespace Solsalio.Tests
 
                 object[] before = null, after = null, left = null;
                 // the screen (an internal class) is a modal dialog
-                var transfer = AreaF.When<System.Windows.Forms.Form>(f =>
+                var transfer = Part041Forms.When<System.Windows.Forms.Form>(f =>
                 {
                     Assert.Equal("CaseLoadTransfer", f.GetType().Name);
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(f, "cboFromCounselor"), "SelectedValue", 1);
-                    before = AreaF.Get<DataSet>(f, "dsFromCounselor").Tables[0].Rows.Cast<DataRow>().Select(r => r[1]).ToArray();
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(f, "cboToCounselor"), "SelectedValue", 2);
-                    AreaF.Click(f, "btnTransferAll_Click");
-                    AreaF.Click(f, "btnSave_Click");
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(f, "cboFromCounselor"), "SelectedValue", 1);
+                    before = Part041Forms.Get<DataSet>(f, "dsFromCounselor").Tables[0].Rows.Cast<DataRow>().Select(r => r[1]).ToArray();
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(f, "cboToCounselor"), "SelectedValue", 2);
+                    Part041Forms.Click(f, "btnTransferAll_Click");
+                    Part041Forms.Click(f, "btnSave_Click");
 
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(f, "cboFromCounselor"), "SelectedValue", 2);
-                    after = AreaF.Get<DataSet>(f, "dsFromCounselor").Tables[0].Rows.Cast<DataRow>().Select(r => r[1]).ToArray();
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(f, "cboFromCounselor"), "SelectedValue", 1);
-                    left = AreaF.Get<DataSet>(f, "dsFromCounselor").Tables[0].Rows.Cast<DataRow>().Select(r => r[1]).ToArray();
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(f, "cboFromCounselor"), "SelectedValue", 2);
+                    after = Part041Forms.Get<DataSet>(f, "dsFromCounselor").Tables[0].Rows.Cast<DataRow>().Select(r => r[1]).ToArray();
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(f, "cboFromCounselor"), "SelectedValue", 1);
+                    left = Part041Forms.Get<DataSet>(f, "dsFromCounselor").Tables[0].Rows.Cast<DataRow>().Select(r => r[1]).ToArray();
                 });
                 window.Open(window.Leaf("mnuCaseLoadTransfer"));
                 transfer.Check();

@@ -11,7 +11,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area F, case notes: a template made on Case Note Templates and a note written from it on
+    /// Solsalio.Client case notes: a template made on Case Note Templates and a note written from it on
     /// Case Notes, as the screens list them again.
     /// </summary>
     public class Part041CaseNotesTests : IClassFixture<Part041ServerStandIn>
@@ -29,31 +29,31 @@ namespace Solsalio.Tests
         /// <summary>New template on the templates screen: its name, a detail named as given, group note or not; saved.</summary>
         private static void NewTemplate(CaseNotesAdvancedTemplates screen, string name, string detail, bool groupNote)
         {
-            AreaF.Click(screen, "btnNew_Click");
-            AreaF.Get<Control>(screen, "txtTemplateName").Text = name;
-            AreaF.Get<NCheckBox>(screen, "chkGroupNote").Checked = groupNote;
-            AreaF.Get<Control>(screen, "ntxtUnits").Text = "1";
-            var input = AreaF.When<BaseTextInputForm>(f =>
+            Part041Forms.Click(screen, "btnNew_Click");
+            Part041Forms.Get<Control>(screen, "txtTemplateName").Text = name;
+            Part041Forms.Get<NCheckBox>(screen, "chkGroupNote").Checked = groupNote;
+            Part041Forms.Get<Control>(screen, "ntxtUnits").Text = "1";
+            var input = Part041Forms.When<BaseTextInputForm>(f =>
             {
-                AreaF.Get<Control>(f, "txtInput").Text = detail;
-                AreaF.Click(f, "btnOk_Click");
+                Part041Forms.Get<Control>(f, "txtInput").Text = detail;
+                Part041Forms.Click(f, "btnOk_Click");
             });
-            AreaF.Click(screen, "btnAddDetail_Click");
+            Part041Forms.Click(screen, "btnAddDetail_Click");
             input.Check();
-            ((CaseNoteTabItem)AreaF.Get<TabControl>(screen, "tabNoteText").TabPages[0]).chkRequired.Checked = true;
-            AreaF.Click(screen, "btnSave_Click");
+            ((CaseNoteTabItem)Part041Forms.Get<TabControl>(screen, "tabNoteText").TabPages[0]).chkRequired.Checked = true;
+            Part041Forms.Click(screen, "btnSave_Click");
         }
 
         /// <summary>A new note on the notes screen from the template of the given index. New is pressed as a user presses it
         /// (greyed, it starts none).</summary>
         private static void StartNote(CaseNotesAdvanced screen, int template)
         {
-            var choice = AreaF.When<CaseNotesSelectTemplateDialog>(d =>
+            var choice = Part041Forms.When<CaseNotesSelectTemplateDialog>(d =>
             {
-                AreaF.Get<NStandardCombo>(d, "cboTemplate").SelectedIndex = template;
-                AreaF.Click(d, "btnOK_Click");
+                Part041Forms.Get<NStandardCombo>(d, "cboTemplate").SelectedIndex = template;
+                Part041Forms.Click(d, "btnOK_Click");
             });
-            AreaF.Get<NButton>(screen, "btnNew").PerformClick();
+            Part041Forms.Get<NButton>(screen, "btnNew").PerformClick();
             choice.Check();
         }
 
@@ -61,8 +61,8 @@ namespace Solsalio.Tests
         private static void NewNote(CaseNotesAdvanced screen, int template, string text)
         {
             StartNote(screen, template);
-            ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(screen, "tabNoteText").TabPages[0]).txtNote1.Text = text;
-            AreaF.Click(screen, "btnSave_Click");
+            ((CaseNoteAdvancedTabItem)Part041Forms.Get<TabControl>(screen, "tabNoteText").TabPages[0]).txtNote1.Text = text;
+            Part041Forms.Click(screen, "btnSave_Click");
         }
 
         [Fact]
@@ -74,22 +74,22 @@ namespace Solsalio.Tests
                 var templates = (CaseNotesAdvancedTemplates)window.Open(window.Leaf("mnuAdvCaseNoteTemplates"));
                 dialogs.Use = f => f is BaseTextInputForm;
                 NewTemplate(templates, "Two Part Session", "Opening", false);
-                AreaF.Click(templates, "btnEdit_Click");
-                var input = AreaF.When<BaseTextInputForm>(f =>
+                Part041Forms.Click(templates, "btnEdit_Click");
+                var input = Part041Forms.When<BaseTextInputForm>(f =>
                 {
-                    AreaF.Get<Control>(f, "txtInput").Text = "Closing";
-                    AreaF.Click(f, "btnOk_Click");
+                    Part041Forms.Get<Control>(f, "txtInput").Text = "Closing";
+                    Part041Forms.Click(f, "btnOk_Click");
                 });
-                AreaF.Click(templates, "btnAddDetail_Click");
+                Part041Forms.Click(templates, "btnAddDetail_Click");
                 input.Check();
-                AreaF.Click(templates, "btnSave_Click");
+                Part041Forms.Click(templates, "btnSave_Click");
 
                 // the saved second detail removed (its confirmation answered Yes): its tab and its detail both go
-                AreaF.Click(templates, "btnEdit_Click");
-                var tabs = AreaF.Get<TabControl>(templates, "tabNoteText");
+                Part041Forms.Click(templates, "btnEdit_Click");
+                var tabs = Part041Forms.Get<TabControl>(templates, "tabNoteText");
                 tabs.SelectedIndex = 1;
-                AreaF.Click(templates, "btnRemoveCurrentDetail_Click");
-                var template = (AdvancedCaseNoteTemplate)AreaF.Get<BindingSource>(templates, "bs").Current;
+                Part041Forms.Click(templates, "btnRemoveCurrentDetail_Click");
+                var template = (AdvancedCaseNoteTemplate)Part041Forms.Get<BindingSource>(templates, "bs").Current;
                 Assert.Equal(new[] { "Opening" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
                 Assert.Equal(new[] { "Opening" }, template.TemplateNoteDetailCollection.Select(d => d.Name));
                 Assert.Equal(new[] { "Confirm Delete: This will completely remove this detail item, are you sure?" }, dialogs.Shown);
@@ -99,7 +99,7 @@ namespace Solsalio.Tests
         [Fact]
         public void ATemplateAndItsGroupVariantAreListedAndTwoNotesWrittenFromItAreListedAndReopenedEachWithItsOwnText()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -111,7 +111,7 @@ namespace Solsalio.Tests
                 messages.None();
 
                 templates.RefreshScreen();
-                var listed = ((BindingSource)AreaF.Get<BindingSource>(templates, "bs")).Cast<AdvancedCaseNoteTemplate>().ToList();
+                var listed = ((BindingSource)Part041Forms.Get<BindingSource>(templates, "bs")).Cast<AdvancedCaseNoteTemplate>().ToList();
                 // after the seed's review note template, which review notes take
                 Assert.Equal(new[] { "Treatment Plan Review", "Individual Session", "Group Session" }, listed.Select(t => t.Description));
                 Assert.Equal(new[] { false, false, true }, listed.Select(t => t.GroupNote));
@@ -123,7 +123,7 @@ namespace Solsalio.Tests
                 messages.None();
                 NewNote(notes, 1, "");
                 Assert.Contains(messages, m => m.Contains("One or more detail records are required"));
-                AreaF.Click(notes, "btnCancel_Click");
+                Part041Forms.Click(notes, "btnCancel_Click");
                 messages.Clear();
                 NewNote(notes, 1, "Discussed coping skills.");
                 // a second through New, enabled again once the first is saved
@@ -133,39 +133,39 @@ namespace Solsalio.Tests
                 // reopened: read again, as when the patient is chosen again
                 window.Form.SetPatient(0);
                 notes.RefreshScreen();
-                var bs = AreaF.Get<BindingSource>(notes, "bs");
+                var bs = Part041Forms.Get<BindingSource>(notes, "bs");
                 var saved = bs.Cast<AdvancedCaseNote>().ToList();
                 Assert.Equal(new[] { "Individual Session", "Individual Session" }, saved.Select(n => n.CaseNoteTypeDescription));
                 Assert.Equal(new[] { System.DateTime.Today, System.DateTime.Today }, saved.Select(n => n.NoteDate.Date));
                 Assert.Equal(new[] { System.DateTime.Today, System.DateTime.Today }, saved.Select(n => n.EntryDate.Date));
 
                 // each note, chosen in the list, shows its own text in its section's tab
-                var grid = AreaF.Get<Xceed.Grid.GridControl>(notes, "grdDetails");
+                var grid = Part041Forms.Get<Xceed.Grid.GridControl>(notes, "grdDetails");
                 var shown = grid.DataRows.Cast<Xceed.Grid.DataRow>().Select(row =>
                 {
                     grid.CurrentRow = row;
                     Assert.Same(row.SourceObject, bs.Current);
-                    return ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1.Text;
+                    return ((CaseNoteAdvancedTabItem)Part041Forms.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1.Text;
                 }).ToList();
                 Assert.Equal(new[] { "Discussed coping skills.", "Set the first goals." }, shown.OrderBy(t => t));
 
                 // opened again from its menu on the patient: the note shown read-only and Save hidden, until Edit
-                AreaF.Click(window.Form.dwManager, "CloseButton_Click");
+                Part041Forms.Click(window.Form.dwManager, "CloseButton_Click");
                 window.Form.SetPatient(nora);
                 notes = (CaseNotesAdvanced)window.Open(window.Leaf("mnuAdvCaseNotes"));
-                Func<TextBox> section = () => ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1;
-                Assert.Equal(new[] { false, true }, new[] { AreaF.Get<NButton>(notes, "btnSave").Visible, section().ReadOnly });
+                Func<TextBox> section = () => ((CaseNoteAdvancedTabItem)Part041Forms.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1;
+                Assert.Equal(new[] { false, true }, new[] { Part041Forms.Get<NButton>(notes, "btnSave").Visible, section().ReadOnly });
                 // edited and saved, the note keeps its entry date, its first save's
-                var edited = (AdvancedCaseNote)AreaF.Get<BindingSource>(notes, "bs").Current;
+                var edited = (AdvancedCaseNote)Part041Forms.Get<BindingSource>(notes, "bs").Current;
                 string text = section().Text + " Reviewed.";
-                AreaF.Get<NButton>(notes, "btnEdit").PerformClick();
+                Part041Forms.Get<NButton>(notes, "btnEdit").PerformClick();
                 section().Text = text;
-                AreaF.Get<NButton>(notes, "btnSave").PerformClick();
-                var kept = AreaF.Get<BindingSource>(notes, "bs").Cast<AdvancedCaseNote>().Single(n => n.NoteHeaderID == edited.NoteHeaderID);
+                Part041Forms.Get<NButton>(notes, "btnSave").PerformClick();
+                var kept = Part041Forms.Get<BindingSource>(notes, "bs").Cast<AdvancedCaseNote>().Single(n => n.NoteHeaderID == edited.NoteHeaderID);
                 Assert.Equal(new object[] { text, edited.EntryDate }, new object[] { kept.NoteDetailCollection[0].NoteText, kept.EntryDate });
                 // the screen closed on a new note asks whether to save it
                 StartNote(notes, 1);
-                AreaF.Click(window.Form.dwManager, "CloseButton_Click");
+                Part041Forms.Click(window.Form.dwManager, "CloseButton_Click");
                 Assert.Equal(new[] { "Save Changes?: Changes have been made. Do you wish to save these changes?" }, messages);
             }
         }
@@ -175,19 +175,19 @@ namespace Solsalio.Tests
         [InlineData("mnuDoctorNote", 6)]
         public void NurseAndDoctorNotesOpenOnTheirOwnNoteListWithoutAskingForANewNote(string menu, int loadMode)
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
                 messages.Clear(); // what the window's setup showed (not this area's screens)
-                var asked = AreaF.When<CaseNotesSelectTemplateDialog>(d => { });
+                var asked = Part041Forms.When<CaseNotesSelectTemplateDialog>(d => { });
 
                 var notes = (CaseNotesAdvanced)window.Open(window.Leaf(menu));
 
                 messages.None();
                 Assert.Throws<System.InvalidOperationException>(() => asked.Check());
                 // CaseNotesAdvanced.FormLoadModes: NursingNotes 5, PhysicianNotes 6
-                Assert.Equal(loadMode, AreaF.Get<int>(notes, "formLoadMode"));
+                Assert.Equal(loadMode, Part041Forms.Get<int>(notes, "formLoadMode"));
             }
         }
     }

@@ -9,7 +9,7 @@ using static Solsalio.Tests.Part041BillingWindow;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area E, charges: Charge Manager lists the charges the server keeps for a payer's
+    /// Solsalio.Client charges: Charge Manager lists the charges the server keeps for a payer's
     /// services in a date range (the seed's dosing charge), and a charge's patient
     /// responsibility changed in it is listed again with its new amount.
     /// </summary>

@@ -5,12 +5,12 @@ using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.WebAPI.Core.Shared;
 using Xunit;
-using static Solsalio.Tests.AreaF;
+using static Solsalio.Tests.Part041Forms;
 
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area C, clinical screens: each opened from its menu behind the licence check on a patient
+    /// Solsalio.Client clinical screens: each opened from its menu behind the licence check on a patient
     /// saved and selected, its main action, and the records read back in the screen that lists them.
     /// </summary>
     public class Part041ClinicalTests : IClassFixture<Part041ServerStandIn>, IDisposable

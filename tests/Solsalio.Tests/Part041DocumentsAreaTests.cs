@@ -7,7 +7,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area G: the document rules of the dialogs DocumentManager and SignatureManager open,
+    /// Solsalio.Client: the document rules of the dialogs DocumentManager and SignatureManager open,
     /// driven through their own buttons: a document's expiration date (set, kept or removed) and
     /// the reason a signature is cancelled with.
     /// </summary>

@@ -16,7 +16,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area C, Dose Patient: a patient's current dose, from the dose information saved on
+    /// Solsalio.Client Dose Patient: a patient's current dose, from the dose information saved on
     /// Dosing Information, dosed from a bulk bottle open on this workstation (added and opened
     /// on the inventory screens) on Dose Patient opened from the Dosing Queue after Check-In,
     /// the dose read back in Dosing History and the Daily Dosing Log, and its label printed from Label Preparation.

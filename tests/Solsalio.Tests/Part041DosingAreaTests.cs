@@ -9,7 +9,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area C: the rules the dosing screens rest on that run without a window.
+    /// Solsalio.Client: the rules the dosing screens rest on that run without a window.
     /// </summary>
     public class Part041DosingAreaTests : IDisposable
     {

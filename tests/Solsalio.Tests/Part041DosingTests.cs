@@ -16,7 +16,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area C, dosing, orders and clinical screens: each opened from its menu behind the licence
+    /// Solsalio.Client dosing, orders and clinical screens: each opened from its menu behind the licence
     /// check on a patient saved and selected, its main action, and the screens that list the same
     /// records read back; a harmless mistake refused with the screen's own message.
     /// </summary>

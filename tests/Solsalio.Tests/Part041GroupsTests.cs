@@ -8,7 +8,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area F, groups: a group defined on Group Definition, as the screen lists it again.
+    /// Solsalio.Client groups: a group defined on Group Definition, as the screen lists it again.
     /// </summary>
     public class Part041GroupsTests : IClassFixture<Part041ServerStandIn>
     {
@@ -24,7 +24,7 @@ namespace Solsalio.Tests
         [Fact]
         public void AGroupSavedOnGroupDefinitionIsListedWhenTheScreenOpensAgain()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -32,15 +32,15 @@ namespace Solsalio.Tests
                 var groups = (GroupDefinition)window.Open(window.Leaf("mnuGroupDefinition"));
                 messages.None();
 
-                AreaF.Click(groups, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(groups, "txtName"), "Text", "Tuesday Relapse Prevention");
-                AreaF.Enter(AreaF.Get<NStandardCombo>(groups, "cboSite"), "SelectedValue", 1);
-                AreaF.Click(groups, "btnSave_Click");
+                Part041Forms.Click(groups, "btnNew_Click");
+                Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(groups, "txtName"), "Text", "Tuesday Relapse Prevention");
+                Part041Forms.Enter(Part041Forms.Get<NStandardCombo>(groups, "cboSite"), "SelectedValue", 1);
+                Part041Forms.Click(groups, "btnSave_Click");
                 messages.None();
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 groups = (GroupDefinition)window.Open(window.Leaf("mnuGroupDefinition"));
-                DataTable listed = AreaF.Get<DataSet>(groups, "dsGroupDefinition").Tables[0];
+                DataTable listed = Part041Forms.Get<DataSet>(groups, "dsGroupDefinition").Tables[0];
                 Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["description"].Equals("Tuesday Relapse Prevention") && r["site_id"].Equals(1));
                 messages.None();
             }
@@ -49,35 +49,35 @@ namespace Solsalio.Tests
         [Fact]
         public void APatientChosenForANewGroupIsListedAsItsMemberWhenTheScreenOpensAgain()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 int patient = Part041Patients.AddAndSelect(window, server, "Rosa", "Delgado", "G-100");
                 messages.Clear();
                 var groups = (GroupDefinition)window.Open(window.Leaf("mnuGroupDefinition"));
-                AreaF.Click(groups, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(groups, "txtName"), "Text", "Thursday Family Group");
-                AreaF.Enter(AreaF.Get<NStandardCombo>(groups, "cboSite"), "SelectedValue", 1);
+                Part041Forms.Click(groups, "btnNew_Click");
+                Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(groups, "txtName"), "Text", "Thursday Family Group");
+                Part041Forms.Enter(Part041Forms.Get<NStandardCombo>(groups, "cboSite"), "SelectedValue", 1);
 
-                var chosen = AreaF.When<Solsalio.Client.PatientSelection>(d =>
+                var chosen = Part041Forms.When<Solsalio.Client.PatientSelection>(d =>
                 {
-                    Assert.Contains(AreaF.Get<SelectionFormCollection>(d, "AvailableCollection"), i => i.Key == patient.ToString() && i.Description == "Delgado, Rosa");
-                    AreaF.Get<System.Windows.Forms.Button>(d, "btnAddAll").PerformClick();
-                    AreaF.Get<System.Windows.Forms.Button>(d, "btnOK").PerformClick();
+                    Assert.Contains(Part041Forms.Get<SelectionFormCollection>(d, "AvailableCollection"), i => i.Key == patient.ToString() && i.Description == "Delgado, Rosa");
+                    Part041Forms.Get<System.Windows.Forms.Button>(d, "btnAddAll").PerformClick();
+                    Part041Forms.Get<System.Windows.Forms.Button>(d, "btnOK").PerformClick();
                 });
-                AreaF.Click(groups, "btnPatients_Click");
+                Part041Forms.Click(groups, "btnPatients_Click");
                 chosen.Check();
-                AreaF.Click(groups, "btnSave_Click");
+                Part041Forms.Click(groups, "btnSave_Click");
                 messages.None();
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 groups = (GroupDefinition)window.Open(window.Leaf("mnuGroupDefinition"));
-                DataSet listed = AreaF.Get<DataSet>(groups, "dsGroupDefinition");
+                DataSet listed = Part041Forms.Get<DataSet>(groups, "dsGroupDefinition");
                 DataRow group = listed.Tables[0].Rows.Cast<DataRow>().Single(r => r["description"].Equals("Thursday Family Group"));
                 Assert.Contains(group.GetChildRows("GroupName"), r => r["patient_id"].Equals(patient) && r["display_id"].Equals("G-100") && r["patient_name"].Equals("Delgado, Rosa"));
                 // the screen's patient list shows the members of the group chosen
-                AreaF.Get<System.Windows.Forms.CurrencyManager>(groups, "cm").Position = listed.Tables[0].Rows.IndexOf(group);
-                var members = AreaF.Get<NListBox>(groups, "lstPatients");
+                Part041Forms.Get<System.Windows.Forms.CurrencyManager>(groups, "cm").Position = listed.Tables[0].Rows.IndexOf(group);
+                var members = Part041Forms.Get<NListBox>(groups, "lstPatients");
                 Assert.Equal(new[] { "Delgado, Rosa" }, members.Items.Cast<object>().Select(members.GetItemText));
                 messages.None();
             }

@@ -244,7 +244,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// Solsalio.Client area D, inventory: each screen opened from its Inventory menu item behind the licence
+    /// Solsalio.Client inventory: each screen opened from its Inventory menu item behind the licence
     /// check, its main action taken as a user does, and what it saved read back in the screen
     /// that lists it.
     /// </summary>
@@ -561,7 +561,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// Solsalio.Client area D, the screens that take a patient (Reassign Units, Prepare Daily Pour), on a
+    /// Solsalio.Client the screens that take a patient (Reassign Units, Prepare Daily Pour), on a
     /// stand-in of their own: once a patient is kept, the main window the other tests build shows
     /// its patient bar's text before it has a window handle (the bar's queued work then fails).
     /// </summary>

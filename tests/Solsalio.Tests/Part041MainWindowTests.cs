@@ -26,7 +26,7 @@ using PharmacyDoses = Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollect
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area A, the main window's own services behind the licence check, against the stand-in:
+    /// Solsalio.Client the main window's own services behind the licence check, against the stand-in:
     /// favorites, the links and messages panes, the idle lock, the three hubs and the Tools menu's
     /// window commands.
     /// </summary>

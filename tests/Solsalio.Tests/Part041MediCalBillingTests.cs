@@ -11,7 +11,7 @@ using static Solsalio.Tests.Part041BillingWindow;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area E, Medi-Cal Billing: an entry added for a patient in a month's history is listed
+    /// Solsalio.Client Medi-Cal Billing: an entry added for a patient in a month's history is listed
     /// in that history when the screen is opened again.
     /// </summary>
     public class Part041MediCalBillingTests : IClassFixture<Part041BillingWindow>

@@ -77,7 +77,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// Solsalio.Client area B, patients and front desk: a patient saved is listed in the patient bar, found
+    /// Solsalio.Client patients and front desk: a patient saved is listed in the patient bar, found
     /// and selected, and the patient screens open on it.
     /// </summary>
     public class Part041PatientsTests : IClassFixture<Part041ServerStandIn>

@@ -9,7 +9,7 @@ using static Solsalio.Tests.Part041BillingWindow;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area E, payments: a payment taken on the Payments screen for the selected patient is
+    /// Solsalio.Client payments: a payment taken on the Payments screen for the selected patient is
     /// listed by the Balance Journal and the Patient Transaction History, and Undo Payment undoes
     /// it with a reason; Check-In shows the date of a dose receipt given with one; the patient's
     /// payment information is saved and shown again, and Reconcile Balances adjusts its balance in

@@ -200,7 +200,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// Solsalio.Client area G, reports (Tortara.Framework.Report ReportForm and ReportPreferences): a report run from Run Reports is handed to the
+    /// Solsalio.Client reports (Tortara.Framework.Report ReportForm and ReportPreferences): a report run from Run Reports is handed to the
     /// report server's stand-in with its criterion and comes back as the PDF shown (its waiting box closed); a
     /// report whose required criterion is empty is not run; Report Preferences' changes are what Run Reports lists.
     /// </summary>
@@ -324,7 +324,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// Solsalio.Client area G, documents: a PDF linked for the patient in Document Manager with its document type is
+    /// Solsalio.Client documents: a PDF linked for the patient in Document Manager with its document type is
     /// listed, keeps the expiration date set on it and opens in the PDF viewer showing its page; a form filled
     /// from its template (Fill Form) and saved is listed and opens for editing with its field filled; Digital
     /// Signing lists the seed's document that waits for the user's signature (not for another user chosen as

@@ -14,7 +14,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area F, scheduling: an event made on the calendar, as the screens that list events read it back.
+    /// Solsalio.Client scheduling: an event made on the calendar, as the screens that list events read it back.
     /// </summary>
     public class Part041SchedulingTests : IClassFixture<Part041ServerStandIn>
     {
@@ -39,7 +39,7 @@ namespace Solsalio.Tests
         [Fact]
         public void AnEventAddedOnTheCalendarShowsInItsViewsIsReviewedWithTheStatusItWasGivenAndListedInDailyActivities()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -48,20 +48,20 @@ namespace Solsalio.Tests
                 var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
 
                 // the calendar's Add Event: the event dialog, an event type, scope, time and comment, saved
-                var dialog = AreaF.When<ScheduledEvent>(e =>
+                var dialog = Part041Forms.When<ScheduledEvent>(e =>
                 {
-                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
-                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
-                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedIndex = 18;
-                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedIndex = 19;
-                    AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Intake review";
-                    AreaF.Click(e, "btnSave_Click");
+                    Part041Forms.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    Part041Forms.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                    Part041Forms.Get<NStandardCombo>(e, "cboStartTime").SelectedIndex = 18;
+                    Part041Forms.Get<NStandardCombo>(e, "cboEndTime").SelectedIndex = 19;
+                    Part041Forms.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Intake review";
+                    Part041Forms.Click(e, "btnSave_Click");
                 });
-                AreaF.Click(calendar, "mnuAddEvent_Click");
+                Part041Forms.Click(calendar, "mnuAddEvent_Click");
                 messages.None();
                 dialog.Check();
 
-                var schedule = AreaF.Get<Schedule>(calendar, "scdCalendarView");
+                var schedule = Part041Forms.Get<Schedule>(calendar, "scdCalendarView");
                 foreach (ScheduleView view in new[] { ScheduleView.OneDay, ScheduleView.Week, ScheduleView.Month })
                 {
                     schedule.View = view;
@@ -70,35 +70,35 @@ namespace Solsalio.Tests
 
                 // Review Events lists it; its status is updated to Complete
                 var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
-                DataTable rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
+                DataTable rows = Part041Forms.Get<DataSet>(review, "dsReviewEvents").Tables[0];
                 DataRow listed = Assert.Single(rows.Rows.Cast<DataRow>(), r => (string)r["comment_text"] == "Intake review");
 
                 // its row chosen, as a user selects the event before Update Status
-                var cm = AreaF.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
+                var cm = Part041Forms.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
                 cm.Position = Enumerable.Range(0, cm.Count).Single(i => ((DataRowView)cm.List[i]).Row == listed);
-                var status = AreaF.When<SchedulerUpdateStatus>(s =>
+                var status = Part041Forms.When<SchedulerUpdateStatus>(s =>
                 {
-                    AreaF.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
-                    AreaF.Click(s, "btnSave_Click");
+                    Part041Forms.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
+                    Part041Forms.Click(s, "btnSave_Click");
                 });
-                AreaF.Click(review, "btnUpdateStatus_Click");
+                Part041Forms.Click(review, "btnUpdateStatus_Click");
                 messages.None();
                 status.Check();
 
                 // listed again once Complete is among the statuses chosen
-                AreaF.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
-                rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0];
+                Part041Forms.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
+                rows = Part041Forms.Get<DataSet>(review, "dsReviewEvents").Tables[0];
                 Assert.Equal(3, Convert.ToInt32(rows.Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Intake review")["status_id"]));
 
                 // Daily Activities, on the patient, lists it among the scheduled events
                 var daily = (DailyActivities)window.Open(window.Leaf("mnuDailyActivities"));
-                var tabs = AreaF.Get<System.Windows.Forms.TabControl>(daily, "tabDetails");
-                tabs.SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(daily, "tabScheduledEvents");
+                var tabs = Part041Forms.Get<System.Windows.Forms.TabControl>(daily, "tabDetails");
+                tabs.SelectedTab = Part041Forms.Get<System.Windows.Forms.TabPage>(daily, "tabScheduledEvents");
 
-                AreaF.Click(daily, "tabDetails_Click");
-                Assert.Equal(patient, AreaF.Get<int>(daily, "mlPatientId"));
+                Part041Forms.Click(daily, "tabDetails_Click");
+                Assert.Equal(patient, Part041Forms.Get<int>(daily, "mlPatientId"));
                 messages.None();
-                var events = (DataTable)AreaF.Get<Xceed.Grid.GridControl>(daily, "grdScheduledEvents").DataSource;
+                var events = (DataTable)Part041Forms.Get<Xceed.Grid.GridControl>(daily, "grdScheduledEvents").DataSource;
                 Assert.Contains(events.Rows.Cast<DataRow>(), r => (string)r["comment_text"] == "Intake review");
                 messages.None();
             }
@@ -108,52 +108,52 @@ namespace Solsalio.Tests
         [Fact]
         public void AnEventEditedOnReviewEventsAndItsStatusUpdatedAreSavedThroughTheirSaveButtons()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
                 messages.Clear(); // what the window's setup showed (not this area's screens)
                 var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
-                var dialog = AreaF.When<ScheduledEvent>(e =>
+                var dialog = Part041Forms.When<ScheduledEvent>(e =>
                 {
-                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
-                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
-                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "9:00 AM";
-                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "9:30 AM";
-                    AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Edited later";
-                    AreaF.Get<NButton>(e, "btnSave").PerformClick();
+                    Part041Forms.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    Part041Forms.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                    Part041Forms.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "9:00 AM";
+                    Part041Forms.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "9:30 AM";
+                    Part041Forms.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Edited later";
+                    Part041Forms.Get<NButton>(e, "btnSave").PerformClick();
                 });
-                AreaF.Click(calendar, "mnuAddEvent_Click");
+                Part041Forms.Click(calendar, "mnuAddEvent_Click");
                 dialog.Check();
 
                 // Review Events' Edit: the end time changed, Save pressed
                 var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
-                Func<DataRow> listed = () => AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Edited later");
+                Func<DataRow> listed = () => Part041Forms.Get<DataSet>(review, "dsReviewEvents").Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["comment_text"] == "Edited later");
                 Action choose = () =>
                 {
-                    var cm = AreaF.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
+                    var cm = Part041Forms.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
                     cm.Position = Enumerable.Range(0, cm.Count).Single(i => ((DataRowView)cm.List[i]).Row == listed());
                 };
                 choose();
-                var edit = AreaF.When<ScheduledEvent>(e =>
+                var edit = Part041Forms.When<ScheduledEvent>(e =>
                 {
-                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "10:00 AM";
-                    AreaF.Get<NButton>(e, "btnSave").PerformClick();
+                    Part041Forms.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "10:00 AM";
+                    Part041Forms.Get<NButton>(e, "btnSave").PerformClick();
                 });
-                AreaF.Click(review, "btnEdit_Click");
+                Part041Forms.Click(review, "btnEdit_Click");
                 edit.Check();
                 Assert.Equal(DateTime.Today.AddHours(10), (DateTime)listed()["end_due_datetime"]);
 
                 // its Update Status: Complete, Save pressed
                 choose();
-                var status = AreaF.When<SchedulerUpdateStatus>(s =>
+                var status = Part041Forms.When<SchedulerUpdateStatus>(s =>
                 {
-                    AreaF.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
-                    AreaF.Get<NButton>(s, "btnSave").PerformClick();
+                    Part041Forms.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
+                    Part041Forms.Get<NButton>(s, "btnSave").PerformClick();
                 });
-                AreaF.Click(review, "btnUpdateStatus_Click");
+                Part041Forms.Click(review, "btnUpdateStatus_Click");
                 status.Check();
-                AreaF.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
+                Part041Forms.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
                 Assert.Equal(3, Convert.ToInt32(listed()["status_id"]));
                 messages.None();
             }
@@ -162,43 +162,43 @@ namespace Solsalio.Tests
         [Fact]
         public void APrivateEventCompletedByItsOwnerKeepsItsHistoryOnReviewEvents()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
                 messages.Clear(); // what the window's setup showed (not this area's screens)
                 var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
-                var dialog = AreaF.When<ScheduledEvent>(e =>
+                var dialog = Part041Forms.When<ScheduledEvent>(e =>
                 {
-                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
-                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 2; // Private
-                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "11:00 AM";
-                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "11:30 AM";
-                    AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Own private review";
-                    AreaF.Get<NButton>(e, "btnSave").PerformClick();
+                    Part041Forms.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    Part041Forms.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 2; // Private
+                    Part041Forms.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "11:00 AM";
+                    Part041Forms.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "11:30 AM";
+                    Part041Forms.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Own private review";
+                    Part041Forms.Get<NButton>(e, "btnSave").PerformClick();
                 });
-                AreaF.Click(calendar, "mnuAddEvent_Click");
+                Part041Forms.Click(calendar, "mnuAddEvent_Click");
                 dialog.Check();
 
                 // completed by its owner, then chosen again: History stays offered
                 var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
                 Action choose = () =>
                 {
-                    var cm = AreaF.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
+                    var cm = Part041Forms.Get<System.Windows.Forms.CurrencyManager>(review, "cm");
                     cm.Position = Enumerable.Range(0, cm.Count).Single(i => (string)((DataRowView)cm.List[i])["comment_text"] == "Own private review");
                 };
                 choose();
-                var status = AreaF.When<SchedulerUpdateStatus>(s =>
+                var status = Part041Forms.When<SchedulerUpdateStatus>(s =>
                 {
-                    AreaF.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
-                    AreaF.Get<NButton>(s, "btnSave").PerformClick();
+                    Part041Forms.Get<NStandardCombo>(s, "cboEventStatus").SelectedValue = 3;
+                    Part041Forms.Get<NButton>(s, "btnSave").PerformClick();
                 });
-                AreaF.Click(review, "btnUpdateStatus_Click");
+                Part041Forms.Click(review, "btnUpdateStatus_Click");
                 status.Check();
-                AreaF.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
+                Part041Forms.Get<NCheckedListBox>(review, "chkEventStatus").SetItemChecked(2, true);
                 choose();
-                Assert.False(AreaF.Get<NButton>(review, "btnEdit").Enabled);
-                Assert.True(AreaF.Get<NButton>(review, "btnShowHistory").Enabled);
+                Assert.False(Part041Forms.Get<NButton>(review, "btnEdit").Enabled);
+                Assert.True(Part041Forms.Get<NButton>(review, "btnShowHistory").Enabled);
                 messages.None();
             }
         }
@@ -206,7 +206,7 @@ namespace Solsalio.Tests
         [Fact]
         public void AnEventSavedWithAPatientAttendeeIsShownInTheDayViewOnItsDayAndTimeWithItsTypesName()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -217,28 +217,28 @@ namespace Solsalio.Tests
 
                 // the event dialog: type Random Drug Screen (the seed's), the day after tomorrow 10:00-10:30, the patient
                 // chosen in Select Attendee (found by the filter, added, OK)
-                var dialog = AreaF.When<ScheduledEvent>(e =>
+                var dialog = Part041Forms.When<ScheduledEvent>(e =>
                 {
-                    AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
-                    AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
-                    AreaF.Get<NJanusCalendar>(e, "dteStartDueDate").Value = day;
-                    AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "10:00 AM";
-                    AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "10:30 AM";
-                    var attendees = AreaF.When<AttendeeSelection>(a =>
+                    Part041Forms.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    Part041Forms.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                    Part041Forms.Get<NJanusCalendar>(e, "dteStartDueDate").Value = day;
+                    Part041Forms.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "10:00 AM";
+                    Part041Forms.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "10:30 AM";
+                    var attendees = Part041Forms.When<AttendeeSelection>(a =>
                     {
-                        AreaF.Get<NSimpleTextBox>(a, "txtAttendeeFilter").Text = "S-2101";
-                        AreaF.Get<System.Windows.Forms.Button>(a, "btnAddAll").PerformClick();
-                        AreaF.Get<System.Windows.Forms.Button>(a, "btnOK").PerformClick();
+                        Part041Forms.Get<NSimpleTextBox>(a, "txtAttendeeFilter").Text = "S-2101";
+                        Part041Forms.Get<System.Windows.Forms.Button>(a, "btnAddAll").PerformClick();
+                        Part041Forms.Get<System.Windows.Forms.Button>(a, "btnOK").PerformClick();
                     });
-                    AreaF.Click(e, "btnSelectAttendee_Click");
+                    Part041Forms.Click(e, "btnSelectAttendee_Click");
                     attendees.Check();
-                    AreaF.Click(e, "btnSave_Click");
+                    Part041Forms.Click(e, "btnSave_Click");
                 });
-                AreaF.Click(calendar, "mnuAddEvent_Click");
+                Part041Forms.Click(calendar, "mnuAddEvent_Click");
                 messages.None();
                 dialog.Check();
 
-                var schedule = AreaF.Get<Schedule>(calendar, "scdCalendarView");
+                var schedule = Part041Forms.Get<Schedule>(calendar, "scdCalendarView");
                 schedule.View = ScheduleView.OneDay;
                 schedule.Date = day;
                 var layout = (System.Collections.IEnumerable)typeof(Schedule).GetMethod("Layout", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(schedule, null);
@@ -252,7 +252,7 @@ namespace Solsalio.Tests
         [Fact]
         public void TwoNewEventsArePendingAndTheSecondOffersNoAttendeeUntilOneIsChosen()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -264,28 +264,28 @@ namespace Solsalio.Tests
                 var offered = new List<int>();
                 foreach (string comment in new[] { "First visit", "Second visit" })
                 {
-                    var dialog = AreaF.When<ScheduledEvent>(e =>
+                    var dialog = Part041Forms.When<ScheduledEvent>(e =>
                     {
-                        offered.Add(AreaF.Get<SchedEventItemInfo>(e, "currEventItemInfo").AttendeeCollection.Count);
-                        AreaF.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
-                        AreaF.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
-                        AreaF.Get<NStandardCombo>(e, "cboStartTime").SelectedIndex = 20;
-                        AreaF.Get<NStandardCombo>(e, "cboEndTime").SelectedIndex = 21;
-                        AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = comment;
+                        offered.Add(Part041Forms.Get<SchedEventItemInfo>(e, "currEventItemInfo").AttendeeCollection.Count);
+                        Part041Forms.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                        Part041Forms.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                        Part041Forms.Get<NStandardCombo>(e, "cboStartTime").SelectedIndex = 20;
+                        Part041Forms.Get<NStandardCombo>(e, "cboEndTime").SelectedIndex = 21;
+                        Part041Forms.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = comment;
                         if (comment == "First visit")
                         {
-                            var attendees = AreaF.When<AttendeeSelection>(a =>
+                            var attendees = Part041Forms.When<AttendeeSelection>(a =>
                             {
-                                AreaF.Get<NSimpleTextBox>(a, "txtAttendeeFilter").Text = "S-2201";
-                                AreaF.Get<System.Windows.Forms.Button>(a, "btnAddAll").PerformClick();
-                                AreaF.Get<System.Windows.Forms.Button>(a, "btnOK").PerformClick();
+                                Part041Forms.Get<NSimpleTextBox>(a, "txtAttendeeFilter").Text = "S-2201";
+                                Part041Forms.Get<System.Windows.Forms.Button>(a, "btnAddAll").PerformClick();
+                                Part041Forms.Get<System.Windows.Forms.Button>(a, "btnOK").PerformClick();
                             });
-                            AreaF.Click(e, "btnSelectAttendee_Click");
+                            Part041Forms.Click(e, "btnSelectAttendee_Click");
                             attendees.Check();
                         }
-                        AreaF.Click(e, "btnSave_Click");
+                        Part041Forms.Click(e, "btnSave_Click");
                     });
-                    AreaF.Click(calendar, "mnuAddEvent_Click");
+                    Part041Forms.Click(calendar, "mnuAddEvent_Click");
                     messages.None();
                     dialog.Check();
                 }
@@ -293,7 +293,7 @@ namespace Solsalio.Tests
 
                 // Review Events lists both as pending, the second without attendee
                 var review = (SchedulerReviewEvent)window.Open(window.Leaf("mnuSchedulerReviewEvents"));
-                var rows = AreaF.Get<DataSet>(review, "dsReviewEvents").Tables[0].Rows.Cast<DataRow>().ToList();
+                var rows = Part041Forms.Get<DataSet>(review, "dsReviewEvents").Tables[0].Rows.Cast<DataRow>().ToList();
                 Assert.Equal("Pending|S-2201 - Next, Nia", rows.Where(r => (string)r["comment_text"] == "First visit").Select(r => r["status_description"] + "|" + r["display_attendee_list"]).Single());
                 Assert.Equal("Pending|", rows.Where(r => (string)r["comment_text"] == "Second visit").Select(r => r["status_description"] + "|" + r["display_attendee_list"]).Single());
                 messages.None();
@@ -303,29 +303,29 @@ namespace Solsalio.Tests
         [Fact]
         public void AnEventTypeSavedInSchedulerPreferencesIsListedThereAndOfferedByTheEventDialogWithItsComment()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
                 messages.Clear(); // what the window's setup showed (not this area's screens)
-                var preferences = AreaF.When<SchedulerPreference>(p =>
+                var preferences = Part041Forms.When<SchedulerPreference>(p =>
                 {
-                    AreaF.Get<System.Windows.Forms.Button>(p, "btnNew").PerformClick();
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtEventType"), "Text", "Counseling Session");
-                    AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventCategory"), "SelectedValue", 1);
-                    AreaF.Enter(AreaF.Get<NStandardCombo>(p, "cboEventScope"), "SelectedValue", 1);
+                    Part041Forms.Get<System.Windows.Forms.Button>(p, "btnNew").PerformClick();
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(p, "txtEventType"), "Text", "Counseling Session");
+                    Part041Forms.Enter(Part041Forms.Get<NStandardCombo>(p, "cboEventCategory"), "SelectedValue", 1);
+                    Part041Forms.Enter(Part041Forms.Get<NStandardCombo>(p, "cboEventScope"), "SelectedValue", 1);
                     // its default comment, on its own tab
-                    AreaF.Get<System.Windows.Forms.TabControl>(p, "tabSchedulerPreference").SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(p, "tabCommentEmailRecurrence");
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(p, "txtComment"), "Text", "Bring your ID");
-                    AreaF.Get<System.Windows.Forms.Button>(p, "btnSave").PerformClick();
+                    Part041Forms.Get<System.Windows.Forms.TabControl>(p, "tabSchedulerPreference").SelectedTab = Part041Forms.Get<System.Windows.Forms.TabPage>(p, "tabCommentEmailRecurrence");
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(p, "txtComment"), "Text", "Bring your ID");
+                    Part041Forms.Get<System.Windows.Forms.Button>(p, "btnSave").PerformClick();
                 });
                 window.Open(window.Leaf("mnuSchedulerPreferences"));
                 messages.None();
                 preferences.Check();
 
                 var names = new List<string>();
-                var reopened = AreaF.When<SchedulerPreference>(p =>
-                    names.AddRange(AreaF.Get<DataSet>(p, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["name"]))));
+                var reopened = Part041Forms.When<SchedulerPreference>(p =>
+                    names.AddRange(Part041Forms.Get<DataSet>(p, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["name"]))));
                 window.Open(window.Leaf("mnuSchedulerPreferences"));
                 reopened.Check();
                 Assert.Contains("Counseling Session", names);
@@ -333,15 +333,15 @@ namespace Solsalio.Tests
                 var offered = new List<string>();
                 string comment = null;
                 var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
-                var dialog = AreaF.When<ScheduledEvent>(e =>
+                var dialog = Part041Forms.When<ScheduledEvent>(e =>
                 {
-                    var types = AreaF.Get<NStandardCombo>(e, "cboScheduledEvent");
+                    var types = Part041Forms.Get<NStandardCombo>(e, "cboScheduledEvent");
                     offered.AddRange(Enumerable.Range(0, types.Items.Count).Select(i => types.GetItemText(types.Items[i])));
                     // the type picked once: its default comment shown
                     types.SelectedIndex = types.FindStringExact("Counseling Session");
-                    comment = AreaF.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text;
+                    comment = Part041Forms.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text;
                 });
-                AreaF.Click(calendar, "mnuAddEvent_Click");
+                Part041Forms.Click(calendar, "mnuAddEvent_Click");
                 dialog.Check();
                 Assert.Contains("Counseling Session", offered);
                 Assert.Equal("Bring your ID", comment);
@@ -353,26 +353,26 @@ namespace Solsalio.Tests
         [Fact]
         public void AnApprovedExternalEmailIsRefusedUntilItsAddressIsAnAddressThenSavedAndListed()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
                 messages.Clear(); // what the window's setup showed (not this area's screens)
-                var list = AreaF.When<TaskSchedulerExternalEmail>(f =>
+                var list = Part041Forms.When<TaskSchedulerExternalEmail>(f =>
                 {
-                    AreaF.Click(f, "btnAdd_Click");
-                    AreaF.Get<System.Windows.Forms.Control>(f, "txtOwner").Text = "Dr. Rivera";
-                    AreaF.Get<System.Windows.Forms.Control>(f, "txtEmail").Text = "rivera.clinic";
-                    AreaF.Click(f, "btnSave_Click");
-                    AreaF.Get<System.Windows.Forms.Control>(f, "txtEmail").Text = "rivera@clinic.org";
-                    AreaF.Click(f, "btnSave_Click");
+                    Part041Forms.Click(f, "btnAdd_Click");
+                    Part041Forms.Get<System.Windows.Forms.Control>(f, "txtOwner").Text = "Dr. Rivera";
+                    Part041Forms.Get<System.Windows.Forms.Control>(f, "txtEmail").Text = "rivera.clinic";
+                    Part041Forms.Click(f, "btnSave_Click");
+                    Part041Forms.Get<System.Windows.Forms.Control>(f, "txtEmail").Text = "rivera@clinic.org";
+                    Part041Forms.Click(f, "btnSave_Click");
                 });
                 window.Open(window.Leaf("mnuApprovedEmailList"));
                 list.Check();
                 Assert.Equal(new[] { "Tortara System Message: The Email Address You entered doesn't appear to be a correct email address.  Please check and try again." }, messages);
 
                 var listed = new List<ApprovedExternalEmail>();
-                var reopened = AreaF.When<TaskSchedulerExternalEmail>(f => listed.AddRange(AreaF.Get<System.Windows.Forms.BindingSource>(f, "_bs").Cast<ApprovedExternalEmail>()));
+                var reopened = Part041Forms.When<TaskSchedulerExternalEmail>(f => listed.AddRange(Part041Forms.Get<System.Windows.Forms.BindingSource>(f, "_bs").Cast<ApprovedExternalEmail>()));
                 window.Open(window.Leaf("mnuApprovedEmailList"));
                 reopened.Check();
                 Assert.Contains(listed, e => e.OwnerName == "Dr. Rivera" && e.EmailAddress == "rivera@clinic.org");
@@ -382,7 +382,7 @@ namespace Solsalio.Tests
         [Fact]
         public void RandomScheduledEventsGeneratesTheEventsAskedOnAPatientsClinicDaysAndReportsAPatientWithoutADoseSchedule()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -393,27 +393,27 @@ namespace Solsalio.Tests
                 var clinicDays = new DoseSchedule { iPatientID = patient, bMonday = true, bWednesday = true, bFriday = true };
                 System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.DoseInfoServiceWrapper.SaveDoseInfo(new DoseInfo { iPatientID = patient, oSchedule = clinicDays })).Wait();
                 var results = new Dictionary<string, List<string>>();
-                var shown = AreaF.When<RandomizeScheduledEvent>(dialog =>
+                var shown = Part041Forms.When<RandomizeScheduledEvent>(dialog =>
                 {
                     // the filters' change lists the available patients again
-                    AreaF.Call(dialog, "LoadAvailableGrid");
-                    Assert.Contains(AreaF.Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(dialog, "AvailableCollection"), i => i.Key == patient.ToString());
-                    AreaF.Get<System.Windows.Forms.Button>(dialog, "btnAddAll").PerformClick();
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(dialog, "dteStartDate"), "BindableValue", DateTime.Today);
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(dialog, "dteEndDate"), "BindableValue", DateTime.Today.AddDays(27));
-                    AreaF.Get<NStandardCombo>(dialog, "cboEventType").SelectedValue = 2;
-                    AreaF.Get<System.Windows.Forms.Control>(dialog, "nSTBFlagNote").Text = "Random screen";
-                    AreaF.Get<NCheckedListBox>(dialog, "nclstFlagTypes").SetItemChecked(0, true);
-                    AreaF.Get<System.Windows.Forms.NumericUpDown>(dialog, "nudNumberOfEvents").Value = 3;
-                    AreaF.Get<System.Windows.Forms.RadioButton>(dialog, "rdoForDayInClinic").Checked = true;
+                    Part041Forms.Call(dialog, "LoadAvailableGrid");
+                    Assert.Contains(Part041Forms.Get<Tortara.Framework.WebAPI.Core.Shared.SelectionFormCollection>(dialog, "AvailableCollection"), i => i.Key == patient.ToString());
+                    Part041Forms.Get<System.Windows.Forms.Button>(dialog, "btnAddAll").PerformClick();
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(dialog, "dteStartDate"), "BindableValue", DateTime.Today);
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(dialog, "dteEndDate"), "BindableValue", DateTime.Today.AddDays(27));
+                    Part041Forms.Get<NStandardCombo>(dialog, "cboEventType").SelectedValue = 2;
+                    Part041Forms.Get<System.Windows.Forms.Control>(dialog, "nSTBFlagNote").Text = "Random screen";
+                    Part041Forms.Get<NCheckedListBox>(dialog, "nclstFlagTypes").SetItemChecked(0, true);
+                    Part041Forms.Get<System.Windows.Forms.NumericUpDown>(dialog, "nudNumberOfEvents").Value = 3;
+                    Part041Forms.Get<System.Windows.Forms.RadioButton>(dialog, "rdoForDayInClinic").Checked = true;
                     foreach (string day in new[] { "chkSunday", "chkMonday", "chkTuesday", "chkWednsday", "chkThursday", "chkFriday", "chkSaturday" })
-                        AreaF.Get<System.Windows.Forms.CheckBox>(dialog, day).Checked = true;
-                    var tree = AreaF.When<RanzomizeEventsResultsDisplay>(r =>
+                        Part041Forms.Get<System.Windows.Forms.CheckBox>(dialog, day).Checked = true;
+                    var tree = Part041Forms.When<RanzomizeEventsResultsDisplay>(r =>
                     {
-                        foreach (System.Windows.Forms.TreeNode node in AreaF.Get<System.Windows.Forms.TreeView>(r, "nTreeView1").Nodes)
+                        foreach (System.Windows.Forms.TreeNode node in Part041Forms.Get<System.Windows.Forms.TreeView>(r, "nTreeView1").Nodes)
                             results[node.Text] = node.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToList();
                     });
-                    AreaF.Get<System.Windows.Forms.Button>(dialog, "btnOK").PerformClick();
+                    Part041Forms.Get<System.Windows.Forms.Button>(dialog, "btnOK").PerformClick();
                     tree.Check();
                 });
                 window.Open(window.Leaf("mnuRandomScheduledEvents"));
@@ -428,15 +428,15 @@ namespace Solsalio.Tests
 
                 // each kept as the patient's scheduled event on its day, listed by Daily Activities (its Flag Messages, of a flag of
                 // today, closed), and as the patient's flag on its day, listed by Flag Patient
-                var flags = AreaF.When<FlagMessages>(f => { });
+                var flags = Part041Forms.When<FlagMessages>(f => { });
                 var daily = (DailyActivities)window.Open(window.Leaf("mnuDailyActivities"));
                 flags.Timer.Stop();
-                AreaF.Get<System.Windows.Forms.TabControl>(daily, "tabDetails").SelectedTab = AreaF.Get<System.Windows.Forms.TabPage>(daily, "tabScheduledEvents");
-                AreaF.Click(daily, "tabDetails_Click");
-                var events = (DataTable)AreaF.Get<Xceed.Grid.GridControl>(daily, "grdScheduledEvents").DataSource;
+                Part041Forms.Get<System.Windows.Forms.TabControl>(daily, "tabDetails").SelectedTab = Part041Forms.Get<System.Windows.Forms.TabPage>(daily, "tabScheduledEvents");
+                Part041Forms.Click(daily, "tabDetails_Click");
+                var events = (DataTable)Part041Forms.Get<Xceed.Grid.GridControl>(daily, "grdScheduledEvents").DataSource;
                 Assert.Equal(days.OrderBy(d => d), events.Rows.Cast<DataRow>().Where(r => (string)r["comment_text"] == "Random screen").Select(r => Convert.ToDateTime(r["start_due_datetime"]).Date).OrderBy(d => d));
                 var flagged = (System.Windows.Forms.Control)window.Open(window.Leaf("mnuFlagPatient"));
-                Assert.Equal(days.OrderBy(d => d), AreaF.Get<DataSet>(flagged, "dataSet").Tables[0].Rows.Cast<DataRow>()
+                Assert.Equal(days.OrderBy(d => d), Part041Forms.Get<DataSet>(flagged, "dataSet").Tables[0].Rows.Cast<DataRow>()
                     .Where(r => (string)r["notes"] == "Random screen").Select(r => Convert.ToDateTime(r["flag_due_date"]).Date).OrderBy(d => d));
                 messages.None();
             }

@@ -213,7 +213,7 @@ namespace Solsalio.Tests
     }
 
     /// <summary>
-    /// Solsalio.Client area A, the main window after log-on: menus from the stand-in's menu rows and the
+    /// Solsalio.Client the main window after log-on: menus from the stand-in's menu rows and the
     /// screen one of them opens.
     /// </summary>
     public class Part041StartTests : IDisposable

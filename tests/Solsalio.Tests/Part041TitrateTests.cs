@@ -9,7 +9,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area C titrate/detox schedule rules, run on screens built without their window
+    /// Solsalio.Client titrate/detox schedule rules, run on screens built without their window
     /// (the constructor is skipped; only the fields the rule reads are set).
     /// </summary>
     public class Part041TitrateTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Solsalio.Client area F, treatment planning: a plan template (printed as the template report) and a patient's plan (added,
+    /// Solsalio.Client treatment planning: a plan template (printed as the template report) and a patient's plan (added,
     /// renamed) as Treatment Plan Templates and Treatment Plans list them again, a plan activated with a problem, goal,
     /// method and outcome added shown under it again, a SNAP note (strengths, needs, abilities, preferences) saved for
     /// the patient, and preselected plan items of each kind, as their screens list them again.
@@ -32,19 +32,19 @@ namespace Solsalio.Tests
         /// <summary>Adds a plan as Add Plan does: the New Treatment Plan dialog, named (what to copy chosen) and created.</summary>
         private static void AddPlan(TxPlans2 plans, string name, System.Action<NewTreatmentPlan> copy = null)
         {
-            var created = AreaF.When<NewTreatmentPlan>(dialog =>
+            var created = Part041Forms.When<NewTreatmentPlan>(dialog =>
             {
-                AreaF.Get<Control>(dialog, "txtName").Text = name;
+                Part041Forms.Get<Control>(dialog, "txtName").Text = name;
                 copy?.Invoke(dialog);
-                AreaF.Click(dialog, "btnCreate_Click");
+                Part041Forms.Click(dialog, "btnCreate_Click");
             });
-            AreaF.Click(plans, "btnAddHighlighted_Click");
+            Part041Forms.Click(plans, "btnAddHighlighted_Click");
             created.Check();
         }
 
         private static TxPlanCollection Listed(TxPlans2 plans)
         {
-            return AreaF.Get<TxPlanCollection>(plans, "txPlanCol");
+            return Part041Forms.Get<TxPlanCollection>(plans, "txPlanCol");
         }
 
         [Fact]
@@ -55,14 +55,14 @@ namespace Solsalio.Tests
             {
                 window.Form.Show();
                 dialogs.Shown.Clear(); // what the window's setup showed (not this area's screens)
-                dialogs.Use = dialog => AreaF.Find<NewTreatmentPlan>(dialog) != null;
+                dialogs.Use = dialog => Part041Forms.Find<NewTreatmentPlan>(dialog) != null;
                 var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlanTemplates"));
                 AddPlan(plans, "Opioid use template");
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlanTemplates"));
                 Assert.Contains(Listed(plans), p => p.Plan_Description == "Opioid use template" && p.Template && p.Patient_Id == 0);
-                var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                var tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "Treatment Plan (Opioid use template)");
                 // a template is given its problems
                 Assert.True(Button(plans, "btnAddChild1").Enabled);
@@ -76,7 +76,7 @@ namespace Solsalio.Tests
         [Fact]
         public void APatientsPlanAddedAndRenamedIsListedForThePatientWhenTheScreenOpensAgain()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -84,30 +84,30 @@ namespace Solsalio.Tests
                 int patient = Part041Patients.AddAndSelect(window, server, "Tara", "Plan", "T-4001");
                 var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
                 messages.None();
-                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1; // Initial
+                Part041Forms.Get<ComboBox>(plans, "cboType").SelectedValue = 1; // Initial
                 AddPlan(plans, "Initial plan");
                 messages.None();
 
                 // the plan edited: its name saved by the screen itself
-                var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                var tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
                 tree.SelectedNode = tree.Nodes[0];
-                AreaF.Click(plans, "btnEditHighlighted_Click");
-                AreaF.Enter(AreaF.Get<Control>(plans, "txtPlanName"), "Text", "Initial plan, revised");
-                AreaF.Click(plans, "btnEnter_Click");
+                Part041Forms.Click(plans, "btnEditHighlighted_Click");
+                Part041Forms.Enter(Part041Forms.Get<Control>(plans, "txtPlanName"), "Text", "Initial plan, revised");
+                Part041Forms.Click(plans, "btnEnter_Click");
                 messages.None();
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
-                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                Part041Forms.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
                 Assert.Contains(Listed(plans), p => p.Plan_Description == "Initial plan, revised" && !p.Template && p.Patient_Id == patient && p.Type_Id == 1);
                 // the plan chosen: its name and status, made today; Print's detailed plan is printed (README "Start")
-                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
                 tree.SelectedNode = tree.Nodes[0];
                 Assert.Equal("Treatment Plan (Initial plan, revised) [INACTIVE]", tree.Nodes[0].Text);
-                Assert.Equal(System.DateTime.Today.ToShortDateString(), AreaF.Get<Control>(plans, "txtCreatedOn").Text);
+                Assert.Equal(System.DateTime.Today.ToShortDateString(), Part041Forms.Get<Control>(plans, "txtCreatedOn").Text);
                 string[] before = Part041Printer.Printed();
-                var detailed = AreaF.When<Tortara.Framework.Forms.SelectOption>(dialog => AreaF.Get<Button>(dialog, "btnOK").PerformClick());
-                AreaF.Get<Button>(plans, "btnPrint").PerformClick();
+                var detailed = Part041Forms.When<Tortara.Framework.Forms.SelectOption>(dialog => Part041Forms.Get<Button>(dialog, "btnOK").PerformClick());
+                Part041Forms.Get<Button>(plans, "btnPrint").PerformClick();
                 detailed.Check();
                 Assert.Equal(new[] { true }, Part041Printer.Inked(before));
                 messages.None();
@@ -116,13 +116,13 @@ namespace Solsalio.Tests
 
         private static Button Button(TxPlans2 plans, string name)
         {
-            return AreaF.Get<Button>(plans, name);
+            return Part041Forms.Get<Button>(plans, name);
         }
 
         /// <summary>Chooses an entry of one of the screen's lists by its text.</summary>
         private static void Choose(TxPlans2 plans, string list, string text)
         {
-            var combo = AreaF.Get<ComboBox>(plans, list);
+            var combo = Part041Forms.Get<ComboBox>(plans, list);
             combo.SelectedIndex = combo.FindStringExact(text);
             Assert.Equal(text, combo.Text);
         }
@@ -137,26 +137,26 @@ namespace Solsalio.Tests
                 dialogs.Shown.Clear(); // what the window's setup showed (not this area's screens)
                 // Preselected Items: a problem, and a goal related to it
                 var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
-                AreaF.Click(items, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Insomnia");
-                AreaF.Click(items, "btnSave_Click");
-                AreaF.Get<ComboBox>(items, "cboTxPlanItem").SelectedIndex = 1;
-                AreaF.Click(items, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Sleeps seven hours");
-                var related = AreaF.Get<CheckedListBox>(items, "chklstRelatedItems");
+                Part041Forms.Click(items, "btnNew_Click");
+                Part041Forms.Enter(Part041Forms.Get<Control>(items, "txtItemText"), "Text", "Insomnia");
+                Part041Forms.Click(items, "btnSave_Click");
+                Part041Forms.Get<ComboBox>(items, "cboTxPlanItem").SelectedIndex = 1;
+                Part041Forms.Click(items, "btnNew_Click");
+                Part041Forms.Enter(Part041Forms.Get<Control>(items, "txtItemText"), "Text", "Sleeps seven hours");
+                var related = Part041Forms.Get<CheckedListBox>(items, "chklstRelatedItems");
                 related.SetItemChecked(related.FindStringExact("Insomnia"), true);
-                AreaF.Click(items, "btnSave_Click");
+                Part041Forms.Click(items, "btnSave_Click");
                 window.Form.dwManager.ActiveDocument.Hide();
                 Part041Patients.AddAndSelect(window, server, "Sam", "Shift", "T-4002");
                 var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
-                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
-                dialogs.Use = dialog => AreaF.Find<NewTreatmentPlan>(dialog) != null;
+                Part041Forms.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                dialogs.Use = dialog => Part041Forms.Find<NewTreatmentPlan>(dialog) != null;
                 AddPlan(plans, "Sleep and shift-work plan");
 
                 // the screen browses again: the new plan chosen shows its name; activated from its button (answered Yes)
-                var tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                var tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
                 tree.SelectedNode = tree.Nodes[0];
-                Assert.Equal("Sleep and shift-work plan", AreaF.Get<Control>(plans, "txtPlanName").Text);
+                Assert.Equal("Sleep and shift-work plan", Part041Forms.Get<Control>(plans, "txtPlanName").Text);
                 Button(plans, "btnAddChild2").PerformClick();
                 Assert.EndsWith("[ACTIVE]", tree.Nodes[0].Text);
                 var offered = new[] { "btnEditHighlighted", "btnAddChild1", "btnAddChild2", "btnComplete" }.Select(b => Button(plans, b)).Where(b => b.Visible && b.Enabled);
@@ -165,9 +165,9 @@ namespace Solsalio.Tests
                 // Add Problem shows the problem's tab: a preselected problem, status Active
                 tree.SelectedNode = tree.Nodes[0];
                 Button(plans, "btnAddChild1").PerformClick();
-                Assert.Equal(new[] { "tabProblem" }, AreaF.Get<TabControl>(plans, "tabDetails").TabPages.Cast<TabPage>().Select(t => t.Name));
+                Assert.Equal(new[] { "tabProblem" }, Part041Forms.Get<TabControl>(plans, "tabDetails").TabPages.Cast<TabPage>().Select(t => t.Name));
                 Choose(plans, "cboProblemType", "Insomnia");
-                AreaF.Get<ComboBox>(plans, "cboStatusProblem").SelectedValue = 1;
+                Part041Forms.Get<ComboBox>(plans, "cboStatusProblem").SelectedValue = 1;
                 Button(plans, "btnEnter").PerformClick();
                 TreeNode problem = tree.SelectedNode;
                 // its Add Goal: a preselected goal related to the problem, a term and a duration
@@ -180,30 +180,30 @@ namespace Solsalio.Tests
                 // the goal's Add Method and Add Outcome, each in the user's own words
                 Button(plans, "btnAddChild1").PerformClick();
                 Choose(plans, "cboMethodType", "Other");
-                AreaF.Get<Control>(plans, "txtMethodText").Text = "Keep a sleep diary";
-                AreaF.Get<Janus.Windows.CalendarCombo.CalendarCombo>(plans, "dteMethodTargetDate").Value = System.DateTime.Today.AddDays(30);
+                Part041Forms.Get<Control>(plans, "txtMethodText").Text = "Keep a sleep diary";
+                Part041Forms.Get<Janus.Windows.CalendarCombo.CalendarCombo>(plans, "dteMethodTargetDate").Value = System.DateTime.Today.AddDays(30);
                 Button(plans, "btnEnter").PerformClick();
                 tree.SelectedNode = goal;
                 Button(plans, "btnAddChild2").PerformClick();
                 Choose(plans, "cboOutcomeType", "Other");
-                AreaF.Get<Control>(plans, "txtOutcomeText").Text = "Sleeps through the night";
+                Part041Forms.Get<Control>(plans, "txtOutcomeText").Text = "Sleeps through the night";
                 Choose(plans, "cboOutcomeStatus", "Met");
                 Button(plans, "btnEnter").PerformClick();
                 // the problem chosen again shows its type; Edit Problem, a severity chosen with the focus in its list and Save
                 // pressed as its key does (the focus left there): the problem's tab shows again
                 tree.SelectedNode = problem;
-                Assert.Equal("Insomnia", AreaF.Get<ComboBox>(plans, "cboProblemType").Text);
+                Assert.Equal("Insomnia", Part041Forms.Get<ComboBox>(plans, "cboProblemType").Text);
                 Button(plans, "btnEditHighlighted").PerformClick();
-                AreaF.Get<ComboBox>(plans, "cboSeverity").Focus();
+                Part041Forms.Get<ComboBox>(plans, "cboSeverity").Focus();
                 Choose(plans, "cboSeverity", "Moderate");
                 Button(plans, "btnEnter").PerformClick();
-                Assert.Equal(new[] { "tabProblem" }, AreaF.Get<TabControl>(plans, "tabDetails").TabPages.Cast<TabPage>().Select(t => t.Name));
+                Assert.Equal(new[] { "tabProblem" }, Part041Forms.Get<TabControl>(plans, "tabDetails").TabPages.Cast<TabPage>().Select(t => t.Name));
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
-                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
-                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
-                AreaF.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(tree.Nodes[0]));
+                Part041Forms.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
+                Part041Forms.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(tree.Nodes[0]));
                 TxPlan plan = Listed(plans).Single(p => p.Plan_Description == "Sleep and shift-work plan");
                 TxPlanGoal kept = plan.Problems.Cast<TxPlanProblem>().Single().Goals.Cast<TxPlanGoal>().Single();
                 TxPlanOutcome outcome = kept.Outcomes.Cast<TxPlanOutcome>().Single();
@@ -211,7 +211,7 @@ namespace Solsalio.Tests
                     kept.Methods.Cast<TxPlanMethod>().Single().Method_Description, outcome.Outcome_Description, outcome.Outcome_Status_Id });
                 // the goal chosen shows its type, term and duration
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Problem : Insomnia").Nodes.Cast<TreeNode>().Single(n => n.Text == "Goal : Sleeps seven hours");
-                Assert.Equal(new[] { "Sleeps seven hours", "Short Term", "90" }, new[] { "cboGoalType", "cboTerm", "cboDuration" }.Select(c => AreaF.Get<ComboBox>(plans, c).Text));
+                Assert.Equal(new[] { "Sleeps seven hours", "Short Term", "90" }, new[] { "cboGoalType", "cboTerm", "cboDuration" }.Select(c => Part041Forms.Get<ComboBox>(plans, c).Text));
                 // the plan's Case Notes chosen: no box, its Add Case Note offered
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Case Notes");
                 Assert.True(Button(plans, "btnAddHighlighted").Enabled);
@@ -219,10 +219,10 @@ namespace Solsalio.Tests
                 // pressed: Case Notes opens on a new review note (no box), which, written and saved, is listed with its date and type
                 Button(plans, "btnAddHighlighted").PerformClick();
                 var notes = (CaseNotesAdvanced)window.Form.dwManager.ActiveDocument.Child;
-                Assert.Equal("Treatment Plan Review", AreaF.Get<Control>(notes, "lblTemplateDesc").Text);
-                ((CaseNoteAdvancedTabItem)AreaF.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1.Text = "Sleeping better.";
-                AreaF.Get<Button>(notes, "btnSave").PerformClick();
-                var row = AreaF.Get<Xceed.Grid.GridControl>(notes, "grdDetails").DataRows.Cast<Xceed.Grid.DataRow>().Single();
+                Assert.Equal("Treatment Plan Review", Part041Forms.Get<Control>(notes, "lblTemplateDesc").Text);
+                ((CaseNoteAdvancedTabItem)Part041Forms.Get<TabControl>(notes, "tabNoteText").TabPages[0]).txtNote1.Text = "Sleeping better.";
+                Part041Forms.Get<Button>(notes, "btnSave").PerformClick();
+                var row = Part041Forms.Get<Xceed.Grid.GridControl>(notes, "grdDetails").DataRows.Cast<Xceed.Grid.DataRow>().Single();
                 Assert.Equal(new object[] { System.DateTime.Today, "Treatment Plan Review" }, new[] { ((System.DateTime)row.Cells["NoteDate"].Value).Date, row.Cells["CaseNoteTypeDescription"].Value });
                 window.Form.dwManager.ActiveDocument.Hide();
                 window.Form.dwManager.ActiveDocument.Hide();
@@ -230,24 +230,24 @@ namespace Solsalio.Tests
                 // Add Plan copying the active plan's problem, the new plan activated: reopened, the first is inactive and
                 // the new one active with the problem and its goal
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
-                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                Part041Forms.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
                 AddPlan(plans, "Sleep plan, second", dialog =>
                 {
-                    AreaF.Get<CheckBox>(dialog, "chkCopyFrom").Checked = true;
-                    AreaF.Get<RadioButton>(dialog, "optActivePlan").Checked = true;
-                    AreaF.Get<ComboBox>(dialog, "cboTxPlanType").SelectedValue = 1;
-                    var problems = AreaF.Get<CheckedListBox>(dialog, "lstProblems");
+                    Part041Forms.Get<CheckBox>(dialog, "chkCopyFrom").Checked = true;
+                    Part041Forms.Get<RadioButton>(dialog, "optActivePlan").Checked = true;
+                    Part041Forms.Get<ComboBox>(dialog, "cboTxPlanType").SelectedValue = 1;
+                    var problems = Part041Forms.Get<CheckedListBox>(dialog, "lstProblems");
                     problems.SetItemChecked(problems.FindStringExact("Insomnia"), true);
                 });
-                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("Treatment Plan (Sleep plan, second)"));
                 Button(plans, "btnAddChild2").PerformClick();
                 window.Form.dwManager.ActiveDocument.Hide();
                 plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
-                AreaF.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
-                tree = AreaF.Get<TreeView>(plans, "trvTxPlanItems");
+                Part041Forms.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
                 foreach (TreeNode node in tree.Nodes)
-                    AreaF.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(node));
+                    Part041Forms.Call(plans, "trvTxPlanItems_AfterExpand", tree, new TreeViewEventArgs(node));
                 TxPlan second = Listed(plans).Single(p => p.Plan_Description == "Sleep plan, second");
                 TxPlanProblem copied = second.Problems.Cast<TxPlanProblem>().Single();
                 Assert.Equal(new object[] { 0, 1, "Insomnia", "Sleeps seven hours" }, new object[] { Listed(plans).Single(p => p.Plan_Description == "Sleep and shift-work plan").Status_Id,
@@ -259,7 +259,7 @@ namespace Solsalio.Tests
         [Fact]
         public void ASnapNoteSavedForThePatientIsListedWhenTheScreenOpensAgain()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -268,22 +268,22 @@ namespace Solsalio.Tests
 
                 var snap = (SNAPNotes)window.Open(window.Leaf("mnuSNAPNotes"));
                 messages.None();
-                AreaF.Click(snap, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(snap, "dteNoteDate"), "BindableValue", System.DateTime.Today);
+                Part041Forms.Click(snap, "btnNew_Click");
+                Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(snap, "dteNoteDate"), "BindableValue", System.DateTime.Today);
                 foreach (var field in new[] { "txtStrengths", "txtNeeds", "txtAbilities", "txtPreferences" })
-                    AreaF.Enter(AreaF.Get<System.Windows.Forms.Control>(snap, field), "Text", field.Substring(3) + " noted");
-                AreaF.Click(snap, "btnSave_Click");
+                    Part041Forms.Enter(Part041Forms.Get<System.Windows.Forms.Control>(snap, field), "Text", field.Substring(3) + " noted");
+                Part041Forms.Click(snap, "btnSave_Click");
                 messages.None();
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 snap = (SNAPNotes)window.Open(window.Leaf("mnuSNAPNotes"));
-                DataTable listed = AreaF.Get<DataSet>(snap, "dataSet").Tables[0];
+                DataTable listed = Part041Forms.Get<DataSet>(snap, "dataSet").Tables[0];
                 Assert.Contains(listed.Rows.Cast<DataRow>(), r => r["strengths"].Equals("Strengths noted") && r["patient_id"].Equals(patient));
                 // the note is the patient's own: a second patient's SNAP Notes list none
                 window.Form.dwManager.ActiveDocument.Hide();
                 Part041Patients.AddAndSelect(window, server, "Tess", "Second", "S-3002");
                 snap = (SNAPNotes)window.Open(window.Leaf("mnuSNAPNotes"));
-                Assert.Empty(AreaF.Get<DataSet>(snap, "dataSet").Tables[0].Rows);
+                Assert.Empty(Part041Forms.Get<DataSet>(snap, "dataSet").Tables[0].Rows);
                 messages.None();
             }
         }
@@ -291,7 +291,7 @@ namespace Solsalio.Tests
         [Fact]
         public void APreselectedProblemSavedIsListedWhenTheScreenOpensAgain()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
@@ -304,31 +304,31 @@ namespace Solsalio.Tests
                 string[] texts = { "Opioid use disorder", "Stay abstinent", "Weekly counseling", "Negative screens", "Relapse plan", "Pain diary" };
                 int[] kinds = { 0, 1, 2, 3, 4, 4 }, levels = { 2, 3, 4, 5, 3, 2 }, parents = { -1, 0, 1, 1, 1, 0 };
                 var ids = new int[6];
-                var kind = AreaF.Get<ComboBox>(items, "cboTxPlanItem");
-                var related = AreaF.Get<CheckedListBox>(items, "chklstRelatedItems");
+                var kind = Part041Forms.Get<ComboBox>(items, "cboTxPlanItem");
+                var related = Part041Forms.Get<CheckedListBox>(items, "chklstRelatedItems");
                 for (int k = 0; k < 6; k++)
                 {
                     kind.SelectedIndex = kinds[k];
-                    AreaF.Click(items, "btnNew_Click");
+                    Part041Forms.Click(items, "btnNew_Click");
                     if (kinds[k] == 4)
-                        AreaF.Get<ComboBox>(items, "cboInterventionLevel").SelectedValue = levels[k];
-                    AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", texts[k]);
+                        Part041Forms.Get<ComboBox>(items, "cboInterventionLevel").SelectedValue = levels[k];
+                    Part041Forms.Enter(Part041Forms.Get<Control>(items, "txtItemText"), "Text", texts[k]);
                     if (k > 0)
                         related.SetItemChecked(related.FindStringExact(texts[parents[k]]), true);
-                    AreaF.Click(items, "btnSave_Click");
+                    Part041Forms.Click(items, "btnSave_Click");
                     messages.None();
-                    ids[k] = (int)AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => r["item_text"].Equals(texts[k]))["item_id"];
+                    ids[k] = (int)Part041Forms.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().Single(r => r["item_text"].Equals(texts[k]))["item_id"];
                 }
                 // after the second level's save the current row is the first intervention: the goals' list, its goal ticked
                 Assert.Equal(new[] { texts[1] }, related.CheckedItems.Cast<object>().Select(related.GetItemText));
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
-                kind = AreaF.Get<ComboBox>(items, "cboTxPlanItem");
+                kind = Part041Forms.Get<ComboBox>(items, "cboTxPlanItem");
                 for (int k = 0; k < 6; k++)
                 {
                     kind.SelectedIndex = kinds[k];
-                    var listed = AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().ToList();
+                    var listed = Part041Forms.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>().ToList();
                     // each kind lists its own items only (item type = the kind), with its level and related item
                     Assert.All(listed, r => Assert.Equal(kinds[k], r["item_type_id"]));
                     Assert.Contains(listed, r => r["item_text"].Equals(texts[k]) && r["level"].Equals(levels[k])
@@ -341,19 +341,19 @@ namespace Solsalio.Tests
         [Fact]
         public void APreselectedProblemWithAnApostropheIsListedAsTypedWhenTheScreenOpensAgain()
         {
-            using (var messages = AreaF.Messages())
+            using (var messages = Part041Forms.Messages())
             using (var window = new Part041MainWindow(server.Url))
             {
                 window.Form.Show();
                 messages.Clear(); // what the window's setup showed (not this area's screens)
                 var items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
-                AreaF.Click(items, "btnNew_Click");
-                AreaF.Enter(AreaF.Get<Control>(items, "txtItemText"), "Text", "Patient's back pain");
-                AreaF.Click(items, "btnSave_Click");
+                Part041Forms.Click(items, "btnNew_Click");
+                Part041Forms.Enter(Part041Forms.Get<Control>(items, "txtItemText"), "Text", "Patient's back pain");
+                Part041Forms.Click(items, "btnSave_Click");
 
                 window.Form.dwManager.ActiveDocument.Hide();
                 items = (TxPlanPreselectedItems)window.Open(window.Leaf("mnuTxPlanPreselectedItems"));
-                Assert.Contains(AreaF.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>(), r => r["item_text"].Equals("Patient's back pain"));
+                Assert.Contains(Part041Forms.Get<DataSet>(items, "dataSet").Tables[0].Rows.Cast<DataRow>(), r => r["item_text"].Equals("Patient's back pain"));
                 messages.None();
             }
         }

@@ -7,10 +7,10 @@ using System.Windows.Forms;
 namespace Solsalio.Tests
 {
     /// <summary>
-    /// Test-only helpers of the area F tests (scheduling, notes, plans, groups): a screen's fields and
+    /// Test-only helpers of the scheduling, notes, plans and groups tests: a screen's fields and
     /// handlers by name, the menu leaf of a name, and a modal dialog answered while the screen waits on it.
     /// </summary>
-    internal static class AreaF
+    internal static class Part041Forms
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
