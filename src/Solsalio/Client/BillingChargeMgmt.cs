@@ -277,13 +277,13 @@ namespace Solsalio.Client
                     // Only filters with a payer category whose effective range overlaps the chosen
                     // dates are kept; a filter overlaps when it starts on or before To Date and
                     // either never ends or ends on or after From Date.
-                    List<h<int?, string>> sourceList = Filter
+                    List<IdDescriptionItem<int?, string>> sourceList = Filter
                         .Where(item => item.PayerCatId.HasValue &&
                             item.FromDate.Date <= dteToDate.Value.Date &&
                             (!item.ToDate.HasValue || item.ToDate.Value.Date >= dteFromDate.Value.Date))
                         .GroupBy(item => item.PayerCatId)
                         .Select(grp => grp.First())
-                        .Select(cat => new h<int?, string>(cat.PayerCatId, cat.PayerCatAbbrev + " - " + cat.PayerCatDescription))
+                        .Select(cat => new IdDescriptionItem<int?, string>(cat.PayerCatId, cat.PayerCatAbbrev + " - " + cat.PayerCatDescription))
                         .OrderBy(cat => cat.Desc).ToList();
 
                     // The handler is detached while the data source and members are reassigned,
@@ -299,12 +299,12 @@ namespace Solsalio.Client
                 {
                     // Same overlap rule as the category branch, keyed by payer instead; every
                     // filter has a payer, so none are skipped for a missing id.
-                    List<h<int, string>> sourceList = Filter
+                    List<IdDescriptionItem<int, string>> sourceList = Filter
                         .Where(item => item.FromDate.Date <= dteToDate.Value.Date &&
                             (!item.ToDate.HasValue || item.ToDate.Value.Date >= dteFromDate.Value.Date))
                         .GroupBy(item => item.PayerId)
                         .Select(grp => grp.First())
-                        .Select(item => new h<int, string>(item.PayerId, item.PayerAbbrev + " - " + item.PayerName))
+                        .Select(item => new IdDescriptionItem<int, string>(item.PayerId, item.PayerAbbrev + " - " + item.PayerName))
                         .OrderBy(item => item.Desc).ToList();
 
                     cboPayer.SelectedIndexChanged -= new EventHandler(this.cboPayer_SelectedIndexChanged);
@@ -331,13 +331,13 @@ namespace Solsalio.Client
                 {
                     if (rbtnCategory.Checked)
                     {
-                        List<h<int, string>> sourceList = Filter
+                        List<IdDescriptionItem<int, string>> sourceList = Filter
                             .Where(item => item.PayerCatId == (int)cboPayer.SelectedValue &&
                                 item.FromDate.Date <= dteToDate.Value.Date &&
                                 (!item.ToDate.HasValue || item.ToDate.Value.Date >= dteFromDate.Value.Date))
                             .GroupBy(item => item.BillableServiceId)
                             .Select(grp => grp.First())
-                            .Select(item => new h<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
+                            .Select(item => new IdDescriptionItem<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
                             .OrderBy(item => item.Desc).ToList();
 
                         clbServices.DataSource = sourceList;
@@ -346,13 +346,13 @@ namespace Solsalio.Client
                     }
                     else
                     {
-                        List<h<int, string>> sourceList = Filter
+                        List<IdDescriptionItem<int, string>> sourceList = Filter
                             .Where(item => item.PayerId == (int)cboPayer.SelectedValue &&
                                 item.FromDate.Date <= dteToDate.Value.Date &&
                                 (!item.ToDate.HasValue || item.ToDate.Value.Date >= dteFromDate.Value.Date))
                             .GroupBy(item => item.BillableServiceId)
                             .Select(grp => grp.First())
-                            .Select(item => new h<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
+                            .Select(item => new IdDescriptionItem<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
                             .OrderBy(item => item.Desc).ToList();
 
                         clbServices.DataSource = sourceList;

@@ -863,7 +863,7 @@ namespace Solsalio.Client
                                                                   (item.ToDate == null || item.ToDate.Value.Date >= dteFromDate.Value.Date)))
                                                      .GroupBy(item => item.PayerCatId)
                                                      .Select(grp => grp.First())
-                                                     .Select(cat => new h<int?, string>(cat.PayerCatId, cat.PayerCatAbbrev + " - " + cat.PayerCatDescription))
+                                                     .Select(cat => new IdDescriptionItem<int?, string>(cat.PayerCatId, cat.PayerCatAbbrev + " - " + cat.PayerCatDescription))
                                                      .OrderBy(cat => cat.Desc)
                                                      .ToList();
                     // The handler is detached while the data source is rebound, so binding does
@@ -884,7 +884,7 @@ namespace Solsalio.Client
                                                                 (item.ToDate == null || item.ToDate.Value.Date >= dteFromDate.Value.Date))
                                                      .GroupBy(item => item.PayerId)
                                                      .Select(grp => grp.First())
-                                                     .Select(item => new h<int, string>(item.PayerId, item.PayerAbbrev + " - " + item.PayerName))
+                                                     .Select(item => new IdDescriptionItem<int, string>(item.PayerId, item.PayerAbbrev + " - " + item.PayerName))
                                                      .OrderBy(item => item.Desc)
                                                      .ToList();
                     cboPayer.SelectedIndexChanged -= new System.EventHandler(cboPayer_SelectedIndexChanged);
@@ -930,7 +930,7 @@ namespace Solsalio.Client
                                                                           (item.ToDate == null || item.ToDate.Value.Date >= dteFromDate.Value.Date)))
                                                         .GroupBy(item => item.BillableServiceId)
                                                         .Select(grp => grp.First())
-                                                        .Select(item => new h<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
+                                                        .Select(item => new IdDescriptionItem<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
                                                         .OrderBy(item => item.Desc)
                                                         .ToList();
                         clbServices.DataSource = filteredlist1;
@@ -945,7 +945,7 @@ namespace Solsalio.Client
                                                                           (item.ToDate == null || item.ToDate.Value.Date >= dteFromDate.Value.Date)))
                                                         .GroupBy(item => item.BillableServiceId)
                                                         .Select(grp => grp.First())
-                                                        .Select(item => new h<int, string>(item.BillableServiceId, item.PayerAbbrev + "-" + item.BillableServiceName))
+                                                        .Select(item => new IdDescriptionItem<int, string>(item.BillableServiceId, item.PayerAbbrev + "-" + item.BillableServiceName))
                                                         .OrderBy(item => item.Desc)
                                                         .ToList();
                         clbServices.DataSource = filteredlist2;

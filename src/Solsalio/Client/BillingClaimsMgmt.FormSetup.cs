@@ -293,13 +293,13 @@ namespace Solsalio.Client
                         // an entry running 1 Mar to 31 Mar is kept for the range 15 Mar to 15 Apr.
                         // Only entries with a category are used, and the first entry found for
                         // each category gives the text shown.
-                        List<h<int?, string>> categories = this.billingFilter
+                        List<IdDescriptionItem<int?, string>> categories = this.billingFilter
                                                         .Where(item => item.PayerCatId != null 
                                                             && item.FromDate.Date <= dteToDate.Value.Date
                                                             && (item.ToDate == null || item.ToDate.Value.Date >= dteFromDate.Value.Date))
                                                         .GroupBy(item => item.PayerCatId)
                                                         .Select(grp => grp.First())
-                                                        .Select(cat => new h<int?, string>(cat.PayerCatId, cat.PayerCatAbbrev + " - " + cat.PayerCatDescription))
+                                                        .Select(cat => new IdDescriptionItem<int?, string>(cat.PayerCatId, cat.PayerCatAbbrev + " - " + cat.PayerCatDescription))
                                                         .OrderBy(cat => cat.Desc)
                                                         .ToList();
 
@@ -319,12 +319,12 @@ namespace Solsalio.Client
                         // This uses the same date-overlap rule as the category branch, grouped by
                         // payer instead. Every entry qualifies here, whether or not it has a
                         // category.
-                        List<h<int, string>> payers = this.billingFilter
+                        List<IdDescriptionItem<int, string>> payers = this.billingFilter
                                                         .Where(item => item.FromDate.Date <= this.dteToDate.Value.Date
                                                             && (item.ToDate == null || item.ToDate.Value.Date >= this.dteFromDate.Value.Date))
                                                         .GroupBy(item => item.PayerId)
                                                         .Select(grp => grp.First())
-                                                        .Select(item => new h<int, string>(item.PayerId, item.PayerAbbrev + " - " + item.PayerName))
+                                                        .Select(item => new IdDescriptionItem<int, string>(item.PayerId, item.PayerAbbrev + " - " + item.PayerName))
                                                         .OrderBy(item => item.Desc)
                                                         .ToList();
 
@@ -369,13 +369,13 @@ namespace Solsalio.Client
                     {
                         // The selected value is unboxed as int. Only services whose entry overlaps
                         // the chosen dates are listed, once per billable service.
-                        List<h<int, string>> bSvcs = this.billingFilter
+                        List<IdDescriptionItem<int, string>> bSvcs = this.billingFilter
                                                         .Where(item => item.PayerCatId == (int)this.cboPayer.SelectedValue
                                                             && item.FromDate.Date <= this.dteToDate.Value.Date
                                                             && (item.ToDate == null || item.ToDate.Value.Date >= this.dteFromDate.Value.Date))
                                                         .GroupBy(item => item.BillableServiceId)
                                                         .Select(grp => grp.First())
-                                                        .Select(item => new h<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
+                                                        .Select(item => new IdDescriptionItem<int, string>(item.BillableServiceId, item.PayerAbbrev + " - " + item.BillableServiceName))
                                                         .OrderBy(item => item.Desc)
                                                         .ToList();
 
@@ -385,13 +385,13 @@ namespace Solsalio.Client
                     }
                     else
                     {
-                        List<h<int, string>> bSvcs = this.billingFilter
+                        List<IdDescriptionItem<int, string>> bSvcs = this.billingFilter
                                                         .Where(item => item.PayerId == (int)this.cboPayer.SelectedValue
                                                             && item.FromDate.Date <= this.dteToDate.Value.Date
                                                             && (item.ToDate == null || item.ToDate.Value.Date >= this.dteFromDate.Value.Date))
                                                         .GroupBy(item => item.BillableServiceId)
                                                         .Select(grp => grp.First())
-                                                        .Select(item => new h<int, string>(item.BillableServiceId, item.PayerAbbrev + "-" + item.BillableServiceName))
+                                                        .Select(item => new IdDescriptionItem<int, string>(item.BillableServiceId, item.PayerAbbrev + "-" + item.BillableServiceName))
                                                         .OrderBy(item => item.Desc)
                                                         .ToList();
 

@@ -293,9 +293,9 @@ namespace Solsalio.Client
 
                 // One entry per receiver format ID, showing the organization name from the first
                 // row with that ID. Rows without a format are skipped.
-                List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.ReceiverFormatID != null).GroupBy(filterItem => filterItem.ReceiverFormatID)
+                List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.ReceiverFormatID != null).GroupBy(filterItem => filterItem.ReceiverFormatID)
                     .Select(grp => grp.First())
-                    .Select(cboItems => new h<int?, string>(cboItems.ReceiverFormatID, cboItems.ReceiverOrganizationName))
+                    .Select(cboItems => new IdDescriptionItem<int?, string>(cboItems.ReceiverFormatID, cboItems.ReceiverOrganizationName))
                     .ToList();
 
                 if (h2.Count > 0)
@@ -387,14 +387,14 @@ namespace Solsalio.Client
                         selReceiverFormatID = (int?)cboReceiverFormat.SelectedValue.GetType().GetProperty("ID").GetValue(cboReceiverFormat.SelectedValue);
                     }
 
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PayerId != null && filterItem.ReceiverFormatID == selReceiverFormatID).GroupBy(filterItem => filterItem.PayerId)
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PayerId != null && filterItem.ReceiverFormatID == selReceiverFormatID).GroupBy(filterItem => filterItem.PayerId)
                     .Select(grp => grp.First())
-                    .Select(cboItems => new h<int?, string>(cboItems.PayerId, cboItems.PayerName))
+                    .Select(cboItems => new IdDescriptionItem<int?, string>(cboItems.PayerId, cboItems.PayerName))
                     .ToList();
 
                     // The entry with ID 0 at index 0 means "no payer filter". The cascade handlers
                     // test SelectedIndex == 0, and LoadAvailableGrid tests ID < 1.
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     // The payer handler stays attached, so rebinding here runs
                     // cboPayer_SelectedIndexChanged. That rebinds the counselors, and the chain
@@ -447,12 +447,12 @@ namespace Solsalio.Client
                         selReceiverFormatID = (int?)cboReceiverFormat.SelectedValue.GetType().GetProperty("ID").GetValue(cboReceiverFormat.SelectedValue);
                     }
 
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PayerId != null && filterItem.ReceiverFormatID == selReceiverFormatID).GroupBy(filterItem => filterItem.PayerId)
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PayerId != null && filterItem.ReceiverFormatID == selReceiverFormatID).GroupBy(filterItem => filterItem.PayerId)
                     .Select(grp => grp.First())
-                    .Select(cboItems => new h<int?, string>(cboItems.PayerId, cboItems.PayerName))
+                    .Select(cboItems => new IdDescriptionItem<int?, string>(cboItems.PayerId, cboItems.PayerName))
                     .ToList();
 
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     cboPayer.SelectedIndexChanged -= cboPayer_SelectedIndexChanged;
                     cboPayer.DataSource = h2;
@@ -498,16 +498,16 @@ namespace Solsalio.Client
 
                     // Counselors are narrowed by payer only. With (All) at index 0, every row that
                     // has a counselor counts.
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.CounselorId != null && (filterItem.PayerId == selPayerId || cboPayer.SelectedIndex == 0))
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.CounselorId != null && (filterItem.PayerId == selPayerId || cboPayer.SelectedIndex == 0))
                         .GroupBy(
                             filterItem => filterItem.CounselorId)
                         .Select(
                             grp => grp.First())
                         .Select(
-                            cboItems => new h<int?, string>(cboItems.CounselorId, cboItems.CounselorLastName + " , " + cboItems.CounselorFirstName))
+                            cboItems => new IdDescriptionItem<int?, string>(cboItems.CounselorId, cboItems.CounselorLastName + " , " + cboItems.CounselorFirstName))
                         .ToList();
 
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     cboCounselor.DataSource = h2;
                     cboCounselor.ValueMember = "ID";
@@ -554,16 +554,16 @@ namespace Solsalio.Client
                         selPayerId = (int?)cboPayer.SelectedValue.GetType().GetProperty("ID").GetValue(cboPayer.SelectedValue);
                     }
 
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.CounselorId != null && (filterItem.PayerId == selPayerId || cboPayer.SelectedIndex == 0))
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.CounselorId != null && (filterItem.PayerId == selPayerId || cboPayer.SelectedIndex == 0))
                         .GroupBy(
                             filterItem => filterItem.CounselorId)
                         .Select(
                             grp => grp.First())
                         .Select(
-                            cboItems => new h<int?, string>(cboItems.CounselorId, cboItems.CounselorLastName + " , " + cboItems.CounselorFirstName))
+                            cboItems => new IdDescriptionItem<int?, string>(cboItems.CounselorId, cboItems.CounselorLastName + " , " + cboItems.CounselorFirstName))
                         .ToList();
 
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     cboCounselor.SelectedIndexChanged -= cboCounselor_SelectedIndexChanged;
                     cboCounselor.DataSource = h2;
@@ -610,16 +610,16 @@ namespace Solsalio.Client
 
                     // Phases are narrowed by counselor only. With (All) at index 0, every row that
                     // has a phase counts.
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PhaseTypeId != null && (filterItem.CounselorId == selCounselorId || cboCounselor.SelectedIndex == 0))
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PhaseTypeId != null && (filterItem.CounselorId == selCounselorId || cboCounselor.SelectedIndex == 0))
                         .GroupBy(
                             filterItem => filterItem.PhaseTypeId)
                         .Select(
                             grp => grp.First())
                         .Select(
-                            cboItems => new h<int?, string>(cboItems.PhaseTypeId, cboItems.PhaseTypeDescription))
+                            cboItems => new IdDescriptionItem<int?, string>(cboItems.PhaseTypeId, cboItems.PhaseTypeDescription))
                         .ToList();
 
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     cboPhase.SelectedIndexChanged -= cboPhase_SelectedIndexChanged;
                     cboPhase.DataSource = h2;
@@ -670,16 +670,16 @@ namespace Solsalio.Client
                         selCounselorId = (int?)cboCounselor.SelectedValue.GetType().GetProperty("ID").GetValue(cboCounselor.SelectedValue);
                     }
 
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PhaseTypeId != null && (filterItem.CounselorId == selCounselorId || cboCounselor.SelectedIndex == 0))
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.PhaseTypeId != null && (filterItem.CounselorId == selCounselorId || cboCounselor.SelectedIndex == 0))
                         .GroupBy(
                             filterItem => filterItem.PhaseTypeId)
                         .Select(
                             grp => grp.First())
                         .Select(
-                            cboItems => new h<int?, string>(cboItems.PhaseTypeId, cboItems.PhaseTypeDescription))
+                            cboItems => new IdDescriptionItem<int?, string>(cboItems.PhaseTypeId, cboItems.PhaseTypeDescription))
                         .ToList();
 
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     cboPhase.SelectedIndexChanged -= cboPhase_SelectedIndexChanged;
                     cboPhase.DataSource = h2;
@@ -724,16 +724,16 @@ namespace Solsalio.Client
 
                     // Groups with ID 0 are left out, because 0 is the (All) entry's ID and
                     // LoadAvailableGrid treats any ID below 1 as no filter.
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.ClinicGroupId != null && (filterItem.PhaseTypeId == selPhaseId || cboPhase.SelectedIndex == 0) && filterItem.ClinicGroupId != 0)
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.ClinicGroupId != null && (filterItem.PhaseTypeId == selPhaseId || cboPhase.SelectedIndex == 0) && filterItem.ClinicGroupId != 0)
                         .GroupBy(
                             filterItem => filterItem.ClinicGroupId)
                         .Select(
                             grp => grp.First())
                         .Select(
-                            cboItems => new h<int?, string>(cboItems.ClinicGroupId, cboItems.ClinicGroupName))
+                            cboItems => new IdDescriptionItem<int?, string>(cboItems.ClinicGroupId, cboItems.ClinicGroupName))
                         .ToList();
 
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     cboSiteGroup.DataSource = h2;
                     cboSiteGroup.ValueMember = "ID";
@@ -780,16 +780,16 @@ namespace Solsalio.Client
                         selPhaseId = (int?)cboPhase.SelectedValue.GetType().GetProperty("ID").GetValue(cboPhase.SelectedValue);
                     }
 
-                    List<h<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.ClinicGroupId != null && (filterItem.PhaseTypeId == selPhaseId || cboPhase.SelectedIndex == 0) && filterItem.ClinicGroupId != 0)
+                    List<IdDescriptionItem<int?, string>> h2 = billingPatientSelectFilter.Where(filterItem => filterItem.ClinicGroupId != null && (filterItem.PhaseTypeId == selPhaseId || cboPhase.SelectedIndex == 0) && filterItem.ClinicGroupId != 0)
                         .GroupBy(
                             filterItem => filterItem.ClinicGroupId)
                         .Select(
                             grp => grp.First())
                         .Select(
-                            cboItems => new h<int?, string>(cboItems.ClinicGroupId, cboItems.ClinicGroupName))
+                            cboItems => new IdDescriptionItem<int?, string>(cboItems.ClinicGroupId, cboItems.ClinicGroupName))
                         .ToList();
 
-                    h2.Insert(0, new h<int?, string>(0, "(All)"));
+                    h2.Insert(0, new IdDescriptionItem<int?, string>(0, "(All)"));
 
                     cboSiteGroup.SelectedIndexChanged -= cboSiteGroup_SelectedIndexChanged;
                     cboSiteGroup.DataSource = h2;

@@ -5,9 +5,9 @@ namespace Solsalio.Client
 	/// for it (DisplayMember "Desc"). The billing and patient-selection screens build their filter
 	/// lists from these.
 	/// </summary>
-	public class h<TID, TDesc>
+	public class IdDescriptionItem<TID, TDesc>
 	{
-		public h(TID id, TDesc desc)
+		public IdDescriptionItem(TID id, TDesc desc)
 		{
 			ID = id;
 			Desc = desc;
