@@ -69,7 +69,7 @@ namespace Solsalio.Client
 				//Check if a new payment is being entered
 				if ((txtPaymentAmount.Text != "") && (txtPaymentAmount.Text != "."))
 				{
-					strVal = ((string)txtPaymentAmount.Text).TrimStart(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol.ToCharArray(0, 1));
+					strVal = txtPaymentAmount.Text.TrimStart(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol.ToCharArray(0, 1));
 					//Check payment amount
 					newBal = newBal - Convert.ToDouble(strVal);
 				}
