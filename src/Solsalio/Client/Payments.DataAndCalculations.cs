@@ -54,17 +54,17 @@ namespace Solsalio.Client
                     paymentAmount = Convert.ToDouble(txtPaymentAmount.Text.TrimStart(CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol.ToCharArray(0, 1)));
                 }
 
-                bool savandTPNotNeeded = true;
+                bool cardPaymentSavedOrNotNeeded = true;
                 int paymentMethodId = Convert.ToInt32(cboPaymentMethod.SelectedValue);
                 // Card processing runs only when it is switched on and the chosen method is marked
                 // electronic. If SaveElectronicPayment returns false, nothing below runs and
                 // SaveData returns false, so no payment, charge or dose receipt is saved.
                 if (UseCreditCardProcessing && Task.Run(async () => await GetPaymentMethodById(MainSDIForm.Server, paymentMethodId)).Result.Electronic)
                 {
-                    savandTPNotNeeded = SaveElectronicPayment(paymentMethodId, paymentAmount);
+                    cardPaymentSavedOrNotNeeded = SaveElectronicPayment(paymentMethodId, paymentAmount);
                 }
 
-                if (savandTPNotNeeded)
+                if (cardPaymentSavedOrNotNeeded)
                 {
                     for (int i = 0; i < rowCount; i++)
                     {
@@ -674,7 +674,7 @@ namespace Solsalio.Client
 
         public void CalculateReturnDate()
         {
-            string methodnName = "CalculateReturnDate";
+            string methodName = "CalculateReturnDate";
             try
             {
                 if (PatientID != 0)
@@ -701,16 +701,16 @@ namespace Solsalio.Client
             }
             catch (TortaraException e)
             {
-                e.CallStack.Push(CLASS_NAME, methodnName);
+                e.CallStack.Push(CLASS_NAME, methodName);
                 throw e;
             }
             catch (SqlException e)
             {
-                throw new TortaraException("", CLASS_NAME, methodnName, e);
+                throw new TortaraException("", CLASS_NAME, methodName, e);
             }
             catch (Exception e)
             {
-                throw new TortaraException("", CLASS_NAME, methodnName, e);
+                throw new TortaraException("", CLASS_NAME, methodName, e);
             }
         }
 
