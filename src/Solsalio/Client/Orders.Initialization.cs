@@ -65,13 +65,13 @@ namespace Solsalio.Client
                     // selection if those ids exist in the lists filled by LoadListsAndCombos,
                     // which Initialize calls before this method.
                     cboNewDrugType.SelectedValue = drTemp["drug_type_id"];
-                    txtCurrentDrugType.Text = ((App)(MainSDIForm.appObject)).CodeTables.GetCodeDescFromID((int)iCurrentDrugType, 7);
+                    txtCurrentDrugType.Text = ((App)(MainSDIForm.appObject)).CodeTables.GetCodeDescFromID(iCurrentDrugType, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
                     iCurrentDoseType = Convert.ToInt32(drTemp["dose_type_id"]);
                     // fill controls
                     cboNewDoseType.SelectedValue = drTemp["dose_type_id"];
                     iPhaseType = Convert.ToInt32(drTemp["phase_type_id"]);
                     cboPhaseType.SelectedValue = iPhaseType;
-                    txtCurrentPhase.Text = ctCodeTables.GetCodeDescFromID(Convert.ToInt32(iPhaseType), 30);
+                    txtCurrentPhase.Text = ctCodeTables.GetCodeDescFromID(iPhaseType, (int)MethEnumerators.CodeTableTypes.ctPhaseTypes);
 
                     // When a split column is null, the field keeps the value it already held and
                     // is not reset to zero.
@@ -98,7 +98,7 @@ namespace Solsalio.Client
                     if (drTemp["max_dose"] != System.DBNull.Value)
                         dMaxDose = Convert.ToDouble(drTemp["max_dose"]);
 
-                    this.txtCurrentDoseType.Text = ((App)(MainSDIForm.appObject)).CodeTables.GetCodeDescFromID((int)this.iCurrentDoseType, 60);
+                    this.txtCurrentDoseType.Text = ((App)(MainSDIForm.appObject)).CodeTables.GetCodeDescFromID(this.iCurrentDoseType, (int)MethEnumerators.CodeTableTypes.ctDoseTypes);
                     // The label names the drug and dose type only when a patient is selected on
                     // the main form.
                     if (MainSDIForm.CurrentPatientID > 0)

@@ -276,8 +276,8 @@ namespace Solsalio.Client
                         dteDoseTypeProcessDate.BindableValue = Convert.ToDateTime(objOrder.sNextProcessingDate);
                         // Code type 7 looks up drug type descriptions and 60 looks up dose type
                         // descriptions.
-                        txtCurrentDrugType.Text = ((App)(this.MainSDIForm.appObject)).CodeTables.GetCodeDescFromID(objOrder.oOrderDrugTypeChangeDtl.iEntryDrugTypeID, 7);
-                        txtCurrentDoseType.Text = ((App)(this.MainSDIForm.appObject)).CodeTables.GetCodeDescFromID(objOrder.oOrderDrugTypeChangeDtl.iEntryDoseTypeID, 60);
+                        txtCurrentDrugType.Text = ((App)(this.MainSDIForm.appObject)).CodeTables.GetCodeDescFromID(objOrder.oOrderDrugTypeChangeDtl.iEntryDrugTypeID, (int)MethEnumerators.CodeTableTypes.ctDrugTypes);
+                        txtCurrentDoseType.Text = ((App)(this.MainSDIForm.appObject)).CodeTables.GetCodeDescFromID(objOrder.oOrderDrugTypeChangeDtl.iEntryDoseTypeID, (int)MethEnumerators.CodeTableTypes.ctDoseTypes);
 
                         break;
                     case OrderTypes.PhaseChange:
@@ -285,7 +285,7 @@ namespace Solsalio.Client
                     case OrderTypes.TriSchedule:
                         dtePhaseChangeProcessDate.BindableValue = Convert.ToDateTime(objOrder.sNextProcessingDate);
                         // Code type 30 looks up phase descriptions.
-                        txtCurrentPhase.Text = ctCodeTables.GetCodeDescFromID(objOrder.oOrderSchedulePhaseChangeDtl.iEntryPhaseTypeID, 30);
+                        txtCurrentPhase.Text = ctCodeTables.GetCodeDescFromID(objOrder.oOrderSchedulePhaseChangeDtl.iEntryPhaseTypeID, (int)MethEnumerators.CodeTableTypes.ctPhaseTypes);
                         cboPhaseType.SelectedValue = objOrder.oOrderSchedulePhaseChangeDtl.iNewPhaseTypeID;
                         cboScheduleType.SelectedValue = objOrder.oOrderSchedulePhaseChangeDtl.iScheduleTypeID;
                         txtDoseFrequency.Text = objOrder.oOrderSchedulePhaseChangeDtl.iXXDays.ToString();
