@@ -587,7 +587,7 @@ namespace Solsalio.Client
                 {
                     if (payment.payment_type_id != 0)
                     {
-                        lblPaymentTypeVal.Text = ctCodeTables.GetCodeDescFromID(payment.payment_type_id, 29);
+                        lblPaymentTypeVal.Text = ctCodeTables.GetCodeDescFromID(payment.payment_type_id, (int)MethEnumerators.CodeTableTypes.ctPaymentTypes);
                     }
                     else
                     {
@@ -598,7 +598,7 @@ namespace Solsalio.Client
                 {
                     if (payment.payment_type_id != 0)
                     {
-                     lblPaymentTypeVal.Text = ctCodeTables.GetCodeDescFromID(payment.payment_type_id, 29);
+                     lblPaymentTypeVal.Text = ctCodeTables.GetCodeDescFromID(payment.payment_type_id, (int)MethEnumerators.CodeTableTypes.ctPaymentTypes);
                     }
                     else
                     {
