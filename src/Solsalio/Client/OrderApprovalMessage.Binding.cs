@@ -338,28 +338,28 @@ namespace Solsalio.Client
                 // BindControls uses this reference for the preselected-order lookup, so it must be
                 // set here first.
                 ctCodeTables = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).CodeTables;
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboPreselectedOrders, 34);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboPhaseType, 30);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboScheduleType, 41);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboTitrateUpDownType, 82);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboNewDrugType, 7);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboNewDoseType, 60);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboPreselectedOrders, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPreselectedOrders);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboPhaseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctPhaseTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboScheduleType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDosingScheduleTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboTitrateUpDownType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctTitrateUpDownOrders);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboNewDrugType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboNewDoseType, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDoseTypes);
                 // The seven day combos share code type 7 with cboNewDrugType, so a schedule day
                 // can take any drug type the new-drug combo offers.
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboSunday, 7);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboMonday, 7);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboTuesday, 7);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboWednesday, 7);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboThursday, 7);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboFriday, 7);
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboSaturday, 7);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboSunday, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboMonday, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboTuesday, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboWednesday, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboThursday, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboFriday, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboSaturday, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctDrugTypes);
                 // cboStatus is bound twice with the same arguments. The later call sets the list
                 // the combo ends up with.
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboStatus, 26, false, true);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboStatus, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctOrderStatuses, false, true);
 
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboOrder, 65, false, true);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboOrder, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctOrderTypes, false, true);
 
-                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboStatus, 26, false, true);
+                ctCodeTables.BindComboBox(new Tortara.Framework.Common.CodeTableItemCollection(), cboStatus, (int)Solsalio.Common.MethEnumerators.CodeTableTypes.ctOrderStatuses, false, true);
 
                 // Selects the item whose value is 0 in each list, through the inner ComboBox of
                 // the toolbar-style control. If no item has value 0, the selection is left as it

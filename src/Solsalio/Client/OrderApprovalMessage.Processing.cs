@@ -296,7 +296,7 @@ namespace Solsalio.Client
 
 				}
 				
-				OrderDoseChangeDtl orderDoseChangeDtlObj = m_orderDoseChangeDtlCollection.CreateOrderDoseChangeDtl(pOrderDetailId, pOrderHeaderId, pOrderStatusId, ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(pOrderStatusId, 26),
+				OrderDoseChangeDtl orderDoseChangeDtlObj = m_orderDoseChangeDtlCollection.CreateOrderDoseChangeDtl(pOrderDetailId, pOrderHeaderId, pOrderStatusId, ((App)MainSDIForm.appObject).CodeTables.GetCodeDescFromID(pOrderStatusId, (int)CodeTableTypes.ctOrderStatuses),
 					pProcessingDate, 
 					pEntryDose1Amount, pEntryDose2Amount, pEntryDose3Amount, pEntryDose4Amount, 
 					dblDose1Amount, dblDose2Amount, dblDose3Amount, dblDose4Amount, 
