@@ -334,9 +334,9 @@ namespace Solsalio.Client
                 Order order = orderItemsCollection[(long)System.Convert.ToInt32(currentRowView["id"])];
                 // Status 4 is cancelled. The order object and the grid row are both set so the
                 // collection and the DataSet agree.
-                order.eOrderStatusID = 4;	//Cancel
+                order.eOrderStatusID = (int)OrderStatuses.enuCanceled;	//Cancel
                 order.Action = OrderActions.Cancel;
-				currentRowView["order_status_id"] = 4;															//Cancel
+				currentRowView["order_status_id"] = (int)OrderStatuses.enuCanceled;															//Cancel
 				currentRowView["status_description"] = "Canceled";
 				// The id, order_status_id and modified_by columns are exactly the source columns
 				// mapped to the stored-procedure parameters below.
@@ -567,7 +567,7 @@ namespace Solsalio.Client
 						{
 							// Every row whose status is not 4 is counted, whatever its other
 							// status. This same filter decides which rows are approved below.
-							if(System.Convert.ToInt32(grdDetails.DataRows[i].Cells["order_status_id"].Value) != 4) //Cancel
+							if(System.Convert.ToInt32(grdDetails.DataRows[i].Cells["order_status_id"].Value) != (int)OrderStatuses.enuCanceled) //Cancel
 								iCounter = iCounter + 1;
 						}
 
@@ -582,7 +582,7 @@ namespace Solsalio.Client
 								grdDetails.BeginInit();
 								for(int i=0;(i<grdDetails.DataRows.Count);i++)
 								{
-									if(System.Convert.ToInt32(grdDetails.DataRows[i].Cells["order_status_id"].Value) != 4) //Cancel
+									if(System.Convert.ToInt32(grdDetails.DataRows[i].Cells["order_status_id"].Value) != (int)OrderStatuses.enuCanceled) //Cancel
 									{
 										// Setting approved to 1 and modified_by to the current
 										// user marks each row as changed, so SaveOrders picks it
