@@ -38,21 +38,21 @@ namespace Solsalio.Client
             // create a mapping between our order type combo and our save functions
             var addModeFuncs = new List<Tuple<int, Func<IEnumerable<Order>, IEnumerable<OrderResult>>>>
             {
-                Tuple.Create(4, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_DrugDoseTypeChange)),
-                Tuple.Create(3, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_DosageChange)),
-                Tuple.Create(5, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_SchedulePhaseChange)),
-                Tuple.Create(6, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_SpecialTakeouts)),
-                Tuple.Create(1, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_CustomOrder)), 
-                Tuple.Create(2, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_TitrateDetox))
+                Tuple.Create((int)OrderTabs.enuDrugDoseTypeChange, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_DrugDoseTypeChange)),
+                Tuple.Create((int)OrderTabs.enuDosageChange, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_DosageChange)),
+                Tuple.Create((int)OrderTabs.enuSchedulePhaseChange, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_SchedulePhaseChange)),
+                Tuple.Create((int)OrderTabs.enuSpecialTakeouts, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_SpecialTakeouts)),
+                Tuple.Create((int)OrderTabs.enuCustomOrder, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_CustomOrder)), 
+                Tuple.Create((int)OrderTabs.enuCustomTitrateDetox, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(AddMode_TitrateDetox))
             };
             var editModeFuncs = new List<Tuple<int, Func<IEnumerable<Order>, IEnumerable<OrderResult>>>>
             {
-                Tuple.Create(4, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_DrugDoseTypeChange)),
-                Tuple.Create(3, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_DosageChange)),
-                Tuple.Create(5, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_SchedulePhaseChange)),
-                Tuple.Create(6, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_SpecialTakeouts)),
-                Tuple.Create(1, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_CustomOrder)), 
-                Tuple.Create(2, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_TitrateDetox))
+                Tuple.Create((int)OrderTabs.enuDrugDoseTypeChange, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_DrugDoseTypeChange)),
+                Tuple.Create((int)OrderTabs.enuDosageChange, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_DosageChange)),
+                Tuple.Create((int)OrderTabs.enuSchedulePhaseChange, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_SchedulePhaseChange)),
+                Tuple.Create((int)OrderTabs.enuSpecialTakeouts, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_SpecialTakeouts)),
+                Tuple.Create((int)OrderTabs.enuCustomOrder, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_CustomOrder)), 
+                Tuple.Create((int)OrderTabs.enuCustomTitrateDetox, new Func<IEnumerable<Order>, IEnumerable<OrderResult>>(EditMode_TitrateDetox))
             };
             // Each map holds only the current miOrderMode, so the lookups below always find their
             // entry; only the list of the matching mode is ever used.
