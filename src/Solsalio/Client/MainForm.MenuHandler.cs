@@ -236,7 +236,7 @@ namespace Solsalio.Client
 							// The menu item is looked up by key. Later code dereferences menu
 							// without a null check, so a key missing from MenuItemCollection ends
 							// in the generic catch.
-							MenuItem menu = ((App)appObject).MenuItemCollection[strMenuKey, ((App)appObject).MenuItemCollection];
+							MenuItem menu = appObject.MenuItemCollection[strMenuKey, appObject.MenuItemCollection];
 
 							// This guards against a null key. AccessibleName can be null for
 							// ToolStrip senders.
@@ -270,7 +270,7 @@ namespace Solsalio.Client
 									// The helper is created lazily here. Note that the guid-less
 									// branch above already reads NetCloudhelper before this null
 									// check.
-									NetCloudhelper = new TortaraCloudIntegrationHelper((App)appObject);
+									NetCloudhelper = new TortaraCloudIntegrationHelper(appObject);
 								}
 								// This resolves the cloud page by the ID carried in the fifth tag
 								// field. A missing page leaves cloudPageInfo null and fails in
@@ -341,7 +341,7 @@ namespace Solsalio.Client
 
 									case "mnuRandomScheduledEvents":
 										RandomizeScheduledEvent objRangeRecord = new RandomizeScheduledEvent();
-										objRangeRecord.Display(this, ((App)appObject).UserID);
+										objRangeRecord.Display(this, appObject.UserID);
 										break;
 
 									case "mnuTitrateDetoxTemplates":
@@ -406,7 +406,7 @@ namespace Solsalio.Client
 
 									case "mnuEmailSetup":
 										EmailSetupForm objEmailSetupForm = new EmailSetupForm();
-										objEmailSetupForm.Display(base.Server, ((App)appObject).UserID);
+										objEmailSetupForm.Display(base.Server, appObject.UserID);
 										break;
 
 									case "mnuSpellCheck":
@@ -499,7 +499,7 @@ namespace Solsalio.Client
 
 									case "mnuRandomDrugScreens":
 										RandomDrugScreens objRandomDrugScreens = new RandomDrugScreens();
-										objRandomDrugScreens.Display(this, ((App)appObject).UserID);
+										objRandomDrugScreens.Display(this, appObject.UserID);
 										break;
 
 									//------------------------------------------
@@ -584,7 +584,7 @@ namespace Solsalio.Client
 										// The PDMP_CHECK preference is converted to a provider
 										// enum. A value outside the listed cases does nothing,
 										// because the switch has no default.
-										switch ((PDMPProviders)Convert.ToInt32(((App)appObject).Preferences.GetPreference("PDMP_CHECK")))
+										switch ((PDMPProviders)Convert.ToInt32(appObject.Preferences.GetPreference("PDMP_CHECK")))
 										{
 											case PDMPProviders.None:
 												MessageBox.Show("The PDMP Provider is not selected. Select your PDMP provider from Main Preferences\\EHR Integration\\General", "PDMP Provider Not Selected", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -599,7 +599,7 @@ namespace Solsalio.Client
 													// UI context.
 													if (Task.Run(() => PDMPChecksServiceWrapper.PDMPIsActive()).Result)
 													{
-														destUri = Task.Run(() => PDMPChecksServiceWrapper.GetLogicoyPDMPUri(CurrentPatientID, ((App)appObject).UserID)).Result;
+														destUri = Task.Run(() => PDMPChecksServiceWrapper.GetLogicoyPDMPUri(CurrentPatientID, appObject.UserID)).Result;
 
 														// FrameworkWebControl2 is given the URI string as
 														// its only screen parameter.
@@ -626,9 +626,9 @@ namespace Solsalio.Client
 														// Only users set up as providers may run a Dr. First
 														// check. The order is: integration active, then user
 														// is a provider, then fetch the response.
-														if (Task.Run(() => PDMPChecksServiceWrapper.CurrentUserIsProvider(((App)appObject).UserID)).Result)
+														if (Task.Run(() => PDMPChecksServiceWrapper.CurrentUserIsProvider(appObject.UserID)).Result)
 														{
-															PDMPResponse response = Task.Run(() => PDMPChecksServiceWrapper.GetDrFirstPDMPResponse(CurrentPatientID, ((App)appObject).UserID)).Result;
+															PDMPResponse response = Task.Run(() => PDMPChecksServiceWrapper.GetDrFirstPDMPResponse(CurrentPatientID, appObject.UserID)).Result;
 
 															// Only the first record is displayed. A null or
 															// empty list shows the status message instead, and
@@ -713,7 +713,7 @@ namespace Solsalio.Client
 										// If the user is not mapped to OpenPM, the menu does
 										// nothing further here. The true flag is passed to the
 										// check.
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckOpenPMUserMapped(base.Server ,((App)appObject).UserID, 
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckOpenPMUserMapped(base.Server ,appObject.UserID, 
 											Convert.ToInt32(EHRSystemTypes.OpenEMR), true))
 										{
 											break;
@@ -722,11 +722,11 @@ namespace Solsalio.Client
 										// The manager is created once and reused by all four
 										// OpenPM menus.
 										if (openPMMgr == null)
-											openPMMgr = new OpenPMMgmt(base.Server, ((App)appObject).Preferences);
+											openPMMgr = new OpenPMMgmt(base.Server, appObject.Preferences);
 
 										// menu.ResourceName selects which OpenPM page the URL
 										// points to, so all four keys share this one path.
-										string openPMURL = openPMMgr.GetOpenPMURL(((App)appObject).UserID, 
+										string openPMURL = openPMMgr.GetOpenPMURL(appObject.UserID, 
 											Convert.ToInt32(EHRSystemTypes.OpenEMR), menu.ResourceName, CurrentDisplayID);
 
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", menu.MenuCaption, CurrentPatientID.ToString(), strArgs[2]
@@ -739,21 +739,21 @@ namespace Solsalio.Client
 										// The ASAMUrl preference is expected to end with a slash.
 										// Without it, "SingleSignOn/" joins onto the last path
 										// segment.
-										string baseUrl = ((App)appObject).Preferences.GetPreference("ASAMUrl") + "SingleSignOn/";
+										string baseUrl = appObject.Preferences.GetPreference("ASAMUrl") + "SingleSignOn/";
 
-										var userResult = Task.Run(() => UserProfileServiceWrapper.GetSolsalioUserProfile(((App)appObject).UserID)).Result;
+										var userResult = Task.Run(() => UserProfileServiceWrapper.GetSolsalioUserProfile(appObject.UserID)).Result;
 										
 										var contentModel = new Solsalio.Integration.ASAM_Continuum.Models.UserModel();
-										contentModel.EhrId = ((App)appObject).Preferences.GetPreference("ASAMEhrId");
-										contentModel.OrganizationId = ((App)appObject).Preferences.GetPreference("OrganizationID");
-										contentModel.UserId = ((App)appObject).UserID.ToString();
-										contentModel.ApiKey = ((App)appObject).Preferences.GetPreference("ASAMApiKey");
+										contentModel.EhrId = appObject.Preferences.GetPreference("ASAMEhrId");
+										contentModel.OrganizationId = appObject.Preferences.GetPreference("OrganizationID");
+										contentModel.UserId = appObject.UserID.ToString();
+										contentModel.ApiKey = appObject.Preferences.GetPreference("ASAMApiKey");
 										contentModel.Username = userResult.DisplayID; 
 										contentModel.Email = userResult.EmailAddress;
 
 										// An empty guid means the current client has no ASAM
 										// identity, so no SSO content is generated.
-										var token = ASAMHelper.GetPatientGuid(((App)appObject).currentClientID);
+										var token = ASAMHelper.GetPatientGuid(appObject.currentClientID);
 										if (token != Guid.Empty)
 										{
 											var responses = ASAMHelper.ASAMSSOContentGenerator(contentModel, token);
@@ -766,7 +766,7 @@ namespace Solsalio.Client
 											MessageBox.Show("Patient ASAM ID missing. Please ensure a patient is selected and data is pushed to ASAM", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 										break;
 									case "mnuAssessmentWizard":
-										string wizardUrl = $"{((App)appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd('/')}/assessmentwizard?token={MasterAuthTokenSingleton.Instance.GetUrlEncodedAuthToken()}";
+										string wizardUrl = $"{appObject.Preferences.GetPreference("AssessmentsURl").TrimEnd('/')}/assessmentwizard?token={MasterAuthTokenSingleton.Instance.GetUrlEncodedAuthToken()}";
 										activeDoc = ShowDoc("Solsalio.Client.AssessmentWebHost", "Assessment Wizard", CurrentPatientID.ToString(), strArgs[2], false, wizardUrl);
 										break;
 									case "mnuLabelPreferences":
@@ -828,7 +828,7 @@ namespace Solsalio.Client
 
 									case "mnuCheckMailBox":
 
-										activeDoc = ShowDoc("Solsalio.Client.Email", "Email", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), ((App)appObject).UserID.ToString());
+										activeDoc = ShowDoc("Solsalio.Client.Email", "Email", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), appObject.UserID.ToString());
 										break;
 
 									case "mnuOrderHistory":
@@ -887,7 +887,7 @@ namespace Solsalio.Client
 
 										// All DrFirst menus stop silently when the user is not
 										// mapped. The check runs before the manager is created.
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,appObject.UserID, 3))
 										{
 											break;
 										}
@@ -896,9 +896,9 @@ namespace Solsalio.Client
 										// menu. It keeps the user and site it was first built
 										// with.
 										if (drFirstMgr == null)
-											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
-											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences, null);
+											drFirstMgr = new DrFirstMgmt(base.Server, appObject.UserID
+											, appObject.SiteName, appObject.MachineName, appObject.CodeTables
+											, appObject.Preferences, null);
 
 
 										string url = drFirstMgr.GetPendingPrescriptionsURL();
@@ -908,15 +908,15 @@ namespace Solsalio.Client
 
 									case "mnuRXRenewalRequests":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,appObject.UserID, 3))
 										{
 											break;
 										}
 
 										if (drFirstMgr == null)
-											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
-											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences, null);
+											drFirstMgr = new DrFirstMgmt(base.Server, appObject.UserID
+											, appObject.SiteName, appObject.MachineName, appObject.CodeTables
+											, appObject.Preferences, null);
 
 										string renewalRequestUrl = drFirstMgr.GetRenewalRequestURL();
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Rx Renewal Requests", CurrentPatientID.ToString(), strArgs[2]
@@ -925,15 +925,15 @@ namespace Solsalio.Client
 
 									case "mnuRXManageProblem":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,appObject.UserID, 3))
 										{
 											break;
 										}
 
 										if (drFirstMgr == null)
-											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
-											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences, null);
+											drFirstMgr = new DrFirstMgmt(base.Server, appObject.UserID
+											, appObject.SiteName, appObject.MachineName, appObject.CodeTables
+											, appObject.Preferences, null);
 
 										string manageProblemUrl = drFirstMgr.GetUrlManageProblemURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Problems", CurrentPatientID.ToString(), strArgs[2]
@@ -942,15 +942,15 @@ namespace Solsalio.Client
 
 									case "mnuRXEditMedications":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,appObject.UserID, 3))
 										{
 											break;
 										}
 
 										if (drFirstMgr == null)
-											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
-											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences, null);
+											drFirstMgr = new DrFirstMgmt(base.Server, appObject.UserID
+											, appObject.SiteName, appObject.MachineName, appObject.CodeTables
+											, appObject.Preferences, null);
 
 										string manageMedicationsUrl = drFirstMgr.GetUrlManageMedicationsURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Medications", CurrentPatientID.ToString(), strArgs[2]
@@ -959,15 +959,15 @@ namespace Solsalio.Client
 
 									case "mnuRXEditAllergies":
 
-										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,((App)appObject).UserID, 3))
+										if(!Tortara.Framework.Common.Forms.CommonMethods.CheckDrFirstUserMapped(base.Server ,appObject.UserID, 3))
 										{
 											break;
 										}
 
 										if (drFirstMgr == null)
-											drFirstMgr = new DrFirstMgmt(base.Server, ((App)appObject).UserID
-											, ((App)appObject).SiteName, ((App)appObject).MachineName, ((App)appObject).CodeTables
-											, ((App)appObject).Preferences, null);
+											drFirstMgr = new DrFirstMgmt(base.Server, appObject.UserID
+											, appObject.SiteName, appObject.MachineName, appObject.CodeTables
+											, appObject.Preferences, null);
 
 										string manageAllergiesUrl = drFirstMgr.GetUrlManageAllergiesURL(CurrentPatientID.ToString());
 										activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "DrFirst Manage Allergies", CurrentPatientID.ToString(), strArgs[2]
@@ -1000,7 +1000,7 @@ namespace Solsalio.Client
 										break;
 
 									case "mnuWhatsNew":
-										var helpServerUrlIndex = ((App)appObject).Preferences.GetPreference("HelpServerURL");
+										var helpServerUrlIndex = appObject.Preferences.GetPreference("HelpServerURL");
 
 										// The query guid makes every request unique. The assembly
 										// version is sent as the fragment. The preference must
@@ -1009,7 +1009,7 @@ namespace Solsalio.Client
 
 										//Check the callout preference before making the request
 
-										if (((App)appObject).Preferences.GetBoolPreference("DISABLE_CALLOUT_CHECKS")) //DISABLE_CALLOUT_CHECKS is setup as bool on db, so should load as bool
+										if (appObject.Preferences.GetBoolPreference("DISABLE_CALLOUT_CHECKS")) //DISABLE_CALLOUT_CHECKS is setup as bool on db, so should load as bool
 										{
 											MessageBox.Show("Call out checks have been disabled.  Please contact your administrator.", "Callouts Disabled!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 										}
@@ -1055,7 +1055,7 @@ namespace Solsalio.Client
 										break;
 
 									case "mnuSolsalioHome":
-										if (((App)appObject).Preferences.GetBoolPreference("DISABLE_CALLOUT_CHECKS")) //DISABLE_CALLOUT_CHECKS is setup as bool on db, so should load as bool
+										if (appObject.Preferences.GetBoolPreference("DISABLE_CALLOUT_CHECKS")) //DISABLE_CALLOUT_CHECKS is setup as bool on db, so should load as bool
 										{
 											MessageBox.Show("Call out checks have been disabled.  Please contact your administrator.", "Callouts Disabled!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 										}
@@ -1069,7 +1069,7 @@ namespace Solsalio.Client
 										// The toolbar home button silently does nothing when
 										// callouts are disabled, whereas the menu version shows a
 										// message.
-										if (!((App)appObject).Preferences.GetBoolPreference("DISABLE_CALLOUT_CHECKS"))
+										if (!appObject.Preferences.GetBoolPreference("DISABLE_CALLOUT_CHECKS"))
 										{
 											activeDoc = ShowDoc("Tortara.Framework.Forms.GenericWebView2Host", "Solsalio Home", CurrentPatientID.ToString(), strArgs[2], Convert.ToBoolean(strArgs[3]), "https://www.vendor.example", GenericWebView2Host.urlType.SolsalioHome);
 										}
@@ -1231,7 +1231,7 @@ namespace Solsalio.Client
 
 										var siteCloudToken = MasterAuthTokenSingleton.Instance.GetUrlEncodedAuthToken();
 
-										string siteAssessmentsUrl = $"{((App)appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd('/')}/assessmentlist?entityid=1&entitytype=2&userid={((App)appObject).UserID}&token={siteCloudToken}";
+										string siteAssessmentsUrl = $"{appObject.Preferences.GetPreference("AssessmentsURl").TrimEnd('/')}/assessmentlist?entityid=1&entitytype=2&userid={appObject.UserID}&token={siteCloudToken}";
 										activeDoc = ShowDoc("Solsalio.Client.AssessmentWebHost", "Site Assessments", CurrentPatientID.ToString(), strArgs[2], false, siteAssessmentsUrl);
 
 										break;
@@ -1239,7 +1239,7 @@ namespace Solsalio.Client
 
 										var cloudToken = MasterAuthTokenSingleton.Instance.GetUrlEncodedAuthToken();
 
-										string assessmentsUrl = $"{((App)appObject).Preferences.GetPreference("AssessmentsURl").TrimEnd('/')}/assessmentlist?entityid={CurrentPatientID}&entitytype=1&userID={((App)appObject).UserID}&token={cloudToken}";
+										string assessmentsUrl = $"{appObject.Preferences.GetPreference("AssessmentsURl").TrimEnd('/')}/assessmentlist?entityid={CurrentPatientID}&entitytype=1&userID={appObject.UserID}&token={cloudToken}";
 										activeDoc = ShowDoc("Solsalio.Client.AssessmentWebHost", "Patient Assessments", CurrentPatientID.ToString(), strArgs[2], false, assessmentsUrl);
 										break;
 
@@ -1255,7 +1255,7 @@ namespace Solsalio.Client
 										//the host must include the http or https part of the url
 										string helpOnlineHost = "";
 
-										string serverHelpPageLocation = ((App)appObject).Preferences.GetPreference("HelpMenuMainPage");
+										string serverHelpPageLocation = appObject.Preferences.GetPreference("HelpMenuMainPage");
 
 										// HelpServerURL must include the scheme. The page location
 										// preference is appended after "/WebHelp/".
@@ -1278,13 +1278,13 @@ namespace Solsalio.Client
 							// Patient access is audited for every non-help menu once a patient is
 							// selected. This includes menus that only showed a message or opened
 							// nothing.
-							if (((App)appObject).Preferences.GetBoolPreference("AuditPatientAccess") &&
+							if (appObject.Preferences.GetBoolPreference("AuditPatientAccess") &&
 							CurrentPatientID > 0)
 							{
 								Solsalio.Common.Common.AuditPatientAccess(
 								base.Server,
 								CurrentPatientID,
-								((App)appObject).UserID, ((App)appObject).MachineName,
+								appObject.UserID, appObject.MachineName,
 								(int)PatientAccessTypes.Opened,
 								menu.ID);
 							}

@@ -129,7 +129,7 @@ namespace Solsalio.Client
             {
                 // Holidays are scoped to the SiteID of the current App, so appObject must already
                 // be an App.
-                return Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Holidays.HolidayCollectionServiceWrapper.GetHolidayCollection(((App)appObject).SiteID)).Result;
+                return Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Holidays.HolidayCollectionServiceWrapper.GetHolidayCollection(appObject.SiteID)).Result;
             }
             catch (TortaraException ex)
             {
@@ -306,7 +306,7 @@ namespace Solsalio.Client
                             // The backing field and the App's currentClientID are set together so
                             // both always name the same patient.
                             _CurrentPatientID = value;
-                            ((App)appObject).currentClientID = value;
+                            appObject.currentClientID = value;
                         }
                         else
                         {
@@ -318,7 +318,7 @@ namespace Solsalio.Client
 
                             _CurrentPatientID = 0;
 
-                            ((App)appObject).currentClientID = 0;
+                            appObject.currentClientID = 0;
                         }
 
                         // Get information from display_name
@@ -410,7 +410,7 @@ namespace Solsalio.Client
             set
             {
                 _CurrentDisplayID = value;
-                ((App)appObject).currentClientDisplayID = value;
+                appObject.currentClientDisplayID = value;
             }
         }
         public string CurrentPatientDisplayName
