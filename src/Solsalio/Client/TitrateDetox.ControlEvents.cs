@@ -318,7 +318,7 @@ namespace Solsalio.Client
                         }
                     }
                 }
-                ((App)MainSDIForm.appObject).Preferences.GetDoublePreference("MaxAllowedDose");
+                MainSDIForm.appObject.Preferences.GetDoublePreference("MaxAllowedDose");
                 return isValid;
 
             }

@@ -417,7 +417,7 @@ namespace Solsalio.Client
                             // Putting the order on hold sets its status to ClosedDiscontinued,
                             // which is why the restart branch tests for that status. A result of
                             // -1 means the update failed and leaves the form unchanged.
-                            int iHoldResults = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)titrateorder.lOrderID, (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuHolding, ((App)MainSDIForm.appObject).UserID)).Result;
+                            int iHoldResults = Task.Run(() => OrderServiceWrapper.UpdateStatus((int)titrateorder.lOrderID, (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuHolding, MainSDIForm.appObject.UserID)).Result;
                             Cursor = Cursors.Default;
 
                             if (iHoldResults == -1)
@@ -511,7 +511,7 @@ namespace Solsalio.Client
 
                     Cursor = Cursors.WaitCursor;
 
-                    Task.Run(() => OrderServiceWrapper.DeleteOrder((int)titrateorder.lOrderID, ((App)MainSDIForm.appObject).UserID)).Wait();
+                    Task.Run(() => OrderServiceWrapper.DeleteOrder((int)titrateorder.lOrderID, MainSDIForm.appObject.UserID)).Wait();
 
                     Cursor = Cursors.Default;
 
@@ -543,7 +543,7 @@ namespace Solsalio.Client
 
                     // The old order is deleted before it is rebuilt. If the regeneration or the
                     // save fails after this, the old schedule is already gone.
-                    Task.Run(() => OrderServiceWrapper.DeleteOrder((int)titrateorder.lOrderID, ((App)MainSDIForm.appObject).UserID)).Wait();
+                    Task.Run(() => OrderServiceWrapper.DeleteOrder((int)titrateorder.lOrderID, MainSDIForm.appObject.UserID)).Wait();
 
                     Cursor = Cursors.Default;
 

@@ -197,7 +197,7 @@ namespace Solsalio.Client
                         // Result until it finishes. The form stays unresponsive during the call.
                         int iRetVar = Task.Run(() =>
                             TitrateDetoxOrderServiceWrapper.UpdateTitrateDetoxTemplateName(
-                            tempVal, sTemplateName, ((App)MainSDIForm.appObject).UserID)).Result;
+                            tempVal, sTemplateName, MainSDIForm.appObject.UserID)).Result;
 
                         // A return of 0 means the rename succeeded; any other value is reported as
                         // an error.
@@ -290,7 +290,7 @@ namespace Solsalio.Client
                             iTemplateDoseTypeID = Convert.ToInt32(dvTemp[0]["dose_type_id"]);
                             LoadTemplateDetails(dvTemp);
                             // Deleting a template requires delete rights on patient orders.
-                            if (((App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission(Tortara.Framework.Common.Forms.SecurityModules.Client, SecurityObjectID))
+                            if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission(Tortara.Framework.Common.Forms.SecurityModules.Client, SecurityObjectID))
                             {
                                 btnDeleteTemplate.Enabled = true;
                             }
@@ -421,7 +421,7 @@ namespace Solsalio.Client
                     // has edit rights on patient orders. Detail ids of 0 or below are skipped
                     // because they cannot be matched to a detail in titrateorder.
                     if (grdTDSchedule.CurrentRow != null && grdTDSchedule.SelectedRows.Count > 0 && !chkShowPast.Checked &&
-                        Convert.ToInt32(((Xceed.Grid.DataRow)grdTDSchedule.CurrentRow).Cells["dtlID"].Value) > 0 && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission(Tortara.Framework.Common.Forms.SecurityModules.Client, SecurityObjectID))
+                        Convert.ToInt32(((Xceed.Grid.DataRow)grdTDSchedule.CurrentRow).Cells["dtlID"].Value) > 0 && MainSDIForm.appObject.SecurityAccessCollection.HasEditPermission(Tortara.Framework.Common.Forms.SecurityModules.Client, SecurityObjectID))
                     {
 
                         // The edit form starts with the row's current doses.
@@ -534,7 +534,7 @@ namespace Solsalio.Client
                    titrateDtl.dteChangeDate, titrateDtl.dblDose1, titrateDtl.dblDose2, titrateDtl.dblDose3, titrateDtl.dblDose4,
                    d1, d2, d3, d4,
                    0, 0, 0, 0,
-                    ((App)MainSDIForm.appObject).UserID)).Result)
+                    MainSDIForm.appObject.UserID)).Result)
                     {
                     }
                 }

@@ -68,7 +68,7 @@ namespace Solsalio.Client
 						// The edit button is only visible when the grid has rows, and it is
 						// enabled only if the user has edit permission on this form's security
 						// object.
-						btnEditDetail.Enabled = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).
+						btnEditDetail.Enabled = MainSDIForm.appObject.
 							SecurityAccessCollection.HasEditPermission((short)1, this.SecurityObjectID);				
 					}
                     else btnEditDetail.Visible = false;
@@ -317,7 +317,7 @@ namespace Solsalio.Client
 
                     // Delete All depends only on delete permission, not on whether the grid has
                     // rows.
-                    if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)1, this.SecurityObjectID))
+                    if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)1, this.SecurityObjectID))
 						btnDeleteAll.Enabled = true;
 					else btnDeleteAll.Enabled = false;
 
@@ -815,7 +815,7 @@ namespace Solsalio.Client
 					string errormsg = "You must have at least one Dose Number (Dose #1-#";
 
 					// MaxSplitDoses is read only to build the upper number shown in this message.
-					int maxsplit = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetIntPreference("MaxSplitDoses");
+					int maxsplit = MainSDIForm.appObject.Preferences.GetIntPreference("MaxSplitDoses");
 
 					MessageBox.Show(errormsg + maxsplit.ToString() + ") set to a valid Dose Amount before you can add this schedule.  Please set at least one dose amount change.",
 						"Titrate/Detox",

@@ -13,13 +13,13 @@ namespace Solsalio.Client
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-                titrateorder.iCreatedBy = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID;
-                titrateorder.iModBy = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID;
+                titrateorder.iCreatedBy = MainSDIForm.appObject.UserID;
+                titrateorder.iModBy = MainSDIForm.appObject.UserID;
                 // New orders always start out pending.
                 titrateorder.eOrderStatusID = (int)Tortara.Framework.WebAPI.Pharmacy.Shared.OrderStatuses.enuPending;
                 titrateorder.iPatientID = MainSDIForm.CurrentPatientID;
                 int retVal_ChangeTitrateDetoxOrder = -1;
-                bool bPreApproveOrders = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("PreApproveOrders");
+                bool bPreApproveOrders = MainSDIForm.appObject.Preferences.GetBoolPreference("PreApproveOrders");
                 // Titrate/detox orders are approved here whatever the PreApproveOrders preference
                 // says.
                 titrateorder.bApproved = true; //we are preapproving titrate/detox meds by default for now.
@@ -180,7 +180,7 @@ namespace Solsalio.Client
                             dblStartingDoseAmount4,
                             sMiscInfo,
                             sDoseParam,
-                            ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).UserID)).Result;
+                            MainSDIForm.appObject.UserID)).Result;
                         }
 
                         this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -201,7 +201,7 @@ namespace Solsalio.Client
                                 btnDelete.Enabled = false;
                                 // Delete All depends on the user's delete permission for
                                 // dose-change orders, whatever this schedule's type is.
-                                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasDeletePermission((short)TitrateDetoxStatus.enuTitrateDetox, SecurityObjectID))
+                                if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)TitrateDetoxStatus.enuTitrateDetox, SecurityObjectID))
                                     btnDeleteAll.Enabled = true;
                                 else
                                     btnDeleteAll.Enabled = false;
@@ -303,7 +303,7 @@ namespace Solsalio.Client
                             // The preference is matched case-insensitively. Single throws if
                             // PromptToPrintOrder is missing or appears more than once, and the
                             // value must convert to a bool.
-                            if (System.Convert.ToBoolean(((IEnumerable<Tortara.Framework.WebAPI.Core.Shared.Preferences.Preference>)((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences).Where(p => p.PreferenceName.ToLower() == "PromptToPrintOrder".ToLower()).Single().PreferenceValue))
+                            if (System.Convert.ToBoolean(((IEnumerable<Tortara.Framework.WebAPI.Core.Shared.Preferences.Preference>)MainSDIForm.appObject.Preferences).Where(p => p.PreferenceName.ToLower() == "PromptToPrintOrder".ToLower()).Single().PreferenceValue))
                             {
                                 if (System.Windows.Forms.MessageBox.Show("The schedule has been saved. Would you like to print a copy of this Titrate order?", "Print Order", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                                 {
@@ -376,7 +376,7 @@ namespace Solsalio.Client
             {
                 bool blnDoseExceeds = false;
                 // A MaxAllowedDose of zero or less turns this check off.
-                double dblMaxAllowedDose = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetDoublePreference("MaxAllowedDose");
+                double dblMaxAllowedDose = MainSDIForm.appObject.Preferences.GetDoublePreference("MaxAllowedDose");
                 double dblSubDose1, dblSubDose2, dblSubDose3, dblSubDose4;
                 double dblTotalSchDose = 0;
 
@@ -438,7 +438,7 @@ namespace Solsalio.Client
             {
                 // A doctor is required only when the preference is set and the schedule is not a
                 // template.
-                if (((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("RequireDoctorOnOrders") && TitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
+                if (MainSDIForm.appObject.Preferences.GetBoolPreference("RequireDoctorOnOrders") && TitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     // Index 0 counts as no selection, as does -1.
                     if (cboDoctor.SelectedIndex <= 0)
@@ -475,7 +475,7 @@ namespace Solsalio.Client
                 bool blnValidateChangeByPreference = true;
                 // The preference name is looked up exactly as spelled here, so the stored name
                 // must match it.
-                double dblMaxIncreaseDecreaseAmount = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetDoublePreference("MaxIncreasDecreaseAmount");
+                double dblMaxIncreaseDecreaseAmount = MainSDIForm.appObject.Preferences.GetDoublePreference("MaxIncreasDecreaseAmount");
 
                 // An amount of zero or less turns this limit off.
                 if (dblMaxIncreaseDecreaseAmount > 0)
@@ -619,7 +619,7 @@ namespace Solsalio.Client
                 const int PARM_OFFSET = 3;
 
                 // Build the parameter collection
-                List<Tortara.Framework.WebAPI.Shared.ReportParameterInfo> parameterInfoCollection = Tortara.Framework.Report.Rendering.ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SiteID, ReportID, "");
+                List<Tortara.Framework.WebAPI.Shared.ReportParameterInfo> parameterInfoCollection = Tortara.Framework.Report.Rendering.ReportRenderingHelperMethods.GetGlobalReportParameters(MainSDIForm.Server, MainSDIForm.appObject.SiteID, ReportID, "");
 
                 {
                     // Add the rest of the required report parameters
@@ -657,7 +657,7 @@ namespace Solsalio.Client
                 using (Tortara.Framework.Report.PrintReportSelector printReport =
                         new Tortara.Framework.Report.PrintReportSelector(
                             MainSDIForm,
-                            ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetBoolPreference("UsePDFPrintForReports"),
+                            MainSDIForm.appObject.Preferences.GetBoolPreference("UsePDFPrintForReports"),
                             ReportID,
                             3 /* the printer type the report selector's callers pass */,
                             parameterInfoCollection))

@@ -41,7 +41,7 @@ namespace Solsalio.Client {
 					if (titrateorder.lOrderID != 0)
 					{
 						// Call web API to request that the titrate detox schedule be deleted
-						int opStatus = Task.Run(() => OrderServiceWrapper.DeleteOrder(Convert.ToInt32(titrateorder.lOrderID), ((App)MainSDIForm.appObject).UserID)).Result;
+						int opStatus = Task.Run(() => OrderServiceWrapper.DeleteOrder(Convert.ToInt32(titrateorder.lOrderID), MainSDIForm.appObject.UserID)).Result;
 
 						// Reset the cursor back to the default
 						Cursor.Current = Cursors.Default;
