@@ -462,8 +462,8 @@ namespace Solsalio.Client
 							"inv_open_bottle_p",
 							iSite,
 							Convert.ToInt32(plBulkBottleId.ToString()),
-							((App)MainSDIForm.appObject).UserID,
-							((App)MainSDIForm.appObject).MachineName,
+							MainSDIForm.appObject.UserID,
+							MainSDIForm.appObject.MachineName,
 							psCommentText,
 							0,
 							0);
@@ -482,7 +482,7 @@ namespace Solsalio.Client
 					MainSDIForm.openBottleCollection.Clear();
 					MainSDIForm.LoadOpenBottleCollection("");
 					MainSDIForm.OnInventoryChanged(); // update drug inventory tree
-					bcCollection = Task.Run(() => GetBulkBottleCollection(((App)MainSDIForm.appObject).MachineName, null)).Result;  //Update bulk bottle collection for calculations in save
+					bcCollection = Task.Run(() => GetBulkBottleCollection(MainSDIForm.appObject.MachineName, null)).Result;  //Update bulk bottle collection for calculations in save
 				}
 			}
 			catch(TortaraException Except)

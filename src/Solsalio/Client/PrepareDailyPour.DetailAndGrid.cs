@@ -40,7 +40,7 @@ namespace Solsalio.Client
 
                 if (NeedsInventoryRefresh)
                 {
-                    CommonMethods.FillSiteCombo(cboSiteFilter, ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID, ((App)MainSDIForm.appObject).SiteList, ((App)MainSDIForm.appObject).SiteID);
+                    CommonMethods.FillSiteCombo(cboSiteFilter, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID, MainSDIForm.appObject.SiteList, MainSDIForm.appObject.SiteID);
                 }
 
                 this.bLoading = false;
@@ -81,7 +81,7 @@ namespace Solsalio.Client
             {
                 this.bLoading = true;
 
-                CommonMethods.FillSiteCombo(cboSiteFilter, ((App)MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID, ((App)MainSDIForm.appObject).SiteList, ((App)MainSDIForm.appObject).SiteID);
+                CommonMethods.FillSiteCombo(cboSiteFilter, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID, MainSDIForm.appObject.SiteList, MainSDIForm.appObject.SiteID);
 
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboBulkType, (int)MethEnumerators.CodeTableTypes.ctBulkInventoryUnitTypes, false, false);
                 ctCodeTables.BindComboBox(new CodeTableItemCollection(), this.cboDoseType, (int)MethEnumerators.CodeTableTypes.ctDoseTypes);
@@ -229,7 +229,7 @@ namespace Solsalio.Client
 
                 // .Result blocks the calling thread until the bottle list arrives, so the split is
                 // always computed against a complete collection.
-                bcCollection = Task.Run(() => BulkBottleInfoServiceWrapper.GetBulkBottleCollection(((App)MainSDIForm.appObject).MachineName)).Result;
+                bcCollection = Task.Run(() => BulkBottleInfoServiceWrapper.GetBulkBottleCollection(MainSDIForm.appObject.MachineName)).Result;
                 oSplitInventory = MainSDIForm.doseTypeCollection.CalculateSplitInventory(pdblDoseAmount, piDoseTypeId, 1,
                                      Convert.ToInt16(cboDrugType.SelectedValue), bcCollection, Convert.ToInt32(this.cboSiteFilter.SelectedValue));
 
@@ -487,7 +487,7 @@ namespace Solsalio.Client
                             // conversion throws and the error is shown to the user.
                             PrintLabels(Convert.ToInt32(this.txtNoOfUnits.Text), Convert.ToDouble(this.txtTotalamount.Text), patientId, nPatientIdActual, sPatientID, doseNo, dosetypeid,
                                 this.dteStartDate.Value.ToString(), this.dteEndDate.Value.ToString(),
-                            MethEnumerators.LabelOptions.enuRXLabels, Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_RX", true, rxNo, "");
+                            MethEnumerators.LabelOptions.enuRXLabels, Convert.ToInt32(this.cboSiteFilter.SelectedValue), MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName, "DAILY_POUR_RX", true, rxNo, "");
                         }
                     }
                 }
@@ -544,7 +544,7 @@ namespace Solsalio.Client
                             }
                             PrintLabels(Convert.ToInt32(this.txtNoOfUnits.Text), Convert.ToDouble(this.txtTotalamount.Text), patientId, nPatientIdActual, sPatientID, doseNo, dosetypeid,
                                 this.dteStartDate.Value.ToString(), this.dteEndDate.Value.ToString(),
-                            MethEnumerators.LabelOptions.enuBagLabels, Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_RX", true, rxNo, "");
+                            MethEnumerators.LabelOptions.enuBagLabels, Convert.ToInt32(this.cboSiteFilter.SelectedValue), MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName, "DAILY_POUR_RX", true, rxNo, "");
                         }
                     }
                 }
@@ -600,14 +600,14 @@ namespace Solsalio.Client
                 this.PrepareUnits(this.moSingleDoseCollection, sDosesParentBottleInfo);
 
                 // Are labels printed automatically after a daily pour
-                if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("PrintLabelsOnDailyPour"))
+                if (MainSDIForm.appObject.Preferences.GetBoolPreference("PrintLabelsOnDailyPour"))
                 {
                     sPatientList = sAddedIDList;
                     bPrintLabels = true;
                 }
                 else
                 {
-                    if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("UseBarcodeScanner"))
+                    if (MainSDIForm.appObject.Preferences.GetBoolPreference("UseBarcodeScanner"))
                     {
                         sPatientList = sAddedIDList;
                         if (sPatientList.Length > 0)

@@ -68,15 +68,15 @@ namespace Solsalio.Client
 				{
 					// The preparation table is filled before the grid, so the grid procedures read
 					// rows for this date range and site.
-					printLabels.FillPreparationsTable(dteStartDate.Value.ToString(), dteEndDate.Value.ToString(), false, ((App)MainSDIForm.appObject).UserID, System.Convert.ToInt32(this.cboSiteFilter.SelectedValue), Solsalio.Common.Forms.AppSettings.ZingWorkstationName, "DAILY_POUR_DOSING", true);
-					FillPrepareDailyPourGrid(this.dteStartDate.Value, this.dteEndDate.Value, blnIncludeInhouseDose, ((App)MainSDIForm.appObject).UserID, Solsalio.Common.Forms.AppSettings.ZingWorkstationName, "DAILY_POUR_DOSING");
+					printLabels.FillPreparationsTable(dteStartDate.Value.ToString(), dteEndDate.Value.ToString(), false, MainSDIForm.appObject.UserID, System.Convert.ToInt32(this.cboSiteFilter.SelectedValue), Solsalio.Common.Forms.AppSettings.ZingWorkstationName, "DAILY_POUR_DOSING", true);
+					FillPrepareDailyPourGrid(this.dteStartDate.Value, this.dteEndDate.Value, blnIncludeInhouseDose, MainSDIForm.appObject.UserID, Solsalio.Common.Forms.AppSettings.ZingWorkstationName, "DAILY_POUR_DOSING");
 
 				}
 				else
 				{
-					printLabels.FillPreparationsTable(dteStartDate.Value.ToString(), dteEndDate.Value.ToString(), false, ((App)MainSDIForm.appObject).UserID, System.Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_DOSING", true);
+					printLabels.FillPreparationsTable(dteStartDate.Value.ToString(), dteEndDate.Value.ToString(), false, MainSDIForm.appObject.UserID, System.Convert.ToInt32(this.cboSiteFilter.SelectedValue), MainSDIForm.appObject.MachineName, "DAILY_POUR_DOSING", true);
 
-					FillPrepareDailyPourGrid(this.dteStartDate.Value, this.dteEndDate.Value, blnIncludeInhouseDose, ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_DOSING");
+					FillPrepareDailyPourGrid(this.dteStartDate.Value, this.dteEndDate.Value, blnIncludeInhouseDose, MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName, "DAILY_POUR_DOSING");
 				}
 
 				// The handler is attached and mbraiseEvent is set only after the grid has been
@@ -125,9 +125,9 @@ namespace Solsalio.Client
 			{
 				blnIncludeInhouseDose = this.chkIncludeInhouseDose.Checked;
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-				printLabels.FillPreparationsTable(dteStartDate.Value.ToString(), dteEndDate.Value.ToString(), false, ((App)MainSDIForm.appObject).UserID, System.Convert.ToInt32(this.cboSiteFilter.SelectedValue), ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_DOSING", true);
+				printLabels.FillPreparationsTable(dteStartDate.Value.ToString(), dteEndDate.Value.ToString(), false, MainSDIForm.appObject.UserID, System.Convert.ToInt32(this.cboSiteFilter.SelectedValue), MainSDIForm.appObject.MachineName, "DAILY_POUR_DOSING", true);
 
-				FillPrepareDailyPourGrid(this.dteStartDate.Value, this.dteEndDate.Value, blnIncludeInhouseDose, ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName, "DAILY_POUR_DOSING");
+				FillPrepareDailyPourGrid(this.dteStartDate.Value, this.dteEndDate.Value, blnIncludeInhouseDose, MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName, "DAILY_POUR_DOSING");
 
 				cboUnitDoseType.SelectedValueChanged += new EventHandler(this.cboUnitDoseType_SelectedValueChanged);
 				mbraiseEvent = true;
@@ -172,7 +172,7 @@ namespace Solsalio.Client
 			{
 				// Only the exact TRACK_UNITS_BY_RX value selects the rx-level procedures. Every
 				// other tracking level uses the patient-level ones.
-				if (((App)MainSDIForm.appObject).Preferences.GetIntPreference("UnitTrackingLevel") == (int)Preference.PrintingMode.TRACK_UNITS_BY_RX)
+				if (MainSDIForm.appObject.Preferences.GetIntPreference("UnitTrackingLevel") == (int)Preference.PrintingMode.TRACK_UNITS_BY_RX)
 				{
 					if (pbIncludeInhouseDose)
 					{
@@ -299,7 +299,7 @@ namespace Solsalio.Client
 							// and a count of 4 gives the "4 consecutive days" message. The
 							// single-day "yesterday" text is reachable only when the threshold is
 							// 1 or less.
-							if (System.Convert.ToInt32(result) > 0 && System.Convert.ToInt32(result) >= ((App)MainSDIForm.appObject).Preferences.GetIntPreference("ConsecutiveAbsentsForFlag") && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("PatientAbsentFlagDosing"))
+							if (System.Convert.ToInt32(result) > 0 && System.Convert.ToInt32(result) >= MainSDIForm.appObject.Preferences.GetIntPreference("ConsecutiveAbsentsForFlag") && MainSDIForm.appObject.Preferences.GetBoolPreference("PatientAbsentFlagDosing"))
 							{
 								if (System.Convert.ToInt32(result) == 1)
 								{
@@ -434,7 +434,7 @@ namespace Solsalio.Client
 
 				object result = Task.Run<object>(() => RemoteDataAccessServiceWrapper.GetReturnValue("absent_patient_consecutive_days_p", arrayParameters)).Result;
 
-				if (System.Convert.ToInt32(result) > 0 && System.Convert.ToInt32(result) >= ((App)MainSDIForm.appObject).Preferences.GetIntPreference("ConsecutiveAbsentsForFlag") && ((App)MainSDIForm.appObject).Preferences.GetBoolPreference("PatientAbsentFlagDosing"))
+				if (System.Convert.ToInt32(result) > 0 && System.Convert.ToInt32(result) >= MainSDIForm.appObject.Preferences.GetIntPreference("ConsecutiveAbsentsForFlag") && MainSDIForm.appObject.Preferences.GetBoolPreference("PatientAbsentFlagDosing"))
 				{
 					if (System.Convert.ToInt32(result) == 1)
 					{
@@ -548,7 +548,7 @@ namespace Solsalio.Client
 
 				// With SwitchToBagLabels on, only the bag label button stays visible. Otherwise
 				// only the Rx label button does.
-				if (((App)MainSDIForm.appObject).Preferences.GetBoolPreference("SwitchToBagLabels"))
+				if (MainSDIForm.appObject.Preferences.GetBoolPreference("SwitchToBagLabels"))
 				{
 					this.btnRxLabels.Visible = false;
 				}

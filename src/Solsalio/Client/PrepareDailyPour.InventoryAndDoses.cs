@@ -56,14 +56,14 @@ namespace Solsalio.Client
                 // The dispense settings for the selected drug, dose type, phase and current site
                 // give the bottle size and unit size used to scale the primary bar. With none
                 // defined, nothing is shown.
-                inventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(iDrugTypeID, iDoseTypeID, iTempPhaseID, ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);                                                                       
+                inventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(iDrugTypeID, iDoseTypeID, iTempPhaseID, this.MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID);                                                                       
                 this.Cursor = Cursors.Default;
 
                 if (inventoryDispense == null)
                 {
                     return;
                 }
-                MaininventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(iDrugTypeID, iDoseTypeID, iTempPhaseID, ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID);                                                                       
+                MaininventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(iDrugTypeID, iDoseTypeID, iTempPhaseID, this.MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID);                                                                       
 
                 // A split only adds the second and third panels when the selected dose type exists
                 // in the collection and a split has been loaded.
@@ -91,7 +91,7 @@ namespace Solsalio.Client
                 {
                     if (oBulkBottleInfo.DoseTypeId == iDoseTypeID &&
                         oBulkBottleInfo.DrugTypeId == iDrugTypeID &&
-                        oBulkBottleInfo.SiteId == ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID)
+                        oBulkBottleInfo.SiteId == this.MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID)
                     {
                         this.Cursor = Cursors.WaitCursor;
                         this.Cursor = Cursors.Default;
@@ -148,7 +148,7 @@ namespace Solsalio.Client
                       
                         if (oBulkBottleInfo.DoseTypeId == istDoseTypeID &&
                             oBulkBottleInfo.DrugTypeId == iDrugTypeID &&
-                            oBulkBottleInfo.SiteId == ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID)
+                            oBulkBottleInfo.SiteId == this.MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID)
                         {
                             // The dispense settings are reloaded for the secondary dose type, so
                             // the bar scale and unit size below match that strength rather than
@@ -214,7 +214,7 @@ namespace Solsalio.Client
                     
                         if (oBulkBottleInfo.DoseTypeId == iThirdDoseTypeID &&
                             oBulkBottleInfo.DrugTypeId == iDrugTypeID &&
-                            oBulkBottleInfo.SiteId == ((Tortara.Framework.Common.Forms.App)this.MainSDIForm.appObject).SiteList.UserActiveSites.CurrentLocation.ID)
+                            oBulkBottleInfo.SiteId == this.MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID)
                         {
                             // The dispense settings are reloaded for the third dose type,
                             // replacing those used for the second panel.
@@ -382,7 +382,7 @@ namespace Solsalio.Client
 
                 // The limit comes from a site preference and is read even when Zing is off. Both
                 // the whole unit amount and the primary portion must be within it.
-                int maxZingDose = ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).Preferences.GetIntPreference("MaxZingDose");
+                int maxZingDose = MainSDIForm.appObject.Preferences.GetIntPreference("MaxZingDose");
                 if (ZingDosing && (totalAmountPerUnit > maxZingDose || splitInventory.PrimaryAmount > maxZingDose))
                 {
                     errorMessage = string.Format("Zing does not support dose amounts greater than {0}.", maxZingDose);

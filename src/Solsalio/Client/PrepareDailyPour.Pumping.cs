@@ -112,7 +112,7 @@ namespace Solsalio.Client
                 {
                     for (i = 1; i <= piNoofUnits; i++)
                     {
-                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                         // With in-house dosing included, the first unit is taken on the dose date
                         // itself and each later unit one day further on. The date is advanced
                         // after the add, so for three units from the 10th the take-on dates are
@@ -128,7 +128,7 @@ namespace Solsalio.Client
                         // first unit is taken the day after the dose date. For three units from
                         // the 10th the take-on dates are the 11th, 12th and 13th.
                         dteTakeOnDate = dteDoseDate.AddDays(i);
-                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                     }
                 }
                 else
@@ -159,7 +159,7 @@ namespace Solsalio.Client
                                 , false
                                 , new object[]
                                 {
-                                            ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName,
+                                            MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName,
                                             "DAILY_POUR_OVERRIDE",
                                             piPatientId,
                                             dteStartDateVal, dteEndDateVal,
@@ -175,9 +175,9 @@ namespace Solsalio.Client
                                 "rpt_dosing_labels_retrieve_p"
                                 , false
                            ,new object[]
-                                   {((App)MainSDIForm.appObject).MachineName,
+                                   {MainSDIForm.appObject.MachineName,
                                     "DAILY_POUR_DOSING",
-                                   ((App)MainSDIForm.appObject).UserID,
+                                   MainSDIForm.appObject.UserID,
                                    piPatientId,
                                    includeInHouse ,
                                    pdblDoseAmount,
@@ -202,7 +202,7 @@ namespace Solsalio.Client
                                     AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, 
                                                   piPatientId, Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
                                                   Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                                  Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                                  Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                                 }
                                 // Once a multi-dose-bottle row has been expanded into its quantity
                                 // of doses, the loop moves on to the next row in the result set.
@@ -213,7 +213,7 @@ namespace Solsalio.Client
                                 AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
                                               Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
                                               Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                              Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                              Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                             }
                         }
                     }
@@ -227,7 +227,7 @@ namespace Solsalio.Client
                             for (i = 1; i <= piNoofUnits; i++)
                             {
                                 dteTakeOnDate = dteDoseDate.AddDays(i);
-                                AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                             }
                         }
                         else
@@ -248,7 +248,7 @@ namespace Solsalio.Client
                                     , false
                                     , new object[]
                                     {
-                                                    ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName,
+                                                    MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName,
                                                     "DAILY_POUR_OVERRIDE",
                                                     piPatientId,
                                                     dteStartDateVal, dteEndDateVal,
@@ -265,9 +265,9 @@ namespace Solsalio.Client
                                     "rpt_dosing_labels_retrieve_p"
                                     ,false
                                ,new object[]
-                                       {((App)MainSDIForm.appObject).MachineName,
+                                       {MainSDIForm.appObject.MachineName,
                                        "DAILY_POUR_DOSING",
-                                       ((App)MainSDIForm.appObject).UserID,
+                                       MainSDIForm.appObject.UserID,
                                        piPatientId,
                                        chkIncludeInhouseDoseChecked,
                                        pdblDoseAmount,
@@ -292,7 +292,7 @@ namespace Solsalio.Client
                                         AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, 
                                                       piPatientId, Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]),
                                                       Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                                      dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                                      dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                                     }
                                 }
                                 else
@@ -300,7 +300,7 @@ namespace Solsalio.Client
                                     AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
                                                   Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
                                                   Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                                  dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                                  dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                                 }
                             }
                         }
@@ -367,7 +367,7 @@ namespace Solsalio.Client
                 {
                     for (i = 1; i <= piNoofUnits; i++)
                     {
-                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                         // Advancing after the add keeps the first unit on the dose date. Three
                         // units from the 10th give take-on dates of the 10th, 11th and 12th.
                         dteTakeOnDate = dteDoseDate.AddDays(i);
@@ -380,7 +380,7 @@ namespace Solsalio.Client
                         // Advancing before the add moves the first unit to the next day. Three
                         // units from the 10th give the 11th, 12th and 13th.
                         dteTakeOnDate = dteDoseDate.AddDays(i);
-                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                        AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                     }
                 }
                 else
@@ -407,7 +407,7 @@ namespace Solsalio.Client
                                 , false
                                 , new object[]
                                 {
-                                                ((App)MainSDIForm.appObject).UserID,((App)MainSDIForm.appObject).MachineName,
+                                                MainSDIForm.appObject.UserID,MainSDIForm.appObject.MachineName,
                                                 "DAILY_POUR_OVERRIDE",
                                                 piPatientId,
                                                 dteStartDateVal,dteEndDateVal,
@@ -426,9 +426,9 @@ namespace Solsalio.Client
                                 "rpt_dosing_labels_retrieve_p"
                                 , false
                            ,new object[]
-                                   {((App)MainSDIForm.appObject).MachineName,
+                                   {MainSDIForm.appObject.MachineName,
                                    "DAILY_POUR_DOSING",
-                                   ((App)MainSDIForm.appObject).UserID,
+                                   MainSDIForm.appObject.UserID,
                                    piPatientId,
                                    chkIncludeInhouseDoseChecked ,
                                    pdblDoseAmount,
@@ -450,7 +450,7 @@ namespace Solsalio.Client
                             AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
                                           Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
                                           Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                          Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                          Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                         }
                     }
 
@@ -461,7 +461,7 @@ namespace Solsalio.Client
                             for (i = 1; i <= piNoofUnits; i++)
                             {
                                 dteTakeOnDate = dteDoseDate.AddDays(i);
-                                AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                AddSingleDose(pdblTotalAmt, piDrugTypeId, piDoseTypeId, 1, piPatientId, i, dteDoseDate, dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
                             }
                         }
                         else
@@ -479,7 +479,7 @@ namespace Solsalio.Client
                                    , false
                                    , new object[]
                                    {
-                                                ((App)MainSDIForm.appObject).UserID, ((App)MainSDIForm.appObject).MachineName,
+                                                MainSDIForm.appObject.UserID, MainSDIForm.appObject.MachineName,
                                                 "DAILY_POUR_OVERRIDE",
                                                 piPatientId,
                                                 this.dteStartDate.BindableValue, dteEndDate.BindableValue,
@@ -498,9 +498,9 @@ namespace Solsalio.Client
                                   "rpt_dosing_labels_retrieve_p"
                                   , false
                              , new object[]
-                                     {((App)MainSDIForm.appObject).MachineName,
+                                     {MainSDIForm.appObject.MachineName,
                                      "DAILY_POUR_DOSING",
-                                     ((App)MainSDIForm.appObject).UserID,
+                                     MainSDIForm.appObject.UserID,
                                      piPatientId,
                                      chkIncludeInhouseDose.Checked,
                                      pdblDoseAmount,
@@ -518,7 +518,7 @@ namespace Solsalio.Client
                                 AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
                                               Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
                                               Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                              dteTakeOnDate, false, null, ((App)MainSDIForm.appObject).UserID, false, 0, 0, false, false);
+                                              dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
 
                             }
                         }
@@ -530,7 +530,7 @@ namespace Solsalio.Client
                     // The pump is looked up by drug and dose type, using the user's preferences.
                     oPumpInfo = new PumpInfo(MainSDIForm.Server);
                     // The same drug and dose type used to build the doses also choose the pump.
-                    oPumpInfo.RetrieveById(piDrugTypeId, piDoseTypeId, ((App)MainSDIForm.appObject).Preferences);
+                    oPumpInfo.RetrieveById(piDrugTypeId, piDoseTypeId, MainSDIForm.appObject.Preferences);
                     string selectedpump = oPumpInfo.PumpName;
                     // An empty pump name means no pump is set up for this drug and dose type, so
                     // nothing is dispensed and the result is false.
@@ -540,7 +540,7 @@ namespace Solsalio.Client
                         // calibration screen is shown and its result is returned in place of a
                         // dispense.
                         if (!Solsalio.Client.UtilClasses.Pump.PumpCalibration.CheckPumpCalibrationRequired(
-                                Solsalio.Client.Pump.PumpCalibrationCheckType.enuDailyPour, ((App)MainSDIForm.appObject).Preferences,
+                                Solsalio.Client.Pump.PumpCalibrationCheckType.enuDailyPour, MainSDIForm.appObject.Preferences,
                                 DateTime.Now, System.Environment.MachineName, selectedpump))
                         {
                             BulkBottleInfoCollection oBottleCollection = new BulkBottleInfoCollection();

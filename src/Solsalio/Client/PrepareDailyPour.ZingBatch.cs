@@ -231,7 +231,7 @@ namespace Solsalio.Client
                     NetSqlParameterCollection outputParameterCollection = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("inv_transfer_bulk_to_new_unit_p",
                         new object[] { siteId, 2, singleDose.DrugTypeId, singleDose.PrimaryDoseTypeId, psSourceInfo,
                         1,singleDose.DoseAmount,singleDose.PatientID,objExpirationDate,
-                        singleDose.DoseDate, ((App)MainSDIForm.appObject).UserID, machineName,"", 0, 0, ""/*pkgCode*/})).Result;
+                        singleDose.DoseDate, MainSDIForm.appObject.UserID, machineName,"", 0, 0, ""/*pkgCode*/})).Result;
 
                     // A negative value in output 14 marks a failed transfer. That dose adds
                     // nothing to the ID list, and the loop goes on with the next dose.
