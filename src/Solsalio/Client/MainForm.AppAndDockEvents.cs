@@ -226,9 +226,9 @@ namespace Solsalio.Client {
                 // Access is logged only when the AuditPatientAccess preference is on, a patient is
                 // selected (ID above 0) and a document is active. With no active document nothing
                 // is logged.
-                if (((Tortara.Framework.Common.Forms.App)appObject).Preferences.GetBoolPreference("AuditPatientAccess")) {
+                if (appObject.Preferences.GetBoolPreference("AuditPatientAccess")) {
                     if (CurrentPatientID > 0 && activeDoc != null) {
-                        Solsalio.Common.Common.AuditPatientAccess(Server, CurrentPatientID, ((Tortara.Framework.Common.Forms.App)appObject).UserID, ((Tortara.Framework.Common.Forms.App)appObject).MachineName, 1, activeDoc.SecurityObjectID);
+                        Solsalio.Common.Common.AuditPatientAccess(Server, CurrentPatientID, appObject.UserID, appObject.MachineName, 1, activeDoc.SecurityObjectID);
                     }
                 }
 

@@ -71,9 +71,9 @@ namespace Solsalio.Client
                 remotePrincipal.UserIDActual = userIDLocal;
 
                 this.dwManager.WorkspaceChild = null;
-                ((Tortara.Framework.Common.Forms.App)appObject).UserID = userIDLocal;
+                appObject.UserID = userIDLocal;
 
-                NetCloudhelper = new Solsalio.Integration.TortaraCloudIntegrationHelper((Tortara.Framework.Common.Forms.App)appObject);
+                NetCloudhelper = new Solsalio.Integration.TortaraCloudIntegrationHelper(appObject);
                 // The page list is fetched on the thread pool and the UI thread blocks on Result
                 // until it arrives, so the helper has its pages before the menus and toolbar below
                 // are built.
@@ -92,7 +92,7 @@ namespace Solsalio.Client
                 this.SetSites(true);
                 // The stored DefaultSortBy integer is narrowed to Int16 and cast to SearchOptions;
                 // a value outside the Int16 range throws OverflowException.
-                this.SetSearchOptions(((SearchOptions)Convert.ToInt16(((Tortara.Framework.Common.Forms.App)appObject).Preferences.GetIntPreference("DefaultSortBy"))), true);
+                this.SetSearchOptions(((SearchOptions)Convert.ToInt16(appObject.Preferences.GetIntPreference("DefaultSortBy"))), true);
 
                 //Focus on the search box if it's visible
                 tbPatientSearch.TabIndex = 0;
@@ -377,7 +377,7 @@ namespace Solsalio.Client
                 // timer callback, off the UI thread.
                 List<SubscriptionNotification> subscribedNotifications = Task.Run(() =>
                 {
-                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(((Tortara.Framework.Common.Forms.App)appObject).UserID, (int)SubscriptionNotificationSubscriberType.enuUser);
+                    return SubscriptionNotificationServiceWrapper.GetSubscribedNotifications(appObject.UserID, (int)SubscriptionNotificationSubscriberType.enuUser);
                 }).Result;
 
                 List<SubscriptionNotification> notificationsWithActionNeeded = new List<SubscriptionNotification>();
@@ -413,7 +413,7 @@ namespace Solsalio.Client
                                     // The check runs against the user's active sites as a string
                                     // and the current user ID.
                                     return RemoteDataAccessServiceWrapper.GetOutputParameterValues(
-                                      item.CheckTarget, ((Tortara.Framework.Common.Forms.App)appObject).SiteList.UserActiveSites.ToString(), ((Tortara.Framework.Common.Forms.App)appObject).UserID, 0
+                                      item.CheckTarget, appObject.SiteList.UserActiveSites.ToString(), appObject.UserID, 0
                                     );
                                 }).Result["@hasNotifications"].Value))
                                 {
@@ -427,7 +427,7 @@ namespace Solsalio.Client
                                 // The client ID is URL-encoded but the check key is inserted as it
                                 // stands, so a key holding characters such as & or = changes the
                                 // query.
-                                using (Stream s = WebRequest.Create(string.Format("{0}?TortaraClientID={1}&userID={2}&code={3}", item.CheckTarget, HttpUtility.UrlEncode(((Tortara.Framework.Common.Forms.App)appObject).Preferences.GetPreference("TortaraClientIDNumber")), ((Tortara.Framework.Common.Forms.App)appObject).UserID, key)).GetResponse().GetResponseStream())
+                                using (Stream s = WebRequest.Create(string.Format("{0}?TortaraClientID={1}&userID={2}&code={3}", item.CheckTarget, HttpUtility.UrlEncode(appObject.Preferences.GetPreference("TortaraClientIDNumber")), appObject.UserID, key)).GetResponse().GetResponseStream())
                                 {
                                     // Each returned entry becomes its own notification, so one
                                     // subscription can add several rows or none.
@@ -555,7 +555,7 @@ namespace Solsalio.Client
                 this.messagingWindow.OnItemNotify += new EventHandler<MessageItemNotifyEventArgs>(MessagingWindow_OnItemNotify);
                 _notificationTimer = new System.Windows.Forms.Timer();
                 //Interval between mail checks, in minutes, taken from the app preferences.
-                _notificationTimer.Interval = ((Tortara.Framework.Common.Forms.App)appObject).Preferences.GetIntPreference("MailCheckTime") * 60000;
+                _notificationTimer.Interval = appObject.Preferences.GetIntPreference("MailCheckTime") * 60000;
 
                 _notificationTimer.Tick += new EventHandler(_notificationTimer_Tick);
 
@@ -646,7 +646,7 @@ namespace Solsalio.Client
                 // The user ID in the query string tells the hub which user's check-ins to send.
                 var connection = new HubConnectionBuilder()
                 .WithUrl(string.Format("{0}/CheckInNotificationHub?UserID={1}",
-                ((Tortara.Framework.Common.Forms.App)appObject).Server, ((Tortara.Framework.Common.Forms.App)appObject).UserID),
+                appObject.Server, appObject.UserID),
                 (options) =>
                 {
                     // The header takes the token current at build time; reconnects reuse this
@@ -691,7 +691,7 @@ namespace Solsalio.Client
             {
                 var connection = new HubConnectionBuilder()
                 .WithUrl(string.Format("{0}/PreferenceUpdateNotificationHub?WorkstationID={1}",
-                ((Tortara.Framework.Common.Forms.App)appObject).Server, ((Tortara.Framework.Common.Forms.App)appObject).MachineName),
+                appObject.Server, appObject.MachineName),
                 (options) =>
                 {
                     options.Headers.Add("AuthToken", MasterAuthTokenSingleton.Instance.AuthToken);
