@@ -481,7 +481,7 @@ namespace Solsalio.Client
                 string dteStartDate = "";
                 // Sorting on column 1 puts the rows in ascending order. It does not affect the
                 // start-date search below, which walks the detail collection instead.
-                grdTDSchedule.Columns[1].SortDirection = Xceed.Grid.SortDirection.Ascending;
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].SortDirection = Xceed.Grid.SortDirection.Ascending;
 
                 #endregion
 
@@ -493,9 +493,9 @@ namespace Solsalio.Client
                 {
                     for (int i = 0; i < grdTDSchedule.DataRows.Count; i++)
                     {
-                        if (grdTDSchedule.DataRows[i].Cells[0].Value.ToString() == "Holding")
+                        if (grdTDSchedule.DataRows[i].Cells[(int)gridColumns.colStatus].Value.ToString() == "Holding")
                         {
-                            grdTDSchedule.DataRows[i].Cells[0].Value = "Pending";
+                            grdTDSchedule.DataRows[i].Cells[(int)gridColumns.colStatus].Value = "Pending";
                         }
                     }
 

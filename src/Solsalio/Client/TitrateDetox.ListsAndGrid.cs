@@ -370,45 +370,45 @@ namespace Solsalio.Client
                 grdTDSchedule.Columns.Add(new Column("dtlID"));
 
                 // The detail ID column stays hidden; it keys each row rather than being shown.
-                grdTDSchedule.Columns[6].Visible = false;
-                grdTDSchedule.Columns[6].Title = "ID";
-                grdTDSchedule.Columns[6].VisibleIndex = 0;
-                grdTDSchedule.Columns[6].Width = 50;
+                grdTDSchedule.Columns[(int)gridColumns.colDtlId].Visible = false;
+                grdTDSchedule.Columns[(int)gridColumns.colDtlId].Title = "ID";
+                grdTDSchedule.Columns[(int)gridColumns.colDtlId].VisibleIndex = 0;
+                grdTDSchedule.Columns[(int)gridColumns.colDtlId].Width = 50;
 
-                grdTDSchedule.Columns[0].Visible = true;
-                grdTDSchedule.Columns[0].Title = "Status";
-                grdTDSchedule.Columns[0].VisibleIndex = 2;
-                grdTDSchedule.Columns[0].Width = 50;
+                grdTDSchedule.Columns[(int)gridColumns.colStatus].Visible = true;
+                grdTDSchedule.Columns[(int)gridColumns.colStatus].Title = "Status";
+                grdTDSchedule.Columns[(int)gridColumns.colStatus].VisibleIndex = 2;
+                grdTDSchedule.Columns[(int)gridColumns.colStatus].Width = 50;
 
-                grdTDSchedule.Columns[1].Visible = true;
-                grdTDSchedule.Columns[1].Title = "Change On";
-                grdTDSchedule.Columns[1].VisibleIndex = 3;
-                grdTDSchedule.Columns[1].Width = 78;
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].Visible = true;
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].Title = "Change On";
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].VisibleIndex = 3;
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].Width = 78;
                 // Descending sort shows the latest change date at the top.
-                grdTDSchedule.Columns[1].SortDirection = Xceed.Grid.SortDirection.Descending;
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].SortDirection = Xceed.Grid.SortDirection.Descending;
                 // "d" with the current culture shows a short date only, without the time.
-                grdTDSchedule.Columns[1].FormatProvider = CultureInfo.CurrentCulture.DateTimeFormat;
-                grdTDSchedule.Columns[1].FormatSpecifier = "d";
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].FormatProvider = CultureInfo.CurrentCulture.DateTimeFormat;
+                grdTDSchedule.Columns[(int)gridColumns.colChangeOn].FormatSpecifier = "d";
 
-                grdTDSchedule.Columns[2].Visible = true;
-                grdTDSchedule.Columns[2].Title = "Dose 1";
-                grdTDSchedule.Columns[2].VisibleIndex = 4;
-                grdTDSchedule.Columns[2].Width = 44;
+                grdTDSchedule.Columns[(int)gridColumns.colDose1].Visible = true;
+                grdTDSchedule.Columns[(int)gridColumns.colDose1].Title = "Dose 1";
+                grdTDSchedule.Columns[(int)gridColumns.colDose1].VisibleIndex = 4;
+                grdTDSchedule.Columns[(int)gridColumns.colDose1].Width = 44;
 
-                grdTDSchedule.Columns[3].Visible = true;
-                grdTDSchedule.Columns[3].Title = "Dose 2";
-                grdTDSchedule.Columns[3].VisibleIndex = 5;
-                grdTDSchedule.Columns[3].Width = 44;
+                grdTDSchedule.Columns[(int)gridColumns.colDose2].Visible = true;
+                grdTDSchedule.Columns[(int)gridColumns.colDose2].Title = "Dose 2";
+                grdTDSchedule.Columns[(int)gridColumns.colDose2].VisibleIndex = 5;
+                grdTDSchedule.Columns[(int)gridColumns.colDose2].Width = 44;
 
-                grdTDSchedule.Columns[4].Visible = true;
-                grdTDSchedule.Columns[4].Title = "Dose 3";
-                grdTDSchedule.Columns[4].VisibleIndex = 6;
-                grdTDSchedule.Columns[4].Width = 44;
+                grdTDSchedule.Columns[(int)gridColumns.colDose3].Visible = true;
+                grdTDSchedule.Columns[(int)gridColumns.colDose3].Title = "Dose 3";
+                grdTDSchedule.Columns[(int)gridColumns.colDose3].VisibleIndex = 6;
+                grdTDSchedule.Columns[(int)gridColumns.colDose3].Width = 44;
 
-                grdTDSchedule.Columns[5].Visible = true;
-                grdTDSchedule.Columns[5].Title = "Dose 4";
-                grdTDSchedule.Columns[5].VisibleIndex = 7;
-                grdTDSchedule.Columns[5].Width = 44;
+                grdTDSchedule.Columns[(int)gridColumns.colDose4].Visible = true;
+                grdTDSchedule.Columns[(int)gridColumns.colDose4].Title = "Dose 4";
+                grdTDSchedule.Columns[(int)gridColumns.colDose4].VisibleIndex = 7;
+                grdTDSchedule.Columns[(int)gridColumns.colDose4].Width = 44;
 
                 grdTDSchedule.EndInit();
             }

@@ -478,13 +478,13 @@ namespace Solsalio.Client
 				// Column layout: 0 is status, 1 is change date, 2 to 5 are doses 1 to 4, and 6 is
 				// the detail ID. DeleteItem relies on cell 1 holding the change date.
 				Xceed.Grid.DataRow newrow = this.grdTDSchedule.DataRows.AddNew();
-				newrow.Cells[6].Value = titrateDetoxOrderDtl.iDetailID.ToString();
-				newrow.Cells[0].Value = titrateDetoxOrderDtl.sStatus;
-				newrow.Cells[1].Value = titrateDetoxOrderDtl.dteChangeDate;
-				newrow.Cells[2].Value = titrateDetoxOrderDtl.dblDose1.ToString();
-				newrow.Cells[3].Value = titrateDetoxOrderDtl.dblDose2.ToString();
-				newrow.Cells[4].Value = titrateDetoxOrderDtl.dblDose3.ToString();
-				newrow.Cells[5].Value = titrateDetoxOrderDtl.dblDose4.ToString();
+				newrow.Cells[(int)gridColumns.colDtlId].Value = titrateDetoxOrderDtl.iDetailID.ToString();
+				newrow.Cells[(int)gridColumns.colStatus].Value = titrateDetoxOrderDtl.sStatus;
+				newrow.Cells[(int)gridColumns.colChangeOn].Value = titrateDetoxOrderDtl.dteChangeDate;
+				newrow.Cells[(int)gridColumns.colDose1].Value = titrateDetoxOrderDtl.dblDose1.ToString();
+				newrow.Cells[(int)gridColumns.colDose2].Value = titrateDetoxOrderDtl.dblDose2.ToString();
+				newrow.Cells[(int)gridColumns.colDose3].Value = titrateDetoxOrderDtl.dblDose3.ToString();
+				newrow.Cells[(int)gridColumns.colDose4].Value = titrateDetoxOrderDtl.dblDose4.ToString();
 
 				//loop through cells in grid and add a doubleclick
 				foreach (Xceed.Grid.Cell usercell in newrow.Cells)
@@ -918,7 +918,7 @@ namespace Solsalio.Client
 					{
 						// The collection entry is matched by short date, and only the first match
 						// is removed; the grid row is removed only when a match is found.
-						if (System.Convert.ToDateTime(currentRow.Cells[1].Value.ToString()).ToShortDateString() 
+						if (System.Convert.ToDateTime(currentRow.Cells[(int)gridColumns.colChangeOn].Value.ToString()).ToShortDateString() 
 							== tdoDetail.dteChangeDate.ToShortDateString())
 						{
 							titrateorder.titrateDetoxDtlOrderCollection.Remove(tdoDetail);

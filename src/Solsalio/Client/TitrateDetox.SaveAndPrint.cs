@@ -384,10 +384,10 @@ namespace Solsalio.Client
                 {
                     // Columns 2 to 5 hold the four sub-doses of a row. A null cell converts to 0,
                     // while text that isn't a number throws.
-                    dblSubDose1 = Convert.ToDouble(_dataRow.Cells[2].Value);
-                    dblSubDose2 = Convert.ToDouble(_dataRow.Cells[3].Value);
-                    dblSubDose3 = Convert.ToDouble(_dataRow.Cells[4].Value);
-                    dblSubDose4 = Convert.ToDouble(_dataRow.Cells[5].Value);
+                    dblSubDose1 = Convert.ToDouble(_dataRow.Cells[(int)gridColumns.colDose1].Value);
+                    dblSubDose2 = Convert.ToDouble(_dataRow.Cells[(int)gridColumns.colDose2].Value);
+                    dblSubDose3 = Convert.ToDouble(_dataRow.Cells[(int)gridColumns.colDose3].Value);
+                    dblSubDose4 = Convert.ToDouble(_dataRow.Cells[(int)gridColumns.colDose4].Value);
 
                     dblTotalSchDose = 0;
 
