@@ -69,7 +69,7 @@ namespace Solsalio.Client
 						// enabled only if the user has edit permission on this form's security
 						// object.
 						btnEditDetail.Enabled = MainSDIForm.appObject.
-							SecurityAccessCollection.HasEditPermission((short)1, this.SecurityObjectID);				
+							SecurityAccessCollection.HasEditPermission(Tortara.Framework.Common.Forms.SecurityModules.Client, this.SecurityObjectID);				
 					}
                     else btnEditDetail.Visible = false;
 
@@ -317,7 +317,7 @@ namespace Solsalio.Client
 
                     // Delete All depends only on delete permission, not on whether the grid has
                     // rows.
-                    if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)1, this.SecurityObjectID))
+                    if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission(Tortara.Framework.Common.Forms.SecurityModules.Client, this.SecurityObjectID))
 						btnDeleteAll.Enabled = true;
 					else btnDeleteAll.Enabled = false;
 

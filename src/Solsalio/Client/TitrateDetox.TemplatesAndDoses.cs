@@ -558,7 +558,7 @@ namespace Solsalio.Client
                         btnDeleteAll.Visible = true;
                         // The delete-all button is shown either way, but it is enabled only for
                         // users with delete permission on this form's security object.
-                        if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)1, this.SecurityObjectID))
+                        if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission(SecurityModules.Client, this.SecurityObjectID))
                         {
                             btnDeleteAll.Enabled = true;
                         }
@@ -620,7 +620,7 @@ namespace Solsalio.Client
                 }
                 chkShowPast.Enabled = false;
                 btnDeleteAll.Visible = true;
-                if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission((short)1, this.SecurityObjectID))
+                if (MainSDIForm.appObject.SecurityAccessCollection.HasDeletePermission(SecurityModules.Client, this.SecurityObjectID))
                 {
                     btnDeleteAll.Enabled = true;
                 }
