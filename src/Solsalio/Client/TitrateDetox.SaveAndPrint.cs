@@ -315,16 +315,16 @@ namespace Solsalio.Client
                                         switch (orderSelection.OptionSelection)
                                         {
                                             case 1:
-                                                this.PrintOrders(74); //titrate/detox schedule report
+                                                this.PrintOrders((int)ReportsToPrint.enuTitrateDetoxSchedule); //titrate/detox schedule report
                                                 break;
                                             case 2:
-                                                this.PrintOrders(30); //titrate/detox Order report
+                                                this.PrintOrders((int)ReportsToPrint.enuPatientOrders); //titrate/detox Order report
                                                 break;
                                             case 3:
                                                 // When both are chosen, the schedule prints before
                                                 // the order.
-                                                this.PrintOrders(74);
-                                                this.PrintOrders(30);
+                                                this.PrintOrders((int)ReportsToPrint.enuTitrateDetoxSchedule);
+                                                this.PrintOrders((int)ReportsToPrint.enuPatientOrders);
                                                 break;
                                         }
                                     }
