@@ -52,7 +52,7 @@ namespace Solsalio.Client
             string stdMethodName = "btnClose_Click()";
             try
             {
-                if (iCloseState == 1)
+                if (iCloseState == (int)CloseButtonState.enuClose)
                 {
                     // When Tag is set the form closes through the overload that takes the tag
                     // text; otherwise the hosting parent form is closed with a Cancel result.
@@ -66,7 +66,7 @@ namespace Solsalio.Client
                         ParentForm.Close();
                     }
                 }
-                else if (TitrateDetoxValue == 1 || TitrateDetoxValue == 3 || TitrateDetoxValue == 4)
+                else if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || TitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox || TitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                 {
                     // cancel changes - don't close form
                     bIsLoading = true;
@@ -81,7 +81,7 @@ namespace Solsalio.Client
 
                     btnClose.Text = "Close";
 
-                    iCloseState = 1;
+                    iCloseState = (int)CloseButtonState.enuClose;
                     bIsLoading = false;
 
                     ClearControls();
@@ -92,7 +92,7 @@ namespace Solsalio.Client
                     TitrateDetoxDtlOrderCollection titrateDetoxDtlOrderCollection = new TitrateDetoxDtlOrderCollection();
                     titrateorder.titrateDetoxDtlOrderCollection = titrateDetoxDtlOrderCollection;
                 }
-                else if (TitrateDetoxValue == 2)
+                else if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     // cancel changes - don't close form
                     bIsLoading = true;
@@ -107,7 +107,7 @@ namespace Solsalio.Client
                     btnAddEditTemplate.Enabled = true;
 
                     btnClose.Text = "Close";
-                    iCloseState = 1;
+                    iCloseState = (int)CloseButtonState.enuClose;
                     bIsLoading = false;
 
                     ClearControls();
@@ -174,10 +174,10 @@ namespace Solsalio.Client
                 DeleteAll();
                 btnEditDetail.Visible = false;
 
-                if (iTitrateDetoxValue != 2)
+                if (iTitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     cboTitrateDetoxTemplate.Enabled = true;
-                    iTitrateDetoxTemplateStatus = 1;
+                    iTitrateDetoxTemplateStatus = (int)TitrateDetoxTemplateStatus.enuAdd;
                 }
             }
             catch (TortaraException nEx)
@@ -210,7 +210,7 @@ namespace Solsalio.Client
                 {
                     bContinue = ValidateClinicLevelMaxDose();
                 }
-                if (iTitrateDetoxValue == 1)
+                if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox)
                 {
                     // The dates are compared by day only: each value passes through
                     // ToShortDateString and is parsed again, so the time of day is dropped. For
@@ -274,7 +274,7 @@ namespace Solsalio.Client
                 }
                 // In mode 2 Delete All is enabled even when generation was cancelled or failed
                 // validation.
-                if (iTitrateDetoxValue == 2)
+                if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                     btnDeleteAll.Enabled = true;
 
                 // Days remaining are recalculated on every click, whether or not a schedule was
@@ -307,7 +307,7 @@ namespace Solsalio.Client
             try
             {
                 bool isValid = true;
-                if (titrateorder != null && iTitrateDetoxValue != 2 && titrateorder.doseInfo != null)
+                if (titrateorder != null && iTitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate && titrateorder.doseInfo != null)
                 {
                     if (titrateorder.doseInfo.dblMaxDose > 0)
                     {

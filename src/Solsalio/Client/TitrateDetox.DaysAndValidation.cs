@@ -299,10 +299,10 @@ namespace Solsalio.Client
             try 
 	        {	        
                 //varies based on type of schedule being generated or saved - validate accordingly
-                if (iScheduleType == 1)
+                if (iScheduleType == (int)ScheduleTypes.enuFixedSchedule)
                 {
                     //fixed_schedule
-                    if (ValidateFixedSchedule(1))
+                    if (ValidateFixedSchedule((int)ValidateFixedScheduleReason.enuGenerate))
                     {
                         return true;
                     }
@@ -357,11 +357,11 @@ namespace Solsalio.Client
 
                 //The dose type comes from the original titratedetox record if #1 or #3 or #4 
                 //and from the template if #2
-                if (iTitrateDetoxValue == 1 || iTitrateDetoxValue == 3 || iTitrateDetoxValue == 4)
+                if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                 {
                     iDoseType = titrateorder.doseInfo.iDoseType;
                 }
-                else if (iTitrateDetoxValue == 2)
+                else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     iDoseType = iTemplateDoseTypeID;
                 }
@@ -403,7 +403,7 @@ namespace Solsalio.Client
                             // maximum date, with the third argument set to true. The argument
                             // order and flag differ between the two paths, so keep them paired
                             // with their state.
-                            if (iValidateState == 2)
+                            if (iValidateState == (int)ValidateFixedScheduleReason.enuSave)
                             {
                                 //---- Validate the Saved Form - so we validate to make sure the start date is less than or equal to
                                 //---- the max date in the schedule - because they aren't generating anymore
@@ -827,7 +827,7 @@ namespace Solsalio.Client
                         //who hasn't shown up yet.. therefore, if the patient is a 0 number, then always assume
                         //a titrate/down - and disable the show past button, so they can never load something like
                         //that...
-                        if (MainSDIForm.CurrentPatientID == 0 && TitrateDetoxValue != 2)
+                        if (MainSDIForm.CurrentPatientID == 0 && TitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                         {
                             chkShowPast.Enabled = false;
                             txtStartingDose1.Enabled = txtStartingDose2.Enabled = txtStartingDose3.Enabled = txtStartingDose4.Enabled = false; 

@@ -38,7 +38,7 @@ namespace Solsalio.Client
 
                     // iDoseType stays 0 for any other iTitrateDetoxValue, so the lookup below then
                     // needs a dose type with Id 0 in the collection.
-                    if (iTitrateDetoxValue == 1 || iTitrateDetoxValue == 3 || iTitrateDetoxValue == 4)
+                    if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
                         iDoseType = titrateorder.doseInfo.iDoseType;
 
                     // Each dose type may point to a secondary dose type; the loop below follows

@@ -31,7 +31,7 @@ namespace Solsalio.Client
 					LoadListsAndCombos();
 
 					//reverse financial doesn't need any of these values passed to them.
-					if(this.TitrateDetoxValue == 4)
+					if(this.TitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
 					{
 						// Value 4 skips loadInitialValues, so on this path the starting-dose boxes
 						// are not filled and the zero-dose check below never runs.
@@ -225,7 +225,7 @@ namespace Solsalio.Client
 							this.dteFixedScheduleStart.IsNullDate = false;
 
 							//set the defaults if we have a reverse financial detox...
-							if (this.iTitrateDetoxValue == 4 && titrateorder.lOrderID == 0)
+							if (this.iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox && titrateorder.lOrderID == 0)
 								this.dteFixedScheduleStart.BindableValue = MainSDIForm.CurrentDate;
 							else this.dteFixedScheduleStart.BindableValue = titrateorder.sNextProcessingDate;
 
@@ -339,7 +339,7 @@ namespace Solsalio.Client
 				else //no data to universe is empty!
 				{
 					//if we have a reverse financial deto.. need to automatically set a process date for it...
-					if (this.iTitrateDetoxValue == 3 || this.iTitrateDetoxValue == 4)
+					if (this.iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox || this.iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox)
 					{
 						//set the defaults, if its a new element being viewed that is
 						if (titrateorder.lOrderID == 0)
@@ -794,11 +794,11 @@ namespace Solsalio.Client
                 // looked up.
                 if (this.iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuTitrateUp ||
                     this.iTitrateDetoxValue == (int)Tortara.Framework.WebAPI.Pharmacy.Shared.TitrateDetoxTypes.enuCustom ||
-                    this.iTitrateDetoxValue == 4) //reverse financial detox
+                    this.iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox) //reverse financial detox
 				{
 					dosetypeid = titrateorder.doseInfo.iDoseType;
 				}
-				else if (this.iTitrateDetoxValue == 2) //detox
+				else if (this.iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate) //detox
 				{
 					dosetypeid = this.iTemplateDoseTypeID;
 				}

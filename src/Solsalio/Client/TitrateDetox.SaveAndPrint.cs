@@ -37,7 +37,7 @@ namespace Solsalio.Client
                     // they can be saved.
                     if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                     {
-                        if (!ValidateFixedSchedule(2))
+                        if (!ValidateFixedSchedule((int)ValidateFixedScheduleReason.enuSave))
                             return false;
 
                         if (titrateorder.titrateDetoxDtlOrderCollection.Count == 0)
@@ -335,13 +335,13 @@ namespace Solsalio.Client
                         // After a successful save, the doctor and reason can no longer be edited
                         // and the template name is cleared.
                         btnClose.Text = "Close";
-                        iCloseState = 1;
+                        iCloseState = (int)CloseButtonState.enuClose;
                         cboDoctor.Enabled = false;
                         grpReasonNotes.Enabled = false;
                         txtReason.Enabled = false;
                         sTemplateName = "";
                         if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
-                            iTitrateDetoxTemplateStatus = 1;
+                            iTitrateDetoxTemplateStatus = (int)TitrateDetoxTemplateStatus.enuAdd;
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                         return true;
                     }

@@ -95,7 +95,7 @@ namespace Solsalio.Client {
 					cboTitrateUpDownType.Enabled = true;
 					cboTitrateUpDownType.SelectedIndex = -1;
 					cboTitrateDetoxTemplate.Enabled = true;
-					if (iTitrateDetoxValue != 2) {
+					if (iTitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate) {
 						cboTitrateDetoxTemplate.SelectedIndex = -1;
 					}
 
@@ -124,7 +124,7 @@ namespace Solsalio.Client {
 
 					dteChangeDoseBy.IsNullDate = true;
 
-					if (iTitrateDetoxValue == 2) {
+					if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate) {
 						txtStartingDose1.Text = "";
 						txtStartingDose2.Text = "";
 						txtStartingDose3.Text = "";
@@ -136,7 +136,7 @@ namespace Solsalio.Client {
 				// For template schedules, the template box is reset to 0 and locked. The row
 				// filter is applied only when SelectedValue has text. dvTemplate[0] throws when
 				// the template table has no rows.
-				if (TitrateDetoxValue == 2) {
+				if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate) {
 					ClearControls();
 					bIsLoading = true;
 					cboTitrateDetoxTemplate.SelectedValue = 0;
@@ -151,7 +151,7 @@ namespace Solsalio.Client {
 						dvTemplate.RowFilter = "id = " + Convert.ToInt32(cboTitrateDetoxTemplate.SelectedValue).ToString();
 					}
 
-					iTitrateDetoxTemplateStatus = 1;
+					iTitrateDetoxTemplateStatus = (int)TitrateDetoxTemplateStatus.enuAdd;
 					iTemplateDoseTypeID = Convert.ToInt32(dvTemplate[0]["dose_type_id"]);
 					cboTitrateUpDownType.Enabled = true;
 
@@ -159,7 +159,7 @@ namespace Solsalio.Client {
 					dteFixedScheduleStart.BindableValue = MainSDIForm.CurrentDate;
 				}
 
-				if (iTitrateDetoxValue == 1 || iTitrateDetoxValue == 3 || iTitrateDetoxValue == 4) {
+				if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox) {
 					TitrateUpDownSelectedIndexChange();
 					cboTitrateDetoxTemplate.Enabled = true;
 					cboTitrateUpDownType.Enabled = true;
@@ -171,7 +171,7 @@ namespace Solsalio.Client {
 				btnClose.Text = "Close";
 				// The close button and close state are reset whatever branch ran above, so the
 				// form no longer reports unsaved changes.
-				iCloseState = 1;
+				iCloseState = (int)CloseButtonState.enuClose;
 			}
 			catch (TortaraException ex) {
 				ex.CallStack.Push(CLASS_NAME, METHOD_NAME);
@@ -214,12 +214,12 @@ namespace Solsalio.Client {
 
 				int iDoseType = 0;
 
-				if (iTitrateDetoxValue == 1 || iTitrateDetoxValue == 3 || iTitrateDetoxValue == 4) {
+				if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox || iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox) {
 					iDoseType = titrateorder.doseInfo.iDoseType;
-				} else if (iTitrateDetoxValue == 2) {
+				} else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate) {
 					iDoseType = iTemplateDoseTypeID;
 					if (iTitrateDetoxTemplateTypes == 0) {
-						iTitrateDetoxTemplateTypes = 1;
+						iTitrateDetoxTemplateTypes = (int)TitrateDetoxTemplateTypes.enuAutoGenerate;
 					}
 
 					// Starting doses are read only while their stored value is still 0, so a value
@@ -240,9 +240,9 @@ namespace Solsalio.Client {
 				}
 
 				if (radFixedSchedule.Checked) {
-					iScheduleType = 1;
+					iScheduleType = (int)ScheduleTypes.enuFixedSchedule;
 				} else {
-					iScheduleType = 2;
+					iScheduleType = (int)ScheduleTypes.enuCustomSchedule;
 				}
 
 
@@ -294,7 +294,7 @@ namespace Solsalio.Client {
 
 					// The grid and collection are cleared before regenerating. The old collection
 					// is still passed into GenerateTitrateSchedule below as its last argument.
-					if (TitrateDetoxValue == 2 || titrateorder.titrateDetoxDtlOrderCollection.Count > 0) {
+					if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate || titrateorder.titrateDetoxDtlOrderCollection.Count > 0) {
 						ClearGrid();
 					}
 
@@ -302,7 +302,7 @@ namespace Solsalio.Client {
 					// From the second generation on, a template schedule starts one change
 					// interval after the chosen start date. For example, with a start of the 10th
 					// and Apply Changes of 7, generation starts on the 17th.
-					if (TitrateDetoxValue == 2 && iGenerationCount >= 1) {
+					if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate && iGenerationCount >= 1) {
 						dtePassedDate = dtePassedDate.AddDays(Convert.ToInt32(txtApplyChanges.Text));						
 					}
 
@@ -380,7 +380,7 @@ namespace Solsalio.Client {
 								// template type is forced to 1 instead of being left for the
 								// option form to set.
 								if (iGenerationCount == 1) {
-									iTitrateDetoxTemplateTypes = 1;
+									iTitrateDetoxTemplateTypes = (int)TitrateDetoxTemplateTypes.enuAutoGenerate;
 								}
 
 								LockControls(false);
@@ -395,8 +395,8 @@ namespace Solsalio.Client {
 						// status is 1, or when no template is selected. A selected template skips
 						// the prompt and just unlocks the controls.
 						if (bAllowAdditionalGeneration) {
-							if (iTitrateDetoxValue == 2) {
-								if (iTitrateDetoxTemplateStatus == 1) {
+							if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate) {
+								if (iTitrateDetoxTemplateStatus == (int)TitrateDetoxTemplateStatus.enuAdd) {
 									SelectOptionForm(strCurrentDate, true);
 								} else {
 									LockControls(false);
@@ -512,7 +512,7 @@ namespace Solsalio.Client {
 				SelectOption soForm = new SelectOption();
 
 				if (bDisplayForm) {
-					if (this.TitrateDetoxValue == 1) {
+					if (this.TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox) {
 						if (soForm.Display("What would you like to do?", "The Titrate/Detox Schedule has been generated. Would you like to generate another series of events, add custom schedule event(s), or are you finished?", "Generate New Schedule", "Add Custom Event(s)", "Finished", 1) == DialogResult.OK) {
 							switch (soForm.OptionSelection) {
 								case 1:	//Generate New Schedule
@@ -530,7 +530,7 @@ namespace Solsalio.Client {
 									dteCurrentMaxDate = dteFixedScheduleStart.BindableValue.ToString();
 									CurrentDoseDisplayChange();
 									CalcTitrateDaysRemaining();
-									iTitrateDetoxTemplateTypes = 2;
+									iTitrateDetoxTemplateTypes = (int)TitrateDetoxTemplateTypes.enuScheduled;
 
 									ClearFieldsForGenerateNewScheduleOption();
 									break;
@@ -541,7 +541,7 @@ namespace Solsalio.Client {
 									cboTitrateUpDownType.SelectedValue = 9;
 									cboTitrateUpDownType.Enabled = false;
 									CurrentDoseDisplayChange();
-									iTitrateDetoxTemplateTypes = 2;
+									iTitrateDetoxTemplateTypes = (int)TitrateDetoxTemplateTypes.enuScheduled;
 									EnableDeleteButton();
 									btnSaveSchedule.Enabled = false;
 
@@ -552,7 +552,7 @@ namespace Solsalio.Client {
 									// Choosing Finished keeps any template type already set, and
 									// only fills it with 2 when it is still 0.
 									if (iTitrateDetoxTemplateTypes == 0) {
-										iTitrateDetoxTemplateTypes = 2;
+										iTitrateDetoxTemplateTypes = (int)TitrateDetoxTemplateTypes.enuScheduled;
 									}
 
 									break;
@@ -576,7 +576,7 @@ namespace Solsalio.Client {
 								cboTitrateUpDownType.Enabled = false;
 								iTotalDaysRunning += Convert.ToInt32(lblDaysRemaining.Text);
 
-								if (TitrateDetoxValue == 2)
+								if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
 								{
 									// Template schedules continue on the last change date itself,
 									// with no interval added, because ProcessTitrateGeneration
@@ -591,7 +591,7 @@ namespace Solsalio.Client {
 								dteCurrentMaxDate = dteFixedScheduleStart.BindableValue.ToString();
 								CurrentDoseDisplayChange();
 								CalcTitrateDaysRemaining();
-								iTitrateDetoxTemplateTypes = 2;
+								iTitrateDetoxTemplateTypes = (int)TitrateDetoxTemplateTypes.enuScheduled;
 
 								ClearFieldsForGenerateNewScheduleOption();
 								break;
@@ -600,7 +600,7 @@ namespace Solsalio.Client {
 								LockControls(false);
 								if (iTitrateDetoxTemplateTypes == 0)
 								{
-									iTitrateDetoxTemplateTypes = 2;
+									iTitrateDetoxTemplateTypes = (int)TitrateDetoxTemplateTypes.enuScheduled;
 								}
 
 								break;

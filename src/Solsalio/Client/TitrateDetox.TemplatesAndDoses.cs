@@ -110,7 +110,7 @@ namespace Solsalio.Client
             try
             {
                 lblCurrentDoseAmount.Text = "Starting Dose Amounts (mgs):";
-                if ((iTitrateDetoxValue == 1) || (iTitrateDetoxValue == 3) || (iTitrateDetoxValue == 4))
+                if ((iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetox) || (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuFinancialDetox) || (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuReverseFinancialDetox))
                 {
                     if (txtStop1.Text.Length > 0)
                     {
@@ -129,7 +129,7 @@ namespace Solsalio.Client
                         txtStartingDose4.Text = txtStop4.Text;
                     }
                 }
-                else if (iTitrateDetoxValue == 2)
+                else if (iTitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     // The starting dose must be copied before txtStop1 is cleared below. In the
                     // other order the stop value would be lost.
@@ -278,7 +278,7 @@ namespace Solsalio.Client
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                if (iTitrateDetoxValue != 2)
+                if (iTitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                 {
                     titrateorder.doseInfo = System.Threading.Tasks.Task.Run(() =>
                     DoseInfoServiceWrapper.GetDoseInfo(MainSDIForm.CurrentPatientID)).Result;
@@ -342,7 +342,7 @@ namespace Solsalio.Client
                         btnDeleteTemplate.Enabled = false;
                         // Resets the form to add-template mode with an empty order and detail
                         // collection, so the deleted template's rows cannot be saved later.
-                        iTitrateDetoxTemplateStatus = 1;
+                        iTitrateDetoxTemplateStatus = (int)TitrateDetoxTemplateStatus.enuAdd;
                         titrateorder = new TitrateDetoxOrder();
                         TitrateDetoxDtlOrderCollection newCollection = new TitrateDetoxDtlOrderCollection();
                         titrateorder.titrateDetoxDtlOrderCollection = newCollection;
@@ -431,11 +431,11 @@ namespace Solsalio.Client
                     // Order type 2 starts today and takes its starting doses from the template.
                     // Other types keep the starting doses already typed in, or else take them from
                     // doseInfo when those are above zero.
-                    if (TitrateDetoxValue == 2)
+                    if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                     {
                         dteFixedScheduleStart.BindableValue = MainSDIForm.CurrentDate;
                     }
-                    if (TitrateDetoxValue != 2)
+                    if (TitrateDetoxValue != (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                     {
                         if (txtStartingDose1.Text.Length == 0 && titrateorder.doseInfo.dblDose1 > 0)
                             txtStartingDose1.Text = titrateorder.doseInfo.dblDose1.ToString();
@@ -451,7 +451,7 @@ namespace Solsalio.Client
                     // whatever text they already had.
                     if (titrateorder.dblFixedChangeBy1 > 0)
                     {
-                        if (TitrateDetoxValue == 2)
+                        if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                         {
                             txtStartingDose1.Text = dvTemplate[0]["starting_value1"].ToString();
                         }
@@ -460,7 +460,7 @@ namespace Solsalio.Client
                     }
                     if (titrateorder.dblFixedChangeBy2 > 0)
                     {
-                        if (TitrateDetoxValue == 2)
+                        if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                         {
                             txtStartingDose2.Text = dvTemplate[0]["starting_value2"].ToString();
                         }
@@ -469,7 +469,7 @@ namespace Solsalio.Client
                     }
                     if (titrateorder.dblFixedChangeBy3 > 0)
                     {
-                        if (TitrateDetoxValue == 2)
+                        if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                         {
                             txtStartingDose3.Text = dvTemplate[0]["starting_value3"].ToString();
                         }
@@ -478,7 +478,7 @@ namespace Solsalio.Client
                     }
                     if (titrateorder.dblFixedChangeBy4 > 0)
                     {
-                        if (TitrateDetoxValue == 2)
+                        if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                         {
                             txtStartingDose4.Text = dvTemplate[0]["starting_value4"].ToString();                            
                         }
@@ -490,7 +490,7 @@ namespace Solsalio.Client
                 }
                 else if (Convert.ToInt32(dvTemplate[0]["template_schedule_type_id"]) == 2)
                 {
-                    if (TitrateDetoxValue == 2)
+                    if (TitrateDetoxValue == (int)TitrateDetoxStatus.enuTitrateDetoxTemplate)
                     {
                         dteFixedScheduleStart.BindableValue = MainSDIForm.CurrentDate;
                     }
