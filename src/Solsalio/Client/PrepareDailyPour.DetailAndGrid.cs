@@ -173,15 +173,15 @@ namespace Solsalio.Client
                 {
                     // Cell 13 is "Needed" and cell 10 is "Unit Amount". The added value is units
                     // times amount, so 4 units at 2.5 gives 10.
-                    nNoOfUnits = long.Parse(GridRows[gridRowIndex].Cells[13].Value.ToString());
+                    nNoOfUnits = long.Parse(GridRows[gridRowIndex].Cells[(int)GridColumns.colRemainingUnits].Value.ToString());
                 }
-                dbTotalAmount = double.Parse(GridRows[gridRowIndex].Cells[10].Value.ToString());
+                dbTotalAmount = double.Parse(GridRows[gridRowIndex].Cells[(int)GridColumns.colUnitAmount].Value.ToString());
 
                 dbAddedValue = nNoOfUnits * dbTotalAmount;
-                sPatientId = GridRows[gridRowIndex].Cells[1].Value.ToString();
+                sPatientId = GridRows[gridRowIndex].Cells[(int)GridColumns.colDisplayId].Value.ToString();
                 // The dose type must be set before CalculateSplitInventoryAmounts below, because
                 // that call reads it back from the combo.
-                cboUnitDoseType.SelectedValue = GridRows[gridRowIndex].Cells[8].Value;
+                cboUnitDoseType.SelectedValue = GridRows[gridRowIndex].Cells[(int)GridColumns.colDoseTypeId].Value;
                 txtPatientId.Text = sPatientId;
                 txtNoOfUnits.Text = nNoOfUnits.ToString();
                 txtTotalamount.Text = dbTotalAmount.ToString();
@@ -588,7 +588,7 @@ namespace Solsalio.Client
                 ngridRow = getGridRowIndex();
                 var GridRows = grdDailyPour.GetSortedDataRows(true);
                 int iUnitDoseTypeId = Convert.ToInt32(this.cboUnitDoseType.SelectedValue);
-                patient_id = GridRows[ngridRow].Cells[0].Value.ToString();
+                patient_id = GridRows[ngridRow].Cells[(int)GridColumns.colPatientId].Value.ToString();
                 BuildSingleDoseCollection((double.Parse(this.txtTotalamount.Text)), (int.Parse(this.txtNoOfUnits.Text)),
                                                        iUnitDoseTypeId, Convert.ToInt32(patient_id), dteExpirationDate.BindableValue.ToString());
 
@@ -746,10 +746,10 @@ namespace Solsalio.Client
                 // Cells 11, 12, 13 and 16 are the "# of Units", "On Hand For Range", "Needed" and
                 // "Total On Hand" columns laid out in InitGrid. The cell indexes here must be
                 // changed together with that layout.
-                iNoOfUnits = Convert.ToInt32(GridRows[piCurrentRow].Cells[11].Value.ToString());
-                iNeededUnits = Convert.ToInt32(GridRows[piCurrentRow].Cells[13].Value.ToString());
-                iOnHand = Convert.ToInt32(GridRows[piCurrentRow].Cells[12].Value.ToString());
-                iTotalOnHand = Convert.ToInt32(GridRows[piCurrentRow].Cells[16].Value.ToString());
+                iNoOfUnits = Convert.ToInt32(GridRows[piCurrentRow].Cells[(int)GridColumns.colTotalUnitsNeeded].Value.ToString());
+                iNeededUnits = Convert.ToInt32(GridRows[piCurrentRow].Cells[(int)GridColumns.colRemainingUnits].Value.ToString());
+                iOnHand = Convert.ToInt32(GridRows[piCurrentRow].Cells[(int)GridColumns.colUnitsInInventory].Value.ToString());
+                iTotalOnHand = Convert.ToInt32(GridRows[piCurrentRow].Cells[(int)GridColumns.colTotalOnHandUnits].Value.ToString());
 
                 // Needed never goes below zero. With Needed 5 and 3 units poured the row shows 2;
                 // with 7 poured it shows 0, not -2.
@@ -773,9 +773,9 @@ namespace Solsalio.Client
                 // DataRows before the cells are set. Using piCurrentRow directly would update the
                 // wrong patient whenever the grid is sorted.
                 int row = grdDailyPour.DataRows.IndexOf(GridRows[piCurrentRow]); // needed if grid is sorted
-                grdDailyPour.DataRows[row].Cells[12].Value = iOnHand.ToString();
-                grdDailyPour.DataRows[row].Cells[13].Value = iNeededUnits.ToString();
-                grdDailyPour.DataRows[row].Cells[16].Value = iTotalOnHand.ToString();
+                grdDailyPour.DataRows[row].Cells[(int)GridColumns.colUnitsInInventory].Value = iOnHand.ToString();
+                grdDailyPour.DataRows[row].Cells[(int)GridColumns.colRemainingUnits].Value = iNeededUnits.ToString();
+                grdDailyPour.DataRows[row].Cells[(int)GridColumns.colTotalOnHandUnits].Value = iTotalOnHand.ToString();
 
             }
 

@@ -48,7 +48,7 @@ namespace Solsalio.Client
                 var rows = grdDailyPour.GetSortedDataRows(true);
                 if (grdDailyPour.DataRows.Count > 0 && grdDailyPour.SelectedRows.Count > 0)
                 {
-                    gpatientid = Convert.ToInt32(rows[index].Cells[0].Value.ToString());
+                    gpatientid = Convert.ToInt32(rows[index].Cells[(int)GridColumns.colPatientId].Value.ToString());
                     // Every click on a row reopens the flag dialog whenever any flag or scheduled
                     // event is loaded, and then reloads the detail.
                     if (FlagsCollection.Count > 0 || SchedEventItemInfoCollections.Count > 0)
@@ -551,7 +551,7 @@ namespace Solsalio.Client
 
                 if (grdDailyPour.DataRows.Count > 0 && grdDailyPour.SelectedRows.Count > 0)
                 {
-                    int gpatientid = Convert.ToInt32(rows[index].Cells[0].Value.ToString());
+                    int gpatientid = Convert.ToInt32(rows[index].Cells[(int)GridColumns.colPatientId].Value.ToString());
                     // Cell 0 of the displayed row is the id passed to the flag dialog, the same as
                     // on a mouse click.
                     if (FlagsCollection.Count > 0 || SchedEventItemInfoCollections.Count > 0)

@@ -279,7 +279,7 @@ namespace Solsalio.Client
 						if (cm.Position >= 0 && grdDailyPour.DataRows.Count > 0 && cm.Position < grdDailyPour.DataRows.Count)
 						{
 							// Cell 0 holds the patient id.
-							int iPatientId = System.Convert.ToInt32((((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[0].Value.ToString()));
+							int iPatientId = System.Convert.ToInt32((((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[(int)GridColumns.colPatientId].Value.ToString()));
 							// Both flag types are sent as one comma-separated list of their
 							// integer values.
 							this.FlagsCollection = Task.Run<FlagCollection>(() => FlagsServiceWrapper.GetFlags(iPatientId, false, ((int)CommonEnumerators.FlagTypes.enuDailyPour).ToString() + "," + ((int)CommonEnumerators.FlagTypes.enuPrepPreparation).ToString(), MainSDIForm.CurrentDate)).Result;
@@ -362,16 +362,16 @@ namespace Solsalio.Client
 
 				foreach (Xceed.Grid.DataRow dr in grdDailyPour.DataRows)
 				{
-					ldAmountTotal += System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[11].Value.ToString()) * System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[10].Value.ToString());
+					ldAmountTotal += System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colTotalUnitsNeeded].Value.ToString()) * System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colUnitAmount].Value.ToString());
 					// Convert.ToInt32 rounds a fractional unit count, while the milligram product
 					// above keeps the fraction.
-					liRecCountTotal += System.Convert.ToInt32(((Xceed.Grid.CellRow)dr).Cells[11].Value.ToString());
+					liRecCountTotal += System.Convert.ToInt32(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colTotalUnitsNeeded].Value.ToString());
 
-					ldAmountForRangeTotal += System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[12].Value.ToString()) * System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[10].Value.ToString());
-					liRecCountForRangeTotal += System.Convert.ToInt32(((Xceed.Grid.CellRow)dr).Cells[12].Value.ToString());
+					ldAmountForRangeTotal += System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colUnitsInInventory].Value.ToString()) * System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colUnitAmount].Value.ToString());
+					liRecCountForRangeTotal += System.Convert.ToInt32(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colUnitsInInventory].Value.ToString());
 
-					ldAmountNeededForRangeTotal += System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[13].Value.ToString()) * System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[10].Value.ToString());
-					liRecCountNeededForRangeTotal += System.Convert.ToInt32(((Xceed.Grid.CellRow)dr).Cells[13].Value.ToString());
+					ldAmountNeededForRangeTotal += System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colRemainingUnits].Value.ToString()) * System.Convert.ToDouble(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colUnitAmount].Value.ToString());
+					liRecCountNeededForRangeTotal += System.Convert.ToInt32(((Xceed.Grid.CellRow)dr).Cells[(int)GridColumns.colRemainingUnits].Value.ToString());
 				}
 
 				lblTotals.Text = "Total Units: " + liRecCountTotal + ", Total Mgs: " + ldAmountTotal
@@ -423,7 +423,7 @@ namespace Solsalio.Client
 
 				this.FlagsCollection.Clear();
 				SchedEventItemInfoCollections.Clear();
-				int iPatientId = System.Convert.ToInt32((((Xceed.Grid.CellRow)this.grdDailyPour.DataRows[cm.Position]).Cells[0].Value.ToString()));
+				int iPatientId = System.Convert.ToInt32((((Xceed.Grid.CellRow)this.grdDailyPour.DataRows[cm.Position]).Cells[(int)GridColumns.colPatientId].Value.ToString()));
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 				this.FlagsCollection = Task.Run<FlagCollection>(() => FlagsServiceWrapper.GetFlags(iPatientId, false, ((int)CommonEnumerators.FlagTypes.enuDailyPour).ToString() + "," + ((int)CommonEnumerators.FlagTypes.enuPrepPreparation).ToString(), MainSDIForm.CurrentDate)).Result;
 				this.SchedEventItemInfoCollections = Task.Run<SchedEventItemInfoCollection>(() => SchedEventItemInfoServiceWrapper.GetFlags(iPatientId, MainSDIForm.CurrentDate, (int)SchedEventItemInfo.ReturnType.FORMULARY_ALERT)).Result;
@@ -501,9 +501,9 @@ namespace Solsalio.Client
 				Xceed.Grid.Collections.ReadOnlyDataRowList drCollection = this.grdDailyPour.GetSortedDataRows(true);
 				iGridRowSelected = getGridRowIndex();
 
-				liNoOfUnitsCell = System.Convert.ToInt32(((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[11].Value.ToString());
-				ldTotalAmountCell = Double.Parse(((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[10].Value.ToString());
-				liUnitTypeCell = System.Convert.ToInt32(((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[8].Value.ToString());
+				liNoOfUnitsCell = System.Convert.ToInt32(((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[(int)GridColumns.colTotalUnitsNeeded].Value.ToString());
+				ldTotalAmountCell = Double.Parse(((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[(int)GridColumns.colUnitAmount].Value.ToString());
+				liUnitTypeCell = System.Convert.ToInt32(((Xceed.Grid.CellRow)drCollection[iGridRowSelected]).Cells[(int)GridColumns.colDoseTypeId].Value.ToString());
 
 
 				//if the totalamount or units is not the same as the original

@@ -94,10 +94,10 @@ namespace Solsalio.Client
                 // The fixed cell positions tie this method to the grid's column order: 5 is the
                 // dose number, 10 the dose amount, 4 the Rx number and 15 the multi-dose flag.
                 // Reordering the columns breaks these reads.
-                piDoseNumber = int.Parse(row[rowIndex].Cells[5].Value.ToString());
-                pdblDoseAmount = double.Parse(row[rowIndex].Cells[10].Value.ToString());
-                psRxNumber =row[rowIndex].Cells[4].Value.ToString();
-                pbMultiDoseBottle = Convert.ToBoolean(row[rowIndex].Cells[15].Value.ToString());
+                piDoseNumber = int.Parse(row[rowIndex].Cells[(int)GridColumns.colDoseNumber].Value.ToString());
+                pdblDoseAmount = double.Parse(row[rowIndex].Cells[(int)GridColumns.colUnitAmount].Value.ToString());
+                psRxNumber =row[rowIndex].Cells[(int)GridColumns.colRxNumber].Value.ToString();
+                pbMultiDoseBottle = Convert.ToBoolean(row[rowIndex].Cells[(int)GridColumns.colMultiDoseBottle].Value.ToString());
 
 
                 dteDoseDate = Convert.ToDateTime(this.dteStartDate.BindableValue);
@@ -351,10 +351,10 @@ namespace Solsalio.Client
                 
                 // Cells 5, 10, 4 and 15 are read by position, so the grid's column order must stay
                 // the same.
-                piDoseNumber = int.Parse(row[rowIndex].Cells[5].Value.ToString());
-                pdblDoseAmount = double.Parse(row[rowIndex].Cells[10].Value.ToString());
-                psRxNumber =row[rowIndex].Cells[4].Value.ToString();
-                pbMultiDoseBottle = Convert.ToBoolean(row[rowIndex].Cells[15].Value.ToString());
+                piDoseNumber = int.Parse(row[rowIndex].Cells[(int)GridColumns.colDoseNumber].Value.ToString());
+                pdblDoseAmount = double.Parse(row[rowIndex].Cells[(int)GridColumns.colUnitAmount].Value.ToString());
+                psRxNumber =row[rowIndex].Cells[(int)GridColumns.colRxNumber].Value.ToString();
+                pbMultiDoseBottle = Convert.ToBoolean(row[rowIndex].Cells[(int)GridColumns.colMultiDoseBottle].Value.ToString());
 
                 dteDoseDate = Convert.ToDateTime(this.dteStartDate.BindableValue);
                 dteTakeOnDate = dteDoseDate;
