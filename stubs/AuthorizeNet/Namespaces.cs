@@ -1,5 +1,5 @@
-// Stand-in for the AuthorizeNet SDK: namespaces the project's files import (Solsalio.Client MainForm.2/.9,
-// BillingBatchPayments.9, Payments.4, CaseNotesAdvanced.4, BillingServices, DosePatientRx.2)
+// Stand-in for the AuthorizeNet SDK: namespaces the project's files import (Solsalio.Client MainForm.ConstructorAndLogin, MainForm.MenuHandler,
+// BillingBatchPayments.ModesAndTotals, Payments.DataAndCalculations, CaseNotesAdvanced.LockAndValidate, BillingServices, DosePatientRx.FormLoading)
 // without using a type from them. Each holds one internal marker so that the namespace exists.
 namespace AuthorizeNet
 {

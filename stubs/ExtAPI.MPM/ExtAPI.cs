@@ -1,5 +1,5 @@
 // Stand-in for the MPM pump host's ExtAPI, written from the project's callers (Solsalio.Client MainForm,
-// MainForm.2/.4/.13/.14). The client loads the host's implementation ("MPM.MPMExtAPI") from a DLL
+// MainForm.ConstructorAndLogin, MainForm.NotificationWork, MainForm.ToolbarEvents, MainForm.BiometricsAndIdle). The client loads the host's implementation ("MPM.MPMExtAPI") from a DLL
 // named in its preferences and logs on through this interface. The pump host is a device host
 // that is not rebuilt: the plain stand-in below (MPM.MPMExtAPI) reaches no host, so a log-on
 // never succeeds and the client's own "not logged on" path runs.
@@ -17,7 +17,7 @@ namespace ExtAPI.MPM
 
 namespace ExtAPI
 {
-    // Imported by Solsalio.Client ScheduledEvent.3 and SignatureManager without using a type from it.
+    // Imported by Solsalio.Client ScheduledEvent.RecurrenceOptions and SignatureManager without using a type from it.
     internal static class NamespaceMarker { }
 }
 

@@ -51,7 +51,7 @@ namespace Janus.Windows.CalendarCombo
 
 namespace Janus.Windows.UI.CalendarCombo
 {
-    // The project only imports this namespace (src/Solsalio/Client/DosePatientRx.16.cs); it holds no type the code uses.
+    // The project only imports this namespace (src/Solsalio/Client/DosePatientRx.ControlState.cs); it holds no type the code uses.
     internal static class NamespaceImportedByCallers
     {
     }

@@ -1,6 +1,6 @@
 // Stand-in for the Janus GridEX library (no registry serves it), written from the project's callers.
-// The project only creates a GridEXLayout (src/Solsalio/Client/MainForm.2.cs) and names GroupStyle in a using alias
-// (src/Solsalio/Client/BillingBatchPayments.3.cs); every other use is a using line of the namespaces below.
+// The project only creates a GridEXLayout (src/Solsalio/Client/MainForm.ConstructorAndLogin.cs) and names GroupStyle in a using alias
+// (src/Solsalio/Client/BillingBatchPayments.OpModes.cs); every other use is a using line of the namespaces below.
 namespace Janus.Windows.GridEX
 {
     /// <summary>A grid layout the main window creates and keeps; the code sets nothing on it.</summary>
@@ -8,7 +8,7 @@ namespace Janus.Windows.GridEX
     {
     }
 
-    /// <summary>Named only by the alias in src/Solsalio/Client/BillingBatchPayments.3.cs.</summary>
+    /// <summary>Named only by the alias in src/Solsalio/Client/BillingBatchPayments.OpModes.cs.</summary>
     public enum GroupStyle
     {
     }
@@ -39,7 +39,7 @@ namespace Janus.Windows.GridEX.Export
 }
 
 // The namespaces below belong to other Janus assemblies the project only imports (Solsalio.Client
-// BillingManualMatching.cs, CaseNotesAdvanced.4.cs, FinancialContract.cs, MainForm.3.cs) without
+// BillingManualMatching.cs, CaseNotesAdvanced.LockAndValidate.cs, FinancialContract.cs, MainForm.LoginAndListeners.cs) without
 // using a type of them; they are declared here, next to GridEX, so those using lines bind.
 namespace Janus
 {

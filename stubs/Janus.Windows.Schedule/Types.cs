@@ -246,7 +246,7 @@ namespace Janus.Windows.Schedule
 
 namespace Janus.Windows.SchedulerCommon
 {
-    // Only imported by the project (src/Solsalio/Client/Orders.7.cs); no type of it is used.
+    // Only imported by the project (src/Solsalio/Client/Orders.DoseChangeValidation.cs); no type of it is used.
     internal static class NamespaceImportedByCallers
     {
     }

@@ -239,7 +239,7 @@ namespace PureComponents.NicePanel.fw11
 
 namespace PureComponents.NiceGrid
 {
-    // A namespace of PureComponents' grid the project only imports (src/Solsalio/Client/PrepareDailyPour.3.cs) without
+    // A namespace of PureComponents' grid the project only imports (src/Solsalio/Client/PrepareDailyPour.BottlesAndValidation.cs) without
     // using a type of it; declared here, next to the panel, so that using line binds.
     internal static class NamespaceImportedByCallers
     {

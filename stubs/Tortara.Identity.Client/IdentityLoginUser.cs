@@ -1,5 +1,5 @@
 // Stand-in for the identity client library's signed-in user, written from the project's callers
-// (Solsalio.Client IAMLogin, IAMInactivityLogin, MainForm.3 SetMainAuthTokenSingletonFromIAMUser, MainForm.14
+// (Solsalio.Client IAMLogin, IAMInactivityLogin, MainForm.LoginAndListeners SetMainAuthTokenSingletonFromIAMUser, MainForm.BiometricsAndIdle
 // UnlockFromInactivityIAM): the tokens, the site and the app server one sign-in gives.
 using System;
 

@@ -1,4 +1,4 @@
-// Stand-in for the VBObjectsAlpha library, written from the project's callers: Solsalio.Client HealthScreen.5
+// Stand-in for the VBObjectsAlpha library, written from the project's callers: Solsalio.Client HealthScreen.Enums
 // imports these namespaces without using a type from them, so only the namespaces are given,
 // each with one internal marker.
 namespace VBObjectsAlpha

@@ -145,7 +145,7 @@ namespace Solsalio.Tests
             Get<Xceed.SmartUI.Controls.StatusBar.Panel>("sbpnlCurrentUserIDVal").Text = Form.appObject.UserDisplayID;
             Form.LoadDockableWindows();
             Form.ShowNavigationBars(true);
-            // what the constructor sets after the licence check (MainForm.2.cs), that screens read
+            // what the constructor sets after the licence check (MainForm.ConstructorAndLogin.cs), that screens read
             Set(Form, "_idleTimeLimit", Form.appObject.Preferences.GetIntPreference("SessionTimeout"));
             Form.ActiveDocChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Form, "ActiveDocChangedListener");
             Form.HelpServerURL = Form.appObject.Preferences.GetPreference("HelpServerURL");
