@@ -1,15 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Formatting;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using Tortara.Framework.Compression;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Client.UtilClasses;
+using Tortara.Framework.WebAPI.Core.Shared;
+using Tortara.Framework.WebAPI.Shared.RemoteDataAccess.DTOs;
+using Tortara.Framework.WebAPI.Shared.Scheduler;
 using Tortara.Framework.WebAPI.Server.Common.UtilClasses.Handlers;
 using Xunit;
 
@@ -163,6 +169,33 @@ namespace Solsalio.Tests
         public void ThrowIfUnsuccessful_lets_a_success_pass()
         {
             new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("x") }.ThrowIfUnsuccessful();
+        }
+
+        [Fact]
+        public async Task Json_formatter_reads_the_types_its_messages_name_and_no_other()
+        {
+            JsonMediaTypeFormatter formatter = HttpClientHelper.GetJsonMediaTypeFormatter();
+            var item = new SchedEventItemInfo { CommentText = "Intake" };
+            item.AttendeeCollection.Add(new Attendee { Key = "7", Description = "Doe, Jane" });
+            var dto = new RemoteDataAccessDTO { StoredProcedure = "photo_save_p", ArrayListParameters = new List<object> { 5, "x" },
+                ArraySQLParameters = new List<SQLParameters> { new SQLParameters { parameterName = "@photo", paramValue = new byte[] { 1, 2 } } } };
+
+            var readItem = (SchedEventItemInfo)await RoundTrip(formatter, item);
+            var readDto = (RemoteDataAccessDTO)await RoundTrip(formatter, dto);
+
+            Assert.Equal("Doe, Jane", ((Attendee)readItem.AttendeeCollection[0]).Description);
+            Assert.Equal(new byte[] { 1, 2 }, readDto.ArraySQLParameters[0].paramValue);
+            Assert.Equal(2, readDto.ArrayListParameters.Count);
+            var plain = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple, Formatting = Formatting.Indented };
+            Assert.Equal(JsonConvert.SerializeObject(dto, plain), JsonConvert.SerializeObject(dto, formatter.SerializerSettings));
+            await Assert.ThrowsAsync<JsonSerializationException>(() => formatter.ReadFromStreamAsync(typeof(object),
+                new MemoryStream(Encoding.UTF8.GetBytes("{\"$type\":\"System.Version, mscorlib\"}")), null, null));
+        }
+
+        private static async Task<object> RoundTrip(JsonMediaTypeFormatter formatter, object value)
+        {
+            var content = new ObjectContent(value.GetType(), value, formatter);
+            return await formatter.ReadFromStreamAsync(value.GetType(), await content.ReadAsStreamAsync(), content, null);
         }
     }
 }

@@ -2,8 +2,10 @@ using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Server.Common.UtilClasses.Handlers;
 using Tortara.Framework.WebAPI.Client.UtilClasses;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Formatting;
@@ -170,10 +172,43 @@ namespace Tortara.Framework.WebAPI.Client.UtilClasses
             {
                 TypeNameHandling = TypeNameHandling.All,
                 TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple,
+                SerializationBinder = new MessageTypesBinder(),
                 Formatting = Newtonsoft.Json.Formatting.Indented
             };
             return formatter;
 
+        }
+
+        /// <summary>
+        /// Reads only the type names a message can hold: the project's own types, the framework's
+        /// collections and plain values, and arrays and generics of these. Names are written as before.
+        /// </summary>
+        private class MessageTypesBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = base.BindToType(assemblyName, typeName);
+                if (!IsMessageType(type))
+                {
+                    throw new JsonSerializationException("Type " + type.FullName + " is not a message type.");
+                }
+                return type;
+            }
+
+            private static bool IsMessageType(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsMessageType(type.GetElementType());
+                }
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                {
+                    return IsMessageType(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsMessageType);
+                }
+                return type.Assembly == typeof(HttpClientHelper).Assembly || type == typeof(object)
+                    || Type.GetTypeCode(type) != TypeCode.Object || (type.IsValueType && type.Namespace == "System")
+                    || (type.Namespace != null && type.Namespace.StartsWith("System.Collections"));
+            }
         }
     }
 }
