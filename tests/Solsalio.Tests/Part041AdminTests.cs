@@ -450,6 +450,12 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void AnAlertIsMarkedNotifiedOnTheMarkRoute()
+        {
+            Assert.Equal(0, Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.BroadcastMessageServiceWrapper.MarkAlertAsNotified(fixture.Server.Url, 1, 1)).Result);
+        }
+
+        [Fact]
         public void NightlyProcessesOpensOnTheScheduleAndRunsAProcess()
         {
             object nightly = fixture.Open("mnuNightlyProcesses");

@@ -68,9 +68,9 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         {
             try
             {
-                // This posts to the GetUnnotifiedBroadcastAlerts route with message_id and user_id
+                // This posts to the MarkAlertAsNotified route with message_id and user_id
                 // in the query and an empty body. The reply must be a JSON integer.
-                string url = string.Format("api/{0}/GetUnnotifiedBroadcastAlerts?message_id={1}&user_id={2}", serviceRoute, message_id, user_id); using (System.Net.Http.HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(url, new System.Net.Http.StringContent(""))) { return JsonConvert.DeserializeObject<int>(await httpResponse.Content.ReadAsStringAsync()); }
+                string url = string.Format("api/{0}/MarkAlertAsNotified?message_id={1}&user_id={2}", serviceRoute, message_id, user_id); using (System.Net.Http.HttpResponseMessage httpResponse = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(url, new System.Net.Http.StringContent(""))) { return JsonConvert.DeserializeObject<int>(await httpResponse.Content.ReadAsStringAsync()); }
             }
             catch (Exception ex)
             {
