@@ -456,6 +456,13 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void TheHomeSiteIsFoundByItsIdAndByItsName()
+        {
+            Assert.Equal("Test Clinic", Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Core.Site.SiteServiceWrapper.GetSiteByID(1)).Result.Name);
+            Assert.Contains(Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Core.Site.SiteServiceWrapper.GetSiteByName("Test Clinic")).Result, s => s.ID == 1);
+        }
+
+        [Fact]
         public void NightlyProcessesOpensOnTheScheduleAndRunsAProcess()
         {
             object nightly = fixture.Open("mnuNightlyProcesses");

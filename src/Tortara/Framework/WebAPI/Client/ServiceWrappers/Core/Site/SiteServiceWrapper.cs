@@ -16,7 +16,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Core.Site
     /// </summary>
     public static class SiteServiceWrapper
     {
-        private static string ServiceName = "serviceName";
+        private static string ServiceName = "Site";
         private static string CLASS_NAME = "SiteServiceWrapper";
 
         public static async Task<Site> GetSiteByID(int id)
