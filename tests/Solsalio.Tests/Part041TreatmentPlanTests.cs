@@ -357,5 +357,15 @@ namespace Solsalio.Tests
                 messages.None();
             }
         }
+
+        [Fact]
+        public void AMethodCollectionIsReadOnItsListingRoute()
+        {
+            using (new Part041MainWindow(server.Url))
+            {
+                var dto = new Tortara.Framework.WebAPI.Shared.Counseling.TxPlans.DTOs.TxPlanMethodCollectionDTO { MethodCollection = new TxPlanMethodCollection() };
+                Assert.NotNull(System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans.TxPlanMethodCollectionServiceWrapper.GetAllInterventions(server.Url, dto)).Result);
+            }
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Counseling.TxPlans
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(dto), Encoding.UTF8, "application/json");
                 // The server route is the segment built here. Any change must match the server's
                 // action name exactly.
-                string urlTail = "api/" + ServiceName + "/" + "DeactivateTxPlan";
+                string urlTail = "api/" + ServiceName + "/" + "GetAllInterventions";
                 using (HttpResponseMessage response = await HttpClientHelper.GetHttpClientJson(MasterAuthTokenSingleton.Instance.BaseURL).PostAsync(urlTail, content))
                 {
                     txPMethodCol = JsonConvert.DeserializeObject<TxPlanMethodCollection>(response.Content.ReadAsStringAsync().Result);
