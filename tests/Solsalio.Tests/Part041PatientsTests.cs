@@ -488,6 +488,18 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void A_problem_deleted_is_no_longer_listed_for_the_patient()
+        {
+            using (new Part041MainWindow(server.Url))
+            {
+                var saved = Task.Run(() => MasterPatientProblemListServiceWrapper.SaveProblemForPatient(server.Url,
+                    new Tortara.Framework.WebAPI.Shared.Counseling.MasterProblemList.MasterPatientProblem { PatientID = 90002, MasterProblem = new Tortara.Framework.WebAPI.Shared.Counseling.MasterProblemList.MasterMasterProblemListEntry() })).Result;
+                Task.Run(async () => await MasterPatientProblemListServiceWrapper.DeleteProblemForPatient(server.Url, saved)).Wait();
+                Assert.Empty(Task.Run(() => MasterPatientProblemListServiceWrapper.GetProblemListForPatient(server.Url, 90002)).Result);
+            }
+        }
+
+        [Fact]
         public void A_referral_to_the_agency_chosen_is_listed_again_with_that_agency()
         {
             using (var dialogs = new Part041Dialogs())

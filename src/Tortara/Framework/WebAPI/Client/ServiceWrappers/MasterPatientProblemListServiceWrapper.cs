@@ -21,10 +21,10 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers
         static string ServiceName = "MasterPatientProblemList";
 
         /// <summary>
-        /// async void: the caller cannot await this call, and an exception thrown here, including
-        /// the wrapped one, does not reach the caller's try block.
+        /// The caller awaits this call, so an exception thrown here, including the wrapped one,
+        /// reaches the caller's try block.
         /// </summary>
-        public static async void DeleteProblemForPatient(string server, MasterPatientProblem toDelete)
+        public static async Task DeleteProblemForPatient(string server, MasterPatientProblem toDelete)
         {
             try
             {
