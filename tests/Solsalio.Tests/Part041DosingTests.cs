@@ -10,6 +10,7 @@ using Solsalio.Client;
 using Tortara.Framework.Controls;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.Orders;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.OtherMeds;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Xunit;
 
@@ -596,6 +597,14 @@ namespace Solsalio.Tests
             Assert.Equal(0.020m, result.ResultValue);
             Assert.Equal("Breathalyzer", result.TestTypeIDDesc);
             Assert.Equal("Morning test", result.Comment);
+        }
+
+        [Fact]
+        public void AnOtherMedicationSavedIsReadForItsPatient()
+        {
+            Task.Run(() => OtherMedicationInfoServiceWrapper.SaveOtherMedicationInfo(
+                new Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.OtherMedicationInfo { patient_id = 90001, units = 2 })).Wait();
+            Assert.Equal(2, Task.Run(() => OtherMedicationInfoServiceWrapper.GetOtherMedicationInfo(90001)).Result.units);
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace Tortara.Framework.WebAPI.Client.ServiceWrappers.Pharmacy.OtherMeds
         /// Every URI in this class is built from this route value, so changing it moves all three
         /// calls at once.
         /// </summary>
-        private static string serviceRoute = "serviceName";
+        private static string serviceRoute = "OtherMedicationInfo";
 
         private static string CLASS_NAME = "OtherMedicationInfoServiceWrapper";
 
