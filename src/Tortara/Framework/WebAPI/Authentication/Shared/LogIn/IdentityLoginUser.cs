@@ -150,8 +150,8 @@ namespace Tortara.Framework.WebAPI.Authentication.Shared.LogIn
                 if (!RefreshTokenInterval.HasValue && AccessTokenExpires.AddSeconds(secondsDiff) < utcnow || (RefreshTokenInterval.HasValue && (AccessTokenExpires.AddSeconds(secondsDiff) < utcnow || (_refreshTokenLastChecked.HasValue && _refreshTokenLastChecked.Value.AddSeconds(RefreshTokenInterval.Value) < utcnow))))
                 {
                     // Blocks this thread on the refresh; the return value is always 0. If the
-                    // refresh fails and ReloginProvider is set, the current AccessToken is
-                    // returned unchanged.
+                    // refresh fails and ReloginProvider is set, the AccessToken of the login it
+                    // returns is returned.
                     int retval = Task.Run(async () => await RefreshAccessToken(type, refresh_token)).Result;
                 }
 
@@ -218,11 +218,13 @@ namespace Tortara.Framework.WebAPI.Authentication.Shared.LogIn
                     {
                         var content = await response.Content.ReadAsStringAsync();
 
-                        // The login object PresentLogin returns is discarded, so this instance
-                        // keeps its old tokens.
+                        // The login PresentLogin returns gives this instance its tokens.
                         if (MasterAuthTokenSingleton.Instance.ReloginProvider != null)
                         {
-                            MasterAuthTokenSingleton.Instance.ReloginProvider.PresentLogin();
+                            var login = MasterAuthTokenSingleton.Instance.ReloginProvider.PresentLogin();
+                            AccessToken = login.AccessToken;
+                            RefreshToken = login.RefreshToken;
+                            AccessTokenExpires = login.AccessTokenExpires;
                         }
                         else
                         {
