@@ -1,11 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using Solsalio.Common.Forms;
+using Tortara.Framework.WebAPI.Core.Shared.Preferences;
 using Xunit;
 
 namespace Solsalio.Tests
 {
     /// <summary>
     /// Who may sign a batch entry (Solsalio.Common.Forms DigitalSigningBatchItem.IsSignableByUser): the first
-    /// matching rule decides.
+    /// matching rule decides. DigitalSigning's template download reads a template kept on the file server.
     /// </summary>
     public class Part015DigitalSigningBatchTests
     {
@@ -32,6 +38,30 @@ namespace Solsalio.Tests
             };
 
             Assert.Equal(expected, item.IsSignableByUser(userId));
+        }
+
+        [Fact]
+        public void A_template_kept_on_the_file_server_is_copied_to_the_work_folder()
+        {
+            // database storage off (the stand-in's setting): the template is in the stored-document root's TEMPLATES folder
+            string root = Path.Combine(Path.GetTempPath(), "signing-" + Guid.NewGuid().ToString("N"));
+            string work = Path.Combine(root, "WorkArea");
+            Directory.CreateDirectory(Path.Combine(root, "TEMPLATES"));
+            byte[] template = { 37, 80, 68, 70, 45, 49 };
+            File.WriteAllBytes(Path.Combine(root, "TEMPLATES", "Intake.pdf"), template);
+            var app = (App)FormatterServices.GetUninitializedObject(typeof(App));
+            typeof(Tortara.Framework.Common.Forms.App).GetField("_preferences", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app,
+                new Preferences(new List<Preference>
+                {
+                    new Preference { ID = 10090, PreferenceName = "StoreLinkDocumentsInDB", PreferenceValue = "False" },
+                    new Preference { ID = 10011, PreferenceName = "LinkDocumentDatabaseSizeLimit", PreferenceValue = "10" }
+                }));
+
+            typeof(DigitalSigning).GetMethod("DownloadTemplate", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null,
+                new object[] { work, "Intake.pdf", Path.Combine(work, "Intake.pdf"), root + @"\TEMPLATES", "http://127.0.0.1", app, 0, "", 0 });
+
+            Assert.Equal(template, File.ReadAllBytes(Path.Combine(work, "Intake.pdf")));
+            Directory.Delete(root, true);
         }
     }
 }

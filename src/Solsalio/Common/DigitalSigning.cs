@@ -801,10 +801,12 @@ namespace Solsalio.Common
                     bool tempStoreLinkDocumentsInDB = appObject.Preferences.GetBoolPreference("StoreLinkDocumentsInDB");
                     double tempLinkDocumentDatabaseSizeLimit = appObject.Preferences.GetDoublePreference("LinkDocumentDatabaseSizeLimit");
 
-                    // docData is filled only when database storage is enabled and a storage
-                    // database name is known; otherwise it stays null and docData.Length throws.
+                    // docData comes from the document database when database storage is enabled
+                    // and a storage database name is known; otherwise from the file server folder.
                     if (tempStoreLinkDocumentsInDB && documentDBName.Length > 0)
                         docData = Task.Run(() => DocumentManagementServiceWrapper.DownloadDocumentFromDB(serverURL, documentID)).Result;
+                    else
+                        docData = File.ReadAllBytes(serverFilePath + "\\" + documentFileName);
 
                     MemoryStream outStream = new MemoryStream();
                     for (int i = 0; i < docData.Length; i++)

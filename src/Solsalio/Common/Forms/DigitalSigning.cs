@@ -969,22 +969,24 @@ namespace Solsalio.Common.Forms
                         Directory.CreateDirectory(workFolder);
                     }
 
-                    // These preferences are read but never used in this method, and neither are
-                    // serverFilePath and documentFileName.
+                    // Of these preferences only storeInDB is used in this method.
                     var currentLocalDocsDBSQLInstance = appObject.Preferences.GetPreference("DocumentSqlInstanceName");
                     var currentDocumentDBName = appObject.Preferences.GetPreference("CurrentDocumentDBName");
                     var storeInDB = appObject.Preferences.GetBoolPreference("StoreLinkDocumentsInDB");
                     var sizeLimit = appObject.Preferences.GetDoublePreference("LinkDocumentDatabaseSizeLimit");
 
-                    // The file is fetched only when the StoreLinkDocumentsInDB preference is on
-                    // and a storage database name is known. Otherwise imageData stays null, and
-                    // the byte loop below throws a NullReferenceException. That exception is
-                    // wrapped as a TortaraException.
+                    // The file is fetched from the document database only when the
+                    // StoreLinkDocumentsInDB preference is on and a storage database name is
+                    // known. Otherwise it is read from the file server folder.
                     if (storeInDB && documentDBName.Length > 0)
                     {
                         // connect to the document database and retrieve the file
                         var task = Task.Run<byte[]>(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.DocumentManagementServiceWrapper.DownloadDocumentFromDB(serverURL, documentID));
                         imageData = task.Result;
+                    }
+                    else
+                    {
+                        imageData = File.ReadAllBytes(serverFilePath + @"\" + documentFileName);
                     }
 
                     var combinedString = new MemoryStream();
