@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Xml.Linq;
 using Solsalio.Common.Forms;
+using Tortara.Framework.WebAPI.Core.Shared;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
 using Xunit;
 
@@ -11,10 +16,19 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// Who may sign a batch entry (Solsalio.Common.Forms DigitalSigningBatchItem.IsSignableByUser): the first
-    /// matching rule decides. DigitalSigning's template download reads a template kept on the file server.
+    /// matching rule decides. DigitalSigning's template download reads a template kept on the file server, and
+    /// Tortara.Framework.Common DigitalSigning.SignObject keys a captured signature's image to its signature (its
+    /// calls answered by the data end of Part024ReportTests).
     /// </summary>
-    public class Part015DigitalSigningBatchTests
+    public class Part015DigitalSigningBatchTests : IClassFixture<Part024ReportTests.DataEnd>
     {
+        private readonly Part024ReportTests.DataEnd end;
+
+        public Part015DigitalSigningBatchTests(Part024ReportTests.DataEnd end)
+        {
+            this.end = end;
+        }
+
         [Theory]
         // anyone may sign, whoever owns it and whatever the signee type
         [InlineData(1, 9, 3, false, 5, true)]
@@ -62,6 +76,29 @@ namespace Solsalio.Tests
 
             Assert.Equal(template, File.ReadAllBytes(Path.Combine(work, "Intake.pdf")));
             Directory.Delete(root, true);
+        }
+
+        [Fact]
+        public void A_captured_signature_image_is_keyed_to_the_signature_it_signs()
+        {
+            lock (end.Rows)
+            {
+                end.Outputs["common_save_image_p"] = new List<NetSqlParameter> { new NetSqlParameter("@imageID", 55) };
+                end.Rows["common_signatures_sign_p"] = new DataTable("Table");
+                end.Rows["common_image_update_key_p"] = new DataTable("Table");
+            }
+
+            // signature type 3 (captured), object key 42, signed by user 7, signature 77
+            using (var signature = new Bitmap(200, 60))
+                Tortara.Framework.Common.DigitalSigning.SignObject("server", 3, 42, 3, 1, 7, DateTime.Today,
+                    Tortara.Framework.Remote.Shared.Enumerators.ImageTypes.SignatureImage, signature, 77);
+
+            // the image, then its new key
+            string request;
+            lock (end.Rows)
+                request = end.Requests["common_image_update_key_p"];
+            Assert.Equal(new[] { "55", "77" }, XElement.Parse(request).Descendants()
+                .Single(e => e.Name.LocalName == "ParameterValues").Elements().Select(e => e.Value));
         }
     }
 }

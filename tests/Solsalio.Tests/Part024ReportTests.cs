@@ -7,15 +7,18 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using Newtonsoft.Json;
 using Tortara.Framework.Compression;
 using Tortara.Framework.ExceptionManagement;
 using Tortara.Framework.Report;
 using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Client.UtilClasses;
+using Tortara.Framework.WebAPI.Core.Shared;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -28,12 +31,16 @@ namespace Solsalio.Tests
     public class Part024ReportTests : IClassFixture<Part024ReportTests.DataEnd>
     {
         /// <summary>
-        /// Answers api/RemoteDataAccess/GetData with the rows set for the procedure asked for, while
-        /// this class's tests run (the start test's server takes the same address after it).
+        /// Answers api/RemoteDataAccess/GetData with the rows set for the procedure asked for (and
+        /// GetOutputParameterValues with the parameters set for it), and keeps the request each
+        /// procedure last came with, while this class's tests run (the start test's server takes
+        /// the same address after it).
         /// </summary>
         public sealed class DataEnd : IDisposable
         {
             public readonly Dictionary<string, DataTable> Rows = new Dictionary<string, DataTable>();
+            public readonly Dictionary<string, List<NetSqlParameter>> Outputs = new Dictionary<string, List<NetSqlParameter>>();
+            public readonly Dictionary<string, string> Requests = new Dictionary<string, string>();
             private readonly HttpListener listener = new HttpListener();
 
             public DataEnd()
@@ -71,12 +78,24 @@ namespace Solsalio.Tests
                     string request = new StreamReader(body).ReadToEnd();
                     string procedure = Regex.Match(request, "<StoredProcedure>([^<]*)</StoredProcedure>").Groups[1].Value;
                     var set = new DataSet("NewDataSet");
+                    List<NetSqlParameter> outputs;
                     lock (Rows)
                     {
-                        set.Tables.Add(Rows[procedure].Copy());
+                        Requests[procedure] = request;
+                        if (!Outputs.TryGetValue(procedure, out outputs))
+                            set.Tables.Add(Rows[procedure].Copy());
                     }
-                    context.Response.ContentType = "application/xml";
-                    new XmlSerializer(typeof(DataSet)).Serialize(context.Response.OutputStream, set);
+                    if (outputs != null)
+                    {
+                        context.Response.ContentType = "application/json";
+                        byte[] json = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(outputs));
+                        context.Response.OutputStream.Write(json, 0, json.Length);
+                    }
+                    else
+                    {
+                        context.Response.ContentType = "application/xml";
+                        new XmlSerializer(typeof(DataSet)).Serialize(context.Response.OutputStream, set);
+                    }
                     context.Response.Close();
                 }
             }

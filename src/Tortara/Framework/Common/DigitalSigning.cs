@@ -276,7 +276,9 @@ namespace Tortara.Framework.Common
             {
                 // The starting value of 0 is what types 1, 4 and 5 pass as the image id.
                 int signatureImageID = 0;
-                int signedObjectID = 0;
+                // The signed object is the signature row that Sign records, so the captured
+                // image's key is updated to its id.
+                int signedObjectID = signatureId;
                 switch (signatureTypeID)
                 {
                     case 1:
