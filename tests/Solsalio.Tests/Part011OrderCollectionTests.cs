@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.Linq;
+using Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Orders;
 using Tortara.Framework.WebAPI.Pharmacy.Shared.Prescriptions;
 using Xunit;
@@ -70,6 +72,17 @@ namespace Solsalio.Tests
 
             Assert.Equal(new[] { 2, 3, 4 }, rx.PrescriptionDoseChangeDtl.Select(d => Convert.ToDateTime(d.sProcessingDate).Day));
             Assert.All(rx.PrescriptionDoseChangeDtl, d => Assert.Equal(60, d.dblDose1Amount));
+        }
+
+        [Fact]
+        public void AScheduleTypeLoadedFromItsLookupRowKeepsItsDescription()
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "id", "description", "active", "days", "day_selection", "sequence_id" })
+                table.Columns.Add(column);
+            DataRow row = table.Rows.Add(6, "Every XX Days", true, 0, false, 6);
+
+            Assert.Equal("Every XX Days", ScheduleType.FromDataRow(row).description);
         }
     }
 }

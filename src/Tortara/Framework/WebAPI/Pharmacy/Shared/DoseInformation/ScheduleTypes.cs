@@ -52,8 +52,8 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation
         #endregion
 
         /// <summary>
-        /// Only days tolerates DBNull, which becomes 0; a null id, active, day_selection or
-        /// sequence_id makes Convert throw. description is never set here and stays null.
+        /// Only days and description tolerate DBNull, which become 0 and an empty string; a null
+        /// id, active, day_selection or sequence_id makes Convert throw.
         /// </summary>
         public static ScheduleType FromDataRow(DataRow r)
         {
@@ -62,6 +62,7 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.DoseInformation
                 return new ScheduleType
                 {
                     id = Convert.ToInt32(r["id"]),
+                    description = Convert.ToString(r["description"]),
                     active = Convert.ToBoolean(r["active"]),
                     days = (r["days"] != DBNull.Value ? Convert.ToInt32(r["days"]) : 0),
                     day_selection = Convert.ToBoolean(r["day_selection"]),
