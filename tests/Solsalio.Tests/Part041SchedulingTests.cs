@@ -246,6 +246,17 @@ namespace Solsalio.Tests
                     .Single(a => ((SchedEventItemInfo)a.DataRow).DisplayAttendeeList == "S-2101 - Attendee, Ada");
                 Assert.Equal("Random Drug Screen", shown.Text);
                 Assert.Equal(day.AddHours(10), ((SchedEventItemInfo)shown.DataRow).StartDueDateTime);
+
+                // dragged an hour later by a user whose Scheduler right has no edit (as a log-on with it unticked in Security loads
+                // it): the event keeps its time on the server, and so on the calendar read again
+                var rights = window.Form.appObject.SecurityAccessCollection;
+                rights[1, 52, rights.UserID, rights.Level].Edit = Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.Permission.enuFalse;
+                var place = layout.Cast<KeyValuePair<Appointment, System.Drawing.Rectangle>>().Single(a => a.Key == shown).Value;
+                foreach (var (handler, y) in new[] { ("OnMouseDown", place.Top + 5), ("OnMouseUp", place.Top + 45) })
+                    typeof(System.Windows.Forms.Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(schedule, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, place.Left + 5, y, 0) });
+                Assert.Equal(day.AddHours(10), Enumerable.Range(0, schedule.Appointments.Count).Select(i => (SchedEventItemInfo)schedule.Appointments[i].DataRow)
+                    .Single(e => e.DisplayAttendeeList == "S-2101 - Attendee, Ada").StartDueDateTime);
             }
         }
 

@@ -1517,15 +1517,17 @@ namespace Solsalio.Client
 
                 // The loadingForm check keeps programmatic changes during Display and
                 // RefreshScreen from being treated as user drags. Pending and Postponed events are
-                // sent to the server with their new times. Any other status triggers a reload, so
-                // the on-screen move is discarded and the stored times are shown again.
+                // sent to the server with their new times when the user may edit them, as the Edit
+                // menu asks. Any other status, or no edit right, triggers a reload, so the on-screen
+                // move is discarded and the stored times are shown again.
                 if (!loadingForm && scdCalendarView.SelectedAppointments.Count > 0)
                 {
                     // This reads the first selected appointment, not e's appointment. MultiSelect
                     // is false, so the two are expected to be the same item.
                     SchedEventItemInfo eventItem = (SchedEventItemInfo)scdCalendarView.SelectedAppointments[0].DataRow;
 
-                    if (eventItem.StatusId == (int)ScheduledEventObjectStatus.pending || eventItem.StatusId == (int)ScheduledEventObjectStatus.rescheduled)
+                    if ((eventItem.StatusId == (int)ScheduledEventObjectStatus.pending || eventItem.StatusId == (int)ScheduledEventObjectStatus.rescheduled)
+                        && eventItem.EditPermission && ((Tortara.Framework.Common.Forms.App)MainSDIForm.appObject).SecurityAccessCollection.HasEditPermission((short)Constants.ModuleList.ScheduledActivity, this.SecurityObjectID))
                     {
                         RescheduleEvent(eventItem);
                     }
