@@ -648,6 +648,17 @@ namespace Solsalio.Tests
             Assert.Equal(patient, entry.PatientID);
             Assert.Equal("C-1006", entry.DisplayID);
 
+            // a user without Dose Patient access: Enter on the patient's row, as on a double click, opens nothing and leaves the patient waiting
+            var rights = window.Form.appObject.SecurityAccessCollection;
+            var dosePatient = rights[1, 1027, rights.UserID, rights.Level];
+            var access = dosePatient.Access;
+            dosePatient.Access = Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.Permission.enuFalse;
+            typeof(Control).GetMethod("OnKeyPress", Any).Invoke(Get<Xceed.Grid.GridControl>(screen, "grdDosingQueue"), new object[] { new KeyPressEventArgs('\r') });
+            Pump(300);
+            Assert.Empty(window.Form.dwManager.Documents.Cast<ActiproSoftware.DockableWindow.DWDocumentWindow>().Select(d => d.Child).OfType<DosePatientRx>());
+            Assert.Equal(entry.QueueStatusID, Task.Run(() => DosingQueueServiceWrapper.GetPatientFromQueue(server.Url, entry.ID)).Result.QueueStatusID);
+            dosePatient.Access = access;
+
             screen.GetType().GetMethod("loadPatientFromQueue", Any).Invoke(screen, null);
             Pump(500);
             Assert.Equal(patient, window.Form.CurrentPatientID);

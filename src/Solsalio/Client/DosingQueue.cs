@@ -2666,8 +2666,8 @@ namespace Solsalio.Client
 
             try
             {
-                // Enter opens the row like a double-click, but without the permission check.
-                if ((e.KeyChar == (char)Keys.Enter))
+                // Enter opens the row like a double-click, for users with dose-patient access.
+                if ((e.KeyChar == (char)Keys.Enter) && ((App)MainSDIForm.appObject).SecurityAccessCollection.HasAccessPermission((short)Tortara.Framework.WebAPI.Core.Shared.CommonEnumerators.SecurityType.Screen, 1027))
                 {
                     loadPatientFromQueue();
                 }
