@@ -252,6 +252,26 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void ASignedOrderIsRefusedDeletionOnOrderHistoryToAUserWhoIsNoAdministrator()
+        {
+            Part041Patients.AddAndSelect(window, server, "Sid", "Signed", "C-1017");
+            EnterDoseInformation(45);
+            EnterDoseChange(50);
+            // the order signed, its signing status as the server keeps it (1, signed by one user)
+            int id = Convert.ToInt32(Get<DataSet>(Open("mnuOrderHistory"), "dataSet").Tables[0].Rows.Cast<DataRow>().Single()["id"]);
+            Order order = Task.Run(() => OrderServiceWrapper.GetOrder(id)).Result;
+            order.iSignedStatus = 1;
+            Task.Run(() => OrderServiceWrapper.SaveOrderHdr(order)).Wait();
+
+            Control screen = Open("mnuOrderHistory");
+            messages.Clear();
+            inDialog["Delete Order?"] = box => box.DialogResult = DialogResult.Yes;
+            Click(screen, "btnDeleteOrder");
+            Assert.Equal(new[] { "Insufficent permissions: You do not have security to delete signed orders or orders with a status of processed." }, messages);
+            Assert.Single(Get<DataSet>(Open("mnuOrderHistory"), "dataSet").Tables[0].Rows);
+        }
+
+        [Fact]
         public void AScheduleChangeToDailyIsSavedAndOneForAPastClosedDayIsRefusedEvenWhenContinued()
         {
             Part041Patients.AddAndSelect(window, server, "Sam", "Schedule", "C-1015");

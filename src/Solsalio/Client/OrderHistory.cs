@@ -1114,7 +1114,9 @@ namespace Solsalio.Client
 					else
 					{
 						int orderStatus = Convert.ToInt32(((Xceed.Grid.DataRow)(this.grdHistory.CurrentRow)).Cells["order_status_id"].Value);
-						if (orderStatus != 3)
+						// Signing values from 1 to 4 count as signed, as in EditOrder.
+						int signingStatus = Convert.ToInt32(((Xceed.Grid.DataRow)(this.grdHistory.CurrentRow)).Cells["signed"].Value);
+						if (orderStatus != 3 && !(signingStatus > 0 && signingStatus < 5))
 						{
 							if (MessageBox.Show("Are you sure you want to Delete this order?", "Delete Order?", MessageBoxButtons.YesNo) == DialogResult.Yes)
 							{
@@ -1123,7 +1125,7 @@ namespace Solsalio.Client
 						}
 						else
 						{
-							MessageBox.Show("You do not have security to delete orders with a status of processed.", "Insufficent permissions");
+							MessageBox.Show("You do not have security to delete signed orders or orders with a status of processed.", "Insufficent permissions");
 						}
 					}
 				}
