@@ -77,5 +77,16 @@ namespace Solsalio.Tests
             var ex = Assert.Throws<Tortara.Framework.ExceptionManagement.TortaraException>(() => pump.GetCurrentTotalizerValue());
             Assert.IsAssignableFrom<System.IO.IOException>(ex.InnerException);
         }
+
+        [Fact]
+        public void A_ThermoFLite_is_ready_only_when_its_status_says_Ready()
+        {
+            var pump = new ThermoFLite("127.0.0.1", 1, "ws");
+            // off the port the status reply is empty: busy
+            pump.Initialize(new System.IO.Ports.SerialPort("/dev/ttyNOPUMP"), Solsalio.Common.MethEnumerators.PumpModes.Disabled);
+
+            Assert.Equal(Solsalio.Common.MethEnumerators.PumpStatuses.Busy, pump.GetStatusId());
+            Assert.False(pump.PumpIsReady);
+        }
     }
 }

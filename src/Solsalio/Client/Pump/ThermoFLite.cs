@@ -654,9 +654,9 @@ namespace Solsalio.Client.Pump
 				// serial round trip.
 				string txt =this.GetStatus();
 				if (txt.IndexOf("0") > 0)
-					return false;
-				else
 					return true;
+				else
+					return false;
 			}
 		}
 
