@@ -202,7 +202,8 @@ namespace Solsalio.Tests
     /// <summary>
     /// Solsalio.Client reports (Tortara.Framework.Report ReportForm and ReportPreferences): a report run from Run Reports is handed to the
     /// report server's stand-in with its criterion and comes back as the PDF shown (its waiting box closed); a
-    /// report whose required criterion is empty is not run; Report Preferences' changes are what Run Reports lists.
+    /// report whose required criterion is empty is not run; Report Preferences' changes are what Run Reports lists; a patient's
+    /// report saved from its preview as the patient's document, then as a clinic document, is kept the second time as the clinic's.
     /// </summary>
     public class Part041ReportsTests : IClassFixture<Part041ServerStandIn>
     {
@@ -240,6 +241,48 @@ namespace Solsalio.Tests
                 Assert.True(Part041Screens.Field<Tortara.Framework.Forms.BaseWaitingForm>(form, "wait").IsDisposed);
                 Assert.Empty(dialogs.Shown);
             }
+        }
+
+        [Fact]
+        public void A_patient_report_saved_as_the_patients_document_then_as_a_clinic_document_is_kept_the_second_time_as_the_clinics()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int patient = Part041Patients.AddAndSelect(window, server, "Rhea", "Ports", "R-3001");
+                ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                // a signable report run for the patient, as Run Reports' View opens one with a "Patient ID:" criterion
+                var report = (ReportInfo)Part041Forms.Call(form, "PrepareViewReport");
+                report.signable = report.patientReport = true;
+                report.patientId = patient;
+                report.patientDisplayId = "R-3001";
+                Part041Forms.Call(form, "viewReport", report);
+                var preview = (PrintPreview)window.Form.dwManager.ActiveDocument.Child;
+                var save = Part041Screens.Field<NButton>(preview, "btnSave");
+                // the report refreshed in the viewer and shown, its waiting box closed (until then Mono keeps the windows disabled)
+                Part041Screens.Field<Microsoft.Reporting.WinForms.ReportViewer>(preview, "ReportViewer1").RefreshReport();
+                Part041Screens.Until(() => Part041Screens.Field<Tortara.Framework.Forms.BaseWaitingForm>(preview, "wait").IsDisposed && save.Enabled);
+
+                // Save answered Yes (the patient's document), then No (a clinic document), each with its description
+                string description = null;
+                dialogs.Use = f => f is Tortara.Framework.Forms.BaseTextInputForm && Describe(f, description);
+                foreach (var answer in new[] { (DialogResult.Yes, "As the patient's"), (DialogResult.No, "As the clinic's") })
+                {
+                    (dialogs.Answer, description) = answer;
+                    save.PerformClick();
+                }
+
+                var kept = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.DocumentManagementServiceWrapper.GetDocumentList(server.Url, 0, 0, 0, 0, 0, DateTime.Today, DateTime.Today, 0)).Result;
+                Assert.Equal(new[] { "1 " + patient }, kept.Where(d => d.Description == "As the patient's").Select(d => d.AssociationTypeId + " " + d.PatientId).Distinct());
+                Assert.Equal(new[] { "2 0" }, kept.Where(d => d.Description == "As the clinic's").Select(d => d.AssociationTypeId + " " + d.PatientId).Distinct());
+            }
+        }
+
+        private static bool Describe(Form input, string description)
+        {
+            Part041Screens.Field<Control>(input, "txtInput").Text = description;
+            Part041Screens.Field<NButton>(input, "btnOk").PerformClick();
+            return true;
         }
 
         [Fact]

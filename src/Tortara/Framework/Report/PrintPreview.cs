@@ -1375,6 +1375,7 @@ namespace Tortara.Framework.Report
                     }
                     else if (result == DialogResult.No)
                     {
+                        _docAssociationTypeId = 2; // report_id
                         _docTypeId = 10006; // generic clinic document template
                         // Choosing No clears the patient link on the shared ReportInfo, so later
                         // saves from this window are also saved as clinic documents.
