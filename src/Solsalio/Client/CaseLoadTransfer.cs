@@ -5,6 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using System.Linq;
 using System.Resources;
 using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
@@ -1247,8 +1248,7 @@ namespace Solsalio.Client
                 }
 
                 ArrayList arrayParameters = new ArrayList();
-                // The joined list goes out as a VarChar of size 5000, matching the length declared
-                // for @patient_ids.
+                // The joined list fills @patient_ids, declared as a VarChar of size 5000.
                 arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@patient_ids", System.Data.SqlDbType.VarChar, 5000, ParameterDirection.Input, strConvertedPatientIDs));
                 // The To combo's value is the counselor that all listed patients are assigned to.
                 arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@counselor_id", System.Data.SqlDbType.Int, 4, ParameterDirection.Input, this.cboToCounselor.SelectedValue));
@@ -1256,10 +1256,10 @@ namespace Solsalio.Client
                 // The signed-in user's ID is passed with the transfer.
                 arrayParameters.Add(Tortara.Framework.Common.CommonMethods.CreateParamObject("@user_id", System.Data.SqlDbType.Int, 4, ParameterDirection.Input, MainSDIForm.appObject.UserID));
 
-                // The returned DataSet is only disposed. Nothing is read from it.
-                using (DataSet dsAfterSave = Task.Run(() => RemoteDataAccessServiceWrapper.GetData("case_load_transfer_p", false, arrayParameters)).Result)
-                {
-                }
+                // The values go in the order of the list above; the procedure's outcome is read back
+                // from its @error_code output parameter.
+                intpatientid = Convert.ToInt32(Task.Run(() => RemoteDataAccessServiceWrapper.GetOutputParameterValues("case_load_transfer_p",
+                    arrayParameters.Cast<Tortara.Framework.WebAPI.Core.Shared.SQLParameters>().Select(p => p.paramValue).ToArray())).Result["@error_code"].Value);
 
                 if (intpatientid != 0)
                 {
