@@ -361,6 +361,19 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void NumericBoxKeepsItsSelectedValueWhenALetterIsTyped()
+        {
+            var box = new NNumericTextBox { Text = "12.5" };
+            box.SelectAll();
+
+            Type(box, "a");
+            Assert.Equal("12.5", box.Text);
+
+            Type(box, "7");
+            Assert.Equal("7", box.Text);
+        }
+
+        [Fact]
         public void MaskEditBoxPutsTheMaskLiteralsBetweenTheTypedDigits()
         {
             var box = new NMaskEditBox { Mask = "99999-9999" };

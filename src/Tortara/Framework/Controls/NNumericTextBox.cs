@@ -261,13 +261,12 @@ namespace Tortara.Framework.Controls
     {
       try
       {
-        // When everything is selected, the text is cleared and the decimal state is reset before
-        // the key is checked.
+        // When everything is selected, an accepted key replaces the whole text, so the decimal
+        // state is reset before the key is checked; a rejected key leaves the text as it is.
         if (this.SelectionStart == 0 && this.SelectionLength == this.Text.Length)
         {
           this.decimalSelected = false;
           this.countOfDecimalDigits = 0;
-          this.Text = "";
         }
         else
         {
@@ -335,8 +334,9 @@ namespace Tortara.Framework.Controls
         }
         else if (e.KeyChar == Convert.ToChar("."))
         {
-          // Only a single decimal point is allowed; a second one flags the error.
-          if (this.Text.IndexOf(e.KeyChar) < 0)
+          // Only a single decimal point is allowed; a second one flags the error. A point in the
+          // whole text selected does not count, as the key replaces it.
+          if (this.Text.IndexOf(e.KeyChar) < 0 || this.SelectionLength == this.Text.Length)
           {
             this.SetErrorProvider(false);
             this.decimalSelected = true;
@@ -415,8 +415,7 @@ namespace Tortara.Framework.Controls
           }
         }
 
-        // Then the whole text is selected so the next key replaces it; ValidateReal then clears it
-        // through the all-selected branch.
+        // Then the whole text is selected so the next key ValidateReal accepts replaces it.
         box.SelectionStart = 0;
         box.SelectionLength = box.Text.Length;
       }
