@@ -635,9 +635,9 @@ namespace Solsalio.Client
                     }
                     else
                     {
-                        // After a successful save the form reloads from the service, but
-                        // ItemIdentifierID is not updated here. If a new record was saved, the
-                        // reload still asks for ID 0 and gets an empty tree.
+                        // After a successful save the form reloads from the service the root the
+                        // save returned, so a new record saved from ID 0 is shown again by its ID.
+                        ItemIdentifierID = pnlGen.RootId;
                         RetrieveDataAndDisplay(parentControlType);
 
                         if (currentMode == Mode.enuNew)
