@@ -249,7 +249,7 @@ namespace Solsalio.Client
             this.nSimpleTextBox1.ShowCutCopyPasteContextMenu = false;
             this.nSimpleTextBox1.Size = new System.Drawing.Size(558, 19);
             this.nSimpleTextBox1.TabIndex = 23;
-            this.nSimpleTextBox1.TextBoxType = Tortara.Framework.Controls.NSimpleTextBox.Type.NUMERICAL;
+            this.nSimpleTextBox1.TextBoxType = Tortara.Framework.Controls.NSimpleTextBox.Type.Text;
             this.nSimpleTextBox1.UnderlineYOffset = 0;
             this.nSimpleTextBox1.TextChanged += new System.EventHandler(this.nSimpleTextBox1_TextChanged);
             // 
@@ -414,7 +414,7 @@ namespace Solsalio.Client
             this.txtName.ShowCutCopyPasteContextMenu = false;
             this.txtName.Size = new System.Drawing.Size(654, 19);
             this.txtName.TabIndex = 8;
-            this.txtName.TextBoxType = Tortara.Framework.Controls.NSimpleTextBox.Type.NUMERICAL;
+            this.txtName.TextBoxType = Tortara.Framework.Controls.NSimpleTextBox.Type.Text;
             this.txtName.UnderlineYOffset = 0;
             // 
             // lblName
