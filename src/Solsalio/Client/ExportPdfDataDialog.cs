@@ -188,10 +188,6 @@ namespace Solsalio.Client
 
             try
             {
-                // The OK button's own DialogResult is Cancel, and the form takes that value before
-                // this handler runs. Setting OK here is what makes the caller see a confirmed
-                // dialog.
-                this.DialogResult = DialogResult.OK;
                 this.DocumentSubtypeID = (int)this.cboDocSubtype.SelectedValue;
                 // An empty date box leaves the lower bound open as DateTime.MinValue, so the
                 // caller receives a range instead of a null.
@@ -230,6 +226,10 @@ namespace Solsalio.Client
                 {
                     this.IsExcluded = false;
                 }
+                // The OK button's own DialogResult is Cancel, and the form takes that value before
+                // this handler runs. Setting OK once every value is read is what makes the caller
+                // see a confirmed dialog; a value that fails to read leaves Cancel.
+                this.DialogResult = DialogResult.OK;
             }
             catch (TortaraException error)
             {
