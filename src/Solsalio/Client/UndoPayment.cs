@@ -1249,11 +1249,15 @@ namespace Solsalio.Client
             if (System.Windows.Forms.MessageBox.Show("This electronic payment is still pending with the processing service. This will VOID the pending electronic payment. Proceed?", "Void Electronic Payment?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 var returnedTransResult = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.VoidTransaction(MainSDIForm.Server, transaction)).Result;
-                // The transaction is marked Void locally and saved after the processor call. The
-                // call's returned result is not inspected, so success is assumed once the user
-                // agrees.
-                transaction.Void = true;
-                var updatedTransResult = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.UpdateTransaction(MainSDIForm.Server, transaction)).Result;
+                // A non-empty ErrorCode means the processor declined or failed the void: the
+                // transaction is left as it is and false is returned, so no undo is recorded.
+                // Otherwise the transaction is marked Void locally and saved.
+                successful = string.IsNullOrEmpty(returnedTransResult.ErrorCode);
+                if (successful)
+                {
+                    transaction.Void = true;
+                    var updatedTransResult = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.UpdateTransaction(MainSDIForm.Server, transaction)).Result;
+                }
             }
             else
             {
@@ -1275,8 +1279,14 @@ namespace Solsalio.Client
                 if (System.Windows.Forms.MessageBox.Show("This electronic payment is still pending with the processing service. This will VOID the pending electronic payment. Proceed?", "Void Electronic Payment?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     var returnedTransResult = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.RefundTransaction(MainSDIForm.Server, transaction)).Result;
-                    transaction.Void = true;
-                    var updatedTransResult = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.UpdateTransaction(MainSDIForm.Server, transaction)).Result;
+                    // A declined or failed refund (a non-empty ErrorCode) returns false, as on the
+                    // void path.
+                    successful = string.IsNullOrEmpty(returnedTransResult.ErrorCode);
+                    if (successful)
+                    {
+                        transaction.Void = true;
+                        var updatedTransResult = Task.Run(() => CreditCardPaymentProcessingServiceWrapper.UpdateTransaction(MainSDIForm.Server, transaction)).Result;
+                    }
                 }
                 else
                 {
