@@ -390,6 +390,19 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void OrderWhoseCommentIsCancelledStaysOpenForEditing()
+        {
+            // the comment dialog is cancelled (dialogs.Other unset)
+            Control ordering = Open("mnuInventoryOrdering");
+            Click(ordering, "btnNewRegular");
+            Find<Xceed.Grid.GridControl>(ordering, "grdDetails").DataRows[0].Cells["QuantityOrdered"].Value = 3;
+            Click(ordering, "btnAccept");
+            Assert.Contains(dialogs.Shown, d => d.StartsWith("QuickText"));
+            Assert.True(ordering.Visible);
+            Assert.DoesNotContain(dialogs.Shown, d => d.Contains("has been accepted"));
+        }
+
+        [Fact]
         public void SwitchingTheOpenBulkBottleClosesItAtTheMeasuredAmountAndOpensTheChosenOne()
         {
             AddBulkBottle("LOT-S", "S-1", "1000", Buprenorphine);

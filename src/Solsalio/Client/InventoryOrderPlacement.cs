@@ -1001,11 +1001,11 @@ namespace Solsalio.Client
                     {
                         ViewOrderReport(orderNumber);
                     }
-                }
 
-                // Runs whether or not the comment dialog was cancelled. Cancelling the comment
-                // therefore closes the form without saving the order.
-                this.Close(this.Tag.ToString());
+                    // Only an accepted order closes the form. Cancelling the comment leaves the
+                    // order open for editing.
+                    this.Close(this.Tag.ToString());
+                }
 
             }
             catch (TortaraException theProcessingException)
