@@ -56,14 +56,15 @@ namespace Solsalio.Client {
 					iNumberToRemove = singleDoseCollection.Count;
 				}
 
-				for (int i = singleDoseCollection.Count; i == 1; i--)
+				for (int i = singleDoseCollection.Count; i >= 1; i--)
 				{
-					singleDoseCollection[i].SkipDose = false;
+					singleDoseCollection[i - 1].SkipDose = false;
 				}
 
-				for (int i = iNumberToRemove; i == 1 ; i--)
+				// The doses removed are the last ones (the take-homes furthest out).
+				for (int i = iNumberToRemove; i >= 1 ; i--)
 				{
-					singleDoseCollection[i].SkipDose = false;
+					singleDoseCollection[singleDoseCollection.Count - i].SkipDose = true;
 				}
 
 				// Refresh the total shown to the user once the skip marks have changed.
