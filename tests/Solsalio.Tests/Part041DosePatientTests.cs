@@ -135,6 +135,8 @@ namespace Solsalio.Tests
             Assert.Equal(DateTime.Today, Convert.ToDateTime(Shown("Dosed On")).Date);
             Assert.Equal(45, Convert.ToDouble(Shown("Mgs")));
             Assert.Equal("Liquid", Shown("Dose Type"));
+            // the site the patient was dosed at, by its name
+            Assert.Equal("Test Clinic", Shown("Site Name"));
 
             Open("mnuDailyDosingLog");
             // the log is a file of the day beside the program: this run's dose is its last entry for the patient

@@ -300,7 +300,7 @@ namespace Solsalio.Client
                 columnInfo[(int)gridColumns.colAbsent].columnDBName = "Absent";
                 columnInfo[(int)gridColumns.colAbsent].columnVisible = false;
 
-                columnInfo[(int)gridColumns.colSiteName].columnDBName = "site_id";
+                columnInfo[(int)gridColumns.colSiteName].columnDBName = "site_name";
                 columnInfo[(int)gridColumns.colSiteName].columnDisplayIndex = 16;
                 columnInfo[(int)gridColumns.colSiteName].columnDisplayWidth = 120;
                 columnInfo[(int)gridColumns.colSiteName].columnDisplayWidthPercent = 0;
