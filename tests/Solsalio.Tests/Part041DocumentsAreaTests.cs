@@ -1,7 +1,12 @@
 using System;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
+using Tortara.Framework.Forms;
+using Tortara.Framework.WebAPI.Client.ServiceWrappers.DigitalSigning;
+using Tortara.Framework.WebAPI.Shared;
 using Xunit;
 
 namespace Solsalio.Tests
@@ -9,10 +14,74 @@ namespace Solsalio.Tests
     /// <summary>
     /// Solsalio.Client: the document rules of the dialogs DocumentManager and SignatureManager open,
     /// driven through their own buttons: a document's expiration date (set, kept or removed) and
-    /// the reason a signature is cancelled with.
+    /// the reason a signature is cancelled with; a signature detail saved on Object Detail (SignatureDetailSetup) leaves
+    /// the other details as they were.
     /// </summary>
-    public class Part041DocumentsAreaTests
+    public class Part041DocumentsAreaTests : IClassFixture<Part041ServerStandIn>
     {
+        private readonly Part041ServerStandIn server;
+
+        public Part041DocumentsAreaTests(Part041ServerStandIn server)
+        {
+            this.server = server;
+        }
+
+        /// <summary>Shows a signing dialog (a screen in a PopupDialog) and works it once it shows.</summary>
+        private void Work(Part041Dialogs dialogs, Part041MainWindow window, string type, object argument, Action<SdiChildDoc> work)
+        {
+            dialogs.Use = box =>
+            {
+                if (!(box is PopupDialog))
+                    return false;
+                // worked once the timer's turn is over, so the message boxes it opens are closed in turn
+                box.BeginInvoke(new Action(() =>
+                {
+                    work(Part041Screens.Field<SdiChildDoc>(box, "popupDoc"));
+                    box.DialogResult = DialogResult.Cancel;
+                }));
+                return true;
+            };
+            window.Form.Show();
+            window.Form.ShowDialogDoc(type, "Signing", 0, false, 0, 0, argument);
+        }
+
+        /// <summary>A value typed, then left (the control's bindings take it).</summary>
+        private static void Type(Control screen, string name, string text)
+        {
+            var box = Find<Control>(screen.FindForm(), name);
+            box.Text = text;
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
+        }
+
+        [Fact]
+        public void A_signature_detail_edited_and_saved_leaves_the_job_role_of_the_detail_listed_first()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                // an object's details: the first signed by a job role, the second by a specific user
+                foreach (var detail in new[] {
+                    new SignatureDetail { signatureObjectId = 901, sequenceNumber = 1, description = "Counselor", signatureSigneeTypeId = 3, securityJobRoleId = 2, signatureTypeId = 5, required = true, active = true },
+                    new SignatureDetail { signatureObjectId = 901, sequenceNumber = 2, description = "Front desk", signatureSigneeTypeId = 5, specificUserId = 1, signatureTypeId = 5, required = true, active = true } })
+                    Task.Run(() => SignatureDetailServiceWrapper.SaveDetail(detail)).Wait();
+                SignatureDetailCollection listed = null;
+                Work(dialogs, window, "Solsalio.Client.SignatureDetailSetup", new SignatureObject { object_id = 901, object_type_id = 10, object_type_description = "Linked Documents", object_subtype_description = "Policy" }, setup =>
+                {
+                    // the second chosen, edited and saved
+                    Part041Screens.Field<BindingSource>(setup, "bs").Position = 1;
+                    Find<NButton>(setup.FindForm(), "btnEdit").PerformClick();
+                    Type(setup, "txtDescription", "Front desk clerk");
+                    Find<NButton>(setup.FindForm(), "btnSave").PerformClick();
+                    listed = Part041Screens.Field<SignatureDetailCollection>(setup, "_signatureDetailCollection");
+                });
+
+                Assert.Equal(new[] { "Counselor", "Front desk clerk" }, listed.Select(d => d.description));
+                Assert.Equal(2, listed[0].securityJobRoleId);
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
         private static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];

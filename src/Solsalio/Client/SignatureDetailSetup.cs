@@ -1941,13 +1941,15 @@ namespace Solsalio.Client
                 {
                     currentMode = FormModes.View;
                      
-                    // After a save the data is fetched again and rebound. ResetPosition then
-                    // reselects the row at the position captured when New or Edit began.
+                    // After a save the data is fetched again and rebound, with the lock set first
+                    // (as Cancel does) so the combo change events raised by rebinding cannot clear
+                    // fields. ResetPosition then reselects the row at the position captured when
+                    // New or Edit began.
+                    editLock = true;
                     RetrieveData(sigObject.object_id, chkIncludeInactive.Checked);
                     BindControls();
                     setFormState();
                     SetButtonState();
-                    editLock = true;
                     ResetPosition();
                 }
             }
