@@ -14,8 +14,8 @@ namespace Solsalio.Tests
     /// <summary>
     /// Solsalio.Client: the document rules of the dialogs DocumentManager and SignatureManager open,
     /// driven through their own buttons: a document's expiration date (set, kept or removed) and
-    /// the reason a signature is cancelled with; a signature detail saved on Object Detail (SignatureDetailSetup) leaves
-    /// the other details as they were.
+    /// the reason a signature is cancelled with; a signature detail saved on Object Detail (SignatureDetailSetup) and a
+    /// signature edit refused by Signature Manager as a duplicate leave the other details and the signature as they were.
     /// </summary>
     public class Part041DocumentsAreaTests : IClassFixture<Part041ServerStandIn>
     {
@@ -43,6 +43,14 @@ namespace Solsalio.Tests
             };
             window.Form.Show();
             window.Form.ShowDialogDoc(type, "Signing", 0, false, 0, 0, argument);
+        }
+
+        private static void Pick(Control screen, string combo, object value)
+        {
+            var box = Find<ComboBox>(screen.FindForm(), combo);
+            box.SelectedValue = value;
+            foreach (Binding binding in box.DataBindings)
+                binding.WriteValue();
         }
 
         /// <summary>A value typed, then left (the control's bindings take it).</summary>
@@ -82,6 +90,33 @@ namespace Solsalio.Tests
             }
         }
 
+        [Fact]
+        public void A_signature_edit_refused_as_a_duplicate_is_not_shown_again_after_cancel()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                string shown = null;
+                Work(dialogs, window, "Solsalio.Client.SignatureManager", new SignableEntity { SignatureObjectType = SignatureObjectTypes.LinkedDocuments, KeyId = 1 }, manager =>
+                {
+                    // a patient's signature added beside the user's
+                    Find<NButton>(manager.FindForm(), "btnNew").PerformClick();
+                    Type(manager, "txtDescription", "Patient");
+                    Pick(manager, "cboSigneeType", 1);
+                    Pick(manager, "cboSignatureType", 5);
+                    Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
+                    // edited to the user's description: refused, then cancelled
+                    Find<NButton>(manager.FindForm(), "btnEdit").PerformClick();
+                    Type(manager, "txtDescription", "User");
+                    Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
+                    Find<NButton>(manager.FindForm(), "btnCancel").PerformClick();
+                    shown = Find<Control>(manager.FindForm(), "txtDescription").Text;
+                });
+
+                Assert.Equal(new[] { "Duplicate Signature Detected: A signee with this description already exists" }, dialogs.Shown);
+                Assert.Equal("Patient", shown);
+            }
+        }
         private static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];

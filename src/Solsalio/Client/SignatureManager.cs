@@ -1989,7 +1989,9 @@ namespace Solsalio.Client
                 _isLoading = true;
                 if (ValidateDetails())
                 {
-                    var signature = _filteredSignatures.Where(r => r.GIdentifier == _currentSignature.GIdentifier).FirstOrDefault();
+                    // The edit is made on a copy, so values the duplicate check refuses never
+                    // reach the listed signature (shown again on Cancel, saved by Save and Close).
+                    var signature = Newtonsoft.Json.JsonConvert.DeserializeObject<DigitalSignature>(Newtonsoft.Json.JsonConvert.SerializeObject(_filteredSignatures.Where(r => r.GIdentifier == _currentSignature.GIdentifier).FirstOrDefault()));
                     signature.SigneeDescription = txtDescription.Text;
                     signature.SigneeTypeId = (int)cboSigneeType.SelectedValue;
 
