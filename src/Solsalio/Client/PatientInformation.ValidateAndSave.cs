@@ -426,10 +426,6 @@ namespace Solsalio.Client
                         this.patientInfo.ModifiedBy = ((App)MainSDIForm.appObject).UserID;
                         this.patientInfo.FirstName = txtFirstName.Text.Trim();
                         this.patientInfo.LastName = txtLastName.Text.Trim();
-                        // The saved object replaces patientInfo. In Add mode, that is where the
-                        // new PatientID comes from, which the photo, biometrics, address and
-                        // trigger steps below rely on.
-                        this.patientInfo = Task.Run(() => PatientInfoServiceWrapper.SavePatient(MainSDIForm.Server, patientInfo)).Result;
                         if (txtDatmID.Text.Length > 0)
                         {
                             this.patientInfo.DATMID = txtDatmID.Text;
@@ -439,6 +435,10 @@ namespace Solsalio.Client
                         {
                             this.patientInfo.EpisodeNumber = txtEpisodeNo.Text;
                         }
+                        // The saved object replaces patientInfo. In Add mode, that is where the
+                        // new PatientID comes from, which the photo, biometrics, address and
+                        // trigger steps below rely on.
+                        this.patientInfo = Task.Run(() => PatientInfoServiceWrapper.SavePatient(MainSDIForm.Server, patientInfo)).Result;
 
                         //  Save Photo
                         if (this.photoChanged == true)
