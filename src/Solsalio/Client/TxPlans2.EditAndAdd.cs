@@ -528,7 +528,7 @@ namespace Solsalio.Client
 
 						// Follows the same tag layout as the other new nodes: the parent ID first,
 						// then the node type.
-						tnOutcome.Tag = iPrevNodeTxID.ToString() + "-3-" + ((int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome).ToString() + "-0-0False";
+						tnOutcome.Tag = iPrevNodeTxID.ToString() + "-3-" + ((int)Tortara.Framework.WebAPI.Shared.CommonEnumerators.TxPlanNodeTypes.nodeOutcome).ToString() + "-0-0-False";
 						tnOutcome.ImageIndex = 0;
 
 						int? intNodeIndexToInsertAt = Tortara.Framework.Common.Forms.Tree.GetLastNodeIndexOfType(trvTxPlanItems.SelectedNode.Nodes, 4);
