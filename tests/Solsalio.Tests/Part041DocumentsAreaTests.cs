@@ -91,6 +91,30 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void A_signature_detail_added_is_listed_beside_the_detail_shown_before()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var first = new SignatureDetail { signatureObjectId = 902, sequenceNumber = 1, description = "Counselor", signatureSigneeTypeId = 2, signatureTypeId = 5, required = true, active = true };
+                Task.Run(() => SignatureDetailServiceWrapper.SaveDetail(first)).Wait();
+                SignatureDetailCollection listed = null;
+                Work(dialogs, window, "Solsalio.Client.SignatureDetailSetup", new SignatureObject { object_id = 902, object_type_id = 10, object_type_description = "Linked Documents", object_subtype_description = "Policy" }, setup =>
+                {
+                    Find<NButton>(setup.FindForm(), "btnNew").PerformClick();
+                    Type(setup, "txtDescription", "Patient");
+                    Pick(setup, "cboSigneeType", 1);
+                    Pick(setup, "cboSignatureType", 5);
+                    Find<NButton>(setup.FindForm(), "btnSave").PerformClick();
+                    listed = Part041Screens.Field<SignatureDetailCollection>(setup, "_signatureDetailCollection");
+                });
+
+                Assert.Equal(new[] { "Counselor", "Patient" }, listed.Select(d => d.description));
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void A_signature_edit_refused_as_a_duplicate_is_not_shown_again_after_cancel()
         {
             using (var dialogs = new Part041Dialogs())

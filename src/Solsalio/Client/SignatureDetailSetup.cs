@@ -732,6 +732,7 @@ namespace Solsalio.Client
                 SetButtonState();
                 bBindingOnNew = true;
                 bs.AddNew();
+                bs.Position = bs.Count - 1; // .NET's AddNew makes the new item current, Mono's leaves the position
                 bBindingOnNew = false;
                 ((SignatureDetail)bs.Current).active = true;
                 ((SignatureDetail)bs.Current).required = true;
