@@ -141,6 +141,28 @@ namespace Solsalio.Tests
                 Assert.Equal("Patient", shown);
             }
         }
+        [Fact]
+        public void A_signature_edited_to_a_signature_pad_keeps_the_pad_type_chosen()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                DigitalSignature edited = null;
+                Work(dialogs, window, "Solsalio.Client.SignatureManager", new SignableEntity { SignatureObjectType = SignatureObjectTypes.CaseNote, KeyId = 5 }, manager =>
+                {
+                    // the password signature edited to a signature pad (Topaz)
+                    Find<NButton>(manager.FindForm(), "btnEdit").PerformClick();
+                    Pick(manager, "cboSignatureType", 3);
+                    Pick(manager, "cboSignaturePadType", 1);
+                    Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
+                    edited = Part041Screens.Field<System.Collections.Generic.List<DigitalSignature>>(manager, "_signatures").Single();
+                });
+
+                Assert.Equal(new[] { 3, 1 }, new[] { edited.SignatureTypeId, edited.SignaturePadTypeID });
+                Assert.Empty(dialogs.Shown);
+            }
+        }
+
         private static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];

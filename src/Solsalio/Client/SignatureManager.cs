@@ -2010,6 +2010,11 @@ namespace Solsalio.Client
                     }
 
                     signature.SignatureTypeId = (int)cboSignatureType.SelectedValue;
+                    // As for a new row, a pad type is stored only for signature type 3.
+                    if ((int)cboSignatureType.SelectedValue == 3)
+                    {
+                        signature.SignaturePadTypeID = (int)cboSignaturePadType.SelectedValue;
+                    }
                     signature.DueDate = Convert.ToDateTime(dteDueDate.Text);
                     // Keeping the original sequence number lets ValidateSignature skip this row
                     // when it looks for duplicates.
