@@ -14,8 +14,9 @@ namespace Solsalio.Tests
     /// <summary>
     /// Solsalio.Client: the document rules of the dialogs DocumentManager and SignatureManager open,
     /// driven through their own buttons: a document's expiration date (set, kept or removed) and
-    /// the reason a signature is cancelled with; a signature detail saved on Object Detail (SignatureDetailSetup) and a
-    /// signature edit refused by Signature Manager as a duplicate leave the other details and the signature as they were.
+    /// the reason a signature is cancelled with; a signature detail saved or added on Object Detail (SignatureDetailSetup)
+    /// leaves the other details as they were; Signature Manager keeps a pad type chosen in an edit and leaves a signature
+    /// whose edit it refused as a duplicate as it was.
     /// </summary>
     public class Part041DocumentsAreaTests : IClassFixture<Part041ServerStandIn>
     {
@@ -141,6 +142,7 @@ namespace Solsalio.Tests
                 Assert.Equal("Patient", shown);
             }
         }
+
         [Fact]
         public void A_signature_edited_to_a_signature_pad_keeps_the_pad_type_chosen()
         {
