@@ -59,8 +59,8 @@ namespace Tortara.Framework.Report
                     var json = JsonConvert.SerializeObject(arguments[0]);
                     var endcod = HttpUtility.UrlEncode(json);
 
-                    // URL of the report viewer page:
-                    string tempPath = @"https://localhost:44346/ReportViewerPage";
+                    // URL of the report viewer page, on the server the client signed on to:
+                    string tempPath = SdiParent.Server.TrimEnd('/') + "/ReportViewerPage";
 
                     Uri tempURL = new Uri(tempPath);
                     var tempURLstring = tempURL.ToString();
