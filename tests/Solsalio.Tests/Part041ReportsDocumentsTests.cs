@@ -244,6 +244,51 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void A_report_viewed_as_PDF_for_a_remote_clinic_is_headed_with_that_clinics_name()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                // a remote clinic the user runs reports for, its report server this one, under the same report folder
+                string login = Tortara.Framework.Cryptography.CryptoService.Encrypt(Tortara.Framework.Cryptography.CryptoService.GetEncryptionKey(), "reports");
+                DataSet clinic = Save("corporate_clinics_save_p", Rows(("id", 0), ("description", "Northside")));
+                DataSet info = Save("corporate_clinic_info_save_p", Rows(("clinic_name", "Northside Clinic"), ("remote_report_url", server.Url + "/ReportServer"),
+                    ("remote_report_path", "Solsalio Reports"), ("remote_report_user", login), ("remote_report_password", login), ("remote_report_domain", "")));
+                try
+                {
+                    ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                    Part041Screens.Field<NStandardCombo>(form, "cboClinicSelection").SelectedIndex = 1;
+                    Part041Screens.Field<ToolStripMenuItem>(form, "viewPDFToolStripMenuItem").PerformClick();
+
+                    var pdf = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
+                    Assert.Contains("(RptClinicName: Northside Clinic)", Encoding.ASCII.GetString(Part041Screens.Field<MemoryStream>(pdf, "documentStream").ToArray()));
+                    Assert.Empty(dialogs.Shown);
+                }
+                finally
+                {
+                    Save("corporate_clinic_info_delete_p", info);
+                    Save("corporate_clinics_delete_p", clinic);
+                }
+            }
+        }
+
+        private static DataSet Save(string procedure, DataSet rows)
+        {
+            return System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.InsertData(procedure, rows)).Result;
+        }
+
+        private static DataSet Rows(params (string Column, object Value)[] values)
+        {
+            var table = new DataTable("Table");
+            foreach (var value in values)
+                table.Columns.Add(value.Column, value.Value.GetType());
+            table.Rows.Add(values.Select(v => v.Value).ToArray());
+            var rows = new DataSet();
+            rows.Tables.Add(table);
+            return rows;
+        }
+
+        [Fact]
         public void A_patient_report_saved_as_the_patients_document_then_as_a_clinic_document_is_kept_the_second_time_as_the_clinics()
         {
             using (var dialogs = new Part041Dialogs())

@@ -3761,7 +3761,7 @@ public class ReportForm : SdiChildDoc
             CreateStoredProcedureParam();
             ReportRenderParameters rrp = new ReportRenderParameters
             {
-                AssemblyName = Convert.ToString(drv.Row[3]),
+                AssemblyName = rptInfo.reportAssemblyName,
                 ReportID = Convert.ToInt32(drv.Row[0]),
                 ReportTypeID = Convert.ToInt32(drv.Row[8].ToString()),
                 ReportTitle = Convert.ToString(drv.Row[1]),
@@ -3782,6 +3782,13 @@ public class ReportForm : SdiChildDoc
                 interactive = Convert.ToBoolean(drv.Row[19]),
                 remoteCorpReportParams = rptInfo.remoteCorpReportParams
             };
+            // A remote clinic's report is headed with that clinic's name, as PrepareViewReport gives it; the renderer
+            // itself sets the clinic's database parameters from remoteCorpReportParams, so the full list is kept.
+            if (rptInfo.remoteCorpReportParams != null)
+            {
+                rrp.ReportParameters[3].ParameterValue = rptInfo.remoteCorpReportParams.remoteClinicName;
+            }
+
             ReportRenderingRequiredPreferences requiredPreferences = ReportRenderingHelperMethods.GetRenderRequiredPreferences(SdiParent.appObject.Preferences);
 
             using (ReportRenderer reportRenderer = new ReportRenderer(SdiParent.Server, SdiParent.appObject.UserID, requiredPreferences, rrp, rptInfo.remoteCorpReportParams))
@@ -4231,7 +4238,7 @@ public class ReportForm : SdiChildDoc
             CreateStoredProcedureParam();
             ReportRenderParameters rrp = new ReportRenderParameters
             {
-                AssemblyName = Convert.ToString(drv.Row[3]),
+                AssemblyName = rptInfo.reportAssemblyName,
                 ReportID = Convert.ToInt32(drv.Row[0]),
                 ReportTypeID = Convert.ToInt32(drv.Row[8].ToString()),
                 ReportTitle = Convert.ToString(drv.Row[1]),
@@ -4247,8 +4254,16 @@ public class ReportForm : SdiChildDoc
                     Right = float.Parse(drv["right_margin"].ToString()!)
                 },
                 RenderingFormat = ReportRenderingExtensions.MHTML,
-                ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color
+                ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color,
+                remoteCorpReportParams = rptInfo.remoteCorpReportParams
             };
+            // A remote clinic's report is headed with that clinic's name, as PrepareViewReport gives it; the renderer
+            // itself sets the clinic's database parameters from remoteCorpReportParams, so the full list is kept.
+            if (rptInfo.remoteCorpReportParams != null)
+            {
+                rrp.ReportParameters[3].ParameterValue = rptInfo.remoteCorpReportParams.remoteClinicName;
+            }
+
             ReportRenderingRequiredPreferences requiredPreferences = ReportRenderingHelperMethods.GetRenderRequiredPreferences(SdiParent.appObject.Preferences);
             ReportingDTO reportData = new ReportingDTO
             {
