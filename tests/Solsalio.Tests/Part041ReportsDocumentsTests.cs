@@ -248,13 +248,7 @@ namespace Solsalio.Tests
         {
             using (var dialogs = new Part041Dialogs())
             using (var window = new Part041MainWindow(server.Url))
-            {
-                // a remote clinic the user runs reports for, its report server this one, under the same report folder
-                string login = Tortara.Framework.Cryptography.CryptoService.Encrypt(Tortara.Framework.Cryptography.CryptoService.GetEncryptionKey(), "reports");
-                DataSet clinic = Save("corporate_clinics_save_p", Rows(("id", 0), ("description", "Northside")));
-                DataSet info = Save("corporate_clinic_info_save_p", Rows(("clinic_name", "Northside Clinic"), ("remote_report_url", server.Url + "/ReportServer"),
-                    ("remote_report_path", "Solsalio Reports"), ("remote_report_user", login), ("remote_report_password", login), ("remote_report_domain", "")));
-                try
+                WithRemoteClinic(() =>
                 {
                     ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
                     Part041Screens.Field<NStandardCombo>(form, "cboClinicSelection").SelectedIndex = 1;
@@ -263,12 +257,55 @@ namespace Solsalio.Tests
                     var pdf = (PDFViewer)window.Form.dwManager.ActiveDocument.Child;
                     Assert.Contains("(RptClinicName: Northside Clinic)", Encoding.ASCII.GetString(Part041Screens.Field<MemoryStream>(pdf, "documentStream").ToArray()));
                     Assert.Empty(dialogs.Shown);
-                }
-                finally
+                });
+        }
+
+        [Fact]
+        public void A_report_saved_as_PDF_for_a_remote_clinic_is_that_clinics_report()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+                WithRemoteClinic(() =>
                 {
-                    Save("corporate_clinic_info_delete_p", info);
-                    Save("corporate_clinics_delete_p", clinic);
-                }
+                    ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                    Part041Screens.Field<NStandardCombo>(form, "cboClinicSelection").SelectedIndex = 1;
+                    // the save dialog given the file's name and its Save pressed
+                    dialogs.Use = f => f.GetType().Name == "DialogForm" && SaveAs(f, file);
+                    Part041Screens.Field<ToolStripMenuItem>(form, "savePDFToolStripMenuItem").PerformClick();
+
+                    Assert.Contains("(RptClinicName: Northside Clinic)", File.ReadAllText(file));
+                    Assert.Equal(new[] { "File Saved: File Saved Successfully" }, dialogs.Shown);
+                    File.Delete(file);
+                });
+        }
+
+        private static bool SaveAs(Form dialog, string file)
+        {
+            var controls = new List<Control>();
+            for (var next = new Queue<Control>(new[] { dialog }); next.Count > 0; controls.Add(next.Peek()), next.Dequeue())
+                foreach (Control child in next.Peek().Controls)
+                    next.Enqueue(child);
+            controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            return true;
+        }
+
+        /// <summary>A remote clinic the user runs reports for while the action runs: its report server this one, under the same report folder.</summary>
+        private void WithRemoteClinic(Action run)
+        {
+            string login = Tortara.Framework.Cryptography.CryptoService.Encrypt(Tortara.Framework.Cryptography.CryptoService.GetEncryptionKey(), "reports");
+            DataSet clinic = Save("corporate_clinics_save_p", Rows(("id", 0), ("description", "Northside")));
+            DataSet info = Save("corporate_clinic_info_save_p", Rows(("clinic_name", "Northside Clinic"), ("remote_report_url", server.Url + "/ReportServer"),
+                ("remote_report_path", "Solsalio Reports"), ("remote_report_user", login), ("remote_report_password", login), ("remote_report_domain", "")));
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Save("corporate_clinic_info_delete_p", info);
+                Save("corporate_clinics_delete_p", clinic);
             }
         }
 

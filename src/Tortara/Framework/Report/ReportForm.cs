@@ -3846,10 +3846,11 @@ public class ReportForm : SdiChildDoc
                     StartWaitPopup();
                     DataRowView drv = (DataRowView)cm.Current;
                     _ = drv.Row;
+                    ReportInfo rptInfo = PrepareViewReport();
                     CreateStoredProcedureParam();
                     ReportRenderParameters rrp = new ReportRenderParameters
                     {
-                        AssemblyName = Convert.ToString(drv.Row[3]),
+                        AssemblyName = rptInfo.reportAssemblyName,
                         ReportID = Convert.ToInt32(drv.Row[0]),
                         ReportTypeID = Convert.ToInt32(drv.Row[8].ToString()),
                         ReportTitle = Convert.ToString(drv.Row[1]),
@@ -3865,11 +3866,18 @@ public class ReportForm : SdiChildDoc
                             Right = float.Parse(drv["right_margin"].ToString()!)
                         },
                         RenderingFormat = ReportRenderingExtensions.PDF,
-                        ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color
+                        ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color,
+                        remoteCorpReportParams = rptInfo.remoteCorpReportParams
                     };
+                    // A remote clinic's report, as View PDF runs it: headed with the clinic's name, from its report server.
+                    if (rptInfo.remoteCorpReportParams != null)
+                    {
+                        rrp.ReportParameters[3].ParameterValue = rptInfo.remoteCorpReportParams.remoteClinicName;
+                    }
+
                     ReportRenderingRequiredPreferences requiredPreferences = ReportRenderingHelperMethods.GetRenderRequiredPreferences(SdiParent.appObject.Preferences);
 
-                    using (ReportRenderer reportRenderer = new ReportRenderer(SdiParent.Server, SdiParent.appObject.UserID, requiredPreferences, rrp))
+                    using (ReportRenderer reportRenderer = new ReportRenderer(SdiParent.Server, SdiParent.appObject.UserID, requiredPreferences, rrp, rptInfo.remoteCorpReportParams))
                     {
                         if (!wait.IsDisposed)
                         {
@@ -3985,10 +3993,11 @@ public class ReportForm : SdiChildDoc
                     StartWaitPopup();
                     DataRowView drv = (DataRowView)cm.Current;
                     _ = drv.Row;
+                    ReportInfo rptInfo = PrepareViewReport();
                     CreateStoredProcedureParam();
                     ReportRenderParameters rrp = new ReportRenderParameters
                     {
-                        AssemblyName = Convert.ToString(drv.Row[3]),
+                        AssemblyName = rptInfo.reportAssemblyName,
                         ReportID = Convert.ToInt32(drv.Row[0]),
                         ReportTypeID = Convert.ToInt32(drv.Row[8].ToString()),
                         ReportTitle = Convert.ToString(drv.Row[1]),
@@ -4004,11 +4013,18 @@ public class ReportForm : SdiChildDoc
                             Right = float.Parse(drv["right_margin"].ToString()!)
                         },
                         RenderingFormat = ReportRenderingExtensions.EXCEL,
-                        ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color
+                        ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color,
+                        remoteCorpReportParams = rptInfo.remoteCorpReportParams
                     };
+                    // A remote clinic's report, as View PDF runs it: headed with the clinic's name, from its report server.
+                    if (rptInfo.remoteCorpReportParams != null)
+                    {
+                        rrp.ReportParameters[3].ParameterValue = rptInfo.remoteCorpReportParams.remoteClinicName;
+                    }
+
                     ReportRenderingRequiredPreferences requiredPreferences = ReportRenderingHelperMethods.GetRenderRequiredPreferences(SdiParent.appObject.Preferences);
 
-                    using (ReportRenderer reportRenderer = new ReportRenderer(SdiParent.Server, SdiParent.appObject.UserID, requiredPreferences, rrp))
+                    using (ReportRenderer reportRenderer = new ReportRenderer(SdiParent.Server, SdiParent.appObject.UserID, requiredPreferences, rrp, rptInfo.remoteCorpReportParams))
                     {
                         if (!wait.IsDisposed)
                         {
@@ -4120,10 +4136,11 @@ public class ReportForm : SdiChildDoc
                     StartWaitPopup();
                     DataRowView drv = (DataRowView)cm.Current;
                     _ = drv.Row;
+                    ReportInfo rptInfo = PrepareViewReport();
                     CreateStoredProcedureParam();
                     ReportRenderParameters rrp = new ReportRenderParameters
                     {
-                        AssemblyName = Convert.ToString(drv.Row[3]),
+                        AssemblyName = rptInfo.reportAssemblyName,
                         ReportID = Convert.ToInt32(drv.Row[0]),
                         ReportTypeID = Convert.ToInt32(drv.Row[8].ToString()),
                         ReportTitle = Convert.ToString(drv.Row[1]),
@@ -4139,11 +4156,18 @@ public class ReportForm : SdiChildDoc
                             Right = float.Parse(drv["right_margin"].ToString()!)
                         },
                         RenderingFormat = ReportRenderingExtensions.CSV,
-                        ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color
+                        ImageRenderOutputFormat = ReportRenderImageOutputFormats.Color,
+                        remoteCorpReportParams = rptInfo.remoteCorpReportParams
                     };
+                    // A remote clinic's report, as View PDF runs it: headed with the clinic's name, from its report server.
+                    if (rptInfo.remoteCorpReportParams != null)
+                    {
+                        rrp.ReportParameters[3].ParameterValue = rptInfo.remoteCorpReportParams.remoteClinicName;
+                    }
+
                     ReportRenderingRequiredPreferences requiredPreferences = ReportRenderingHelperMethods.GetRenderRequiredPreferences(SdiParent.appObject.Preferences);
 
-                    using (ReportRenderer reportRenderer = new ReportRenderer(SdiParent.Server, SdiParent.appObject.UserID, requiredPreferences, rrp))
+                    using (ReportRenderer reportRenderer = new ReportRenderer(SdiParent.Server, SdiParent.appObject.UserID, requiredPreferences, rrp, rptInfo.remoteCorpReportParams))
                     {
                         if (!wait.IsDisposed)
                         {
