@@ -296,7 +296,7 @@ namespace Solsalio.Tests
         {
             string login = Tortara.Framework.Cryptography.CryptoService.Encrypt(Tortara.Framework.Cryptography.CryptoService.GetEncryptionKey(), "reports");
             DataSet clinic = Save("corporate_clinics_save_p", Rows(("id", 0), ("description", "Northside")));
-            DataSet info = Save("corporate_clinic_info_save_p", Rows(("clinic_name", "Northside Clinic"), ("remote_report_url", server.Url + "/ReportServer"),
+            DataSet info = Save("corporate_clinic_info_save_p", Rows(("id", 0), ("clinic_name", "Northside Clinic"), ("remote_report_url", server.Url + "/ReportServer"),
                 ("remote_report_path", "Solsalio Reports"), ("remote_report_user", login), ("remote_report_password", login), ("remote_report_domain", "")));
             try
             {
@@ -304,8 +304,8 @@ namespace Solsalio.Tests
             }
             finally
             {
-                Save("corporate_clinic_info_delete_p", info);
-                Save("corporate_clinics_delete_p", clinic);
+                System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.DeleteData("corporate_clinic_info_delete_p", info)).Wait();
+                System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.DeleteData("corporate_clinics_delete_p", clinic)).Wait();
             }
         }
 
