@@ -3739,6 +3739,11 @@ public class ReportForm : SdiChildDoc
         }
         finally
         {
+            // A report that failed to render leaves no waiting box up.
+            if (wait != null && !wait.IsDisposed)
+            {
+                wait.CloseForm();
+            }
             SdiParent.appObject.Preferences.SetBoolPreference(Preference.PreferenceKey.UseLateBindActiveReport, interactiveSafety);
             Cursor = Cursors.Default;
         }
@@ -3904,6 +3909,11 @@ public class ReportForm : SdiChildDoc
         }
         finally
         {
+            // A report that failed to render leaves no waiting box up.
+            if (wait != null && !wait.IsDisposed)
+            {
+                wait.CloseForm();
+            }
             Cursor = Cursors.Arrow;
         }
     }
@@ -4051,6 +4061,11 @@ public class ReportForm : SdiChildDoc
         }
         finally
         {
+            // A report that failed to render leaves no waiting box up.
+            if (wait != null && !wait.IsDisposed)
+            {
+                wait.CloseForm();
+            }
             Cursor = Cursors.Arrow;
         }
     }
@@ -4192,6 +4207,14 @@ public class ReportForm : SdiChildDoc
         {
             Error.Show(new TortaraException(string.Empty, CLASS_NAME, METHOD_NAME, exception));
         }
+        finally
+        {
+            // A report that failed to render leaves no waiting box up.
+            if (wait != null && !wait.IsDisposed)
+            {
+                wait.CloseForm();
+            }
+        }
     }
 
     /// <summary>
@@ -4241,6 +4264,11 @@ public class ReportForm : SdiChildDoc
         }
         finally
         {
+            // A report that failed to render leaves no waiting box up.
+            if (wait != null && !wait.IsDisposed)
+            {
+                wait.CloseForm();
+            }
             SdiParent.appObject.Preferences.SetBoolPreference(Preference.PreferenceKey.UseLateBindActiveReport, interactiveSafety);
             Cursor = Cursors.Default;
         }
