@@ -827,6 +827,27 @@ namespace Solsalio.Tests
                 Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["guest_dose_start"]).Date).OrderBy(d => d));
         }
 
+        [Fact]
+        public void AGuestDoseScheduleRefusedForOverlappingAnotherLeavesTheStopDoseFlagOfTheSavedOne()
+        {
+            int patient = Part041Patients.AddAndSelect(window, server, "Gwen", "Guest", "C-1301");
+            window.Form.appObject.Preferences.SetBoolPreference("GenerateStopDoseFlagWithGuestDosingSchedule", true);
+            Control screen = Open("mnuGuestDoseSchedule");
+            foreach (int end in new[] { 7, 9 })
+            {
+                Click(screen, "btnNew");
+                SetDate(screen, "dteGuestDoseStart", DateTime.Today);
+                SetDate(screen, "dteGuestDoseEnd", DateTime.Today.AddDays(end));
+                Pick(screen, "cboClinic", "Guest Clinic");
+                Click(screen, "btnSave");
+                Pump(1000);
+            }
+
+            Assert.Contains(messages, m => m.StartsWith("Schedule Overlap:"));
+            var flags = Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.Notifications.Flags.FlagsServiceWrapper.GetFlags(patient, false)).Result;
+            Assert.Contains(DateTime.Today.AddDays(7).ToShortDateString(), Assert.Single(flags).Notes);
+        }
+
         /// <summary>Dosing Information as a user fills it for a new patient: liquid (Methadone unless given), daily on the days given (every day unless given) or every few days given, intake 40, the doctor given,
         /// other medications tracked or not.</summary>
         private void EnterDoseInformation(int dose, string doctor = "Dr. Ada Seed", string days = "SMTWRFA", string drug = "Methadone", bool trackOtherMeds = false, int everyDays = 0, int maxDose = 0)

@@ -1135,8 +1135,9 @@ namespace Solsalio.Client
                     base.btnSave_Click(sender, e);
                     this.MainSDIForm.OnDoseInfoChanged();
 
-                    //Flags...
-                    this.InsertStopFlag();
+                    //Flags... only for a schedule saved (the save leaves the form's edit mode)
+                    if (this.currentMode == modes.noneMode)
+                        this.InsertStopFlag();
                 }
                 else
                 {
@@ -1154,8 +1155,9 @@ namespace Solsalio.Client
                         base.btnSave_Click(sender, e);
                         this.MainSDIForm.OnDoseInfoChanged();
                         
-                        //Flags...
-                        this.InsertStopFlag();
+                        //Flags... only for a schedule saved (the save leaves the form's edit mode)
+                        if (this.currentMode == modes.noneMode)
+                            this.InsertStopFlag();
                     }
                 }
             }
