@@ -132,8 +132,8 @@ namespace Solsalio.Client
         #region CustomOrder
 
         /// <summary>
-        /// Unlike the other save paths, this loop does not check result.Success, so orders that
-        /// failed validation are also saved whenever at least one order passed.
+        /// Validates the orders and saves each one that passed, read back from the server; the
+        /// orders that failed validation are returned unsaved beside them.
         /// </summary>
         protected virtual IEnumerable<OrderResult> AddMode_CustomOrder(IEnumerable<Order> orders)
         {
@@ -151,7 +151,8 @@ namespace Solsalio.Client
             var successResults = validationResults.Where(or => or.Success);
             if (successResults.Any())
             {
-                foreach (var result in validationResults)
+                orderResults.AddRange(validationResults.Where(or => !or.Success));
+                foreach (var result in successResults)
                 {
 
                     //Update selected values
