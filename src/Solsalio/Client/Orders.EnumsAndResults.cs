@@ -214,11 +214,11 @@ namespace Solsalio.Client
             public TortaraException Exception { get; private set; }
 
             /// <summary>
-            /// This chains to the (order, true) constructor, so GeneralFailure is set there; the
-            /// Status assigned below then replaces the Error status that constructor set.
+            /// This chains to the (order, false) constructor, so the result fails only through an
+            /// exception given; the Status assigned below is Error with one, Pending without.
             /// </summary>
             public OrderResult(Order order, TortaraException exception = null, TortaraException businessLogicException = null)
-                : this(order, true)
+                : this(order, false)
             {
                 if (order == null)
                     throw new ArgumentNullException("order");
