@@ -303,9 +303,9 @@ namespace Solsalio.Client
 									{
 										//in batch-mode, someone has probably keyed a number of doses in to all form fields on 
 										//all selected patients.  If there is a validation fail, show it in the FailedOrderResults collection.
-										patient = BatchOrderSelectedPatients.Where(p => string.Equals(p.Key, mlPatientId.ToString(), StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
+										patient = BatchOrderSelectedPatients.Where(p => string.Equals(p.Key, result.Order.iPatientID.ToString(), StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
 
-										orderResults.Add(new OrderResult(result.Order , null, new TortaraException(string.Format(ERR_DAILY_DOSE_EXCEEDS_MAX , dDailyTotal , dMaxDose , patient == null ? mlPatientId.ToString() : patient.DisplayId))));
+										orderResults.Add(new OrderResult(result.Order , null, new TortaraException(string.Format(ERR_DAILY_DOSE_EXCEEDS_MAX , dDailyTotal , dMaxDose , patient == null ? result.Order.iPatientID.ToString() : patient.DisplayId))));
 
 										//don't show a message to the user (yet) as it'll flood the screen in batch-mode
 										break;
