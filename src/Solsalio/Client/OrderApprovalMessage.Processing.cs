@@ -173,13 +173,14 @@ namespace Solsalio.Client
 				titrateOrder.ProcessMiscInfo(titrateOrder);								//Parse the misc info to get titration parameters
                 // The total of the four target stops is compared with the total of the current
                 // four doses. For example, stops 30+0+0+0=30 against doses 20+0+0+0=20 gives 30 >
-                // 20, so the order is a Taper. Equal totals give a Titration.
+                // 20, so the order is a Titration; a lower total is a Taper. Equal totals give a
+                // Titration.
                 double entryTotalDose = titrateOrder.dblFixedStop1 + titrateOrder.dblFixedStop2 + titrateOrder.dblFixedStop3 + titrateOrder.dblFixedStop4;
 				
                 double medSupplyTotalDose = doseInfo.dblDose1 + doseInfo.dblDose2 + doseInfo.dblDose3 + doseInfo.dblDose4;
 				
 				//Generate the Dose Change Schedule for the Titration
-				titrateOrder.titrateDetoxDtlOrderCollection = titrateOrder.titrateDetoxDtlOrderCollection.GenerateTitrateSchedule(TitrationType, titrateOrder.sNextProcessingDate, System.Convert.ToInt32(titrateOrder.iApplyChanges), titrateOrder.dblFixedChangeBy1, titrateOrder.dblFixedStop1, titrateOrder.dblFixedChangeBy2, titrateOrder.dblFixedStop2, titrateOrder.dblFixedChangeBy3, titrateOrder.dblFixedStop3, titrateOrder.dblFixedChangeBy4, titrateOrder.dblFixedStop4, System.Convert.ToInt32((entryTotalDose > medSupplyTotalDose) ? TitrateDetoxTypes.Taper : TitrateDetoxTypes.Titration), doseInfo.dblDose1, doseInfo.dblDose2, doseInfo.dblDose3, doseInfo.dblDose4, doseInfo.iDoseType, MainSDIForm.doseTypeCollection, titrateOrder.titrateDetoxDtlOrderCollection);
+				titrateOrder.titrateDetoxDtlOrderCollection = titrateOrder.titrateDetoxDtlOrderCollection.GenerateTitrateSchedule(TitrationType, titrateOrder.sNextProcessingDate, System.Convert.ToInt32(titrateOrder.iApplyChanges), titrateOrder.dblFixedChangeBy1, titrateOrder.dblFixedStop1, titrateOrder.dblFixedChangeBy2, titrateOrder.dblFixedStop2, titrateOrder.dblFixedChangeBy3, titrateOrder.dblFixedStop3, titrateOrder.dblFixedChangeBy4, titrateOrder.dblFixedStop4, System.Convert.ToInt32((entryTotalDose < medSupplyTotalDose) ? TitrateDetoxTypes.Taper : TitrateDetoxTypes.Titration), doseInfo.dblDose1, doseInfo.dblDose2, doseInfo.dblDose3, doseInfo.dblDose4, doseInfo.iDoseType, MainSDIForm.doseTypeCollection, titrateOrder.titrateDetoxDtlOrderCollection);
 				
 				//Generate the Dose Change Parameter for the stored procedure
 				m_orderDoseChangeDtlCollection.Clear(); 
