@@ -252,6 +252,33 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void ADoseChangeOrderEditedFromOrderHistoryIsSavedWithItsNewDose()
+        {
+            Part041Patients.AddAndSelect(window, server, "Eda", "Edit", "C-1018");
+            EnterDoseInformation(45);
+            EnterDoseChange(50);
+            Control screen = Open("mnuOrderHistory");
+            int id = Convert.ToInt32(Get<DataSet>(screen, "dataSet").Tables[0].Rows.Cast<DataRow>().Single()["id"]);
+            messages.Clear();
+            inDialog["PopupDialog"] = dialog =>
+            {
+                Control edit = Get<Control>(dialog, "popupDoc");
+                Get<Control>(edit, "txtDC1NewDose1").Text = "55";
+                // the save's message (or error) box closed while this dialog's turn of the closer runs
+                using (var answer = new Timer { Interval = 200 })
+                {
+                    answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm" || f is Tortara.Framework.ExceptionManagement.Forms.ErrorDisplay).ToList()
+                        .ForEach(box => { messages.Add(box.Text + ": " + Get(box, box is Tortara.Framework.ExceptionManagement.Forms.ErrorDisplay ? "fullText" : "msgbox_text")); box.Close(); });
+                    answer.Start();
+                    Click(edit, "btnSave");
+                }
+            };
+            Click(screen, "btnEditOrder");
+            Assert.Contains(messages, m => m.Contains("Order saved successfully."));
+            Assert.Equal(55, Task.Run(() => OrderServiceWrapper.GetOrder(id)).Result.oOrderDoseChangeDtlCollection.Single().dblDose1Amount);
+        }
+
+        [Fact]
         public void ASignedOrderIsRefusedDeletionOnOrderHistoryToAUserWhoIsNoAdministrator()
         {
             Part041Patients.AddAndSelect(window, server, "Sid", "Signed", "C-1017");
