@@ -54,15 +54,6 @@ namespace Solsalio.Tests
                 binding.WriteValue();
         }
 
-        /// <summary>A value typed, then left (the control's bindings take it).</summary>
-        private static void Type(Control screen, string name, string text)
-        {
-            var box = Find<Control>(screen.FindForm(), name);
-            box.Text = text;
-            foreach (Binding binding in box.DataBindings)
-                binding.WriteValue();
-        }
-
         [Fact]
         public void A_signature_detail_edited_and_saved_leaves_the_job_role_of_the_detail_listed_first()
         {
@@ -80,7 +71,7 @@ namespace Solsalio.Tests
                     // the second chosen, edited and saved
                     Part041Screens.Field<BindingSource>(setup, "bs").Position = 1;
                     Find<NButton>(setup.FindForm(), "btnEdit").PerformClick();
-                    Type(setup, "txtDescription", "Front desk clerk");
+                    Part041BillingWindow.Type(setup, "txtDescription", "Front desk clerk");
                     Find<NButton>(setup.FindForm(), "btnSave").PerformClick();
                     listed = Part041Screens.Field<SignatureDetailCollection>(setup, "_signatureDetailCollection");
                 });
@@ -103,7 +94,7 @@ namespace Solsalio.Tests
                 Work(dialogs, window, "Solsalio.Client.SignatureDetailSetup", new SignatureObject { object_id = 902, object_type_id = 10, object_type_description = "Linked Documents", object_subtype_description = "Policy" }, setup =>
                 {
                     Find<NButton>(setup.FindForm(), "btnNew").PerformClick();
-                    Type(setup, "txtDescription", "Patient");
+                    Part041BillingWindow.Type(setup, "txtDescription", "Patient");
                     Pick(setup, "cboSigneeType", 1);
                     Pick(setup, "cboSignatureType", 5);
                     Find<NButton>(setup.FindForm(), "btnSave").PerformClick();
@@ -126,13 +117,13 @@ namespace Solsalio.Tests
                 {
                     // a patient's signature added beside the user's
                     Find<NButton>(manager.FindForm(), "btnNew").PerformClick();
-                    Type(manager, "txtDescription", "Patient");
+                    Part041BillingWindow.Type(manager, "txtDescription", "Patient");
                     Pick(manager, "cboSigneeType", 1);
                     Pick(manager, "cboSignatureType", 5);
                     Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
                     // edited to the user's description: refused, then cancelled
                     Find<NButton>(manager.FindForm(), "btnEdit").PerformClick();
-                    Type(manager, "txtDescription", "User");
+                    Part041BillingWindow.Type(manager, "txtDescription", "User");
                     Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
                     Find<NButton>(manager.FindForm(), "btnCancel").PerformClick();
                     shown = Find<Control>(manager.FindForm(), "txtDescription").Text;

@@ -264,14 +264,8 @@ namespace Solsalio.Tests
             {
                 Control edit = Get<Control>(dialog, "popupDoc");
                 Get<Control>(edit, "txtDC1NewDose1").Text = "55";
-                // the save's message (or error) box closed while this dialog's turn of the closer runs
-                using (var answer = new Timer { Interval = 200 })
-                {
-                    answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm" || f is Tortara.Framework.ExceptionManagement.Forms.ErrorDisplay).ToList()
-                        .ForEach(box => { messages.Add(box.Text + ": " + Get(box, box is Tortara.Framework.ExceptionManagement.Forms.ErrorDisplay ? "fullText" : "msgbox_text")); box.Close(); });
-                    answer.Start();
-                    Click(edit, "btnSave");
-                }
+                // the save's message (or error) box answered while this dialog's turn of the closer runs
+                messages.AddRange(Part041BillingWindow.Dialogs(() => Click(edit, "btnSave")));
             };
             Click(screen, "btnEditOrder");
             Assert.Contains(messages, m => m.Contains("Order saved successfully."));
