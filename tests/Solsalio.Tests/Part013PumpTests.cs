@@ -17,6 +17,7 @@ namespace Solsalio.Tests
         [InlineData("V12.5\r", new byte[] { 0x56, 0x31, 0x32, 0x2E, 0x35, 0x0D }, @"V12.5\r")]
         [InlineData(@"\x02RUN\x03", new byte[] { 0x02, 0x52, 0x55, 0x4E, 0x03 }, @"\x02RUN\x03")]
         [InlineData(@"\a\t\n", new byte[] { 0x07, 0x09, 0x0A }, @"\a\t\n")]
+        [InlineData(@"A\\B", new byte[] { 0x41, 0x5C, 0x42 }, @"A\\B")]
         public void A_command_text_becomes_the_port_bytes_and_is_logged_back_the_same(string command, byte[] bytes, string logged)
         {
             byte[] sent = Common.CDecode(command);

@@ -272,9 +272,11 @@ namespace Solsalio.Common
                 StringWriter writer = new StringWriter();
                 foreach (byte b in array)
                 {
-                    // Bytes 0x20 to 0x7F are written as plain characters, so a backslash in the
-                    // input is not escaped and CDecode reads it back as the start of an escape.
-                    if (b >= 0x20 && b <= 0x7f)
+                    // A backslash is written as \\, which CDecode reads back as one backslash;
+                    // the other bytes 0x20 to 0x7F are written as plain characters.
+                    if (b == 0x5c)
+                        writer.Write(@"\\");
+                    else if (b >= 0x20 && b <= 0x7f)
                         writer.Write((char)b);
                     else
                     {
