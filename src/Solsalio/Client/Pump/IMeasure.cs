@@ -341,13 +341,13 @@ namespace Solsalio.Client.Pump
 
 					System.Threading.Thread.Sleep(20);
 
-					// In GetInputBuffer the response is read here on the caller's thread, while
-					// DataReceived may also read the same port.
+					// As in Dispense, the reading that follows is left to DataReceived, the one
+					// reader of it, so it is not split with or taken by a read on this thread.
 					Command = Common.CDecode("L" + PrimeAmt.ToString() + "\r");
 					LastRequestedAmount = PrimeAmt;
 					moCOMControl.Write(Command, 0, Command.Length);
 					this.WriteDebug("Prime Command-2:" + Common.CEncode(Command),false);
-					szData = this.GetInputBuffer();
+					System.Threading.Thread.Sleep(20);
 
 					this.InsertPumpActivity("After Prime", 1);
 				}
