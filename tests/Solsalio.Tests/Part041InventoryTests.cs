@@ -376,6 +376,11 @@ namespace Solsalio.Tests
             Click(receiving, "btnReceive");
             Assert.Contains(dialogs.Shown, d => d.Contains("does not match the 'Actual Quantities'"));
             TypeCell(totals.DataRows[2].Cells["total_bottles"], "2");
+            // milligrams counted with a fraction are compared with those computed
+            TypeCell(totals.DataRows[2].Cells["total_mgs"], "2000.5");
+            Click(receiving, "btnReceive");
+            Assert.Equal(2, dialogs.Shown.Count(d => d.Contains("does not match the 'Actual Quantities'")));
+            TypeCell(totals.DataRows[2].Cells["total_mgs"], "2000");
             Click(receiving, "btnReceive");
             Assert.Contains(dialogs.Shown, d => d.Contains("Inventory Order Receipt report?"));
 

@@ -948,11 +948,11 @@ namespace Solsalio.Client
                             break;
                         case 2:
                             qtyBt = Convert.ToInt32(dsCurrentOrderTotals.Tables[0].Rows[i - 1]["total_bottles"].ToString());
-                            qtyMg = Convert.ToInt32(dsCurrentOrderTotals.Tables[0].Rows[i - 1]["total_mgs"].ToString());
+                            qtyMg = Convert.ToDouble(dsCurrentOrderTotals.Tables[0].Rows[i - 1]["total_mgs"].ToString());
                             break;
                         case 0:
                             totalBt = Convert.ToInt32(dsCurrentOrderTotals.Tables[0].Rows[i - 1]["total_bottles"].ToString());
-                            totalMg = Convert.ToInt32(dsCurrentOrderTotals.Tables[0].Rows[i - 1]["total_mgs"].ToString());
+                            totalMg = Convert.ToDouble(dsCurrentOrderTotals.Tables[0].Rows[i - 1]["total_mgs"].ToString());
                             break;
                     }
                 }
