@@ -1713,8 +1713,8 @@ namespace Solsalio.Client
                         int returnValue = 0;
 
                         //Check  if date is valid to insert into drug screen
-                        Task.Run(
-                        () => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("drug_screen_validation_check_p",testDate,returnValue)).Wait(); 
+                        returnValue = Convert.ToInt32(Task.Run(
+                        () => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("drug_screen_validation_check_p",testDate,returnValue)).Result[1].Value); 
 
                         // A negative return value from the validation check stops the save.
                         // Everything below, including charges, runs only for values of 0 or more.
