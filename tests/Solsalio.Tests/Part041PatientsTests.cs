@@ -534,6 +534,22 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void The_referral_types_described_are_those_checked_with_the_one_just_checked()
+        {
+            using (new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                Part041Patients.AddAndSelect(window, server, "Tia", "Types", "RF4");
+                Control screen = OpenMenu(window, "mnuMakeReferral");
+                Click(screen, "btnNew");
+                var types = Find<CheckedListBox>(screen, "clstTypeOfReferral");
+                foreach (string type in new[] { "Medical", "Psychiatric" })
+                    types.SetItemChecked(Enumerable.Range(0, types.Items.Count).Single(i => types.GetItemText(types.Items[i]) == type), true);
+                Assert.Equal("Medical,Psychiatric", Find<Control>(screen, "txtRefTypeDescriptions").Text);
+            }
+        }
+
+        [Fact]
         public void Make_referral_opens_referral_agencies_with_new_enabled_and_offers_the_agency_added_there()
         {
             using (var dialogs = new Part041Dialogs())

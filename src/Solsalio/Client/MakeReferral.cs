@@ -4,6 +4,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using PureComponents.NicePanel;
@@ -1628,7 +1629,9 @@ namespace Solsalio.Client
                 refDescriptionList = "";
                 var i = 0;
 
-                foreach (DataRowView refType in clstTypeOfReferral.CheckedItems)
+                // CheckedItems gains or loses the item only after ItemCheck; SelectedIndicesList already
+                // holds the check being made (and is the same as CheckedItems at other times).
+                foreach (DataRowView refType in clstTypeOfReferral.Items.Cast<DataRowView>().Where(item => clstTypeOfReferral.SelectedIndicesList.Split(clstTypeOfReferral.Delimiter.ToCharArray()).Contains(Convert.ToString(item[clstTypeOfReferral.ValueMember]))))
                 {
                     if (i == 0)
                     {
@@ -1696,7 +1699,7 @@ namespace Solsalio.Client
                 refDescriptionList = "";
                 var i = 0;
 
-                foreach (DataRowView refType in clstTypeOfReferral.CheckedItems)
+                foreach (DataRowView refType in clstTypeOfReferral.Items.Cast<DataRowView>().Where(item => clstTypeOfReferral.SelectedIndicesList.Split(clstTypeOfReferral.Delimiter.ToCharArray()).Contains(Convert.ToString(item[clstTypeOfReferral.ValueMember]))))
                 {
                     if (i == 0)
                     {
