@@ -280,7 +280,8 @@ namespace Solsalio.Client
         }
 
         /// <summary>
-        /// Joins the selected indices with no separator. For example, indices 1 and 12 give "112".
+        /// Joins the ids of the checked groups, each followed by the delimiter, as SelectedIndicesList
+        /// reads them back. For example, ids 1 and 12 give "1,12,".
         /// </summary>
         private void generateSelectedIndicesString()
         {
@@ -288,9 +289,9 @@ namespace Solsalio.Client
             try
             {
                 string indices = "";
-                for (int j = 0; j < this.chklstSiteGroups.SelectedIndices.Count; j++)
+                for (int j = 0; j < this.chklstSiteGroups.CheckedItems.Count; j++)
                 {
-                    indices = indices + this.chklstSiteGroups.SelectedIndices[j].ToString();
+                    indices = indices + ((System.Data.DataRowView)this.chklstSiteGroups.CheckedItems[j])[this.chklstSiteGroups.ValueMember] + this.chklstSiteGroups.Delimiter;
                 }
                 this.patientInfo.ClinicGroupSelection = indices;
             }

@@ -704,8 +704,9 @@ namespace Solsalio.Client
 		}
 
 		/// <summary>
-		/// This stores the selected group indices as one string with no separator. For example,
-		/// indices 0, 2 and 5 become "025", and an empty selection stores "".
+		/// This stores the checked groups as SelectedIndicesList reads them back: the id of each
+		/// checked group followed by the delimiter. For example, ids 1, 3 and 12 become "1,3,12,",
+		/// and an empty selection stores "".
 		/// </summary>
 		private void generateSelectedIndicesString()
 		{
@@ -714,9 +715,9 @@ namespace Solsalio.Client
 			{
 				String SelectedIndicesString = "";
 
-				for (int c = 0; c < this.chklstSiteGroups.SelectedIndices.Count; c++)
+				for (int c = 0; c < this.chklstSiteGroups.CheckedItems.Count; c++)
 				{
-					SelectedIndicesString += chklstSiteGroups.SelectedIndices[c];
+					SelectedIndicesString += ((DataRowView)chklstSiteGroups.CheckedItems[c])[chklstSiteGroups.ValueMember] + chklstSiteGroups.Delimiter;
 				}
 				this.patientInfo.ClinicGroupSelection = SelectedIndicesString;
 			}
