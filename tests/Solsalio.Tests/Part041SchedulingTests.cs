@@ -261,6 +261,46 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void AnEventWhoseDeleteIsAnsweredNoStaysSelectedOnTheCalendar()
+        {
+            using (var messages = Part041Forms.Messages())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                messages.Clear(); // what the window's setup showed (not this area's screens)
+                var calendar = (Scheduler)window.Open(window.Leaf("mnuSchedulerCalendar"));
+                DateTime day = DateTime.Today.AddDays(3);
+                var dialog = Part041Forms.When<ScheduledEvent>(e =>
+                {
+                    Part041Forms.Get<NStandardCombo>(e, "cboScheduledEvent").SelectedValue = 2;
+                    Part041Forms.Get<NStandardCombo>(e, "cboEventScope").SelectedValue = 1;
+                    Part041Forms.Get<NJanusCalendar>(e, "dteStartDueDate").Value = day;
+                    Part041Forms.Get<NStandardCombo>(e, "cboStartTime").SelectedValue = "10:00 AM";
+                    Part041Forms.Get<NStandardCombo>(e, "cboEndTime").SelectedValue = "10:30 AM";
+                    Part041Forms.Get<System.Windows.Forms.TextBox>(e, "txtComment").Text = "Kept on No";
+                    Part041Forms.Click(e, "btnSave_Click");
+                });
+                Part041Forms.Click(calendar, "mnuAddEvent_Click");
+                dialog.Check();
+
+                // the event clicked on its day, then the Delete key pressed and the prompt answered No
+                var schedule = Part041Forms.Get<Schedule>(calendar, "scdCalendarView");
+                schedule.View = ScheduleView.OneDay;
+                schedule.Date = day;
+                var layout = (System.Collections.IEnumerable)typeof(Schedule).GetMethod("Layout", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(schedule, null);
+                var place = layout.Cast<KeyValuePair<Appointment, System.Drawing.Rectangle>>().Single(a => ((SchedEventItemInfo)a.Key.DataRow).CommentText == "Kept on No").Value;
+                typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(schedule, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, place.Left + 5, place.Top + 5, 0) });
+                typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(schedule, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Delete) });
+
+                Assert.Equal(new[] { "Delete this event?: Are you sure you want to Delete this event?" }, messages);
+                Assert.Equal(new[] { "Kept on No" }, Enumerable.Range(0, schedule.SelectedAppointments.Count).Select(i => ((SchedEventItemInfo)schedule.SelectedAppointments[i].DataRow).CommentText));
+                Assert.True(Part041Forms.Get<Xceed.SmartUI.Controls.ToolBar.Tool>(calendar, "tlDelete").Enabled);
+            }
+        }
+
+        [Fact]
         public void TwoNewEventsArePendingAndTheSecondOffersNoAttendeeUntilOneIsChosen()
         {
             using (var messages = Part041Forms.Messages())

@@ -2341,8 +2341,8 @@ namespace Solsalio.Client
         }
 
         /// <summary>
-        /// Deletes an open event after confirmation. Returns true on result 0, which includes a
-        /// declined prompt.
+        /// Deletes an open event after confirmation. Returns true on result 0; a declined prompt
+        /// or a dismissed chooser deletes nothing and returns false.
         /// </summary>
         private bool DeleteEvent(SchedEventItemInfo eventItem)
         {
@@ -2356,12 +2356,11 @@ namespace Solsalio.Client
                     return false;
                 }
 
-                int resultCode = 0;
+                int resultCode = -1;
 
                 // Recurring events ask whether to delete one occurrence or the series. The boolean
                 // sent to Delete is true only for the series. If the chooser is dismissed,
-                // resultCode stays 0, so the view is refreshed and true is returned even though
-                // nothing was deleted.
+                // resultCode stays -1, so nothing is refreshed and false is returned.
                 if (eventItem.RecurrenceTypeId > 0)
                 {
                     SelectOption so = new SelectOption();
@@ -2383,8 +2382,7 @@ namespace Solsalio.Client
                 }
                 else
                 {
-                    // For a single event, answering No also leaves resultCode at 0. The method
-                    // then refreshes and returns true.
+                    // For a single event, answering No also leaves resultCode at -1.
                     if (MessageBox.Show("Are you sure you want to Delete this event?",
                         "Delete this event?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
