@@ -16,7 +16,7 @@ namespace Solsalio.Tests
     /// driven through their own buttons: a document's expiration date (set, kept or removed) and
     /// the reason a signature is cancelled with; a signature detail saved or added on Object Detail (SignatureDetailSetup)
     /// leaves the other details as they were; Signature Manager keeps a pad type chosen in an edit and leaves a signature
-    /// whose edit it refused as a duplicate as it was.
+    /// whose edit it refused as a duplicate as it was, and refuses a second rule for a job role beside another role's.
     /// </summary>
     public class Part041DocumentsAreaTests : IClassFixture<Part041ServerStandIn>
     {
@@ -131,6 +131,33 @@ namespace Solsalio.Tests
 
                 Assert.Equal(new[] { "Duplicate Signature Detected: A signee with this description already exists" }, dialogs.Shown);
                 Assert.Equal("Patient", shown);
+            }
+        }
+
+        [Fact]
+        public void A_job_role_rule_added_again_is_refused_when_another_role_has_a_rule_too()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                int roleRules = 0;
+                Work(dialogs, window, "Solsalio.Client.SignatureManager", new SignableEntity { SignatureObjectType = SignatureObjectTypes.LinkedDocuments, KeyId = 1 }, manager =>
+                {
+                    // a Nurse rule, a Counselor rule, then the Counselor again
+                    foreach (var (description, role) in new[] { ("Nurse", 1), ("Counselor", 2), ("Counselor again", 2) })
+                    {
+                        Find<NButton>(manager.FindForm(), "btnNew").PerformClick();
+                        Part041BillingWindow.Type(manager, "txtDescription", description);
+                        Pick(manager, "cboSigneeType", 3);
+                        Pick(manager, "cboJobRole", role);
+                        Pick(manager, "cboSignatureType", 5);
+                        Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
+                    }
+                    roleRules = Part041Screens.Field<System.Collections.Generic.List<DigitalSignature>>(manager, "_signatures").Count(s => s.SigneeTypeId == 3);
+                });
+
+                Assert.Equal(new[] { "Duplicate Signature Detected: There is already a signing rule for this job role.\n" }, dialogs.Shown);
+                Assert.Equal(2, roleRules);
             }
         }
 

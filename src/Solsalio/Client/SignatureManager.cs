@@ -993,8 +993,10 @@ namespace Solsalio.Client
                                 
                 // A row counts as "itself" when it has the same SequenceNumber, not the same
                 // GIdentifier. This is why SaveRow copies the sequence number onto the edited
-                // signature before calling this check.
-                var existingPatientSignature = _signatures.Where(r => r.SigneeTypeId == signature.SigneeTypeId && r.SequenceNumber != signature.SequenceNumber && r.Cancelled == false && r.Void == false).FirstOrDefault();
+                // signature before calling this check. A role or user rule is looked for among the rules
+                // of its own role or user, so it is compared with each of them, not the first alone.
+                var existingPatientSignature = _signatures.Where(r => r.SigneeTypeId == signature.SigneeTypeId && r.SequenceNumber != signature.SequenceNumber && r.Cancelled == false && r.Void == false
+                    && (r.SigneeTypeId != (int)SigneeTypes.Role || r.SecurityJobRoleId == signature.SecurityJobRoleId) && (r.SigneeTypeId != (int)SigneeTypes.SpecificUser || r.SpecificUserId == signature.SpecificUserId)).FirstOrDefault();
 
                 if (existingPatientSignature != null)
                 {
