@@ -118,6 +118,23 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void DoseInformationRefusedAtTheDoseIncreaseWarningLeavesItsPrescriptionUnsavedToo()
+        {
+            Part041Patients.AddAndSelect(window, server, "Ian", "Increase", "C-1302");
+            EnterDoseInformation(45);
+            window.Form.appObject.Preferences.SetDoublePreference("MaxIncreasDecreaseAmount", 20);
+            Control screen = Open("mnuDosingInformation");
+            Get<Control>(screen, "txtDose1").Text = "90";
+            Get<Control>(screen, "txtRxNum").Text = "RX-90";
+            inDialog["Warning"] = box => box.DialogResult = DialogResult.No;
+            Click(screen, "btnSave");
+
+            screen = Open("mnuDosingInformation");
+            Assert.Equal("45", Get<Control>(screen, "txtDose1").Text);
+            Assert.Equal("RX-45", Get<Control>(screen, "txtRxNum").Text);
+        }
+
+        [Fact]
         public void APatientWithoutDoseInformationIsRefusedOrders()
         {
             Part041Patients.AddAndSelect(window, server, "Nora", "Nodose", "C-1002");

@@ -375,12 +375,6 @@ namespace Solsalio.Client
                 //check if the current max dose is higher than the max allowed increase from the original
                 bool IsDoseValidForMaxIncrease = Common.Forms.Common.CheckDoseIncreaseOrDecrease(MainSDIForm.appObject.Preferences.GetDoublePreference("MaxIncreasDecreaseAmount"), initialMaxDose, doseInfo.dblCurrentDosage);
 
-                // The prescription is saved here, before the clinic-level max dose prompt below.
-                // If the user then answers No to that prompt, the prescription is already stored
-                // and only the dose information is left unsaved.
-                if (!SaveRxData())
-                    return false; //<- validation failure, do not save either dose info or rx..
-
                 // The clinic-level prompt is only shown when the increase check passed, so the
                 // user never gets two rejections for one save.
                 if (IsDoseValidForMaxIncrease)
@@ -388,6 +382,11 @@ namespace Solsalio.Client
 
                 if (IsDoseValidForMaxIncrease)
                 {
+                    // The prescription is saved only once both dose checks passed, and before the
+                    // dose information.
+                    if (!SaveRxData())
+                        return false; //<- validation failure, do not save either dose info or rx..
+
                     Cursor = Cursors.WaitCursor;
                     //from the base class internal errorcode...
                     errorcode = Task.Run(() => DoseInfoServiceWrapper.SaveDoseInfo(this.doseInfo)).Result;
