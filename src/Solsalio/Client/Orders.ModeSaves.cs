@@ -193,8 +193,9 @@ namespace Solsalio.Client
             return orderResults;
         }
         /// <summary>
-        /// Same steps as adding a custom order, except the order is not read back after saving and
-        /// the validation result itself is returned on success.
+        /// Same steps as adding a custom order (only the orders that passed validation are saved),
+        /// except the order is not read back after saving and the validation result itself is
+        /// returned on success.
         /// </summary>
         protected virtual IEnumerable<OrderResult> EditMode_CustomOrder(IEnumerable<Order> orders)
         {
@@ -211,7 +212,8 @@ namespace Solsalio.Client
             var successResults = validationResults.Where(or => or.Success);
             if (successResults.Any())
             {
-                foreach (var result in validationResults)
+                orderResults.AddRange(validationResults.Where(or => !or.Success));
+                foreach (var result in successResults)
                 {
 
                     //Update selected values
