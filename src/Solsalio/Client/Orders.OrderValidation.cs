@@ -463,10 +463,8 @@ namespace Solsalio.Client
 								}
 								else
 								{
-									// Outside insert mode, this runs once for each order and adds
-									// a result for every order each time. For example, three
-									// orders give nine results.
-									orderResults.AddRange(orders.Select(or => new OrderResult(or, generalFailure: false)));
+									// Outside insert mode, each order is recorded as passed.
+									orderResults.Add(new OrderResult(order, generalFailure: false));
 								}
 							}
 						}
