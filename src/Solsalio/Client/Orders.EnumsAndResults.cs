@@ -342,10 +342,10 @@ namespace Solsalio.Client
                         sb.Append("General Failure - User Notified Via Parent UI");
                 }
                 else
-                    // strip the "enu" prefix from the status name
-                    sb.Append(this.Status.ToString().Substring("enu".Length));
-                // Status names are expected to start with "enu"; the first three characters are
-                // cut off, so enuPending gives "Pending".
+                    // strip the "enu" prefix from the status name, where it has one
+                    sb.Append(System.Text.RegularExpressions.Regex.Replace(this.Status.ToString(), "^enu", ""));
+                // Only a leading "enu" is cut off, so enuPending and Pending both give "Pending"
+                // and Verbal stays "Verbal".
                 return sb.ToString();
             }
 
