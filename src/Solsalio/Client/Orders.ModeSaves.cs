@@ -299,6 +299,7 @@ namespace Solsalio.Client
 
             if (validationResults.Any(result => result.Success))
             {
+                orderResults.AddRange(validationResults.Where(r => !r.Success));
                 foreach (var result in validationResults.Where(r => r.Success))
                 {
                     result.Order.eOrderStatusID = Convert.ToInt32(OrderStatuses.Completed);
