@@ -645,7 +645,7 @@ namespace Solsalio.Client
                 if (eventItem.StatusId > 2 || (eventItem.EventScopeId == 2 && eventItem.ResponsibleUserId != SdiParent.appObject.UserID))
                     return false;
 
-                Int32 liResult = 0;
+                Int32 liResult = -1;
 
                 if (eventItem.RecurrenceTypeId > 0)
                 {
@@ -678,7 +678,7 @@ namespace Solsalio.Client
                     this.Cursor = Cursors.Default;
                 }
 
-                // liResult starts at 0, so the result is also 0 when no delete call was made.
+                // liResult starts at -1, so a declined prompt or a dismissed chooser returns false.
                 if (liResult == 0)
                 {
                     return true;

@@ -1117,7 +1117,7 @@ namespace Solsalio.Client
                     return false;
                 }
                 
-                int result=0;
+                int result=-1;
                 if (eventItem.RecurrenceTypeId > 0)
                 {
                     Tortara.Framework.Forms.SelectOption option = new Tortara.Framework.Forms.SelectOption();

@@ -2048,7 +2048,7 @@ namespace Solsalio.Client
 					return false;
 				}
 
-				int result = 0;
+				int result = -1;
 				
 				// Check for Recurring Event
 				if (eventItem.RecurrenceTypeId > 0)

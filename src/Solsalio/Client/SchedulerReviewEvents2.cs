@@ -1727,7 +1727,7 @@ namespace Solsalio.Client
 				if(eventItem.StatusId > 2 || (eventItem.EventScopeId == (short)2 && eventItem.ResponsibleUserId != this.SdiParent.appObject.UserID))
 					return false;
 
-				int retVal = 0;
+				int retVal = -1;
 
 				// For recurring events, the user chooses between this occurrence (option 1, series
 				// flag false) and the whole series (option 2, series flag true).
