@@ -3452,12 +3452,12 @@ public class ReportForm : SdiChildDoc
                     {
                         DataRow dr = dataSet.Tables[0].Rows[i];
 
-                        for (int j = 0; j < grdReports!.DataRows.Count; j++)
+                        for (int j = 0; j < cm.Count; j++)
                         {
-                            // The grid row whose report ID matches becomes the current position.
-                            // If no grid row matches, the position stays where it was.
-                            if (Convert.ToInt32(dr["report_id"]) == Convert.ToInt32(((Xceed.Grid.DataRow)grdReports.DataRows[j])
-                                    .Cells["report_id"].Value))
+                            // The listed row whose report ID matches becomes the current position,
+                            // counted in the list's own order, not the grid's sorted one.
+                            // If no listed row matches, the position stays where it was.
+                            if (Convert.ToInt32(dr["report_id"]) == Convert.ToInt32(((DataRowView)cm.List[j]!)["report_id"]))
                             {
                                 cm.Position = j;
                             }
