@@ -384,6 +384,22 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void Print_all_with_the_reports_filtered_by_title_prints_only_the_reports_listed()
+        {
+            using (var dialogs = new Part041Dialogs { Answer = DialogResult.Yes })
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var form = (ReportForm)Part041Screens.Open(window, "mnuRunReports");
+                Part041Screens.Field<Control>(form, "txtFilter").Text = "Census";
+                string sent = Part041Printer.Sent(window, server.Url, () => Part041Screens.Field<NButton>(form, "btnRunAllReports").PerformClick());
+
+                Assert.Contains("<Report>/Solsalio Reports/Daily Census</Report>", sent);
+                Assert.DoesNotContain("Signed Documents", sent);
+                Assert.Equal(new[] { "Print All Reports?: You are about to print 1 reports.  Are you sure that this is correct?" }, dialogs.Shown);
+            }
+        }
+
+        [Fact]
         public void A_report_whose_required_criterion_is_empty_is_not_run()
         {
             using (var dialogs = new Part041Dialogs())

@@ -3428,8 +3428,8 @@ public class ReportForm : SdiChildDoc
     }
 
     /// <summary>
-    /// Prints every report in the loaded list that is at the base release level and not marked
-    /// deleted. It moves the currency position to each one so the criteria come from that report's
+    /// Prints every report listed (the filter applied) that is at the base release level and not
+    /// marked deleted. It moves the currency position to each one so the criteria come from that report's
     /// own controls, and restores the original position at the end.
     /// </summary>
     public void PrintAllReports()
@@ -3456,11 +3456,18 @@ public class ReportForm : SdiChildDoc
                         {
                             // The listed row whose report ID matches becomes the current position,
                             // counted in the list's own order, not the grid's sorted one.
-                            // If no listed row matches, the position stays where it was.
+                            // If no listed row matches, the report is not printed below.
                             if (Convert.ToInt32(dr["report_id"]) == Convert.ToInt32(((DataRowView)cm.List[j]!)["report_id"]))
                             {
                                 cm.Position = j;
                             }
+                        }
+
+                        // A report the filter leaves out of the list has no criteria shown, so
+                        // it is not printed.
+                        if (cm.Count == 0 || ((DataRowView)cm.Current!).Row != dr)
+                        {
+                            continue;
                         }
 
                         Cursor = Cursors.WaitCursor;
