@@ -400,6 +400,32 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void A_report_printed_as_PDF_on_a_printer_this_machine_lacks_shows_the_failure()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                // the workstation's report printer (type 3), named as a printer this machine does not have, and the
+                // printers loaded again as Printer Settings' save does
+                DataSet printer = Save("printers_save_p", Rows(("site_id", 1), ("workstation_id", Environment.MachineName), ("printer_type_id", 3),
+                    ("description", "Reports"), ("default_printer_name", "Front Desk Laser"), ("modified_by", 1)));
+                window.Form.appObject.Printers.LoadPrinters();
+                try
+                {
+                    ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+                    Part041Screens.Field<ToolStripMenuItem>(form, "printPdfToolStripMenuItem").PerformClick();
+                    Part041Screens.Until(() => dialogs.Shown.Count > 0);
+
+                    Assert.Contains(dialogs.Shown, d => d.StartsWith("Tortara System Message") && d.Contains("PrintReportAsPDF.PrintThread"));
+                }
+                finally
+                {
+                    System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.DeleteData("printers_delete_p", printer)).Wait();
+                }
+            }
+        }
+
+        [Fact]
         public void A_report_whose_required_criterion_is_empty_is_not_run()
         {
             using (var dialogs = new Part041Dialogs())

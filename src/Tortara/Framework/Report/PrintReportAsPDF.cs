@@ -7,6 +7,7 @@ using O2S.Components.PDFRender4NET.Printing;
 
 using System.Windows.Forms;
 using System.Drawing.Printing;
+using System.Threading;
 using System.Threading.Tasks;
 
 using Tortara.Framework.Common.Forms;
@@ -111,8 +112,8 @@ namespace Tortara.Framework.Report
 
         /// <summary>
         /// Returns true as soon as the print job is queued, not after it prints. The catches here
-        /// only cover starting the task, because failures inside PrintThread stay in the discarded
-        /// task and never reach the caller.
+        /// only cover starting the task; a failure inside PrintThread is shown once the task ends,
+        /// on the thread that called Print.
         /// </summary>
         public bool Print(string printerPath)
         {
@@ -122,7 +123,8 @@ namespace Tortara.Framework.Report
             {
                 // The task reads RenderedReport and RenderParams after this method returns, so
                 // they must not be cleared while a job is still running.
-                Task.Run(() => PrintThread(printerPath));
+                Task.Run(() => PrintThread(printerPath)).ContinueWith(task => Tortara.Framework.Common.Error.Show(task.Exception.InnerException),
+                    CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
 
                 return true;
             }
