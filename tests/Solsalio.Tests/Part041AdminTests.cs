@@ -606,6 +606,18 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void AboutUsShownInTheMainWindowClosesOnClose()
+        {
+            var about = (Solsalio.Client.AboutUs)fixture.Window.Form.ShowDoc("Solsalio.Client.AboutUs", "About Us", null, "0", false);
+            fixture.Dialogs.Clear();
+            Get<Button>(about, "btnOk").PerformClick();
+            Application.DoEvents();
+
+            Assert.Empty(fixture.Dialogs);
+            Assert.DoesNotContain(fixture.Window.Form.dwManager.Documents, d => d.Child == about);
+        }
+
+        [Fact]
         public void PreferenceStoredWithoutAValueIsShownUntickedInItsCategory()
         {
             // a check box preference stored without a value (the screen reads a null one as empty)

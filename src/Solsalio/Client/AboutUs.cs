@@ -640,9 +640,16 @@ namespace Solsalio.Client
             string METHOD_NAME = "btnOk_Click";
             try
             {
-                // popupForm is set only when Display finds a PopupDialog parent. Otherwise it is
-                // null, and the resulting exception is reported through Error.Show.
-                popupForm.Close();
+                // popupForm is set only when Display finds a PopupDialog parent. Otherwise the
+                // about box is a document of the main window and closes as one.
+                if (popupForm != null)
+                {
+                    popupForm.Close();
+                }
+                else
+                {
+                    this.Close(this.Tag.ToString());
+                }
             }
             catch (TortaraException ex)
             {
