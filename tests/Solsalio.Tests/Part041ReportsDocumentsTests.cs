@@ -391,11 +391,13 @@ namespace Solsalio.Tests
             {
                 var form = (ReportForm)Part041Screens.Open(window, "mnuRunReports");
                 Part041Screens.Field<Control>(form, "txtFilter").Text = "Census";
+                string[] before = Part041Printer.Printed();
                 string sent = Part041Printer.Sent(window, server.Url, () => Part041Screens.Field<NButton>(form, "btnRunAllReports").PerformClick());
 
                 Assert.Contains("<Report>/Solsalio Reports/Daily Census</Report>", sent);
                 Assert.DoesNotContain("Signed Documents", sent);
                 Assert.Equal(new[] { "Print All Reports?: You are about to print 1 reports.  Are you sure that this is correct?" }, dialogs.Shown);
+                Assert.Equal(new[] { true }, Part041Printer.Inked(before));
             }
         }
 
