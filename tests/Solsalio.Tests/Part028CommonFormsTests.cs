@@ -8,8 +8,9 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// What Tortara.Framework.Common.Forms checks and imports for the screens: an e-mail address as the address and employee screens check it
-    /// (ServerUtility), and a document's phone field imported into a phone box (PDFFileImport, its rows from
-    /// documents_get_element_data_p answered by the data end of Part024ReportTests).
+    /// (ServerUtility), a document's phone field imported into a phone box (PDFFileImport, its rows from
+    /// documents_get_element_data_p answered by the data end of Part024ReportTests), and the sibling a new
+    /// Treatment Plans node goes after (Tree).
     /// </summary>
     public class Part028CommonFormsTests : IClassFixture<Part024ReportTests.DataEnd>
     {
@@ -43,6 +44,17 @@ namespace Solsalio.Tests
             new PDFFileImport(12, "server").ImportToFields(panel);
 
             Assert.Equal("(555)123-4567", phone.Text);
+        }
+
+        [Fact]
+        public void TheLastNodeOfTheTypeAskedForIsFoundBehindANodeOfAnotherType()
+        {
+            // a goal's children as Treatment Plans tags them: a method, then two outcomes
+            var goal = new TreeNode("Goal: ");
+            foreach (string tag in new[] { "42-3-3-7-0-False", "42-3-5-8-0-False", "42-3-5-9-0-False" })
+                goal.Nodes.Add(new TreeNode { Tag = tag });
+
+            Assert.Equal(2, Tree.GetLastNodeIndexOfType(goal.Nodes, 5));
         }
     }
 }

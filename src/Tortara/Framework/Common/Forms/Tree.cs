@@ -493,11 +493,11 @@ namespace Tortara.Framework.Common.Forms
                 int? returnIndex = null;
                 int startingNodeType;
                 int index = 0;
-                // The object type of the first node is the reference type; an empty collection
+                // The caller's type is the reference type; an empty collection
                 // returns null straight away (the caller appends: Mono refuses an index past the end).
                 if (nodeCol.Count > 0)
                 {
-                    startingNodeType = GetObjectTypeFromNode(nodeCol[0]);
+                    startingNodeType = type_id;
                 }
                 else
                 {
@@ -506,22 +506,13 @@ namespace Tortara.Framework.Common.Forms
                     
                 foreach (TreeNode node in nodeCol)
                 {
-                    // At the first node whose object type differs from the first node's, the index
-                    // just before it is returned, e.g. types 5,5,7 give 1.
-                    if (startingNodeType != GetObjectTypeFromNode(node))
+                    // Each node of the reference type moves the index to it, so the last one's is
+                    // returned, e.g. types 7,5,5 give 2 for type 5; none of that type gives null.
+                    if (startingNodeType == GetObjectTypeFromNode(node))
                     {
-                        returnIndex = index - 1;
-                        break;
+                        returnIndex = index;
                     }
-                    else
-                    {
-                        if (index >= (nodeCol.Count))
-                        {
-                            returnIndex = index;
-                            break;
-                        }
-                        index++;
-                    }
+                    index++;
                 }
                 return returnIndex;
      		}
