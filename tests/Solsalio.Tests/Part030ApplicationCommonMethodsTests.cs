@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using Tortara.Framework.WebAPI.Common;
 using Tortara.Framework.WebAPI.Common.Common;
 using Tortara.Framework.WebAPI.Core.Shared.Preferences;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers;
@@ -12,7 +13,7 @@ namespace Solsalio.Tests
     /// <summary>
     /// Tortara.Framework.WebAPI.Common ApplicationCommonMethods against the server stand-in: a return date is the last dose's
     /// date and the days the drug type's frequency gives the dose and its take-outs, moved past the
-    /// days the clinic is closed.
+    /// days the clinic is closed; and the sign of a year count (FrameworkCommonMethods.DateDiff).
     /// </summary>
     public class Part030ApplicationCommonMethodsTests : IDisposable
     {
@@ -47,6 +48,15 @@ namespace Solsalio.Tests
                 string friday = new DateTime(2026, 12, 11).ToShortDateString();
                 Assert.Equal(new DateTime(2026, 12, 15).ToShortDateString(), ApplicationCommonMethods.CalculateReturnDate(server.Url, preferences, friday, drugType, 2));
             }
+        }
+
+        [Fact]
+        public void ALaterEndDateGivesAPositiveYearCountAsItDoesDays()
+        {
+            DateTime start = new DateTime(2024, 3, 1), end = new DateTime(2026, 3, 1);
+            Assert.Equal(730, FrameworkCommonMethods.DateDiff(start, end, "d"));
+            Assert.Equal(2, FrameworkCommonMethods.DateDiff(start, end, "yyyy"));
+            Assert.Equal(2, Tortara.Framework.WebAPI.Pharmacy.Shared.Orders.OrderDoseChangeDtlCollection.DateDiff(start, end, "yyyy"));
         }
     }
 }

@@ -112,9 +112,9 @@ namespace Tortara.Framework.WebAPI.Common
 						// dropped: March 2024 against January 2023 gives 12 * 1 + 3 - 1 = 14.
 						return Convert.ToDouble(Math.Abs(12 * (StartDate.Year - EndDate.Year) + StartDate.Month - EndDate.Month));
 					case "yyyy":
-						// Years are StartDate minus EndDate and keep their sign, so a later
-						// EndDate gives a negative count.
-						return Convert.ToDouble(StartDate.Year - EndDate.Year);
+						// Years are EndDate minus StartDate and keep their sign, as the time units
+						// and days do, so a later EndDate gives a positive count.
+						return Convert.ToDouble(EndDate.Year - StartDate.Year);
 					case "q":
 						// Integer division by 3 happens before Math.Abs and truncates: 14 months
 						// gives 4, 7 months gives 2.

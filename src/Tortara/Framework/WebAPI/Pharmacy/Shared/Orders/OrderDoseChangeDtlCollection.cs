@@ -286,10 +286,9 @@ namespace Tortara.Framework.WebAPI.Pharmacy.Shared.Orders
                         return (System.Convert.ToDouble(Math.Abs((StartDate.Year - EndDate.Year) * 12 + StartDate.Month - EndDate.Month)));
                     //	years
                     case "yyyy":
-                        // The year count is StartDate minus EndDate without Abs, so a later
-                        // EndDate gives a negative result, the reverse of the sign of the time
-                        // units.
-                        return (StartDate.Year - EndDate.Year);
+                        // The year count is EndDate minus StartDate without Abs, so a later
+                        // EndDate gives a positive result, the sign of the time units.
+                        return (EndDate.Year - StartDate.Year);
                     //Quarters
                     case "q":
                         // Integer division truncates before Abs is applied, so 5 months gives 1
