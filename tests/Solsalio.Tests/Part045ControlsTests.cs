@@ -11,8 +11,8 @@ namespace Solsalio.Tests
 {
     /// <summary>
     /// The rules of the framework's controls (Tortara.Framework.Controls) the screens rest on: the delimited selection
-    /// lists, the required-field marking of the panels, the combo's security map and the date
-    /// combo's bindable value.
+    /// lists, the required-field marking of the panels, the combo's security map, the date
+    /// combo's bindable value, and a property panel's cascade combo (Solsalio.Controls, the control types from the stand-in).
     /// </summary>
     public class Part045ControlsTests
     {
@@ -409,6 +409,43 @@ namespace Solsalio.Tests
 
             tile.Selected = false;
             Assert.Equal(new[] { "Queue.png:enuSelected" }, told);
+        }
+
+        [Fact]
+        public void ACascadeComboWhoseProcedureTakesTheDriversValueSecondIsReloadedWhenTheDriverChanges()
+        {
+            using (var server = new Part041ServerStandIn())
+            using (var window = new Part041MainWindow(server.Url))
+            using (var form = new Form())
+            {
+                // a document type lists its subtypes (property id, then the type picked), enabled
+                // while the document is active
+                var tree = new Tortara.Framework.WebAPI.Shared.GenericPropertyTree();
+                tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 1, Name = "Document" });
+                tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 2, ParentPropertyId = 1, Name = "DocumentType", Label = "Type", ControlTypeId = 1,
+                    IsDrivingControl = true, BoundSourceTypeId = 3, BoundSource = "document_types_retrieve_p", ValueColumn = "id", DisplayColumn = "description" });
+                tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 3, ParentPropertyId = 1, Name = "Active", Label = "Active", Row = 1, ControlTypeId = 8, DefaultValue = true });
+                tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 4, ParentPropertyId = 1, Name = "DocumentSubtype", Label = "Subtype", Row = 2, ControlTypeId = 1,
+                    CascadeDrivingControlId = 2, IsCascadedSelect = true, EnableDrivingControlId = "3", EnablingValuesFromDriver = "1",
+                    BoundSourceTypeId = 3, BoundSource = "document_subtypes_retrieve_p", ValueColumn = "id", DisplayColumn = "description", ParameterTypeIds = "1,4" });
+                var panel = new Solsalio.Controls.GenericPropertyPanel(window.Form) { PropertyTree = tree };
+                var controls = Part041BillingWindow.Get<Solsalio.Controls.GenericControlCollection>(panel, "controls");
+                var subtypes = (ComboBox)controls["4"].Control;
+                object listed = null;
+                var shown = Part041BillingWindow.Dialogs(() =>
+                {
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.SelectedPropertyId = 1;
+                    panel.CurrentMode = Solsalio.Controls.GenericPropertyPanel.Modes.Edit;
+                    listed = subtypes.DataSource;
+                    var type = (ComboBox)controls["2"].Control;
+                    type.SelectedIndex = type.FindStringExact("Consent");
+                });
+
+                Assert.Empty(shown);
+                Assert.NotSame(listed, subtypes.DataSource);
+            }
         }
     }
 }

@@ -719,7 +719,7 @@ namespace Solsalio.Controls
                                     case (int)ControlTypes.GridLookup:
                                         // ParameterTypeIds lists one code per procedure parameter.
                                         // Code 1 passes the property id, 2 the patient, 3 the
-                                        // user, and 4 the driver value at the same position. Any
+                                        // user, and 4 the driver value. Any
                                         // other code leaves that parameter null.
                                         string[] parameterTypeArray = cntrl.ParameterTypeIds.Split(',');
                                         object[] dsParameterList = new object[parameterTypeArray.Length];
@@ -742,10 +742,8 @@ namespace Solsalio.Controls
                                                         break;
                                                     case "4":
                                                         // The driver values list holds only the sender's
-                                                        // value here, so code 4 works only at position 0. At
-                                                        // any later position the index is out of range and
-                                                        // the error is shown.
-                                                        dsParameterList[i] = psParameterList[i];
+                                                        // value here, so code 4 at any position takes it.
+                                                        dsParameterList[i] = psParameterList[0];
                                                         break;
                                                     default:
                                                         break;
