@@ -418,19 +418,17 @@ namespace Solsalio.Tests
             using (var window = new Part041MainWindow(server.Url))
             using (var form = new Form())
             {
-                // a document type lists its subtypes (property id, then the type picked), enabled
-                // while the document is active
+                // a document type lists its subtypes (property id, then the type picked)
                 var tree = new Tortara.Framework.WebAPI.Shared.GenericPropertyTree();
                 tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 1, Name = "Document" });
                 tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 2, ParentPropertyId = 1, Name = "DocumentType", Label = "Type", ControlTypeId = 1,
                     IsDrivingControl = true, BoundSourceTypeId = 3, BoundSource = "document_types_retrieve_p", ValueColumn = "id", DisplayColumn = "description" });
-                tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 3, ParentPropertyId = 1, Name = "Active", Label = "Active", Row = 1, ControlTypeId = 8, DefaultValue = true });
-                tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 4, ParentPropertyId = 1, Name = "DocumentSubtype", Label = "Subtype", Row = 2, ControlTypeId = 1,
-                    CascadeDrivingControlId = 2, IsCascadedSelect = true, EnableDrivingControlId = "3", EnablingValuesFromDriver = "1",
+                tree.AddToTree(new Tortara.Framework.WebAPI.Shared.GenericProperty { PropertyId = 3, ParentPropertyId = 1, Name = "DocumentSubtype", Label = "Subtype", Row = 1, ControlTypeId = 1,
+                    CascadeDrivingControlId = 2, IsCascadedSelect = true,
                     BoundSourceTypeId = 3, BoundSource = "document_subtypes_retrieve_p", ValueColumn = "id", DisplayColumn = "description", ParameterTypeIds = "1,4" });
                 var panel = new Solsalio.Controls.GenericPropertyPanel(window.Form) { PropertyTree = tree };
                 var controls = Part041BillingWindow.Get<Solsalio.Controls.GenericControlCollection>(panel, "controls");
-                var subtypes = (ComboBox)controls["4"].Control;
+                var subtypes = (ComboBox)controls["3"].Control;
                 object listed = null;
                 var shown = Part041BillingWindow.Dialogs(() =>
                 {

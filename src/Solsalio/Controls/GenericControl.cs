@@ -86,10 +86,10 @@ namespace Solsalio.Controls
                 IsRequired = Property.IsRequired;
                 IncludeAll = Property.IncludeAll;
                 criteria = Criteria;
-                // Indexed by parameter position, so slot k of the driving-control list must line
-                // up with slot k of ParameterTypeIds whenever that slot is type "4"; a shorter
-                // list throws IndexOutOfRangeException.
+                // Each type "4" slot of ParameterTypeIds takes the next driving-control value, so
+                // "1,4" with one driver takes that driver's value, as the panel's reload does.
                 object[] DrivingControlValuesArray = DrivingControlValues.ToArray();
+                int drivingControlIndex = 0;
                 // Split never returns an empty array; an empty ParameterTypeIds gives one empty
                 // entry, which matches no case below and leaves a single null parameter.
                 string[] ParameterTypeIdsArray = Property.ParameterTypeIds.Split(',');
@@ -104,9 +104,8 @@ namespace Solsalio.Controls
                     {
                         
                         // Each code picks where a parameter comes from: 1 is this property's id, 2
-                        // the patient, 3 the user, 4 the driving control's value at the same
-                        // position. For example "1,4" gives { PropertyId, DrivingControlValues[1]
-                        // }. Unknown codes leave the slot null.
+                        // the patient, 3 the user, 4 the next driving control's value. For example "1,4"
+                        // gives { PropertyId, DrivingControlValues[0] }. Unknown codes leave the slot null.
                         switch (ParameterTypeIdsArray[k].ToString())
                         {
                             case "1":
@@ -119,7 +118,7 @@ namespace Solsalio.Controls
                                 SourceParams[k] = Criteria.UserId;
                                 break;
                             case "4":
-                                SourceParams[k] = DrivingControlValuesArray[k];
+                                SourceParams[k] = DrivingControlValuesArray[drivingControlIndex++];
                                 break;
                         }
                     }
