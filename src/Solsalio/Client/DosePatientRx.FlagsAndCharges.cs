@@ -249,7 +249,7 @@ namespace Solsalio.Client {
                 {
                     if(dose.titrateOrder != null && dose.titrateOrder.lOrderID > 0)
                         AddTempFlag("DOSING LOCKED!  Patient needs to be on a Financial Detox.", 1);
-                    else if(dose.titrateOrder.eOrderTypeID != (int)OrderTypes.enuFinancialDetox)
+                    else if(dose.titrateOrder == null || dose.titrateOrder.eOrderTypeID != (int)OrderTypes.enuFinancialDetox)
                         AddTempFlag("DOSING LOCKED! Patient needs to be on a Financial Detox.", 1);
                 }
 
