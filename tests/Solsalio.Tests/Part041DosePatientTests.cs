@@ -356,8 +356,8 @@ namespace Solsalio.Tests
             return Column(Open("mnuTitrateDetox"), "grdTDSchedule", "status");
         }
 
-        /// <summary>A patient saved, given a daily dose on Dosing Information and checked in, as the test above does.</summary>
-        private int CheckedIn(string first, string last, string displayId, string dose)
+        /// <summary>A patient saved, given a daily dose on Dosing Information and checked in (unless not asked), as the test above does.</summary>
+        private int CheckedIn(string first, string last, string displayId, string dose, bool checkIn = true)
         {
             int patient = Part041Patients.AddAndSelect(window, server, first, last, displayId, modalityID: 1);
             Control screen = Open("mnuDosingInformation");
@@ -374,8 +374,10 @@ namespace Solsalio.Tests
             Pick(screen, "cboRxDoctor", "Dr. Ada Seed");
             Type(screen, "txtRxNum", "RX-" + dose);
             Click(screen, "btnSave");
-            Control checkIn = Open("mnuCheckInScreen");
-            ((ToolStripButton)checkIn.GetType().GetField("tsbtnCheckIn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(checkIn)).PerformClick();
+            if (!checkIn)
+                return patient;
+            Control checkInScreen = Open("mnuCheckInScreen");
+            ((ToolStripButton)checkInScreen.GetType().GetField("tsbtnCheckIn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(checkInScreen)).PerformClick();
             return patient;
         }
 
@@ -400,6 +402,26 @@ namespace Solsalio.Tests
 
             // the film column holds both doses' film: 10 + 20 mg
             Assert.Equal(new[] { "Liquid", "30 mgs", "Film", "30 mgs" }, new[] { "lblInventory1Display", "lblInventory1", "lblInventory2Display", "lblInventory2" }.Select(l => Find<Control>(summary, l).Text));
+        }
+
+        [Fact]
+        public void ALowBottleOfTheSecondaryDoseTypeIsWarnedOfByTheSecondaryDoseTypesDispenseRule()
+        {
+            int patient = CheckedIn("Lou", "Lowbottle", "D2008", "40", checkIn: false);
+            AddBulkBottle("LOT-F", "F-8", "1000", dose: Film);
+            OpenBulkBottle("F-8", Methadone, Film);
+            // Liquid is backed by Film; Liquid's rule counts it in units of 10 mgs, Film's in mgs; bottles at or under 2000 mgs are warned of
+            window.Form.doseTypeCollection.Single(d => d.Id == Liquid).SecondaryDoseType = Film;
+            window.Form.inventoryDispenseCollection.GetInventoryDispense(Methadone, Liquid, 0, 1).dblOneUnitMgs = 10;
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "UseBulkMgsWarningFlag").PreferenceValue = "True";
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "LiquidBottleWarningLevel").PreferenceValue = "2000";
+            window.Form.SetPatient(patient);
+            Control screen = Open("mnuDosePatient");
+            var flags = ((Tortara.Framework.WebAPI.Pharmacy.Shared.Dosing.Dose)typeof(DosePatientRx).GetField("dose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).flagCollection.Select(f => f.Notes).ToList();
+            // the bottle is closed again (answered Yes): the other tests want no film bottle open
+            OpenBulkBottle("F-8", Methadone, Film);
+            // the Film bottle, counted in mgs, is warned of
+            Assert.Contains(flags, f => f.StartsWith("The current bottle for the secondary dose type (Film) has 1000 mgs"));
         }
     }
 }

@@ -295,7 +295,7 @@ namespace Solsalio.Client {
                         {
                             if(pbDoseType2.Value <= MainSDIForm.appObject.Preferences.GetIntPreference("LiquidBottleWarningLevel"))
                             {
-                                secondaryInventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(dose.doseInfo.iDrugType, dose.doseInfo.iDoseType, dose.doseInfo.iPhaseType, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID);
+                                secondaryInventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(dose.doseInfo.iDrugType, iSecDoseTypeID, dose.doseInfo.iPhaseType, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID);
 
                                 if(secondaryInventoryDispense.dblOneUnitMgs == 1)
                                 {
