@@ -314,7 +314,7 @@ namespace Solsalio.Client {
                         {
                             if(pbDoseType3.Value <= MainSDIForm.appObject.Preferences.GetIntPreference("LiquidBottleWarningLevel"))
                             {
-                                tertiaryInventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(dose.doseInfo.iDrugType, dose.doseInfo.iDoseType, dose.doseInfo.iPhaseType, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID);
+                                tertiaryInventoryDispense = MainSDIForm.inventoryDispenseCollection.GetInventoryDispense(dose.doseInfo.iDrugType, iThirdDoseTypeID, dose.doseInfo.iPhaseType, MainSDIForm.appObject.SiteList.UserActiveSites.CurrentLocation.ID);
                         
                                 if(tertiaryInventoryDispense.dblOneUnitMgs == 1)
                                 {
