@@ -405,6 +405,26 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void ReturnToQueueWithNoPatientAtThisWindowLeavesTheQueueRefreshingItself()
+        {
+            // the queue refreshes itself each second (its AutoRefreshQueue and RefreshQueueInterval preferences)
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "AutoRefreshQueue").PreferenceValue = "True";
+            window.Form.appObject.Preferences.Single(p => p.PreferenceName == "RefreshQueueInterval").PreferenceValue = "1";
+            CheckedIn("Rita", "Waiting", "D2006", "30");
+            Control queue = Open("mnuDosingQueue");
+            ((ToolStripButton)queue.GetType().GetField("tsbtnReturntoQueue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(queue)).PerformClick();
+            // a patient checked in after is listed by the queue's own refresh
+            CheckedIn("Ray", "Later", "D2007", "35");
+            Xceed.Grid.GridControl grid = Find<Xceed.Grid.GridControl>(queue, "grdDosingQueue");
+            bool listed = System.Threading.SpinWait.SpinUntil(() => { Application.DoEvents(); return grid.DataRows.Count == 2; }, 5000);
+            // both leave the queue (Remove from Queue, answered Yes), which the other tests want empty
+            ToolStripButton remove = (ToolStripButton)queue.GetType().GetField("tsbtnRemovefromQueue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(queue);
+            remove.PerformClick();
+            remove.PerformClick();
+            Assert.True(listed);
+        }
+
+        [Fact]
         public void ALowBottleOfTheSecondaryDoseTypeIsWarnedOfByTheSecondaryDoseTypesDispenseRule()
         {
             int patient = CheckedIn("Lou", "Lowbottle", "D2008", "40", checkIn: false);

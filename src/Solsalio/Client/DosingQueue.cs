@@ -1980,8 +1980,7 @@ namespace Solsalio.Client
 
         /// <summary>
         /// Puts this workstation's at-window patient back in the queue as waiting, then rebinds.
-        /// With no such patient it returns early, and the timer stays disabled until a later action
-        /// re-enables it.
+        /// With no such patient it returns early, with the timer enabled again.
         /// </summary>
         private void ReturnPatientToQueue()
         {
@@ -1994,7 +1993,7 @@ namespace Solsalio.Client
                 int iQueuePatientId = HavePatientInQueue();
 
                 if (iQueuePatientId == 0)
-                { return; }
+                { tmrRefreshQueue.Enabled = true; return; }
 
                 // Returning is done by inserting a new waiting entry (status 1) for the patient.
                 // The existing at-window entry is not changed here.
