@@ -405,6 +405,18 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void TheDoseSummaryShowsSplitDosesForADayOfTwoDoseNumbersWithNoStockBreakdown()
+        {
+            var summary = new Solsalio.Controls.DosingSummaryCtrl();
+            summary.Display(window.Form, new Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDoseCollection
+            {
+                new Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose { DoseNumber = 1, DoseAmount = 30 },
+                new Tortara.Framework.WebAPI.Pharmacy.Shared.SingleDose { DoseNumber = 2, DoseAmount = 20 }
+            }, Methadone, Liquid, 1, window.Form.inventoryDispenseCollection);
+            Assert.Equal("Yes", Find<Control>(summary, "lblSplitDoses").Text);
+        }
+
+        [Fact]
         public void ReturnToQueueWithNoPatientAtThisWindowLeavesTheQueueRefreshingItself()
         {
             // the queue refreshes itself each second (its AutoRefreshQueue and RefreshQueueInterval preferences)

@@ -599,7 +599,7 @@ namespace Solsalio.Controls
             blnSplitDoses = !(iTopDoseNumber == iDoseNumber);
 
             // No split inventory was seen, either because there were no doses or no breakdowns.
-            // All columns are hidden and the split flag is forced to No.
+            // All columns are hidden, and the split flag is No when there were no doses.
             if (dblInv1Amount < 0)
             {
                 lblInventory1Display.Visible = false;
@@ -617,7 +617,7 @@ namespace Solsalio.Controls
                 lblInventory3Amount.Visible = false;
                 lblInventory3Window.Visible = false;
 
-                blnSplitDoses = false;
+                blnSplitDoses = blnSplitDoses && TotalDoses > 0;
             }
 
             // PatientAmount sums every non-skipped dose, so it equals the bulk total plus the unit
