@@ -730,7 +730,7 @@ namespace Solsalio.Client.Pump
 
                         ClearInputBuffer();
 
-                        byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_REPEAT);
+                        byte[] commandByte = Common.Common.CDecode(IVEK_COMMAND_REPEAT + "\r");
                         moCOMControl.Write(commandByte, 0, commandByte.Length);
                         WriteDebug("Repeat Dispense:" + Common.Common.CEncode(commandByte), false);
 
