@@ -443,14 +443,17 @@ namespace Solsalio.Client
                             strCategory = "DAILY_POUR_DOSING";
                         }
 
-                        // Unlike the preview builder, this loop adds exactly one dose per row and
-                        // ignores multi_dose_bottle and quantity.
+                        // As in the preview builder, a multi-dose-bottle row adds one dose for each
+                        // unit of its quantity, and any other row one dose.
                         for (int j = 0; j < dsTemp.Tables[0].Rows.Count; j++)
                         {
-                            AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
-                                          Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
-                                          Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                          Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
+                            for (int k = 0; k < (Convert.ToBoolean(dsTemp.Tables[0].Rows[j]["multi_dose_bottle"]) ? Convert.ToInt32(dsTemp.Tables[0].Rows[j]["quantity"]) : 1); k++)
+                            {
+                                AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
+                                              Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
+                                              Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
+                                              Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["take_on_date"]), false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
+                            }
                         }
                     }
 
@@ -515,10 +518,13 @@ namespace Solsalio.Client
                             for (int j = 0; j < dsTemp.Tables[0].Rows.Count; j++)
                             {
                                 dteTakeOnDate = dteDoseDate.AddDays(j+1);
-                                AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
-                                              Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
-                                              Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
-                                              dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
+                                for (int k = 0; k < (Convert.ToBoolean(dsTemp.Tables[0].Rows[j]["multi_dose_bottle"]) ? Convert.ToInt32(dsTemp.Tables[0].Rows[j]["quantity"]) : 1); k++)
+                                {
+                                    AddSingleDose(Convert.ToDouble(txtTotalamount.Text), piDrugTypeId, piDoseTypeId, 1, piPatientId, 
+                                                  Convert.ToInt32(dsTemp.Tables[0].Rows[j]["dose_number"]), 
+                                                  Convert.ToDateTime(dsTemp.Tables[0].Rows[j]["dispense_date"]), 
+                                                  dteTakeOnDate, false, null, MainSDIForm.appObject.UserID, false, 0, 0, false, false);
+                                }
 
                             }
                         }
