@@ -588,9 +588,7 @@ namespace Solsalio.Client
 						// The service call runs on a pool thread and the UI thread waits on
 						// Result. A failure arrives wrapped in an AggregateException, which the
 						// general catch below handles.
-						using (DataSet ds = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("inv_reassign_unit_dose_p",false,plBottleId, piReassignPatientId, pdteExpirationDate, pdteDispenseDate, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, cboSiteFilter.SelectedValue, piTransId, errorcode)).Result)
-						{
-						}
+						errorcode = Convert.ToInt32(System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("inv_reassign_unit_dose_p", plBottleId, piReassignPatientId, pdteExpirationDate, pdteDispenseDate, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, cboSiteFilter.SelectedValue, piTransId, errorcode)).Result[10].Value);
 					}
 					else
 					{
@@ -598,9 +596,7 @@ namespace Solsalio.Client
 						// value is converted to an int first. The other branch passes the combo
 						// value as it is.
 						int site = Convert.ToInt32(cboSiteFilter.SelectedValue);
-						using (DataSet ds = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("inv_reassign_unit_dose_p",false, plBottleId, piReassignPatientId, pdteExpirationDate, null, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, site, piTransId, errorcode)).Result)
-						{
-						}
+						errorcode = Convert.ToInt32(System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("inv_reassign_unit_dose_p", plBottleId, piReassignPatientId, pdteExpirationDate, null, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, site, piTransId, errorcode)).Result[10].Value);
 					}
 				}
 
@@ -654,16 +650,12 @@ namespace Solsalio.Client
 					// converts the site to an int.
 					if ( dteDispenseDate.Text.Length > 0 )
 					{
-						using (DataSet ds = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("inv_reassign_unit_dose_p",false,plBottleId, piReassignPatientId, pdteExpirationDate, pdteDispenseDate, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, cboSiteFilter.SelectedValue, piTransId, errorcode)).Result)
-						{
-						}
+						errorcode = Convert.ToInt32(System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("inv_reassign_unit_dose_p", plBottleId, piReassignPatientId, pdteExpirationDate, pdteDispenseDate, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, cboSiteFilter.SelectedValue, piTransId, errorcode)).Result[10].Value);
 					}
 					else
 					{
 						int site = Convert.ToInt32(cboSiteFilter.SelectedValue);
-						using (DataSet ds = System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetData("inv_reassign_unit_dose_p",false, plBottleId, piReassignPatientId, pdteExpirationDate, null, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, site, piTransId, errorcode)).Result)
-						{
-						}
+						errorcode = Convert.ToInt32(System.Threading.Tasks.Task.Run(() => Tortara.Framework.WebAPI.Client.ServiceWrappers.RemoteDataAccessServiceWrapper.GetOutputParameterValues("inv_reassign_unit_dose_p", plBottleId, piReassignPatientId, pdteExpirationDate, null, psRxNumber, MainSDIForm.appObject.UserID, psComments, MainSDIForm.appObject.MachineName, site, piTransId, errorcode)).Result[10].Value);
 					}
 					if(errorcode<0)
 					{
