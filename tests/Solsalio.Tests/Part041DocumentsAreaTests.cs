@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Solsalio.Client;
 using Tortara.Framework.Controls;
 using Tortara.Framework.Forms;
+using Tortara.Framework.WebAPI.Authentication.Shared;
 using Tortara.Framework.WebAPI.Client.ServiceWrappers.DigitalSigning;
 using Tortara.Framework.WebAPI.Shared;
 using Xunit;
@@ -16,7 +17,8 @@ namespace Solsalio.Tests
     /// driven through their own buttons: a document's expiration date (set, kept or removed) and
     /// the reason a signature is cancelled with; a signature detail saved or added on Object Detail (SignatureDetailSetup)
     /// leaves the other details as they were; Signature Manager keeps a pad type chosen in an edit and leaves a signature
-    /// whose edit it refused as a duplicate as it was, and refuses a second rule for a job role beside another role's.
+    /// whose edit it refused as a duplicate as it was, and refuses a second rule for a job role beside another role's;
+    /// it closes on Save and Close once the save is done, and stays open with its change when the save fails.
     /// </summary>
     public class Part041DocumentsAreaTests : IClassFixture<Part041ServerStandIn>
     {
@@ -180,6 +182,41 @@ namespace Solsalio.Tests
 
                 Assert.Equal(new[] { 3, 1 }, new[] { edited.SignatureTypeId, edited.SignaturePadTypeID });
                 Assert.Empty(dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void Save_and_close_failing_on_the_server_leaves_the_manager_open_with_its_change_and_saves_when_tried_again()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                var closed = new System.Collections.Generic.List<int>();
+                Work(dialogs, window, "Solsalio.Client.SignatureManager", new SignableEntity { SignatureObjectType = SignatureObjectTypes.LinkedDocuments, KeyId = 1 }, manager =>
+                {
+                    int closings = 0;
+                    manager.FindForm().FormClosing += (s, e) => closings++;
+                    Find<NButton>(manager.FindForm(), "btnNew").PerformClick();
+                    Part041BillingWindow.Type(manager, "txtDescription", "Patient");
+                    Pick(manager, "cboSigneeType", 1);
+                    Pick(manager, "cboSignatureType", 5);
+                    Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
+                    // Save and Close while the server is out of reach, then again once it answers
+                    string url = MasterAuthTokenSingleton.Instance.BaseURL;
+                    MasterAuthTokenSingleton.Instance.BaseURL = "http://127.0.0.1:1/";
+                    Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
+                    for (DateTime until = DateTime.Now.AddSeconds(30); dialogs.Shown.Count == 0 && DateTime.Now < until;)
+                        Application.DoEvents();
+                    MasterAuthTokenSingleton.Instance.BaseURL = url;
+                    closed.Add(closings);
+                    Find<NButton>(manager.FindForm(), "btnSave").PerformClick();
+                    for (DateTime until = DateTime.Now.AddSeconds(30); closings == 0 && DateTime.Now < until;)
+                        Application.DoEvents();
+                    closed.Add(closings);
+                });
+
+                Assert.Single(dialogs.Shown);
+                Assert.Equal(new[] { 0, 1 }, closed);
             }
         }
 

@@ -945,7 +945,7 @@ namespace Solsalio.Client
         {
         }
        
-        async protected void SaveAll()
+        async protected Task<bool> SaveAll()
         {
             //Do not change the Method_Name value, it is used by our error handling.
             string methodName = "SaveAll";
@@ -965,6 +965,7 @@ namespace Solsalio.Client
                 {
                     _dirty = false;
                     SetFormState();
+                    return true;
                 }               
             }
             catch (TortaraException nex)
@@ -980,6 +981,7 @@ namespace Solsalio.Client
             {
                 Tortara.Framework.Common.Error.Show(new TortaraException(String.Empty, CLASS_NAME, methodName, ex));
             }
+            return false;
         }
 
         private bool ValidateSignature(DigitalSignature signature)
@@ -1915,7 +1917,7 @@ namespace Solsalio.Client
             }
         }
         
-        private void btnSave_Click(object sender, EventArgs e)
+        private async void btnSave_Click(object sender, EventArgs e)
         {
             //Do not change the Method_Name value, it is used by our error handling.
             string methodName = "btnSave_Click";
@@ -1927,10 +1929,12 @@ namespace Solsalio.Client
                         SaveRow();
                         break;
                     case FormModes.Default:
-                        // In Default mode Save also closes the form, which matches the "Save and
-                        // Close" caption set in SetFormState.
-                        SaveAll();
-                        this.ParentForm.Close();
+                        // In Default mode Save also closes the form once the save is done, which matches
+                        // the "Save and Close" caption set in SetFormState; a failed save leaves it open.
+                        if (await SaveAll())
+                        {
+                            this.ParentForm.Close();
+                        }
                         break;
                     case FormModes.New:
                         SaveNewRow();
@@ -2448,7 +2452,7 @@ namespace Solsalio.Client
             }
         }
 
-        private void btnVoid_Click(object sender, EventArgs e)
+        private async void btnVoid_Click(object sender, EventArgs e)
         {
             //Do not change the Method_Name value, it is used by our error handling.
             string methodName = "btnVoid_Click";
@@ -2470,11 +2474,12 @@ namespace Solsalio.Client
                         sig.VoidDate = DateTime.Now;
                     }
 
-                    // SaveAll is async void and returns at its first await, so the form closes
-                    // before the save outcome is known. A failure is still reported through
-                    // Error.Show.
-                    SaveAll();
-                    this.ParentForm.Close();
+                    // The form closes once the save is done. A failed save leaves it open with the
+                    // void unsaved, and a failure is reported through Error.Show.
+                    if (await SaveAll())
+                    {
+                        this.ParentForm.Close();
+                    }
                 }
             }
             catch (TortaraException nex)
