@@ -562,10 +562,15 @@ namespace Solsalio.Client
                                         "This cannot be undone. " + Environment.NewLine + Environment.NewLine +
                                         "Are you sure you want to proceed?", "Delete Customer Profile", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
-                    // The delete response is not inspected. The confirmation message appears
-                    // whenever the call returns without throwing.
-                    _ = System.Threading.Tasks.Task.Run(() => 
+                    // An error in the delete response is shown as the update's is, and the profile
+                    // and form stay as they were.
+                    CustomerProfileResponse deleteResponse = System.Threading.Tasks.Task.Run(() => 
                         CreditCardPaymentProcessingServiceWrapper.DeleteCustomerProfile(MainSDIForm.Server, profile)).Result;
+                    if (!string.IsNullOrEmpty(deleteResponse.ErrorCode))
+                    {
+                        DisplayAuthnetError(deleteResponse);
+                        return;
+                    }
                     // After a delete the form returns OK and closes, so the caller sees OK both
                     // when a profile exists and right after one is removed.
                     profile = null;
