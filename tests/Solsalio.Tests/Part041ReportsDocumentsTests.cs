@@ -280,6 +280,20 @@ namespace Solsalio.Tests
                 });
         }
 
+        [Fact]
+        public void With_a_remote_clinic_to_choose_print_stays_off_for_the_report_selected()
+        {
+            using (var dialogs = new Part041Dialogs())
+            using (var window = new Part041MainWindow(server.Url))
+                WithRemoteClinic(() =>
+                {
+                    ReportForm form = RunReports(window, "Signed Documents", "Intake consent");
+
+                    Assert.False(Part041Screens.Field<ToolStripSplitButton>(form, "btnPrint").Enabled);
+                    Assert.Empty(dialogs.Shown);
+                });
+        }
+
         private static bool SaveAs(Form dialog, string file)
         {
             var controls = new List<Control>();

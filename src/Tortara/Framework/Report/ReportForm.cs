@@ -1524,14 +1524,14 @@ public class ReportForm : SdiChildDoc
                     else
                     {
                         btnViewReport.Enabled = true;
-                        btnPrint.Enabled = true;
+                        btnPrint.Enabled = (cboClinicSelection!.Items.Count <= 1);
                         lblUpsellItem!.Visible = false;
                     }
                 }
                 else
                 {
                     btnViewReport.Enabled = true;
-                    btnPrint.Enabled = true;
+                    btnPrint.Enabled = (cboClinicSelection!.Items.Count <= 1);
                     lblUpsellItem!.Visible = false;
                 }
 
