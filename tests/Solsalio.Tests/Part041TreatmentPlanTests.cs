@@ -11,7 +11,8 @@ namespace Solsalio.Tests
     /// Solsalio.Client treatment planning: a plan template (printed as the template report) and a patient's plan (added,
     /// renamed) as Treatment Plan Templates and Treatment Plans list them again, a plan activated with a problem, goal,
     /// method and outcome added shown under it again, a SNAP note (strengths, needs, abilities, preferences) saved for
-    /// the patient, and preselected plan items of each kind, as their screens list them again.
+    /// the patient, preselected plan items of each kind, as their screens list them again, and an add to a signed plan
+    /// answered No, which adds nothing and leaves the screen browsing.
     /// </summary>
     public class Part041TreatmentPlanTests : IClassFixture<Part041ServerStandIn>
     {
@@ -253,6 +254,42 @@ namespace Solsalio.Tests
                 Assert.Equal(new object[] { 0, 1, "Insomnia", "Sleeps seven hours" }, new object[] { Listed(plans).Single(p => p.Plan_Description == "Sleep and shift-work plan").Status_Id,
                     second.Status_Id, copied.Problem_Description, copied.Goals.Cast<TxPlanGoal>().Single().Goal_Description });
                 Assert.Equal(Enumerable.Repeat("Activate?: This will activate the Treatment Plan for this Patient. Any existing Active Treatment Plans will be deactivated in the Process. Would you like to do this now?", 2), dialogs.Shown);
+            }
+        }
+
+        [Fact]
+        public void AnAddToASignedPlanAnsweredNoAddsNothingAndLeavesTheScreenBrowsing()
+        {
+            using (var dialogs = new Part041Dialogs { Answer = DialogResult.Yes })
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                window.Form.Show();
+                Part041Patients.AddAndSelect(window, server, "Sig", "Ned", "T-4003");
+                var plans = (TxPlans2)window.Open(window.Leaf("mnuTXPlans"));
+                Part041Forms.Get<ComboBox>(plans, "cboType").SelectedValue = 1;
+                dialogs.Use = dialog => Part041Forms.Find<NewTreatmentPlan>(dialog) != null;
+                AddPlan(plans, "Signed plan");
+                var tree = Part041Forms.Get<TreeView>(plans, "trvTxPlanItems");
+                tree.SelectedNode = tree.Nodes[0];
+                Button(plans, "btnAddChild2").PerformClick();
+                Button(plans, "btnAddChild1").PerformClick();
+                Choose(plans, "cboProblemType", "Other");
+                Part041Forms.Get<Control>(plans, "txtProblemText").Text = "Back pain";
+                Part041Forms.Get<ComboBox>(plans, "cboStatusProblem").SelectedValue = 1;
+                Button(plans, "btnEnter").PerformClick();
+                TreeNode problem = tree.SelectedNode;
+                // the plan listed as signed: Add Problem on the plan and on its problem, each answered No
+                Listed(plans).Single().IsSigned = 1;
+                dialogs.Answer = DialogResult.No;
+                dialogs.Shown.Clear();
+                foreach (var (node, button) in new[] { (tree.Nodes[0], "btnAddChild1"), (problem, "btnAddHighlighted") })
+                {
+                    tree.SelectedNode = node;
+                    Button(plans, button).PerformClick();
+                    Assert.Equal(button + " enuBrowseMode", button + " " + Part041Forms.Get<object>(plans, "CurrentMode"));
+                }
+                Assert.Equal(2, dialogs.Shown.Count(s => s.StartsWith("Change Signed Plan?") || s.StartsWith("Cannot Edit Signed Objects")));
+                Assert.Single(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("Problem"));
             }
         }
 

@@ -429,6 +429,11 @@ namespace Solsalio.Client
                     // load the words dataset
                     LoadTextBoxArray();
                 }
+                else
+                {
+                    // a refused or declined signed-plan check added nothing, so the screen browses again
+                    CurrentMode = Mode.enuBrowseMode;
+                }
 
                 // if plan created from an edited plan then force the user to change either the summary or the frequency
                 if (MainSDIForm.appObject.Preferences.GetBoolPreference("RequireCounselingFrequencyOnTxPlan") || MainSDIForm.appObject.Preferences.GetBoolPreference("RequirePlanSummaryOnTxPlan"))

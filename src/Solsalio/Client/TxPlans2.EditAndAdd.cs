@@ -475,6 +475,16 @@ namespace Solsalio.Client
 
 					LoadTextBoxArray();
 				}
+				else
+				{
+					// A refused or declined signed-plan check adds nothing: the form browses again and
+					// the lock taken above is toggled back.
+					CurrentMode = Mode.enuBrowseMode;
+					if(IsPatientAware)
+					{
+						MainSDIForm.Lock_Click();
+					}
+				}
 			}
 			catch(Tortara.Framework.ExceptionManagement.TortaraException nex)
 			{
