@@ -1443,6 +1443,11 @@ namespace Solsalio.Client
 
                 base.btnDelete_Click(sender, e);
 
+                // A declined prompt or a failed delete leaves the record in the data, and so its flag
+                // and signatures stay.
+                if (this.dataSet.Tables[0].Select("id = " + id).Length > 0)
+                    return;
+
                 if (this.MainSDIForm.appObject.Preferences.GetBoolPreference("GenerateStopDoseFlagWithGuestDosingSchedule") == true)
                 {
                     this.DeleteFlagForPatient(iGuestDoseScheduleStart);
