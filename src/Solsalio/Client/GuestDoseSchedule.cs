@@ -1127,6 +1127,10 @@ namespace Solsalio.Client
             string methodName = "btnSave_Click";
             try
             {
+                // An edited schedule's start date before the edit finds its stop flag. It is read
+                // now, since the save reloads the grid and moves its current row.
+                DateTime? editedStartDate = this.currentMode == modes.editMode ? Convert.ToDateTime(this.currentRowView.Row["guest_dose_start", DataRowVersion.Original]) : (DateTime?)null;
+
                 // A status of zero or less, or PendingVoid, counts as unsigned, and the save goes
                 // ahead without a prompt. The status is captured in btnEdit_Click, so it describes
                 // the row as it was when editing began.
@@ -1137,7 +1141,7 @@ namespace Solsalio.Client
 
                     //Flags... only for a schedule saved (the save leaves the form's edit mode)
                     if (this.currentMode == modes.noneMode)
-                        this.InsertStopFlag();
+                        this.InsertStopFlag(editedStartDate);
                 }
                 else
                 {
@@ -1157,7 +1161,7 @@ namespace Solsalio.Client
                         
                         //Flags... only for a schedule saved (the save leaves the form's edit mode)
                         if (this.currentMode == modes.noneMode)
-                            this.InsertStopFlag();
+                            this.InsertStopFlag(editedStartDate);
                     }
                 }
             }
@@ -1178,7 +1182,7 @@ namespace Solsalio.Client
         #endregion
 
         #region InsertStopFlag
-        private void InsertStopFlag()
+        private void InsertStopFlag(DateTime? editedStartDate)
         {
 
             string methodName = "InsertStopFlag";
@@ -1188,11 +1192,11 @@ namespace Solsalio.Client
                 // btnDelete_Click checks the same preference before removing the flag.
                 if (this.MainSDIForm.appObject.Preferences.GetBoolPreference("GenerateStopDoseFlagWithGuestDosingSchedule") == true)
                 {
-                    DateTime currentRowGuestDoseStartDate = Convert.ToDateTime(((Xceed.Grid.DataRow)this.grdDetails.CurrentRow).Cells["guest_dose_start"].Value);
+                    DateTime currentRowGuestDoseStartDate = editedStartDate ?? Convert.ToDateTime(this.dteGuestDoseStart.BindableValue);
                     // Any existing stop flag for this start date is removed before a new one is
                     // created, so that saving the same schedule again does not build up duplicate
-                    // flags. The lookup runs against the current grid row's start date, not the
-                    // date in the edit control.
+                    // flags. For an edited schedule the lookup runs against its start date before
+                    // the edit, not the date in the edit control.
                     if (this.FindFlagForPatient(currentRowGuestDoseStartDate) != null)
                     {
                         this.DeleteFlagForPatient(currentRowGuestDoseStartDate);
