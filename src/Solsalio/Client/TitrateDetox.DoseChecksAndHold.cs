@@ -393,10 +393,16 @@ namespace Solsalio.Client
                                         titrateorder.doseInfo.dblDose4 = -1;
 
                                     Cursor = Cursors.WaitCursor;
-                                    // .Result blocks the UI thread until the save finishes, and
-                                    // iResult is not checked.
+                                    // .Result blocks the UI thread until the save finishes. A
+                                    // result other than 0 is a failed save: the hold stops there,
+                                    // leaving today's detail and the order as they were.
                                     int iResult = Task.Run(() => DoseInfoServiceWrapper.SaveDoseInfo(titrateorder.doseInfo)).Result;
                                     titrateorder.doseInfo = RetrieveDoseInfoData();
+                                    if (iResult != 0)
+                                    {
+                                        MessageBox.Show("There was an error reverting the dose(s). Please try again.", "Error reverting dose(s)", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                                        return;
+                                    }
 
                                     #endregion
 
