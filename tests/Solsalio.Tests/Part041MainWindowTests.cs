@@ -310,6 +310,23 @@ namespace Solsalio.Tests
                 string address = (string)GetField(host, "startingURL");
                 Assert.StartsWith("http://127.0.0.1:5080/portal/common/clinicsearch?embed=true&tz=", address);
                 Assert.EndsWith("&userID=1", address);
+                // and, with no WebView2 runtime here, the error that says so
+                Assert.Contains("WebView2Loader.dll", Assert.Single(errors));
+                errors.Clear();
+            }
+        }
+
+        [Fact]
+        public void AHelpPageThatCannotOpenShowsWhy()
+        {
+            using (var window = new Part041MainWindow(server.Url))
+            {
+                // an unpaid screen's help, the main help page as the user accepts it; no WebView2 runtime here
+                WhileForms(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes,
+                    () => window.Open(Leaf(window, "mnuCreateHotkeys")));
+                Assert.True(Pump(() => errors.Count > 0, 5));
+                Assert.Contains("WebView2Loader.dll", Assert.Single(errors));
+                errors.Clear();
             }
         }
 

@@ -215,16 +215,17 @@ namespace Tortara.Framework.Forms
             }
             catch (TortaraException err)
             {
+                // Shown rather than rethrown: this async void method has no caller to catch it.
                 err.CallStack.Push(CLASS_NAME, methodName);
-                throw err;
+                Common.Error.Show(err);
             }
             catch (System.Data.SqlClient.SqlException err)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, methodName, err);
+                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, methodName, err));
             }
             catch (Exception err)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, methodName, err);
+                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, methodName, err));
             }
         }
 
@@ -273,16 +274,17 @@ namespace Tortara.Framework.Forms
             }
             catch (TortaraException err)
             {
+                // Shown rather than rethrown: this async void method has no caller to catch it.
                 err.CallStack.Push(CLASS_NAME, methodName);
-                throw err;
+                Common.Error.Show(err);
             }
             catch (System.Data.SqlClient.SqlException err)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, methodName, err);
+                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, methodName, err));
             }
             catch (Exception err)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, methodName, err);
+                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, methodName, err));
             }
         }
 
