@@ -117,6 +117,16 @@ namespace Solsalio.Tests
         }
 
         [Fact]
+        public void Demographics_without_an_address_come_out_without_an_address_item()
+        {
+            var reply = SystmOneResponseMessage.FromXML(Reply("Open", "<Demographics><FirstName>Ann</FirstName><Surname>Lee</Surname></Demographics>"));
+
+            var items = reply.GetDemographicsItemList();
+
+            Assert.Equal(new[] { "FirstName", "LastName", "MaritalStatus", "Ethnicity" }, items.Select(i => i.Name).ToArray());
+        }
+
+        [Fact]
         public void Medications_of_every_event_are_listed_and_those_without_a_product_dropped()
         {
             var reply = SystmOneResponseMessage.FromXML(Reply("Open",

@@ -312,11 +312,11 @@ namespace Solsalio.Integration.SystmOne
 					}
 					XElement xElHN, xElRd, xElTown, xElCounty, xElPC;
 					string strAddr1, strAddr2, strPostcode, strCity;
-					xElHN = xElAddress.Descendants().Where(a => a.Name == "HouseNumber").SingleOrDefault();
-					xElRd = xElAddress.Descendants().Where(a => a.Name == "Road").SingleOrDefault();
-					xElTown = xElAddress.Descendants().Where(a => a.Name == "Town").SingleOrDefault();
-					xElCounty = xElAddress.Descendants().Where(a => a.Name == "County").SingleOrDefault();
-					xElPC = xElAddress.Descendants().Where(a => a.Name == "Postcode").SingleOrDefault();
+					xElHN = xElAddress?.Descendants().Where(a => a.Name == "HouseNumber").SingleOrDefault();
+					xElRd = xElAddress?.Descendants().Where(a => a.Name == "Road").SingleOrDefault();
+					xElTown = xElAddress?.Descendants().Where(a => a.Name == "Town").SingleOrDefault();
+					xElCounty = xElAddress?.Descendants().Where(a => a.Name == "County").SingleOrDefault();
+					xElPC = xElAddress?.Descendants().Where(a => a.Name == "Postcode").SingleOrDefault();
 					// The house number and road are joined by one space, which is kept even when
 					// either part is missing. For example, "12" and "High St" become "12 High St",
 					// and two missing parts give " ".
@@ -334,8 +334,9 @@ namespace Solsalio.Integration.SystmOne
 						,Zip = strPostcode
 						,City = strCity
 					};
-					// The address is always added last, after the coded items.
-					collParams.Add(new SystmOneCodeItem("Address", address, ""));
+					// The address, when the message has one, is added last, after the coded items.
+					if (xElAddress != null)
+						collParams.Add(new SystmOneCodeItem("Address", address, ""));
 					return collParams;
 				}
 				return null;
