@@ -234,8 +234,8 @@ namespace Tortara.Framework.Common
 			{
 				//	***	Load the config file and set defaults.
 				XmlDocument docXML = new XmlDocument();
-				// The master path is fixed in the field initializer; GetXmlFilePath runs first,
-				// but it never assigns this field.
+				// The master path is the preference GetXmlFilePath reads first, or the field
+				// initializer's path when there is no such row.
 				docXML.Load(msXMlFilePath);
 				XmlNamedNodeMap oXMLAttributes;
 				foreach (XmlNode node in docXML.GetElementsByTagName("configuration").Item(0).ChildNodes)
@@ -386,9 +386,7 @@ namespace Tortara.Framework.Common
 
 				while (rdr.Read())
 				{
-					// The value that is read is discarded, so this method has no effect on
-					// msXMlFilePath.
-					rdr.GetString(0);
+					msXMlFilePath = rdr.GetString(0);
 				}
 
 				rdr.Close();
