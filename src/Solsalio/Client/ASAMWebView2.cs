@@ -46,7 +46,7 @@ namespace Solsalio.Client
 
         /// <summary>
         /// async void means an exception raised after the first await does not reach Display's
-        /// catch blocks; it surfaces on the UI thread instead.
+        /// catch blocks, so it is shown here.
         /// </summary>
         private async void InitForm(string navigateURL)
         {
@@ -69,15 +69,15 @@ namespace Solsalio.Client
             catch (TortaraException nex)
             {
                 nex.CallStack.Push(CLASS_NAME, methodName);
-                throw nex;
+                Tortara.Framework.Common.Error.Show(nex);
             }
             catch (System.Data.SqlClient.SqlException dex)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, dex);
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, methodName, dex));
             }
             catch (Exception ex)
             {
-                throw new TortaraException("", CLASS_NAME, methodName, ex);
+                Tortara.Framework.Common.Error.Show(new TortaraException("", CLASS_NAME, methodName, ex));
             }
         }
 

@@ -75,7 +75,7 @@ namespace Tortara.Framework.Forms
 
         /// <summary>
         /// Because this method is async void, each Display returns at the first await, and
-        /// exceptions raised after that await never reach Display's catch blocks.
+        /// exceptions raised after that await never reach Display's catch blocks, so they are shown here.
         /// </summary>
         private async void IntitForm()
         {
@@ -95,15 +95,15 @@ namespace Tortara.Framework.Forms
             catch (TortaraException ne)
             {
                 ne.CallStack.Push(CLASS_NAME, methodName);
-                throw ne;
+                Common.Error.Show(ne);
             }
             catch (SqlException se)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, methodName, se);
+                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, methodName, se));
             }
             catch (Exception e)
             {
-                throw new TortaraException(string.Empty, CLASS_NAME, methodName, e);
+                Common.Error.Show(new TortaraException(string.Empty, CLASS_NAME, methodName, e));
             }
         }
 
