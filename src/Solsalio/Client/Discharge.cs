@@ -1987,6 +1987,9 @@ namespace Solsalio.Client
                 // are voided by id afterwards.
                 int Id = (int)grdDetails.CurrentRow.Cells["id"].Value;
                 base.btnDelete_Click(sender, e);
+                // A declined prompt or a failed delete leaves the record in the data, and so its signatures stay.
+                if (this.dataSet.Tables[0].Select("id = " + Id).Length > 0)
+                    return;
                 DigitalSigning.VoidSignatures(MainSDIForm.Server, 0, (int)Tortara.Framework.WebAPI.Shared.SignatureObjectTypes.DischargeTransfer, 0, Id, this.UserID); 
 			}
 			catch(TortaraException NE)
